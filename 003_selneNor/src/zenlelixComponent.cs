@@ -1,0 +1,1136 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Data;
+using System.IO;
+using System.Data.OleDb;
+using System.Text;
+using selneNor.core;
+using DocumentFormat.OpenXml.Wordprocessing;
+using selneNor.rule;
+using System.Diagnostics.CodeAnalysis;
+using System.Globalization;
+
+namespace selneNor
+{
+    public partial class zenlelixComponent : IComponent
+    {
+        /// <summary>
+        /// Gestiti da selneNor
+        /// </summary>
+        public const int act_PrintDocumentByObj = 166;
+        // Nuovo oggetto di tipo Graph con una query
+        public const int act_NewGraphObjectWithQuery = 167;
+        public const int act_ImportStandardFiles = 168;
+        // Nuovo oggetto di tipo Graph con punto
+        public const int act_NewGraphObjectWithPoint = 169;
+        // Incolla dagli appunti del programma
+        public const int act_EditPasteFormat = 170;
+        // Apre il treeview
+        public const int act_ShowTreeViewObject = 171;
+        // Aggiornamento link di un oggetto
+        public const int act_UpdateObjectLink = 172;
+        // gestione comandi Report
+        public const int act_ReportCommand = 173;
+        // Disegna un oggettro con punti 2D
+        public const int act_Draw2Object = 174;
+        // Mostra la pagina web
+        public const int act_ShowWebPage = 175;
+        // Clear del computo
+        public const int act_ClearComputo = 176;
+        // Esegue il sommario
+        public const int act_MakeSommario = 177;
+        // Modifica di proprietà
+        public const int act_ModifyPropertyObjects = 178;
+        // Disegna un oggettro con punti 3D
+        public const int act_Draw3DObject = 179;
+        // Stampa il documento corrente - deve essere un oggetto della classe RdlViewer
+        public const int act_PrintDocument = 180;
+        public const int act_EditClear = 181;
+        // action sull'oggetto
+        public const int act_ActionObject = 182;
+        // Crea un elemento di libreria a partire dalla sua classificazioen in base ai materiali
+        public const int act_MakeElementByMaterial = 183;
+        // Stampa dell'oggetto
+        public const int act_PrintObject = 184;
+        // Apertura dell'editor
+        public const int act_ShowDocumentEditor = 185;
+        // Stampa di oggetti con griglia
+        public const int act_PrintObjectList = 186;
+        // Nuovo Grafo
+        public const int act_NewGraphObject = 187;
+        // Disegno di un oggetto
+        public const int act_DrawObject = 188;
+        // Apertura lista oggetti
+        public const int act_ShowListEditorModify = 189;
+        public const int act_ViewPropertyObjects = 190;
+        public const int act_EditPaste = 191;
+        public const int act_EditCopy = 192;
+        // Apertura lista oggetti
+        public const int act_ShowListEditor = 193;
+        // Salvataggio file modello
+        public const int act_Save = 194;
+        // Help specifico dell'argomento
+        public const int act_TopicHelp = 195;
+        // Help del sistema
+        public const int act_Help = 196;
+        // Apertura editor di proprietà
+        public const int act_ViewPropertyObject = 197;
+        // Nuovo oggetto
+        public const int act_EditNewObject = 198;
+        // Modifica oggetto
+        public const int act_EditObject = 199;
+        // Nuovo oggetto con Link
+        public const int act_EditNewObjectLink = 200;
+        // Contenuto dell'oggetto in Html
+        public const int act_Html = 201;
+        /// <summary>
+        /// Gestiti da selbeZa
+        /// </summary>
+        // Calcolo di componente
+        public const int act_Calculate = 1000;
+        public const int act_Export2Excel = 1001;
+        public string tArchivio;
+        public int dbmAnagrafica = 0;
+        public int dbmTipologie = 0;
+        public zenlelixComponent cmpComuni;
+        public zenlelixComponent cmpAnagrafica;
+        public zenlelixComponent cmpTipologie;
+        public zenlelixComponent cmpTipiBase;
+        public zenlelixComponent cmpManutenzione;
+        public zenlelixComponent cmpSicurezza;
+        public zenlelixComponent cmpPrezzi;
+        public zenlelixComponent cmpRiferimenti;
+        // Titolo del componente
+        public string Title = "Undefined";
+        // Nome driver Jet database
+        public string DriverName = "";
+        // Numero di opzioni per il componente
+        public int NumComp = 0;
+        // Numero di images
+        public int NumImages = 16;
+        // Prima immagine del treeview del componente - F1
+        public int MainImage1 = 1;
+        // Seconda image del componente - F2
+        public int MainImage2 = 2;
+        // prima immagine di selezione del treeview del componente - F1
+        public int SelectedImage1 = 2;
+        // Seconda immagine di selezione del componente  - F2
+        public int SelectedImage2 = 2;
+        // Se impostato apre il dataBase all'inizializzazione
+        public int Database = 0;
+        // Id menu di help
+        public int HelpNode;
+        // Id menu di draws
+        public int DrawsNode;
+        protected zenlelixDataNode MainNode;
+        // Treeview del componente
+        protected List<zenlelixDataNode> TreeNodes = new List<zenlelixDataNode>();
+        // Handle dello Sql
+        protected int hConn = -1;
+        // FileName del componente
+        public string FileName = "";
+        // Path del modello
+        public string edsPath;
+        // Handle principale del comando
+        public handleCommandFunction handleCommand;
+        public CultureInfo zenlelixCulture = new CultureInfo("en");
+        // Viste collegate al componente
+        public List<IEdsView> views = new List<IEdsView>();
+        // all'oggetto corrente
+        public DataRow[] datarows = null;
+        // DataSet globale
+        protected DataSet zenlelixDataSet = new DataSet();
+        // DataSet di settori
+        protected DataSet zenlelixUserDataSet = new DataSet();
+        //Dizionari di servizio
+        public Dictionary<int, zenlelixObject> zenlelixObjects = new Dictionary<int, zenlelixObject>();
+        public Dictionary<int, zenlelixTypeObject> zenlelixTypeObjects = new Dictionary<int, zenlelixTypeObject>();
+        public Dictionary<int, zenlelixObjectRelationShip> RelationShips = new Dictionary<int, zenlelixObjectRelationShip>();
+        public List<zenlelixObjectEvent> EventListener = new List<zenlelixObjectEvent>();
+        public Dictionary<int, zenlelixObjectAlias> zenlelixAliasObjects = new Dictionary<int, zenlelixObjectAlias>();
+        public Dictionary<int, zenlelixConfigObject> zenlelixConfigObjects = new Dictionary<int, zenlelixConfigObject>();
+        protected Dictionary<string, List<string>> Selections = new Dictionary<string, List<string>>();
+
+        // Insieme delle TreeViews del componente
+        protected NameValueCollection TreeViews = new NameValueCollection();
+        //Status corrente del componente
+        protected string statusInfo;
+        //Insieme dei calcoli definiti per il componente
+        public List<object> calcoli;
+        // Componenti collegati
+        public List<ISubComponent> subComponents = new List<ISubComponent>();
+        // Nome del TreeView corrente
+        public string curTreeViewName = "";
+        public Dictionary<int, List<zenlelixObjectAccess>> accessSchema = new Dictionary<int, List<zenlelixObjectAccess>>();
+        public Dictionary<int, zenlelixObjectAccess> accessObjects = new Dictionary<int, zenlelixObjectAccess>();
+        public Dictionary<string, string> Units = new Dictionary<string, string>();
+        public bool bRefreshViews = true;
+        public zenlelixApp app = null;
+        public List<zenlelixWizardTipologia> wizTipologie = new List<zenlelixWizardTipologia>();
+
+        // configura la lista dei tag stile
+        public bool loadConfigObject(string filename)
+        {
+            if (!File.Exists(filename))
+                return false;
+
+            String[] lines = File.ReadAllLines(filename);
+            if (lines != null && lines.Length != 0)
+            {
+                foreach (string tag in lines)
+                {
+                    int type = 0;
+                    zenlelixConfigObject configObj = new zenlelixConfigObject();
+                    if (type != 0 && configObj != null) zenlelixConfigObjects.Add(type, configObj);
+                }
+            }
+            return true;
+        }
+
+        public string testObjStandard(zenlelixObject objTest)
+        {
+            int n = test.loadStandardTest(getTestFilename(), objTest.objectName());
+            if (n == 0) return "";
+            for (int i = 1; i <= n; i++)
+            {
+                //setta le variabili per questo test
+                var vars = test.getVars(i);
+                foreach (KeyValuePair<string, string> item in vars)
+                    objTest.setVar(item.Key, item.Value);
+
+                objTest.recalc("@test");
+
+                var checks = test.getChecks(i);
+                foreach (KeyValuePair<string, double> item in checks)
+                    test.checkResTest(i, item.Key, objTest.getVarD(item.Key));
+            }
+            return test.getResultWithInfo();
+        }
+
+
+        public string testStandard()
+        {
+            string res = "";
+            string[] objs;
+
+            IniFile ini = new IniFile();
+            if (ini.open(getTestFilename()))
+            {
+                objs = ini.loadSectionHeader();
+                ini.close();
+            }
+            else return "";
+            if (objs != null)
+            {
+                foreach (string objName in objs)
+                {
+                    int ot_type = getZenlelixTypeByName(objName);
+                    checkSingleObj(ot_type);
+                    zenlelixObject obj = getObject(ot_type, 1);
+                    if (obj != null)
+                        res += testObjStandard(obj);
+                }
+            }
+
+            return res;
+        }
+
+        // handler
+
+        public void checkTopoCommands(zenlelixObject zenlelixObj, Dictionary<string, zenlelixActionCommand> commands)
+        {
+        }
+
+
+        public static void initTemi()
+        {
+        }
+
+        public string[] checkElementiTema()
+        {
+            List<string> tipoElementiTema = new List<string>();
+
+            foreach (KeyValuePair<int, zenlelixConfigObject> kvp in zenlelixConfigObjects)
+            {
+                if (kvp.Value.bTema)
+                    tipoElementiTema.Add(getObject(kvp.Key, 0).objectName());
+            }
+            return tipoElementiTema.ToArray();
+        }
+
+
+        public static void initStiliEtichette()
+        {
+        }
+
+        public string[] checkElementiEtichetta()
+        {
+            List<string> tipoElementiEtichetta = new List<string>();
+
+            foreach (KeyValuePair<int, zenlelixConfigObject> kvp in zenlelixConfigObjects)
+            {
+                if (kvp.Value.bEtichetta)
+                    tipoElementiEtichetta.Add(getObject(kvp.Key, 0).objectName());
+            }
+            return tipoElementiEtichetta.ToArray();
+        }
+
+        // Trasform dati territorio
+        public void trasformTerritorio()
+        {
+            zenlelixTerritorio zenlelixObj = (zenlelixTerritorio)getTerritorio();
+            string limiti = zenlelixObj.getVarS("Limiti");
+            if (limiti == null || limiti.Equals(""))
+                return;
+            string[] sLimiti = limiti.Split(';');
+            if (sLimiti.Length < 9)
+                return;
+            point3D[] LimitiArea = new point3D[sLimiti.Length / 3];
+            for (int i = 1, j = 1; i <= sLimiti.Length; i = i + 3, j++)
+                LimitiArea[j - 1] = new point3D(Convert.ToDouble(sLimiti[i - 1]), Convert.ToDouble(sLimiti[i]), Convert.ToDouble(sLimiti[i + 1]));
+
+            if (LimitiArea != null && LimitiArea.Length == 4)
+            {
+                for (int ipit = 1; ipit <= LimitiArea.Length; ipit++)
+                {
+                    LimitiArea[ipit - 1] = LimitiArea[ipit - 1].toScale(0.01d);
+                    LimitiArea[ipit - 1].z = LimitiArea[ipit - 1].z / 100d;
+                }
+
+                clearData(569);
+                zenlelixGeoControlPoint.add(this, "P1", new point3D(LimitiArea[0].x, LimitiArea[0].y, LimitiArea[0].z));
+                zenlelixGeoControlPoint.add(this, "P2", new point3D(LimitiArea[1].x, LimitiArea[1].y, LimitiArea[1].z));
+                zenlelixGeoControlPoint.add(this, "P3", new point3D(LimitiArea[2].x, LimitiArea[2].y, LimitiArea[2].z));
+                zenlelixGeoControlPoint.add(this, "P4", new point3D(LimitiArea[3].x, LimitiArea[3].y, LimitiArea[3].z));
+            }
+        }
+
+        public void trasformMultilinea(int ot_type, double X, double Y, double scale)
+        {
+            zenlelixObject[] objs = getObjects(ot_type);
+            if (objs != null)
+            {
+                for (int i = 1; i <= objs.Length; i++)
+                {
+                    point3D[] points = objs[i - 1].loadCoords();
+                    if (points != null && points.Length > 0)
+                    {
+                        for (int j = 1; j <= points.Length; j++)
+                        {
+                            if (scale != 1d)
+                                points[j - 1] = points[j - 1].toScale(scale);
+                            if (X != 0d || Y != 0d)
+                            {
+                                points[j - 1].x += X;
+                                points[j - 1].y += Y;
+                            }
+                        }
+                        objs[i - 1].saveCoords(points);
+                    }
+                }
+            }
+        }
+
+        public void trasformPoints(int ot_type, double X, double Y, double scale)
+        {
+            zenlelixObject[] objs = getObjects(ot_type);
+            if (objs != null)
+            {
+                for (int i = 1; i <= objs.Length; i++)
+                {
+                    if (scale != 1d)
+                    {
+                        objs[i - 1].setVar("X", objs[i - 1].getVarD("X") / 100d);
+                        objs[i - 1].setVar("Y", objs[i - 1].getVarD("Y") / 100d);
+                    }
+                    if (X != 0d || Y != 0d)
+                    {
+                        objs[i - 1].setVar("X", objs[i - 1].getVarD("X") + X);
+                        objs[i - 1].setVar("Y", objs[i - 1].getVarD("Y") + Y);
+                    }
+                }
+            }
+        }
+
+        public void applyVar(int ot_type, string var, string value)
+        {
+            zenlelixObject[] objs = getObjects(ot_type);
+            if (objs!=null)
+            {
+                for (int i = 1; i <= objs.Length; i++)
+                    objs[i - 1].setVar(var, value);
+            }
+        }
+
+        public void loadFromDefault(int ot_type)
+        {
+            string modelName = getModulePath() + "models\\default" + getActiveFileName(4);
+            if (File.Exists(modelName))
+            {
+                zenlelixComponent src = zenlelixActionCommand.createComponent(this, this, modelName);
+                if (src != null)
+                {
+                    zenlelixObject[] objs = src.getObjects(ot_type);
+                    if (objs != null)
+                    {
+                        for (int i = 1; i <= objs.Length; i++)
+                        {
+                            zenlelixObject obj = getObject(ot_type, 0);
+                            obj.createDataRow();
+                            obj.setDefault();
+                            obj.copyFrom(objs[i - 1]);
+                            addNewObject(obj);
+                        }
+                    }
+                }
+            }
+        }
+
+        public int[] getDataTypesExplore()
+        {
+            List<int> configs = new List<int>();
+            foreach (KeyValuePair<int, zenlelixConfigObject> kvp in zenlelixConfigObjects)
+            {
+                if (kvp.Value.bExplore)
+                    configs.Add(kvp.Key);
+            }
+            return configs.ToArray();
+        }
+
+        public virtual void makeElements(zenlelixComponent container, int[] ot_types, String filter, bool bClear)
+        {
+            zenlelixComponent cont = container;
+            if (Object.Equals(cont, null))
+                cont = this;
+
+            if (bClear == true)
+                cont.clearData(210);
+            for (int i = 1; i <= ot_types.Length; i++)
+            {
+                zenlelixObject[] objs = null;
+
+                objs = getObjectsFS(ot_types[i - 1], filter, "");
+
+                if (!Object.Equals(objs, null))
+                {
+                    for (int n = 1; n <= objs.Length; n++)
+                    {
+                        zenlelixProduct zenlelixNewObj = (zenlelixProduct)cont.getObject(210, 0);
+                        zenlelixNewObj.createDataRow();
+                        zenlelixNewObj.setDefault();
+
+                        zenlelixNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
+                        zenlelixNewObj.Link = objs[n - 1].getLink();
+                        zenlelixNewObj.TipoElemento = objs[n - 1].objectName();
+                        zenlelixNewObj.Tags = objs[n - 1].getVarS("Tags");
+                        zenlelixNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
+
+                        cont.addNewObject(zenlelixNewObj);
+                    }
+                }
+            }
+        }
+
+        public virtual void makeElements(zenlelixComponent container, string tags, bool bClear)
+        {
+            zenlelixComponent cont = container;
+            if (Object.Equals(cont, null))
+                cont = this;
+            int[] types = getDataTypesExplore();
+
+            if (types.Length == 0)
+                return;
+
+            if (bClear == true)
+                cont.clearData(210);
+
+            for (int i = 1; i <= types.Length; i++)
+            {
+                zenlelixObject[] objs = null;
+                if (!tags.Equals(""))
+                    objs = getObjects(types[i - 1], "Tags", tags);
+                else
+                    objs = getObjects(types[i - 1]);
+
+                if (!Object.Equals(objs, null))
+                {
+                    for (int n = 1; n <= objs.Length; n++)
+                    {
+                        zenlelixProduct zenlelixNewObj = (zenlelixProduct)cont.getObject(210, 0);
+                        zenlelixNewObj.createDataRow();
+                        zenlelixNewObj.setDefault();
+
+                        zenlelixNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
+                        zenlelixNewObj.Link = objs[n - 1].getLink();
+                        zenlelixNewObj.TipoElemento = objs[n - 1].objectName();
+                        zenlelixNewObj.Tags = objs[n - 1].getVarS("Tags");
+                        zenlelixNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
+                        cont.addNewObject(zenlelixNewObj);
+                    }
+                }
+            }
+        }
+
+        public virtual void makeElementsFull(zenlelixComponent container, string filter, bool bClear)
+        {
+            zenlelixComponent cont = container;
+            if (Object.Equals(cont, null))
+                cont = this;
+            int[] types = getDataTypesExplore();
+
+            if (types.Length == 0)
+                return;
+
+            if (bClear == true)
+                cont.clearData(210);
+
+            string[] sfilter = filter.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries);
+            if (sfilter != null && sfilter.Length != 0)
+            {
+                foreach (string f in sfilter)
+                {
+                    string[] vfilter = f.Split('=');
+                    if (vfilter != null && vfilter.Length == 2 && vfilter[0].Equals("Tags"))
+                    {
+                        for (int i = 1; i <= types.Length; i++)
+                        {
+                            zenlelixObject[] objs = null;
+                            if (!filter.Equals(""))
+                                objs = getObjects(types[i - 1], "Tags", vfilter[1]);
+                            else
+                                objs = getObjects(types[i - 1]);
+
+                            if (!Object.Equals(objs, null))
+                            {
+                                for (int n = 1; n <= objs.Length; n++)
+                                {
+                                    zenlelixProduct zenlelixNewObj = (zenlelixProduct)cont.getObject(210, 0);
+                                    zenlelixNewObj.createDataRow();
+                                    zenlelixNewObj.setDefault();
+
+                                    zenlelixNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
+                                    zenlelixNewObj.Link = objs[n - 1].getLink();
+                                    zenlelixNewObj.TipoElemento = objs[n - 1].objectName();
+                                    zenlelixNewObj.Tags = objs[n - 1].getVarS("Tags");
+                                    zenlelixNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
+                                    cont.addNewObject(zenlelixNewObj);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public virtual void makeReferences(zenlelixComponent container, string tags, bool bClear)
+        {
+            zenlelixComponent cont = container;
+            if (Object.Equals(cont, null))
+                cont = this;
+
+            if (bClear == true)
+                cont.clearData(210);
+
+            zenlelixObject[] objs = getObjects(109);
+
+            if (!Object.Equals(objs, null))
+            {
+                for (int n = 1; n <= objs.Length; n++)
+                {
+                    zenlelixProduct zenlelixNewObj = (zenlelixProduct)cont.getObject(210, 0);
+                    zenlelixNewObj.createDataRow();
+                    zenlelixNewObj.setDefault();
+
+                    zenlelixNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
+                    zenlelixNewObj.Link = objs[n - 1].getLink();
+                    zenlelixNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
+
+                    cont.addNewObject(zenlelixNewObj);
+                }
+            }
+        }
+
+        public void setConfigurationModel(string configName)
+        {
+            zenlelixConfigurazione cfg = (zenlelixConfigurazione)getObject(156, "Nome", configName);
+            if (cfg != null)
+            {
+                zenlelixObject[] objs = getObjects(zenlelixComponent.act_EditPasteFormat, "Configurazione", configName);
+                if (objs != null)
+                {
+                    foreach (zenlelixObject obj in objs)
+                    {
+                        zenlelixVoceConfigurazione voce = obj as zenlelixVoceConfigurazione;
+                        int ot_type = getZenlelixTypeByName(voce.TipoElemento);
+                        if (ot_type == 0)
+                            continue;
+                        zenlelixObject[] elems = getObjects(ot_type, "Nome", voce.Filtro);
+                        if (elems != null)
+                        {
+                            foreach (var elem in elems)
+                            {
+                                if (voce.TipoOperazione.Contains("Disabilita elemento"))
+                                {
+                                    ((zenlelixProduct)elem).Disabilitato = true;
+                                }
+                                else if (voce.TipoOperazione.Contains("tipologia"))
+                                {
+                                    voce.ValoreOriginale = elem.getVarS("Tipologia");
+                                    elem.setVarS("Tipologia", voce.Valore);
+                                }
+                                else if (voce.TipoOperazione.Contains("Cambia valore"))
+                                {
+                                    voce.ValoreOriginale = elem.getVarS(voce.Proprietà);
+                                    elem.setVarS(voce.Proprietà, voce.Valore);
+                                }
+                                else if (voce.TipoOperazione.Contains("Aumenta"))
+                                {
+                                    voce.ValoreOriginale = elem.getVarS(voce.Proprietà);
+                                    double d = convertToDouble(voce.ValoreOriginale);
+                                    d += convertToDouble(voce.Valore);
+                                    elem.setVarD(voce.Proprietà, d);
+                                }
+                                else if (voce.TipoOperazione.Contains("Diminuisci"))
+                                {
+                                    voce.ValoreOriginale = elem.getVarS(voce.Proprietà);
+                                    double d = convertToDouble(voce.ValoreOriginale);
+                                    d -= convertToDouble(voce.Valore);
+                                    elem.setVarD(voce.Proprietà, d);
+                                }
+                                else if (voce.TipoOperazione.Contains("Moltiplica"))
+                                {
+                                    voce.ValoreOriginale = elem.getVarS(voce.Proprietà);
+                                    double d = convertToDouble(voce.ValoreOriginale);
+                                    d *= convertToDouble(voce.Valore);
+                                    elem.setVarD(voce.Proprietà, d);
+                                }
+                                else if (voce.TipoOperazione.Contains("Dividi"))
+                                {
+                                    voce.ValoreOriginale = elem.getVarS(voce.Proprietà);
+                                    double d = convertToDouble(voce.ValoreOriginale);
+                                    d /= convertToDouble(voce.Valore);
+                                    elem.setVarD(voce.Proprietà, d);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public void restoreModel(string configName)
+        {
+            zenlelixConfigurazione cfg = (zenlelixConfigurazione)getObject(156, "Nome", configName);
+            if (cfg != null)
+            {
+                zenlelixObject[] objs = getObjects(zenlelixComponent.act_EditPasteFormat, "Configurazione", configName);
+                if (objs != null)
+                {
+                    foreach (zenlelixObject obj in objs)
+                    {
+                        zenlelixVoceConfigurazione voce = obj as zenlelixVoceConfigurazione;
+                        int ot_type = getZenlelixTypeByName(voce.TipoElemento);
+                        if (ot_type == 0)
+                            continue;
+                        zenlelixObject[] elems = getObjects(ot_type, "Nome", voce.Filtro);
+                        if (elems != null)
+                        {
+                            foreach (var elem in elems)
+                            {
+                                if (voce.TipoOperazione.Contains("Disabilita elemento"))
+                                {
+                                    ((zenlelixProduct)elem).Disabilitato = false;
+                                }
+                                else if (voce.TipoOperazione.Contains("tipologia"))
+                                {
+                                    elem.setVarS("Tipologia",voce.ValoreOriginale);
+                                }
+                                else if (voce.TipoOperazione.Contains("Cambia valore"))
+                                {
+                                    elem.setVarS(voce.Proprietà, voce.ValoreOriginale);
+                                }
+                                else if (voce.TipoOperazione.Contains("Aumenta"))
+                                {
+                                    elem.setVarS(voce.Proprietà, voce.ValoreOriginale);
+                                }
+                                else if (voce.TipoOperazione.Contains("Diminuisci"))
+                                {
+                                    elem.setVarS(voce.Proprietà, voce.ValoreOriginale);
+                                }
+                                else if (voce.TipoOperazione.Contains("Moltiplica"))
+                                {
+                                    elem.setVarS(voce.Proprietà, voce.ValoreOriginale);
+                                }
+                                else if (voce.TipoOperazione.Contains("Dividi"))
+                                {
+                                    elem.setVarS(voce.Proprietà, voce.ValoreOriginale);
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        public static int getTypeZenlelixFile(string FileName)
+        {
+            string data;
+            int numline = 0;
+            zenlelixModules modo = zenlelixModules.Null;
+
+            if (!File.Exists(FileName))
+                return 0;
+
+            StreamReader sr = new StreamReader(FileName);
+            while ((data = sr.ReadLine()) != null)
+            {
+                numline++;
+                if (numline > 100)
+                    break;
+
+                if (data.Equals("<EdsDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.Library;
+                    break;
+                }
+
+                if (data.Equals("<LibraryDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.Library;
+                    break;
+                }
+                if (data.Equals("<EdiModDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.EdiMod;
+                    break;
+                }
+                if (data.Equals("<NetModDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.NetMod;
+                    break;
+                }
+                if (data.Equals("<AcqNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.AcqNet;
+                    break;
+                }
+                if (data.Equals("<DepModDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.DepMod;
+                    break;
+                }
+                if (data.Equals("<FgnNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.FgnNet;
+                    break;
+                }
+                if (data.Equals("<SWMMDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.SWMM;
+                    break;
+                }
+                if (data.Equals("<EPANETDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.EPANET;
+                    break;
+                }
+                if (data.Equals("<HECRASDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.HECRAS;
+                    break;
+                }
+                if (data.Equals("<DefNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.DefNet;
+                    break;
+                }
+                if (data.Equals("<IdrNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.IdrNet;
+                    break;
+                }
+                if (data.Equals("<IrrNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.IrrNet;
+                    break;
+                }
+                if (data.Equals("<EleNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.EleNet;
+                    break;
+                }
+                if (data.Equals("<RoadNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.RoadNet;
+                    break;
+                }
+                if (data.Equals("<MultiModelDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.MultiModel;
+                    break;
+                }
+                if (data.Equals("<BuildModDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.BuildMod;
+                    break;
+                }
+                if (data.Equals("<TerrainModDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.TerrainMod;
+                    break;
+                }
+                if (data.Equals("<GasNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
+                {
+                    modo = zenlelixModules.GasNet;
+                    break;
+                }
+                if (data.Contains("<TipoFormato>XMLPwe</TipoFormato>"))
+                {
+                    modo = zenlelixModules.ComMet;
+                    break;
+                }
+            }
+            sr.Close();
+            return (int)modo;
+        }
+
+        public static bool loadExternalData(zenlelixComponent component, int ot_type, string filename)
+        {
+            zenlelixObject obj = component.getObject(ot_type);
+            if (obj != null)
+                return obj.loadExternalData(filename);
+            return false;
+        }
+
+        public void clearMap()
+        {
+            map.Clear();
+        }
+
+        public void addMap(string key)
+        {
+            int n = 0;
+            if (map.TryGetValue(key, out n))
+            {
+                map[key] = n + 1;
+            }
+            else
+                map.Add(key, 1);
+        }
+
+        public string infoMap()
+        {
+            StringBuilder sb = new StringBuilder();
+            foreach (string key in map.Keys)
+                sb.Append(key + "=>" + map[key] + "\n");
+
+            return sb.ToString();
+        }
+
+        // Gestione stili
+        public zenlelixStile getStile(string Name)
+        {
+            return (zenlelixStile)getObject(258, "Nome", Name);
+        }
+
+        public zenlelixStileEtichetta getStileEtichetta(string Name)
+        {
+            return (zenlelixStileEtichetta)getObject(259, "Nome", Name);
+        }
+
+        public void redrawStile(int[] ot_types, string name)
+        {
+            if (ot_types != null)
+            {
+                foreach (int ot_type in ot_types)
+                {
+                    zenlelixProduct[] elems = getElements(ot_type, "Stile", name).ToArray();
+                    if (elems != null && elems.Length != 0)
+                    {
+                        foreach (zenlelixProduct elem in elems)
+                        {
+                            foreach (IEdsView vw in views)
+                                if (vw.getTypeView() == 1)
+                                {
+                                    IEdsCADView cadView = vw as IEdsCADView;
+                                    zenlelixDrawMode mode = cadView.getZenlelixDrawMode();
+                                    elem.removeFromDraw(mode.cadView);
+                                    elem.draw(mode);
+                                    mode.cadView.redraw();
+                                }
+                        }
+                    }
+                }
+            }
+        }
+
+        public static void initStili()
+        {
+        }
+
+        public string[] checkElementiStile()
+        {
+            List<string> tipoElementiStile = new List<string>();
+
+            foreach (KeyValuePair<int, zenlelixConfigObject> kvp in zenlelixConfigObjects)
+            {
+                if (kvp.Value.bStile)
+                    tipoElementiStile.Add(getObject(kvp.Key, 0).objectName());
+            }
+            return tipoElementiStile.ToArray();
+        }
+
+        public string[] checkUpdateStile()
+        {
+            List<string> tipoElementiStile = new List<string>();
+
+            foreach (KeyValuePair<int, zenlelixConfigObject> kvp in zenlelixConfigObjects)
+            {
+                if (kvp.Value.bStileUpdate)
+                    tipoElementiStile.Add(getObject(kvp.Key, 0).objectName());
+            }
+            return tipoElementiStile.ToArray();
+        }
+
+        // Gestione tags
+        public void addTag(zenlelixProduct elem, string newtag)
+        {
+            if (elem.Tags.Equals(""))
+                elem.Tags = newtag;
+            else if (!elem.Tags.Contains(newtag))
+                elem.Tags = elem.Tags + ";" + newtag;
+            else
+            {
+                if (ExtStrings.indexOf(newtag, elem.Tags.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries)) == 0)
+                    elem.Tags = elem.Tags + ";" + newtag;
+            }
+        }
+
+        public void removeTag(zenlelixProduct elem, string removetag)
+        {
+            if (!elem.Tags.Equals(""))
+            {
+                string[] tags = elem.Tags.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+                if (ExtStrings.indexOf(removetag, tags) > 0)
+                {
+                    tags = ExtStrings.remove(removetag, tags);
+                    elem.Tags = ExtStrings.combine(tags, ';');
+                }
+            }
+        }
+
+        public void addTags(zenlelixProduct elem, string newtags)
+        {
+            string[] tags = newtags.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            if (tags != null)
+            {
+                foreach (string tag in tags)
+                    addTag(elem, tag);
+            }
+        }
+
+        public void removeTags(zenlelixProduct elem, string removetags)
+        {
+            string[] tags = removetags.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
+            if (tags != null)
+            {
+                foreach (string tag in tags)
+                    removeTag(elem, tag);
+            }
+        }
+
+        public void addTags(zenlelixObject[] objs, string newtags)
+        {
+            if (objs != null)
+            {
+                foreach (zenlelixObject obj in objs)
+                    addTags((zenlelixProduct)obj, newtags);
+            }
+        }
+
+        public void removeTags(zenlelixObject[] objs, string newtags)
+        {
+            if (objs != null)
+            {
+                foreach (zenlelixObject obj in objs)
+                    removeTags((zenlelixProduct)obj, newtags);
+            }
+        }
+
+        public static void addCommandHandler(int cmd, object handler)
+        {
+            handlers.Add(cmd, handler);
+        }
+
+        public Dictionary<string, string> checkHandleCommand(zenlelixActionCommand action)
+        {
+            return this.handleCommand(action);
+        }
+
+        // gestione multilingua
+        public void saveLanguageFile(StreamWriter sw, string langCode,int mode)
+        {
+            try
+            {
+                foreach (int ot_type in zenlelixObjects.Keys)
+                {
+                    zenlelixObject obj = getObject(ot_type);
+                    if (obj != null)
+                    {
+                        var props = obj.getProperties();
+                        if (props != null)
+                        {
+                            foreach (var prop in props)
+                            {
+                                string displaName = obj.getDisplayNameAttribute(prop.Name);
+                                string description = obj.getDescriptionAttribute(prop.Name);
+                                sw.WriteLine(obj.objectName() + "." + prop.Name + "=" + displaName+";"+ description);
+                            }
+                        }
+                    }
+                }
+            }
+            finally
+            {
+                sw.Close();
+            }
+        }
+
+        // cambio lingua
+        public void setLanguage(string language)
+        {
+            try
+            {
+                loadLanguageFile(language);
+            }
+            catch
+            {
+            }
+            this.language = language;
+        }
+
+        private void loadLanguageFile(string language)
+        {
+            // carica il file di linguaggio
+            string languageFile = getEtcPath() + "language." + language;
+            if (!File.Exists(languageFile))
+                return;
+            StreamReader sr = new StreamReader(languageFile);
+            string data;
+            while ((data = sr.ReadLine()) != null)
+            {
+                if (!data.Equals("") && !data.StartsWith("#"))
+                {
+                    string[] fields = data.Split('=');
+                    if (fields != null && fields.Length == 2)
+                    {
+                        string key = fields[0];
+                        string text = fields[1];
+                        languageDict.Add(key, text);
+                    }
+                }
+            }
+            sr.Close();
+        }
+
+        public string translateDescription(string key, string originalDescription)
+        {
+            string text;
+
+            if (languageDict.TryGetValue(key, out text))
+            {
+                string[] Values = text.Split(';');
+                if (Values != null && Values.Length == 2)
+                    return Values[0];
+            }
+            else
+                text = originalDescription;
+            return text;
+        }
+        public string translateDisplayName(string key, string originalDescription)
+        {
+            string text;
+            if (languageDict.TryGetValue(key, out text))
+            {
+                string[] Values = text.Split(';');
+                if (Values != null && Values.Length == 2)
+                    return Values[1];
+            }
+            else
+                text = originalDescription;
+            return text;
+        }
+
+        public virtual zenlelixSimulazione getSimulObject()
+        {
+            return (zenlelixSimulazione)getObject(177, 1);
+        }
+
+        public zenlelixObject[] getSimulRec(DateTime from, DateTime to, string link, string var)
+        {
+            List<zenlelixObject> objs = new List<zenlelixObject>();
+
+            zenlelixObject[] recs = null;
+            if (!link.Equals("") && !var.Equals(""))
+                recs = getObjects(178, "Link", link, "Var", var, false);
+            else
+            if (!link.Equals(""))
+                recs = getObjects(178, "Link", link);
+            else
+                recs = getObjects(178);
+
+            if (!Object.Equals(recs, null))
+            {
+                foreach (zenlelixObject rec in recs)
+                {
+                    DateTime recDate = rec.getVarDateTime("data");
+                    string[] recOra = rec.getVarS("ora").Split(':');
+                    int recHours = Convert.ToInt16(recOra[0]);
+                    int recMinutes = Convert.ToInt16(recOra[1]);
+                    recDate = recDate.AddHours(recHours);
+                    recDate = recDate.AddMinutes(recMinutes);
+                    if (recDate >= from && recDate <= to)
+                        objs.Add(rec);
+                }
+            }
+            return objs.ToArray();
+        }
+
+        public zenlelixObject[] getSimulRec(string link, string var)
+        {
+            zenlelixSimulazione obj = getSimulObject();
+            if (obj != null)
+            {
+                DateTime tFrom = obj.DataInizio;
+                tFrom = tFrom.AddHours(ExtDateTime.getHours(obj.OraInizio));
+                tFrom = tFrom.AddMinutes(ExtDateTime.getHours(obj.OraInizio));
+
+                DateTime tTo = obj.DataFine;
+                tTo = tTo.AddHours(ExtDateTime.getHours(obj.OraFine));
+                tTo = tTo.AddMinutes(ExtDateTime.getHours(obj.OraFine));
+
+                return getSimulRec(tFrom, tTo, link,var);
+            }
+            else
+                return null;
+        }
+
+        public void simulateNext(bool bUpdateDraw)
+        {
+            zenlelixSimulazione obj = getSimulObject();
+            if (obj != null)
+            {
+                double passo = ExtDateTime.getTotalSeconds(obj.Passo);
+                if (obj.DataCorrente.AddSeconds(passo) <= obj.getDataFineSimul())
+                {
+                    play_simulate(obj.DataCorrente, obj.DataCorrente.AddSeconds(passo), bUpdateDraw);
+                    obj.DataCorrente = obj.DataCorrente.AddSeconds(passo);
+                    UpdateViews(2);
+                    UpdateViews(3);
+                    zenlelixActionCommand.setSimulationRefresh(this, this);
+                }   // fine simulazione
+            }
+        }
+    }
+}

@@ -1,0 +1,37 @@
+/*
+ * Provides the cost-estimate panel for the water supply network. It adds only its object name and
+ * type number to the base panel, and both constructors pass straight to the base, with the
+ * one-argument form using index 0.
+ */
+using zenlelixSmart3Classes;
+using zenlelixSmartLibrary;
+using zenlelixWindowsFormsLibrary;
+using DocumentFormat.OpenXml.Wordprocessing;
+using System.Drawing.Drawing2D;
+using System.Data.SqlClient;
+
+
+namespace selneNor
+{
+    public class zenlelixComputoReteAcquedotto : zenlelixPannelloComputo
+    {
+       
+        public zenlelixComputoReteAcquedotto(zenlelixComponent component) : base(component, 0)
+        {
+        }
+
+        public zenlelixComputoReteAcquedotto(zenlelixComponent component, int index) : base(component, index)
+        {
+        }
+
+        public override void setDefault()
+        {
+            base.setDefault();
+        }
+
+        public override string objectName() { return "ComputoReteAcquedotto"; }
+        public override int zenlelixType() { return 3172; }
+    }
+
+
+}

@@ -1,0 +1,34 @@
+using System;
+using System.Data.SqlClient;
+using System.Diagnostics.Eventing.Reader;
+using System.Drawing.Design;
+using System.Security.Cryptography;
+using System.Windows;
+
+namespace selneNor
+{
+    public class zenlelixEnergyConversionDevice : zenlelixDistributionFlowElement
+    {
+        public zenlelixEnergyConversionDevice(zenlelixComponent component) : base(component, 0)
+        {
+        }
+        public zenlelixEnergyConversionDevice(zenlelixComponent component, int index) : base(component, index)
+        {
+        }
+        public zenlelixEnergyConversionDevice(zenlelixComponent component, int index, Boolean bInit) : base(component, index)
+        {
+            if (bInit)
+            {
+                init();
+            }
+        }
+        public override void init()
+        {
+            base.init();
+        }
+        public override void setDefault()
+        {
+            base.setDefault();
+        }
+    }
+}

@@ -1,0 +1,36 @@
+/*
+ * Spatial element on zenlelixProduct that is the shared base of zenlelixSpatialStructureElement and,
+ * through it, of facilities and facility parts; it adds no state.
+ */
+namespace selneNor
+{
+    public class zenlelixSpatialElement : zenlelixProduct
+    {
+        public zenlelixSpatialElement(zenlelixComponent component) : base(component,0)
+        {
+        }
+
+        public zenlelixSpatialElement(zenlelixComponent component, int index) : base(component, index)
+        {
+        }
+
+        /// <summary>
+        /// Only this constructor can run init; the other two leave the object for the caller to
+        /// initialise.
+        /// </summary>
+        public zenlelixSpatialElement(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        {
+            if (bInit) init();
+        }
+
+        public override void init()
+        {
+            base.init();
+        }
+
+        public override void setDefault()
+        {
+            base.setDefault();
+        }
+    }
+}

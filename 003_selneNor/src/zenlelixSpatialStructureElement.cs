@@ -1,0 +1,40 @@
+/*
+ * Spatial structure element between zenlelixSpatialElement and zenlelixFacility or
+ * zenlelixFacilityPart; constructors and resets pass straight through, so each init call walks the
+ * whole base chain.
+ */
+namespace selneNor
+{
+    public class zenlelixSpatialStructureElement : zenlelixSpatialElement
+    {
+        public zenlelixSpatialStructureElement(zenlelixComponent component) : base(component,0)
+        {
+        }
+
+        public zenlelixSpatialStructureElement(zenlelixComponent component, int index) : base(component, index)
+        {
+        }
+
+        /// <summary>
+        /// Init runs once, after the base constructor, when bInit is true.
+        /// </summary>
+        public zenlelixSpatialStructureElement(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        {
+            if (bInit) init();
+        }
+
+        /// <summary>
+        /// Because this override only calls base, a subclass override that calls base.init still
+        /// reaches every ancestor.
+        /// </summary>
+        public override void init()
+        {
+            base.init();
+        }
+
+        public override void setDefault()
+        {
+            base.setDefault();
+        }
+    }
+}

@@ -1,0 +1,353 @@
+using selviRen;
+using selneNor;
+using selneNor.core;
+using selneNor.Capacity;
+using System;
+using System.Collections.Generic;
+
+namespace selneNor
+{
+    /// <summary>
+    /// two dimensional truss structure
+    /// </summary>
+	public class zenlelixTravaturaReticolare2D: zenlelixStruttura2D
+	{
+        /// <summary>
+        /// constructor
+        /// </summary>
+        /// <param name="component">zenlelix component</param>
+		public zenlelixTravaturaReticolare2D(zenlelixComponent component): base(component, 0)
+		{
+		}
+
+        /// <summary>
+        /// constructor with index
+        /// </summary>
+        /// <param name="component">zenlelix component</param>
+        /// <param name="index">data row index</param>
+		public zenlelixTravaturaReticolare2D(zenlelixComponent component, int index): base(component, index)
+		{
+			this.init();
+		}
+
+        /// <summary>
+        /// init object
+        /// </summary>
+		public override void init()
+		{
+			base.init();
+		}
+
+        /// <summary>
+        /// set default parameters
+        /// </summary>
+		public override void setDefault()
+		{
+			base.setDefault();
+		}
+
+        /// <summary>
+        /// dtype name
+        /// </summary>
+        /// <returns></returns>
+		public override string objectName()
+		{
+			return "Travatura2D";
+		}
+
+        public override int zenlelixType()
+        {
+            return 3239;
+        }
+
+        public override int getIcon(int mode)
+        {
+            return 1155;
+        }
+
+        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        {
+            Dictionary<string, zenlelixActionCommand> commands = base.getCommands();
+
+            // nodal loads assignment
+            zenlelixActionCommand command = new zenlelixActionCommand(component, this);
+            command.bSend2obj = true;
+            command.cmd = commands.Count + 1;
+            command.bDataEditView = true;
+            command.icon = 228;
+            command.ot_type = this.zenlelixType();
+            command.title = "Assegna carichi nodali";
+            commands.Add(command.title, command);
+
+            return commands;
+        }
+
+        /// <summary>
+        /// select array of ViewMode value for current object
+        /// </summary>
+        /// <param name="drawmode">current draw mode</param>
+        /// <returns></returns>
+        public override List<string> getViewMode(int drawmode)
+        {
+            List<string> vModel = new List<string>();
+            vModel.Add("Modello");
+            vModel.Add("Sollecitazioni N");
+            vModel.Add("Sollecitazioni M");
+            vModel.Add("Sollecitazioni T");
+            vModel.Add("Deformazioni");
+            return vModel;
+        }
+
+        /// <summary>
+        /// execute a custom action
+        /// </summary>
+        /// <param name="sender">object who fired event</param>
+        /// <param name="action">triggered action code</param>
+        /// <param name="param1">parameter</param>
+        /// <param name="param2">parameter</param>
+        /// <param name="param3">parameter</param>
+        /// <returns>true if this object manage it</returns>
+        public override bool ExecuteAction(object sender, int action, int param1, int param2, String param3)
+        {
+            string key = component.getCommandKey(getCommands(), action);
+
+            if (key.Contains("Assegna"))
+            {
+                if (zenlelixActionCommand.ShowQueryYesNo(component, this, "Assegnare ai nodi i carichi distribuiti sulle aste?"))
+                    this.AssegnaCarichiNodali();
+                return true;
+            }
+
+            return base.ExecuteAction(sender, action, param1, param2, param3);
+        }
+
+        public void AssegnaCarichiNodali()
+        {
+            int nNodi = component.getDataCount(3234);
+            int nAste = component.getDataCount(3235);
+
+            if (nNodi == 0 || nAste == 0) return;
+
+            point2D[] cNodo = new point2D[nNodi];
+
+            zenlelixObject[] aAste = component.getObjects(3235);
+            foreach (zenlelixObject obj in aAste)
+            {
+                if (!obj.getVarS("TipoCarico").Equals(""))
+                {
+                    zenlelixAstaStruttura asta = ((zenlelixAstaStruttura)obj);
+                    zenlelixObject objCarico = component.getObject(3247, "Nome", asta.TipoCarico);
+                    if (objCarico != null)
+                    {
+                        double Qy = objCarico.getVarD("Qy");
+                        zenlelixNodoStruttura nodo1 = (zenlelixNodoStruttura)component.getObject(3234, "Nome", asta.Nodo1);
+                        zenlelixNodoStruttura nodo2 = (zenlelixNodoStruttura)component.getObject(3234, "Nome", asta.Nodo2);
+                        if (nodo1 != null && nodo2 != null)
+                        {
+                            double len = Math.Round(Math.Abs(nodo2.getX() - nodo1.getX()), 2);
+                            if (cNodo[nodo1.index - 1] == null)
+                                cNodo[nodo1.index - 1] = new point2D(0,0);
+
+                            if (cNodo[nodo2.index - 1] == null)
+                                cNodo[nodo2.index - 1] = new point2D(0, 0);
+
+                            cNodo[nodo1.index - 1].y += Math.Round(Qy * len / 2, 2);
+                            cNodo[nodo2.index - 1].y += Math.Round(Qy * len / 2, 2);
+                        }
+                    }
+                }
+            }
+
+            for (int i = 1; i <= cNodo.Length; i ++)
+            {
+                if (cNodo[i-1] != null && cNodo[i - 1].y != 0)
+                {
+                    double Fx = Math.Round(cNodo[i - 1].x, 2);
+                    double Fy = Math.Round(cNodo[i - 1].y, 2);
+                    zenlelixCaricoNodoStruttura carico = zenlelixCaricoNodoStruttura.find(component, Fx, Fy);
+                    if (carico == null)
+                        carico = zenlelixCaricoNodoStruttura.add(component, "", Fx, Fy);
+
+                    if (carico != null)
+                    {
+                        zenlelixNodoStruttura nodo = (zenlelixNodoStruttura)component.getObject(3234, i);
+                        if (nodo != null)
+                            nodo.TipoCarico = carico.Nome;
+                    }
+                }
+            }
+        }
+        /// <summary>
+        /// called by zenlelixActionCommand::Action
+        /// </summary>
+        /// <returns></returns> 
+        public override List<zenlelixObjectMsgLink> check(int mode)
+        {
+            component.clearMessages();
+
+            zenlelixObject[] nodi = component.getObjects(3234);
+            zenlelixObject[] aste = component.getObjects(3235);
+
+            if (nodi == null || nodi.Length < 3)
+                component.addError("Nodi insufficienti");
+
+            if (aste == null || aste.Length < 1)
+                component.addError("Aste insufficienti");
+            return component.messages;
+
+        }
+
+        /// <summary>
+        /// called by zenlelixActionCommand::DoAction
+        /// </summary>
+        /// <returns></returns>
+        public override List<zenlelixObjectMsgLink> calculate(int mode)
+        {
+            component.clearMessages();
+            component.addMessage("VERIFICA STRUTTURA");
+
+            // Define Structure
+            Struct2D calc = new Struct2D(true);
+
+            // define e
+            double Es = this.getEs();
+            calc.FE = Es / 1e3 * Math.Pow(1e3, 2);
+            component.addMessage("Materiale: acciaio E="+Es+" N/mmq");
+
+            // define loads
+            calc.AddCombinazioneCarico(1, 0,0,0,0,0,0, 0,0,0);
+
+            component.addMessage("Singola combinazione di carico");
+
+            // define vinculs
+            zenlelixObject[] oNodi = component.getObjects(3234);
+
+            if (oNodi != null)
+            {
+                component.addMessage("Numero di nodi: " + oNodi.Length);
+                foreach (zenlelixObject oNodo in oNodi)
+                {
+                    zenlelixNodoStruttura nodo = (zenlelixNodoStruttura)oNodo;
+                    int n = Convert.ToInt16(nodo.Nome);
+
+                    Struct2D.tVincolo v = Struct2D.tVincolo.v000;
+                    String Fn = nodo.TipoCarico;
+                    if (nodo.TipoVincolo.Equals("Appoggio")) v = Struct2D.tVincolo.v011;
+                    else if (nodo.TipoVincolo.Equals("Carrello lungo X")) v = Struct2D.tVincolo.v001;
+                    else if (nodo.TipoVincolo.Equals("Carrello lungo Y")) v = Struct2D.tVincolo.v010;
+                    else if (nodo.TipoVincolo.Equals("Incastro")) v = Struct2D.tVincolo.v111;
+              
+                    calc.AddNodo(n, nodo.getX(), nodo.getY(), v);
+
+                    if (!Fn.Equals("") && !Fn.Equals("0"))
+                    {
+                        zenlelixCaricoNodoStruttura carico = (zenlelixCaricoNodoStruttura)component.getObject(3242, "Nome", Fn);
+                        if (carico != null)
+                            calc.AddCaricoNodo(n, carico.Fx, carico.Fy, 0, 1);
+                    }
+                } // foreach (nodi)
+            }
+            else
+            {
+                component.addError("Non sono presenti nodi");
+                return component.messages;
+            }
+
+            // define astes
+            zenlelixObject[] oAste = component.getObjects(3235);
+            if (oAste != null)
+            {
+                foreach (zenlelixObject oAsta in oAste)
+                {
+                    zenlelixAstaStruttura asta = (zenlelixAstaStruttura)oAsta;
+
+                    // numero
+                    int n = Convert.ToInt16(asta.Nome);
+
+                    // section
+                    zenlelixTipologia tipo = asta.getTipologia();
+                    if (tipo != null)
+                    {
+                        double Iy = tipo.getParameter("Iy") / Math.Pow(100, 4);
+                        double A = tipo.getParameter("A") / Math.Pow(100, 2);
+                        Iy = 1e-30; // libero
+                        int n_sezione = calc.AddSezione(Iy, A);
+
+                        // archi collegati
+                        zenlelixNodoStruttura nodo1 = (zenlelixNodoStruttura)component.getObject(3234, "Nome", asta.Nodo1);
+                        zenlelixNodoStruttura nodo2 = (zenlelixNodoStruttura)component.getObject(3234, "Nome", asta.Nodo2);
+
+                        if (nodo1 != null && nodo2 != null)
+                        {
+                            calc.AddAsta(Convert.ToInt16(nodo1.Nome), Convert.ToInt16(nodo2.Nome), n_sezione);
+                        } // nodo1 && nodo2
+                        else
+                        {
+                            component.addError("L'asta: " + asta.Nome + " non è collegata correttamente ai nodi");
+                        }
+
+                    } // if (tipo)
+
+                } // foreach (aste)
+
+               
+
+                component.addMessage("Numero di aste: " + oAste.Length);
+            } // if (aste != null)
+            else
+            {
+                component.addError("Non sono presenti aste");
+                return component.messages;
+            }
+
+            component.addMessage("Calcolo matriciale");
+
+            // calc 
+            calc.Calcola(1);
+            calc.saveLog(component.getTempPath() + component.getActiveFileName(2) + ".log");
+
+            // set nodes outputs
+            for (int i = 1; i <= calc.GetNumNodi(); i ++)
+            {
+                selviRen.Struct2D.Nodo nodi = calc.Nodi[i - 1];
+                zenlelixNodoStruttura nodo = (zenlelixNodoStruttura)component.getObject(3234, "Nome", nodi.num.ToString() );
+                if (nodo != null)
+                {
+                    nodo.setVar("u", nodi.u);
+                    nodo.setVar("v", nodi.v);
+                    nodo.setVar("fi", nodi.fi);
+                }
+            }
+
+            // set astes outputs
+            for (int i = 1; i <= calc.GetNumAste(); i++)
+            {
+                Struct2D.Asta asta = calc.Aste[i - 1];
+                zenlelixAstaStruttura a = (zenlelixAstaStruttura)component.getObject(3235, "Nodo1", asta.nodo1.ToString(), "Nodo2", asta.nodo2.ToString());
+                if (a != null)
+                {
+                    a.setVar("M1", asta.sforzi[0]);
+                    a.setVar("T1", asta.sforzi[1]);
+                    a.setVar("N1", asta.sforzi[2]);
+                    a.setVar("M2", asta.sforzi[3]);
+                    a.setVar("T2", asta.sforzi[4]);
+                    a.setVar("N2", asta.sforzi[5]);
+                }
+            }
+
+            // verify astes structures
+            component.addMessage("Verifica aste");
+            component.clearData(3248);
+            if (oAste != null)
+            {
+                foreach (zenlelixObject oAsta in oAste)
+                {
+                    zenlelixVerificaAstaStruttura verifica = zenlelixVerificaAstaStruttura.add(component, this, (zenlelixAstaStruttura)oAsta);
+                    
+                }
+            }
+
+            return component.messages;
+        }
+    }
+}

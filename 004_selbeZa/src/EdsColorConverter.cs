@@ -1,0 +1,26 @@
+using System;
+using System.Globalization;
+using System.ComponentModel;
+namespace selbeZa 
+{
+	public class edsColorConverter : TypeConverter 
+	{
+		public override object ConvertFrom (ITypeDescriptorContext context,CultureInfo culture, object value)
+		{
+			if ( Equals(value.GetType(), typeof(string)) ) 
+				return new zenlelixColor((string) value );
+			else
+				return base.ConvertFrom(context, culture, value); 
+		}
+		public override object ConvertTo(ITypeDescriptorContext context,CultureInfo culture, object value, Type destType) 
+		{
+			if(Equals(destType,typeof(string)) && value is zenlelixColor) 
+			{
+				zenlelixColor c = (zenlelixColor) value;
+				return c.ToString();
+			}
+			else 
+				return base.ConvertTo(context, culture, value, destType);
+		}
+	}
+}

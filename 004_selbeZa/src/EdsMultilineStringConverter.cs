@@ -1,0 +1,23 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Data.Design;
+namespace selbeZa 
+{
+    public class edsMultilineStringConverter : StringConverter 
+	{
+		public override object ConvertFrom(ITypeDescriptorContext context,System.Globalization.CultureInfo culture, object value) 
+		{
+            string s = (string)value;
+            string ret = s.Replace("\r\n ", "\r\n");
+            return ret;
+		}
+
+		public override object ConvertTo(ITypeDescriptorContext context,System.Globalization.CultureInfo culture, object value, Type destType) 
+		{
+            string s = (string)value;
+            string ret = s.Replace("\r\n", "\r\n ");
+            return ret;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace selbeZa
+{
+    public interface IAssociable
+    {
+        string getAssociationName();
+    }
+}

@@ -1,0 +1,9 @@
+namespace selbeZa
+{
+    public interface IBill
+    {
+        string getBillName();
+        string getVarDARE();
+        string getVarAVERE();
+    }
+}

@@ -1,0 +1,7 @@
+namespace selbeZa
+{
+    public interface IConfigurableContainer
+    {
+        string[] getConfigurationElementsForModify();
+    }
+}

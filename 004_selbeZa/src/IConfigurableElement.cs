@@ -1,0 +1,8 @@
+namespace selbeZa
+{
+    public interface IConfigurableElement
+    {
+        string[] getConfigurationParametersForModify();
+        string[] getConfigurationParametersForCompare();
+    }
+}

@@ -1,0 +1,7 @@
+namespace selbeZa
+{
+    public interface IEdsChartView : IEdsView
+    {
+        void addSerie(string Nome,string tipo);
+    }
+}

@@ -1,0 +1,9 @@
+namespace selbeZa
+{
+    public interface IEdsLocation
+    {
+        string getDescriptionLocation();
+        double[] getLatLonLocation();
+        string getLinkLocation();
+    }
+}

@@ -1,0 +1,8 @@
+namespace selbeZa
+{
+    public interface IEdsResourceContainer
+    {
+        double getQuantity(string link);
+        double getQuantity(zenlelixTipologia resource);
+    }
+}

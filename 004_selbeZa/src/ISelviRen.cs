@@ -1,0 +1,9 @@
+namespace selbeZa
+{
+    internal interface ISelviRen
+    {
+        void zenlelixSetData(string jsonData);
+        void selviRen(string jsonCmd);
+        string zenlelixGetResult();
+    }
+}

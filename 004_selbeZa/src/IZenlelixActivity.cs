@@ -1,0 +1,9 @@
+namespace selbeZa
+{
+	public interface IZenlelixActivity
+	{
+		int[] getResourceTypes();
+		IZenlelixResource[] getResources(int ot_type);
+        void addResource(IZenlelixResource res);
+    }
+}

@@ -1,0 +1,8 @@
+namespace selbeZa
+{
+    public interface IZenlelixArc : IZenlelixCircle, IZenlelixPoint, IZenlelixObject
+    {
+        void setStartAngle(double angle);
+        void setEndAngle(double angle);
+    }
+}

@@ -1,0 +1,8 @@
+namespace selbeZa
+{
+    public interface IZenlelixConvert
+	{
+        void readCSV(string csv_string);
+        string writeXML();
+    }
+}

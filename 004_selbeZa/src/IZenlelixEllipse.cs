@@ -1,0 +1,12 @@
+using System;
+namespace selbeZa
+{
+    public interface IZenlelixEllipse : IZenlelixObject
+    {
+        void moveCenter(zenlelixDrawMode mode, Double x, Double y);
+        point3D getCenter();
+        void setCenter(point3D center);
+        void setAxis1(Double value);
+        void setAxis2(Double value);
+    }
+}

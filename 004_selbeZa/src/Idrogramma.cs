@@ -1,0 +1,10 @@
+namespace selbeZa
+{
+    /// <summary>
+    /// idrogramma 
+    /// </summary>
+    public class Idrogramma : Ft
+    {
+        public Idrogramma() : base() { }
+    }
+}

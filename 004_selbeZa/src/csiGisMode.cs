@@ -1,0 +1,14 @@
+namespace selbeZa
+{
+    public class csiGisMode
+    {
+        public IEdsGISView gisView;
+
+        public csiGisMode() { }
+
+        public csiGisMode(IEdsGISView gisView)
+        {
+            this.gisView = gisView;
+        }
+    }
+}

@@ -1,0 +1,313 @@
+using System;
+using System.Collections.Generic;
+using zenlelix;
+using SelneNor.System.ComponentModel.Attributes;
+using System.ComponentModel;
+using zenlelix.Interop;
+
+namespace selbeZa
+{
+    public class selviRenIntersezione : selviRenObject
+    {
+        public selviRenIntersezione(zenlelixComponent component) : base(component, 0)
+        {
+        }
+
+        public selviRenIntersezione(zenlelixComponent component, int index) : base(component, index)
+        {
+            init();
+        }
+
+        public override void setDefault()
+        {
+            base.setDefault();
+        }
+
+        public override void init()
+        {
+            base.init();
+            // recuperare eventuali punti di topologia nel caso ci sia una selezione
+            if (!object.Equals(component.getAssociateCADView(this.zenlelixType()), null))
+            {
+                int nSel = component.getCountSelection("c$");
+                if (nSel > 0)
+                {
+                    zenlelixObject[] obj = component.getSelectionObjects("c$", 523);
+                    if (!object.Equals(obj, null))
+                    {
+                        if (obj.Length > 0 && !object.Equals(obj[0],null) && obj[0].zenlelixType() == 523)
+                        {
+                            NomeA = obj[0].getVarS("Nome");
+                            EstA = obj[0].getVarD("X");
+                            NordA = obj[0].getVarD("Y");
+                        }
+                        if (obj.Length > 1 && !object.Equals(obj[1], null) && obj[1].zenlelixType() == 523)
+                        {
+                            NomeB = obj[1].getVarS("Nome");
+                            EstB = obj[1].getVarD("X");
+                            NordB = obj[1].getVarD("Y");
+                        }
+                        if (obj.Length > 2 && !object.Equals(obj[2], null) && obj[2].zenlelixType() == 523)
+                        {
+                            NomeP = obj[2].getVarS("Nome");
+                            EstP = obj[2].getVarD("X");
+                            NordP = obj[2].getVarD("Y");
+                        }
+                    }
+                }
+            }
+        }
+
+        public override int getIcon(int mode)
+        {
+            return 1154;
+        }
+
+        private const string catPuntoA = "B) Punto A";
+        private const string catPuntoB = "C) Punto B";
+        [DisplayName("Nome"), Description("Nome del punto A"), Category(catPuntoA)]
+        public string NomeA
+        {
+            get
+            {
+                return getVarS("NomeA");
+            }
+            set
+            {
+                setVar("NomeA", value);
+            }
+        }
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), DisplayName("Est/X"), Description("Coordinata Est/X del punto A"), Category(catPuntoA)]
+        public double EstA
+        {
+            get
+            {
+                return getVarD("EstA");
+            }
+            set
+            {
+                setVar("EstA", value);
+            }
+        }
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), DisplayName("Nord/Y"), Description("Coordinata Nord/Y del punto A"), Category(catPuntoA)]
+        public double NordA
+        {
+            get
+            {
+                return getVarD("NordA");
+            }
+            set
+            {
+                setVar("NordA", value);
+            }
+        }
+        [DisplayName("Nome"), Description("Nome del punto B"), Category(catPuntoB)]
+        public string NomeB
+        {
+            get
+            {
+                return getVarS("NomeB");
+            }
+            set
+            {
+                setVar("NomeB", value);
+            }
+        }
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), DisplayName("Est/X"), Description("Coordinata Est/X del punto B"), Category(catPuntoB)]
+        public double EstB
+        {
+            get
+            {
+                return getVarD("EstB");
+            }
+            set
+            {
+                setVar("EstB", value);
+            }
+        }
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), DisplayName("Nord/Y"), Description("Coordinata Nord/Y del punto B"), Category(catPuntoB)]
+        public double NordB
+        {
+            get
+            {
+                return getVarD("NordB");
+            }
+            set
+            {
+                setVar("NordB", value);
+            }
+        }
+        private const string catLetture = "E) Letture";
+        [SdM(uSdM.grado_c, uSdM.grado_c), Category(catLetture), DisplayName("Angolo BAP"), Description("Lettura dell'angolo BAP")]
+        public double BAP
+        {
+            get
+            {
+                return getVarD("BAP");
+            }
+            set
+            {
+                setVar("BAP", value);
+            }
+        }
+        [SdM(uSdM.grado_c, uSdM.grado_c), Category(catLetture), DisplayName("Angolo ABP"), Description("Lettura dell'angolo ABP")]
+
+        public double ABP
+        {
+            get
+            {
+                return getVarD("ABP");
+            }
+            set
+            {
+                setVar("ABP", value);
+            }
+        }
+        private const string catPuntoP = "F) Punto calcolato";
+        [DisplayName("Nome"), Description("Nome da assegnare al punto calcolato"), Category(catPuntoP)]
+        public string NomeP
+        {
+            get
+            {
+                return getVarS("NomeP");
+            }
+            set
+            {
+                setVar("NomeP", value);
+            }
+        }
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), DisplayName("Est/X"), Description("Coordinata Est/X del punto P"), Category(catPuntoP)]
+        public double EstP
+        {
+            get
+            {
+                return getVarD("EstP");
+            }
+            set
+            {
+                setVar("EstP", value);
+            }
+        }
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), DisplayName("Nord/Y"), Description("Coordinata Nord/Y del punto P"), Category(catPuntoP)]
+        public double NordP
+        {
+            get
+            {
+                return getVarD("NordP");
+            }
+            set
+            {
+                setVar("NordP", value);
+            }
+        }
+        
+        private const string catDisegno = "K) Disegno";
+        [TypeConverter(typeof(edsBooleanConverter)), DisplayName("Linee di costruzione"), Description("Disegna le linee di costruzione"), Category(catDisegno)]
+        public bool LineeCostruzione
+        {
+            get
+            {
+                return getVarB("LineeCostruzione");
+            }
+            set
+            {
+                setVarB("LineeCostruzione", value);
+            }
+        }
+  
+        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        {
+            Dictionary<string, zenlelixActionCommand> dict = base.getCommands();
+            if (object.Equals(dict, null)) dict = new Dictionary<string, zenlelixActionCommand>();
+
+            if (!object.Equals(component.getAssociateCADView(zenlelixType()), null))
+            {
+                zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+                cmd.bSend2obj = true;
+                cmd.cmd = dict.Count + 1;
+                cmd.icon = 1058;
+                cmd.ot_type = zenlelixType();
+                cmd.title = "Disegna";
+                cmd.bDataEditView = true;
+                cmd.bDataListView = true;
+                dict.Add(cmd.title, cmd);
+            }
+            return dict;
+        }
+
+        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
+        {
+            string key = component.getCommandKey(getCommands(), action);
+            if (key.Equals("Aggiorna"))
+            {
+                // aggiornamento punti da component
+                zenlelixPuntoTopografico obj = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeA);
+                if (!object.Equals(obj, null))
+                {
+                    EstA = obj.X;
+                    NordA = obj.Y;
+                }
+                obj = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeB);
+                if (!object.Equals(obj, null))
+                {
+                    EstB = obj.X;
+                    NordB = obj.Y;
+                }
+
+            }
+            else if (key.Equals("Disegna"))
+            {
+                Draw(component.getAssociateCADView(this.zenlelixType()));
+                return true;
+            }
+            return base.ExecuteAction(sender, action, param1, param2, param3);
+        }
+
+        public virtual void Draw(IEdsCADView cadView)
+        {
+            if (object.Equals(cadView, null)) return;
+            zenlelixPuntoTopografico PA = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeA);
+            if (object.Equals(PA, null))
+            {
+                PA = zenlelixPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
+                PA.Nome = NomeA;
+            }
+            else
+            {
+                PA.X = EstA;
+                PA.Y = NordA;
+            }
+            zenlelixPuntoTopografico PB = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeB);
+            if (object.Equals(PB, null))
+            {
+                PB = zenlelixPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
+                PB.Nome = NomeB;
+            }
+            else
+            {
+                PB.X = EstB;
+                PB.Y = NordB;
+            }
+            zenlelixPuntoTopografico PP = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeP);
+            if (object.Equals(PP, null))
+            {
+                PP = zenlelixPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
+                PP.Nome = NomeP;
+            }
+            else
+            {
+                PP.X = EstP;
+                PP.Y = NordP;
+            }
+            if (!object.Equals(PA, null) && !object.Equals(PB, null) && !object.Equals(PP, null))
+            {
+                PA.redraw(cadView.getZenlelixDrawMode());
+                PB.redraw(cadView.getZenlelixDrawMode());
+                PP.redraw(cadView.getZenlelixDrawMode());
+                if (LineeCostruzione)
+                {
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,180 @@
+using System;
+using System.Windows.Forms;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Drawing.Drawing2D;
+
+using Newtonsoft.Json;
+
+namespace selbeZa {
+	/* ------------------- */
+	/* -- selviRenPothenot -- */
+	/* ------------------- */
+	public class selviRenPothenot : selviRenIntersezione {
+
+		#region scostamento parametri
+
+		#region "D) PuntoC"
+		[DisplayName("Nome")]
+		[Description("Nome del punto C")]
+		[Category(catPuntoC)]
+		public string NomeC { get { return getVarS("NomeC"); } set { setVar("NomeC", value); } }
+
+		[SdMAttribute(uSdM.m,uSdM.m)]
+		[DisplayName("Est/X")]
+		[Description("Coordinata Est/X del punto C")]
+		[Category(catPuntoC)]
+		[Decimal(4)]
+		[TypeConverter(typeof(selneNorDoubleConverter))]
+		public double EstC { get { return getVarD("EstC"); } set { setVar("EstC", value); } }
+
+		[SdMAttribute(uSdM.m, uSdM.m)]
+		[DisplayName("Nord/Y")]
+		[Description("Coordinata Nord/Y del punto C")]
+		[Category(catPuntoC)]
+		[Decimal(4)]
+		[TypeConverter(typeof(selneNorDoubleConverter))]
+		public double NordC { get { return getVarD("NordC"); } set { setVar("NordC", value); } }
+		#endregion
+		#endregion
+
+		#region Nomi delle categorie
+		private const string catPuntoC = "D) Punto C";
+		#endregion
+
+		#region CTOR
+		public selviRenPothenot(zenlelixComponent component) : base(component, 0) { }
+		public selviRenPothenot(zenlelixComponent component, int index) : base(component, index) { init(); }
+		#endregion
+
+
+		#region Funzioni principali
+		public override void init() {
+			base.init();
+
+			if (component.getAssociateCADView(zenlelixType())!= null) {
+				// preinit da selection
+				int count = component.getCountSelection("c$"); 
+				if (count > 0) {
+					zenlelixObject[] list = component.getSelectionObjects("c$", (int)e_xom.zenlelixUserPnt);
+					if (list != null) {
+						if (list.Length > 0 && list[0].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+							NomeA = list[0].getVarS("Nome");
+							EstA = list[0].getVarD("X");
+							NordA = list[0].getVarD("Y");
+						}
+						if (list.Length > 1 && list[1].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+							NomeB = list[1].getVarS("Nome");
+							EstB = list[1].getVarD("X");
+							NordB = list[1].getVarD("Y");
+						}
+						if (list.Length > 2 && list[2].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+							NomeC = list[2].getVarS("Nome");
+							EstC = list[2].getVarD("X");
+							NordC = list[2].getVarD("Y");
+						}
+						if (list.Length > 3 && list[3].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+							NomeP = list[3].getVarS("Nome");
+							EstP = list[3].getVarD("X");
+							NordP = list[3].getVarD("Y");
+						}
+					}
+				}
+			}
+		}
+
+		public override string objectName() {
+			return "CalcPothenot";
+		}
+
+		public override int zenlelixType() {
+			return (int)e_xom.selviRenPothenot;
+		}
+		#endregion
+
+		#region Icone
+		public override int getIcon(int mode) {
+			return 1160;
+		}
+		#endregion
+
+		#region Comandi varii
+		public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3) {
+			// Recupero il tipo di azione
+			string key = component.getCommandKey(getCommands(),action); 
+			switch (key) {
+				case "Disegna":
+					Draw(component.getAssociateCADView(zenlelixType()));
+					return true;
+			}
+			return base.ExecuteAction(sender, action, param1, param2, param3);
+		}
+		public override void Draw(IEdsCADView cadView) {
+			if (cadView != null) {
+				// Aggiorno punto A
+				zenlelixPuntoTopografico ptA = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeA);
+				if (ptA == null) {
+					ptA = zenlelixPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
+					ptA.Nome = NomeA;
+				} else {
+					ptA.X = EstA;
+					ptA.Y = NordA;
+				}
+
+				// Aggiorno punto B
+				zenlelixPuntoTopografico ptB = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeB);
+				if (ptB == null) {
+					ptB = zenlelixPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
+					ptB.Nome = NomeB;
+				} else {
+					ptB.X = EstB;
+					ptB.Y = NordB;
+				}
+
+				// Aggiorno punto C
+				zenlelixPuntoTopografico ptC = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeC);
+				if (ptC == null) {
+					ptC = zenlelixPuntoTopografico.add(component, "", new point3D(EstC, NordC, 0));
+					ptC.Nome = NomeC;
+				} else {
+					ptC.X = EstC;
+					ptC.Y = NordC;
+				}
+
+				// Aggiorno punto P
+				zenlelixPuntoTopografico ptP = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeP);
+				if (ptP == null) {
+					ptP = zenlelixPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
+					ptP.Nome = NomeP;
+				} else {
+					ptP.X = EstP;
+					ptP.Y = NordP;
+				}
+
+				if (ptA != null && ptB != null && ptC != null && ptP != null) {
+					// Disegno punti
+					ptA.redraw(cadView.getZenlelixDrawMode());
+					ptB.redraw(cadView.getZenlelixDrawMode());
+					ptC.redraw(cadView.getZenlelixDrawMode());
+					ptP.redraw(cadView.getZenlelixDrawMode());
+
+					if (LineeCostruzione) {
+					}
+				}
+			}
+		}
+		public override bool recalc(string name) {
+			if (name.Equals("@create")) return true;
+			// Post-init per risintonizzare oggetti
+			tPoint A = new tPoint(EstA, NordA);
+			tPoint B = new tPoint(EstB, NordB);
+			tPoint C = new tPoint(EstC, NordC);
+			tPoint P = Topo.calcPothenot(A, B, C, new tAngle(BAP), new tAngle(ABP));
+			if (P == null) return false;
+			EstP = P.E();
+			NordP = P.N();
+			return true;
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,183 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Drawing.Drawing2D;
+
+using Newtonsoft.Json;
+
+namespace selbeZa {
+	/* --------------------------- */
+	/* -- selviRenTrilaterazione -- */
+	/* --------------------------- */
+	public class selviRenTrilaterazione : selviRenIntersezione {
+		#region scostamento parametri
+		#region "D) Lati"
+		[SdMAttribute(uSdM.m,uSdM.m)]
+		[DisplayName("AP")]
+		[Description("Misura del lato AP")]
+		[Category("D) Lati")]
+		[Decimal(4)]
+		[TypeConverter(typeof(selneNorDoubleConverter))]
+		public double AP {
+			get { return getVarD("AP"); }
+			set { setVar("AP", value); }
+		}
+
+		[SdMAttribute(uSdM.m, uSdM.m)]
+		[DisplayName("BP")]
+		[Description("Misura del lato BP")]
+		[Category("D) Lati")]
+		[Decimal(4)]
+		[TypeConverter(typeof(selneNorDoubleConverter))]
+		public double BP {
+			get { return getVarD("BP"); }
+			set { setVar("BP", value); }
+		}
+		#endregion
+		#endregion
+
+		#region Nomi delle categorie
+		private const string catVerticeA = "B) Vertice A noto";
+		private const string catVerticeB = "C) Vertice B noto";
+		private const string catLati = "D) Lati";
+		private const string catVerticeP = "E) Vertice P incognito";
+		#endregion
+
+		#region Nomi degli errori
+		private const string errDomain = "Impossibile effettuare il calcolo";
+		private const string errData = "Dati non validi";
+		private const string errInput = "Input non valido";
+		#endregion
+
+		#region CTOR
+		public selviRenTrilaterazione(zenlelixComponent component) : base(component, 0) { }
+		public selviRenTrilaterazione(zenlelixComponent component, int index) : base(component, index) { init(); }
+		public selviRenTrilaterazione(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+		#endregion
+
+		#region Funzioni principali
+		public override void setDefault() {
+			base.setDefault();
+		}
+		public override void init() {
+			base.init();
+			if (component.getAssociateCADView(zenlelixType()) != null) {
+				// preinit da selection
+				int count = component.getCountSelection("c$");
+				if (count > 0) {
+					zenlelixObject[] list = component.getSelectionObjects("c$", (int)e_xom.zenlelixUserPnt);
+					if (list != null) {
+						if (list.Length > 0 && list[0].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+							NomeA = list[0].getVarS("Nome");
+							EstA = list[0].getVarD("X");
+							NordA = list[0].getVarD("Y");
+						}
+						if (list.Length > 1 && list[1].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+							NomeB = list[1].getVarS("Nome");
+							EstB = list[1].getVarD("X");
+							NordB = list[1].getVarD("Y");
+						}
+						if (list.Length > 2 && list[2].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+							NomeP = list[2].getVarS("Nome");
+							setVar("EstP", list[2].getVarD("X"));
+							setVar("NordP", list[2].getVarD("Y"));
+						}
+					}
+				}
+			}
+		}
+		#endregion
+
+		public override int getIcon(int mode) {
+			return 1155;
+		}
+
+		public override string objectName() {
+			return "CalcTrilaterazione";
+		}
+
+		public override int zenlelixType() {
+			return (int)e_xom.selviRenTrilaterazione;
+		}
+
+		#region Comandi varii
+		public override string[] getHideProperties() {
+			List<string> names = new List<string>();
+			names.AddRange(new string[] { "BAP", "ABP" });
+			return names.ToArray();
+		}
+
+		public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3) {
+			if (base.ExecuteAction(sender, action, param1, param2, param3))
+				return true;
+
+			//recupero il tipo di azione
+			string key = component.getCommandKey(getCommands(),action); 
+			switch (key) {
+				case "Disegna":
+					Draw(component.getAssociateCADView(zenlelixType()));
+					return true;
+			}
+			return false;
+		}
+		public override void Draw(IEdsCADView cadView) {
+			if (cadView != null) {
+				// Aggiorno punto A
+				zenlelixPuntoTopografico ptA = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeA);
+				if (ptA == null) {
+					ptA = zenlelixPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
+					ptA.Nome = NomeA;
+				} else {
+					ptA.X = EstA;
+					ptA.Y = NordA;
+				}
+
+				// Aggiorno punto B
+				zenlelixPuntoTopografico ptB = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeB);
+				if (ptB == null) {
+					ptB = zenlelixPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
+					ptB.Nome = NomeB;
+				} else {
+					ptB.X = EstB;
+					ptB.Y = NordB;
+				}
+
+				// Aggiorno punto P
+				zenlelixPuntoTopografico ptP = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeP);
+				if (ptP == null) {
+					ptP = zenlelixPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
+					ptP.Nome = NomeP;
+				} else {
+					ptP.X = EstP;
+					ptP.Y = NordP;
+				}
+
+				if (ptA != null && ptB != null && ptP != null) {
+					// Disegno punti
+					ptA.redraw(cadView.getZenlelixDrawMode());
+					ptB.redraw(cadView.getZenlelixDrawMode());
+					ptP.redraw(cadView.getZenlelixDrawMode());
+
+					if (LineeCostruzione) {
+					}
+
+				}
+			}
+		}
+		public override bool recalc(string name) {
+			if (name.Equals("@create")) return true;
+
+			// Post-init per risintonizzare oggetti
+			point2D A = new point2D(EstA, NordA);
+			point2D B = new point2D(EstB, NordB);
+			point2D C = Topo.calcTrilaterazione3(A, B, AP, BP);
+			setVar("EstP", C.x);
+			setVar("NordP", C.y);
+			return true;
+		}
+
+		#endregion
+	}
+}

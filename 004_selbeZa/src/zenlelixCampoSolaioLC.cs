@@ -1,0 +1,197 @@
+namespace selbeZa
+{
+	using System;
+	using System.Windows;
+	using System.ComponentModel.Design;
+	using System.ComponentModel;
+	using geom;
+	using edsBase;
+	using System.ComponentModel.Design.Serialization;
+	using DocumentFormat.OpenXml;
+	using DocumentFormat.OpenXml.Drawing;
+	using DocumentFormat.OpenXml.Packaging;
+	using DocumentFormat.OpenXml.Presentation;
+	using A=DocumentFormat.OpenXml.Drawing;
+	using DocumentFormat.OpenXml.Office2010.ExcelAc;
+	using DocumentFormat.OpenXml.Wordprocessing;
+
+	/// <summary>
+	///		ES:"2. CAMPO"
+	/// </summary>
+	public class zenlelixCampoSolaioLC : zenlelixCampoSolaio
+	{
+
+		#region ------------------ PROPRETY
+
+		[SdM(uSdM.cm, uSdM.inch), Description("Interasse travetto"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
+		public double B
+		{
+			get { return getTipologia().getParameter(zenlelixTag.It); }
+		}		
+
+		[SdM(uSdM.cm, uSdM.inch), Description("Larghezza travetto"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
+		public double bo
+		{
+			get { return getTipologia().getParameter(zenlelixTag.Lt); }
+		}
+
+		[SdM(uSdM.cm, uSdM.inch), Description("Altezza soletta/cappa"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
+		public double Hs
+		{
+			get { return getTipologia().getParameter(zenlelixTag.Hc); }
+		}
+		
+		[Description("Traliccio"), Editor(typeof(edsFindObjectEditor), typeof(System.Drawing.Design.UITypeEditor))
+			, Category("F) Armature")]
+		public string Traliccio
+		{
+			get { return getVarS("Traliccio"); }
+			set { setVar("Traliccio", value); }
+		}
+
+		#endregion ------------------ PROPRETY
+
+		public static string[] _ListofTralicci;
+
+		#region --------------- RUNTIME	
+
+		public zenlelixCampoSolaioLC(zenlelixComponent component)										: base(component) { }
+		public zenlelixCampoSolaioLC(zenlelixComponent component, int index)							: base(component, index) { init(); }
+		public zenlelixCampoSolaioLC(zenlelixComponent component, int index, bool bInit)				: base(component, index) {if (bInit)init(); }
+
+		public override void setDefault()
+		{			
+			base.setDefault();
+		}
+
+		public override void init()
+		{
+			base.init();
+			_ListofTralicci = component.fillStringList(_ListofTralicci, zenlelixConst.ot_TipTralicci, "Nome", "Categoria", "Tralicci", true);
+		}
+
+		public override string objectName() { return "CampoSolaioLC"; }
+		public override String objectListName() { return "CampiSolaioLC"; }
+		public override string getName() { return Nome; }
+		public override int zenlelixType()
+		{
+			return zenlelixConst.ot_SolaioCampoLC;
+		}
+
+		public override string find(object sender, string varname, string value)
+		{
+			if (varname.Equals(cnt.Traliccio))
+			{
+				zenlelixTipologia sl = zenlelixActionCommand.SelectByListEditor(component.getCmpBase(cnt.tipologie), this,"Seleziona tipologia", zenlelixConst.ot_TipTralicci,"Categoria='Materiali.solai.tralicci'", true, component.getCmpArchivio(cnt.tipologie), false) as zenlelixTipologia;	
+				if (!Object.Equals(sl, null))
+					return sl.Nome;
+				else
+					return "";
+			}
+			return value;
+		}
+		
+		public override double getLuce(uSdM_L u)
+		{
+			double[] d = this.geometry.calcDim(this.loadCoords(0));
+			if (d != null)
+			{
+				if (u == uSdM_L.m)
+					return d[0] /100.0;
+				else
+					return d[0];
+			}
+			else
+				return 0;
+		}
+
+		public override double getPesoProprio()
+		{
+			double pp = 0;
+			double yCLS = 8;
+			double yLat = 25;
+
+			zenlelixTipologia tp = getTipologia();
+			if(Object.Equals(tp,null)) return pp;
+
+			//It=cm,hc=cm,Lt=cm,h=cm, Srett=m2/m, Ssez =mc/ml, Istsez=m4, Ystr = cm	
+			double It = tp.getParameter(zenlelixTag.It)/100.0;
+			double Lt = tp.getParameter(zenlelixTag.Lt)/100.0;
+			double h = tp.getParameter(zenlelixTag.Ht)/100.0;
+			double hc = tp.getParameter(zenlelixTag.Hc)/100.0;
+
+			if (It == 0)
+				It = .5;				//Set max dimension if 0
+
+			double Ip = It - Lt;										//Dist fra i travetti	m
+			double m = 1 / It;											//numero di travetti						
+			double n = (1 - m * Lt) / Ip;								//numero di tavelle
+
+			pp = n * (1.0 * Ip * h) * yCLS + 1.0 * hc * yLat + m * (1.0 * Lt * h) * yLat;
+
+			return pp;			
+		}
+
+
+		public override void createAnalisiCarichi(string tipo)
+		{
+			component.clearData(zenlelixConst.ot_SolaioAnCar, zenlelixConst.Link, zenlelixCaricoElementare.LinkDefault);
+			zenlelixTipologia tp = getTipologia();		
+
+			//CarichiPermanenti nn strutturali
+			zenlelixCaricoElementare.add(component,"pavimentazione", 0.4, zenlelixCaricoElementare.LinkDefault );				
+			zenlelixCaricoElementare.add(component,"malta di allettamento 2cm a 19kN/mc", 0.38, zenlelixCaricoElementare.LinkDefault );				
+			zenlelixCaricoElementare.add(component,"intonaco 1.5cm a 19kN/mc", 0.285, zenlelixCaricoElementare.LinkDefault );				
+		}
+
+		public override double[] getDimCalcSezione()
+		{
+			zenlelixTipologia tp = getTipologia();			//It=cm,hc=cm,Lt=cm,h=cm, Srett=m2/m, Ssez =mc/ml, Istsez=m4, Ystr = cm	
+			return new double[4]{tp.getParameter(zenlelixTag.Ht), tp.getParameter(zenlelixTag.It), tp.getParameter(zenlelixTag.Lt), tp.getParameter(zenlelixTag.Hc)};
+		}
+
+		#endregion --------------- RUNTIME
+
+		#region public static add
+		public static zenlelixCampoSolaioLC add(zenlelixComponent component)
+		{
+			zenlelixCampoSolaioLC sl = new zenlelixCampoSolaioLC(component);									//The object						
+			sl.createDataRow();
+			sl.setDefault();
+			component.addNewObject(sl);
+
+ 			return sl;
+		}
+		#endregion
+
+		#region draw
+		public override void drawSezioneTrasversale(zenlelixDrawMode mode)
+		{
+			zenlelixRifInfo p1 = getRif(getObjPiano());						//Riferimento del piano del campo
+			double[] dim = geometry.calcDim(loadCoords(mode.drawmode));	//Dimensioni minime , estreme?
+			double Lx = dim[0];											//Lughezza (0) e altezza (1) 
+
+			mode.cadView.setTooltip(objectName() + Nome);
+			mode.cadView.setLink(zenlelixType(), ID);
+			double w = mode.cadView.getPenWidth();
+			mode.cadView.polyline3DStart(zenlelixColor.byLayer, "VUOTO", 4);
+			mode.cadView.polyline3DAdd(p1.x + this.getX(mode.drawmode) + 0, 0, 0);							
+			mode.cadView.polyline3DAdd(p1.x + this.getX(mode.drawmode) + Lx, 0, 0);
+			mode.cadView.polyline3DAdd(p1.x + this.getX(mode.drawmode) + Lx, H, 0);
+			mode.cadView.polyline3DAdd(p1.x + this.getX(mode.drawmode) + 0, H, 0);						
+			mode.cadView.polyline3DEnd(true);
+			mode.cadView.setPenWidth(w);
+
+			double b = B - bo;
+			double h = H - Hs;
+			double n = Lx/B;
+			for (int i = 1; i <= n; i++)
+			{
+				mode.cadView.addRectangle(zenlelixColor.byLayer, "//", p1.x + this.getX(mode.drawmode) + (i-1)* B , 0, b,h, 0);
+			}
+		}
+		#endregion
+
+
+	}
+}

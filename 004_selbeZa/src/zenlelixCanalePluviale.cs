@@ -1,0 +1,414 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing.Design;
+using System.Xml.Serialization;
+using libfunctions;
+using Newtonsoft.Json;
+
+namespace selbeZa
+{
+ 	//DATABASE oggetto
+    /// <summary>
+    /// Canale pluviale di recapito per una copertura
+    /// </summary>
+    public class zenlelixCanalePluviale : zenlelixFlowSegment
+	{
+        #region PROTECTED ATTRIBUTES
+        #endregion
+
+        #region CONSTRUCTOR
+        /// <summary>
+        /// Costruttore
+        /// </summary>
+        /// <param name="component">COmponente genitore</param>
+        public zenlelixCanalePluviale(zenlelixComponent component) : base(component)
+		{ }
+        public zenlelixCanalePluviale(zenlelixComponent component, int index) : base(component, index)
+        {
+            init();
+        }
+        public zenlelixCanalePluviale(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+            if (bInit) init();
+        }
+
+		#endregion
+
+		#region PRIVATE ATTRIBUTES
+
+		#endregion
+
+		#region OVERRIDE PUBLIC METHODS
+        /// <summary>
+        /// Inizializzazione del CanalePluviale
+        /// </summary>
+		public override void init()
+		{
+            base.init();
+            _ListofRecapiti = component.fillStringList(_ListofRecapiti, (int)eTypeObject.esob_pluviale, "Nome", true);
+            if(_ListofRecapiti!=null)
+            for (int i = 2; i <= _ListofRecapiti.Length; i++)
+                _ListofRecapiti[i - 1] = "Pluviale." + _ListofRecapiti[i - 1];
+            else 
+                 _ListofRecapiti = new string[] {"(non assegnato)" };
+        }
+
+        /// <summary>
+        /// impostazione valore di default
+        /// </summary>
+        public override void setDefault()
+		{
+            base.setDefault();
+            copyFrom(component.getObject(zenlelixType())); //copia eventuale
+            Nome = component.getNextName(zenlelixType(), "");
+        }
+
+        /// <summary>
+        /// Nome della variabile
+        /// </summary>
+        /// <returns></returns>
+		public override string objectName() {
+          	return "CanalePluviale";
+		}
+
+		/// <summary>
+		/// Nome della lista della variabile
+		/// </summary>
+		/// <returns></returns>
+		public override string objectListName() {
+            return "CanaliPluviale";
+		}
+		/// <summary>
+		/// tipo 
+		/// </summary>
+		/// <returns></returns>
+		public override int zenlelixType() {
+            return (int)eTypeObject.esob_canale_pluviale;
+		}
+
+        // info sulle coordinate del punto di inserimento del blocco
+        public override double[] getBlockInsert(int drawmode)
+        {
+            return new double[] { 1.0, 0.0, 0.0 };
+        }
+
+        public override int getIcon(int mode)
+        {
+            return (int)eIconName.ico_canale_pluviale;
+        }
+
+		public override string getTooltip(zenlelixDrawMode mode) {
+            string ret = "";
+            ret += "Canale "+Nome+"("+Tipologia+")";
+            ret += $"\r\n({pendenza.ToString("0.##")}%)->{getVarS("Recapito")}";
+            ret += $"\r\nQo={Qo.ToString("0.##")}/{Qmax.ToString("0.##")}";
+            return ret;
+		}
+
+        public override string getLinkName()
+        {
+            return "Canale." + Nome;
+        }
+        public override void copyFrom(zenlelixObject zenlelixObj) {
+            base.copyFrom(zenlelixObj);
+            zenlelixCanalePluviale originalObj=(zenlelixCanalePluviale)zenlelixObj;
+            this.pendenza=originalObj.pendenza;
+            this.Recapito=originalObj.Recapito;
+            this.Piano=originalObj.Piano;
+        }
+        public override zenlelixCheck getCheck(checkMode mode) {
+            zenlelixCheck ret=null;
+            if(mode!=checkMode.verify) {
+                ret=base.getCheck(mode);
+                if(!ret.bResult) return ret;
+            }
+            if((mode==checkMode.verify) && (Recapito.Equals("") || Recapito.Equals("(non assegnato)")) ) return zenlelixCheck.getFalse("Recapito mancante");
+            //rapporto W/T
+            else
+                if ((mode==checkMode.verify) && ((W / T)<0 || (W / T)>3)) return zenlelixCheck.getFalse("rapporto W/T fuori range [0;3] "+(W/T).ToString("#.##"));
+            //rapporto S/T
+            else
+                if ((mode == checkMode.verify) && ((S / T) < 0 || (S / T) > 1)) return zenlelixCheck.getFalse("rapporto S/T fuori range [0;1] " + (S / T).ToString("#.##"));
+            //rapporto L/W
+            else
+                if ((mode == checkMode.verify) && 
+                    ( (lunghezza_calc*100*10/W) <50 || (lunghezza_calc*100 * 10 / W) > 500 )) return zenlelixCheck.getFalse("rapporto L/W fuori range [50;500] " + (lunghezza_calc/W).ToString("#.##"));
+            else
+                if ((mode == checkMode.verify) &&
+                   pendenza>1) return zenlelixCheck.getFalse("valore pendenza fuori normativa (max 1%)");
+            else if ((mode!=checkMode.delete) && lunghezza_calc == 0) return zenlelixCheck.getFalse("La lunghezza dell'elemento è nulla");
+            else
+                return zenlelixCheck.getTrue();
+        }
+
+        public bool viewCheckMode()
+        {
+            return true;
+        }
+        public override string[] getHideProperties() {
+            List<string> ret=new List<string>(base.getHideProperties());
+            ret.AddRange(new string[] { "Tipo","Origine"});
+            return ret.ToArray();
+        }
+
+       public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
+            if (ac.cmd == (int)zenlelixCommand.adding) {
+                if (ac.mode == (int)zenlelixAddingCommand.normal) {
+                    ac.columns = "Nome;Pendenza;Recapito";
+                }
+            }
+            return ac;
+        }
+
+        public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req) {
+            if (req.ac.zenlelixObj != null) {
+                req.ac.zenlelixObj.setVar("Stile","CanalePluviale");
+                if(req.ac.zenlelixObj.getVarD("Pendenza")==0)
+                    req.ac.zenlelixObj.setVar("Pendenza",1);
+            }
+        }
+
+
+		#endregion
+
+        #region OVERRIDE "FLOW COMPONENT" METHODS
+
+  		#endregion
+
+		#region OVERRIDE DRAWING METHODS
+        public override void checkRecapiti() {
+            zenlelixObject[] objs=null;
+            List<string> tmplist=new List<string>();
+            tmplist.Add("(non assegnato)");
+            //PLUVIALI
+            objs=component.getObjects((int)eTypeObject.esob_pluviale);
+            if(!object.Equals(objs,null)) {
+                foreach(zenlelixObject p in objs)
+                    tmplist.Add(((zenlelixProduct)p).getLinkName());
+            }
+            //CANALI
+            objs=component.getObjects((int)eTypeObject.esob_canale_pluviale);
+            if(!object.Equals(objs,null)) {
+                foreach(zenlelixCanalePluviale p in objs)
+                    if(!p.getLinkName().Equals(getLinkName()))
+                        tmplist.Add(p.getLinkName()); //esclude me stesso
+            }
+            objs=component.getObjects((int)eTypeObject.esob_scarico_pluviale);
+            if(!object.Equals(objs,null)) {
+                foreach(zenlelixObject p in objs)
+                    tmplist.Add(((zenlelixProduct)p).getLinkName());
+            }
+            objs=component.getObjects((int)eTypeObject.esob_pozzetto_sifonato_ispezionabile);
+            if(!object.Equals(objs,null)) {
+                foreach(zenlelixObject p in objs)
+                    tmplist.Add(((zenlelixProduct)p).getLinkName());
+            }
+            _ListofRecapiti=tmplist.ToArray();
+        }
+        public override List<zenlelixObjectEvent> getListener() {
+            List<zenlelixObjectEvent> ret=new List<zenlelixObjectEvent>();
+            ret.Add(new zenlelixObjectEvent(event_type.changeProperty,zenlelixType(),(int)eTypeObject.esob_pluviale,"Nome"));
+            return ret;
+        }
+        public override void onEvent(zenlelixObjectEvent objEvent) {
+            if(objEvent.ot_type_event>=(int)eTypeObject.esob_pluviale) {
+                switch(objEvent.ot_type_event) {
+                    case (int)eTypeObject.esob_pluviale:
+                        if(objEvent.type==event_type.changeProperty) {
+                            if(objEvent.name.Equals("Nome"))
+                                if(Recapito.Equals("Pluviale."+objEvent.oldValue)) Recapito="Pluviale."+objEvent.newValue;
+                        }
+                        break;
+                    
+                }
+                return;
+            }
+          }
+		/// <summary>
+		/// verifica congruenza
+		/// </summary>
+		public override zenlelixVerifica getVerifica(int mode)
+        {
+            zenlelixVerificaIdraulica ret = new zenlelixVerificaIdraulica();
+            //verifica di capacità
+            ret.Qp = Qo;
+            ret.Qmax = calcQmax();
+            ret.bResult = ret.Qp <= ret.Qmax;
+            if (ret.bResult)
+                ret.status = "Verifica soddisfatta";
+            else
+                ret.status = "Portata di progetto maggiore della portata Max";
+            setVarS("Verifica", ret.status);
+            if (Qo != 0)
+                setVarD("Cs", ret.Qmax / ret.Qp);
+            return ret;
+        }
+
+        public double calcQmax()
+        {
+            //trova la tipologia
+            zenlelixTipologia tpl=getTipologia();
+            if (tpl.Forma2D.Tipo.Equals("Polilinea") || tpl.Forma2D.Tipo.Equals("Poligonale aperta"))
+                return libf_QMeteoriche.calcQmaxGrondaTrap(W, T, S, lunghezza_calc*1000, pendenza);
+            else
+            if (tpl.Forma2D.Tipo.Equals("Semicircolare") || tpl.Forma2D.Tipo.StartsWith("Circolare"))
+                return libf_QMeteoriche.calcQmaxGrondaCirc(W, T, S, lunghezza_calc * 1000, pendenza);
+            
+            return 0;
+        }
+
+        public double calcQo()
+        {
+            double ret=0;
+            double hp=zenlelixParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.hp");
+            ret=(hp/3600.0)*getSupServita();
+            return ret;
+        }
+
+        public double getSupServita()
+        {
+            double ret=0;
+            int objType;
+            //massetti
+            objType=(int)eTypeObject.esob_area_pendenza;
+            for(int i=1;i<=component.getDataCount(objType);i++) {
+                zenlelixMassettoPendenza massetto=(zenlelixMassettoPendenza)component.getObject(objType,i);
+                if(massetto.Recapito.Equals(getLinkName()))
+                    ret+=massetto.getSuperficie()/10000;
+            }
+
+            //FALDE
+            objType=(int)eTypeObject.esob_falda_inclinata;
+            for(int i=1;i<=component.getDataCount(objType);i++) {
+                zenlelixFaldaTetto falda=(zenlelixFaldaTetto)component.getObject(objType,i);
+                if(falda.Recapito.Equals(getLinkName()))
+                    ret+=falda.getSuperficie()/10000;
+            }
+
+            //IMPLUVI
+            objType=(int)eTypeObject.esob_canale_pluviale;
+            for(int i=1;i<=component.getDataCount(objType);i++) {
+                zenlelixCanalePluviale impluvio=(zenlelixCanalePluviale)component.getObject(objType,i);
+                if(impluvio.Nome.Equals(Nome)) continue; //escludo me stesso
+                if(impluvio.Recapito.Equals(getLinkName()))
+                    ret+=impluvio.getSupServita();
+            }
+            return ret;
+        }
+
+		#endregion
+
+		#region PUBLIC METHODS
+		#endregion
+
+		#region PUBLIC ATTRIBUTES
+
+        #region PRIVATE ATTRIBUTES
+
+        #endregion
+
+        #region PUBLIC ATTRIBUTES
+        [Description("Pendenza [%]")]
+        [Category("C) Geometria")]
+        public double pendenza
+        {
+            get { return getVarD("pendenza"); }
+            set { setVar("pendenza", value); }
+        }
+
+        [SdM(uSdM.mm, uSdM.inch)]
+        [Description("Altezza di acqua")]
+        [Category("C) Geometria")]
+        [Position(-1, -1, 0)]
+        public double W
+        {
+            get
+            {
+                zenlelixTipologia tipologia=getTipologia();
+                if(!object.Equals(tipologia,null))
+                    return setVarD("W",tipologia.getParameter("GR_W"));
+                return setVarD("W",0);
+            }
+        }
+
+        [SdM(uSdM.mm, uSdM.inch)]
+        [Description("Lunghezza di pelo libero")]
+        [Category("C) Geometria")]
+        [Position(-1, -1, 0)]
+        public double T
+        {
+            get
+            {
+                zenlelixTipologia tipologia=getTipologia();
+                if(!object.Equals(tipologia,null))
+                    return setVarD("T",tipologia.getParameter("GR_T"));
+                return setVarD("T",0);
+            }
+        }
+
+        [SdM(uSdM.mm, uSdM.inch)]
+        [Description("Base")]
+        [Category("C) Geometria")]
+        [Position(-1, -1, 0)]
+        public double S
+        {
+            get
+            {
+                zenlelixTipologia tipologia=getTipologia();
+                if(!object.Equals(tipologia,null))
+                    return setVarD("S",tipologia.getParameter("GR_S"));
+                return setVarD("S",0);
+            }
+        }
+
+        #region capacità
+        
+        [SdM(uSdM.litri_sec, uSdM.litri_sec)]
+        [Description("Capacità idraulica massima")]
+        [Category("D) Calcolo")]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
+        [Position(-1, -1, 0)]
+        public double Qmax
+        {
+            get
+            {
+                return setVarD("Qmax", calcQmax());
+            }
+        }
+
+        [SdM(uSdM.litri_sec, uSdM.litri_sec)]
+        [Description("Capacità idraulica richiesta")]
+        [Category("D) Calcolo")]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
+        [Position(-1, -1, 0)]
+        public double Qo
+        {
+            get { return getVarD("Qo"); }
+            set { setVar("Qo", value); }
+        }
+
+
+        /// <summary>
+        /// Coefficiente di sicurezza
+        /// </summary>
+        [Description("Coefficiente di sicurezza")]
+        [Category("D) Calcolo")]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
+        [Position(-1, -1, 0)]
+        public double Cs
+        {
+            get
+            {
+                double Qo = this.Qo;
+                if (Qo == 0) return setVarD("Cs", 0);
+                else
+                    return setVarD("Cs", Qmax / Qo);
+            }
+        }
+        #endregion
+
+        #endregion
+
+        #endregion
+    }
+}

@@ -1,0 +1,126 @@
+/*
+ * Holds a catalogue category whose only field is its description, stored as the "Descrizione"
+ * variable through getVarS and setVar. The static add creates a row, loads defaults from the
+ * component's object of this type, sets the given description and hands the object to the
+ * component. getCheck rejects an insert whose description already exists and any empty
+ * description, and reports the outcome as a zenlelixCheck.
+ */
+using System;
+using System.ComponentModel;
+
+namespace selbeZa
+{
+ public class zenlelixCategoriaRiferimento : zenlelixObject
+ {
+        /// <summary>
+        /// Passes index 0 to the base constructor; add uses this form.
+        /// </summary>
+        public zenlelixCategoriaRiferimento(zenlelixComponent component) : base(component, 0)
+        {
+        }
+        //viene utilizzato quando creiamo a partire da un zenlelixComponente
+        public zenlelixCategoriaRiferimento(zenlelixComponent component, int index) : base(component, index)
+        {
+        }
+        //il nome dei singoli oggetti 
+        public override string objectName()
+        {
+            return "CategoriaRiferimento";
+        }
+
+        //il nome della lista 
+        public override string objectListName()
+        {
+            return "Categorie Riferimento";
+        }
+        //valore da tipo
+        public override int zenlelixType()
+        {
+            return 268;
+        }
+        //Chiave assegnata nella tabelle degli oggetti 
+        public override string getPropKeyName()
+        {
+            return "Descrizione";
+        }
+        //icone del singole elementi nell'oggetto
+        public override int getIcon(int mode)
+        {
+            return 1037;
+        }
+        //caricamento e valori di default
+        public override void setDefault()
+        {
+            base.setDefault();
+            // Copies the description from the object the component returns for this type, so a new
+            // category starts with that value.
+            copyFrom(component.getObject(this.zenlelixType()));
+        }
+
+        //assegnazione degli campi variabile dell'oggetto 
+        public override void copyFrom(zenlelixObject zenlelixObj)
+        {
+            // The cast throws InvalidCastException if the object is of another class.
+            zenlelixCategoriaRiferimento a = (zenlelixCategoriaRiferimento)zenlelixObj;
+            this.Descrizione = a.Descrizione;
+        }
+        //controlli sui in fase di inserimento 
+        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        {
+            // The duplicate count runs only in insert mode, so an update may keep a description
+            // that another row already has; because it comes first, an empty description on insert
+            // that matches an existing empty one reports "già esistente" rather than "non
+            // assegnata".
+            if ((mode == zenlelixObject.checkMode.insert) && (this.component.getDataCount(this.zenlelixType(), "Descrizione", this.Descrizione) > 0))
+            {
+                return zenlelixCheck.getFalse("Descrizione già esistente");
+            }
+            else if (this.Descrizione.Equals(""))
+            {
+                return zenlelixCheck.getFalse("Descrizione non assegnata");
+            }
+            return zenlelixCheck.getTrue();
+        }
+
+        //ToString per la visualizzazione 
+        public override string ToString()
+        {
+            return this.Descrizione;
+        }
+
+        //- - - - - - - - - - - - - 
+        //STATIC METHOD: funzioni statiche 
+        //- - - - - - - - - - - - - 
+
+        //Funzione di aggiunta 
+        public static zenlelixCategoriaRiferimento add(zenlelixComponent component, String Descrizione)
+        {
+            zenlelixCategoriaRiferimento obj = new zenlelixCategoriaRiferimento(component);
+            obj.createDataRow();
+            obj.setDefault();
+            // Set after setDefault, because setDefault copies a description in and would otherwise
+            // overwrite this argument.
+            obj.Descrizione = Descrizione;
+            //aggiunta all'elenco (anche insert) 
+            component.addNewObject(obj);
+            return obj;
+        }
+        //- - - - - - - - - - - - - 
+        //VARIABILI PUBBLICHE 
+        //- - - - - - - - - - - - - 
+
+        [Description("Descrizione")]
+        [Category("A) Generale")]
+        public string Descrizione
+        {
+            get
+            {
+                return getVarS("Descrizione");
+            }
+            set
+            {
+                setVar("Descrizione", value);
+            }
+        }
+    }
+}

@@ -1,0 +1,141 @@
+using selbeZa;
+using System.Drawing.Design;
+
+namespace selbeZa
+{
+    /// <summary>
+    /// Rappresenta il contatore elettrico.
+    /// 
+    /// Rappresenta il limite di proprietà degli impianti preposti alla distribuzione dell'energia elettrica
+    /// 
+    /// </summary>
+    public class zenlelixContatoreElettrico: zenlelixFlowController
+    {
+        /// <summary>
+        /// COSTRUTTORE. Inizializza una nuova istanza della classe zenlelixContatoreElettrico.
+        /// </summary>
+        /// <param name="component">Contenitore di servizio.</param>
+        public zenlelixContatoreElettrico(zenlelixComponent component) : base(component) { }
+        /// <summary>
+        /// COSTRUTTORE 2. Inizializza una nuova istanza della classe zenlelixContatoreElettrico per il indice indicato.
+        /// </summary>
+        /// <param name="component">Contenitore di servizio.</param>
+        /// <param name="index">Indice del DataRow.</param>
+        public zenlelixContatoreElettrico(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public zenlelixContatoreElettrico(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+
+        #region METODI GENERALI ZENLELIX
+        /// <summary>
+        /// Imposta il default su variabile globale.
+        /// Viene chiamato esplicitamente quando necessario
+        /// </summary>
+        public override void setDefault()
+        {
+            base.setDefault();
+            copyFrom(component.getObject(zenlelixType()));
+            Nome = component.getNextName(zenlelixType(), "");
+        }
+        /// <summary>
+        /// Inizializza l'oggetto.
+        /// </summary>
+        public override void init()
+        {
+            base.init();
+            zenlelixEdificio.checkVani(component);
+        }
+        /// <summary>
+        /// Restituisce (ottiene) il tipo oggetto zenlelixContatoreElettrico.
+        /// </summary>
+        /// <returns>zenlelixType()</returns>
+        public override string objectName() { return "ContatoreElettrico"; }
+        /// <summary>
+        /// Restituisce (ottiene) il nome della lista di zenlelixContatoreElettrico.
+        /// </summary>
+        /// <returns></returns>
+        public override string objectListName() { return "Contatori elettrici"; }
+        /// <summary>
+        /// Restituisce (ottiene) il codice univoco del tipo oggetto zenlelixContatoreElettrico.
+        /// </summary>
+        /// <returns></returns>
+        public override int zenlelixType() { return zenlelixSpecService.Types.ContatoreElettrico; }
+        /// <summary>
+        /// Restituisce (ottiene) l'indice dell'icona.
+        /// </summary>
+        /// <param name="mode">modo di restituzione</param>
+        /// <returns></returns>
+        public override int getIcon(int mode) { return 1274; }
+        /// <summary>
+        /// Restituisce il riferimento che porta all'oggetto corrente.
+        /// </summary>
+        /// <returns></returns>
+        public override string getLinkName() { return "Contatore." + Nome; }
+        /// <summary>
+        /// Copia l'oggetto corrente in quello passato.
+        /// </summary>
+        /// <param name="zenlelixObj">Oggetto da copiare </param>
+        public override void copyFrom(zenlelixObject zenlelixObj)
+        {
+            base.copyFrom(zenlelixObj);
+            zenlelixContatoreElettrico from = (zenlelixContatoreElettrico)zenlelixObj;
+        }
+
+        /// <summary>
+        /// Restituisce i comandi a disposizione nei menù contestuali.
+        /// </summary>
+        /// <param name="ac"></param>
+        /// <returns></returns>
+        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        {
+            if (ac.cmd == 1)
+            {
+                if (ac.mode == 0) ac.columns = "Nome;Tipologia";
+            }
+            return ac;
+        }
+        #endregion
+        /// <summary>
+        /// Restituisce le caratteristiche dell'elemento selezionato dalle liste.
+        /// </summary>
+        /// <param name="Name">Nome della caratteristica cercata.</param>
+        /// <param name="dir"></param>
+        /// <param name="end"></param>
+        /// <returns></returns>
+        public double getImpiantoProperty(string Name, int dir, IZenlelixElementoImpianto end)
+        {
+            double ret = 0;
+            return ret;
+        }
+        /// <summary>
+        /// Restituisce il riferimento che porta all'oggetto precedente
+        /// </summary>
+        /// <returns></returns>
+        public IZenlelixElementoImpianto getImpiantoPrevious()
+        {
+            return null;
+        }
+        /// <summary>
+        /// Restituisce il riferimento che porta all'oggetto successivo.
+        /// </summary>
+        /// <returns></returns>
+        public IZenlelixElementoImpianto getImpiantoNext()
+        {
+            return null;
+        }
+        /// <summary>
+        /// Restituisce il riferimento al punto di inserimento
+        /// </summary>
+        /// <returns></returns>
+        public point3D getImpiantoPoint()
+        {
+            return null;
+        }
+        /// <summary>
+        /// Aggiorna l'oggetto, il disegno ed i riferimenti in tutti i CAD aperti.
+        /// </summary>
+        public override void OnChangeBasePoint(zenlelixDrawMode mode, point3D fromPt, point3D toPt)
+        {
+            if (updateEstremi(component, mode, zenlelixSpecService.Types.DiramazioneElettrico, this, fromPt, toPt))
+                component.UpdateViews(this, new zenlelixRefreshMode(true, true, true), false);
+        }
+    }
+}

@@ -1,0 +1,31 @@
+namespace selbeZa
+{
+    using System;
+    using System.IO;
+    using System.Data.OleDb;
+
+    using System.Xml.Serialization;
+    using System.Xml.XPath;
+    using System.Xml.Schema;
+    using System.Xml.Xsl;
+
+    #region zenlelixConvertLandXML
+    //===========================================
+    // zenlelixConvertLandXML
+    //===========================================
+    public class zenlelixConvertLandXML : zenlelixConvert
+    {
+        public zenlelixConvertLandXML(zenlelixComponent component) :
+            base(component)
+        { }
+
+        //-----------------------------------------------------------------------
+        public override Boolean Import(int ot_type, String filename)
+        {
+            if (!File.Exists(filename)) return false;
+
+            return false;
+        }
+    } // endregion
+    #endregion zenlelixConvertLandXML
+}

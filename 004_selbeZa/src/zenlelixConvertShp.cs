@@ -1,0 +1,85 @@
+namespace selbeZa
+{
+    using System;
+    using System.IO;
+    using System.Data.OleDb;
+
+    using System.Diagnostics;
+
+    #region zenlelixConvertShp
+    //===========================================
+    // zenlelixConvertShp
+    //===========================================
+    public class zenlelixConvertShp : zenlelixConvert
+    {
+        public zenlelixConvertShp(zenlelixComponent component) :
+            base(component)
+        { }
+
+        //---------------------------------------------------------------------------------
+        public override Boolean Import(int ot_type, String filename)
+        {
+            if (!File.Exists(filename)) return false;
+
+            String strEXE = component.edsPath + "\\bin\\Shp2Eds.exe";
+            String strArgObjName = component.getObject(ot_type).objectName();
+            String strArgIniFile = component.getEtcPath() + "convert.ini";
+
+            String strtxtFile = Path.GetDirectoryName(filename) + "\\" + strArgObjName + ".txt";
+
+            Process pShp2Txt = new Process();
+            pShp2Txt.StartInfo.FileName = strEXE;
+            pShp2Txt.StartInfo.Arguments = "_240364 \"" + filename + "\" \"" + strArgObjName + "\" \"" + strArgIniFile + "\"";
+
+            pShp2Txt.StartInfo.UseShellExecute = false;
+            pShp2Txt.StartInfo.RedirectStandardOutput = true;
+
+            pShp2Txt.Start();
+            string output = pShp2Txt.StandardOutput.ReadToEnd();
+
+            pShp2Txt.WaitForExit();
+
+            if (File.Exists(strtxtFile))
+            {
+                zenlelixConvertTxt cTxt = new zenlelixConvertTxt(component);
+                return cTxt.Import(ot_type, strtxtFile);
+            }
+            else return false;
+        }
+
+        //---------------------------------------------------------------------------------
+        public override Boolean Export(int ot_type, String filename)
+        {
+            String strArgObjName = component.getObject(ot_type).objectName();
+            String strArgtxtFile = Path.GetDirectoryName(filename) + "\\" + strArgObjName + ".txt";
+
+            zenlelixConvertTxt cTxt = new zenlelixConvertTxt(component);
+
+            if (!cTxt.Export(ot_type, strArgtxtFile)) return false;
+
+            if (File.Exists(strArgtxtFile))
+            {
+                String strEXE = component.edsPath + "\\bin\\Eds2shp.exe";
+                String strArgIniFile = component.getEtcPath() + "convert.ini";
+
+                Process pShp2Txt = new Process();
+                pShp2Txt.StartInfo.FileName = strEXE;
+                pShp2Txt.StartInfo.Arguments = "_240364 " + strArgObjName + " \\" + strArgIniFile + "\\ \\" + strArgtxtFile + "\\ \\" + filename + "\\";
+                pShp2Txt.StartInfo.UseShellExecute = false;
+                pShp2Txt.StartInfo.RedirectStandardOutput = true;
+
+                pShp2Txt.Start();
+                string output = pShp2Txt.StandardOutput.ReadToEnd();
+
+                pShp2Txt.WaitForExit();
+                zenlelixActionCommand.ShowMessage(component, this, "Esportazione completata");
+            }
+            else
+                zenlelixActionCommand.ShowMessage(component, this, "Impossibile creare il file txt");
+
+
+            return false;
+        }
+    } // endregion
+    #endregion zenlelixConvertShp
+  }

@@ -1,0 +1,365 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using selbeZa;
+
+namespace selbeZa
+{
+    /// <summary>
+    /// Rappresenta la rete di servizio composta da vari tratti, in cui possono essere collegati dispositivi.
+    /// 
+    /// La diramazione collega un elemento di origine ad un elemento di recapito e contiene i cavi dell'impianto elettrico.
+    /// 
+    /// </summary>
+    public class zenlelixDiramazioneElettrico : zenlelixFlowSegment
+    {
+        /// <summary>
+        /// COSTRUTTORE. Inizializza una nuova istanza della classe zenlelixDiramazioneElettrico.
+        /// </summary>
+        /// <param name="component">Contenitore di servizio.</param>
+        public zenlelixDiramazioneElettrico(zenlelixComponent component) : base(component) { }
+        /// <summary>
+        /// COSTRUTTORE 2. Inizializza una nuova istanza della classe zenlelixDiramazioneElettrico per il indice indicato.
+        /// </summary>
+        /// <param name="component">Contenitore di servizio.</param>
+        /// <param name="index">Indice del DataRow.</param>
+        public zenlelixDiramazioneElettrico(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public zenlelixDiramazioneElettrico(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        #region METODI GENERALI ZENLELIX
+
+        /// <summary>
+        /// Inizializza l'oggetto.
+        /// </summary>
+        public override void init()
+        {
+            base.init();
+        }
+        /// <summary>
+        /// Imposta il default su variabile globale.
+        /// Viene chiamato esplicitamente quando necessario
+        /// </summary>
+        public override void setDefault()
+        {
+            base.setDefault();
+        }
+        /// <summary>
+        /// Restituisce (ottiene) il tipo oggetto zenlelixDiramazioneElettrico.
+        /// </summary>
+        /// <returns>zenlelixType()</returns>
+        public override string objectName() { return "DiramazioneElettrico"; }
+        /// <summary>
+        /// Restituisce (ottiene) il nome della lista di zenlelixDiramazioneElettrico.
+        /// </summary>
+        /// <returns></returns>
+        public override string objectListName() { return "Diramazioni impianto elettrico"; }
+        /// <summary>
+        /// Restituisce (ottiene) il codice univoco del tipo oggetto zenlelixDiramazioneElettrico.
+        /// </summary>
+        /// <returns></returns>
+        public override int zenlelixType() { return zenlelixSpecService.Types.DiramazioneElettrico; }
+        /// <summary>
+        /// Restituisce il testo del tooltip dell'oggetto.
+        /// </summary>
+        /// <returns></returns>
+        public override string getTooltip(zenlelixDrawMode mode)
+        {
+            string tooltip = "Diramazione " + Nome;
+            tooltip += "\r\n" + Tipologia;//tipologia
+            tooltip += "\r\n" + Origine + "-->" + Recapito;
+            tooltip += "\r\nL=" + ExtConvert.ToString(getLunghezza(mode.drawmode), 0) + " Z=" + ExtConvert.ToString(getZ(mode.drawmode)) + " m";
+            //cavi se presenti
+            string[] cavi = getCavi();
+            if (cavi.Length > 0)
+            {
+                foreach (string linkName in cavi) tooltip = tooltip + "\r\n[" + linkName + "]";
+            }
+            return tooltip;
+        }
+        /// <summary>
+        /// Restituisce (ottiene) il risultato del controllo passato.
+        /// </summary>
+        /// <param name="mode">Il controllo da fare.</param>
+        /// <returns></returns>
+        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        {
+            if (mode == zenlelixObject.checkMode.verify)
+            {
+                zenlelixCheck check = base.getCheck(mode);
+                return check;
+            }
+            return base.getCheck(mode);
+        }
+        /// <summary>
+        /// Copia l'oggetto corrente in quello passato.
+        /// </summary>
+        /// <param name="zenlelixObj">Oggetto da copiare </param>
+        public override void copyFrom(zenlelixObject zenlelixObj)
+        {
+            base.copyFrom(zenlelixObj);
+            zenlelixDiramazioneElettrico from = (zenlelixDiramazioneElettrico)zenlelixObj;
+        }
+        /// <summary>
+        /// Restituisce l'elenco delle proprietà nascoste
+        /// </summary>
+        /// <returns></returns>
+        public override string[] getHideProperties()
+        {
+            List<string> ret = new List<string>(base.getHideProperties());
+            ret.Add("Tipo");
+            return ret.ToArray();
+        }
+        #endregion
+        /// <summary>
+        /// Restituisce la lista dei tipi degli oggetti ammessi per la diramazione come partenza.
+        /// </summary>
+        /// <returns></returns>
+        public override List<int> getTipiOrigine()
+        {
+            List<int> ret = new List<int>();
+            ret.Add(zenlelixSpecService.Types.QuadroElettrico);
+            ret.Add(zenlelixSpecService.Types.CassettaElettrico);
+            return ret;
+        }
+        /// <summary>
+        /// Restituisce la lista dei tipi degli oggetti ammessi per la diramazione come arrivo.
+        /// </summary>
+        /// <returns></returns>
+        public override List<int> getTipiRecapito()
+        {
+            List<int> ret = new List<int>();
+            ret.Add(zenlelixSpecService.Types.CassettaElettrico);
+            ret.Add(zenlelixSpecService.Types.LineaTerminaleElettrica);
+            return ret;
+        }
+        /// <summary>
+        /// Restituisce l'elenco dei tipi degli elementi interni
+        /// </summary>
+        /// <returns></returns>
+        public override List<int> getTipoElementiInterni()
+        {
+            List<int> ret = new List<int>();
+            return ret;
+        }
+        /// <summary>
+        /// Restituisce l'elenco dei cavi conducibili presenti all'interno della diramazione.
+        /// </summary>
+        /// <returns></returns>
+        public string[] getCavi()
+        {
+            System.Collections.Generic.List<string> ret = new System.Collections.Generic.List<string>(0);
+            zenlelixObject[] cavi = component.getObjects(zenlelixSpecService.Types.CaviDiramazioneElettrico, "Posizione", getLinkName());
+            if (!object.Equals(cavi, null))
+            {
+                if (cavi.Length > 0)
+                {
+                    foreach (zenlelixObject cavo in cavi)
+                    {
+                        string estremi = "";
+                        zenlelixDispositivoElettrico partenza = (zenlelixDispositivoElettrico)component.getElementoByLinkName(new int[] { zenlelixSpecService.Types.DispositivoElettrico }, cavo.getVarS("Origine"));
+                        if (!object.Equals(partenza, null))
+                        {
+                            estremi = partenza.Tipologia;
+                            if (!cavo.getVarS("ContattoOrigine").Equals("")) estremi = estremi + "$" + cavo.getVarS("ContattoOrigine");
+                        }
+                        else estremi = "?";
+                        estremi += "->";
+                        zenlelixDispositivoElettrico arrivo = (zenlelixDispositivoElettrico)component.getElementoByLinkName(new int[] { zenlelixSpecService.Types.DispositivoElettrico }, cavo.getVarS("Recapito"));
+                        if (!object.Equals(arrivo, null))
+                        {
+                            estremi += arrivo.Tipologia;
+                            if (!cavo.getVarS("ContattoRecapito").Equals("")) estremi = estremi + "$" + cavo.getVarS("ContattoRecapito");
+                        }
+                        else estremi += "?";
+                        ret.Add(cavo.getVarS("Tipologia") + "." + cavo.getVarS("Codice") + "(" + estremi + ")");
+                    }
+                }
+            }
+            return ret.ToArray();
+        }
+        /// <summary>
+        /// Restituisce l'elenco dei dispositivi di origine.
+        /// </summary>
+        /// <returns></returns>
+        public string[] getDispositiviOrigine()
+        {
+            System.Collections.Generic.List<string> ret = new System.Collections.Generic.List<string>(0);
+            zenlelixObject Partenza = getOrigine() as zenlelixObject;
+            if (!object.Equals(Partenza, null))
+            {
+                zenlelixObject[] dispositivi = component.getObjects(zenlelixSpecService.Types.DispositivoElettrico, "Alloggiamento", Partenza.getLinkName());
+                if (!object.Equals(dispositivi, null))
+                {
+                    if (dispositivi.Length > 0)
+                    {
+                        foreach (zenlelixObject dispositivo in dispositivi) ret.Add(dispositivo.getLinkName());
+                    }
+                }
+            }
+            return ret.ToArray();
+        }
+        /// <summary>
+        /// Restituisce l'elenco dei dispositivi di arrivo.
+        /// </summary>
+        /// <returns></returns>
+        public string[] getDispositiviRecapito()
+        {
+            System.Collections.Generic.List<string> ret = new System.Collections.Generic.List<string>(0);
+            zenlelixObject Arrivo = getRecapito() as zenlelixObject;
+            if (!object.Equals(Arrivo, null))
+            {
+                zenlelixObject[] dispositivi = component.getObjects(zenlelixSpecService.Types.DispositivoElettrico, "Alloggiamento", Arrivo.getLinkName());
+                if (!object.Equals(dispositivi, null))
+                {
+                    if (dispositivi.Length > 0)
+                    {
+                        foreach (zenlelixObject dispositivo in dispositivi) ret.Add(dispositivo.getLinkName());
+                    }
+                }
+            }
+            return ret.ToArray();
+        }
+        /// <summary>
+        /// Ricalcola il vettore delle connessioni.
+        /// </summary>
+        public override void checkOrigini()
+        {
+            string nomePiano = "";
+            zenlelixPiano oPiano = (zenlelixPiano)getObjPiano();
+            if (!object.Equals(oPiano, null)) nomePiano = oPiano.Nome;
+            zenlelixObject[] oggetti = null;
+            System.Collections.Generic.List<string> lstPartenza = new System.Collections.Generic.List<string>(0);
+            lstPartenza.Add("(non assegnato)");
+            //quadri
+            oggetti = component.getObjects(zenlelixSpecService.Types.QuadroElettrico);
+            if (!object.Equals(oggetti, null))
+            {
+                foreach (zenlelixObject oggetto in oggetti) lstPartenza.Add(((zenlelixProduct)oggetto).getLinkName());
+            }
+            //cassette
+            oggetti = component.getObjects(zenlelixSpecService.Types.CassettaElettrico);
+            if (!object.Equals(oggetti, null))
+            {
+                foreach (zenlelixObject oggetto in oggetti) lstPartenza.Add(((zenlelixProduct)oggetto).getLinkName());
+            }
+            _ListofOrigini = lstPartenza.ToArray();
+        }
+        /// <summary>
+        /// Ricalcola il vettore delle connessioni.
+        /// </summary>
+        public override void checkRecapiti()
+        {
+            string nomePiano = "";
+            zenlelixPiano oPiano = (zenlelixPiano)getObjPiano();
+            if (!object.Equals(oPiano, null)) nomePiano = oPiano.Nome;
+            zenlelixObject[] oggetti = null;
+            System.Collections.Generic.List<string> lstRecapito = new System.Collections.Generic.List<string>(0);
+            lstRecapito.Add("(non assegnato)");
+            oggetti = component.getObjects(zenlelixSpecService.Types.CassettaElettrico);
+            if (!object.Equals(oggetti, null))
+            {
+                foreach (zenlelixObject oggetto in oggetti)
+                {
+                    if (((IZenlelixElementoImpianto)oggetto).getNomePiano().Equals(nomePiano)) lstRecapito.Add(((zenlelixProduct)oggetto).getLinkName());
+                }
+            }
+            oggetti = component.getObjects(zenlelixSpecService.Types.LineaTerminaleElettrica);
+            if (!object.Equals(oggetti, null))
+            {
+                foreach (zenlelixObject oggetto in oggetti)
+                {
+                    if (((IZenlelixElementoImpianto)oggetto).getNomePiano().Equals(nomePiano)) lstRecapito.Add(((zenlelixProduct)oggetto).getLinkName());
+                }
+            }
+            _ListofRecapiti = lstRecapito.ToArray();
+        }
+        /// <summary>
+        /// Restituisce i comandi a disposizione nei menù contestuali.
+        /// </summary>
+        /// <param name="ac"></param>
+        /// <returns></returns>
+        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        {
+            if (ac.cmd == 1)
+            {
+                if (ac.mode == 0) ac.columns = "Nome;Tipologia;Cavi;Leq";
+            }
+            return ac;
+        }
+        /// <summary>
+        /// Crea la tabella dei comandi disponibili.
+        /// </summary>
+        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+        {
+            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> ret = base.getCommands();
+            if (object.Equals(ret, null)) ret = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
+            zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+            ac.cmd = 110;
+            ac.ot_type = zenlelixSpecService.Types.CaviDiramazioneElettrico;
+            ac.text = "Posizione";
+            ac.title = "Cavi";
+            ac.icon = 1275;
+            ac.bCADView = true;
+            ac.bDataListView = true;
+            ac.bDataEditView = true;
+            ret.Add(ac.title, ac);
+            return ret;
+        }
+        /// <summary>
+        /// Restituisce l'oggetto visuale 2D restituendolo.
+        /// </summary>
+        /// <param name="mode"></param>
+        /// <param name="rif">riferimento</param>
+        /// <returns>zenlelixShape2D.</returns>
+        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        {
+            zenlelixShape2D ret = base.getShape2D(mode, rif);
+            return ret;
+        }
+        /// <summary>
+        /// Restituisce l'oggetto visuale 3D restituendolo.
+        /// </summary>
+        /// <param name="mode"></param>
+        /// <param name="rif">riferimento</param>
+        /// <returns>zenlelixShape3D.</returns>
+        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        {
+            zenlelixShape3D ret = base.getShape3D(mode, rif);
+            zenlelixColor color = zenlelixColor.byLayer;
+            if (Origine.Equals("(non assegnato)") || Recapito.Equals("(non assegnato)")) color.setByName(colorNoEstremi);//se mancano gli estremi visualizza colore speciale
+            else if (getCavi().Length == 0) color.setByName(colorNoCavi);//se non ci sono cavi
+            ret.color = color;
+            return ret;
+        }
+        /// <summary>
+        /// Restituisce il numero dei cavi presenti nella diramazione.
+        /// </summary>
+        /// <returns></returns>
+        [DisplayName("Numero di cavi")]
+        [Description("Numero di cavi presenti nella diramazione")]
+        [Category("D) Calcolo")]
+        public int Cavi
+        {
+            get { return setVarI("Cavi", getCavi().Length); }
+        }
+        /// <summary>
+        /// Restituisce (ottiene) /imposta la lunghezza aggiuntiva calcolata per la diramazione.
+        /// </summary>
+        /// <returns></returns>
+        [SdMAttribute(uSdM.m, uSdM.m)]
+        [DisplayName("Lunghezza equivalente")]
+        [Description("Lunghezza equivalente")]
+        [Category("D) Calcolo")]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
+        public double Leq
+        {
+            get { return getVarD("Leq"); }
+            set { setVar("Leq", value); }
+        }
+
+        /// <summary>
+        /// Colore dell'oggetto in caso di assenza di dati.
+        /// </summary>
+        private static string colorNoEstremi = "Rosso";
+        private static string colorNoCavi = "Giallo";
+    }
+}

@@ -1,0 +1,114 @@
+using System;
+using System.Drawing.Design;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Drawing.Imaging;
+using selbeZa.Properties;
+
+namespace selbeZa
+{
+	public class zenlelixDocReference : zenlelixObject
+	{
+		public zenlelixDocReference(zenlelixComponent component) : base(component, 0)
+		{
+		}
+		public zenlelixDocReference(zenlelixComponent component, int index) : base(component, index)
+		{
+			init();
+		}
+		public override void setDefault()
+		{
+			base.setDefault();
+		}
+		public override void init()
+		{
+			base.init();
+		}
+		public override string objectName()
+		{
+			return "DocReference";
+		}
+
+		public override int zenlelixType()
+		{
+			return (int)(ObjectType.ObjDocReference);
+		}
+
+		private static string quote(string value)
+		{
+			return value == null ? "" : value.Replace("'", "''");
+		}
+
+		public static zenlelixDocReference add(zenlelixComponent component, string Tipo, string link, string context, string document)
+		{
+			zenlelixDocReference item = new zenlelixDocReference(component);
+			item.createDataRow();
+			item.setDefault();
+			item.Tipo = Tipo;
+			item.Link = link;
+			item.Context = context;
+			item.Document = document;
+			component.addNewObject(item);
+			return item;
+		}
+		public static zenlelixDocReference addSfondo(zenlelixComponent component, string link, string context, string document)
+		{
+			return add(component, "sfondo", link, context, document);
+		}
+		public static void deleteSfondo(zenlelixComponent component,string link, string context)
+		{
+			zenlelixDocReference item = (zenlelixDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
+			if (item != null) component.removeObject(item.zenlelixType(), item.ID);
+		}
+		public static string getFilenameSfondo(zenlelixComponent component, string link, string context)
+		{
+			zenlelixDocReference item = (zenlelixDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
+			if (item == null)
+				return "";
+			else
+				return item.Document;
+		}
+		public static zenlelixDocReference getSfondo(zenlelixComponent component, string link, string context)
+		{
+			zenlelixDocReference item = (zenlelixDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
+			return item;
+		}
+		[Browsable(false)]
+		public string Context
+		{
+			get
+			{
+				return getVarS("Context");
+			}
+			set
+			{
+				setVar("Context", value);
+			}
+		}
+		[Description("Tipo"), Category("A) Generale")]
+		public string Tipo
+		{
+			get
+			{
+				return getVarS("Tipo");
+			}
+			set
+			{
+				setVar("Tipo", value);
+			}
+		}
+		[Editor(typeof(edsReferenceFileNameEditor), typeof(UITypeEditor))]
+		[Description("Localizzazione del documento associato path/url"), Category("A) Generale")]
+		public string Document
+		{
+			get
+			{
+				return getVarS("Document");
+			}
+			set
+			{
+				setVar("Document", value);
+			}
+		}
+	}
+}

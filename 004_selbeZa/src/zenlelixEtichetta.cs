@@ -1,0 +1,416 @@
+using System;
+using selbeZa;
+
+namespace selbeZa
+{
+    public class zenlelixEtichetta : zenlelixProduct, IZenlelixPolyline, IZenlelixObject
+    {
+        public static string _DefaultLink = "";
+        public static string _DefaultLinkView = "";
+        public static IEdsCADView cadView = null;
+        public zenlelixEtichetta(zenlelixComponent component) : base(component)
+        {
+        }
+        public zenlelixEtichetta(zenlelixComponent component, int index) : base(component, index)
+        {
+            init();
+        }
+        public override void setDefault()
+        {
+            base.setDefault();
+            Link = _DefaultLink;
+            setVar("DimFreccia", 5);
+
+        }
+        public override void init()
+        {
+            base.init();
+        }
+        public override string objectName()
+        {
+            return "Etichetta";
+        }
+        public override string objectListName()
+        {
+            return "Etichette";
+        }
+        public override int zenlelixType()
+        {
+            return 260;
+        }
+        public override int getIcon(int mode)
+        {
+            return 1062;
+        }
+        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        {
+            return zenlelixCheck.getTrue();
+        }
+        public override string[] getHideProperties()
+        {
+            System.Collections.Generic.List<string> lista = new System.Collections.Generic.List<string>(base.getHideProperties());
+            lista.AddRange(new string[] { "Nome", "Tipologia", "XLog", "YLog", "ZLog" });
+            return lista.ToArray();
+        }
+        public override bool canNew()
+        {
+            return false;
+        }
+        public override string getTooltip(zenlelixDrawMode mode)
+        {
+            return Descrizione;
+        }
+        public override string getLayerName(zenlelixDrawMode mode)
+        {
+            // Mettre il nome diverso perche' potrebbe dare problemi poiche' e' collegato ad un layer particolare
+            zenlelixProduct obj = getElemento();
+            if (obj != null)
+                return component.getPrefixLayer() + obj.objectName() + "." + objectName() + "." + mode.viewmodeName;
+            else
+                return component.getPrefixLayer() + objectName() + "." + mode.viewmodeName;
+        }
+        public zenlelixProduct getElemento()
+        {
+            zenlelixProduct obj = null;
+            if (Link != null && (!Link.Equals("")))
+            {
+                try
+                {
+                    obj = (zenlelixProduct)zenlelixObjectLink.getZenlelixObject(component, Link);
+                }
+                catch
+                {
+                }
+            }
+            return obj;
+        }
+        public override string[] getStili()
+        {
+            return component.fillStringList(zenlelixProduct._ListofStili, 259, "Nome", "Elemento", TipoElemento, true);
+        }
+        public int getDrawMode()
+        {
+            int ix = LinkView.IndexOf('.');
+            if (ix == -1)
+                return Convert.ToInt16(LinkView);
+            else
+                return Convert.ToInt16(LinkView.Substring(0, ix));
+        }
+        public static zenlelixEtichetta add(zenlelixComponent component, zenlelixProduct elem, zenlelixStileEtichetta stile, string LinkView, double dimFreccia, double dimText)
+        {
+            zenlelixEtichetta obj = new zenlelixEtichetta(component);
+            obj.createDataRow();
+            obj.setDefault();
+            obj.setVar("Stile", stile.Nome);
+            obj.Descrizione = stile.Descrizione;
+            obj.Link = elem.getLink();   // elemento al quale si attacca l'etichetta
+            obj.setVar("LinkView", LinkView);  // Vista nella quale si attacca l'etichetta
+            int drawmode = obj.getDrawMode();
+
+            obj.setVar("TipoElemento", elem.objectName());
+            obj.setVar("Posizione", elem.getLinkName());
+            obj.setX(drawmode, elem.getX(drawmode));
+            obj.setY(drawmode, elem.getY(drawmode));
+            obj.setZ(drawmode, elem.getZ(drawmode));
+
+            obj.setVar("DimFreccia", dimFreccia);
+            obj.setVar("ScalaTesto", dimText);
+
+            // Calcolo la posizione dell'etichetta
+            point3D coord = new point3D();
+            string type = zenlelixObject.getGraphType(Convert.ToInt16(drawmode));
+            if (elem.getGeometryType(type).Equals("puntuale"))
+            {
+                coord.x = elem.getX(drawmode);
+                coord.y = elem.getY(drawmode);
+            }
+            else if (elem.getGeometryType(type).Equals("lineare"))
+            {
+                double[] geom = zenlelixRappresentazioneMultiLinea.calcGeometry(elem.loadCoords(drawmode));
+                coord.x = geom[1];
+                coord.y = geom[2];
+            }
+            else if (elem.getGeometryType(type).Equals("areale"))
+                coord = zenlelixRappresentazioneArea.getBaricentro(elem.loadCoords(drawmode));
+            point3D[] coords = { new point3D(coord.x, coord.y), new point3D(coord.x + stile.DistanzaX, coord.y + stile.DistanzaY) };
+
+            obj.saveCoords(drawmode, coords);
+            component.addNewObject(obj);
+            return obj;
+        }
+        public override void moveLocation(zenlelixDrawMode mode, double dx, double dy)
+        {
+
+        }
+        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixObject.zenlelixNewObjectRequest req, int index)
+        {
+            zenlelixRifInfo rif = getRif();
+            coords = new point3D[X.Length];
+            if (!object.Equals(Z, null))
+            {
+                for (int i = 1; i <= X.Length; ++i)
+                {
+                    coords[i - 1] = new point3D(X[i - 1] - rif.x, Y[i - 1] - rif.y, Z[i - 1] - rif.z);
+                }
+                saveCoords(mode.drawmode, coords);
+            }
+            else
+            {
+                for (int i = 1; i <= X.Length; ++i)
+                {
+                    coords[i - 1] = new point3D(X[i - 1] - rif.x, Y[i - 1] - rif.y, 0);
+                }
+                saveCoords(mode.drawmode, coords);
+            }
+            return true;
+        }
+        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+        {
+            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> dic = base.getCommands();
+            if (object.Equals(dic, null))
+                dic = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
+
+            zenlelixActionCommand action = new zenlelixActionCommand(component, this);
+            action.cmd = dic.Count + 1;
+            action.bSend2obj = true;
+            action.icon = 1056;
+            action.title = "Genera";
+            action.bDataListView = true;
+            action.bDataTreeView = false;
+            action.bListAction = true;
+            action.bNoObjAction = true;
+            dic.Add(action.title, action);
+            return dic;
+        }
+        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
+        {
+            string key = component.getCommandKey(this.getCommands(), action);
+            if (key.Equals("Genera"))
+            {
+                zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(component, _DefaultLink);
+                if (obj != null)
+                {
+                    string[] list = null;
+                    list = component.fillStringList(list, 259, "Nome", "Elemento", obj.objectName(), false);
+                    if (list.Length > 0)
+                    {
+                        string stile = zenlelixActionCommand.getInputList(component, this, "Seleziona Stile", list, list[0], 300);
+                        if (!stile.Equals(""))
+                            generate(obj.zenlelixType(), component.getStileEtichetta(stile));
+                    }
+                    else
+                        zenlelixActionCommand.ShowMessage(component, this, "Non esistono stili etichetta per i " + obj.objectListName());
+                }
+                return true;
+            }
+            else
+                return base.ExecuteAction(sender, action, param1, param2, param3);
+        }
+        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        {
+            if (ac.cmd == 1) //comando aggiungi
+            {
+                if (ac.mode == 0) // Open dialog
+                {
+                    ac.columns = "Descrizione;Posizione";
+                }
+            }
+            return ac;
+        }
+        private void generate(int ot_type, zenlelixStileEtichetta stile)
+        {
+            if (cadView != null)    // cerco gli elementi solo all'interno della vista corrente
+            {
+                zenlelixDrawMode mode = cadView.getZenlelixDrawMode();
+                zenlelixObject[] objs = component.getObjects(ot_type);
+                if (objs != null)
+                {
+                    foreach (zenlelixObject obj in objs)
+                    {
+                        string linkFilter = (obj.getLink() ?? "").Replace("'", "''");
+                        string viewFilter = (mode.getLinkView() ?? "").Replace("'", "''");
+                        zenlelixObject label = component.getObjectF(260, "Link='" + linkFilter + "' AND LinkView='" + viewFilter + "'");
+                        if (label == null)
+                        {
+                            zenlelixEtichetta etichetta = add(component, (zenlelixProduct)obj, stile, mode.getLinkView(), 0.1, stile.ScalaTesto);
+                            etichetta.redraw();
+                        }
+                    }
+                }
+            }
+        }
+        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        {
+            Descrizione = "";
+            zenlelixShape2D shape = new zenlelixShape2D();
+            zenlelixStileEtichetta stile = component.getStileEtichetta(Stile);
+            zenlelixColor colore = zenlelixColor.foreground;
+
+            coords = loadCoords(mode.drawmode);
+            if (coords == null)
+                return null;
+            if (stile != null)
+            {
+                colore = stile.Colore;
+            }
+            string localLayer = getLayerName(mode);
+            zenlelixProduct parent = getElemento();
+            if (parent == null)
+                return null;
+
+            zenlelixParser parser = new zenlelixParser(parent);
+            if (stile != null)
+                Descrizione = parser.parse_text(stile.Descrizione);
+
+            shape.setTooltip(getTooltip(mode));
+            shape.setLink(zenlelixType(), ID);
+            if (stile != null && stile.Tipo.Equals("Puntuale"))
+            {
+                zenlelixShape2D.leader2D leader = shape.addLeader(point2D.getList2D(coords, 1, 1), Descrizione, DimFreccia, ScalaTesto);
+                leader.color = colore;
+            }
+            else if (stile != null && stile.Tipo.Equals("Lineare"))
+            {
+                parent.coords = parent.loadCoords(mode.drawmode);
+                double[] geom = zenlelixRappresentazioneMultiLinea.calcGeometry(parent.coords);
+                if (geom != null)
+                {
+                    if (Math.Abs(geom[3]) > 90)
+                    {
+                        if (geom[3] > 0)
+                            geom[3] -= 180;
+                        else
+                            geom[3] += 180;
+                    }
+
+                    zenlelixShape2D.text2D testo = shape.addText(geom[1] + stile.DistanzaX * Math.Cos(geom[3]), geom[2] + stile.DistanzaX * Math.Sin(geom[3]), Descrizione, ScalaTesto, geom[3], "");
+                }
+            }
+            return shape;
+        }
+        public override void draw(zenlelixDrawMode mode)
+        {   // La vista di mode deve coincidere con quella salvata per l'etichetta
+            if (!mode.getLinkView().Equals(LinkView))
+                return;
+            zenlelixObject parent = component.getDrawObject(mode.cadView);
+            string localLayer = getLayerName(mode);
+            mode.cadView.addLayer(localLayer, zenlelixColor.foreground, 0, true);
+            string oldLayer = mode.cadView.changeLayer(localLayer);
+            if (mode.drawmode == 0 || mode.drawmode == 4)
+            {
+                zenlelixRifInfo rif = getRif(parent);
+                zenlelixShape2D shape = getShape2D(mode, rif);
+                if (!object.Equals(shape, null))
+                    shape.draw(mode.cadView);
+            }
+            mode.cadView.changeLayer(oldLayer);
+        }
+
+        #region IpolyLine
+
+        // Vertici
+        public void setFirstPointVertex(zenlelixDrawMode mode, int index)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void moveVertex(zenlelixDrawMode mode, int index, double dx, double dy)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void removeVertex(int index)
+        {
+            throw new NotSupportedException();
+        }
+
+        public point3D getVertex(int index)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void insertVertex(zenlelixDrawMode mode, int index, double x, double y)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void insertVertexRelative(zenlelixDrawMode mode, int index, double dx, double dy)
+        {
+            throw new NotSupportedException();
+        }
+
+        public void invertVertex()
+        {
+            throw new NotSupportedException();
+        }
+
+        public int getNearestVertex(zenlelixDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
+        {
+            throw new NotSupportedException();
+        }
+
+        public string checkOperation(zenlelixDrawMode mode, zenlelixPolylineOperation op)
+        {
+            throw new NotSupportedException();
+        }
+
+        public double getLunghezza(bool b3D)
+        {
+            throw new NotSupportedException();
+        }
+
+        #endregion
+
+        #region Properties
+        [System.ComponentModel.Browsable(false)]
+        public string LinkView
+        {
+            get { return getVarS("LinkView"); }
+        }
+        [System.ComponentModel.DisplayName("Scala testo")]
+        [System.ComponentModel.Description("Scala testo 0=default")]
+        [System.ComponentModel.Category("A) Generale")]
+        public double ScalaTesto
+        {
+            get { return getVarD("ScalaTesto"); }
+            set
+            {
+                setVar("ScalaTesto", value);
+                redraw();
+            }
+        }
+        [System.ComponentModel.DisplayName("Dimensioni freccia")]
+        [System.ComponentModel.Description("Dimensioni freccia 0=nessuna freccia")]
+        [System.ComponentModel.Category("A) Generale")]
+        public double DimFreccia
+        {
+            get { return getVarD("DimFreccia"); }
+            set
+            {
+                setVar("DimFreccia", value);
+                redraw();
+            }
+        }
+        [System.ComponentModel.Description("Descrizione")]
+        [System.ComponentModel.Category("A) Generale")]
+        public string Descrizione
+        {
+            get { return getVarS("Descrizione"); }
+            set { setVar("Descrizione", value); }
+        }
+        [System.ComponentModel.Description("Posizione")]
+        [System.ComponentModel.Category("A) Generale")]
+        public string Posizione
+        {
+            get
+            {
+                zenlelixProduct obj = getElemento();
+                if (obj != null)
+                    return setVarS("Posizione", obj.getLinkName());
+                else
+                    return setVarS("Posizione", "-");
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,282 @@
+namespace selbeZa
+{
+	using System;
+	using System.Windows;
+	using System.Collections.Generic;
+	using System.ComponentModel.Design;
+	using System.ComponentModel;
+	using edsBase;
+	
+	public class zenlelixFasciaSezioneSolaioLC : zenlelixObject
+	{
+		public static string[] _ListofPosizioni = null;
+		public static string _defaultSezione = "";
+
+		#region ------------------ PROPRETY
+
+		[Browsable(false), Description("Sezione"), Category("A) Generale"), Position(1)]
+		[TypeConverter(typeof(objStringConverter))]
+		[RefKey(2, cnt.Sezione+"."+zenlelixConst.Nome)]
+		public string Sezione
+		{
+			get { return getVarS(cnt.Sezione); }
+			set { setVar(cnt.Sezione, value); }
+		}
+		[Description("Posizione"), Category("B) Posizione")]
+		[TypeConverter(typeof(objStringConverter))]
+		public string Posizione
+		{
+			get { if (Object.Equals(_ListofPosizioni, null) || _ListofPosizioni.Length == 0) return getVarS(cnt.Posizione); else return getCheckString(cnt.Posizione, _ListofPosizioni[0]); }
+			set { setVar(cnt.Posizione, value); }
+		}
+		[SdM(uSdM.m, uSdM.inch), Description("Lunghezza della fascia (negativa se a sinistra)"), Category("D) Calcolo")]
+		public double L
+		{
+			get { return getVarD(cnt.L); }
+			set { setVar(cnt.L, value); }
+		}
+		[SdM(uSdM.m, uSdM.inch), Description("Larghezza del travetto allargato"), Category("D) Calcolo")]
+		public double b
+		{
+			get { return getVarD(cnt.b); }
+			set { setVar(cnt.b, value); }
+		}
+		
+		#endregion ------------------ PROPRETY
+
+
+
+		#region --------------- RUNTIME	
+
+		public zenlelixFasciaSezioneSolaioLC(zenlelixComponent component)										: base(component) { }
+		public zenlelixFasciaSezioneSolaioLC(zenlelixComponent component, int index)							: base(component, index) { init(); }
+		public zenlelixFasciaSezioneSolaioLC(zenlelixComponent component, int index, bool bInit)				: base(component, index) {if (bInit)init(); }
+
+		public override void setDefault()
+		{			
+			base.setDefault();
+			Sezione = _defaultSezione;
+			b = 12.0;
+			L = 100;
+		}
+
+		public override void init()
+		{
+			base.init();		
+		}
+		public override String objectName() { return "FasciaSezioneSolaioLC"; }
+		public override String objectListName() { return "FasceSezioneSolaioLC"; }		
+		public override int zenlelixType()
+		{
+			return zenlelixConst.ot_SolaioLCSezFascia;
+		}
+		public override int getIcon(int mode)
+		{
+			return (int) zenlelixConst.ilSZFA;
+		}
+		public override int zenlelixParent()
+		{
+			return zenlelixConst.ot_SolaioLCSez;
+		}
+		public override string[] zenlelixParentRelation() { return new string[2] { cnt.Sezione, zenlelixConst.Nome }; }
+		public override zenlelixCheck getCheck(checkMode mode)
+		{
+			return zenlelixCheck.getTrue();
+		}
+		public override string getTooltip(zenlelixDrawMode drawmode)
+		{
+			return "L" + Math.Abs(L).ToString("") + "->b"+b.ToString("");
+		}
+
+
+		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		{
+			Dictionary<string, zenlelixActionCommand> sl = base.getCommands();
+
+			if (Object.Equals(sl, null))			//Se non ha gia dei comandi in lista andra a vedere per il padre o genitori
+                sl = new Dictionary<string, zenlelixActionCommand>();
+
+			zenlelixActionCommand ac = new zenlelixActionCommand(component, this);				
+			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true; ac.bDataEditView = true; ac.bDataListView = true;
+			ac.icon = (int)zenlelixConst.ibMODIESP; ac.ot_type = zenlelixType(); ac.objID = ID;
+			ac.title =  "Aumenta travetto";
+			sl.Add(ac.title,ac);
+			
+			ac = new zenlelixActionCommand(component, this);				
+			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true; ac.bDataEditView = true; ac.bDataListView = true;
+			ac.icon = (int)zenlelixConst.ibMODINE; ac.ot_type = zenlelixType(); ac.objID = ID;
+			ac.title =  "Diminuisci travetto";
+			sl.Add(ac.title,ac);
+
+			ac = new zenlelixActionCommand(component, this);				
+			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true;
+			ac.icon = (int)zenlelixConst.ibMODIL; ac.ot_type = zenlelixType(); ac.objID = ID;
+			ac.title =  "Aumenta lunghezza";
+			sl.Add(ac.title,ac);
+
+			ac = new zenlelixActionCommand(component, this);				
+			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true;
+			ac.icon = (int)zenlelixConst.ibMODII; ac.ot_type = zenlelixType(); ac.objID = ID;
+			ac.title =  "Diminuisci lunghezza";
+			sl.Add(ac.title,ac);
+
+			return sl;
+		}
+
+		public static void setPosizioni(string[] _list)
+		{
+			_ListofPosizioni = _list;
+		}
+		public zenlelixSezioneSolaioLC getSezione()
+		{
+			zenlelixSezioneSolaioLC sl = component.getObject(zenlelixConst.ot_SolaioLCSez, zenlelixConst.Nome, Sezione) as zenlelixSezioneSolaioLC;
+			if (!Object.Equals(sl, null))
+				return sl;
+			return component.getCurrentObject2(zenlelixConst.ot_SolaioSez) as zenlelixSezioneSolaioLC;
+		}
+		/// <summary>
+		/// Legge l'appoggio iniziale dalla stringa Posizione
+		/// </summary>
+		/// <returns></returns>
+		public int getAppoggio()
+		{
+			if (!ExtStrings.existsString(Posizione, _ListofPosizioni))
+				return 0;
+			
+			if(Posizione.StartsWith(cnt.Appoggio))
+				return Convert.ToInt16(Posizione.Substring(8));   
+
+			return 0;
+		}
+		#endregion --------------- RUNTIME
+
+
+		#region public static add
+		public static zenlelixFasciaSezioneSolaioLC add(zenlelixComponent component, string Sezione, string Posizione, double L, double b)
+		{
+			zenlelixFasciaSezioneSolaioLC sl = new zenlelixFasciaSezioneSolaioLC(component);							//The object
+			
+			sl.createDataRow();
+			sl.setDefault();
+			sl.Sezione = Sezione;
+			sl.Posizione = Posizione;
+			sl.L = L;
+			sl.b = b;
+			component.addNewObject(sl);
+
+ 			return sl;
+		}
+		#endregion
+
+		#region objStringConverter
+
+		class objStringConverter : StringConverter
+		{
+			public override bool GetStandardValuesSupported(ITypeDescriptorContext context) { return true; }
+			public override bool GetStandardValuesExclusive(ITypeDescriptorContext context) { return true; }
+			public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+			{
+				if (context.PropertyDescriptor.Name.Equals(cnt.Posizione)) return new TypeConverter.StandardValuesCollection(zenlelixFasciaSezioneSolaioLC._ListofPosizioni);
+				return null;
+			}
+		}
+
+		#endregion
+		#region draw
+		//---------------------------------------------------------------------
+		public override void draw(zenlelixDrawMode mode)
+		{		
+			zenlelixObject parentObject = component.getDrawObject(mode.cadView);
+
+			mode.cadView.addLayer(objectName(), zenlelixColor.byLayer,0,true);
+			string oldlayer = mode.cadView.changeLayer(objectName());
+
+			if (mode.drawmode == (int)gEnum.DRAWMODE.STANDARD)	//STANDARD
+			{
+			}
+			else if (mode.drawmode == (int)gEnum.DRAWMODE.MODIFY)
+			{
+			}
+			else if (mode.drawmode == (int)gEnum.DRAWMODE.PIPA)
+			{
+				if (mode.bShowChildreen)
+				{
+				
+					IEdsCADView cad = mode.cadView;
+					point3D c = this.getSezione().getGlobalCoords(mode, this as zenlelixObject, new point3D(0, 0, 0) );//LX e H medie tutto lo spessore				
+
+					if (Object.Equals(c, null)) return;									//Se non e visibile!				
+				
+					cad.setPenWidth(b - 12);
+					cad.setColor(zenlelixColor.acqua);
+					cad.setTooltip(getTooltip(mode));
+					cad.setLink(zenlelixType(), ID);
+
+					cad.addLine(c.x, c.y, c.x + L, c.y);
+
+					cad.setColor(zenlelixColor.byLayer);
+					cad.setPenWidth(0);
+				}		
+			}
+
+			mode.cadView.changeLayer(oldlayer);
+		}
+
+		#endregion
+		
+		#region Overriding Actions
+		//---------------------------------------------------------------------
+
+		public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
+		{
+			if (base.ExecuteAction(sender, action, param1, param2, param3)) return true;		//Farsi ridare la lista dei comandi. Il primo cmd=1 e quello di default
+
+			string key = component.getCommandKey(getCommands(), action);
+
+			if (key.Contains("Aumenta travetto"))										
+			{
+				b += 2;
+				zenlelixObjectLink.sendUpdateCmd(this,component,this.Link);
+			     
+				if(sender.GetType().Name.Equals("edsCADView"))
+					{redraw(((IEdsCADView)sender).getZenlelixDrawMode());}
+				return true;
+			}
+			else if (key.Contains("Diminuisci travetto"))										
+			{
+				b -= 2;
+								
+				 if(sender.GetType().Name.Equals("edsCADView"))
+					{redraw(((IEdsCADView)sender).getZenlelixDrawMode());}
+				return true;
+			}
+			else if (key.Contains("Aumenta lunghezza"))
+			{				
+				if(L>=0)
+					L = L + 10;
+				else
+					L = L - 10;
+				
+				if(sender.GetType().Name.Equals("edsCADView"))
+					{redraw(((IEdsCADView)sender).getZenlelixDrawMode());}
+				return true;
+			}
+			else if (key.Contains("Diminuisci lunghezza"))
+			{				
+				if(L>=0)
+					L = L -10;
+				else
+					L = L +10;
+
+				if(sender.GetType().Name.Equals("edsCADView"))
+					{redraw(((IEdsCADView)sender).getZenlelixDrawMode());}
+				return true;
+			}	
+		
+			return false;
+
+		}
+		
+		#endregion Overriding Actions		
+	}
+}

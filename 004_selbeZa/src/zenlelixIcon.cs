@@ -1,0 +1,8 @@
+namespace selbeZa
+{
+    public enum zenlelixIcon
+    {
+        draw = 1058,
+        calc = 1055
+    }
+}

@@ -1,0 +1,295 @@
+using System;using System.Collections.Generic;using System.Linq;using System.Text;
+using System.ComponentModel;using System.Drawing.Design;using System.Windows.Forms.Design;
+using System.Drawing; using System.Collections;
+
+namespace selbeZa
+{/// <summary> Gestisce il dimensionamento di un invaso
+  /// </summary>                                                                                                                       
+  public class zenlelixLaminazionePozzoPerdente : zenlelixLaminazione
+  {
+    
+    ///Costanti
+    // --------
+    /// <summary>Categoria proprietà componente</summary>
+    public const string catPozzo = "P) Progetto pozzo perdente";
+
+    #region COSTRUTTORI
+    /// <summary>Costruttore parametrico di un componente laminazione</summary>  
+    /// <param name="component">Componente appartenente</param>  
+    public zenlelixLaminazionePozzoPerdente(zenlelixComponent component): base(component, 0)
+    { 
+    }
+ 
+    /// <summary>Costruttore parametrico di un coefficiente di un componente</summary>  
+    /// <param name="component">Componente appartenente</param>  
+    /// <param name="index">Indice casella</param>  
+    public zenlelixLaminazionePozzoPerdente(zenlelixComponent component, int index): base(component, index)
+    {
+      init();
+    }
+
+    /// <summary>Costruttore parametrico di un coefficiente di un componente</summary>  
+    /// <param name="component">Componente appartenente</param>  
+    /// <param name="index">Indice casella</param>  
+    /// <param name="bInit">Inizializzazione delle variabili?</param>  
+    public zenlelixLaminazionePozzoPerdente(zenlelixComponent component, int index, bool bInit): base(component, index)
+    {
+      if (bInit)  init();
+    }
+    #endregion
+
+    /// <summary> Imposta le variabili di una casella con il valore di default.
+    /// </summary>
+    public override void setDefault()
+    {
+      base.setDefault();
+    }
+
+    /// <summary> Inizializza le variabili di un oggetto a partire da una struttura di oggetti di tipo zenlelixPropety
+    /// </summary>
+    public override void init()
+    {
+      base.init();
+     
+    }
+
+    /// <summary> Ritorna il nome del tipo dell'oggetto
+    /// </summary>
+    /// <returns>Nome del oggetto</returns>
+    public override string objectName() { return "LaminazionePozzoPerdente"; }
+
+    /// <summary> Ritorna il tipo del componente per le preferenze (selneNor.edsDefs.zenlelixLaminazione)
+    /// </summary>
+    /// <returns>Tipo del componente</returns>
+    public override int zenlelixType() { return 623; }
+ 
+    /// <summary> Ritorna l'icona da vizualizzare nella lista delle proprietà oppure quelle standard
+    /// </summary>
+    /// <param name="mode">-1=livello; 0=Nessuna; 1=immagine 1; </param>
+    /// <returns>Identificativo icona</returns>
+    public override int getIcon(int mode) { return (int)icon16.pozzo_perdente; }
+ 
+    /// <summary>
+    /// Permette la gestione della visibilità di una variabile
+    /// </summary>
+    /// <returns>Lista dei nomi delle variabili da rendere invisibili</returns>
+    public override string[] getHideProperties()
+    {
+      List<string> hideProp = new List<string>(base.getHideProperties()); //necessario mettere solo le preimpostazioni specifiche per il componente
+      hideProp.AddRange(new string[] { "S", "nt", "psi" });//in base alla tipologia di terreno tutte quelle non necessarie
+      return hideProp.ToArray();
+    }
+
+    /// <summary> Reimposto le azioni permesse e i comandi personalizzati (aggiungo il metodo per assegnare parametri da terreno)
+    /// </summary>
+    /// <returns>Dizionario dei commandi</returns>
+    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    {
+      Dictionary<string, zenlelixActionCommand> commands = base.getCommands();
+      return commands;
+    }
+    
+    /// <summary> Assegna al metodo la possibilità di richiamare la ricerca della concentrazione
+    /// </summary>
+    /// <param name="sender">Chi invoca il comando</param>
+    /// <param name="action">Indice del comando</param>
+    /// <param name="param1">Parametro 1</param>
+    /// <param name="param2">Parametro 2</param>
+    /// <param name="param3">Parametro 3</param>
+    /// <returns>True=So gestire l'azione</returns>
+    public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
+    {
+      string name = component.getCommandKey(getCommands(), action);
+      if (name.StartsWith("Assegna valori terreno"))
+      {K = 1;
+        return true;
+      }
+      return base.ExecuteAction(sender, action, param1, param2, param3);
+    }
+
+    /// <summary>Inizializza le variabili di calcolo</summary>
+    public void initCalc()
+    {
+      zenlelixAfflussoDeflusso.bPioggia = false;zenlelixAfflussoDeflusso.bTirante = false;zenlelixAfflussoDeflusso.bVolume = true;
+      zenlelixAfflussoDeflusso.bInfiltrazione = true; zenlelixAfflussoDeflusso.bUscita = false;
+      if (TipoQe.Contains("Legge"))
+      {
+        bacino = new Bacini();
+        if (TipoLP.Contains("Monomia")) bacino.setLeggePioggia(a, n);
+        else if (TipoLP.Contains("Arpa")) bacino.setLeggePioggia(aT, n);
+        bacino.setArea(Stot, Phi, Tc / 60);
+        bacino.setDurata(Tp / 60.0, 1.0 / 60);
+        zenlelixAfflussoDeflusso.bPioggia = true;
+      }
+    }
+    
+    /// <summary> Calcolo specifico
+    /// </summary>
+    public override void changeData()
+    {
+      base.changeData();//-- cambia stato a "da ricalcolare"
+      setVar("Verifica", "-");
+    }
+    private double calcQinf()
+    {
+      double Qinf = 0;double RPozzo = DiamPozzo / 2;
+      double z = zPozzo;double h = falda;
+      double A = Math.PI * Math.Pow(RPozzo + z / 2, 2) - Math.PI * (RPozzo * RPozzo);
+      Qinf = (K / 1000) / 3600 * ((h + z) / (h + z / 2)) * A;
+      return NumPozzi * Qinf;
+    }
+
+    /// <summary> Calcolo di alcune variabili specifiche<br></br>
+    /// </summary>
+    /// <param name="name">Nome variabile calcolata</param>
+    public override bool recalc(string name)
+    {
+      if (!needRecalc(name)) return true; //se non necessita ricalcolo, torna true
+      changeData(); //resetta le variabili come da ricalcolare
+      if (name.Equals("@calc"))
+      {double Qin=0, Qinf=0;
+        double SumVolIn = 0, SumVolInf =0 ;
+        double VolIn =0, VolInf =0;
+        setVar("VolumePozzi", NumPozzi*(Math.PI * DiamPozzo * DiamPozzo / 4)*zPozzo);
+        
+        double VolMax = 0; double Durata = Ts;
+        initCalc();
+        component.clearData(612);//pulisce la tabella dei dati calcolati
+        for (int t = 1; t <= Durata; t++)
+        {//itera in secondi
+          double tS = t;
+          Qin = calcQin(tS);//calcola idrogramma entrata
+          Qinf = calcQinf();//calcola idrogramma uscita
+          if (Qinf > Qin) Qinf = Qin;
+          SumVolIn += Qin*60;SumVolInf += Qinf*60;
+          VolIn += Qin * 60; VolInf += Qinf * 60;
+          VolMax += VolIn - VolInf;
+          if (tS % passo == 0)
+          { storeResult(tS, 0,Qin, Qinf, 0,SumVolIn, SumVolInf, 0,VolIn,VolInf,0);
+            SumVolIn = 0; SumVolInf = 0;
+          }
+        }
+        setVar("Vmax_inv", VolMax);
+        if (VolMax <= VolumePozzi ) setVar("Verifica", "Campo pozzi sufficiente");
+        else setVar("Verifica", "Campo pozzi insufficiente");
+        zenlelixActionCommand.ShowMessage(component, this, "Calcolo eseguito =>" + Verifica);
+      }
+      return true;
+    }
+
+    /// <summary> Calcolo della portata in ingresso all'invaso
+    /// </summary>
+    /// <param name="t">tempo in secondi</param>
+    /// <returns>portata in ingresso al nodo [mc/2]</returns>
+    public override double calcQin(double t)
+    {
+      double Qin = 0;
+      if (TipoQe.Contains("costante"))
+      {         Qin = Qe;
+        if (t > Te * 60) Qin = 0;
+      }
+      else if (TipoQe.Contains("Legge"))
+      { if (t <= Tp * 60)
+        {Qin = bacino.idrogrammaQ(t/60);
+        }
+      }
+      return Qin;
+    }
+
+    /// <summary>
+    /// Scrittura della tabella di risultati associando a ogni caso un componente tabella
+    /// </summary>
+    /// <param name="t">ora in secondi</param>
+    /// <param name="h">livello nel bacino [m]</param>
+    /// <param name="Qin">portata in ingresso [mc/2]</param>
+    /// <param name="Qout">portata in uscita [mc/2]</param>
+    /// <param name="VolIn">volume in ingresso [mc]</param>
+    /// <param name="VolOut">volume in uscita [mc]</param>
+    /// <param name="SumVolIn">somma volume in ingresso[mc]</param>
+    /// <param name="SumVolOut">somma volume in uscite [mc]</param>
+    public void storeResult(double t, double h, double Qin, double Qinf, double Qout, double VolIn, double VolInf, double VolOut, double SumVolIn, double SumVolInf, double SumVolOut)
+    {
+      zenlelixAfflussoDeflusso afDef = null;
+      if (TipoQe.Contains("costante"))
+        afDef = zenlelixAfflussoDeflusso.add(component, t, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
+      else if (TipoQe.Contains("Legge"))
+      {
+        double _i = bacino.ietogrammaChicago(t / 60);
+        afDef = zenlelixAfflussoDeflusso.add(component, t * 60, _i, _i * Phi, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
+      }
+    }
+
+    #region "Proprietà"
+
+    /// <summary><b>[eds/mod secondo categoria]</b> DiamPozzo</summary>
+   [SdMAttribute(uSdM.m, uSdM.m)]
+    [DisplayName("Diametro Pozzo")]
+    [Description("Diametro pozzo")]
+    [Category(catPozzo)]
+    public double DiamPozzo
+    {
+      get { return getVarD("DiamPozzo"); }
+      set
+      {
+        setVar("DiamPozzo", value);
+      }
+    }
+
+
+    /// <summary><b>[eds/mod secondo categoria]</b> zPozzo</summary>
+    [SdMAttribute(uSdM.m, uSdM.m)]
+    [DisplayName("Profondità pozzo")]
+    [Description("Profondità parte drenante del pozzo")]
+    [Category(catPozzo)]
+    public double zPozzo
+    {
+      get { return getVarD("zPozzo"); }
+      set
+      {
+        setVar("zPozzo", value);
+      }
+    }
+
+    /// <summary><b>[eds/mod secondo categoria]</b> flalda</summary>    
+    [SdMAttribute(uSdM.m, uSdM.m)]
+    [DisplayName("Profondità falda")]
+    [Description("Profondità falda dal fondo del pozzo")]
+    [Category("G) Caratteristiche del terreno")]
+    [TypeConverter(typeof(selneNorDoubleConverter))]
+    public double falda
+    {
+      get
+      {
+        return getVarD("falda");
+      }
+      set
+      {
+        setVar("falda", value);
+      }
+    }
+
+    /// <summary><b>[eds/mod secondo categoria]</b> NumeroPozzi</summary>  
+    [DisplayName("Numero pozzi")]
+    [Description("Numero di pozzi")]
+    [Category(catPozzo)]
+    public int NumPozzi
+    {
+      get { return getVarI("NumPozzi"); }
+      set { setVar("NumPozzi", value); }
+    }
+
+    /// <summary><b>[eds/mod secondo categoria]</b> Volume complessivo dei pozzo</summary>  
+    [SdMAttribute(uSdM.mc, uSdM.mc)]
+    [DisplayName("Volume pozzi")]
+    [Description("Volume massimo dei pozzi")]
+    [Category(catPozzo)]
+    [TypeConverter(typeof(selneNorDoubleConverter))]
+    public double VolumePozzi
+    {
+      get { return getVarD("VolumePozzi"); }
+    }
+
+
+    #endregion
+  }
+}

@@ -1,0 +1,36 @@
+/*
+ * Overrides three base-class hooks with fixed values; both constructors pass their arguments
+ * straight to the base, so this class keeps no state of its own.
+ */
+using System.Drawing.Printing;
+using System.Security.Cryptography;
+
+namespace selbeZa
+{
+    public class zenlelixProfilato : zenlelixObject
+    {
+        
+        public zenlelixProfilato(zenlelixComponent component) : base(component)
+        { }
+
+        public zenlelixProfilato(zenlelixComponent component, int index) : base(component, index)
+        { }
+
+        public override string objectName()
+        {
+            return "Profilato";
+        }
+
+        public override string objectListName()
+        {
+            return "Profilati";
+        }
+
+        public override int zenlelixType()
+        {
+            // The enumeration member is cast to int because the override must return an integer
+            // code.
+            return ((int)zenlelixGenericObjectType.zenlelixTipoProfilato);
+        }
+    }
+}

@@ -1,0 +1,314 @@
+using System;
+
+namespace selbeZa {
+	#region zenlelixSezioneCalcoloSolaioLC
+	public class zenlelixSezioneCalcoloSolaioLC : zenlelixObject {
+		public const string catGenerale = "A) Calcolo";
+		public const string catCalcolo = "C) Calcolo";
+		public const string catInviluppo = "I) Inviluppo";
+
+		#region costruttori
+		public zenlelixSezioneCalcoloSolaioLC(zenlelixComponent component)
+			: base(component) {
+		}
+		public zenlelixSezioneCalcoloSolaioLC(zenlelixComponent component, int index)
+			: base(component, index) {
+			init();
+		}
+		public zenlelixSezioneCalcoloSolaioLC(zenlelixComponent component, int index, bool bInit)
+			: base(component, index) {
+			if (bInit) init();
+		}
+		#endregion
+		public override void setDefault() {
+			base.setDefault();
+		}
+		public override void init() {
+			base.init();
+		}
+		public override string objectName() {
+			return "SezioneCalcoloSolaioLC";
+		}
+		public override string objectListName() {
+			return "SezioniCalcoloSolaiLC";
+		}
+		public override int zenlelixType() {
+			return 440;
+		}
+		public override int getIcon(int mode) {
+			return 181;
+		}
+		public override int zenlelixParent() {
+			return 439;
+		}
+		public override string[] zenlelixParentRelation() {
+			return new string[2] { "Sezione", "Nome" };
+		}
+		#region estrattori
+		public zenlelixSezioneSolaioLC getSezione() {
+			zenlelixSezioneSolaioLC cba1 = (zenlelixSezioneSolaioLC)component.getObject(439, "Nome", Sezione);
+			if (!object.Equals(cba1, null)) return cba1;
+			return (zenlelixSezioneSolaioLC)component.getCurrentObject2(439);
+		}
+		#endregion
+		#region checkActionCommand
+
+		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
+			if (ac.cmd == 1) {
+				zenlelixSezioneSolaioLC cba = getSezione();
+				if (!object.Equals(cba, null)) {
+					if (cba.Combinazione == 4 || cba.Combinazione == 5) {
+						//Inviluppo SLU
+						if (cba.Combinazione == 4)
+							ac.title = "Inviluppo SLU-U";
+						else if (cba.Combinazione == 5)
+							ac.title = "Inviluppo SLU-Us";
+
+						ac.columns = "Tratto;Ascissa;Afi;InvInf;MomTraslInf;MuInf;Afs;InvSup;MomTraslSup;MuSup";
+						ac.mode = 1;
+					} else {
+						//Inviluppo SLE
+						if (cba.Combinazione == 1) ac.title = "Inviluppo SLE-Qp";
+						else if (cba.Combinazione == 2) ac.title = "Inviluppo SLE-F";
+						else if (cba.Combinazione == 3) ac.title = "Inviluppo SLE-R";
+
+						ac.columns = "Tratto;Ascissa;Afi;InvInf;Afs;InvSup;TMax";
+						ac.mode = 2;
+					}
+				}
+			}
+			return ac;
+		}
+		#endregion
+
+		public override bool ExecuteAction(object zenlelixViewOptionObject) {
+			ViewOption viewOption = (ViewOption)zenlelixViewOptionObject;
+			zenlelixSezioneSolaioLC cba = getSezione();
+			if (!object.Equals(cba, null)) {
+				cba.calculate();
+				try {
+					cba.getRisultatiDiCalcolo(viewOption.comb, Convert.ToInt16(viewOption.Condizione));
+				} catch {
+					zenlelixActionCommand.ShowMessage(component, this, "Impossibile recuperare i risultati");
+				}
+			}
+			return true;
+		}
+
+		#region property
+		[System.ComponentModel.Browsable(false), System.ComponentModel.Description("Sezione"),
+			System.ComponentModel.Category("A) Calcolo"), Position(1, -1), RefKey(2, "Sezione.Nome")]
+		public string Sezione {
+			get { return getVarS("Sezione"); }
+			set { setVar("Sezione", value); }
+		}
+
+		[SdMAttribute(uSdM.m, uSdM.inch), System.ComponentModel.Description("Progressiva"),
+		 System.ComponentModel.Category("C) Calcolo"), Position(2, -1)]
+		public double Progressiva {
+			get { return getVarD("Progressiva"); }
+			set { setVar("Progressiva", value); }
+		}
+
+		[SdMAttribute(uSdM.m, uSdM.inch), System.ComponentModel.Description("Tratto"), System.ComponentModel.Category("C) Calcolo")]
+		public int Tratto {
+			get { return getVarI("Tratto"); }
+			set { setVar("Tratto", value); }
+		}
+
+		[SdMAttribute(uSdM.m, uSdM.inch), System.ComponentModel.Description("Ascissa"), System.ComponentModel.Category("C) Calcolo")]
+		public double Ascissa {
+			get { return getVarD("Ascissa"); }
+			set { setVar("Ascissa", value); }
+		}
+
+		[SdMAttribute(uSdM.m, uSdM.inch), System.ComponentModel.Description("Posizione"),
+		 System.ComponentModel.Category("C) Calcolo"), Position(0, -1)]
+		public int Posizione {
+			get { return getVarI("Posizione"); }
+			set { setVar("Posizione", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento"),
+		System.ComponentModel.Category("C) Calcolo"), Position(0, -1)]
+		public double Momento {
+			get { return getVarD("Momento"); }
+			set { setVar("Momento", value); }
+		}
+
+		[SdMAttribute(uSdM.kN, uSdM.kN), System.ComponentModel.Description("Taglio"),
+		System.ComponentModel.Category("C) Calcolo"), Position(0, -1)]
+		public double Taglio {
+			get { return getVarD("Taglio"); }
+			set { setVar("Taglio", value); }
+		}
+
+		[SdMAttribute(uSdM.cmq, uSdM.cmq), System.ComponentModel.Description("Area di ferro inferiore"), System.ComponentModel.Category("C) Calcolo")]
+		public double Afi {
+			get { return getVarD("Afi"); }
+			set { setVar("Afi", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Inviluppo inferiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double InvInf {
+			get { return getVarD("InvInf"); }
+			set { setVar("InvInf", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento resistente del cls inferiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double MrcInf {
+			get { return getVarD("MrcInf"); }
+			set { setVar("MrcInf", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento resistente del ferro inferiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double MrfInf {
+			get { return getVarD("MrfInf"); }
+			set { setVar("MrfInf", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento ultimo inferiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double MuInf {
+			get { return getVarD("MuInf"); }
+			set { setVar("MuInf", value); }
+		}
+
+		[SdMAttribute(uSdM.cmq, uSdM.cmq), System.ComponentModel.Description("Area di ferro superiore"), System.ComponentModel.Category("C) Calcolo")]
+		public double Afs {
+			get { return getVarD("Afs"); }
+			set { setVar("Afs", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Inviluppo superiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double InvSup {
+			get { return getVarD("InvSup"); }
+			set { setVar("InvSup", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento resistente del cls superiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double MrcSup {
+			get { return getVarD("MrcSup"); }
+			set { setVar("MrcSup", value); }
+		}
+
+		[SdMAttribute(uSdM.kN_mq, uSdM.kNm), System.ComponentModel.Description("Momento resistente del ferro superiore"),	System.ComponentModel.Category("I) Inviluppo")]
+		public double MrfSup {
+			get { return getVarD("MrfSup"); }
+			set { setVar("MrfSup", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento ultimo superiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double MuSup {
+			get { return getVarD("MuSup"); }
+			set { setVar("MuSup", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento traslato inferiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double InvInfTU {
+			get { return getVarD("InvInfTU"); }
+			set { setVar("InvInfTU", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento traslato superiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double InvSupTU {
+			get { return getVarD("InvSupTU"); }
+			set { setVar("InvSupTU", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento traslato inferiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double MomTraslInf {
+			get { return getVarD("MomTraslInf"); }
+			set { setVar("MomTraslInf", value); }
+		}
+
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento traslato superiore"), System.ComponentModel.Category("I) Inviluppo")]
+		public double MomTraslSup {
+			get { return getVarD("MomTraslSup"); }
+			set { setVar("MomTraslSup", value); }
+		}
+
+		[SdMAttribute(uSdM.kN, uSdM.kN), System.ComponentModel.Description("Taglio massimo"), System.ComponentModel.Category("I) Inviluppo")]
+		public double TMax {
+			get { return getVarD("TMax"); }
+			set { setVar("TMax", value); }
+		}
+		#endregion
+
+		public override void draw(zenlelixDrawMode mode) {
+			zenlelixObject obj = component.getDrawObject(mode.cadView);
+			mode.cadView.addLayer(objectName(), zenlelixColor.foreground, 0, true);
+			string oldLayer = mode.cadView.changeLayer(objectName());
+			if (mode.drawmode == 0) {
+				mode.cadView.setLink(zenlelixType(), ID);
+				mode.cadView.setTooltip("X=" + Progressiva.ToString("0.##"));
+				mode.cadView.addCircle(Progressiva, 0.0, 1.0);
+			} else if (mode.drawmode == 2) {
+				if (mode.bShowChildreen) {
+					mode.cadView.setLink(zenlelixType(), ID);
+					mode.cadView.setTooltip("X=" + ExtStrings.ToString(Progressiva, 2) + "/" + ExtStrings.ToString(Ascissa, 2) + " M=" + ExtStrings.ToString(Momento, 2) + " T=" + ExtStrings.ToString(Taglio, 2));
+					mode.cadView.addCircle(Progressiva * 100, 0.0, 1.0);
+				}
+			}
+			mode.cadView.changeLayer(oldLayer);
+		}
+
+		#region ViewOption
+		public class ViewOption {
+			zenlelixComponent component = null;
+			public ViewOption(zenlelixComponent component) {
+				this.component = component;
+				string cmd = zenlelixParser.resolve(component, "Progetto.Normativa");
+
+				if (cmd.StartsWith("DM96")) {
+					zenlelixSezioneSolaio._ListofCombinazioni = new string[1];
+					zenlelixSezioneSolaio._ListofCombinazioni[0] = "Ultima";
+				} else {
+					zenlelixSezioneSolaio._ListofCombinazioni = new string[5];
+					zenlelixSezioneSolaio._ListofCombinazioni[0] = "Quasi permanente";
+					zenlelixSezioneSolaio._ListofCombinazioni[1] = "Frequente";
+					zenlelixSezioneSolaio._ListofCombinazioni[2] = "Rara";
+					zenlelixSezioneSolaio._ListofCombinazioni[3] = "Ultima";
+					zenlelixSezioneSolaio._ListofCombinazioni[4] = "Ultima sismica";
+				}
+
+				int cond = 2;
+				zenlelixSezioneSolaio._ListofCondizioni = new string[cond + 1];
+				for (int i = 1; i <= zenlelixSezioneSolaio._ListofCondizioni.Length; i++)
+					zenlelixSezioneSolaio._ListofCondizioni[i - 1] = i.ToString();
+
+				Combinazione = zenlelixSezioneSolaio._ListofCombinazioni[0];
+				Condizione = zenlelixSezioneSolaio._ListofCondizioni[0];
+			}
+
+			class objStringConverter : System.ComponentModel.StringConverter {
+				public override bool GetStandardValuesSupported(System.ComponentModel.ITypeDescriptorContext context) {
+					return true;
+				}
+				public override bool GetStandardValuesExclusive(System.ComponentModel.ITypeDescriptorContext context) {
+					return true;
+				}
+				public override System.ComponentModel.TypeConverter.StandardValuesCollection GetStandardValues(System.ComponentModel.ITypeDescriptorContext context) {
+					return null;
+				}
+			}
+
+			[System.ComponentModel.Description("Combinazione"),
+			 System.ComponentModel.TypeConverter(typeof(objStringConverter)), System.ComponentModel.Category("D) Calcolo")]
+			public string Combinazione { get; set; }
+			[System.ComponentModel.Description("Condizione"),
+			 System.ComponentModel.TypeConverter(typeof(objStringConverter)), System.ComponentModel.Category("D) Calcolo")]
+			public string Condizione { get; set; }
+
+			[System.ComponentModel.Browsable(false)]
+			public int comb {
+				get {
+					int i = ExtStrings.indexOf(Combinazione, zenlelixSezioneSolaio._ListofCombinazioni);
+					if (i == 0) return 1;
+					return i;
+				}
+			}
+		} 
+		#endregion
+	} 
+	#endregion
+}

@@ -1,0 +1,138 @@
+using System.ComponentModel;
+
+namespace selbeZa
+{
+    public class zenlelixSwmmJunction : zenlelixSwmmNode
+    {
+        public zenlelixSwmmJunction(zenlelixComponent component)
+            : base(component)
+        {
+        }
+
+        public zenlelixSwmmJunction(zenlelixComponent component, int index)
+            : base(component, index)
+        {
+            init();
+        }
+
+        public zenlelixSwmmJunction(zenlelixComponent component, int index, bool bInit)
+            : base(component, index)
+        {
+            if (bInit)
+            {
+                init();
+            }
+        }
+
+        public override void setDefault()
+        {
+            base.setDefault();
+        }
+
+        public override void init()
+        {
+            base.init();
+        }
+
+        public override string objectName()
+        {
+            return "SwmmJunction";
+        }
+
+        public override string objectListName()
+        {
+            return "SwmmJunctions";
+        }
+
+        public override int zenlelixType()
+        {
+            return zenlelixCodeOT.OT_SWMM_JUNCTION;
+        }
+
+        public override int getIcon(int mode)
+        {
+            if (mode == 1)
+                return zenlelixResources.ICON_SWM_JUNCTION_NODE;
+            else
+                return zenlelixResources.ICON_SWM_JUNCTION_NODE;
+        }
+
+        public override string getTooltip(zenlelixDrawMode mode)
+        {
+            string ret = "Junction." + Name;
+            return ret;
+        }
+
+        public static zenlelixSwmmJunction add(zenlelixComponent component, string Name, double X, double Y, string Description, 
+                        string Tag, double InvertEl, double MaxDepth, double InitialDepth, double SurchargeDepth, double PondedArea)
+        {
+            zenlelixSwmmJunction d = new zenlelixSwmmJunction(component);
+            d.createDataRow();
+            d.setDefault();
+            d.Name = Name;
+            d.X = X;
+            d.Y = Y;
+            d.Description = Description;
+            d.Tag = Tag;
+            d.InvertEl = InvertEl;
+            d.MaxDepth = MaxDepth;
+            d.InitialDepth = InitialDepth;
+            d.SurchargeDepth = SurchargeDepth;
+            d.PondedArea = PondedArea;
+            component.addNewObject(d);
+            return d;
+        }
+
+        [SdMAttribute(uSdM.m, uSdM.ft)]
+        [DisplayName("Invert El.")]
+        [Description("Invert Elevation")]
+        [Category("A) General")]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
+        public double InvertEl
+        {
+            get { return getVarD("InvertEl"); }
+            set { setVar("InvertEl", value); }
+        }
+        [SdMAttribute(uSdM.m, uSdM.ft)]
+        [DisplayName("Max. Depth")]
+        [Description("Max. Depth")]
+        [Category("A) General")]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
+        public double MaxDepth
+        {
+            get { return getVarD("MaxDepth"); }
+            set { setVar("MaxDepth", value); }
+        }
+        [SdMAttribute(uSdM.m, uSdM.ft)]
+        [DisplayName("Initial Depth")]
+        [Description("Initial Depth")]
+        [Category("A) General")]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
+        public double InitialDepth
+        {
+            get { return getVarD("InitialDepth"); }
+            set { setVar("InitialDepth", value); }
+        }
+        [SdMAttribute(uSdM.m, uSdM.ft)]
+        [DisplayName("Surcharge Depth")]
+        [Description("Surcharge Depth")]
+        [Category("A) General")]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
+        public double SurchargeDepth
+        {
+            get { return getVarD("SurchargeDepth"); }
+            set { setVar("SurchargeDepth", value); }
+        }
+        [SdMAttribute(uSdM.m, uSdM.ft)]
+        [DisplayName("Ponded Area")]
+        [Description("Ponded Area")]
+        [Category("A) General")]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
+        public double PondedArea
+        {
+            get { return getVarD("PondedArea"); }
+            set { setVar("PondedArea", value); }
+        }
+    }
+
+}

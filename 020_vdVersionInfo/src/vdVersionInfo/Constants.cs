@@ -1,0 +1,43 @@
+using System.Security.Permissions;
+
+namespace vdVersionInfo
+{
+	internal static class Constants
+	{
+		//************************************************************************************************//
+		//Updating vectordraw version, keep attention to the points that is pointed
+		//************************************************************************************************//
+
+		const string Major			= "9";								// DO NOT CHANGE THIS LINE !!!!!
+		const string Minor			= "9002";								//should be changed
+		const string RevisionMajor  = "1";									//DO NOT CHANGE THIS LINE
+		const string RevisionBuild  = "0";									//DO NOT CHANGE THIS LINE
+
+		internal const string Standard			= Major + "." + Minor + "." + RevisionMajor + "." + RevisionBuild;
+		internal const string Converter4        = "4" + "." + Minor + "." + RevisionMajor + "." + RevisionBuild;
+		internal const string build 			= Minor;
+		//  VectorDraw specific constants
+
+		internal const string VDFRAMECONTROL_WRAPPER = "_vdFrameComWrapper (" + Major + ".x)";
+		internal const string VDGRIDCONTROL_WRAPPER  = "_vdGripComWrapper ("  + Major + ".x)";
+		internal const string VDPROCONTROL_WRAPPER   = "_vdProComWrapper ("   + Major + ".x)";
+		internal const string VDCOMMANDLINECONTROL_WRAPPER = "VectorDraw CommandLine Control (" + Major + ".x)";
+		internal const string VDRAWCOMPONENTS       = "VectorDraw Components ("                + Major + ".x)";
+
+		//Draw Assemblies GUID ******************************************************************//
+
+		internal const string GUID_VECTRODRAW_ACTIONS_LIB 		= "963BC29C-6F91-433a-88ED-59F08D1C7141"; //DO NOT CHANGE THIS LINE
+		internal const string GUID_VECTRODRAW_GEOMETRY_LIB 		= "97F70494-3355-4d25-8A9B-26E5CD846E50"; //DO NOT CHANGE THIS LINE
+		internal const string GUID_VECTRODRAW_RENDER_LIB  		= "977F5B5D-8198-4f41-B2CB-25B742DF61ED"; //DO NOT CHANGE THIS LINE
+		internal const string GUID_VECTRODRAW_SERIALIZE_LIB 	= "729F1920-2308-4618-BB59-AA1B14342BE3"; //DO NOT CHANGE THIS LINE
+		internal const string GUID_VECTRODRAW_PROFESSIONAL_LIB 	= "CFF8A530-61BE-4416-8EB3-047160921536"; //DO NOT CHANGE THIS LINE
+		internal const string GUID_VECTRODRAW_VDRAWPRO5_LIB 	= "A30F13D7-6CF3-4a55-B871-C5450A3EB5AE"; //DO NOT CHANGE THIS LINE
+		internal const string GUID_VECTRODRAW_VDPROCONTROL_LIB 	= "9999A075-5AF6-4E1C-8942-FBF0FFFEC282"; //DO NOT CHANGE THIS LINE
+		internal const string GUID_VECTRODRAW_VDCOMMANDLINE_LIB = "bc0af5af-4600-4e90-910c-adda88e55613"; //DO NOT CHANGE THIS LINE
+		internal const string GUID_VECTRODRAW_VDSCROLLABLE_LIB  = "146d8567-ab40-4a82-8fbb-ac2e92448ff5"; //DO NOT CHANGE THIS LINE
+		internal const string GUID_VECTRODRAW_VDROPERTYGRID_LIB = "3aeb0489-57c7-44ca-8728-1b0e590a7cad"; //DO NOT CHANGE THIS LINE
+		internal const string GUID_VECTRODRAW_VDRAY_LIB 		= "88f8ac51-c77d-43f0-a815-df89f35962fb"; //DO NOT CHANGE THIS LINE
+
+		//*********************** End of GUID's ***************************************************//
+	}
+}

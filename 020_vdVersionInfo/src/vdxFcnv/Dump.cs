@@ -1,0 +1,7 @@
+namespace vdxFcnv
+{
+    public static class Dump
+    {
+        public static bool StartUp { get { return true; } set { } }
+    }
+}
