@@ -1,7 +1,7 @@
 using System.Collections;
 using System.ComponentModel;
 
-namespace selneNor
+namespace selbeZa
 {
     /// <summary>
     /// Classe di gestione delle stringhe per il comandi Comune del modulo edificio
@@ -18,12 +18,12 @@ namespace selneNor
         }
         public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
-            if (context.PropertyDescriptor.ComponentType.Name == "zenlelixEdificio")
+            if (context.PropertyDescriptor.ComponentType.Name == "csiEdificio")
             {
                 if (context.PropertyDescriptor.Name == "Comune")
                 {
                     string[] v;
-                    var o = (zenlelixObject)context.Instance;
+                    var o = (csiObject)context.Instance;
                     var type = o.getRefTypeAttribute(context.PropertyDescriptor.Name);
                     var str = o.getRefValueAttribute(context.PropertyDescriptor.Name);
                     if (type == 2)

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace selneNor
+namespace selbeZa
 {
     public static class banner
     {

@@ -1,7 +1,7 @@
 using System;
-using selneNor;
+using selbeZa;
 
-namespace selneNor
+namespace selbeZa
 {
 	/// <summary>
 	/// Componente di costruzione.

@@ -1,5 +1,5 @@
 using System;
-using selneNor.core;
+using selbeZa.core;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -10,11 +10,8 @@ using System.Xml.Serialization;
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
-using selneNor.Configurations;
-using selneNor.Componenti;
-using selviRen.GIS;
 
-namespace selneNor
+namespace selbeZa
 {
 	//GESTIONE DI UNA COMPONENTE UNICA
 	public partial class csiComponent : IComponent

@@ -2,16 +2,8 @@ using System;
 using System.IO;
 using System.Data;
 using System.Collections.Generic;
-using selneNor.Drawing;
-using selneNor.SICAD;
-using selneNor.Math;
-using selneNor.Utility;
-using selneNor.Common;
-using selneNor.TopoGrafia;
-using selneNor.Datagrid;
-using selneNor.Database;
 
-namespace selneNor {
+namespace selbeZa {
     /// <summary>
     /// csiComponent
     /// </summary>
@@ -844,7 +836,7 @@ namespace selneNor {
 
         public void registerObject(string typename, bool bCheckSingle) {
             try {
-                Type type = System.Type.GetType("selneNor.csi" + typename);
+                Type type = System.Type.GetType("selbeZa.csi" + typename);
                 if (type != null) {
                     object o = Activator.CreateInstance(type, new object[] { this });
                     if (o != null)

@@ -8,7 +8,7 @@ using System.Security.Principal;
 using System.Text;
 using System.Xml;
 
-namespace selneNor
+namespace selbeZa
 {
     public partial class csiComponent : core.IComponent
     {
@@ -853,7 +853,7 @@ namespace selneNor
             foreach (int key in keys)
             {
                 csiObject @object = getObject(key);
-                if (@object.GetType().IsSubclassOf(Type.GetType("selneNor.csiObject")))
+                if (@object.GetType().IsSubclassOf(Type.GetType("selbeZa.csiObject")))
                 {
                     XmlNode xmlNode2 = xmlDocument.CreateElement(@object.objectName());
                     try
@@ -898,7 +898,7 @@ namespace selneNor
 
                 try
                 {
-                    if (@object.GetType().IsSubclassOf(Type.GetType("selneNor.csiObject")))
+                    if (@object.GetType().IsSubclassOf(Type.GetType("selbeZa.csiObject")))
                     {
                         XmlNodeList xmlNodeList = xmlDocument.SelectNodes("Default/" + @object.objectName());
                         if (!object.Equals(xmlNodeList, null))

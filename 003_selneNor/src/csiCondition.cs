@@ -2,11 +2,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 
-using Utility;
-using selneNor.Utility;
-using selneNor.Forms;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiCondition : csiObject
     {

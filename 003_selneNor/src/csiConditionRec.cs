@@ -1,11 +1,8 @@
 using System.ComponentModel;
 using System.Drawing.Design;
 
-using Utility;
-using selneNor.Utility;
-using selneNor.Forms;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiConditionRec : csiObject
     {

@@ -1,8 +1,8 @@
 using System.Drawing.Design;
 using System.ComponentModel;
-using selneNor.core;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
   public  class csiCondizioneImpiantoSmaltimentoFumi: csiCondition
 	{

@@ -2,9 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using selneNor.core;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiCondottaPressione : csiEMTIInterrato
     {
@@ -54,13 +54,13 @@ namespace selneNor
                     string NomeFormula = getNomeFormula();
                     if (!object.Equals(tipologia, null))
                     {
-                        if (NomeFormula.Equals(selviRen.AcqNet._ListofFormulaEx[0]))
+                        if (NomeFormula.Equals(selbeZa.AcqNet._ListofFormulaEx[0]))
                             setVarD("K", tipologia.getParameter("Kcw"));
                         else
-                        if (NomeFormula.Equals(selviRen.AcqNet._ListofFormulaEx[1]))
+                        if (NomeFormula.Equals(selbeZa.AcqNet._ListofFormulaEx[1]))
                             setVarD("K", tipologia.getParameter("Kgs"));
                         else
-                        if (NomeFormula.Equals(selviRen.AcqNet._ListofFormulaEx[2]))
+                        if (NomeFormula.Equals(selbeZa.AcqNet._ListofFormulaEx[2]))
                             setVarD("K", tipologia.getParameter("Khw"));
                         else
                             setVarD("K", tipologia.getParameter("Kcw"));
@@ -505,7 +505,7 @@ namespace selneNor
 
         }
 
-        public override selneNor.core.point3D[] drawSezione(csiDrawMode mode, selneNor.core.csiRifInfo rif, double Prog, double Qp_asse, core.point2D[] terreno)
+        public override selbeZa.core.point3D[] drawSezione(csiDrawMode mode, selbeZa.core.csiRifInfo rif, double Prog, double Qp_asse, core.point2D[] terreno)
         {
             return base.drawSezione(mode, rif, Prog, Qp_asse, terreno);
         }

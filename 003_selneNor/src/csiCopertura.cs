@@ -6,9 +6,9 @@
  */
 using System;
 using System.Collections.Generic;
-using selneNor;
+using selbeZa;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiCopertura : csiPiano
     {

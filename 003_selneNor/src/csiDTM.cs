@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-namespace selneNor
+namespace selbeZa
 {
     using System.ComponentModel;
-    using selneNor.core;
+    using selbeZa.core;
 
     public class csiDTM : csiObject
     {

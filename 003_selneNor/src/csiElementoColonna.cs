@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using selneNor.core;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
 	public class csiElementoColonna : csiElement
 	{

@@ -7,7 +7,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiEpanetControl : csiObject
     {
@@ -65,7 +65,7 @@ namespace selneNor
         {
             // The first control type in the solver's list is passed to getCheckString as the
             // default for this field.
-            get { return getCheckString("Type",selviRen.EPANET._ListofControlTypes[0]); }
+            get { return getCheckString("Type",selbeZa.EPANET._ListofControlTypes[0]); }
             set { setVar("Type", value); }
         }
         [Editor(typeof(edsTextEditor), typeof(System.Drawing.Design.UITypeEditor))]
@@ -96,7 +96,7 @@ namespace selneNor
             {
                 // Other properties get null, meaning no standard values are offered.
                 if (context.PropertyDescriptor.Name.Equals("Type"))
-                    return new StandardValuesCollection(selviRen.EPANET._ListofControlTypes);
+                    return new StandardValuesCollection(selbeZa.EPANET._ListofControlTypes);
                 else
                     return null;
             }

@@ -9,7 +9,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiEpanetCurve : csiObject
     {
@@ -60,11 +60,11 @@ namespace selneNor
             return epanetcurve;
         }
 
-        public static void fill(csiComponent component, List<selviRen.EPANET.Curve> curves)
+        public static void fill(csiComponent component, List<selbeZa.EPANET.Curve> curves)
         {
             string prevName = "";
             string lstPatterns = "";
-            foreach (selviRen.EPANET.Curve curve in curves)
+            foreach (selbeZa.EPANET.Curve curve in curves)
             {
                 // The empty-buffer test lets the first row open a group. Only adjacent rows with
                 // the same ID merge, so rows of one ID that are spread apart produce separate

@@ -7,7 +7,7 @@
 using System;
 using System.ComponentModel;
 
-namespace selneNor
+namespace selbeZa
 {
 	public class csiEpanetReaction: csiObject
 	{
@@ -59,7 +59,7 @@ namespace selneNor
 
 		#region getter e setter
 
-		[Editor(typeof(selneNor.edsFindObjectEditor), typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor(typeof(selbeZa.edsFindObjectEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		[DisplayName("Element")]
 		[Description("Element")]
 		[Category("A) Generale")]
@@ -69,7 +69,7 @@ namespace selneNor
 		[DisplayName("Type")]
 		[Description("Coefficient Type")]
 		[Category("A) Generale")]
-		public string Type { get { return getCheckString("Type", selviRen.EPANET._ListofReactionType[0]); } set { setVar("Type", value); } }
+		public string Type { get { return getCheckString("Type", selbeZa.EPANET._ListofReactionType[0]); } set { setVar("Type", value); } }
 
 		[DisplayName("Coefficient")]
 		[Description("Coefficient value")]
@@ -103,7 +103,7 @@ namespace selneNor
 				// Only the Type property gets the list; any other property using this converter
 				// gets null.
 				if (context.PropertyDescriptor.Name.Equals("Type"))
-					return new TypeConverter.StandardValuesCollection(selviRen.EPANET._ListofReactionType);
+					return new TypeConverter.StandardValuesCollection(selbeZa.EPANET._ListofReactionType);
 				else
 					return null;
 			}

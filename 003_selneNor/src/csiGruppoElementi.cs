@@ -5,7 +5,7 @@
  * values.
  */
 using System;
-namespace selneNor
+namespace selbeZa
 {
     public class csiGruppoElementi : csiObject
     {

@@ -1,7 +1,7 @@
-using selneNor;
-using selneNor.core;
+using selbeZa;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
 	public class csiImportDataTerrain : csiObject
 	{

@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using Utility;
-using selneNor.Utility;
-using selneNor.Forms;
-using selneNor.core;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
     //Laminazione
     public class csiLaminazionePozzoFiltrante : csiLaminazione
@@ -15,7 +12,7 @@ namespace selneNor
         public const string catPozzo = "P) Caratteristiche pozzo filtrante";
 
         //Bacino di laminazione
-        selviRen.Bacini bacino = null;
+        selbeZa.Bacini bacino = null;
 
         // Tirante
         private double H = 0;
@@ -75,7 +72,7 @@ namespace selneNor
             csiAfflussoDeflusso.bVolume = true;
             if (TipoQe.Contains("Legge") == true)
             {
-                bacino = new selviRen.Bacini();
+                bacino = new selbeZa.Bacini();
                 if (TipoLP.Contains("Monomia") == true)
                     bacino.setLeggePioggia(a, n);
                 else if (TipoLP.Contains("Arpa") == true)

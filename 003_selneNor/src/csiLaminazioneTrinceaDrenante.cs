@@ -1,11 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using selneNor.Properties;
-using selneNor.core;
-using selviRen;
+using selbeZa.Properties;
+using selbeZa.core;
+using selbeZa;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiLaminazioneTrinceaDrenante : csiLaminazione
     {

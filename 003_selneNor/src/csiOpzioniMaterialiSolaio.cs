@@ -3,11 +3,10 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
 
-using selneNor.Forms.Controls; // SelectionList, TexBoxListView
 
-using selneNor.core;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
     /// <summary>
     /// Opzioni per il materiali di calcolo per le sezioni di solaio

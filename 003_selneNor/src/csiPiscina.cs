@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiPiscina : csiElement
     {

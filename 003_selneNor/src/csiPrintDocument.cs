@@ -4,17 +4,15 @@ using System.Drawing.Design;
 using System.Collections.Generic;
 using System.Text;
 using System.Windows.Forms;
-using selneNor.Common;
-using selneNor;
-using selneNor.Properties;
-using selneNor.Forms;
-using selneNor.core;
+using selbeZa;
+using selbeZa.Properties;
+using selbeZa.core;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Wordprocessing;
 using System.Text.RegularExpressions;
 
-namespace selneNor
+namespace selbeZa
 {
     #region printDocument
     public class csiPrintDocument

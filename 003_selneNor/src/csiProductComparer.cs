@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 
-namespace selneNor
+namespace selbeZa
 {
 public class csiProductComparer : IComparer<csiProduct> {
   public	string varname;

@@ -1,4 +1,4 @@
-namespace selneNor
+namespace selbeZa
 {
 	public class csiRaccordoCarico : csiRaccordoImpianto
 	{

@@ -1,6 +1,6 @@
 using System.Linq;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiRecinzione : csiElement
     {

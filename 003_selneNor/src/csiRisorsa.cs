@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiRisorsa : csiObject
     {

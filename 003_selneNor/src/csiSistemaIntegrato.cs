@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using selneNor.core;
-using selneNor.Geometry;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
 	public class csiSistemaIntegrato : csiDistributionSystem, ICsiViewObject
 	{
@@ -39,7 +38,7 @@ namespace selneNor
 
 		public override int csiType()
 		{
-			return (int)selneNor.core.csiType.SistemaIntegrato;
+			return (int)selbeZa.core.csiType.SistemaIntegrato;
 		}
 
 		public override int getIcon(int mode)
@@ -117,7 +116,7 @@ namespace selneNor
             int nRete = 0;
             int nFgnNet = 0;
             int nAcqNet = 0;
-            csiObject[] colRete = component.getObjects((int)selneNor.core.csiType.Net);
+            csiObject[] colRete = component.getObjects((int)selbeZa.core.csiType.Net);
             if (colRete != null)
                 for (int i = 1; i <= colRete.Length; i++)
                 {

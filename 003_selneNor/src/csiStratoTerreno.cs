@@ -1,10 +1,10 @@
-using selneNor.core;
+using selbeZa.core;
 using System;
 using System.ComponentModel;
  
 using System.Drawing.Design;
 
-namespace selneNor
+namespace selbeZa
 {
 	public class csiStratoTerreno : csiObject
 	{

@@ -2,11 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Collections.Generic;
-using selneNor.Forms.Controls;
 
 
 
-namespace selneNor
+namespace selbeZa
 {
     #region Struttura2D
     [Category("Struttura")]

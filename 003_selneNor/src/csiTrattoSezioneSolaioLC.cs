@@ -1,12 +1,11 @@
 using System;
-using selneNor;
-using selneNor.core;
+using selbeZa;
+using selbeZa.core;
 using System.Windows.Forms;
-using csiDataBase;
 using System.Drawing.Design;
 using System.ComponentModel;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiTrattoSezioneSolaioLC : csiTrattoSezioneSolaio
     {

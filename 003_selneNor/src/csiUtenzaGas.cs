@@ -3,64 +3,16 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
 using System.Windows.Forms;
-using selneNor.Resources;
-using selneNor.Forms;
-using selneNor.Productivity;
-using selneNor.SharedObjects;
-using selneNor.Geometry;
-using selneNor.BIM;
-using selneNor.Projects;
-using selneNor.Grafici;
-using selneNor.Elettrico;
-using selneNor.Crypto;
-using selneNor.ConvertToFlusso;
-using selneNor.Borsa;
-using selneNor.File;
-using selneNor.Data;
-using selneNor.Data.DwgModel;
-using selneNor.Data.DwgEntities;
-using selneNor.Data.DwgObjects;
-using selneNor.Data.Cad.Base;
-using selneNor.Data.Cad.DatiTecnici;
-using selneNor.Data.Cad.Architettonico;
-using selneNor.Data.Cad.Elettrico;
-using selneNor.Data.Cad.Acs;
-using selneNor.Data.Cad.Clima;
-using selneNor.Data.CmpModel;
-using selneNor.Data.CmpModel.Point;
-using selneNor.Data.CmpModel.Architettura;
-using selneNor.Data.CmpModel.Human;
-using selneNor.Data.CmpModel.Variabili;
-using selneNor.Data.CmpModel.Impianti;
-using selneNor.Data.CmpModel.Clima;
-using selneNor.Computi.CostiElementari;
-using selneNor.IFC;
-using selneNor.IFC.ifcModel;
-using selneNor.Sicurezza.PSC.CAD;
-using selneNor.Sicurezza;
-using selneNor.Tecnaria.Cad;
-using selneNor.Tecnaria;
-using selneNor.GantForm;
-using selneNor.Geotecnica;
-using selneNor.Esperti;
 
 
 
 
 
 
-using selneNor.Common;
-using selneNor.Symbols;
-using selneNor.Expressions;
-using selneNor.Computo;
-using selneNor.MultiLanguage;
 
 
-using selneNor.Services;
-using selneNor.Drawings;
 
 
-using selneNor.Layout.Variable;
 
 
 
@@ -106,17 +58,10 @@ using _regexp = System.String;
 using _mimetype = System.String;
 using _content = System.Text.StringBuilder;
 using _index = System.Int64;
-using selneNor.core;
-using selneNor.Data.CmpModel.Base;
-using selneNor.Data;
-using selneNor.Data.CmpModel;
-using selneNor.Forms;
-using selneNor.Grafici;
-using selneNor.Data.Cad.Base;
-using selneNor.Data.Cad.DatiTecnici;
+using selbeZa.core;
 
 
-namespace selneNor {
+namespace selbeZa {
     public class csiUtenzaGas : csiFlowTerminal, ICsiNodoImpianto {
         private const string catACS = "C) ACS";
         private const string catElettrico = "E) Alimentazione";
@@ -192,7 +137,7 @@ namespace selneNor {
             }
             return retVal;
         }
-        public selneNor.core.point3D getImpiantoPoint() {
+        public selbeZa.core.point3D getImpiantoPoint() {
             return getBasePoint();
         }
         public virtual ICsiElementoImpianto getImpiantoNext() {
@@ -202,7 +147,7 @@ namespace selneNor {
             return null;
         }
         #endregion
-        public override void OnChangeBasePoint(csiDrawMode mode, selneNor.core.point3D fromPt, selneNor.core.point3D toPt) {
+        public override void OnChangeBasePoint(csiDrawMode mode, selbeZa.core.point3D fromPt, selbeZa.core.point3D toPt) {
         }
         [Description("Vano")]
         [Category("B) Posizione")]
@@ -219,7 +164,7 @@ namespace selneNor {
         }
 
         #region Acs
-        [SdMAttribute(selneNor.core.uSdM.mbar, selneNor.core.uSdM.mbar)]
+        [SdMAttribute(selbeZa.core.uSdM.mbar, selbeZa.core.uSdM.mbar)]
         [DisplayName("Pressione residua")]
         [Description("Pressione residua")]
         [Category("D) Calcolo")]
@@ -229,7 +174,7 @@ namespace selneNor {
         }
         #endregion
         #region Acs
-        [SdMAttribute(selneNor.core.uSdM.kW, selneNor.core.uSdM.kW)]
+        [SdMAttribute(selbeZa.core.uSdM.kW, selbeZa.core.uSdM.kW)]
         [Description("Potenza termica nominale")]
         [Category("D) Calcolo")]
         [TypeConverterAttribute(typeof(selneNorDoubleConverter))]
@@ -367,7 +312,7 @@ namespace selneNor {
             double retVal = 0.0;
             return retVal;
         }
-        public selneNor.core.point3D getImpiantoPoint() {
+        public selbeZa.core.point3D getImpiantoPoint() {
             point3D csiPoint = getPoint();
             if (TipoPos.Equals("Vano")) {
                 csiObject parent = getParent();
@@ -391,7 +336,7 @@ namespace selneNor {
             return (ICsiElementoImpianto)component.getObject(getTipoDiramazione(), "Recapito", getLinkName());
         }
         #endregion
-        public override void OnChangeBasePoint(csiDrawMode mode, selneNor.core.point3D fromPt, selneNor.core.point3D toPt) {
+        public override void OnChangeBasePoint(csiDrawMode mode, selbeZa.core.point3D fromPt, selbeZa.core.point3D toPt) {
             bool ret = csiDiramazioneImpianto.updateEstremi(component, mode, getTipoDiramazione(), this, fromPt, toPt);
             if (ret) component.UpdateViews(this, new csiRefreshMode(true, true, true), false);
         }
@@ -557,12 +502,12 @@ namespace selneNor {
             _Variable caption = component.getCommandKey(getCommands(),action);
             if (caption.Equals("Ruota antiorario")) {
                 setVar("RotZ", (getRotZ() + 90.0));
-                if (sender.GetType().Name.Equals("pellelixCADView")) redraw(((IPellelixCADView)sender).getCsiDrawMode());
+                if (sender.GetType().Name.Equals("edsCADView")) redraw(((IEdsCADView)sender).getCsiDrawMode());
                 return true;
             }
             else if (caption.Equals("Ruota orario")) {
                 setVar("RotZ", (getRotZ() - 90.0));
-                if (sender.GetType().Name.Equals("pellelixCADView")) redraw(((IPellelixCADView)sender).getCsiDrawMode());
+                if (sender.GetType().Name.Equals("edsCADView")) redraw(((IEdsCADView)sender).getCsiDrawMode());
                 return true;
             }
             else if (caption.Equals("Diramazioni")) {
@@ -586,7 +531,7 @@ namespace selneNor {
                 setVar("TipoPos", value);
             }
         }
-        [Editor(typeof(pellelixFindObjectEditor), typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor(typeof(edsFindObjectEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DisplayName("Nome posizione")]
         [Description("Elemento su cui è posizionata")]
         [Category("B) Posizione")]

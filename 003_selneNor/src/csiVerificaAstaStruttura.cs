@@ -8,11 +8,11 @@ using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Presentation;
 using DocumentFormat.OpenXml.Wordprocessing;
-using selneNor.core;
+using selbeZa.core;
 using A = DocumentFormat.OpenXml.Drawing;
 using P = DocumentFormat.OpenXml.Presentation;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiVerificaAstaStruttura : csiObject
     {
@@ -98,11 +98,11 @@ namespace selneNor
 
             double kappa = 0.7;
             double Scr = kappa * verifica.L;
-            double lamdas = selviRen.verStruct.getLamdas(Scr,Ey, fyk, Iy, A);
-            double fi = selviRen.verStruct.getFi(alfa, lamdas);
-            double chi = selviRen.verStruct.getChi(fi, lamdas);
+            double lamdas = selbeZa.verStruct.getLamdas(Scr,Ey, fyk, Iy, A);
+            double fi = selbeZa.verStruct.getFi(alfa, lamdas);
+            double chi = selbeZa.verStruct.getChi(fi, lamdas);
 
-            verifica.setVar("lambda", selviRen.verStruct.getLamda(Scr,riy));
+            verifica.setVar("lambda", selbeZa.verStruct.getLamda(Scr,riy));
             verifica.setVar("fi", fi);
             verifica.setVar("chi", chi);
 

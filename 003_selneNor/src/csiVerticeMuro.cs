@@ -2,7 +2,7 @@
  * Specializes the base vertex with its own name and type code; add builds one, applies defaults,
  * copies the coordinates, then hands it to the component.
  */
-namespace selneNor {
+namespace selbeZa {
 public class csiVerticeMuro : csiVertice {
 	public csiVerticeMuro( csiComponent component ) : base( component ) { }
 	public csiVerticeMuro( csiComponent component, int index ) : base( component, index ) { }

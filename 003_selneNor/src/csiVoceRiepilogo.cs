@@ -7,7 +7,7 @@ using System.ComponentModel;
 using System.Data.OleDb;
 using System.Diagnostics.SymbolStore;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiVoceRiepilogo : csiObject
     {

@@ -1,9 +1,9 @@
 using System;
 
-using selneNor.core;
+using selbeZa.core;
 
 
-namespace selneNor
+namespace selbeZa
 {
 	public class csiValvolaImpianto: csiFlowController
 	{

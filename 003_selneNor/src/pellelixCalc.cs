@@ -1,102 +1,102 @@
-using selneNor;
+using selbeZa;
 
 
-namespace selneNor
+namespace selbeZa
 {
-    public class pellelixCalc
+    public class edsCalc
     {
         
-        public static zenlelixVerificaStatica verificaStaticaTubo(zenlelixObject ele, zenlelixTipologia tTubo, zenlelixTipologia tTerreno, zenlelixTipologia tScavo, double Hr, double Hw)
+        public static csiVerificaStatica verificaStaticaTubo(csiObject ele, csiTipologia tTubo, csiTipologia tTerreno, csiTipologia tScavo, double Hr, double Hw)
         {
-            zenlelixVerificaStatica res = new zenlelixVerificaStatica();
+            csiVerificaStatica res = new csiVerificaStatica();
 
             res.status = "Non disponibile";
 
             // costanti
-            selviRen.CondInt.FlagPressione = false;
+            selbeZa.CondInt.FlagPressione = false;
 
             // ModuloE tubi
-            selviRen.CondInt.tubaz_ModuloE = tTubo.getParameter("Et");
-            if (selviRen.CondInt.tubaz_ModuloE == 0)
+            selbeZa.CondInt.tubaz_ModuloE = tTubo.getParameter("Et");
+            if (selbeZa.CondInt.tubaz_ModuloE == 0)
             {
                 res.status = "Modulo_E della tubazione non assegnato";
                 return res;
             }
 
             // ModuloE rinfianco
-            selviRen.CondInt.terreno_ModuloE = tTerreno.getParameter("Et");
-            selviRen.CondInt.terreno_ModuloE = 10;
-            if (selviRen.CondInt.terreno_ModuloE == 0)
+            selbeZa.CondInt.terreno_ModuloE = tTerreno.getParameter("Et");
+            selbeZa.CondInt.terreno_ModuloE = 10;
+            if (selbeZa.CondInt.terreno_ModuloE == 0)
             {
                 res.status = "Modulo_E del terreno non assegnato";
                 return res;
             }
 
             // spessore e diametro
-            selviRen.CondInt.tubaz_Spessore = ele.getVarD("spessore");
-            selviRen.CondInt.tubaz_De = ele.getVarD("diametro");
+            selbeZa.CondInt.tubaz_Spessore = ele.getVarD("spessore");
+            selbeZa.CondInt.tubaz_De = ele.getVarD("diametro");
             // tubo rigido o flessibile
-            int new_type = selviRen.CondInt.CalcRG();
+            int new_type = selbeZa.CondInt.CalcRG();
 
             if (new_type == 0) ele.setVar("CondizionePosa", "Tubo rigido");
             else ele.setVar("CondizionePosa", "Tubo flessibile");
 
             // variabili
             // profondita
-            selviRen.CondInt.posa_Hr = Hr;
+            selbeZa.CondInt.posa_Hr = Hr;
 
             // dinamico
-            selviRen.CondInt.carichi_Fd = selneNor.core.ExtStrings.indexOf(ele.getVarS("FattoreDinamico"), selviRen.CondInt._ListofFattoreDinamico) - 1;
+            selbeZa.CondInt.carichi_Fd = selbeZa.core.ExtStrings.indexOf(ele.getVarS("FattoreDinamico"), selbeZa.CondInt._ListofFattoreDinamico) - 1;
 
             // tipo convoglio
-            selviRen.CondInt.carichi_TipoConvoglio = selneNor.core.ExtStrings.indexOf(ele.getVarS("TipoConvoglio"), selviRen.CondInt._ListofTipoConvoglio) - 1; 
+            selbeZa.CondInt.carichi_TipoConvoglio = selbeZa.core.ExtStrings.indexOf(ele.getVarS("TipoConvoglio"), selbeZa.CondInt._ListofTipoConvoglio) - 1; 
 
             // calcolo carichi localizzati
-            selviRen.CondInt.CalcolaPvc();
+            selbeZa.CondInt.CalcolaPvc();
 
             // pressione verticale
-            selviRen.CondInt.carichi_Pd = ele.getVarD("Pvd");
+            selbeZa.CondInt.carichi_Pd = ele.getVarD("Pvd");
 
             // Fattore sicurezza dei carichi
-            selviRen.CondInt.carichi_Ai = 2;
+            selbeZa.CondInt.carichi_Ai = 2;
 
             // Fattore sicurezza dei carichi distribuiti
-            selviRen.CondInt.carichi_Li = 3;
+            selbeZa.CondInt.carichi_Li = 3;
 
             // calcolo carichi distribuiti
-            selviRen.CondInt.CalcolaQd();
+            selbeZa.CondInt.CalcolaQd();
 
             // calcolo stabilita estradosso
-            selviRen.CondInt.TipoVerificaRigide = 0;
+            selbeZa.CondInt.TipoVerificaRigide = 0;
 
-            selviRen.CondInt.posa_Hw = Hw;
+            selbeZa.CondInt.posa_Hw = Hw;
 
-            selviRen.CondInt.posa_Falda = selviRen.CondInt.posa_Hw > 0;
+            selbeZa.CondInt.posa_Falda = selbeZa.CondInt.posa_Hw > 0;
             // variabili
-            selviRen.CondInt.posa_Lt = tScavo.getParameter("Bo") / 100;
-            selviRen.CondInt.posa_It = tScavo.getParameter("Scarpa");
+            selbeZa.CondInt.posa_Lt = tScavo.getParameter("Bo") / 100;
+            selbeZa.CondInt.posa_It = tScavo.getParameter("Scarpa");
 
-            selviRen.CondInt.terreno_gamma = tTerreno.getParameter("ps") / 1000;
-            selviRen.CondInt.terreno_fi = tTerreno.getParameter("phi");
+            selbeZa.CondInt.terreno_gamma = tTerreno.getParameter("ps") / 1000;
+            selbeZa.CondInt.terreno_fi = tTerreno.getParameter("phi");
 
-            selviRen.CondInt.posa_Coeff_K = 1;
+            selbeZa.CondInt.posa_Coeff_K = 1;
 
             if (new_type == 0)
             {
-                selviRen.CondInt.ClasseRes = 10;
-                selviRen.CondInt.CoeffSicR = 1;
-                selviRen.CondInt.CalcoloRigido();
-                res.bResult = selviRen.CondInt.bVerifica;
+                selbeZa.CondInt.ClasseRes = 10;
+                selbeZa.CondInt.CoeffSicR = 1;
+                selbeZa.CondInt.CalcoloRigido();
+                res.bResult = selbeZa.CondInt.bVerifica;
                 if (res.bResult)
                     res.status = "Verifica soddisfatta mu >= CoeffSicR";
                 else
-                    res.status = "Verifica non soddisfatta mu(" + selviRen.CondInt.mu.ToString("#.##") + ") < CoeffSicR(" + selviRen.CondInt.CoeffSicR.ToString("#.##") + ")";
+                    res.status = "Verifica non soddisfatta mu(" + selbeZa.CondInt.mu.ToString("#.##") + ") < CoeffSicR(" + selbeZa.CondInt.CoeffSicR.ToString("#.##") + ")";
 
             }
             else
             {
-                selviRen.CondInt.CalcoloFlessibileAWWA(false, false);
-                res.bResult = selviRen.CondInt.bVerifica;
+                selbeZa.CondInt.CalcoloFlessibileAWWA(false, false);
+                res.bResult = selbeZa.CondInt.bVerifica;
                 if (res.bResult)
                     res.status = "Verifica soddisfatta";
                 else

@@ -4,10 +4,10 @@ using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Security.Permissions;
 using System.Drawing.Design;
-using selviRen;
-using selneNor.core;
+using selbeZa;
+using selbeZa.core;
 
-namespace selneNor 
+namespace selbeZa 
 {
 	/// <summary>
 	/// Oggetto di calcolo calcestruzzo
@@ -16,19 +16,19 @@ namespace selneNor
 	{
 
 		/// <summary>Ferri appoggio1: superiore</summary>
-		public zenlelixFerriCA iAf_a1;
+		public csiFerriCA iAf_a1;
 		/// <summary>Ferri appoggio2: superiore</summary>
-		public zenlelixFerriCA iAf_a2;
+		public csiFerriCA iAf_a2;
 		/// <summary>Ferri appoggio3: superiore</summary>
-		public zenlelixFerriCA iAf_a3;
+		public csiFerriCA iAf_a3;
 		/// <summary>Ferri appoggio4: superiore</summary>
-		public zenlelixFerriCA iAf_a4;
+		public csiFerriCA iAf_a4;
 		/// <summary>Ferri campata1: inferiore</summary>
-		public zenlelixFerriCA iAf_c1;
+		public csiFerriCA iAf_c1;
 		/// <summary>Ferri campata2: inferiore</summary>
-		public zenlelixFerriCA iAf_c2;
+		public csiFerriCA iAf_c2;
 		/// <summary>Ferri campata3: inferiore</summary>
-		public zenlelixFerriCA iAf_c3;
+		public csiFerriCA iAf_c3;
 
 		/// <summary>Numero di campate: Lista predefinita</summary>
 		private static string[] _ListofNumCampate={"1","2","3"};
@@ -110,11 +110,11 @@ namespace selneNor
 		public SolaioLC solaio=null;
 
 
-		public selviRenSolaioLT(zenlelixComponent component) : base(component,0)
+		public selviRenSolaioLT(csiComponent component) : base(component,0)
 		{
 		}
 
-		public selviRenSolaioLT(zenlelixComponent component, int index): base(component,index)
+		public selviRenSolaioLT(csiComponent component, int index): base(component,index)
 		{
 			init();
 		}
@@ -123,13 +123,13 @@ namespace selneNor
 		{
 			base.init();
 			// interrogate
-			iAf_c1=new zenlelixFerriCA(this,"Af_c1",getVarS("Af_c1"),true);
-			iAf_a1=new zenlelixFerriCA(this,"Af_a1",getVarS("Af_a1"),true);
-			iAf_a2=new zenlelixFerriCA(this,"Af_a2",getVarS("Af_a2"),true);
-			iAf_c2=new zenlelixFerriCA(this,"Af_c2",getVarS("Af_c2"),true);
-			iAf_c3=new zenlelixFerriCA(this,"Af_c3",getVarS("Af_c3"),true);
-			iAf_a3=new zenlelixFerriCA(this,"Af_a3",getVarS("Af_a3"),true);
-			iAf_a4=new zenlelixFerriCA(this,"Af_a4",getVarS("Af_a4"),true);
+			iAf_c1=new csiFerriCA(this,"Af_c1",getVarS("Af_c1"),true);
+			iAf_a1=new csiFerriCA(this,"Af_a1",getVarS("Af_a1"),true);
+			iAf_a2=new csiFerriCA(this,"Af_a2",getVarS("Af_a2"),true);
+			iAf_c2=new csiFerriCA(this,"Af_c2",getVarS("Af_c2"),true);
+			iAf_c3=new csiFerriCA(this,"Af_c3",getVarS("Af_c3"),true);
+			iAf_a3=new csiFerriCA(this,"Af_a3",getVarS("Af_a3"),true);
+			iAf_a4=new csiFerriCA(this,"Af_a4",getVarS("Af_a4"),true);
 			if (gammaCls==0) setVar("gammaCls",1.5);
 			if (gammaAcciaio==0) setVar("gammaAcciaio",1.15);
 			if (alfaCls==0) setVar("alfaCls",0.85);
@@ -165,7 +165,7 @@ namespace selneNor
 		/// Tipo di oggetto
 		/// </summary>
 		/// <returns></returns>
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 3272;
 		}
@@ -186,7 +186,7 @@ namespace selneNor
 		{
 			if (varname.Equals("Calcestruzzo")) // usa tipologie
 			{
-				zenlelixTipo cls=(zenlelixTipo)zenlelixActionCommand.SelectByListEditor(component.cmpTipologie,this,"Seleziona",0x106,"Categoria='Calcestruzzi'",true);
+				csiTipo cls=(csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipologie,this,"Seleziona",0x106,"Categoria='Calcestruzzi'",true);
 				if (!object.Equals(cls,null))
 					return cls.Nome;
 				else
@@ -194,7 +194,7 @@ namespace selneNor
 			}
 			else if (varname.Equals("Acciaio")) // usa tipologie
 			{
-				zenlelixTipo acciaio=(zenlelixTipo)zenlelixActionCommand.SelectByListEditor(component.cmpTipologie,this,"Seleziona",0x106,"Categoria='Acciai.ca'",true);
+				csiTipo acciaio=(csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipologie,this,"Seleziona",0x106,"Categoria='Acciai.ca'",true);
 				if (!object.Equals(acciaio,null))
 					return acciaio.Nome;
 				else
@@ -250,20 +250,20 @@ namespace selneNor
 
 			solaio.addLuce("", (Luce1*100), PP1,G_1,Q_1,iFonteLuce,0,0,Ls,H,Hs,Lt,It);
 			if (!solaio.addFerriCampata("", 1, iAf_c1._ferri, +10,(Luce1*100)-10))
-				zenlelixActionCommand.ShowMessage(component,this,"ferri non corretti: "+ Af_c1);
+				csiActionCommand.ShowMessage(component,this,"ferri non corretti: "+ Af_c1);
 
 			if (!Campate.Equals("1"))
 			{
 				solaio.addLuce("", (Luce2*100), PP2, G_2, Q_2, iFonteLuce, 0, 0, Ls, H, Hs, Lt, It);
 				if (!solaio.addFerriCampata("", 2, iAf_c2._ferri, +10, (Luce2 * 100)-10))
-					zenlelixActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_c2);
+					csiActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_c2);
 			}
 
 			if (Campate.Equals("3"))
 			{
 				solaio.addLuce("", (Luce3*100),PP3,G_3,Q_3,iFonteLuce,0,0,Ls,H,Hs,Lt,It);
 				if (!solaio.addFerriCampata("", 3, iAf_c3._ferri, +10, (Luce3 * 100) - 10))
-					zenlelixActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_c3);	
+					csiActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_c3);	
 			}
 
 			if (LuceDx > 0)
@@ -273,15 +273,15 @@ namespace selneNor
 				solaio.addAppoggio("",30);
 
 			if (!solaio.addFerriAppoggio("", 1, iAf_a1._ferri, 0, +10))
-				zenlelixActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_a1);
+				csiActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_a1);
 			if (!solaio.addFerriAppoggio("", 2, iAf_a2._ferri, -10, +10))
-				zenlelixActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_a2);
+				csiActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_a2);
 			if (((Campate.Equals("2"))||(Campate.Equals("3"))))
 				if (!solaio.addFerriAppoggio("", 3, iAf_a3._ferri, -10, +10))
-					zenlelixActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_a3);
+					csiActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_a3);
 			if (Campate.Equals("3"))
 				if (!solaio.addFerriAppoggio("", 4, iAf_a4._ferri, -10, 0))
-					zenlelixActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_a4);
+					csiActionCommand.ShowMessage(component, this, "ferri non corretti: " + Af_a4);
 		}
 
 		/// <summary>
@@ -303,16 +303,16 @@ namespace selneNor
 			// geometria
 			solaio.Metodo = 1;
 
-			zenlelixTipo Cls= component.getTipo("Calcestruzzi", Calcestruzzo);
+			csiTipo Cls= component.getTipo("Calcestruzzi", Calcestruzzo);
 			if (object.Equals(Cls,null))
 			{
-                  zenlelixActionCommand.ShowMessage(component,this,"Tipo di calcestruzzo errato");
+                  csiActionCommand.ShowMessage(component,this,"Tipo di calcestruzzo errato");
 				  return true;
 			}
-			zenlelixTipo FeCA= component.getTipo("Acciai.ca", Acciaio);
+			csiTipo FeCA= component.getTipo("Acciai.ca", Acciaio);
 			if (object.Equals(FeCA,null))
 			{
-				zenlelixActionCommand.ShowMessage(component, this, "Tipo di acciaio errato");
+				csiActionCommand.ShowMessage(component, this, "Tipo di acciaio errato");
 				return true;
 			}
 			solaio.Cls = Cls.getParameters();
@@ -343,7 +343,7 @@ namespace selneNor
 			}
 			catch (Exception ex)
 			{
-				zenlelixActionCommand.ShowMessage(component, this, ex.Message);
+				csiActionCommand.ShowMessage(component, this, ex.Message);
 			}
 
 			solaio.SaveLog(component.getTempPath() + component.getActiveFileName(2) + "-Solaio.log");
@@ -419,7 +419,7 @@ namespace selneNor
 		/// <summary>Set: Calcestruzzo [String]</summary>
 		[Category(catMateriali)]
 		[Description("Calcestruzzo")]
-		[Editor(typeof(pellelixFindObjectEditor),typeof(UITypeEditor))]
+		[Editor(typeof(edsFindObjectEditor),typeof(UITypeEditor))]
 		public string Calcestruzzo
 		{
 			get { return getVarS("Calcestruzzo"); }
@@ -430,7 +430,7 @@ namespace selneNor
 		/// <summary>Set: Acciaio [String]</summary>
 		[Category(catMateriali)]
 		[Description("Acciaio")]
-		[Editor(typeof(pellelixFindObjectEditor),typeof(UITypeEditor))]
+		[Editor(typeof(edsFindObjectEditor),typeof(UITypeEditor))]
 		public string Acciaio
 		{
 			get { return getVarS("Acciaio"); }
@@ -683,7 +683,7 @@ namespace selneNor
 		[Category(catCampata1)]
 		[Description("Area di ferro inferiore nel formato:\r\n1f12 o 1f12+1f16")]
 		[DisplayName("Area di ferro")]
-		public zenlelixFerriCA Af_c1
+		public csiFerriCA Af_c1
 		{
 			get 
 			{
@@ -785,7 +785,7 @@ namespace selneNor
 		[Category(catAppoggio1)]
 		[Description("Area di ferro superiore nel formato:\r\n1f12 o 1f12+1f16")]
 		[DisplayName("Area di ferro")]
-		public zenlelixFerriCA Af_a1
+		public csiFerriCA Af_a1
 		{
 			get 
 			{
@@ -836,7 +836,7 @@ namespace selneNor
 		[Category(catAppoggio2)]
 		[Description("Area di ferro superiore nel formato:\r\n1f12 o 1f12+1f16")]
 		[DisplayName("Area di ferro")]
-		public zenlelixFerriCA Af_a2
+		public csiFerriCA Af_a2
 		{
 			get 
 			{
@@ -933,7 +933,7 @@ namespace selneNor
 		[Category(catCampata2)]
 		[Description("Area di ferro inferiore nel formato:\r\n1f12 o 1f12+1f16")]
 		[DisplayName("Area di ferro")]
-		public zenlelixFerriCA Af_c2
+		public csiFerriCA Af_c2
 		{
 			get 
 			{
@@ -985,7 +985,7 @@ namespace selneNor
 		[Category(catAppoggio3)]
 		[Description("Area di ferro superiore nel formato:\r\n1f12 o 1f12+1f16")]
 		[DisplayName("Area di ferro")]
-		public zenlelixFerriCA Af_a3
+		public csiFerriCA Af_a3
 		{
 			get 
 			{
@@ -1082,7 +1082,7 @@ namespace selneNor
 		[Category(catCampata3)]
 		[Description("Area di ferro inferiore nel formato:\r\n1f12 o 1f12+1f16")]
 		[DisplayName("Area di ferro")]
-		public zenlelixFerriCA Af_c3
+		public csiFerriCA Af_c3
 		{
 			get 
 			{
@@ -1133,7 +1133,7 @@ namespace selneNor
 		[Category(catAppoggio4)]
 		[Description("Area di ferro superiore nel formato:\r\n1f12 o 1f12+1f16")]
 		[DisplayName("Area di ferro")]
-		public zenlelixFerriCA Af_a4
+		public csiFerriCA Af_a4
 		{
 			get 
 			{

@@ -3,24 +3,23 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Xml.Serialization;
-using selneNor.dataCore;
-using selneNor;
-using selneNor.core;
+using selbeZa;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
     [Serializable()]
     public class valdaTroManagerReteFognatura: valdaTroManager {
         #region ManagerReteFognatura
-        public valdaTroManagerReteFognatura(zenlelixComponent component) : base(component, 0) { }
-        public valdaTroManagerReteFognatura(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public valdaTroManagerReteFognatura(csiComponent component) : base(component, 0) { }
+        public valdaTroManagerReteFognatura(csiComponent component, int index) : base(component, index) { init(); }
         public override void init() {
             base.init();
         }   // end init
         // ritorna il identificativo dell'Object
         public override string objectName() { return "BIMManagerReteFognatura"; }
         // aggiorna il tipo di Object
-        public override int zenlelixType() { return (int)zenlelixObjType.tObjNot.BIMManagerReteFognatura; }
+        public override int csiType() { return (int)csiObjType.tObjNot.BIMManagerReteFognatura; }
         /// <summary>
         /// lista delle proprietà note da nascondere nell'editing
         /// </summary>
@@ -29,9 +28,9 @@ namespace selneNor
             return hide.ToArray();
         }
         // ritorna la lista di comandi disponibili
-        public override Dictionary<string, zenlelixActionCommand> getCommands() {
-            Dictionary<string, zenlelixActionCommand> commands = base.getCommands();
-            if (Equals(commands, null)) commands = new Dictionary<string, zenlelixActionCommand>();
+        public override Dictionary<string, csiActionCommand> getCommands() {
+            Dictionary<string, csiActionCommand> commands = base.getCommands();
+            if (Equals(commands, null)) commands = new Dictionary<string, csiActionCommand>();
             return commands;
         }
         // risponde all'azione richiesta

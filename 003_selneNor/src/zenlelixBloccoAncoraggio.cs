@@ -3,18 +3,17 @@
  * defaults, registers it with the component, and only then inserts it into the pipe at the given
  * vertex. In draw mode 0 the blocks are hidden while the pressure-pipe display flag is off.
  */
-using zenlelixSmartLibrary;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixBloccoAncoraggio : zenlelixElementoInterno
+    public class csiBloccoAncoraggio : csiElementoInterno
     {
-        public zenlelixBloccoAncoraggio(zenlelixComponent component) : base(component) { }
+        public csiBloccoAncoraggio(csiComponent component) : base(component) { }
         /// <summary>
         /// Unlike the three-argument form called with true, this constructor never runs init.
         /// </summary>
-        public zenlelixBloccoAncoraggio(zenlelixComponent component, int index) : base(component, index, false) { }
-        public zenlelixBloccoAncoraggio(zenlelixComponent component, int index, bool bInit) : base(component, index, bInit)
+        public csiBloccoAncoraggio(csiComponent component, int index) : base(component, index, false) { }
+        public csiBloccoAncoraggio(csiComponent component, int index, bool bInit) : base(component, index, bInit)
         {
             if (bInit) init();
         }
@@ -22,7 +21,7 @@ namespace selneNor
         public override void setDefault()
         {            
             base.setDefault();            
-            Nome = component.getNextName(zenlelixType(), "BK");            
+            Nome = component.getNextName(csiType(), "BK");            
         }
 
         public override void init()
@@ -32,18 +31,18 @@ namespace selneNor
 
         public override string objectName() { return "BloccoAncoraggio"; }
         public override string objectListName() { return "BlocchiAncoraggio"; }
-        public override int zenlelixType() { return 152; }
+        public override int csiType() { return 152; }
         public override int getIcon(int mode) { return 1128; }
 
-        public override bool canDraw(zenlelixDrawMode mode)
+        public override bool canDraw(csiDrawMode mode)
         {
             // The flag is a static on zenlelixCondottaPressione, so it hides every anchor block at
             // once; every other draw mode always draws them.
-            if (mode.drawmode == 0 && !zenlelixCondottaPressione.bVisualizzaBlocchiAncoraggio) return false;
+            if (mode.drawmode == 0 && !csiCondottaPressione.bVisualizzaBlocchiAncoraggio) return false;
             return true;
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {            
             // Only command 1 in mode 0 gets its column list set; any other command is returned
             // unchanged.
@@ -53,9 +52,9 @@ namespace selneNor
             return ac;
         }
 
-        public static zenlelixBloccoAncoraggio add(zenlelixComponent component, zenlelixCondotta c, int vertice)
+        public static csiBloccoAncoraggio add(csiComponent component, csiCondotta c, int vertice)
         {
-            zenlelixBloccoAncoraggio a = new zenlelixBloccoAncoraggio(component);
+            csiBloccoAncoraggio a = new csiBloccoAncoraggio(component);
             a.createDataRow();
             a.setDefault();
             // If the component rejects the object, null is returned and the pipe is left

@@ -2,22 +2,22 @@
  * Building element on zenlelixElement, like zenlelixDistributionElement but without getNomePiano;
  * the constructors and both reset methods just forward to the base.
  */
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixBuildingElement : zenlelixElement
+    public class csiBuildingElement : csiElement
     {
-        public zenlelixBuildingElement(zenlelixComponent component) : base(component,0)
+        public csiBuildingElement(csiComponent component) : base(component,0)
         {
         }
 
-        public zenlelixBuildingElement(zenlelixComponent component, int index) : base(component, index)
+        public csiBuildingElement(csiComponent component, int index) : base(component, index)
         {
         }
 
         /// <summary>
         /// init runs at most once, and only when bInit is true, through this class's override.
         /// </summary>
-        public zenlelixBuildingElement(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiBuildingElement(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }

@@ -1,21 +1,21 @@
-using selviRen;
-using selneNor;
+using selbeZa;
+using selbeZa;
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
 
-namespace selneNor
+namespace selbeZa
 {
     /// <summary>
     /// two dimensional steel truss
     /// </summary>
-	public class zenlelixCapriataAcciaio2D: zenlelixTravaturaReticolare2D
+	public class csiCapriataAcciaio2D: csiTravaturaReticolare2D
 	{
         /// <summary>
         /// constructor
         /// </summary>
         /// <param name="component">zenlelix component</param>
-		public zenlelixCapriataAcciaio2D(zenlelixComponent component): base(component, 0)
+		public csiCapriataAcciaio2D(csiComponent component): base(component, 0)
 		{
 		}
 
@@ -24,7 +24,7 @@ namespace selneNor
         /// </summary>
         /// <param name="component">zenlelix component</param>
         /// <param name="index">data row index</param>
-		public zenlelixCapriataAcciaio2D(zenlelixComponent component, int index): base(component, index)
+		public csiCapriataAcciaio2D(csiComponent component, int index): base(component, index)
 		{
 			this.init();
 		}
@@ -54,7 +54,7 @@ namespace selneNor
 			return "CapriataAcciaio2D";
 		}
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3240;
         }
@@ -73,11 +73,11 @@ namespace selneNor
         /// <returns>new value selected</returns>
 		public override string find(object sender, string varname, string value)
 		{
-            zenlelixTipologia obj;
+            csiTipologia obj;
 
             if (varname.Equals("Acciaio"))
 			{
-                obj = (zenlelixTipologia)zenlelixActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona da lista tipologie", 208, "Categoria='Materiali.acciai'", false, component.getCmpArchivio("tipologie"), false);
+                obj = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona da lista tipologie", 208, "Categoria='Materiali.acciai'", false, component.getCmpArchivio("tipologie"), false);
                 if (!object.Equals(obj, null))
                     return obj.Nome;
 
@@ -94,7 +94,7 @@ namespace selneNor
 		public override double getEs()
         {
             double es = 210000.0;
-            zenlelixTipologia tipo = component.getTipologia(this.Acciaio, true);
+            csiTipologia tipo = component.getTipologia(this.Acciaio, true);
             if (tipo != null) es = tipo.getParameter("Es");
             return es;
         }
@@ -102,7 +102,7 @@ namespace selneNor
         public override double getfyk()
         {
             double fyk = 275.0;
-            zenlelixTipologia tipo = component.getTipologia(this.Acciaio, true);
+            csiTipologia tipo = component.getTipologia(this.Acciaio, true);
             if (tipo != null) fyk = tipo.getParameter("fyk");
             return fyk;
         }
@@ -115,7 +115,7 @@ namespace selneNor
         /// <summary>
         /// accessor for db field Acciaio
         /// </summary>
-        [Editor(typeof(pellelixFindObjectEditor), typeof(UITypeEditor))]
+        [Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor))]
         [Description("Acciaio")]
         [Category("M) Materiali")]
 		public string Acciaio

@@ -5,18 +5,18 @@
  */
 using System.ComponentModel;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixCategoriaElemento : zenlelixObject
+    public class csiCategoriaElemento : csiObject
     {
         /// <summary>
         /// No bInit constructor exists here, so neither constructor ever calls init.
         /// </summary>
-        public zenlelixCategoriaElemento(zenlelixComponent component) : base(component,0)
+        public csiCategoriaElemento(csiComponent component) : base(component,0)
         {
         }
 
-        public zenlelixCategoriaElemento(zenlelixComponent component, int index) : base(component, index)
+        public csiCategoriaElemento(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -30,7 +30,7 @@ namespace selneNor
             return "Categorie Elemento";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 105;
         }

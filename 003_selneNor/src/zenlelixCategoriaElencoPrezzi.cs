@@ -4,14 +4,14 @@
  * category already registered under a given Descrizione or builds and registers a new one.
  */
 using System;
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixCategoriaElencoPrezzi : zenlelixObject
+    public class csiCategoriaElencoPrezzi : csiObject
     {
-        public zenlelixCategoriaElencoPrezzi(zenlelixComponent component) : base(component, 0)
+        public csiCategoriaElencoPrezzi(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixCategoriaElencoPrezzi(zenlelixComponent component, int index) : base(component, index)
+        public csiCategoriaElencoPrezzi(csiComponent component, int index) : base(component, index)
         {
         }
         public override string objectName()
@@ -22,7 +22,7 @@ namespace selneNor
         {
             return "Categoria Elenco Prezzi";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 107;
         }
@@ -38,34 +38,34 @@ namespace selneNor
         /// The cast throws InvalidCastException if the source is another zenlelixObject subtype;
         /// only Descrizione is copied.
         /// </summary>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixCategoriaElencoPrezzi Other = (zenlelixCategoriaElencoPrezzi)zenlelixObj;
+            csiCategoriaElencoPrezzi Other = (csiCategoriaElencoPrezzi)csiObj;
             Descrizione = Other.Descrizione;
         }
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
             // The duplicate count runs only in insert mode, so other modes check only that
             // Descrizione is not empty.
-            if ((mode == checkMode.insert) && (component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0))
-                return zenlelixCheck.getFalse("Descrizione già esistente");
+            if ((mode == checkMode.insert) && (component.getDataCount(csiType(), "Descrizione", Descrizione) > 0))
+                return csiCheck.getFalse("Descrizione già esistente");
             else if (Descrizione.Equals(""))
-                return zenlelixCheck.getFalse("Descrizione non assegnata");
+                return csiCheck.getFalse("Descrizione non assegnata");
             else
-                return zenlelixCheck.getTrue();
+                return csiCheck.getTrue();
         }
         public override string ToString()
         {
             return Descrizione;
         }
-        public static zenlelixCategoriaElencoPrezzi add(zenlelixComponent component, string Descrizione)
+        public static csiCategoriaElencoPrezzi add(csiComponent component, string Descrizione)
         {
             // 107 matches zenlelixType(), so the lookup searches only this category type by its key
             // field.
-            zenlelixCategoriaElencoPrezzi obj = (zenlelixCategoriaElencoPrezzi)component.getObject(107, "Descrizione", Descrizione);
+            csiCategoriaElencoPrezzi obj = (csiCategoriaElencoPrezzi)component.getObject(107, "Descrizione", Descrizione);
             if (Object.Equals(obj, null))
             {
-                obj = new zenlelixCategoriaElencoPrezzi(component);
+                obj = new csiCategoriaElencoPrezzi(component);
                 obj.createDataRow();
                 obj.setDefault();
                 // Descrizione is set after setDefault, so the caller's value is the one kept.

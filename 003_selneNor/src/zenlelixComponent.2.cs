@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
-using selneNor.core;
+using selbeZa.core;
 using System.Data;
 
-namespace selneNor
+namespace selbeZa
 {
-    public partial class zenlelixComponent : IComponent
+    public partial class csiComponent : IComponent
     {
         /// <summary>
         /// check (create) if some data or object missce in archvio
@@ -20,10 +20,10 @@ namespace selneNor
                 checkCategoriaAnagrafica("Generico");
                 checkCategoriaAnagrafica("Cliente");
                 checkCategoriaAnagrafica("Fornitore");
-                zenlelixAnagrafica obj = (zenlelixAnagrafica)getObject((int)ot_cost.ot_anagrafica, "Codice", "(non assegnato)");
+                csiAnagrafica obj = (csiAnagrafica)getObject((int)ot_cost.ot_anagrafica, "Codice", "(non assegnato)");
                 if (obj == null)
                 {
-                    obj = new zenlelixAnagrafica(this);
+                    obj = new csiAnagrafica(this);
                     obj.createDataRow();
                     obj.setDefault();
                     obj.setVar("Codice", "(non assegnato)");
@@ -34,10 +34,10 @@ namespace selneNor
             if (tArchivio.Equals("") || tArchivio.Equals("tipologie"))
             {
                 //tipologie
-                zenlelixCategoriaTipologia catTip = (zenlelixCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", "(non assegnato)");
+                csiCategoriaTipologia catTip = (csiCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", "(non assegnato)");
                 if (catTip == null)
                 {
-                    catTip = new zenlelixCategoriaTipologia(this);
+                    catTip = new csiCategoriaTipologia(this);
                     catTip.createDataRow();
                     catTip.setDefault();
                     catTip.setVar("Descrizione", "(non assegnato)");
@@ -46,13 +46,13 @@ namespace selneNor
 
                 //forme 2D
                 clearData((int)ot_cost.ot_forma2D);
-                zenlelixForma2D.add(this, (int)Standard2DShape.shape_circle); //cerchio
-                zenlelixForma2D.add(this, (int)Standard2DShape.shape_rectangle); //rettangolo
+                csiForma2D.add(this, (int)Standard2DShape.shape_circle); //cerchio
+                csiForma2D.add(this, (int)Standard2DShape.shape_rectangle); //rettangolo
 
                 //forme 3D
                 clearData((int)ot_cost.ot_forma3D);
-                zenlelixForma3D.add(this, (int)Standard3DShape.shape_cylinder); //cilindro
-                zenlelixForma3D.add(this, (int)Standard3DShape.shape_prism); //prisma
+                csiForma3D.add(this, (int)Standard3DShape.shape_cylinder); //cilindro
+                csiForma3D.add(this, (int)Standard3DShape.shape_prism); //prisma
             }
         }//end check archivio
 
@@ -62,10 +62,10 @@ namespace selneNor
         public void checkOnLoad()
         {
             //categorie elementi
-            zenlelixCategoriaElemento catEle = (zenlelixCategoriaElemento)getObject((int)ot_cost.ot_categoria_elemento, "Descrizione", "(non assegnato)");
+            csiCategoriaElemento catEle = (csiCategoriaElemento)getObject((int)ot_cost.ot_categoria_elemento, "Descrizione", "(non assegnato)");
             if (catEle == null)
             {
-                catEle = new zenlelixCategoriaElemento(this);
+                catEle = new csiCategoriaElemento(this);
                 catEle.createDataRow();
                 catEle.setDefault();
                 catEle.setVar("Descrizione", "(non assegnato)");
@@ -77,13 +77,13 @@ namespace selneNor
 
             //forme 2D
             clearData((int)ot_cost.ot_forma2D);
-            zenlelixForma2D.add(this, (int)Standard2DShape.shape_circle); //cerchio
-            zenlelixForma2D.add(this, (int)Standard2DShape.shape_rectangle); //rettangolo
+            csiForma2D.add(this, (int)Standard2DShape.shape_circle); //cerchio
+            csiForma2D.add(this, (int)Standard2DShape.shape_rectangle); //rettangolo
 
             //forme 3D
             clearData((int)ot_cost.ot_forma3D);
-            zenlelixForma3D.add(this, (int)Standard3DShape.shape_cylinder); //cilindro
-            zenlelixForma3D.add(this, (int)Standard3DShape.shape_prism); //prisma
+            csiForma3D.add(this, (int)Standard3DShape.shape_cylinder); //cilindro
+            csiForma3D.add(this, (int)Standard3DShape.shape_prism); //prisma
 
             //umidita
             checkSingleObj((int)ot_cost.ot_umidita);
@@ -204,10 +204,10 @@ namespace selneNor
         /// restituisce tutti elementi oggetto in selezione
         /// </summary>
         /// <param name="key">chiave di accesso</param>
-        public zenlelixObject[] getSelectionObjects(string key, int ot_type)
+        public csiObject[] getSelectionObjects(string key, int ot_type)
         {
             List<string> selection = null;
-            List<zenlelixObject> l = new List<zenlelixObject>();
+            List<csiObject> l = new List<csiObject>();
             if (Selections.TryGetValue(key, out selection))
             {
                 if (selection.Count == 0) return null;
@@ -219,7 +219,7 @@ namespace selneNor
                         int value_ot_type = Convert.ToInt32(stringarray[0]);
                         if (ot_type == 0 || ot_type == value_ot_type) 
                         {
-                            zenlelixObject obj = getObject(value_ot_type, "ID", stringarray[1]);
+                            csiObject obj = getObject(value_ot_type, "ID", stringarray[1]);
                             if (obj != null) l.Add(obj);
                         }
                     }
@@ -248,7 +248,7 @@ namespace selneNor
                     foreach (string value in selection)
                     {
                         string[] stringarray = value.Split(new Char[] { '.' });
-                        zenlelixObject obj = getObject(Convert.ToInt32(stringarray[0]), "ID", stringarray[1]);
+                        csiObject obj = getObject(Convert.ToInt32(stringarray[0]), "ID", stringarray[1]);
                         val = 0;
                         Double.TryParse(obj.getPropertyValue(propName), out val);
                         if (val != 0) sum += val;
@@ -270,10 +270,10 @@ namespace selneNor
         /// <param name="ot_type">object type</param>
         public void clearObjectSelected(int ot_type)
         {
-            zenlelixObject[] list = getObjects(ot_type);
+            csiObject[] list = getObjects(ot_type);
             if (list != null)
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                     obj.setVar("selected", false);
             }
         }//end clearObjectSelected
@@ -282,13 +282,13 @@ namespace selneNor
         /// set all objects selected flag
         /// </summary>
         /// <param name="ot_type">object type</param>
-        public void setObjectsSelected(zenlelixObjectInSelection[] list, int ot_type, bool bSelected)
+        public void setObjectsSelected(csiObjectInSelection[] list, int ot_type, bool bSelected)
         {
-            foreach (zenlelixObjectInSelection item in list)
+            foreach (csiObjectInSelection item in list)
             {
                 if (item.ot_type == ot_type)
                 {
-                    zenlelixObject obj = item.getZenlelixObject(this);
+                    csiObject obj = item.getCsiObject(this);
                     if (obj != null) obj.setVar("selected", bSelected);
                 }
             }
@@ -298,10 +298,10 @@ namespace selneNor
         /// returns selected objects 
         /// </summary>
         /// <param name="ot_type">object type</param>
-        public zenlelixObjectInSelection[] getObjectsInSelection(zenlelixObjectInSelection[] list, int ot_type)
+        public csiObjectInSelection[] getObjectsInSelection(csiObjectInSelection[] list, int ot_type)
         {
-            List<zenlelixObjectInSelection> l = new List<zenlelixObjectInSelection>();
-            foreach (zenlelixObjectInSelection item in list)
+            List<csiObjectInSelection> l = new List<csiObjectInSelection>();
+            foreach (csiObjectInSelection item in list)
             {
                 if (item.ot_type == ot_type)
                     l.Add(item);
@@ -314,9 +314,9 @@ namespace selneNor
         /// </summary>
         /// <param name="Name">nome oggetto</param>
         /// <param name="bArchivio">inizializza archivio?</param>
-        public zenlelixTipologia getTipologia(string Name, bool bArchivio)
+        public csiTipologia getTipologia(string Name, bool bArchivio)
         {
-            zenlelixTipologia tipologia = null;
+            csiTipologia tipologia = null;
             string[] stringarray = Name.Split(new Char[] { ':' });
             if (stringarray.Length == 1)
                 tipologia = getTipologia("", "", stringarray[0]);
@@ -339,10 +339,10 @@ namespace selneNor
         /// <param name="Name">nome oggetto</param>
         /// <param name="NestedName">nome oggetto</param>
         /// <param name="bArchivio">inizializza archivio?</param>
-        public zenlelixTipologia getNestedTipologia(string Name, string NestedName, bool bArchivio)
+        public csiTipologia getNestedTipologia(string Name, string NestedName, bool bArchivio)
         {
-            zenlelixTipologia ret = null;
-            zenlelixTipologia tipologia = getTipologia(Name, bArchivio);
+            csiTipologia ret = null;
+            csiTipologia tipologia = getTipologia(Name, bArchivio);
             if (tipologia != null)
             {
                 string nestedName = tipologia.getParameterS(NestedName);
@@ -358,21 +358,21 @@ namespace selneNor
         /// restituisce oggetto tipologia di ot_type deafult class o prima esistente
         /// </summary>
         /// <param name="ot_type">type object</param>
-        public zenlelixTipologia getFirstTipologia(int ot_type, string tipo)
+        public csiTipologia getFirstTipologia(int ot_type, string tipo)
         {
-            zenlelixObject tipologia = (zenlelixObject)getObject(ot_type);
+            csiObject tipologia = (csiObject)getObject(ot_type);
             if (tipologia == null)
                 return null; 
             string Nome = (string)tipologia.getDefaultClass(tipo);
             if (object.Equals(Nome, null) || Nome.Equals("")) 
                 return null;
 
-            zenlelixTipologia ct = (zenlelixTipologia)getObjectF((int)ot_cost.ot_tipologia, "Categoria LIKE '" + escapeFilterValue(Nome) + "%'");
+            csiTipologia ct = (csiTipologia)getObjectF((int)ot_cost.ot_tipologia, "Categoria LIKE '" + escapeFilterValue(Nome) + "%'");
             if (ct != null)
                 return ct; 
             else 
                 if (cmpTipologie != null) 
-                    return (zenlelixTipologia)(cmpTipologie.getObjectF((int)ot_cost.ot_tipologia, "Categoria LIKE '" + escapeFilterValue(Nome) + "%'"));
+                    return (csiTipologia)(cmpTipologie.getObjectF((int)ot_cost.ot_tipologia, "Categoria LIKE '" + escapeFilterValue(Nome) + "%'"));
                 else 
                     return null;
         }//end getFirstTipologia
@@ -406,7 +406,7 @@ namespace selneNor
         /// <param name="Marca">nome tastierino marca</param>
         /// <param name="Modello">nome tastierino modello</param>
         /// <param name="Nome">nome tastierino nome</param>
-        public zenlelixTipologia getTipologia(string Marca, string Modello, string Nome)
+        public csiTipologia getTipologia(string Marca, string Modello, string Nome)
         {
             DataTable data = getDataTable((int)ot_cost.ot_tipologia);
             string filter = "Marca='" + escapeFilterValue(Marca) + "' AND Modello='" + escapeFilterValue(Modello) + "' AND Nome='" + escapeFilterValue(Nome) + "'";
@@ -414,7 +414,7 @@ namespace selneNor
             if (list.Length != 0)
             {
                 int index = data.Rows.IndexOf(list[0]);
-                zenlelixTipologia obj = (zenlelixTipologia)getObject((int)ot_cost.ot_tipologia, index + 1);
+                csiTipologia obj = (csiTipologia)getObject((int)ot_cost.ot_tipologia, index + 1);
                 obj.createDataRow(); //perchè usato in getNestedTipologia
                 return obj;
             }
@@ -427,7 +427,7 @@ namespace selneNor
                     if (list.Length != 0)
                     {
                         int index = data.Rows.IndexOf(list[0]);
-                        zenlelixTipologia obj = (zenlelixTipologia)getObject((int)ot_cost.ot_tipologia, index + 1);
+                        csiTipologia obj = (csiTipologia)getObject((int)ot_cost.ot_tipologia, index + 1);
                         obj.createDataRow(); //perchè usato in getNestedTipologia
                         return obj;
                     }
@@ -440,7 +440,7 @@ namespace selneNor
         /// restituisce oggetto tipologia usando la sola descrizione
         /// </summary>
         /// <param name="descrizione">descrizione</param>
-        public zenlelixTipologia getTipologiaByDescrizione(string descrizione)
+        public csiTipologia getTipologiaByDescrizione(string descrizione)
         {
             DataTable data = getDataTable((int)ot_cost.ot_tipologia);
             string filter = "Descrizione='" + escapeFilterValue(descrizione) + "'";
@@ -448,7 +448,7 @@ namespace selneNor
             if (list.Length != 0)
             {
                 int index = data.Rows.IndexOf(list[0]);
-                zenlelixTipologia obj = (zenlelixTipologia)getObject((int)ot_cost.ot_tipologia, index + 1);
+                csiTipologia obj = (csiTipologia)getObject((int)ot_cost.ot_tipologia, index + 1);
                 obj.createDataRow(); //perchè usato in getNestedTipologia
                 return obj;
             }
@@ -460,7 +460,7 @@ namespace selneNor
         /// </summary>
         /// <param name="Categoria">nome tastierino marca</param>
         /// <param name="Nome">nome tastierino nome</param>
-        public zenlelixTipo getTipo(string Categoria, string Nome)
+        public csiTipo getTipo(string Categoria, string Nome)
         {
             DataTable data = getDataTable((int)ot_cost.ot_tipo);
             string filter = "Nome='" + escapeFilterValue(Nome) + "' AND Categoria LIKE '" + escapeFilterValue(Categoria) + "%'";
@@ -468,7 +468,7 @@ namespace selneNor
             if (list.Length != 0)
             {
                 int index = data.Rows.IndexOf(list[0]);
-                zenlelixTipo obj = (zenlelixTipo)getObject((int)ot_cost.ot_tipo, index + 1);
+                csiTipo obj = (csiTipo)getObject((int)ot_cost.ot_tipo, index + 1);
                 obj.createDataRow(); 
                 return obj;
             }
@@ -520,7 +520,7 @@ namespace selneNor
         /// restituisce oggetto tipologia usando il nome completo del tipo di oggetto -> null se non trovato
         /// </summary>
         /// <param name="NomeCompleto">nome completo</param>
-        public zenlelixTipologia getTipologiaByNome(string NomeCompleto)
+        public csiTipologia getTipologiaByNome(string NomeCompleto)
         {
             string Nome;
             string Descrizione;
@@ -534,18 +534,18 @@ namespace selneNor
         /// restituisce oggetto tipologia di ot_type deafult class o prima esistente
         /// </summary>
         /// <param name="ot_type">type object</param>
-        public zenlelixTipologia getDefaultTipologia(int ot_type)
+        public csiTipologia getDefaultTipologia(int ot_type)
         {
-            zenlelixTypeObject type_obj = getTypeObject(ot_type);
+            csiTypeObject type_obj = getTypeObject(ot_type);
             if (type_obj == null)
                 return null;
             string Nome = type_obj.defaultTipologia;
             if (object.Equals(Nome, null))
                 return (getFirstTipologia(ot_type, "Tipologia"));
 
-            zenlelixTipologia ct = (zenlelixTipologia)getObject((int)ot_cost.ot_tipologia, "Nome", Nome);
+            csiTipologia ct = (csiTipologia)getObject((int)ot_cost.ot_tipologia, "Nome", Nome);
             if (ct == null && cmpTipologie != null) 
-                    ct = (zenlelixTipologia)(cmpTipologie.getObject((int)ot_cost.ot_tipologia, "Nome", Nome));
+                    ct = (csiTipologia)(cmpTipologie.getObject((int)ot_cost.ot_tipologia, "Nome", Nome));
             if (ct == null)
                 return (getFirstTipologia(ot_type, "Tipologia"));
             return ct;
@@ -558,7 +558,7 @@ namespace selneNor
         /// <param name="defaultTipologia">default tipologia</param>
         public void setDefaultTipologia(int ot_type, string defaultTipologia)
         {
-            zenlelixTypeObject type_obj = getTypeObject(ot_type);
+            csiTypeObject type_obj = getTypeObject(ot_type);
             if (type_obj != null)
                 type_obj.defaultTipologia = defaultTipologia;
         }//end setDefaultTipologia
@@ -570,16 +570,16 @@ namespace selneNor
         public bool isTipologiaUtilizzata(string name)
         {
             int utilizzo = 0;
-            foreach (zenlelixObject value in zenlelixObjects.Values)
-                if (value.GetType().IsSubclassOf(Type.GetType("selneNor.zenlelixProduct")))
+            foreach (csiObject value in csiObjects.Values)
+                if (value.GetType().IsSubclassOf(Type.GetType("selbeZa.csiProduct")))
                 {
-                    utilizzo += getDataCount(value.zenlelixType(), "Tipologia", name);
+                    utilizzo += getDataCount(value.csiType(), "Tipologia", name);
                     if (utilizzo > 0) return true;
                     int pos = name.LastIndexOf(':');
                     if (pos > -1)
                     {
                         string value1 = name.Substring(pos + 1); //esclude marca/modello
-                        utilizzo += getDataCount(value.zenlelixType(), "Tipologia", value1);
+                        utilizzo += getDataCount(value.csiType(), "Tipologia", value1);
                         if (utilizzo > 0) return true;
                     }
                 }
@@ -593,9 +593,9 @@ namespace selneNor
         public int getUtilizzoTipologia(string name)
         {
             int utilizzo = 0;
-            foreach (zenlelixObject value in zenlelixObjects.Values) 
-                if (value.GetType().IsSubclassOf(Type.GetType("selneNor.zenlelixElemento")))
-                    utilizzo += getDataCount(value.zenlelixType(), "Tipologia", name);
+            foreach (csiObject value in csiObjects.Values) 
+                if (value.GetType().IsSubclassOf(Type.GetType("selbeZa.csiElemento")))
+                    utilizzo += getDataCount(value.csiType(), "Tipologia", name);
             return utilizzo;
         }//end getUtilizzoTipologia
 
@@ -607,7 +607,7 @@ namespace selneNor
             List<string> ignoreTipologie = new List<string>();
             for (int I = 1; I <= getDataCount((int)ot_cost.ot_tipologia); I++)
             {
-                zenlelixTipologia obj = (zenlelixTipologia)getObject((int)ot_cost.ot_tipologia, I);
+                csiTipologia obj = (csiTipologia)getObject((int)ot_cost.ot_tipologia, I);
                 bool uso = isTipologiaUtilizzata(obj.getName());
                 obj.setVar("Utilizzata", uso);
                 if (uso)
@@ -617,7 +617,7 @@ namespace selneNor
             {
                 for (int I = 1; I <= cmpTipologie.getDataCount((int)ot_cost.ot_tipologia); I++)
                 {
-                    zenlelixTipologia obj = (zenlelixTipologia)cmpTipologie.getObject((int)ot_cost.ot_tipologia, I);
+                    csiTipologia obj = (csiTipologia)cmpTipologie.getObject((int)ot_cost.ot_tipologia, I);
                     if (!ExtStrings.existsString(obj.getName(), ignoreTipologie.ToArray()))
                     {
                         bool uso = isTipologiaUtilizzata(obj.getName());
@@ -642,7 +642,7 @@ namespace selneNor
             List<string> ignoreTipologie = new List<string>();
             for (int I = 1; I <= getDataCount((int)ot_cost.ot_tipologia); I++)
             {
-                zenlelixTipologia obj = (zenlelixTipologia)getObject((int)ot_cost.ot_tipologia, I);
+                csiTipologia obj = (csiTipologia)getObject((int)ot_cost.ot_tipologia, I);
                 bool uso = ((isTipologiaUtilizzata(obj.getName())) &&
                     (obj.Forma2D.Tipo.Equals(tipoForma2D) && (elemento.Equals("") || elemento.Equals(obj.Elemento))));
                 obj.setVar("Utilizzata", uso);
@@ -656,7 +656,7 @@ namespace selneNor
             {
                 for (int I = 1; I <= cmpTipologie.getDataCount((int)ot_cost.ot_tipologia); I++)
                 {
-                    zenlelixTipologia obj = (zenlelixTipologia)cmpTipologie.getObject((int)ot_cost.ot_tipologia, I);
+                    csiTipologia obj = (csiTipologia)cmpTipologie.getObject((int)ot_cost.ot_tipologia, I);
                     if (!ExtStrings.existsString(obj.getName(), ignoreTipologie.ToArray()))
                     {
                         bool uso = ((isTipologiaUtilizzata(obj.getName())) &&
@@ -688,10 +688,10 @@ namespace selneNor
         /// </summary>
         public void checkCategoriaTipologia(string Descrizione, string Parameters, int scala, string Forme, string Rischi)
         {
-            zenlelixCategoriaTipologia catTip = (zenlelixCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", Descrizione);
+            csiCategoriaTipologia catTip = (csiCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", Descrizione);
             if (catTip == null)
             {
-                catTip = new zenlelixCategoriaTipologia(this);
+                catTip = new csiCategoriaTipologia(this);
                 catTip.createDataRow();
                 catTip.setDefault();
                 catTip.Descrizione = Descrizione;
@@ -702,13 +702,13 @@ namespace selneNor
         /// <summary>
         /// crea tipologia su core in archivio
         /// </summary>
-        public zenlelixTipologia checkDefaultTipologiaEx(string Categoria, string extName, string Descrizione, string Elemento, string Geometria, string Forma, string Udm, double costo, string Parameters, 
+        public csiTipologia checkDefaultTipologiaEx(string Categoria, string extName, string Descrizione, string Elemento, string Geometria, string Forma, string Udm, double costo, string Parameters, 
             bool bArchivio)
         {
-            zenlelixCategoriaTipologia catTip = (zenlelixCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", Categoria);
+            csiCategoriaTipologia catTip = (csiCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", Categoria);
             if (catTip == null)
             {
-                catTip = new zenlelixCategoriaTipologia(this);
+                catTip = new csiCategoriaTipologia(this);
                 catTip.createDataRow();
                 catTip.setDefault();
                 catTip.Descrizione = Categoria;
@@ -736,10 +736,10 @@ namespace selneNor
             }
             else
                 return null;
-            zenlelixTipologia tip = getTipologia(extName, bArchivio);
+            csiTipologia tip = getTipologia(extName, bArchivio);
             if (tip == null)
             {
-                tip = new zenlelixTipologia(this);
+                tip = new csiTipologia(this);
                 tip.createDataRow();
                 tip.setDefault();
                 tip.Nome = Nome;
@@ -1030,12 +1030,12 @@ namespace selneNor
         /// </summary>
         /// <param name="tipologia_archivio">tipologia_archivio</param>
         /// <param name="newName">newName</param>
-        public zenlelixTipologia createTipologiaFromArchivio(zenlelixTipologia tipologia_archivio, string newName)
+        public csiTipologia createTipologiaFromArchivio(csiTipologia tipologia_archivio, string newName)
         {
-            zenlelixCategoriaTipologia catTip_archivio = (zenlelixCategoriaTipologia)cmpTipologie.getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", tipologia_archivio.Categoria);
-            zenlelixCategoriaTipologia catTip_core = (zenlelixCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", tipologia_archivio.Categoria);
+            csiCategoriaTipologia catTip_archivio = (csiCategoriaTipologia)cmpTipologie.getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", tipologia_archivio.Categoria);
+            csiCategoriaTipologia catTip_core = (csiCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", tipologia_archivio.Categoria);
 
-            zenlelixTipologia tipologia_core = new zenlelixTipologia(this);
+            csiTipologia tipologia_core = new csiTipologia(this);
             tipologia_core.createDataRow();
             tipologia_core.setDefault();
             tipologia_core.copyFrom(tipologia_archivio);
@@ -1044,7 +1044,7 @@ namespace selneNor
 
             if (catTip_archivio != null && catTip_core == null)
             {
-                catTip_core = new zenlelixCategoriaTipologia(this); 
+                catTip_core = new csiCategoriaTipologia(this); 
                 catTip_core.createDataRow();
                 catTip_core.setDefault();
                 addNewObject(catTip_core);
@@ -1059,19 +1059,19 @@ namespace selneNor
         /// <param name="ot_type">type object</param>
         public void copyTipologieCondivise(int ot_type)
         {
-            zenlelixObject[] list = getObjects(ot_type);
+            csiObject[] list = getObjects(ot_type);
             if (list != null)
             {
-                foreach (zenlelixObject item in list)
+                foreach (csiObject item in list)
                 {
                     string name = item.getVarS("Tipologia");
-                    zenlelixTipologia tipologia_arc = getTipologia(name, true);
+                    csiTipologia tipologia_arc = getTipologia(name, true);
                     if (tipologia_arc.component != this)
                     {
-                        zenlelixCategoriaTipologia catTip_archivio = (zenlelixCategoriaTipologia)tipologia_arc.component.getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", tipologia_arc.Categoria);
-                        zenlelixCategoriaTipologia catTip_core = (zenlelixCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", tipologia_arc.Categoria);
+                        csiCategoriaTipologia catTip_archivio = (csiCategoriaTipologia)tipologia_arc.component.getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", tipologia_arc.Categoria);
+                        csiCategoriaTipologia catTip_core = (csiCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", tipologia_arc.Categoria);
                         
-                        zenlelixTipologia tipologia_core = new zenlelixTipologia(this);
+                        csiTipologia tipologia_core = new csiTipologia(this);
                         tipologia_core.createDataRow();
                         tipologia_core.setDefault();
                         tipologia_core.copyFrom(tipologia_arc);
@@ -1080,7 +1080,7 @@ namespace selneNor
 
                         if (catTip_archivio != null && catTip_core == null)
                         {
-                            catTip_core = new zenlelixCategoriaTipologia(this);
+                            catTip_core = new csiCategoriaTipologia(this);
                             catTip_core.createDataRow();
                             catTip_core.setDefault();
                             addNewObject(catTip_core);
@@ -1109,7 +1109,7 @@ namespace selneNor
         public double getTipologiaValue(string TipologiaNome, string VarName, double defaultValue, bool bArchivio)
         {
             double ret = defaultValue;
-            zenlelixTipologia tipologia = getTipologia(TipologiaNome, bArchivio);
+            csiTipologia tipologia = getTipologia(TipologiaNome, bArchivio);
             if (tipologia == null)
                 return ret;
             try
@@ -1132,7 +1132,7 @@ namespace selneNor
         public double getTipologiaParameter(string TipologiaNome, string ParameterName, double defaultValue, bool bArchivio)
         {
             double ret = defaultValue;
-            zenlelixTipologia tipologia = getTipologia(TipologiaNome, bArchivio);
+            csiTipologia tipologia = getTipologia(TipologiaNome, bArchivio);
             if (tipologia == null)
                 return ret;
             try
@@ -1148,7 +1148,7 @@ namespace selneNor
         /// <summary>
         /// restituisce i nodi dati
         /// </summary>
-        public List<zenlelixDataNode> getDataNodes()
+        public List<csiDataNode> getDataNodes()
         {
             return TreeNodes;
         }//end getDataNodes
@@ -1157,7 +1157,7 @@ namespace selneNor
         /// controlla possibilita di inserire nodo in treenodes, da sovrascrivere in subs
         /// </summary>
         /// <param name="node">node</param>
-        public virtual bool canAddNode(zenlelixDataNode node)
+        public virtual bool canAddNode(csiDataNode node)
         {
             return true;
         }//end canAddNode

@@ -9,12 +9,12 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml;
 
-namespace selneNor
+namespace selbeZa
 {
     /// <summary>
     /// classe base (da derivare) per arricchire un modello DataBase/CAD
     /// </summary>
-    public partial class zenlelixComponent : core.IComponent
+    public partial class csiComponent : core.IComponent
     {
         /// <summary>
         /// caricamento da file xml dei contenuti del tree (dati e icone) filtrati per TreeViewName;
@@ -29,8 +29,8 @@ namespace selneNor
             string Name = "", Description = "", Domain="";
             string App = "";
             string key1 = "";
-            zenlelixDataNode dataNode;
-            zenlelixDataNode prevDataNode = null;
+            csiDataNode dataNode;
+            csiDataNode prevDataNode = null;
             if (treeViewName.Equals(""))
                 key1 = "tree";
             else
@@ -115,7 +115,7 @@ namespace selneNor
                                     }
                                 }
                             }
-                            MainNode.actions.Add(new zenlelixActionDataNode(sDescription, int.Parse(sAction), sTree));
+                            MainNode.actions.Add(new csiActionDataNode(sDescription, int.Parse(sAction), sTree));
                         }
 
                         if (tvItem.Name == "TreeItem")
@@ -149,19 +149,19 @@ namespace selneNor
                                 else if (attr.Name == "Name") sName = attr.Value;
                             }
 
-                            if (sType.IndexOf("DataEdit.") >= 0) sType = "DataEdit." + getZenlelixTypeByName(sType.Substring(9)).ToString();
-                            if (sType.IndexOf("DataList.") >= 0) sType = "DataList." + getZenlelixTypeByName(sType.Substring(9)).ToString();
-                            if (sType.IndexOf("DataTree.") >= 0) sType = "DataTree." + getZenlelixTypeByName(sType.Substring(9)).ToString();
-                            if (sType.IndexOf("Draw.") >= 0) sType = "Draw." + getZenlelixTypeByName(sType.Substring(5)).ToString();
-                            if (sType.IndexOf("Draw3D.") >= 0) sType = "Draw3D." + getZenlelixTypeByName(sType.Substring(7)).ToString();
-                            if (sType.IndexOf("Draw2.") >= 0) sType = "Draw2." + getZenlelixTypeByName(sType.Substring(6)).ToString();
-                            if (sType.IndexOf("PrintList.") >= 0) sType = "PrintList." + getZenlelixTypeByName(sType.Substring(10)).ToString();
+                            if (sType.IndexOf("DataEdit.") >= 0) sType = "DataEdit." + getCsiTypeByName(sType.Substring(9)).ToString();
+                            if (sType.IndexOf("DataList.") >= 0) sType = "DataList." + getCsiTypeByName(sType.Substring(9)).ToString();
+                            if (sType.IndexOf("DataTree.") >= 0) sType = "DataTree." + getCsiTypeByName(sType.Substring(9)).ToString();
+                            if (sType.IndexOf("Draw.") >= 0) sType = "Draw." + getCsiTypeByName(sType.Substring(5)).ToString();
+                            if (sType.IndexOf("Draw3D.") >= 0) sType = "Draw3D." + getCsiTypeByName(sType.Substring(7)).ToString();
+                            if (sType.IndexOf("Draw2.") >= 0) sType = "Draw2." + getCsiTypeByName(sType.Substring(6)).ToString();
+                            if (sType.IndexOf("PrintList.") >= 0) sType = "PrintList." + getCsiTypeByName(sType.Substring(10)).ToString();
                             if (sType.IndexOf("Print.") >= 0)
                             {
                                 string sP = sType.Substring(6);
                                 int iP = sP.IndexOf(".");
                                 if (iP < 0)
-                                    sType = "Print." + getZenlelixTypeByName(sType.Substring(6)).ToString();
+                                    sType = "Print." + getCsiTypeByName(sType.Substring(6)).ToString();
                                 else
                                     sType = "PrintDocument." + sP.Substring(0, iP) + "." + sP.Substring(iP + 1, sP.Length - iP - 1);
                             }
@@ -173,14 +173,14 @@ namespace selneNor
                                     sType = "PrintObj." + sP.Substring(0, iP) + "." + sP.Substring(iP + 1, sP.Length - iP - 1);
                             }
 
-                            dataNode = new zenlelixDataNode(Convert.ToInt16(sLevel), sType, -Convert.ToInt16(sImg), sDescription, sSource, Convert.ToInt16(sAction), sName);
+                            dataNode = new csiDataNode(Convert.ToInt16(sLevel), sType, -Convert.ToInt16(sImg), sDescription, sSource, Convert.ToInt16(sAction), sName);
                             if (dataNode.ot_type != 0)
                             {
                                 switch (dataNode.tipo)
                                 {
                                     case 1:
                                         {
-                                            zenlelixActionCommand ac = new zenlelixActionCommand(this, this);
+                                            csiActionCommand ac = new csiActionCommand(this, this);
                                             ac.cmd = 1;
                                             ac.ot_type = dataNode.ot_type;
                                             if (sTitle.Equals(""))
@@ -192,22 +192,22 @@ namespace selneNor
                                             ac.order = sOrder;
                                             ac.columns = sColumns;
                                             if (!sMode.Equals("")) ac.mode = Convert.ToInt16(sMode);
-                                            dataNode.defaultActions.Add(new zenlelixActionDataNode(ac, "Lista"));
+                                            dataNode.defaultActions.Add(new csiActionDataNode(ac, "Lista"));
                                         }
                                         break;
                                     case 2:
-                                        dataNode.defaultActions.Add(new zenlelixActionDataNode("Modifica", act_EditObject, dataNode.ot_type, 0, "", ""));
+                                        dataNode.defaultActions.Add(new csiActionDataNode("Modifica", act_EditObject, dataNode.ot_type, 0, "", ""));
                                         dataNode.commands = getObject(dataNode.ot_type).getCommands();
                                         break;
                                     case 11:
-                                        dataNode.defaultActions.Add(new zenlelixActionDataNode("Visualizza", act_PrintDocument, dataNode.ot_type, 0, dataNode.filename, ""));
-                                        dataNode.defaultActions.Add(new zenlelixActionDataNode("Modifica", act_PrintDocument, dataNode.ot_type, 1, dataNode.filename, ""));
-                                        dataNode.defaultActions.Add(new zenlelixActionDataNode("Modifica template",act_PrintDocument, dataNode.ot_type, 2, dataNode.filename, ""));
+                                        dataNode.defaultActions.Add(new csiActionDataNode("Visualizza", act_PrintDocument, dataNode.ot_type, 0, dataNode.filename, ""));
+                                        dataNode.defaultActions.Add(new csiActionDataNode("Modifica", act_PrintDocument, dataNode.ot_type, 1, dataNode.filename, ""));
+                                        dataNode.defaultActions.Add(new csiActionDataNode("Modifica template",act_PrintDocument, dataNode.ot_type, 2, dataNode.filename, ""));
                                         break;
                                     case 18:
-                                        dataNode.defaultActions.Add(new zenlelixActionDataNode("Visualizza", act_PrintDocumentByObj, dataNode.ot_type, 0, dataNode.filename, ""));
-                                        dataNode.defaultActions.Add(new zenlelixActionDataNode("Modifica", act_PrintDocument, dataNode.ot_type, 1, dataNode.filename, ""));
-                                        dataNode.defaultActions.Add(new zenlelixActionDataNode("Modifica template",  act_PrintDocument, dataNode.ot_type, 2, dataNode.filename, ""));
+                                        dataNode.defaultActions.Add(new csiActionDataNode("Visualizza", act_PrintDocumentByObj, dataNode.ot_type, 0, dataNode.filename, ""));
+                                        dataNode.defaultActions.Add(new csiActionDataNode("Modifica", act_PrintDocument, dataNode.ot_type, 1, dataNode.filename, ""));
+                                        dataNode.defaultActions.Add(new csiActionDataNode("Modifica template",  act_PrintDocument, dataNode.ot_type, 2, dataNode.filename, ""));
                                         break;
                                     default:
                                         break;
@@ -235,7 +235,7 @@ namespace selneNor
                                             }
                                         }
                                     }
-                                    dataNode.actions.Add(new zenlelixActionDataNode(sDescription2, int.Parse(sAction2), sTree));
+                                    dataNode.actions.Add(new csiActionDataNode(sDescription2, int.Parse(sAction2), sTree));
                                 }
                             }
 
@@ -275,11 +275,11 @@ namespace selneNor
                         string sObjName = "";
                         string sObjName1 = "";
                         string sObjName2 = "";
-                        if (sc.GetType().IsSubclassOf(typeof(zenlelixObject)))
+                        if (sc.GetType().IsSubclassOf(typeof(csiObject)))
                         {
-                            sObjName = ((zenlelixObject)sc).objectName();
-                            sObjName1 = ((zenlelixObject)sc).objectName() + "." + getDriverName();
-                            sObjName2 = ((zenlelixObject)sc).objectName() + "." + getDriverName() + getActiveFileName(4);
+                            sObjName = ((csiObject)sc).objectName();
+                            sObjName1 = ((csiObject)sc).objectName() + "." + getDriverName();
+                            sObjName2 = ((csiObject)sc).objectName() + "." + getDriverName() + getActiveFileName(4);
                         }
                         if (sObjName.Equals(curTreeViewName) || sObjName1.Equals(curTreeViewName) || sObjName2.Equals(curTreeViewName))
                             sc.initializeAccessSchema();
@@ -292,7 +292,7 @@ namespace selneNor
         public List<core.IDataNode> getDataNodesIF()
         {
             List<core.IDataNode> list = new List<core.IDataNode>();
-            foreach (zenlelixDataNode n in TreeNodes)
+            foreach (csiDataNode n in TreeNodes)
                 list.Add(n);
             return list;
         }
@@ -303,14 +303,14 @@ namespace selneNor
         public string[] getDefaultActions(int index)
         {
             List<string> list = new List<string>();
-            foreach (zenlelixActionDataNode aNode in TreeNodes[index - 1].defaultActions)
+            foreach (csiActionDataNode aNode in TreeNodes[index - 1].defaultActions)
                 list.Add(aNode.caption);
             return list.ToArray();
         }
         public string[] getActions(int index)
         {
             List<string> list = new List<string>();
-            foreach (zenlelixActionDataNode an in TreeNodes[index - 1].actions)
+            foreach (csiActionDataNode an in TreeNodes[index - 1].actions)
                 list.Add(an.caption);
             return list.ToArray();
         }
@@ -324,9 +324,9 @@ namespace selneNor
         public void handleTreeNodeCommand(int iNode, int iCmd) { }
         public void handleTreeNodeDefaultAction(int iNode, int iAction)
         {
-            zenlelixDataNode dNode = TreeNodes[iNode - 1];
+            csiDataNode dNode = TreeNodes[iNode - 1];
             if (dNode.defaultActions.Count < iAction) return;
-            zenlelixActionDataNode action = dNode.defaultActions[iAction - 1];
+            csiActionDataNode action = dNode.defaultActions[iAction - 1];
             if (Equals(action.ac, null))
                 ExecuteAction(this, action.action, action.param1, action.param2, action.param3 + ".Documento");
             else
@@ -336,10 +336,10 @@ namespace selneNor
         {
             if (iNode == 0) return;
 
-            zenlelixDataNode dNode = TreeNodes[iNode -1];
+            csiDataNode dNode = TreeNodes[iNode -1];
             if (iAction > 0 && dNode.actions.Count >= iAction)
             {
-                zenlelixActionDataNode action = dNode.actions[iAction - 1];
+                csiActionDataNode action = dNode.actions[iAction - 1];
                 if (Equals(action.ac, null))
                     ExecuteAction(this, action.action, action.param1, action.param2, action.param3 + ".Documento");
                 else
@@ -349,7 +349,7 @@ namespace selneNor
             {
                 if (dNode.defaultActions.Count > 0)
                 {
-                    zenlelixActionDataNode action = dNode.defaultActions[0];
+                    csiActionDataNode action = dNode.defaultActions[0];
 
                     if (Equals(action.ac, null))
                         ExecuteAction(this, action.action, action.param1, action.param2, action.param3 + ".Documento");
@@ -363,7 +363,7 @@ namespace selneNor
                     int cntData = getDataCount(dNode.ot_type);
                     if (cntData > 0)
                     {
-                        zenlelixObject obj = getObject(dNode.ot_type, 1);
+                        csiObject obj = getObject(dNode.ot_type, 1);
                         if (!Equals(obj, null))
                             ExecuteAction(this, dNode.action, dNode.ot_type, obj.ID, dNode.caption);
                         else
@@ -393,12 +393,12 @@ namespace selneNor
                 }
             }
         }
-        public void addRefView(IPellelixView view)
+        public void addRefView(IEdsView view)
         {
             if (!views.Contains(view))
                 views.Add(view);
         }
-        public void delRefView(IPellelixView view)
+        public void delRefView(IEdsView view)
         {
             if (views.Contains(view))
                 views.Remove(view);
@@ -412,9 +412,9 @@ namespace selneNor
         public void createOpenViews()
         {
             clearData(228);
-            foreach (IPellelixView v in views)
+            foreach (IEdsView v in views)
             {
-                zenlelixOpenViewInfo oview = new zenlelixOpenViewInfo(this);
+                csiOpenViewInfo oview = new csiOpenViewInfo(this);
                 oview.createDataRow();
                 v.getData(oview);
                 if (!oview.editor.Equals(""))
@@ -428,10 +428,10 @@ namespace selneNor
         }
         public void loadOpenViews()
         {
-            zenlelixActionCommand ac = new zenlelixActionCommand(this, this);
-            zenlelixDataRow[] drs = getZenlelixDataRows(228);
+            csiActionCommand ac = new csiActionCommand(this, this);
+            csiDataRow[] drs = getCsiDataRows(228);
             if (Equals(drs, null)) return;
-            foreach (zenlelixDataRow dr in drs)
+            foreach (csiDataRow dr in drs)
             {
                 if (dr.getS("filename").Equals(FileName))
                 {
@@ -447,19 +447,19 @@ namespace selneNor
                 }
             }
         }
-        public int getViewIndex(IPellelixView view)
+        public int getViewIndex(IEdsView view)
         {
             for (int i = 1; i <= views.Count; i++)
                 if (views[i - 1].Equals(view))
                     return i;
             return 0;
         }
-        public IPellelixView getView(int index)
+        public IEdsView getView(int index)
         {
             if (index < 1 || index > views.Count) return null;
             return views[index - 1];
         }
-        public IPellelixView getViewByType(int typeview)
+        public IEdsView getViewByType(int typeview)
         {
             for (int i = 1; i <= views.Count; i++)
                 if (views[i - 1].getTypeView() == typeview)
@@ -503,15 +503,15 @@ namespace selneNor
             for (int i = 1; i <= views.Count; i++)
                 views[i - 1].RefreshView();
         }
-        public void RegenViews(zenlelixObject zenlelixObj)
+        public void RegenViews(csiObject csiObj)
         {
             if (!bRefreshViews) return;
             for (int i = 1; i <= views.Count; i++)
                 if (views[i - 1].getTypeView() == 1)
                 {
-                    IPellelixCADView pellelixView = views[i - 1] as IPellelixCADView;
-                    if (pellelixView.getZenlelixObject().Equals(zenlelixObj.getLink()))
-                        ((IPellelixView)pellelixView).RefreshView();
+                    IEdsCADView edsView = views[i - 1] as IEdsCADView;
+                    if (edsView.getCsiObject().Equals(csiObj.getLink()))
+                        ((IEdsView)edsView).RefreshView();
                 }
         }
         public void RegenViews(int ot_type)
@@ -520,17 +520,17 @@ namespace selneNor
             for (int i = 1; i <= views.Count; i++)
                 if (views[i - 1].getTypeView() == 1)
                 {
-                    IPellelixCADView pellelixView = views[i - 1] as IPellelixCADView;
-                    zenlelixObjectLink link = new zenlelixObjectLink(pellelixView.getZenlelixObject());
+                    IEdsCADView edsView = views[i - 1] as IEdsCADView;
+                    csiObjectLink link = new csiObjectLink(edsView.getCsiObject());
                     if (link.ot_type == ot_type)
-                        ((IPellelixView)pellelixView).RefreshView();
+                        ((IEdsView)edsView).RefreshView();
                 }
         }
-        public void UpdateDataEditViews(zenlelixObject obj)
+        public void UpdateDataEditViews(csiObject obj)
         {
             if (!bRefreshViews) return;
             for (int i = 1; i <= views.Count; i++)
-                if (views[i - 1].getTypeView() == 2 && views[i - 1].getObjType() == obj.zenlelixType())
+                if (views[i - 1].getTypeView() == 2 && views[i - 1].getObjType() == obj.csiType())
                     views[i - 1].RefreshView(obj);
         }
         public void UpdateViews(int view_type)
@@ -547,7 +547,7 @@ namespace selneNor
                 if (views[i - 1].getTypeView() == 1)
                     views[i - 1].RefreshView();
         }
-        public void UpdateViews(zenlelixObject zenlelixObj, zenlelixRefreshMode rMode, bool bSimulate)
+        public void UpdateViews(csiObject csiObj, csiRefreshMode rMode, bool bSimulate)
         {
            
             if (!bRefreshViews) return;
@@ -557,21 +557,21 @@ namespace selneNor
             for (int i = 1; i <= views.Count; i++)
                 if (views[i - 1].getTypeView() == 1 && (rMode.bDraw2D || rMode.bDraw3D))
                 {
-                    IPellelixCADView pellelixView = views[i - 1] as IPellelixCADView;
-                    if (zenlelixObj.zenlelixType() == 301)
+                    IEdsCADView edsView = views[i - 1] as IEdsCADView;
+                    if (csiObj.csiType() == 301)
                     {
-                        pellelixView.setData(zenlelixObj);
+                        edsView.setData(csiObj);
                     }
                     else
                     {
-                        zenlelixObjectAccess oa = getAccessChildObject(getDrawObject(pellelixView).zenlelixType(), zenlelixObj.zenlelixType());
+                        csiObjectAccess oa = getAccessChildObject(getDrawObject(edsView).csiType(), csiObj.csiType());
                         if (!Equals(oa, null))
                         {
-                            if ((oa.bDrawShow && pellelixView.getDrawMode() == 0) || (oa.bDraw3DShow && pellelixView.getDrawMode() == 1))
+                            if ((oa.bDrawShow && edsView.getDrawMode() == 0) || (oa.bDraw3DShow && edsView.getDrawMode() == 1))
                             {
-                                zenlelixDrawMode drawMode = pellelixView.getZenlelixDrawMode();
+                                csiDrawMode drawMode = edsView.getCsiDrawMode();
                                 drawMode.bSimulate = bSimulate;
-                                zenlelixObj.redraw(drawMode);
+                                csiObj.redraw(drawMode);
                             }
                         }
                     }
@@ -583,11 +583,11 @@ namespace selneNor
             for (int i = 1; i <= views.Count; i++)
                 if (views[i - 1].getTypeView() == 1)
                 {
-                    IPellelixCADView pellelixView = views[i - 1] as IPellelixCADView;
+                    IEdsCADView edsView = views[i - 1] as IEdsCADView;
 
-                    bool bFound = pellelixView.selectObject(ot_type,  objID);
+                    bool bFound = edsView.selectObject(ot_type,  objID);
                     if (bFound)
-                        pellelixView.ActivateView();
+                        edsView.ActivateView();
                 }
 
         }
@@ -600,17 +600,17 @@ namespace selneNor
                     return;
                 }
         }
-        public void ActivateView(IPellelixView view)
+        public void ActivateView(IEdsView view)
         {
             lastActiveView = view;
         }
-        public IPellelixView getLastActiveView()
+        public IEdsView getLastActiveView()
         {
             return lastActiveView;
         }
         public void exportHTMLDataList(int ot_type, string filter,  StreamWriter sw, string format)
         {
-            zenlelixObject[] objs = getObjects(ot_type, filter);
+            csiObject[] objs = getObjects(ot_type, filter);
             if (Equals(objs, null)) return;
             if (objs.Length == 0) return;
             sw.WriteLine("<!DOCTYPE html>"); 
@@ -633,7 +633,7 @@ namespace selneNor
         }
         public void exportHTMLDataEdit(int ot_type, string Nome,  StreamWriter sw, string format)
         {
-            zenlelixObject obj = getObject(ot_type, "Nome", Nome);
+            csiObject obj = getObject(ot_type, "Nome", Nome);
             if (Equals(obj, null)) return;
 
             sw.WriteLine("<!DOCTYPE html>"); 
@@ -666,66 +666,66 @@ namespace selneNor
         // dove prezzario regionale? a 1, e quello a 2.
         public int dbmPrezzi = 1;
 
-        public IPellelixView lastActiveView = null;
+        public IEdsView lastActiveView = null;
         public int rootImage = 194; // (194-210)
         public string AppName = "";
         public string DocumentAuthor = "";
-        public zenlelixObject wizardData = null;
+        public csiObject wizardData = null;
         public int printProcess = 0;
         public string printProcessLabel = "";
         public int executeProcess = 0;
         public string executeProcessLabel = "";
         public bool bListener = true;
         public int loglevel = 0;
-        public List<zenlelixObjectMsgLink> warnings = null;
-        public List<zenlelixObjectMsgLink> messages = null;
-        public List<zenlelixComponent> components = null;
-        public zenlelixUnits units = new zenlelixUnits();
+        public List<csiObjectMsgLink> warnings = null;
+        public List<csiObjectMsgLink> messages = null;
+        public List<csiComponent> components = null;
+        public csiUnits units = new csiUnits();
         public string language = "";
         public bool bCalculate = false;
-        public zenlelixComponent newComponent = null;
-        public zenlelixObject mainObject = null;
-        public zenlelixProductInfo product = null;
+        public csiComponent newComponent = null;
+        public csiObject mainObject = null;
+        public csiProductInfo product = null;
         public bool bDebugMode = false; //Abilita/Disabilita l'edit dei computi
         public bool bEvHubRun = false;
         public bool bConverted = false;
         public string prefixLayer = "";
 
-        public zenlelixComponent(string path, string tArchivio)
+        public csiComponent(string path, string tArchivio)
         {
             this.tArchivio = tArchivio;
             bRefreshViews = true;
             FileName = "";
-            TreeNodes = new List<zenlelixDataNode>(30);
-            MainNode = new zenlelixDataNode();
-            pellelixPath = path;
-            if (pellelixPath.LastIndexOf('\\') == pellelixPath.Length)
-                pellelixPath = pellelixPath.Substring(1, pellelixPath.Length - 1);
+            TreeNodes = new List<csiDataNode>(30);
+            MainNode = new csiDataNode();
+            edsPath = path;
+            if (edsPath.LastIndexOf('\\') == edsPath.Length)
+                edsPath = edsPath.Substring(1, edsPath.Length - 1);
 
-            zenlelixCulture = new System.Globalization.CultureInfo("it-IT");
+            csiCulture = new System.Globalization.CultureInfo("it-IT");
             System.Globalization.NumberFormatInfo ni = new System.Globalization.NumberFormatInfo();
             ni.CurrencyDecimalSeparator = ".";
-            zenlelixCulture.NumberFormat = ni;
+            csiCulture.NumberFormat = ni;
 
             initData();
 
-            views = new List<IPellelixView>();
+            views = new List<IEdsView>();
             datarows = new System.Data.DataRow[20];
-            zenlelixObjects = new Dictionary<int, zenlelixObject>();
-            zenlelixTypeObjects = new Dictionary<int, zenlelixTypeObject>();
-            zenlelixConfigObjects = new Dictionary<int, zenlelixConfigObject>();
-            zenlelixAliasObjects = new Dictionary<int, zenlelixObjectAlias>();
-            RelationShips = new Dictionary<int, zenlelixObjectRelationShip>();
-            EventListener = new List<zenlelixObjectEvent>();
-            accessSchema = new Dictionary<int, List<zenlelixObjectAccess>>();
-            accessObjects = new Dictionary<int, zenlelixObjectAccess>();
-            wizTipologie = new List<zenlelixWizardTipologia>();
+            csiObjects = new Dictionary<int, csiObject>();
+            csiTypeObjects = new Dictionary<int, csiTypeObject>();
+            csiConfigObjects = new Dictionary<int, csiConfigObject>();
+            csiAliasObjects = new Dictionary<int, csiObjectAlias>();
+            RelationShips = new Dictionary<int, csiObjectRelationShip>();
+            EventListener = new List<csiObjectEvent>();
+            accessSchema = new Dictionary<int, List<csiObjectAccess>>();
+            accessObjects = new Dictionary<int, csiObjectAccess>();
+            wizTipologie = new List<csiWizardTipologia>();
             Selections = new Dictionary<string, List<string>>();
             Units = new Dictionary<string, string>();
             TreeViews = new System.Collections.Specialized.NameValueCollection();
             calcoli = new List<object>();
             subComponents = new List<ISubComponent>();
-            if (GetType().Name.Equals("zenlelixComponent"))
+            if (GetType().Name.Equals("csiComponent"))
                 foreach (ISubComponent sc in subComponents)
                 {
                     if (!Equals(sc, null))
@@ -738,7 +738,7 @@ namespace selneNor
             curTreeViewName = "";
             loadBlocks();
             if (Equals(wizardData, null))
-                wizardData = new zenlelixWizardDataTerrain(this);
+                wizardData = new csiWizardDataTerrain(this);
         }
         public void Close()
         {
@@ -748,7 +748,7 @@ namespace selneNor
                 // visto che la vista poi elimina se stessa dalla lista dell'observer (this)
                 // mi accerto che ci sia almeno un elemento dalla lista, cosi' posso chiudere 
                 // la vista e poi azzerare la lista
-                views[0].deleteZenlelixRef(this);
+                views[0].deleteCsiRef(this);
                 gg++;
                 if (gg > 100) return;
             }
@@ -758,13 +758,13 @@ namespace selneNor
         /// virtuale per fare sovrascrivere alle specializzazioni
         /// </summary>
         /// <returns></returns>
-        public virtual Dictionary<int, zenlelixObject> getObjectModel()
+        public virtual Dictionary<int, csiObject> getObjectModel()
         {
-            return zenlelixObjects;
+            return csiObjects;
         }
-        public zenlelixObject createDefaultObject(int ot_type)
+        public csiObject createDefaultObject(int ot_type)
         {
-            zenlelixObject obj = getObject(ot_type);
+            csiObject obj = getObject(ot_type);
             if (!Equals(obj, null))
             {
                 obj.createDataRow(false);
@@ -790,7 +790,7 @@ namespace selneNor
             }
             catch (Exception ex)
             {
-                zenlelixActionCommand ac = new zenlelixActionCommand(this, this);
+                csiActionCommand ac = new csiActionCommand(this, this);
                 ac.ShowError("Impossibile salvare lo schema: " + ex.Message);
             }
         }
@@ -819,7 +819,7 @@ namespace selneNor
         /// </summary>
         public void UpdateListEditor()
         {
-            zenlelixActionCommand ac = new zenlelixActionCommand();
+            csiActionCommand ac = new csiActionCommand();
             ac.cmd = 4;
             ac.component = this;
             handleCommand(ac);
@@ -860,7 +860,7 @@ namespace selneNor
             return -1;
         }
 
-        public zenlelixDataNode getMainNode()
+        public csiDataNode getMainNode()
         {
             return MainNode;
         }
@@ -869,7 +869,7 @@ namespace selneNor
             return getActiveFileName(2) + "." + getObject(ot_type).objectListName() + "(" + getDataCount(ot_type).ToString() + ")";
         }
 
-        public int[] splitZenlelixObject(string link)
+        public int[] splitCsiObject(string link)
         {
             char[] splitter = { ';', '.' };
             int[] obj = new int[2];
@@ -931,7 +931,7 @@ namespace selneNor
                                 string[] sList = childObjects.Split(new char[] { ';' });
                                 for (int i = 1; i <= sList.Length; i++)
                                 {
-                                    int t = getZenlelixTypeByName(sList[i - 1]);
+                                    int t = getCsiTypeByName(sList[i - 1]);
                                     if (t > 0)
                                         list.Add(t);
                                 }
@@ -983,7 +983,7 @@ namespace selneNor
                                 string[] sList = childObjects.Split(new char[] { ';' });
                                 for (int i = 1; i <= sList.Length; i++)
                                 {
-                                    int t = getZenlelixTypeByName(sList[i - 1]);
+                                    int t = getCsiTypeByName(sList[i - 1]);
                                     if (t > 0)
                                         list.Add(t);
                                 }
@@ -1012,17 +1012,17 @@ namespace selneNor
         /// </summary>
         /// <param name="child"></param>
         /// <returns></returns>
-        public zenlelixObject getGenitore(zenlelixObject child)
+        public csiObject getGenitore(csiObject child)
         {
             if (Equals(child, null)) return null;
-            if (child.zenlelixParent() > 0)
+            if (child.csiParent() > 0)
             {
-                zenlelixObject obj = getObject(child.zenlelixParent());
-                string[] par = child.zenlelixParentRelation();
+                csiObject obj = getObject(child.csiParent());
+                string[] par = child.csiParentRelation();
                 if (!Equals(par, null))
                 {
-                    zenlelixDataRow dr = getZenlelixDataRow(obj.zenlelixType(), obj.objectName(), par[1], child.getVarS(par[0]));
-                    return getObject(obj.zenlelixType(), "ID", dr.getI("ID").ToString());
+                    csiDataRow dr = getCsiDataRow(obj.csiType(), obj.objectName(), par[1], child.getVarS(par[0]));
+                    return getObject(obj.csiType(), "ID", dr.getI("ID").ToString());
                 }
             }
             return null;
@@ -1033,23 +1033,23 @@ namespace selneNor
         /// <param name="zenlelixObj">oggetto target</param>
         /// <param name="propertyName">la proprieta' da richiedere</param>
         /// <returns>ritorna il valore della proprieta' se esistente, altrimenti null</returns>
-        public virtual string getExtendedProperty(zenlelixObject zenlelixObj, string propertyName, string parameters)
+        public virtual string getExtendedProperty(csiObject csiObj, string propertyName, string parameters)
         {
             string retVal = "";
             foreach (ISubComponent sc in subComponents)
                 if (!Equals(sc, null))
                 {
-                    retVal = sc.getExtendedProperty(zenlelixObj, propertyName, parameters);
+                    retVal = sc.getExtendedProperty(csiObj, propertyName, parameters);
                     if (retVal != null && !retVal.Equals("")) return retVal;
                 }
             return retVal;
         }
         public void checkCategoriaEvento(string Descrizione)
         {
-            zenlelixCategoriaEvento categoria = (zenlelixCategoriaEvento)getObject(308, "Descrizione", Descrizione);
+            csiCategoriaEvento categoria = (csiCategoriaEvento)getObject(308, "Descrizione", Descrizione);
             if (Equals(categoria, null))
             {
-                categoria = new zenlelixCategoriaEvento(this);
+                categoria = new csiCategoriaEvento(this);
                 categoria.createDataRow();
                 categoria.setDefault();
                 categoria.Descrizione = Descrizione;

@@ -1,37 +1,31 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using selneNor.Classi;
-using selneNor.Classi.RoadCad;
-using selneNor.Properties;
+using selbeZa.Properties;
 using System.Drawing;
-using selneNor.Forms;
 using System.IO;
-using selneNor.Classi.core;
 using System.Globalization;
 using System.Threading;
-using selneNor.Classi.BackCad;
-using selneNor.Classi.Drawing;
 
-namespace selneNor
+namespace selbeZa
 {
-    public partial class zenlelixComponent : selneNor.core.IComponent
+    public partial class csiComponent : selbeZa.core.IComponent
     {
-        public bool IsEntities(zenlelixObject obj)
+        public bool IsEntities(csiObject obj)
         {
             Type T = obj.GetType();
-            Type T2 = Type.GetType("selneNor.zenlelixDrawObject");
+            Type T2 = Type.GetType("selbeZa.csiDrawObject");
 
             return T.IsSubclassOf(T2);
 
         }
 
-        public selneNor.core.uSdM getPropertyFormat(zenlelixObject zenlelixObj, string varname)
+        public selbeZa.core.uSdM getPropertyFormat(csiObject csiObj, string varname)
         {
             if (units.udm.Equals("SI"))
-                return zenlelixObj.getSdM(varname, 0);
+                return csiObj.getSdM(varname, 0);
             else
-                return zenlelixObj.getSdM(varname, 1);
+                return csiObj.getSdM(varname, 1);
 
         }
 
@@ -43,11 +37,11 @@ namespace selneNor
         {
             return (Icon)Resources.ResourceManager.GetObject(name);
         }
-        public zenlelixTerritorio getTerritorio()
+        public csiTerritorio getTerritorio()
         {
-            return (zenlelixTerritorio)getObject(113, 1);
+            return (csiTerritorio)getObject(113, 1);
         }
-        public static int indexOf(string entry, zenlelixObject[] list, String varname)
+        public static int indexOf(string entry, csiObject[] list, String varname)
         {
             for (int i = 1; i <= list.Length; i++)
                 if (list[i - 1].getVarS(varname).Equals(entry))
@@ -58,7 +52,7 @@ namespace selneNor
         {
             if (this.getDataCount(ot_type) == 0)
             {
-                zenlelixObject obj = this.getObject(ot_type).clone();
+                csiObject obj = this.getObject(ot_type).clone();
                 obj.createDataRow();
                 obj.setDefault();
                 this.addNewObject(obj);
@@ -66,14 +60,14 @@ namespace selneNor
             else
                 this.setCurrentObject(ot_type, 1);
         }
-        public zenlelixObject checkSingleObj(int ot_type)
+        public csiObject checkSingleObj(int ot_type)
         {
             if (this.getDataCount(ot_type) == 0)
             {
-                zenlelixObject obj = this.getObject(ot_type);
+                csiObject obj = this.getObject(ot_type);
                 if (obj == null)
                 {
-                    zenlelixActionCommand.ShowMessage(this, this, "Classe<" + ot_type.ToString() + "> non registrata!");
+                    csiActionCommand.ShowMessage(this, this, "Classe<" + ot_type.ToString() + "> non registrata!");
                     return null;
                 }
                 obj.createDataRow();
@@ -85,20 +79,20 @@ namespace selneNor
             }
             else
             {
-                zenlelixObject obj = this.getObject(ot_type, 1);
+                csiObject obj = this.getObject(ot_type, 1);
                 if (obj != null)
                     this.setCurrentObject(ot_type, obj.index);
                 return obj;
             }
         }
-        public zenlelixObject checkSingleObj(int ot_type, string Var, string Value)
+        public csiObject checkSingleObj(int ot_type, string Var, string Value)
         {
             if (this.getDataCount(ot_type) == 0)
             {
-                zenlelixObject obj = this.getObject(ot_type);
+                csiObject obj = this.getObject(ot_type);
                 if (obj == null)
                 {
-                    zenlelixActionCommand.ShowMessage(this, this, "Classe<" + ot_type.ToString() + "> non registrata!");
+                    csiActionCommand.ShowMessage(this, this, "Classe<" + ot_type.ToString() + "> non registrata!");
                     return null;
                 }
                 obj.createDataRow();
@@ -111,7 +105,7 @@ namespace selneNor
             }
             else
             {
-                zenlelixObject obj = this.getObject(ot_type, Var, Value);
+                csiObject obj = this.getObject(ot_type, Var, Value);
 
                 if (obj != null)
                     this.setCurrentObject(ot_type, obj.index);
@@ -133,7 +127,7 @@ namespace selneNor
         {
             if (this.getDataCount(156) == 0)
             {
-                zenlelixConfigurazione conf = (zenlelixConfigurazione)this.getObject(156, 0);
+                csiConfigurazione conf = (csiConfigurazione)this.getObject(156, 0);
                 conf.createDataRow();
                 conf.setDefault();
                 conf.Nome = "Base";
@@ -141,18 +135,18 @@ namespace selneNor
                 this.addNewObject(conf);
             }
         }
-        public zenlelixObject getNearestElemento(int ot_type, selneNor.core.point3D pto, double PREC)
+        public csiObject getNearestElemento(int ot_type, selbeZa.core.point3D pto, double PREC)
         {
-            zenlelixObject[] elementi = this.getObjects(ot_type);
+            csiObject[] elementi = this.getObjects(ot_type);
             if ((elementi == null) || (elementi.Length == 0))
                 return null;
             int ipos = 1;
-            selneNor.core.point3D basePoint = elementi[0].getBasePoint();
-            double min = selneNor.core.geometry.getDist(pto, basePoint, true);
+            selbeZa.core.point3D basePoint = elementi[0].getBasePoint();
+            double min = selbeZa.core.geometry.getDist(pto, basePoint, true);
             for (int i = 2; i <= elementi.Length; i++)
             {
                 basePoint = elementi[i - 1].getBasePoint();
-                double dist = selneNor.core.geometry.getDist(pto, basePoint, true);
+                double dist = selbeZa.core.geometry.getDist(pto, basePoint, true);
                 if (dist < min)
                 {
                     min = dist;
@@ -175,9 +169,9 @@ namespace selneNor
         }
 
         #region METODI DI AGGIUNTA NUOVI OGGETTI
-        public zenlelixHoleObject addHoleObject(zenlelixProduct elem, double X, double Y, double B, double H)
+        public csiHoleObject addHoleObject(csiProduct elem, double X, double Y, double B, double H)
         {
-            zenlelixHoleObject obj = (zenlelixHoleObject)this.getObject(161, 0);
+            csiHoleObject obj = (csiHoleObject)this.getObject(161, 0);
             if (obj != null)
             {
                 obj.createDataRow();
@@ -201,24 +195,24 @@ namespace selneNor
         {
             if (graph_ot_type != 0)
             {
-                IPellelixView view = this.getLastActiveView();
-                if ((view.getTypeView() == (int)selneNor.core.GS_VIEW.CAD2)
+                IEdsView view = this.getLastActiveView();
+                if ((view.getTypeView() == (int)selbeZa.core.GS_VIEW.CAD2)
                     && (view.getObjType() == view_ot_type))
                 {
                     // E' necessario recuperare la view associata
-                    IPellelixView assocview = view.getAssociateView();
-                    if ((assocview != null) && (assocview.getTypeView() == (int)selneNor.core.GS_VIEW.CAD))
+                    IEdsView assocview = view.getAssociateView();
+                    if ((assocview != null) && (assocview.getTypeView() == (int)selbeZa.core.GS_VIEW.CAD))
                     {
-                        IPellelixCADView cad = (IPellelixCADView)assocview;
-                        zenlelixObjectLink link = cad.selectLinkObject("Seleziona " + varname);
+                        IEdsCADView cad = (IEdsCADView)assocview;
+                        csiObjectLink link = cad.selectLinkObject("Seleziona " + varname);
                         if ((link != null) && (link.ot_type == graph_ot_type))
-                            return link.getZenlelixObject(this).getVarS(vardesc);
+                            return link.getCsiObject(this).getVarS(vardesc);
                         else
                             return "(non assegnato)";
                     }
                     else
                     {
-                        zenlelixObject obj = zenlelixActionCommand.SelectByListEditor(this, this, "Seleziona da lista", ot_type, "", true);
+                        csiObject obj = csiActionCommand.SelectByListEditor(this, this, "Seleziona da lista", ot_type, "", true);
                         if (obj != null)
                             return obj.getVarS(vardesc);
                         else
@@ -228,7 +222,7 @@ namespace selneNor
             }
             else
             {
-                zenlelixObject obj = zenlelixActionCommand.SelectByListEditor(this, this, "Seleziona da lista", ot_type, "", true);
+                csiObject obj = csiActionCommand.SelectByListEditor(this, this, "Seleziona da lista", ot_type, "", true);
                 if (obj != null)
                     return obj.getVarS(vardesc);
                 else
@@ -241,10 +235,10 @@ namespace selneNor
         #region METODI DI IMPORTAZIONE/ESPORTAZIONE DA/IN FILE EST
         public void disableList(int ot_type, bool bDisable)
         {
-            zenlelixDataRow[] rows = this.getZenlelixDataRows(ot_type);
+            csiDataRow[] rows = this.getCsiDataRows(ot_type);
             if (rows != null)
             {
-                foreach (zenlelixDataRow row in rows)
+                foreach (csiDataRow row in rows)
                     row.set("Disabilitato", bDisable);
             }
 
@@ -254,44 +248,44 @@ namespace selneNor
 
         }
         #endregion
-        public zenlelixObjectAlias getAlias(int ot_type_alias)
+        public csiObjectAlias getAlias(int ot_type_alias)
         {
-            zenlelixObjectAlias obj = null;
+            csiObjectAlias obj = null;
 
-            if (!zenlelixAliasObjects.TryGetValue(ot_type_alias, out obj))
+            if (!csiAliasObjects.TryGetValue(ot_type_alias, out obj))
                 return null;
             else
                 return obj;
         }
         public void updateAliasTipologia(int ot_type_alias, string defTipologia)
         {
-            zenlelixTypeObject curTipo = null;
-            zenlelixObjectAlias zenlelixAlias = null;
+            csiTypeObject curTipo = null;
+            csiObjectAlias csiAlias = null;
 
-            if (!zenlelixAliasObjects.TryGetValue(ot_type_alias, out zenlelixAlias)) return;
-            if (!zenlelixTypeObjects.TryGetValue(ot_type_alias, out curTipo)) return;
+            if (!csiAliasObjects.TryGetValue(ot_type_alias, out csiAlias)) return;
+            if (!csiTypeObjects.TryGetValue(ot_type_alias, out curTipo)) return;
 
             // (modifica il default tipologia)
             curTipo.defaultTipologia = defTipologia;
         }
         public void updateAliasObject(int ot_type_alias, object sender, int objID)
         {
-            zenlelixTypeObject curTipo = null;
-            zenlelixObjectAlias zenlelixAlias = null;
+            csiTypeObject curTipo = null;
+            csiObjectAlias csiAlias = null;
 
-            if (!zenlelixAliasObjects.TryGetValue(ot_type_alias, out zenlelixAlias)) return;
-            if (!zenlelixTypeObjects.TryGetValue(ot_type_alias, out curTipo)) return;
+            if (!csiAliasObjects.TryGetValue(ot_type_alias, out csiAlias)) return;
+            if (!csiTypeObjects.TryGetValue(ot_type_alias, out curTipo)) return;
 
-            zenlelixObject zenlelixObj = this.getObject(zenlelixAlias.ot_type_parent, "ID", objID.ToString());
+            csiObject csiObj = this.getObject(csiAlias.ot_type_parent, "ID", objID.ToString());
 
-            if (zenlelixObj != null)
+            if (csiObj != null)
             {
-                zenlelixObj.setVar("Nome", this.getNextName(zenlelixAlias.ot_type_parent, curTipo.defaultRadixName));
+                csiObj.setVar("Nome", this.getNextName(csiAlias.ot_type_parent, curTipo.defaultRadixName));
                 // imposta il default tipologia
-                zenlelixObj.setVar("defaultTipologia", (object)curTipo.defaultTipologia);
+                csiObj.setVar("defaultTipologia", (object)curTipo.defaultTipologia);
 
                 // ridisegna l'oggetto
-                zenlelixObj.redraw(sender);
+                csiObj.redraw(sender);
             }
         }
 
@@ -305,25 +299,25 @@ namespace selneNor
             else if (varname.Equals("Nome"))
             {
                 string Nome = "";
-                zenlelixObject zenlelixObj = this.getMainObject();
-                if (zenlelixObj != null)
-                    Nome = zenlelixObj.getName();
+                csiObject csiObj = this.getMainObject();
+                if (csiObj != null)
+                    Nome = csiObj.getName();
                 if (!Nome.Equals(""))
                     return Nome;
                 else
-                    return this.getActiveFileName((int)selneNor.core.GS_FILE.FILENAME1); ;
+                    return this.getActiveFileName((int)selbeZa.core.GS_FILE.FILENAME1); ;
             }
             return "sconosciuto";
         }
         #endregion
         public void registerWizTipologia(string title, string baseName, string[] props, string[] parameters, int icon)
         {
-            this.wizTipologie.Add(new zenlelixWizardTipologia(title, baseName, props, parameters, icon));
+            this.wizTipologie.Add(new csiWizardTipologia(title, baseName, props, parameters, icon));
         }
         #region Gestione connessione archivi
-        public zenlelixComponent getCmpBase(string dbTipo)
+        public csiComponent getCmpBase(string dbTipo)
         {
-            zenlelixComponent cmp = this;
+            csiComponent cmp = this;
             if (dbTipo.Equals("anagrafica"))
             {
                 if ((this.dbmAnagrafica == 2) && (this.cmpAnagrafica != null))
@@ -341,9 +335,9 @@ namespace selneNor
             }
             return cmp;
         }
-        public zenlelixComponent getCmpArchivio(string dbTipo)
+        public csiComponent getCmpArchivio(string dbTipo)
         {
-            zenlelixComponent cmp = null;
+            csiComponent cmp = null;
             if (dbTipo.Equals("anagrafica"))
             {
                 if ((this.dbmAnagrafica == 0) && (this.cmpAnagrafica != null))
@@ -368,7 +362,7 @@ namespace selneNor
         public void forceCulture(bool bForce)
         {
             if (bForce)
-                System.Threading.Thread.CurrentThread.CurrentCulture = this.zenlelixCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = this.csiCulture;
             else
                 System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.CurrentCulture;
         }
@@ -472,15 +466,15 @@ namespace selneNor
         {
 
         }
-        public zenlelixFileInfo getFileInfo()
+        public csiFileInfo getFileInfo()
         {
-            return (zenlelixFileInfo)this.getObject(304, 1);
+            return (csiFileInfo)this.getObject(304, 1);
         }
-        public virtual void initResult(zenlelixObject[] objs)
+        public virtual void initResult(csiObject[] objs)
         {
             if (objs != null)
             {
-                foreach (zenlelixObject obj in objs)
+                foreach (csiObject obj in objs)
                     obj.initResult();
             }
         }
@@ -488,7 +482,7 @@ namespace selneNor
         {
             return 0;
         }
-        public virtual zenlelixProduct getNearestObject(int ot_type, selneNor.core.point3D pt)
+        public virtual csiProduct getNearestObject(int ot_type, selbeZa.core.point3D pt)
         {
             return null;
         }
@@ -505,7 +499,7 @@ namespace selneNor
 
             // In base al nome del file bisogna ricavare il potenziale codice per creare il layer di disegno
             // Check se è ricavabile dai dati dell'applicazione
-            Dictionary<String, String> appInfo = zenlelixActionCommand.getAppInfo(this, this);
+            Dictionary<String, String> appInfo = csiActionCommand.getAppInfo(this, this);
             String val = "";
 
             appInfo.TryGetValue("layer_prefix", out val);
@@ -515,10 +509,10 @@ namespace selneNor
                 this.prefixLayer = this.getActiveFileName(4).Substring(1).ToUpper() + "_";
 
             // Se impostato l'oggetto princiaple si procede
-            zenlelixObject zenlelixObj = this.getMainObject();
-            if (zenlelixObj != null)
+            csiObject csiObj = this.getMainObject();
+            if (csiObj != null)
             {
-                string Nome = zenlelixObj.getName();
+                string Nome = csiObj.getName();
                 if (!Nome.Equals(""))
                     this.prefixLayer = this.prefixLayer + Nome + "_";
             }
@@ -536,15 +530,15 @@ namespace selneNor
         {
             String res;
             String[] items = null;
-            zenlelixActionCommand cmd = new zenlelixActionCommand(this, sender);
+            csiActionCommand cmd = new csiActionCommand(this, sender);
 
             switch (action)
             {
                 case 176:
                     clearData(102);
                     break;
-                case zenlelixComponent.act_MakeSommario:
-                    zenlelixVoceSommario.makeSommario(this, 0);
+                case csiComponent.act_MakeSommario:
+                    csiVoceSommario.makeSommario(this, 0);
                     break;
                 case 197:
                     this.setSyncronize(false);
@@ -552,12 +546,12 @@ namespace selneNor
                     this.setSyncronize(true);
                     break;
                 case 199:
-                    if ((param2 == 0) || (param2 == zenlelixComponent.act_DrawObject))
+                    if ((param2 == 0) || (param2 == csiComponent.act_DrawObject))
                     {
                         // da definire il metodo per poter selezionare l'oggetto tramite la variabile di disegno
-                        zenlelixObject zenlelixObj = this.getObject(param1, 1);
-                        if (zenlelixObj != null)
-                            param2 = zenlelixObj.getVarI("ID");
+                        csiObject csiObj = this.getObject(param1, 1);
+                        if (csiObj != null)
+                            param2 = csiObj.getVarI("ID");
                     }
                     if ((param3.IndexOf('=') == -1) && (param3.IndexOf('<') == -1) && (param3.IndexOf('>') == -1))
                         param3 = "";
@@ -598,7 +592,7 @@ namespace selneNor
                     break;
                 case 185:
                     if (!Path.IsPathRooted(param3))
-                        cmd.ShowDocumentEditor(this.pellelixPath + "\\" + param3, true);
+                        cmd.ShowDocumentEditor(this.edsPath + "\\" + param3, true);
                     else
                         cmd.ShowDocumentEditor(param3, true);
                     break;
@@ -607,7 +601,7 @@ namespace selneNor
                     cmd.ShowListEditor(param3, param1, param2, false);
                     this.setSyncronize(true);
                     break;
-                case zenlelixComponent.act_DrawObject:
+                case csiComponent.act_DrawObject:
                     cmd.ShowCADEditor(param1, param2);
                     break;
                 case 179:
@@ -655,8 +649,8 @@ namespace selneNor
                     items = param3.Split('.');
                     if (items.Length >= 2)
                     {
-                        zenlelixObject app = null;
-                        int app_type = this.getZenlelixTypeByName(items[0]);
+                        csiObject app = null;
+                        int app_type = this.getCsiTypeByName(items[0]);
                         if (app_type > 0)
                         {
                             if (this.getDataCount(app_type) > 0)
@@ -671,20 +665,20 @@ namespace selneNor
                 case 187:
                     try
                     {
-                        zenlelixObject new_obj_root_2 = null;
+                        csiObject new_obj_root_2 = null;
                         if ((param2 != 0) && (!param3.Equals("")))
                             new_obj_root_2 = this.getObject(param2, "ID", param3);
                         int ot_type_2 = param1;
-                        zenlelixObject zenlelixObj = this.getObject(ot_type_2);
-                        if (zenlelixObj != null)
+                        csiObject csiObj = this.getObject(ot_type_2);
+                        if (csiObj != null)
                         {
                             if (canInsertNewObject(ot_type_2))
                             {
-                                zenlelixActionCommand.ShowTutor(this, this, "view.insert." + zenlelixObj.objectName(), false);
-                                zenlelixObj.newGraphObject(new zenlelixObject.zenlelixNewObjectRequest((IPellelixCADView)sender, new_obj_root_2));
+                                csiActionCommand.ShowTutor(this, this, "view.insert." + csiObj.objectName(), false);
+                                csiObj.newGraphObject(new csiObject.csiNewObjectRequest((IEdsCADView)sender, new_obj_root_2));
                             }
                             else
-                                zenlelixActionCommand.ShowMessageLimit(this, this, "Impossibile inserire un nuovo elemento: " + zenlelixObj.objectName());
+                                csiActionCommand.ShowMessageLimit(this, this, "Impossibile inserire un nuovo elemento: " + csiObj.objectName());
 
                         }
                     }
@@ -696,33 +690,33 @@ namespace selneNor
                 case 169:
                     try
                     {
-                        zenlelixObject new_obj_root_1 = null;
+                        csiObject new_obj_root_1 = null;
                         if ((param2 != 0) && (!param3.Equals("")))
                             new_obj_root_1 = this.getObject(param2, "ID", param3);
                         int ot_type_1 = param1;
-                        zenlelixObject zenlelixObj = this.getObject(ot_type_1);
-                        if (zenlelixObj != null)
+                        csiObject csiObj = this.getObject(ot_type_1);
+                        if (csiObj != null)
                         {
                             if (canInsertNewObject(ot_type_1))
                             {
-                                selneNor.core.point3D pt = zenlelixActionCommand.getPoint(this, sender, "Seleziona un punto");
+                                selbeZa.core.point3D pt = csiActionCommand.getPoint(this, sender, "Seleziona un punto");
                                 if (pt != null)
                                 {
-                                    String dist = zenlelixActionCommand.getInputNumber(this, this, "Distanza", "", "0", 0);
+                                    String dist = csiActionCommand.getInputNumber(this, this, "Distanza", "", "0", 0);
                                     Double r = Convert.ToDouble(dist);
-                                    String angle = zenlelixActionCommand.getInputNumber(this, this, "Angolo", "", "0", 0);
+                                    String angle = csiActionCommand.getInputNumber(this, this, "Angolo", "", "0", 0);
                                     Double alfa = Convert.ToDouble(angle);
                                     pt.x += r * Math.Cos(alfa * Math.PI / 180);
                                     pt.y += r * Math.Sin(alfa * Math.PI / 180);
                                     
-                                    ((IPellelixCADView)sender).setCurrentPoint(pt);
-                                    zenlelixObj.newGraphObject(new zenlelixObject.zenlelixNewObjectRequest((IPellelixCADView)sender, new_obj_root_1));
-                                    ((IPellelixCADView)sender).setCurrentPoint(null);
+                                    ((IEdsCADView)sender).setCurrentPoint(pt);
+                                    csiObj.newGraphObject(new csiObject.csiNewObjectRequest((IEdsCADView)sender, new_obj_root_1));
+                                    ((IEdsCADView)sender).setCurrentPoint(null);
 
                                 }
                             }
                             else
-                                zenlelixActionCommand.ShowMessageLimit(this, this, "Impossibile inserire un nuovo elemento: " + zenlelixObj.objectName());
+                                csiActionCommand.ShowMessageLimit(this, this, "Impossibile inserire un nuovo elemento: " + csiObj.objectName());
 
                         }
                     }
@@ -734,21 +728,21 @@ namespace selneNor
                case 167:
                     try
                     {
-                        zenlelixObject new_obj_root_3 = null;
+                        csiObject new_obj_root_3 = null;
                         if ((param2 != 0) && (!param3.Equals("")))
                             new_obj_root_3 = this.getObject(param2, "ID", param3);
                         int ot_type_3 = param1;
-                        zenlelixObject zenlelixObj = this.getObject(ot_type_3);
-                        if (zenlelixObj != null)
+                        csiObject csiObj = this.getObject(ot_type_3);
+                        if (csiObj != null)
                         {
                             if (canInsertNewObject(ot_type_3))
                             {
-                                zenlelixActionCommand.ShowTutor(this, this, "insert." + zenlelixObj.objectName(), false);
-                                zenlelixObj.newGraphObject(new zenlelixObject.zenlelixNewObjectRequest((IPellelixCADView)sender, new_obj_root_3, true, param3));
-                                zenlelixActionCommand.HideTutor(this, this);
+                                csiActionCommand.ShowTutor(this, this, "insert." + csiObj.objectName(), false);
+                                csiObj.newGraphObject(new csiObject.csiNewObjectRequest((IEdsCADView)sender, new_obj_root_3, true, param3));
+                                csiActionCommand.HideTutor(this, this);
                             }
                             else
-                                zenlelixActionCommand.ShowMessageLimit(this, this, "Impossibile inserire un nuovo elemento: " + zenlelixObj.objectName());
+                                csiActionCommand.ShowMessageLimit(this, this, "Impossibile inserire un nuovo elemento: " + csiObj.objectName());
                         }
                     }
                     catch (Exception ex)
@@ -793,15 +787,15 @@ namespace selneNor
                    {
                        this.clearMessages();
                        importStandardFiles(param3);
-                       if ((this.getCountMessages(zenlelixObjectMsgLink.Tipo.error) > 0) ||
-                           (this.getCountMessages(zenlelixObjectMsgLink.Tipo.warning) > 0))
+                       if ((this.getCountMessages(csiObjectMsgLink.Tipo.error) > 0) ||
+                           (this.getCountMessages(csiObjectMsgLink.Tipo.warning) > 0))
                            this.checkMessages("Aggiornamento progetto");
                        else
-                           zenlelixActionCommand.ShowMessage(this, this, "Importazione eseguita con successo");
+                           csiActionCommand.ShowMessage(this, this, "Importazione eseguita con successo");
                    }
                    catch (Exception ex)
                    {
-                       zenlelixActionCommand.ShowMessage(this, this, "Impossibile importare i files standard: " + ex.Message);
+                       csiActionCommand.ShowMessage(this, this, "Impossibile importare i files standard: " + ex.Message);
                    }
                    break;
                 default:
@@ -822,14 +816,14 @@ namespace selneNor
         {
             return true;
         }
-        public String getCommandKey(Dictionary<String, zenlelixActionCommand> commands, int action)
+        public String getCommandKey(Dictionary<String, csiActionCommand> commands, int action)
         {
             if (action == 0)
                 return "";
             else
             {
                 // ricerca associativa dei comandi grafici
-                foreach (zenlelixActionCommand cmdel in commands.Values)
+                foreach (csiActionCommand cmdel in commands.Values)
                     if ((cmdel.bSend2obj && (cmdel.cmd == action)) || (cmdel.action == action))
                         return cmdel.title;
             }
@@ -865,10 +859,10 @@ namespace selneNor
         }
         public void syncronizeTable(int ot_type, bool bSyncronize, bool bForce)
         {
-            zenlelixDataTable table;
+            csiDataTable table;
             if (!this.tArchivio.Equals("Comuni"))
             {
-                table = (zenlelixDataTable)this.getDataTable(ot_type);
+                table = (csiDataTable)this.getDataTable(ot_type);
                 if (table == null)
                     return;
                 table.bSyncronize = bSyncronize;
@@ -878,10 +872,10 @@ namespace selneNor
         }
         public void setSyncronizeTable(int ot_type, bool bSyncronize)
         {
-            zenlelixDataTable table;
+            csiDataTable table;
             if (!this.tArchivio.Equals("Comuni"))
             {
-                table = (zenlelixDataTable)this.getDataTable(ot_type);
+                table = (csiDataTable)this.getDataTable(ot_type);
                 table.bSyncronize = bSyncronize;
             }
         }
@@ -889,7 +883,7 @@ namespace selneNor
         {
             if (!this.tArchivio.Equals("comuni"))
             {
-                foreach (zenlelixDataTable table in this.zenlelixDataSet.Tables)
+                foreach (csiDataTable table in this.csiDataSet.Tables)
                     table.bSyncronize = bSyncronize;
             }
         }
@@ -897,13 +891,13 @@ namespace selneNor
         ///////////////////////////////////
         // Metodi di gestione della struttura ad albero degli oggetti
         ///////////////////////////////////
-        public virtual zenlelixObject getMainObject()
+        public virtual csiObject getMainObject()
         {
             return this.mainObject;
         }
-        public virtual void setMainObject(zenlelixObject zenlelixObj)
+        public virtual void setMainObject(csiObject csiObj)
         {
-            this.mainObject = zenlelixObj;
+            this.mainObject = csiObj;
         }
         public int getIndexObject(int ot_type, int objID)
         {
@@ -923,7 +917,7 @@ namespace selneNor
         public int getNextObject(int ot_type, int objID)
         {
             int objIndex = getIndexObject(ot_type, objID);
-            zenlelixObject oT = getObject(ot_type, objIndex + 1);
+            csiObject oT = getObject(ot_type, objIndex + 1);
             if (oT != null)
                 return oT.ID;
             else return objID;
@@ -940,64 +934,64 @@ namespace selneNor
         {
             return getObject(ot_type, getDataCount(ot_type)).ID;
         }
-        public int getZenlelixTypeByName(string objName)
+        public int getCsiTypeByName(string objName)
         {
-            foreach (zenlelixObject zenlelixObj in this.zenlelixObjects.Values)
+            foreach (csiObject csiObj in this.csiObjects.Values)
             {
-                string zenlelixType = zenlelixObj.objectName();
-                if (zenlelixType.Equals(objName))
-                    return zenlelixObj.zenlelixType();
+                string csiType = csiObj.objectName();
+                if (csiType.Equals(objName))
+                    return csiObj.csiType();
             }
             return 0;
         }
-        public zenlelixObject getZenlelixObjectByName(string objName)
+        public csiObject getCsiObjectByName(string objName)
         {
-            foreach (zenlelixObject zenlelixObj in this.zenlelixObjects.Values)
+            foreach (csiObject csiObj in this.csiObjects.Values)
             {
-                string zenlelixType = zenlelixObj.objectName();
-                if (zenlelixType.Equals(objName))
-                    return zenlelixObj;
+                string csiType = csiObj.objectName();
+                if (csiType.Equals(objName))
+                    return csiObj;
             }
             return null;
         }
         ///////////////////////////////////
         // I metodi di SETDEFAULT, operano sempre sul valore in di default nella struttura dati
         ///////////////////////////////////
-        public void setDefaultObject(zenlelixObject zenlelixObj)
+        public void setDefaultObject(csiObject csiObj)
         {
-            zenlelixObjects[zenlelixObj.zenlelixType()] = zenlelixObj;
+            csiObjects[csiObj.csiType()] = csiObj;
         }
-        public virtual void setDefault(zenlelixObject zenlelixObj)
+        public virtual void setDefault(csiObject csiObj)
         {
             // VIRTUAL: Il metodo va sovrascritto per la gestione dell'oggetto
         }
 
         public void setCurrentObject(int ot_type, int index)
         {
-            zenlelixObject zenlelixObj = this.getObject(ot_type);
-            zenlelixObj.current = index;
+            csiObject csiObj = this.getObject(ot_type);
+            csiObj.current = index;
         }
-        public void setCurrentObject(zenlelixObject curObj)
+        public void setCurrentObject(csiObject curObj)
         {
-            zenlelixObject zenlelixObj = this.getObject(curObj.zenlelixType());
-            zenlelixObj.current = curObj.index;
+            csiObject csiObj = this.getObject(curObj.csiType());
+            csiObj.current = curObj.index;
         }
-        public zenlelixObject getCurrentObject2(int ot_type)
+        public csiObject getCurrentObject2(int ot_type)
         {
-            zenlelixObject zenlelixObj = this.getObject(ot_type);
-            return this.getObject(ot_type, zenlelixObj.current);
+            csiObject csiObj = this.getObject(ot_type);
+            return this.getObject(ot_type, csiObj.current);
         }
         public int getCurrentObject(int ot_type)
         {
-            zenlelixObject zenlelixObj = this.getObject(ot_type);
-            if (zenlelixObj != null)
-                return zenlelixObj.current;
+            csiObject csiObj = this.getObject(ot_type);
+            if (csiObj != null)
+                return csiObj.current;
             else
                 return -1;
         }
         public void setChangeDefaultValue(int ot_type, string varName, object value)
         {
-            zenlelixObject obj = this.getObject(ot_type);
+            csiObject obj = this.getObject(ot_type);
             if (obj != null)
             {
                 obj.createDataRow(false);
@@ -1040,13 +1034,13 @@ namespace selneNor
         ///////////////////////////////////
         // METODI DI GET DI TEMPLATE 
         ///////////////////////////////////
-        public string getDataEditTemplateFilename(zenlelixObject zenlelixObj, int mode)
+        public string getDataEditTemplateFilename(csiObject csiObj, int mode)
         {
             string filename, Name;
             if (mode == 0)
-                Name = "object." + zenlelixObj.objectName() + ".docx";
+                Name = "object." + csiObj.objectName() + ".docx";
             else
-                Name = "object." + zenlelixObj.objectName() + mode.ToString() + ".docx";
+                Name = "object." + csiObj.objectName() + mode.ToString() + ".docx";
 
             // Ricerca all'interno degli eventuali subcomponent
             foreach (ISubComponent subcomp in this.subComponents)
@@ -1055,14 +1049,14 @@ namespace selneNor
                     continue;
 
                 String driverName = "";
-                if (subcomp.GetType().IsSubclassOf(typeof(zenlelixObject)))
-                    driverName = ((zenlelixObject)subcomp).objectName();
+                if (subcomp.GetType().IsSubclassOf(typeof(csiObject)))
+                    driverName = ((csiObject)subcomp).objectName();
                 else
                     driverName = subcomp.getObjectName();
 
                 filename = this.getModulesPath() + driverName + "\\output\\" + Name;
-                if (bAmbienteSimulazione && File.Exists(selneNor.core.ExtPath.AppendTo(filename, ".simul")))
-                    return selneNor.core.ExtPath.AppendTo(filename, ".simul");    // test subcomp
+                if (bAmbienteSimulazione && File.Exists(selbeZa.core.ExtPath.AppendTo(filename, ".simul")))
+                    return selbeZa.core.ExtPath.AppendTo(filename, ".simul");    // test subcomp
                 if (File.Exists(filename))
                     return filename;
             }
@@ -1074,21 +1068,21 @@ namespace selneNor
             else
             {
                 // RICERCA SULLA CARTELLA DAL PATH
-                filename = this.pellelixPath + "\\output\\" + Name;
+                filename = this.edsPath + "\\output\\" + Name;
                 if (File.Exists(filename))
                     return filename;
                 else
                     return "";
             }
         }
-        public string getDataListTemplateFilename(zenlelixObject zenlelixObj, int mode)
+        public string getDataListTemplateFilename(csiObject csiObj, int mode)
         {
             string filename, Name;
 
             if (mode == 0)
-                Name = "list." + zenlelixObj.objectName() + ".docx";
+                Name = "list." + csiObj.objectName() + ".docx";
             else
-                Name = "list." + zenlelixObj.objectName() + mode.ToString() + ".docx";
+                Name = "list." + csiObj.objectName() + mode.ToString() + ".docx";
 
             // Ricerca all'interno degli eventuali subcomponent
             foreach (ISubComponent subcomp in this.subComponents)
@@ -1097,14 +1091,14 @@ namespace selneNor
                     continue;
 
                 String driverName = "";
-                if (subcomp.GetType().IsSubclassOf(typeof(zenlelixObject)))
-                    driverName = ((zenlelixObject)subcomp).objectName();
+                if (subcomp.GetType().IsSubclassOf(typeof(csiObject)))
+                    driverName = ((csiObject)subcomp).objectName();
                 else
                     driverName = subcomp.getObjectName();
 
                 filename = this.getModulesPath() + driverName + "\\output\\" + Name;
-                if (bAmbienteSimulazione && File.Exists(selneNor.core.ExtPath.AppendTo(filename, ".simul")))
-                    return selneNor.core.ExtPath.AppendTo(filename, ".simul");    // test subcomp
+                if (bAmbienteSimulazione && File.Exists(selbeZa.core.ExtPath.AppendTo(filename, ".simul")))
+                    return selbeZa.core.ExtPath.AppendTo(filename, ".simul");    // test subcomp
                 if (File.Exists(filename))
                     return filename;
             }
@@ -1116,7 +1110,7 @@ namespace selneNor
             else
             {
                 // RICERCA SULLA CARTELLA DAL PATH
-                filename = this.pellelixPath + "\\output\\" + Name;
+                filename = this.edsPath + "\\output\\" + Name;
                 if (File.Exists(filename))
                     return filename;
                 else
@@ -1129,13 +1123,13 @@ namespace selneNor
         }
         public bool isModified(int ot_type)
         {
-            return ((zenlelixDataTable)this.getDataTable(ot_type)).bModified;
+            return ((csiDataTable)this.getDataTable(ot_type)).bModified;
         }
         public bool isModified()
         {
             if (!this.tArchivio.Equals("comuni"))
             {
-                foreach (zenlelixDataTable table in this.zenlelixDataSet.Tables)
+                foreach (csiDataTable table in this.csiDataSet.Tables)
                     if (table.bModified)
                         return true;
             }
@@ -1145,7 +1139,7 @@ namespace selneNor
         {
             try
             {
-                zenlelixDataTable table = (zenlelixDataTable)this.getDataTable(ot_type);
+                csiDataTable table = (csiDataTable)this.getDataTable(ot_type);
                 table.bModified = active;
             }
             catch { };
@@ -1157,7 +1151,7 @@ namespace selneNor
             {
                 try
                 {
-                    foreach (zenlelixDataTable table in this.zenlelixDataSet.Tables)
+                    foreach (csiDataTable table in this.csiDataSet.Tables)
                         table.bModified = active;
                 }
                 catch { };
@@ -1168,8 +1162,8 @@ namespace selneNor
         {
             int copy_count = 0;
 
-            zenlelixObject fe_parent = this.getObject(ot_type, "Nome", fromElement);
-            zenlelixObject fe_unordered = this.getObject(ot_type, "Nome", toElement);
+            csiObject fe_parent = this.getObject(ot_type, "Nome", fromElement);
+            csiObject fe_unordered = this.getObject(ot_type, "Nome", toElement);
             if (fe_parent == null)
                 return copy_count;
             if (fe_unordered == null)
@@ -1183,27 +1177,27 @@ namespace selneNor
             return copy_count;
         }
 
-        public zenlelixObject getMainApp()
+        public csiObject getMainApp()
         {
             if ((this.subComponents != null) && this.subComponents.Count > 0)
-                return (zenlelixObject)this.subComponents[0];
+                return (csiObject)this.subComponents[0];
             else
                 return null;
         }
-        public zenlelixApp getApp()
+        public csiApp getApp()
         {
             return this.app;
         }
-        public zenlelixObject getApp(string Name)
+        public csiObject getApp(string Name)
         {
-            foreach (zenlelixObject subcomp in this.subComponents)
+            foreach (csiObject subcomp in this.subComponents)
                 if ((subcomp != null) && subcomp.objectName().Equals(Name))
-                    return (zenlelixObject)subcomp;
+                    return (csiObject)subcomp;
             return null;
         }
         public ISubComponent getSubComp(string Name)
         {
-            foreach (zenlelixObject subcomp in this.subComponents)
+            foreach (csiObject subcomp in this.subComponents)
                 if ((subcomp != null) && subcomp.objectName().Equals(Name))
                     return (ISubComponent)subcomp;
             return null;
@@ -1211,20 +1205,20 @@ namespace selneNor
 
         public bool checkApp(string Name)
         {
-            foreach (zenlelixObject subcomp in this.subComponents)
+            foreach (csiObject subcomp in this.subComponents)
                 if ((subcomp != null) && subcomp.objectName().Equals(Name))
                     return true;
             return false;
         }
 
-        public zenlelixComponent getArchivio(string tipo)
+        public csiComponent getArchivio(string tipo)
         {
-            return zenlelixActionCommand.createComponentArchivio(this, this, tipo);
+            return csiActionCommand.createComponentArchivio(this, this, tipo);
         }
 
         public string getProv(string strComune)
         {
-            zenlelixComune comune = (zenlelixComune)this.getObject(108, "Nome", strComune);
+            csiComune comune = (csiComune)this.getObject(108, "Nome", strComune);
             if (comune != null)
                 return comune.Provincia;
             else

@@ -5,15 +5,14 @@ using System.Data;
 using System.IO;
 using System.Data.OleDb;
 using System.Text;
-using selneNor.core;
+using selbeZa.core;
 using DocumentFormat.OpenXml.Wordprocessing;
-using selneNor.rule;
 using System.Diagnostics.CodeAnalysis;
 using System.Globalization;
 
-namespace selneNor
+namespace selbeZa
 {
-    public partial class zenlelixComponent : IComponent
+    public partial class csiComponent : IComponent
     {
         /// <summary>
         /// Gestiti da selneNor
@@ -93,14 +92,14 @@ namespace selneNor
         public string tArchivio;
         public int dbmAnagrafica = 0;
         public int dbmTipologie = 0;
-        public zenlelixComponent cmpComuni;
-        public zenlelixComponent cmpAnagrafica;
-        public zenlelixComponent cmpTipologie;
-        public zenlelixComponent cmpTipiBase;
-        public zenlelixComponent cmpManutenzione;
-        public zenlelixComponent cmpSicurezza;
-        public zenlelixComponent cmpPrezzi;
-        public zenlelixComponent cmpRiferimenti;
+        public csiComponent cmpComuni;
+        public csiComponent cmpAnagrafica;
+        public csiComponent cmpTipologie;
+        public csiComponent cmpTipiBase;
+        public csiComponent cmpManutenzione;
+        public csiComponent cmpSicurezza;
+        public csiComponent cmpPrezzi;
+        public csiComponent cmpRiferimenti;
         // Titolo del componente
         public string Title = "Undefined";
         // Nome driver Jet database
@@ -123,9 +122,9 @@ namespace selneNor
         public int HelpNode;
         // Id menu di draws
         public int DrawsNode;
-        protected zenlelixDataNode MainNode;
+        protected csiDataNode MainNode;
         // Treeview del componente
-        protected List<zenlelixDataNode> TreeNodes = new List<zenlelixDataNode>();
+        protected List<csiDataNode> TreeNodes = new List<csiDataNode>();
         // Handle dello Sql
         protected int hConn = -1;
         // FileName del componente
@@ -134,22 +133,22 @@ namespace selneNor
         public string edsPath;
         // Handle principale del comando
         public handleCommandFunction handleCommand;
-        public CultureInfo zenlelixCulture = new CultureInfo("en");
+        public CultureInfo csiCulture = new CultureInfo("en");
         // Viste collegate al componente
         public List<IEdsView> views = new List<IEdsView>();
         // all'oggetto corrente
         public DataRow[] datarows = null;
         // DataSet globale
-        protected DataSet zenlelixDataSet = new DataSet();
+        protected DataSet csiDataSet = new DataSet();
         // DataSet di settori
-        protected DataSet zenlelixUserDataSet = new DataSet();
+        protected DataSet csiUserDataSet = new DataSet();
         //Dizionari di servizio
-        public Dictionary<int, zenlelixObject> zenlelixObjects = new Dictionary<int, zenlelixObject>();
-        public Dictionary<int, zenlelixTypeObject> zenlelixTypeObjects = new Dictionary<int, zenlelixTypeObject>();
-        public Dictionary<int, zenlelixObjectRelationShip> RelationShips = new Dictionary<int, zenlelixObjectRelationShip>();
-        public List<zenlelixObjectEvent> EventListener = new List<zenlelixObjectEvent>();
-        public Dictionary<int, zenlelixObjectAlias> zenlelixAliasObjects = new Dictionary<int, zenlelixObjectAlias>();
-        public Dictionary<int, zenlelixConfigObject> zenlelixConfigObjects = new Dictionary<int, zenlelixConfigObject>();
+        public Dictionary<int, csiObject> csiObjects = new Dictionary<int, csiObject>();
+        public Dictionary<int, csiTypeObject> csiTypeObjects = new Dictionary<int, csiTypeObject>();
+        public Dictionary<int, csiObjectRelationShip> RelationShips = new Dictionary<int, csiObjectRelationShip>();
+        public List<csiObjectEvent> EventListener = new List<csiObjectEvent>();
+        public Dictionary<int, csiObjectAlias> csiAliasObjects = new Dictionary<int, csiObjectAlias>();
+        public Dictionary<int, csiConfigObject> csiConfigObjects = new Dictionary<int, csiConfigObject>();
         protected Dictionary<string, List<string>> Selections = new Dictionary<string, List<string>>();
 
         // Insieme delle TreeViews del componente
@@ -162,12 +161,12 @@ namespace selneNor
         public List<ISubComponent> subComponents = new List<ISubComponent>();
         // Nome del TreeView corrente
         public string curTreeViewName = "";
-        public Dictionary<int, List<zenlelixObjectAccess>> accessSchema = new Dictionary<int, List<zenlelixObjectAccess>>();
-        public Dictionary<int, zenlelixObjectAccess> accessObjects = new Dictionary<int, zenlelixObjectAccess>();
+        public Dictionary<int, List<csiObjectAccess>> accessSchema = new Dictionary<int, List<csiObjectAccess>>();
+        public Dictionary<int, csiObjectAccess> accessObjects = new Dictionary<int, csiObjectAccess>();
         public Dictionary<string, string> Units = new Dictionary<string, string>();
         public bool bRefreshViews = true;
-        public zenlelixApp app = null;
-        public List<zenlelixWizardTipologia> wizTipologie = new List<zenlelixWizardTipologia>();
+        public csiApp app = null;
+        public List<csiWizardTipologia> wizTipologie = new List<csiWizardTipologia>();
 
         // configura la lista dei tag stile
         public bool loadConfigObject(string filename)
@@ -181,14 +180,14 @@ namespace selneNor
                 foreach (string tag in lines)
                 {
                     int type = 0;
-                    zenlelixConfigObject configObj = new zenlelixConfigObject();
-                    if (type != 0 && configObj != null) zenlelixConfigObjects.Add(type, configObj);
+                    csiConfigObject configObj = new csiConfigObject();
+                    if (type != 0 && configObj != null) csiConfigObjects.Add(type, configObj);
                 }
             }
             return true;
         }
 
-        public string testObjStandard(zenlelixObject objTest)
+        public string testObjStandard(csiObject objTest)
         {
             int n = test.loadStandardTest(getTestFilename(), objTest.objectName());
             if (n == 0) return "";
@@ -225,9 +224,9 @@ namespace selneNor
             {
                 foreach (string objName in objs)
                 {
-                    int ot_type = getZenlelixTypeByName(objName);
+                    int ot_type = getCsiTypeByName(objName);
                     checkSingleObj(ot_type);
-                    zenlelixObject obj = getObject(ot_type, 1);
+                    csiObject obj = getObject(ot_type, 1);
                     if (obj != null)
                         res += testObjStandard(obj);
                 }
@@ -238,7 +237,7 @@ namespace selneNor
 
         // handler
 
-        public void checkTopoCommands(zenlelixObject zenlelixObj, Dictionary<string, zenlelixActionCommand> commands)
+        public void checkTopoCommands(csiObject csiObj, Dictionary<string, csiActionCommand> commands)
         {
         }
 
@@ -251,7 +250,7 @@ namespace selneNor
         {
             List<string> tipoElementiTema = new List<string>();
 
-            foreach (KeyValuePair<int, zenlelixConfigObject> kvp in zenlelixConfigObjects)
+            foreach (KeyValuePair<int, csiConfigObject> kvp in csiConfigObjects)
             {
                 if (kvp.Value.bTema)
                     tipoElementiTema.Add(getObject(kvp.Key, 0).objectName());
@@ -268,7 +267,7 @@ namespace selneNor
         {
             List<string> tipoElementiEtichetta = new List<string>();
 
-            foreach (KeyValuePair<int, zenlelixConfigObject> kvp in zenlelixConfigObjects)
+            foreach (KeyValuePair<int, csiConfigObject> kvp in csiConfigObjects)
             {
                 if (kvp.Value.bEtichetta)
                     tipoElementiEtichetta.Add(getObject(kvp.Key, 0).objectName());
@@ -279,8 +278,8 @@ namespace selneNor
         // Trasform dati territorio
         public void trasformTerritorio()
         {
-            zenlelixTerritorio zenlelixObj = (zenlelixTerritorio)getTerritorio();
-            string limiti = zenlelixObj.getVarS("Limiti");
+            csiTerritorio csiObj = (csiTerritorio)getTerritorio();
+            string limiti = csiObj.getVarS("Limiti");
             if (limiti == null || limiti.Equals(""))
                 return;
             string[] sLimiti = limiti.Split(';');
@@ -299,16 +298,16 @@ namespace selneNor
                 }
 
                 clearData(569);
-                zenlelixGeoControlPoint.add(this, "P1", new point3D(LimitiArea[0].x, LimitiArea[0].y, LimitiArea[0].z));
-                zenlelixGeoControlPoint.add(this, "P2", new point3D(LimitiArea[1].x, LimitiArea[1].y, LimitiArea[1].z));
-                zenlelixGeoControlPoint.add(this, "P3", new point3D(LimitiArea[2].x, LimitiArea[2].y, LimitiArea[2].z));
-                zenlelixGeoControlPoint.add(this, "P4", new point3D(LimitiArea[3].x, LimitiArea[3].y, LimitiArea[3].z));
+                csiGeoControlPoint.add(this, "P1", new point3D(LimitiArea[0].x, LimitiArea[0].y, LimitiArea[0].z));
+                csiGeoControlPoint.add(this, "P2", new point3D(LimitiArea[1].x, LimitiArea[1].y, LimitiArea[1].z));
+                csiGeoControlPoint.add(this, "P3", new point3D(LimitiArea[2].x, LimitiArea[2].y, LimitiArea[2].z));
+                csiGeoControlPoint.add(this, "P4", new point3D(LimitiArea[3].x, LimitiArea[3].y, LimitiArea[3].z));
             }
         }
 
         public void trasformMultilinea(int ot_type, double X, double Y, double scale)
         {
-            zenlelixObject[] objs = getObjects(ot_type);
+            csiObject[] objs = getObjects(ot_type);
             if (objs != null)
             {
                 for (int i = 1; i <= objs.Length; i++)
@@ -334,7 +333,7 @@ namespace selneNor
 
         public void trasformPoints(int ot_type, double X, double Y, double scale)
         {
-            zenlelixObject[] objs = getObjects(ot_type);
+            csiObject[] objs = getObjects(ot_type);
             if (objs != null)
             {
                 for (int i = 1; i <= objs.Length; i++)
@@ -355,7 +354,7 @@ namespace selneNor
 
         public void applyVar(int ot_type, string var, string value)
         {
-            zenlelixObject[] objs = getObjects(ot_type);
+            csiObject[] objs = getObjects(ot_type);
             if (objs!=null)
             {
                 for (int i = 1; i <= objs.Length; i++)
@@ -368,15 +367,15 @@ namespace selneNor
             string modelName = getModulePath() + "models\\default" + getActiveFileName(4);
             if (File.Exists(modelName))
             {
-                zenlelixComponent src = zenlelixActionCommand.createComponent(this, this, modelName);
+                csiComponent src = csiActionCommand.createComponent(this, this, modelName);
                 if (src != null)
                 {
-                    zenlelixObject[] objs = src.getObjects(ot_type);
+                    csiObject[] objs = src.getObjects(ot_type);
                     if (objs != null)
                     {
                         for (int i = 1; i <= objs.Length; i++)
                         {
-                            zenlelixObject obj = getObject(ot_type, 0);
+                            csiObject obj = getObject(ot_type, 0);
                             obj.createDataRow();
                             obj.setDefault();
                             obj.copyFrom(objs[i - 1]);
@@ -390,7 +389,7 @@ namespace selneNor
         public int[] getDataTypesExplore()
         {
             List<int> configs = new List<int>();
-            foreach (KeyValuePair<int, zenlelixConfigObject> kvp in zenlelixConfigObjects)
+            foreach (KeyValuePair<int, csiConfigObject> kvp in csiConfigObjects)
             {
                 if (kvp.Value.bExplore)
                     configs.Add(kvp.Key);
@@ -398,9 +397,9 @@ namespace selneNor
             return configs.ToArray();
         }
 
-        public virtual void makeElements(zenlelixComponent container, int[] ot_types, String filter, bool bClear)
+        public virtual void makeElements(csiComponent container, int[] ot_types, String filter, bool bClear)
         {
-            zenlelixComponent cont = container;
+            csiComponent cont = container;
             if (Object.Equals(cont, null))
                 cont = this;
 
@@ -408,7 +407,7 @@ namespace selneNor
                 cont.clearData(210);
             for (int i = 1; i <= ot_types.Length; i++)
             {
-                zenlelixObject[] objs = null;
+                csiObject[] objs = null;
 
                 objs = getObjectsFS(ot_types[i - 1], filter, "");
 
@@ -416,25 +415,25 @@ namespace selneNor
                 {
                     for (int n = 1; n <= objs.Length; n++)
                     {
-                        zenlelixProduct zenlelixNewObj = (zenlelixProduct)cont.getObject(210, 0);
-                        zenlelixNewObj.createDataRow();
-                        zenlelixNewObj.setDefault();
+                        csiProduct csiNewObj = (csiProduct)cont.getObject(210, 0);
+                        csiNewObj.createDataRow();
+                        csiNewObj.setDefault();
 
-                        zenlelixNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
-                        zenlelixNewObj.Link = objs[n - 1].getLink();
-                        zenlelixNewObj.TipoElemento = objs[n - 1].objectName();
-                        zenlelixNewObj.Tags = objs[n - 1].getVarS("Tags");
-                        zenlelixNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
+                        csiNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
+                        csiNewObj.Link = objs[n - 1].getLink();
+                        csiNewObj.TipoElemento = objs[n - 1].objectName();
+                        csiNewObj.Tags = objs[n - 1].getVarS("Tags");
+                        csiNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
 
-                        cont.addNewObject(zenlelixNewObj);
+                        cont.addNewObject(csiNewObj);
                     }
                 }
             }
         }
 
-        public virtual void makeElements(zenlelixComponent container, string tags, bool bClear)
+        public virtual void makeElements(csiComponent container, string tags, bool bClear)
         {
-            zenlelixComponent cont = container;
+            csiComponent cont = container;
             if (Object.Equals(cont, null))
                 cont = this;
             int[] types = getDataTypesExplore();
@@ -447,7 +446,7 @@ namespace selneNor
 
             for (int i = 1; i <= types.Length; i++)
             {
-                zenlelixObject[] objs = null;
+                csiObject[] objs = null;
                 if (!tags.Equals(""))
                     objs = getObjects(types[i - 1], "Tags", tags);
                 else
@@ -457,24 +456,24 @@ namespace selneNor
                 {
                     for (int n = 1; n <= objs.Length; n++)
                     {
-                        zenlelixProduct zenlelixNewObj = (zenlelixProduct)cont.getObject(210, 0);
-                        zenlelixNewObj.createDataRow();
-                        zenlelixNewObj.setDefault();
+                        csiProduct csiNewObj = (csiProduct)cont.getObject(210, 0);
+                        csiNewObj.createDataRow();
+                        csiNewObj.setDefault();
 
-                        zenlelixNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
-                        zenlelixNewObj.Link = objs[n - 1].getLink();
-                        zenlelixNewObj.TipoElemento = objs[n - 1].objectName();
-                        zenlelixNewObj.Tags = objs[n - 1].getVarS("Tags");
-                        zenlelixNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
-                        cont.addNewObject(zenlelixNewObj);
+                        csiNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
+                        csiNewObj.Link = objs[n - 1].getLink();
+                        csiNewObj.TipoElemento = objs[n - 1].objectName();
+                        csiNewObj.Tags = objs[n - 1].getVarS("Tags");
+                        csiNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
+                        cont.addNewObject(csiNewObj);
                     }
                 }
             }
         }
 
-        public virtual void makeElementsFull(zenlelixComponent container, string filter, bool bClear)
+        public virtual void makeElementsFull(csiComponent container, string filter, bool bClear)
         {
-            zenlelixComponent cont = container;
+            csiComponent cont = container;
             if (Object.Equals(cont, null))
                 cont = this;
             int[] types = getDataTypesExplore();
@@ -495,7 +494,7 @@ namespace selneNor
                     {
                         for (int i = 1; i <= types.Length; i++)
                         {
-                            zenlelixObject[] objs = null;
+                            csiObject[] objs = null;
                             if (!filter.Equals(""))
                                 objs = getObjects(types[i - 1], "Tags", vfilter[1]);
                             else
@@ -505,16 +504,16 @@ namespace selneNor
                             {
                                 for (int n = 1; n <= objs.Length; n++)
                                 {
-                                    zenlelixProduct zenlelixNewObj = (zenlelixProduct)cont.getObject(210, 0);
-                                    zenlelixNewObj.createDataRow();
-                                    zenlelixNewObj.setDefault();
+                                    csiProduct csiNewObj = (csiProduct)cont.getObject(210, 0);
+                                    csiNewObj.createDataRow();
+                                    csiNewObj.setDefault();
 
-                                    zenlelixNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
-                                    zenlelixNewObj.Link = objs[n - 1].getLink();
-                                    zenlelixNewObj.TipoElemento = objs[n - 1].objectName();
-                                    zenlelixNewObj.Tags = objs[n - 1].getVarS("Tags");
-                                    zenlelixNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
-                                    cont.addNewObject(zenlelixNewObj);
+                                    csiNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
+                                    csiNewObj.Link = objs[n - 1].getLink();
+                                    csiNewObj.TipoElemento = objs[n - 1].objectName();
+                                    csiNewObj.Tags = objs[n - 1].getVarS("Tags");
+                                    csiNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
+                                    cont.addNewObject(csiNewObj);
                                 }
                             }
                         }
@@ -523,56 +522,56 @@ namespace selneNor
             }
         }
 
-        public virtual void makeReferences(zenlelixComponent container, string tags, bool bClear)
+        public virtual void makeReferences(csiComponent container, string tags, bool bClear)
         {
-            zenlelixComponent cont = container;
+            csiComponent cont = container;
             if (Object.Equals(cont, null))
                 cont = this;
 
             if (bClear == true)
                 cont.clearData(210);
 
-            zenlelixObject[] objs = getObjects(109);
+            csiObject[] objs = getObjects(109);
 
             if (!Object.Equals(objs, null))
             {
                 for (int n = 1; n <= objs.Length; n++)
                 {
-                    zenlelixProduct zenlelixNewObj = (zenlelixProduct)cont.getObject(210, 0);
-                    zenlelixNewObj.createDataRow();
-                    zenlelixNewObj.setDefault();
+                    csiProduct csiNewObj = (csiProduct)cont.getObject(210, 0);
+                    csiNewObj.createDataRow();
+                    csiNewObj.setDefault();
 
-                    zenlelixNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
-                    zenlelixNewObj.Link = objs[n - 1].getLink();
-                    zenlelixNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
+                    csiNewObj.Nome = objs[n - 1].objectName() + "." + objs[n - 1].getVarS("Nome");
+                    csiNewObj.Link = objs[n - 1].getLink();
+                    csiNewObj.setVar("Tipologia", objs[n - 1].getVarS("Tipologia"));
 
-                    cont.addNewObject(zenlelixNewObj);
+                    cont.addNewObject(csiNewObj);
                 }
             }
         }
 
         public void setConfigurationModel(string configName)
         {
-            zenlelixConfigurazione cfg = (zenlelixConfigurazione)getObject(156, "Nome", configName);
+            csiConfigurazione cfg = (csiConfigurazione)getObject(156, "Nome", configName);
             if (cfg != null)
             {
-                zenlelixObject[] objs = getObjects(zenlelixComponent.act_EditPasteFormat, "Configurazione", configName);
+                csiObject[] objs = getObjects(csiComponent.act_EditPasteFormat, "Configurazione", configName);
                 if (objs != null)
                 {
-                    foreach (zenlelixObject obj in objs)
+                    foreach (csiObject obj in objs)
                     {
-                        zenlelixVoceConfigurazione voce = obj as zenlelixVoceConfigurazione;
-                        int ot_type = getZenlelixTypeByName(voce.TipoElemento);
+                        csiVoceConfigurazione voce = obj as csiVoceConfigurazione;
+                        int ot_type = getCsiTypeByName(voce.TipoElemento);
                         if (ot_type == 0)
                             continue;
-                        zenlelixObject[] elems = getObjects(ot_type, "Nome", voce.Filtro);
+                        csiObject[] elems = getObjects(ot_type, "Nome", voce.Filtro);
                         if (elems != null)
                         {
                             foreach (var elem in elems)
                             {
                                 if (voce.TipoOperazione.Contains("Disabilita elemento"))
                                 {
-                                    ((zenlelixProduct)elem).Disabilitato = true;
+                                    ((csiProduct)elem).Disabilitato = true;
                                 }
                                 else if (voce.TipoOperazione.Contains("tipologia"))
                                 {
@@ -621,26 +620,26 @@ namespace selneNor
 
         public void restoreModel(string configName)
         {
-            zenlelixConfigurazione cfg = (zenlelixConfigurazione)getObject(156, "Nome", configName);
+            csiConfigurazione cfg = (csiConfigurazione)getObject(156, "Nome", configName);
             if (cfg != null)
             {
-                zenlelixObject[] objs = getObjects(zenlelixComponent.act_EditPasteFormat, "Configurazione", configName);
+                csiObject[] objs = getObjects(csiComponent.act_EditPasteFormat, "Configurazione", configName);
                 if (objs != null)
                 {
-                    foreach (zenlelixObject obj in objs)
+                    foreach (csiObject obj in objs)
                     {
-                        zenlelixVoceConfigurazione voce = obj as zenlelixVoceConfigurazione;
-                        int ot_type = getZenlelixTypeByName(voce.TipoElemento);
+                        csiVoceConfigurazione voce = obj as csiVoceConfigurazione;
+                        int ot_type = getCsiTypeByName(voce.TipoElemento);
                         if (ot_type == 0)
                             continue;
-                        zenlelixObject[] elems = getObjects(ot_type, "Nome", voce.Filtro);
+                        csiObject[] elems = getObjects(ot_type, "Nome", voce.Filtro);
                         if (elems != null)
                         {
                             foreach (var elem in elems)
                             {
                                 if (voce.TipoOperazione.Contains("Disabilita elemento"))
                                 {
-                                    ((zenlelixProduct)elem).Disabilitato = false;
+                                    ((csiProduct)elem).Disabilitato = false;
                                 }
                                 else if (voce.TipoOperazione.Contains("tipologia"))
                                 {
@@ -673,11 +672,11 @@ namespace selneNor
             }
         }
 
-        public static int getTypeZenlelixFile(string FileName)
+        public static int getTypeCsiFile(string FileName)
         {
             string data;
             int numline = 0;
-            zenlelixModules modo = zenlelixModules.Null;
+            csiModules modo = csiModules.Null;
 
             if (!File.Exists(FileName))
                 return 0;
@@ -691,103 +690,103 @@ namespace selneNor
 
                 if (data.Equals("<EdsDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.Library;
+                    modo = csiModules.Library;
                     break;
                 }
 
                 if (data.Equals("<LibraryDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.Library;
+                    modo = csiModules.Library;
                     break;
                 }
                 if (data.Equals("<EdiModDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.EdiMod;
+                    modo = csiModules.EdiMod;
                     break;
                 }
                 if (data.Equals("<NetModDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.NetMod;
+                    modo = csiModules.NetMod;
                     break;
                 }
                 if (data.Equals("<AcqNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.AcqNet;
+                    modo = csiModules.AcqNet;
                     break;
                 }
                 if (data.Equals("<DepModDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.DepMod;
+                    modo = csiModules.DepMod;
                     break;
                 }
                 if (data.Equals("<FgnNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.FgnNet;
+                    modo = csiModules.FgnNet;
                     break;
                 }
                 if (data.Equals("<SWMMDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.SWMM;
+                    modo = csiModules.SWMM;
                     break;
                 }
                 if (data.Equals("<EPANETDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.EPANET;
+                    modo = csiModules.EPANET;
                     break;
                 }
                 if (data.Equals("<HECRASDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.HECRAS;
+                    modo = csiModules.HECRAS;
                     break;
                 }
                 if (data.Equals("<DefNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.DefNet;
+                    modo = csiModules.DefNet;
                     break;
                 }
                 if (data.Equals("<IdrNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.IdrNet;
+                    modo = csiModules.IdrNet;
                     break;
                 }
                 if (data.Equals("<IrrNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.IrrNet;
+                    modo = csiModules.IrrNet;
                     break;
                 }
                 if (data.Equals("<EleNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.EleNet;
+                    modo = csiModules.EleNet;
                     break;
                 }
                 if (data.Equals("<RoadNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.RoadNet;
+                    modo = csiModules.RoadNet;
                     break;
                 }
                 if (data.Equals("<MultiModelDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.MultiModel;
+                    modo = csiModules.MultiModel;
                     break;
                 }
                 if (data.Equals("<BuildModDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.BuildMod;
+                    modo = csiModules.BuildMod;
                     break;
                 }
                 if (data.Equals("<TerrainModDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.TerrainMod;
+                    modo = csiModules.TerrainMod;
                     break;
                 }
                 if (data.Equals("<GasNetDataSet>", StringComparison.CurrentCultureIgnoreCase))
                 {
-                    modo = zenlelixModules.GasNet;
+                    modo = csiModules.GasNet;
                     break;
                 }
                 if (data.Contains("<TipoFormato>XMLPwe</TipoFormato>"))
                 {
-                    modo = zenlelixModules.ComMet;
+                    modo = csiModules.ComMet;
                     break;
                 }
             }
@@ -795,9 +794,9 @@ namespace selneNor
             return (int)modo;
         }
 
-        public static bool loadExternalData(zenlelixComponent component, int ot_type, string filename)
+        public static bool loadExternalData(csiComponent component, int ot_type, string filename)
         {
-            zenlelixObject obj = component.getObject(ot_type);
+            csiObject obj = component.getObject(ot_type);
             if (obj != null)
                 return obj.loadExternalData(filename);
             return false;
@@ -829,14 +828,14 @@ namespace selneNor
         }
 
         // Gestione stili
-        public zenlelixStile getStile(string Name)
+        public csiStile getStile(string Name)
         {
-            return (zenlelixStile)getObject(258, "Nome", Name);
+            return (csiStile)getObject(258, "Nome", Name);
         }
 
-        public zenlelixStileEtichetta getStileEtichetta(string Name)
+        public csiStileEtichetta getStileEtichetta(string Name)
         {
-            return (zenlelixStileEtichetta)getObject(259, "Nome", Name);
+            return (csiStileEtichetta)getObject(259, "Nome", Name);
         }
 
         public void redrawStile(int[] ot_types, string name)
@@ -845,16 +844,16 @@ namespace selneNor
             {
                 foreach (int ot_type in ot_types)
                 {
-                    zenlelixProduct[] elems = getElements(ot_type, "Stile", name).ToArray();
+                    csiProduct[] elems = getElements(ot_type, "Stile", name).ToArray();
                     if (elems != null && elems.Length != 0)
                     {
-                        foreach (zenlelixProduct elem in elems)
+                        foreach (csiProduct elem in elems)
                         {
                             foreach (IEdsView vw in views)
                                 if (vw.getTypeView() == 1)
                                 {
                                     IEdsCADView cadView = vw as IEdsCADView;
-                                    zenlelixDrawMode mode = cadView.getZenlelixDrawMode();
+                                    csiDrawMode mode = cadView.getCsiDrawMode();
                                     elem.removeFromDraw(mode.cadView);
                                     elem.draw(mode);
                                     mode.cadView.redraw();
@@ -873,7 +872,7 @@ namespace selneNor
         {
             List<string> tipoElementiStile = new List<string>();
 
-            foreach (KeyValuePair<int, zenlelixConfigObject> kvp in zenlelixConfigObjects)
+            foreach (KeyValuePair<int, csiConfigObject> kvp in csiConfigObjects)
             {
                 if (kvp.Value.bStile)
                     tipoElementiStile.Add(getObject(kvp.Key, 0).objectName());
@@ -885,7 +884,7 @@ namespace selneNor
         {
             List<string> tipoElementiStile = new List<string>();
 
-            foreach (KeyValuePair<int, zenlelixConfigObject> kvp in zenlelixConfigObjects)
+            foreach (KeyValuePair<int, csiConfigObject> kvp in csiConfigObjects)
             {
                 if (kvp.Value.bStileUpdate)
                     tipoElementiStile.Add(getObject(kvp.Key, 0).objectName());
@@ -894,7 +893,7 @@ namespace selneNor
         }
 
         // Gestione tags
-        public void addTag(zenlelixProduct elem, string newtag)
+        public void addTag(csiProduct elem, string newtag)
         {
             if (elem.Tags.Equals(""))
                 elem.Tags = newtag;
@@ -907,7 +906,7 @@ namespace selneNor
             }
         }
 
-        public void removeTag(zenlelixProduct elem, string removetag)
+        public void removeTag(csiProduct elem, string removetag)
         {
             if (!elem.Tags.Equals(""))
             {
@@ -920,7 +919,7 @@ namespace selneNor
             }
         }
 
-        public void addTags(zenlelixProduct elem, string newtags)
+        public void addTags(csiProduct elem, string newtags)
         {
             string[] tags = newtags.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (tags != null)
@@ -930,7 +929,7 @@ namespace selneNor
             }
         }
 
-        public void removeTags(zenlelixProduct elem, string removetags)
+        public void removeTags(csiProduct elem, string removetags)
         {
             string[] tags = removetags.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (tags != null)
@@ -940,21 +939,21 @@ namespace selneNor
             }
         }
 
-        public void addTags(zenlelixObject[] objs, string newtags)
+        public void addTags(csiObject[] objs, string newtags)
         {
             if (objs != null)
             {
-                foreach (zenlelixObject obj in objs)
-                    addTags((zenlelixProduct)obj, newtags);
+                foreach (csiObject obj in objs)
+                    addTags((csiProduct)obj, newtags);
             }
         }
 
-        public void removeTags(zenlelixObject[] objs, string newtags)
+        public void removeTags(csiObject[] objs, string newtags)
         {
             if (objs != null)
             {
-                foreach (zenlelixObject obj in objs)
-                    removeTags((zenlelixProduct)obj, newtags);
+                foreach (csiObject obj in objs)
+                    removeTags((csiProduct)obj, newtags);
             }
         }
 
@@ -963,7 +962,7 @@ namespace selneNor
             handlers.Add(cmd, handler);
         }
 
-        public Dictionary<string, string> checkHandleCommand(zenlelixActionCommand action)
+        public Dictionary<string, string> checkHandleCommand(csiActionCommand action)
         {
             return this.handleCommand(action);
         }
@@ -973,9 +972,9 @@ namespace selneNor
         {
             try
             {
-                foreach (int ot_type in zenlelixObjects.Keys)
+                foreach (int ot_type in csiObjects.Keys)
                 {
-                    zenlelixObject obj = getObject(ot_type);
+                    csiObject obj = getObject(ot_type);
                     if (obj != null)
                     {
                         var props = obj.getProperties();
@@ -1062,16 +1061,16 @@ namespace selneNor
             return text;
         }
 
-        public virtual zenlelixSimulazione getSimulObject()
+        public virtual csiSimulazione getSimulObject()
         {
-            return (zenlelixSimulazione)getObject(177, 1);
+            return (csiSimulazione)getObject(177, 1);
         }
 
-        public zenlelixObject[] getSimulRec(DateTime from, DateTime to, string link, string var)
+        public csiObject[] getSimulRec(DateTime from, DateTime to, string link, string var)
         {
-            List<zenlelixObject> objs = new List<zenlelixObject>();
+            List<csiObject> objs = new List<csiObject>();
 
-            zenlelixObject[] recs = null;
+            csiObject[] recs = null;
             if (!link.Equals("") && !var.Equals(""))
                 recs = getObjects(178, "Link", link, "Var", var, false);
             else
@@ -1082,7 +1081,7 @@ namespace selneNor
 
             if (!Object.Equals(recs, null))
             {
-                foreach (zenlelixObject rec in recs)
+                foreach (csiObject rec in recs)
                 {
                     DateTime recDate = rec.getVarDateTime("data");
                     string[] recOra = rec.getVarS("ora").Split(':');
@@ -1097,9 +1096,9 @@ namespace selneNor
             return objs.ToArray();
         }
 
-        public zenlelixObject[] getSimulRec(string link, string var)
+        public csiObject[] getSimulRec(string link, string var)
         {
-            zenlelixSimulazione obj = getSimulObject();
+            csiSimulazione obj = getSimulObject();
             if (obj != null)
             {
                 DateTime tFrom = obj.DataInizio;
@@ -1118,7 +1117,7 @@ namespace selneNor
 
         public void simulateNext(bool bUpdateDraw)
         {
-            zenlelixSimulazione obj = getSimulObject();
+            csiSimulazione obj = getSimulObject();
             if (obj != null)
             {
                 double passo = ExtDateTime.getTotalSeconds(obj.Passo);
@@ -1128,7 +1127,7 @@ namespace selneNor
                     obj.DataCorrente = obj.DataCorrente.AddSeconds(passo);
                     UpdateViews(2);
                     UpdateViews(3);
-                    zenlelixActionCommand.setSimulationRefresh(this, this);
+                    csiActionCommand.setSimulationRefresh(this, this);
                 }   // fine simulazione
             }
         }

@@ -3,24 +3,21 @@
  * type number to the base panel, and both constructors pass straight to the base, with the
  * one-argument form using index 0.
  */
-using zenlelixSmart3Classes;
-using zenlelixSmartLibrary;
-using zenlelixWindowsFormsLibrary;
 using DocumentFormat.OpenXml.Wordprocessing;
 using System.Drawing.Drawing2D;
 using System.Data.SqlClient;
 
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixComputoReteAcquedotto : zenlelixPannelloComputo
+    public class csiComputoReteAcquedotto : csiPannelloComputo
     {
        
-        public zenlelixComputoReteAcquedotto(zenlelixComponent component) : base(component, 0)
+        public csiComputoReteAcquedotto(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixComputoReteAcquedotto(zenlelixComponent component, int index) : base(component, index)
+        public csiComputoReteAcquedotto(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -30,7 +27,7 @@ namespace selneNor
         }
 
         public override string objectName() { return "ComputoReteAcquedotto"; }
-        public override int zenlelixType() { return 3172; }
+        public override int csiType() { return 3172; }
     }
 
 

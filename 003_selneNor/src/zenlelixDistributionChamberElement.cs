@@ -5,17 +5,17 @@ using System.Drawing.Design;
 using System.Security.Cryptography;
 using System.Windows;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixDistributionChamberElement : zenlelixDistributionFlowElement
+    public class csiDistributionChamberElement : csiDistributionFlowElement
     {
-        public zenlelixDistributionChamberElement(zenlelixComponent component) : base(component, 0)
+        public csiDistributionChamberElement(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixDistributionChamberElement(zenlelixComponent component, int index) : base(component, index)
+        public csiDistributionChamberElement(csiComponent component, int index) : base(component, index)
         {
         }
-        public zenlelixDistributionChamberElement(zenlelixComponent component, int index, Boolean bInit) : base(component, index)
+        public csiDistributionChamberElement(csiComponent component, int index, Boolean bInit) : base(component, index)
         {
             if (bInit)
             {

@@ -2,22 +2,22 @@
  * Distribution element on zenlelixElement whose construction and reset go entirely through the
  * base; getNomePiano is the only member it adds.
  */
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixDistributionElement : zenlelixElement
+    public class csiDistributionElement : csiElement
     {
-        public zenlelixDistributionElement(zenlelixComponent component) : base(component,0)
+        public csiDistributionElement(csiComponent component) : base(component,0)
         {
         }
 
-        public zenlelixDistributionElement(zenlelixComponent component, int index) : base(component, index)
+        public csiDistributionElement(csiComponent component, int index) : base(component, index)
         {
         }
 
         /// <summary>
         /// When bInit is true, the virtual init runs once, after the base constructor finishes.
         /// </summary>
-        public zenlelixDistributionElement(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDistributionElement(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }

@@ -5,17 +5,17 @@ using System.Drawing.Design;
 using System.Security.Cryptography;
 using System.Windows;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixDistributionFlowElement : zenlelixDistributionElement
+    public class csiDistributionFlowElement : csiDistributionElement
     {
-        public zenlelixDistributionFlowElement(zenlelixComponent component) : base(component, 0)
+        public csiDistributionFlowElement(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixDistributionFlowElement(zenlelixComponent component, int index) : base(component, index)
+        public csiDistributionFlowElement(csiComponent component, int index) : base(component, index)
         {
         }
-        public zenlelixDistributionFlowElement(zenlelixComponent component, int index, Boolean bInit) : base(component, index)
+        public csiDistributionFlowElement(csiComponent component, int index, Boolean bInit) : base(component, index)
         {
             if (bInit)
             {

@@ -2,15 +2,15 @@
  * Distribution system that adds no state: constructors pass the component and index (0 when
  * omitted) to zenlelixSystem, and init and setDefault run only the inherited chain.
  */
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixDistributionSystem : zenlelixSystem
+    public class csiDistributionSystem : csiSystem
     {
-        public zenlelixDistributionSystem(zenlelixComponent component) : base(component,0)
+        public csiDistributionSystem(csiComponent component) : base(component,0)
         {
         }
 
-        public zenlelixDistributionSystem(zenlelixComponent component, int index) : base(component, index)
+        public csiDistributionSystem(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -18,7 +18,7 @@ namespace selneNor
         /// The base two-argument constructor runs no init, so init runs once, after base
         /// construction, and only when bInit is true.
         /// </summary>
-        public zenlelixDistributionSystem(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDistributionSystem(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }

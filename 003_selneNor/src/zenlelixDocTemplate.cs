@@ -3,15 +3,14 @@
  * through getVarS and setVar. getPath turns the link into a path, which is shown by the read-only
  * path property and sent by the open action to the component as an external-file command.
  */
-using zenlelixGraphLibrary;
-using selneNor;
-using selneNor.Properties;
+using selbeZa;
+using selbeZa.Properties;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 
-namespace selneNor {
-public class zenlelixDocTemplate : zenlelixObject {
+namespace selbeZa {
+public class csiDocTemplate : csiObject {
 
     #region variables
     /// <summary>
@@ -39,8 +38,8 @@ public class zenlelixDocTemplate : zenlelixObject {
     /// <summary>
     /// The index defaults to 0.
     /// </summary>
-    public zenlelixDocTemplate(zenlelixComponent component) : base(component, 0) { }
-    public zenlelixDocTemplate(zenlelixComponent component, int index) : base(component, index) { }
+    public csiDocTemplate(csiComponent component) : base(component, 0) { }
+    public csiDocTemplate(csiComponent component, int index) : base(component, index) { }
 
     #endregion
 
@@ -48,7 +47,7 @@ public class zenlelixDocTemplate : zenlelixObject {
     public override string objectListName() { return "DocTemplates"; }
     
 	//ritorna la tipologia dell'oggetto	
-    public override int zenlelixType() { return (int)zenlelixObjTypes.DocTemplate; }
+    public override int csiType() { return (int)csiObjTypes.DocTemplate; }
 	
 	//ritorna l'indice dell'imagine da rappresentare nell'albero
     public override int getIcon(int mode) { return 251; }
@@ -59,19 +58,19 @@ public class zenlelixDocTemplate : zenlelixObject {
     #region metodi
 
     //controlla i dati dell'oggetto
-    public override zenlelixCheck getCheck(checkMode mode) { return zenlelixCheck.getTrue(); }
+    public override csiCheck getCheck(checkMode mode) { return csiCheck.getTrue(); }
 
     /// <summary>
     /// Each call builds a new dictionary holding one OpenFile command keyed by its title, tied to
     /// this object through ot_type and objID and offered in both list and edit views.
     /// </summary>
-    public override Dictionary<string, zenlelixActionCommand> getCommands() {
-        Dictionary<string, zenlelixActionCommand> ret = new Dictionary<string, zenlelixActionCommand>();
-        zenlelixActionCommand cmd= new zenlelixActionCommand(component, this);
-                cmd.cmd=(int)zenlelixActionCommand.Commands.OpenFile;
+    public override Dictionary<string, csiActionCommand> getCommands() {
+        Dictionary<string, csiActionCommand> ret = new Dictionary<string, csiActionCommand>();
+        csiActionCommand cmd= new csiActionCommand(component, this);
+                cmd.cmd=(int)csiActionCommand.Commands.OpenFile;
                 cmd.bSend2obj=true;
                 cmd.icon=321;
-                cmd.ot_type=zenlelixType();
+                cmd.ot_type=csiType();
                 cmd.objID=ID;
                 cmd.title="Apri";
                 cmd.bDataListView=true;
@@ -84,7 +83,7 @@ public class zenlelixDocTemplate : zenlelixObject {
        string fileName = "";  
        // %INSTALLDIR% is replaced first, then %OUTPUT%; e.g. "%INSTALLDIR%\a.doc" with pellelixPath
        // "C:\app" becomes "C:\app\a.doc", which is rooted and returned unchanged.
-       string f = Link.Replace("%INSTALLDIR%",component.pellelixPath);
+       string f = Link.Replace("%INSTALLDIR%",component.edsPath);
        f = f.Replace("%OUTPUT%", component.getOutputPath()); 
        // A relative result such as "docs" becomes getActiveFileName(3) + "docs" + "\"; an empty
        // Link is not rooted, so it gives the prefix plus a backslash.
@@ -106,12 +105,12 @@ public class zenlelixDocTemplate : zenlelixObject {
     /// every other action returns false.
     /// </summary>
     public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3) {
-        zenlelixActionCommand command;
+        csiActionCommand command;
         switch(action) {
-            case zenlelixEvents.OpenObj:
-                            command= new zenlelixActionCommand(component, this);
-                            command.cmd=(int)zenlelixActionCommand.Commands.OpenExternalFile;
-                            command.ot_type=zenlelixType();
+            case csiEvents.OpenObj:
+                            command= new csiActionCommand(component, this);
+                            command.cmd=(int)csiActionCommand.Commands.OpenExternalFile;
+                            command.ot_type=csiType();
                             command.objID=ID;
                             command.filename=getPath();
                             component.handleCommand(command);

@@ -1,8 +1,8 @@
-namespace selneNor
+namespace selbeZa
 {
     //classe utilizzata per la generazione automatica degli edifici
 
-    public class zenlelixEdiAuto
+    public class csiEdiAuto
     {
         public int nPiani;
         public int tipo;
@@ -12,7 +12,7 @@ namespace selneNor
         public double defB, defH;
         public bool bFondazione;
 
-        public zenlelixEdiAuto()
+        public csiEdiAuto()
         {
             nPiani = 3;
             tipo = 0;

@@ -5,21 +5,19 @@ using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Reflection.Emit;
 
-using selneNor;
-using selneNor.embedded;
-using selneNor.core;
-using selneNor.shapes;
+using selbeZa;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixElementoPuntoVano : zenlelixBuildingElement
+    public class csiElementoPuntoVano : csiBuildingElement
     {
-        public zenlelixElementoPuntoVano(zenlelixComponent component) : base(component) { }
-		public zenlelixElementoPuntoVano(zenlelixComponent component, int index) : base(component, index) 
+        public csiElementoPuntoVano(csiComponent component) : base(component) { }
+		public csiElementoPuntoVano(csiComponent component, int index) : base(component, index) 
         {
         	init();
         }
-        public zenlelixElementoPuntoVano(zenlelixComponent component, int index, bool bInit) : base(component, index) 
+        public csiElementoPuntoVano(csiComponent component, int index, bool bInit) : base(component, index) 
         {
             if (bInit) init();
         }
@@ -29,7 +27,7 @@ namespace selneNor
         {
             get
             {
-                if (zenlelixEdificio._ListofVani != null) return getCheckString("Vano", zenlelixEdificio._ListofVani[0]); else return getVarS("Vano");
+                if (csiEdificio._ListofVani != null) return getCheckString("Vano", csiEdificio._ListofVani[0]); else return getVarS("Vano");
             }
             set { setVar("Vano", value); }
         }
@@ -47,7 +45,7 @@ namespace selneNor
             {
                 if (context.PropertyDescriptor.Name.Equals("Vano"))
                 {
-                    return new TypeConverter.StandardValuesCollection(zenlelixEdificio._ListofVani);
+                    return new TypeConverter.StandardValuesCollection(csiEdificio._ListofVani);
                 }
                 else
                     return null;
@@ -58,7 +56,7 @@ namespace selneNor
         {
             get
             {
-                zenlelixVano vano = getVano();
+                csiVano vano = getVano();
                 if (vano == null)
                 {
                     return setVarS("Ambiente", "(non assegnato)");
@@ -89,17 +87,17 @@ namespace selneNor
 		public override void init()
 		{
 			base.init();
-            zenlelixEdificio.checkVani(component);
+            csiEdificio.checkVani(component);
 		}
         public override void setDefault()
         {
             base.setDefault();
         }
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 407;
         }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Vano", "Nome" };
         }
@@ -116,15 +114,15 @@ namespace selneNor
             pto.z += ptoVano.z + getZ();
             return pto;
         }
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-                base.copyFrom(zenlelixObj);
+                base.copyFrom(csiObj);
 
-                zenlelixElementoPuntoVano oi = (zenlelixElementoPuntoVano)zenlelixObj;
+                csiElementoPuntoVano oi = (csiElementoPuntoVano)csiObj;
                 Vano = oi.Vano;
                 setVar("X", getX() - 50);
         }
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
             if (mode == checkMode.verify)
             {
@@ -132,27 +130,27 @@ namespace selneNor
             }
             else
             {
-                if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-                    return zenlelixCheck.getFalse("Nome già utilizzato");
+                if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
+                    return csiCheck.getFalse("Nome già utilizzato");
                 else
                 if (Nome.Equals("")) 
-                        return zenlelixCheck.getFalse("Nome non assegnato");
+                        return csiCheck.getFalse("Nome non assegnato");
                     else
-                        return zenlelixCheck.getTrue();
+                        return csiCheck.getTrue();
             }
         }
-        public override void redraw(zenlelixDrawMode mode)
+        public override void redraw(csiDrawMode mode)
         {
-            zenlelixObject parentobj = getParent();
+            csiObject parentobj = getParent();
             if (!object.Equals(parentobj, null)) parentobj.redraw(mode);
         }
        
-        public override bool setLocation(zenlelixDrawMode mode, double X, double Y, double Z, ref zenlelixObject.zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double X, double Y, double Z, ref csiObject.csiNewObjectRequest req, int index)
         {
-            zenlelixObject drawobject = component.getDrawObject(mode.cadView);
-            if (drawobject.zenlelixType() == 407)
+            csiObject drawobject = component.getDrawObject(mode.cadView);
+            if (drawobject.csiType() == 407)
             {
-                zenlelixVano vano = (zenlelixVano)drawobject;
+                csiVano vano = (csiVano)drawobject;
                 if (mode.drawmode == 2)
                 {
                     point3D pp = vano.getCoordVano(mode, X, Y);
@@ -169,13 +167,13 @@ namespace selneNor
                 }
             }
             else
-            if (drawobject.zenlelixType() == 400)
+            if (drawobject.csiType() == 400)
             {
-                zenlelixPiano piano = (zenlelixPiano)drawobject;
-                zenlelixVano vano = getVano();
+                csiPiano piano = (csiPiano)drawobject;
+                csiVano vano = getVano();
                 if (mode.drawmode == 2)
                 {
-                    zenlelixRifInfo rif = vano.getRif(piano);
+                    csiRifInfo rif = vano.getRif(piano);
                     X -= rif.x;
                     Y -= rif.y;
                     point3D pp = vano.getCoordVano(mode, X, Y);
@@ -186,7 +184,7 @@ namespace selneNor
                 else
                 if (mode.drawmode == 0)
                 {
-                    zenlelixRifInfo rif = vano.getRif(piano);
+                    csiRifInfo rif = vano.getRif(piano);
                     X -= rif.x;
                     Y -= rif.y;
                     point3D pp = vano.getCoordVano(mode, X, Y);
@@ -199,12 +197,12 @@ namespace selneNor
         }
         public static double stepH = 10;
         public static double stepV = 10;
-        public override void moveLocation(zenlelixDrawMode mode, double dx, double dy)
+        public override void moveLocation(csiDrawMode mode, double dx, double dy)
         {
-            zenlelixObject drawobject = component.getDrawObject(mode.cadView);
-            if (drawobject.zenlelixType() == 407)
+            csiObject drawobject = component.getDrawObject(mode.cadView);
+            if (drawobject.csiType() == 407)
             {
-                zenlelixVano vano = (zenlelixVano)drawobject;
+                csiVano vano = (csiVano)drawobject;
                 if (mode.drawmode == 2)
                 {
                     setVar("X", getX() + dx);
@@ -220,7 +218,7 @@ namespace selneNor
                     setVar("Y", pp.y);
                 }
             }
-            if (drawobject.zenlelixType() == 400)
+            if (drawobject.csiType() == 400)
             {
                 if (mode.drawmode == 0)
                 {
@@ -231,23 +229,23 @@ namespace selneNor
             }
             
         }
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
-            zenlelixObject drawobject = component.getDrawObject(req.cadview);
+            csiObject drawobject = component.getDrawObject(req.cadview);
             if (object.Equals(req.objParent, null)) req.objParent = drawobject;
-            zenlelixActionCommand cmd;
+            csiActionCommand cmd;
 
-            cmd = new zenlelixActionCommand();
+            cmd = new csiActionCommand();
             cmd.cmd = 8;
             cmd.target = req.cadview;
-            cmd.zenlelixObj = component.getObject(zenlelixType(), 0);
-            cmd.zenlelixObj.createDataRow();
-            cmd.zenlelixObj.setDefault();
-            cmd.zenlelixObj.setVar("Vano", req.objParent.getVarS("Nome"));
+            cmd.csiObj = component.getObject(csiType(), 0);
+            cmd.csiObj.createDataRow();
+            cmd.csiObj.setDefault();
+            cmd.csiObj.setVar("Vano", req.objParent.getVarS("Nome"));
 
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.component = component;
-            cmd.zenlelixObj.setNewGraphRequest(req);
+            cmd.csiObj.setNewGraphRequest(req);
 
             if (!object.Equals(component.handleCommand(cmd), null))
                 return false;
@@ -267,11 +265,11 @@ namespace selneNor
             return getRotZ();
         }
 		// metodi grafici
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixTipologia tipologia = getTipologia();
+            csiTipologia tipologia = getTipologia();
             if (object.Equals(tipologia, null)) return null;
-            zenlelixShape2D shape2D = new zenlelixShape2D(this);
+            csiShape2D shape2D = new csiShape2D(this);
             string block = "";
             string blockExtra = "";
             bool disepla = false;
@@ -280,7 +278,7 @@ namespace selneNor
             point3D pto;
             if (block.Equals("") || block.Equals("(non assegnato)"))
             {
-                shape2D.setRectangle("SOLIDO", zenlelixColor.foreground,
+                shape2D.setRectangle("SOLIDO", csiColor.foreground,
                     tipologia.Forma2D.getLunghezza(uSdM_L.m), tipologia.Forma2D.getLarghezza(uSdM_L.m), blockExtra);
             }
             else
@@ -313,26 +311,26 @@ namespace selneNor
                 shape2D.setBlock(BlockPath, Sx, Sy, 0, blockExtra);
             }
             pto = new point3D(getX(), getY(), getZ());
-            zenlelixVano vano = getVano();
+            csiVano vano = getVano();
             if (!object.Equals(vano, null))
             {                
                 pto = getApplicationXY(pto);
-                pto = zenlelixRappresentazioneMultiLinea.getPointByProg(vano, 0, false);
+                pto = csiRappresentazioneMultiLinea.getPointByProg(vano, 0, false);
                 setVar("Xe", pto.x);
                 setVar("Ye", pto.y);
             }
             shape2D.setTooltip(getTooltip(mode));
-            shape2D.setLink(zenlelixType(), ID);
+            shape2D.setLink(csiType(), ID);
 
             if (!(getRotZ() == 0)) shape2D.rotate(getRotZ());
             if (!object.Equals(rif, null)) shape2D.translate(rif.x + pto.x, rif.y + pto.y);
             return shape2D;
         }
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
 			_tipologia=getTipologia();
             if (object.Equals(_tipologia, null) || _tipologia.Nome.Equals("")) return null;
-            zenlelixShape3D shape3D = new zenlelixShape3D();
+            csiShape3D shape3D = new csiShape3D();
 
             if (_tipologia.Forma2D.Tipo.Equals("Rettangolare"))
                 shape3D.makeBoxXY(getB(), getH(), getL());
@@ -362,17 +360,17 @@ namespace selneNor
                 shape3D.makePolylineXY(points, getL(), true, false, false);                
             }
             shape3D.setTooltip(getTooltip(mode));
-            shape3D.setLink(zenlelixType(), ID);
+            shape3D.setLink(csiType(), ID);
             point3D pto = new point3D(getX(), getY(), getZ());
-            zenlelixVano vano = getVano();
+            csiVano vano = getVano();
             if (!object.Equals(vano, null))
             {
                 pto = getApplicationXY(pto);
-                pto = zenlelixRappresentazioneMultiLinea.getPointByProg(vano, 0, false);
+                pto = csiRappresentazioneMultiLinea.getPointByProg(vano, 0, false);
                 setVar("Xe", pto.x);
                 setVar("Ye", pto.y);
 
-                if (!(component.getDrawObject(mode.cadView).zenlelixType().Equals(zenlelixType())))
+                if (!(component.getDrawObject(mode.cadView).csiType().Equals(csiType())))
                     pto.z = getZ();
             }
             if (!(getRotZ() == 0)) shape3D.rotateZ(getRotZ());
@@ -380,16 +378,16 @@ namespace selneNor
             return shape3D;
 
         }
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             if (Disabilitato) return;
-            zenlelixObject drawobject = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(objectName(), zenlelixColor.foreground, 0, true);
+            csiObject drawobject = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(objectName(), csiColor.foreground, 0, true);
             string curlayer = mode.cadView.changeLayer(objectName());
             if (mode.drawmode == 0)
             {
-                zenlelixRifInfo rif = getRif(drawobject);
-                zenlelixShape2D shape = getShape2D(mode, rif);
+                csiRifInfo rif = getRif(drawobject);
+                csiShape2D shape = getShape2D(mode, rif);
                 if (!object.Equals(shape, null))
                     shape.draw(mode.cadView);
             }
@@ -398,11 +396,11 @@ namespace selneNor
                 if (mode.drawmode == 1)
                 {
                     
-                        zenlelixShape3D shape;
-                        zenlelixRifInfo rif = getRif(drawobject);
-                        if (!(drawobject.zenlelixType() == 407))
+                        csiShape3D shape;
+                        csiRifInfo rif = getRif(drawobject);
+                        if (!(drawobject.csiType() == 407))
                         {
-                            zenlelixVano vano = getVano();
+                            csiVano vano = getVano();
                             if (vano != null)
                                 rif.z = vano.getChildRif().z;
                         }
@@ -413,9 +411,9 @@ namespace selneNor
             }
             mode.cadView.changeLayer(curlayer);
         }
-        public zenlelixVano getVano()
+        public csiVano getVano()
         {
-            return (zenlelixVano)component.getObject(zenlelixParent(), "Nome", Vano);
+            return (csiVano)component.getObject(csiParent(), "Nome", Vano);
         }
         public virtual double getB()
         {
@@ -442,84 +440,84 @@ namespace selneNor
         public double getXRel()
         {
             double dist = 0;
-            zenlelixVano vano = (zenlelixVano)zenlelixObjectLink.getZenlelixObject(component, parent);
+            csiVano vano = (csiVano)csiObjectLink.getCsiObject(component, parent);
             if (object.Equals(vano, null))
                 return dist;
             return Math.Round(dist, 2);
         }
         public string getNomePiano()
         {
-            zenlelixVano vano = getVano();
+            csiVano vano = getVano();
             if (vano != null)  return vano.Piano;
             return "";           
         }
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> commands = base.getCommands();
-            if (object.Equals(commands, null)) commands = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+            Dictionary<string, csiActionCommand> commands = base.getCommands();
+            if (object.Equals(commands, null)) commands = new Dictionary<string, csiActionCommand>();
+            csiActionCommand cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = commands.Count + 1;
 
             cmd.bRefreshView = false;
             cmd.bCADView = true;
             cmd.icon = 138;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Sposta avanti sul perimetro (senso orario)";
             commands.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = commands.Count + 1;
 
             cmd.bRefreshView = false;
             cmd.bCADView = true;
             cmd.icon = 137;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Sposta indietro sul perimetro (senso orario)";
             commands.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = commands.Count + 1;
 
             cmd.bRefreshView = false;
             cmd.bCADView = true;
             cmd.icon = 443;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Allinea";
             commands.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = commands.Count + 1;
 
             cmd.bRefreshView = false;
             cmd.bCADView = true;
             cmd.icon = 169;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Sposta in alto (lungo Z)";
             commands.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = commands.Count + 1;
 
             cmd.bRefreshView = false;
             cmd.bCADView = true;
             cmd.icon = 170;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Sposta in basso (lungo Z)";
             commands.Add(cmd.title, cmd);
 
           
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = commands.Count + 1;
             cmd.bSend2obj = true;
             cmd.icon = 1079;
@@ -528,7 +526,7 @@ namespace selneNor
             cmd.bRefreshView = false;
             commands.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = commands.Count + 1;
             cmd.bSend2obj = true;
             cmd.icon = 1215;
@@ -537,7 +535,7 @@ namespace selneNor
             cmd.bRefreshView = false;
             commands.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = commands.Count + 1;
             cmd.bSend2obj = true;
             cmd.icon = 1216;
@@ -557,11 +555,11 @@ namespace selneNor
                 setVar("X", getX() + stepH);
                 if (getX() > perimetro) setVar("X", 0);
                 point3D baseo = new point3D(Xe, Ye);
-                if (sender.GetType().Name.Equals("pellelixCADView"))
+                if (sender.GetType().Name.Equals("edsCADView"))
                 {
-                    IPellelixCADView cadview = (IPellelixCADView)sender;
-                    zenlelixObject drawobject = component.getDrawObject(cadview);
-                    zenlelixDrawMode mode = cadview.getZenlelixDrawMode();
+                    IEdsCADView cadview = (IEdsCADView)sender;
+                    csiObject drawobject = component.getDrawObject(cadview);
+                    csiDrawMode mode = cadview.getCsiDrawMode();
                     if (!mode.viewmodeName.Equals("Pareti"))
                         redraw(mode);
                     else
@@ -580,11 +578,11 @@ namespace selneNor
                     else
                         setVar("X", 0);
                     point3D baseo = new point3D(Xe, Ye);
-                    if (sender.GetType().Name.Equals("pellelixCADView"))
+                    if (sender.GetType().Name.Equals("edsCADView"))
                     {
-                        IPellelixCADView cadview = (IPellelixCADView)sender;
-                        zenlelixObject drawobject = component.getDrawObject(cadview);
-                        zenlelixDrawMode mode = cadview.getZenlelixDrawMode();
+                        IEdsCADView cadview = (IEdsCADView)sender;
+                        csiObject drawobject = component.getDrawObject(cadview);
+                        csiDrawMode mode = cadview.getCsiDrawMode();
                         if (!mode.viewmodeName.Equals("Pareti"))
                             redraw(mode);
                         else
@@ -599,10 +597,10 @@ namespace selneNor
                 if (key.Contains("Sposta in alto"))
                 {
                     setVar("Z", getZ() + stepV);
-                    if (sender.GetType().Name.Equals("pellelixCADView"))
+                    if (sender.GetType().Name.Equals("edsCADView"))
                     {
-                        zenlelixObject drawobject = component.getDrawObject((IPellelixCADView)sender);
-                        drawobject.redraw(((IPellelixCADView)sender).getZenlelixDrawMode());
+                        csiObject drawobject = component.getDrawObject((IEdsCADView)sender);
+                        drawobject.redraw(((IEdsCADView)sender).getCsiDrawMode());
                     }
                     return true;
                 }
@@ -612,10 +610,10 @@ namespace selneNor
                         if (getZ() >= stepV)
                         {
                             setVar("Z", getZ() - stepV);
-                            if (sender.GetType().Name.Equals("pellelixCADView"))
+                            if (sender.GetType().Name.Equals("edsCADView"))
                             {
-                                zenlelixObject drawobject = component.getDrawObject((IPellelixCADView)sender);
-                                drawobject.redraw(((IPellelixCADView)sender).getZenlelixDrawMode());
+                                csiObject drawobject = component.getDrawObject((IEdsCADView)sender);
+                                drawobject.redraw(((IEdsCADView)sender).getCsiDrawMode());
                             }
                         }
                         return true;
@@ -624,34 +622,34 @@ namespace selneNor
                         if (key.Equals("Ruota antiorario"))
                     {
                         setVar("RotZ", getRotZ() + 90);
-                        if (sender.GetType().Name.Equals("pellelixCADView"))
+                        if (sender.GetType().Name.Equals("edsCADView"))
                         {
-                            zenlelixObject drawobject = component.getDrawObject((IPellelixCADView)sender);
-                            drawobject.redraw(((IPellelixCADView)sender).getZenlelixDrawMode());
+                            csiObject drawobject = component.getDrawObject((IEdsCADView)sender);
+                            drawobject.redraw(((IEdsCADView)sender).getCsiDrawMode());
                         }
                     }
                     else
                         if (key.Equals("Ruota orario"))
                     {
                         setVar("RotZ", getRotZ() - 90);
-                        if (sender.GetType().Name.Equals("pellelixCADView"))
+                        if (sender.GetType().Name.Equals("edsCADView"))
                         {
-                            zenlelixObject drawobject = component.getDrawObject((IPellelixCADView)sender);
-                            drawobject.redraw(((IPellelixCADView)sender).getZenlelixDrawMode());
+                            csiObject drawobject = component.getDrawObject((IEdsCADView)sender);
+                            drawobject.redraw(((IEdsCADView)sender).getCsiDrawMode());
                         }
                     }
                     else
                         if (key.Equals("Ribalta"))
                     {
-                        if (sender.GetType().Name.Equals("pellelixCADView"))
+                        if (sender.GetType().Name.Equals("edsCADView"))
                         {
                            
-                            redraw(((IPellelixCADView)sender).getZenlelixDrawMode());
+                            redraw(((IEdsCADView)sender).getCsiDrawMode());
                         }
                     }
                     else
                         if (key.Equals("Allinea")) {
-                                zenlelixTipologia t = getTipologia();
+                                csiTipologia t = getTipologia();
                                 if (!object.Equals(t, null))
                                 {
                                     double B = t.Forma2D.getLunghezza(uSdM_L.m);
@@ -666,8 +664,8 @@ namespace selneNor
                                             if (getY() == -B)
                                                 setVar("Y", 0);
 
-                                    if (sender.GetType().Name.Equals("pellelixCADView"))
-                                        redraw(((IPellelixCADView)sender).getZenlelixDrawMode());
+                                    if (sender.GetType().Name.Equals("edsCADView"))
+                                        redraw(((IEdsCADView)sender).getCsiDrawMode());
                                 }
                         }
                 return base.ExecuteAction(sender, action, param1, param2, param3);
@@ -675,14 +673,14 @@ namespace selneNor
 		#endregion commands
 		
 		#region events
-        public override List<zenlelixObjectEvent> getListener()
+        public override List<csiObjectEvent> getListener()
         {
-            List<zenlelixObjectEvent> ret = base.getListener();
-            ret.Add(new zenlelixObjectEvent(event_type.changeProperty, zenlelixType(), 407, "Nome"));
+            List<csiObjectEvent> ret = base.getListener();
+            ret.Add(new csiObjectEvent(event_type.changeProperty, csiType(), 407, "Nome"));
 
             return ret;
         }
-        public override void onEvent(zenlelixObjectEvent objEvent)
+        public override void onEvent(csiObjectEvent objEvent)
         {
             if (objEvent.type == event_type.changeProperty)
             {

@@ -5,17 +5,17 @@ using System.Drawing.Design;
 using System.Security.Cryptography;
 using System.Windows;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixEnergyConversionDevice : zenlelixDistributionFlowElement
+    public class csiEnergyConversionDevice : csiDistributionFlowElement
     {
-        public zenlelixEnergyConversionDevice(zenlelixComponent component) : base(component, 0)
+        public csiEnergyConversionDevice(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixEnergyConversionDevice(zenlelixComponent component, int index) : base(component, index)
+        public csiEnergyConversionDevice(csiComponent component, int index) : base(component, index)
         {
         }
-        public zenlelixEnergyConversionDevice(zenlelixComponent component, int index, Boolean bInit) : base(component, index)
+        public csiEnergyConversionDevice(csiComponent component, int index, Boolean bInit) : base(component, index)
         {
             if (bInit)
             {

@@ -2,15 +2,15 @@
  * Facility as a spatial structure element, parallel to zenlelixFacilityPart; it defines no members,
  * and every call reaches zenlelixSpatialStructureElement unchanged.
  */
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixFacility : zenlelixSpatialStructureElement
+    public class csiFacility : csiSpatialStructureElement
     {
-        public zenlelixFacility(zenlelixComponent component) : base(component,0)
+        public csiFacility(csiComponent component) : base(component,0)
         {
         }
 
-        public zenlelixFacility(zenlelixComponent component, int index) : base(component, index)
+        public csiFacility(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -18,7 +18,7 @@ namespace selneNor
         /// Chaining to the two-argument base constructor keeps init from running twice when bInit
         /// is true.
         /// </summary>
-        public zenlelixFacility(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiFacility(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }

@@ -5,17 +5,17 @@ using System.Drawing.Design;
 using System.Security.Cryptography;
 using System.Windows;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixFlowController : zenlelixDistributionFlowElement
+    public class csiFlowController : csiDistributionFlowElement
     {
-        public zenlelixFlowController(zenlelixComponent component) : base(component, 0)
+        public csiFlowController(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixFlowController(zenlelixComponent component, int index) : base(component, index)
+        public csiFlowController(csiComponent component, int index) : base(component, index)
         {
         }
-        public zenlelixFlowController(zenlelixComponent component, int index, Boolean bInit) : base(component, index)
+        public csiFlowController(csiComponent component, int index, Boolean bInit) : base(component, index)
         {
             if (bInit)
             {

@@ -5,17 +5,17 @@ using System.Drawing.Design;
 using System.Security.Cryptography;
 using System.Windows;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixFlowFitting : zenlelixDistributionFlowElement
+    public class csiFlowFitting : csiDistributionFlowElement
     {
-        public zenlelixFlowFitting(zenlelixComponent component) : base(component, 0)
+        public csiFlowFitting(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixFlowFitting(zenlelixComponent component, int index) : base(component, index)
+        public csiFlowFitting(csiComponent component, int index) : base(component, index)
         {
         }
-        public zenlelixFlowFitting(zenlelixComponent component, int index, Boolean bInit) : base(component, index)
+        public csiFlowFitting(csiComponent component, int index, Boolean bInit) : base(component, index)
         {
             if (bInit)
             {

@@ -5,17 +5,17 @@ using System.Drawing.Design;
 using System.Security.Cryptography;
 using System.Windows;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixFlowMovingDevice : zenlelixDistributionFlowElement
+    public class csiFlowMovingDevice : csiDistributionFlowElement
     {
-        public zenlelixFlowMovingDevice(zenlelixComponent component) : base(component, 0)
+        public csiFlowMovingDevice(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixFlowMovingDevice(zenlelixComponent component, int index) : base(component, index)
+        public csiFlowMovingDevice(csiComponent component, int index) : base(component, index)
         {
         }
-        public zenlelixFlowMovingDevice(zenlelixComponent component, int index, Boolean bInit) : base(component, index)
+        public csiFlowMovingDevice(csiComponent component, int index, Boolean bInit) : base(component, index)
         {
             if (bInit)
             {

@@ -1,16 +1,14 @@
 using System;
 using System.Collections.Generic;
-using selneNor.core;
-using selneNor.Materiali;
-using selneNor.Utility;
-using selviRen;
+using selbeZa.core;
+using selbeZa;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixImpiantoSmaltimentoFumi : zenlelixImpianto
+    public class csiImpiantoSmaltimentoFumi : csiImpianto
     {
-        public zenlelixImpiantoSmaltimentoFumi(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixImpiantoSmaltimentoFumi(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public csiImpiantoSmaltimentoFumi(csiComponent component) : base(component, 0) { }
+        public csiImpiantoSmaltimentoFumi(csiComponent component, int index) : base(component, index) { init(); }
 
         public override void init()
         {
@@ -20,16 +18,16 @@ namespace selneNor
 
         public override string objectName() { return "ImpiantoSmaltimentoFumi"; }
         public override string objectListName() { return "ImpiantiSmaltimentoFumi"; }
-        public override int zenlelixType() { return 822; }
+        public override int csiType() { return 822; }
         public override int getIcon(int mode) { return 1258; }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = base.getCommands();
+            Dictionary<string, csiActionCommand> cmds = base.getCommands();
 
-            zenlelixActionCommand cmd;
+            csiActionCommand cmd;
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 1;
             cmd.ot_type = 245;
             cmd.icon = 1135;
@@ -40,29 +38,29 @@ namespace selneNor
             return cmds;
         }
 
-        public static void registerObjects(zenlelixComponent component)
+        public static void registerObjects(csiComponent component)
         {
-            component.registerObject(new zenlelixImpiantoSmaltimentoFumi(component));
-            component.registerObject(new zenlelixGeneratoreCalore(component),"Materiali.generatoricalore","CaldaiaMurale");
-            component.registerObject(new zenlelixCaminetto(component), "Materiali.caminetti", "Caminetto1");
-            component.registerObject(new zenlelixCondottoImpiantoFumi(component),"Materiali.cannefumarie","inoxMono-100");
-            component.registerObject(new zenlelixCanaleImpiantoFumi(component),"Materiali.cannefumarie","inoxMono-100");
-            component.registerObject(new zenlelixCondizioneImpiantoSmaltimentoFumi(component));
+            component.registerObject(new csiImpiantoSmaltimentoFumi(component));
+            component.registerObject(new csiGeneratoreCalore(component),"Materiali.generatoricalore","CaldaiaMurale");
+            component.registerObject(new csiCaminetto(component), "Materiali.caminetti", "Caminetto1");
+            component.registerObject(new csiCondottoImpiantoFumi(component),"Materiali.cannefumarie","inoxMono-100");
+            component.registerObject(new csiCanaleImpiantoFumi(component),"Materiali.cannefumarie","inoxMono-100");
+            component.registerObject(new csiCondizioneImpiantoSmaltimentoFumi(component));
         }
 
-        public static zenlelixObject getObject(zenlelixComponent component, int ot_type, int index, bool bInit)
+        public static csiObject getObject(csiComponent component, int ot_type, int index, bool bInit)
         {
-            zenlelixObject o;
+            csiObject o;
             switch (ot_type)
             {
-                case 822: o = new zenlelixImpiantoSmaltimentoFumi(component, index); break;
-                case 542: o = new zenlelixGeneratoreCalore(component, index); break;
+                case 822: o = new csiImpiantoSmaltimentoFumi(component, index); break;
+                case 542: o = new csiGeneratoreCalore(component, index); break;
                     
-                case 587: o = new zenlelixCaminetto(component, index); break;
-                case 585: o = new zenlelixCondottoImpiantoFumi(component, index, bInit); break;
-                case 586: o = new zenlelixCanaleImpiantoFumi(component, index, bInit); break;
+                case 587: o = new csiCaminetto(component, index); break;
+                case 585: o = new csiCondottoImpiantoFumi(component, index, bInit); break;
+                case 586: o = new csiCanaleImpiantoFumi(component, index, bInit); break;
 
-                case 245: o = new zenlelixCondizioneImpiantoSmaltimentoFumi(component, index); break;
+                case 245: o = new csiCondizioneImpiantoSmaltimentoFumi(component, index); break;
                 default: return null;
             }
 
@@ -70,7 +68,7 @@ namespace selneNor
             return o;
         }
 
-        public override List<zenlelixObjectMsgLink> check(int mode)
+        public override List<csiObjectMsgLink> check(int mode)
         {
             int[] ots = new int[] { 542, 587, 586, 585 };
 
@@ -82,20 +80,20 @@ namespace selneNor
             for(int n=1; n<=ots.Length; n++)
                 count += component.getDataCount(ots[n-1]);
 
-            zenlelixDrawMode drawmode = new zenlelixDrawMode();
+            csiDrawMode drawmode = new csiDrawMode();
             int countProcess = 0;
             for (int n = 1; n <= ots.Length; n++)
             {
                 int length = component.getDataCount(ots[n - 1]);
                 for (int i = 1; i <= length; i++)
                 {
-                    zenlelixProduct o = (zenlelixProduct)component.getObject(ots[n - 1], i, true);
+                    csiProduct o = (csiProduct)component.getObject(ots[n - 1], i, true);
                     if (!o.Disabilitato)
                     {
-                        zenlelixCheck result = o.getCheck(zenlelixObject.checkMode.verify);
+                        csiCheck result = o.getCheck(csiObject.checkMode.verify);
                         if (!object.Equals(result, null))
                         {
-                            if (!result.bResult) component.addWarning("Warning: " + o.getLinkName() + " " + result.status, o.zenlelixType(), o.ID);
+                            if (!result.bResult) component.addWarning("Warning: " + o.getLinkName() + " " + result.status, o.csiType(), o.ID);
                         }
 
                         countProcess++;
@@ -109,19 +107,19 @@ namespace selneNor
 
             //verifiche ammissibili
             component.addCommentMessage("Progetto: " + TipoProgetto + " con funzionamento camino in " + FunzionamentoCamino);
-            if (TipoProgetto.Equals(selviRen.ImpiantoSmaltimentoFumi._ListofTipoProgetto[0]) && FunzionamentoCamino.Equals(selviRen.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[0]))
+            if (TipoProgetto.Equals(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoProgetto[0]) && FunzionamentoCamino.Equals(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[0]))
             {
                 //tutto ok
             }
-            if (TipoProgetto.Equals(selviRen.ImpiantoSmaltimentoFumi._ListofTipoProgetto[0]) && FunzionamentoCamino.Equals(selviRen.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[1]))
+            if (TipoProgetto.Equals(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoProgetto[0]) && FunzionamentoCamino.Equals(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[1]))
             {
                 //tutto ok
             }
-            if (TipoProgetto.Equals(selviRen.ImpiantoSmaltimentoFumi._ListofTipoProgetto[1]) && FunzionamentoCamino.Equals(selviRen.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[1]))
+            if (TipoProgetto.Equals(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoProgetto[1]) && FunzionamentoCamino.Equals(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[1]))
             {
                 //tutto ok
             }
-            if (TipoProgetto.Equals(selviRen.ImpiantoSmaltimentoFumi._ListofTipoProgetto[1]) && FunzionamentoCamino.Equals(selviRen.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[0]))
+            if (TipoProgetto.Equals(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoProgetto[1]) && FunzionamentoCamino.Equals(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[0]))
             {
                 component.addError("Funzionalità non prevista");
             }
@@ -138,7 +136,7 @@ namespace selneNor
         [System.ComponentModel.TypeConverter(typeof(objStringConverter))]
         public string TipoProgetto
         {
-            get { return getCheckString("TipoProgetto", selviRen.ImpiantoSmaltimentoFumi._ListofTipoProgetto[0]); }
+            get { return getCheckString("TipoProgetto", selbeZa.ImpiantoSmaltimentoFumi._ListofTipoProgetto[0]); }
             set { setVar("TipoProgetto", value); }
         }
 
@@ -148,7 +146,7 @@ namespace selneNor
         [System.ComponentModel.TypeConverter(typeof(objStringConverter))]
         public string FunzionamentoCamino
         {
-            get { return getCheckString("FunzionamentoCamino", selviRen.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[0]); }
+            get { return getCheckString("FunzionamentoCamino", selbeZa.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[0]); }
             set { setVar("FunzionamentoCamino", value); }
         }
 
@@ -200,40 +198,40 @@ namespace selneNor
 
         public static string[] _ListofCondizioni = null;
 
-        public override List<zenlelixObjectMsgLink> calculate(int mode)
+        public override List<csiObjectMsgLink> calculate(int mode)
         {
             component.clearMessages();
             component.executeProcessLabel = "Calcolo impianto";
             component.executeProcess = 10;
 
             string ctemp = "";
-            zenlelixCaminetto caminetto = null;
-            zenlelixGeneratoreCalore generatore = null;
-            zenlelixCanaleImpiantoFumi canale = null;
-            zenlelixCondottoImpiantoFumi condotto = null;
+            csiCaminetto caminetto = null;
+            csiGeneratoreCalore generatore = null;
+            csiCanaleImpiantoFumi canale = null;
+            csiCondottoImpiantoFumi condotto = null;
 
             //check ci vuole un caminetto o almeno un generatore
-            zenlelixObject[] clist = component.getObjects(587);
-            zenlelixObject[] glist = component.getObjects(542);
+            csiObject[] clist = component.getObjects(587);
+            csiObject[] glist = component.getObjects(542);
 
 
-            if (TipoProgetto.Equals(selviRen.ImpiantoSmaltimentoFumi._ListofTipoProgetto[0]))
+            if (TipoProgetto.Equals(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoProgetto[0]))
             {
 
-                bool bCaminoCondizionato = FunzionamentoCamino.Equals(selviRen.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[1]);
+                bool bCaminoCondizionato = FunzionamentoCamino.Equals(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino[1]);
                 bool bCaldaiaCond = false;
 
-                component.addMessage("#CALCOLO " + selviRen.ImpiantoSmaltimentoFumi._ListofTipoProgetto[0]);
+                component.addMessage("#CALCOLO " + selbeZa.ImpiantoSmaltimentoFumi._ListofTipoProgetto[0]);
                 component.addMessage("#CREAZIONE SCHEMA");
 
                 if (clist!=null && clist.Length > 0)
                 {
-                    caminetto = (zenlelixCaminetto)clist[0];
+                    caminetto = (csiCaminetto)clist[0];
                     ctemp = caminetto.getLinkName();
                 }
                 if (glist != null && glist.Length > 0)
                 {
-                    generatore = (zenlelixGeneratoreCalore)glist[0];
+                    generatore = (csiGeneratoreCalore)glist[0];
                     ctemp = generatore.getLinkName();
                 }
 
@@ -253,7 +251,7 @@ namespace selneNor
 
 
                 //verifichiamo che ci sia almeno un canale da fumo
-                canale = (zenlelixCanaleImpiantoFumi)component.getObject(586, "Origine", ctemp);
+                canale = (csiCanaleImpiantoFumi)component.getObject(586, "Origine", ctemp);
                 if (object.Equals(canale, null))
                 {
                     component.addWarning("Error: Non esiste un canale da fumo collegato al caminetto impossibile calcolare l'impianto");
@@ -267,7 +265,7 @@ namespace selneNor
                     return component.messages;
                 }
 
-                condotto = (zenlelixCondottoImpiantoFumi)component.getElementByLinkName(585, canale.Recapito);
+                condotto = (csiCondottoImpiantoFumi)component.getElementByLinkName(585, canale.Recapito);
                 if (object.Equals(condotto, null))
                 {
                     component.addWarning("Error: Non esiste un condotto collegato al canale da fumo impossibile calcolare l'impianto");
@@ -294,33 +292,33 @@ namespace selneNor
                 if (co2 == 0) co2 = 6;
 
                 double arial = 4; //resistenza percorso aria comburente
-                selviRen.ImpiantoSmaltimentoFumi.Generatore caldaia;
+                selbeZa.ImpiantoSmaltimentoFumi.Generatore caldaia;
                 if (bCaldaiaCond)
                 {
-                    caldaia = new selviRen.ImpiantoSmaltimentoFumi.Generatore(generatore.Nome,selviRen.ImpiantoSmaltimentoFumi.tGeneratore.generatore, generatore.Qfmax, co2, generatore.Twmax, potenza2, arial, etag,generatore.getLinkName());
+                    caldaia = new selbeZa.ImpiantoSmaltimentoFumi.Generatore(generatore.Nome,selbeZa.ImpiantoSmaltimentoFumi.tGeneratore.generatore, generatore.Qfmax, co2, generatore.Twmax, potenza2, arial, etag,generatore.getLinkName());
                     generatorename = generatore.Nome;
                 }
                 else
                 {
-                    caldaia = new selviRen.ImpiantoSmaltimentoFumi.Generatore(caminetto.Nome,selviRen.ImpiantoSmaltimentoFumi.tGeneratore.caminetto, caminetto.Qf, co2, caminetto.Tw, potenza2, arial, etag,caminetto.getLinkName());
+                    caldaia = new selbeZa.ImpiantoSmaltimentoFumi.Generatore(caminetto.Nome,selbeZa.ImpiantoSmaltimentoFumi.tGeneratore.caminetto, caminetto.Qf, co2, caminetto.Tw, potenza2, arial, etag,caminetto.getLinkName());
                     generatorename = caminetto.Nome;
                 }
                 //tratti
-                selviRen.ImpiantoSmaltimentoFumi.Tratto _fumi1=null;
-                selviRen.ImpiantoSmaltimentoFumi.Tratto _fumi2=null;
-                selviRen.ImpiantoSmaltimentoFumi.Tratto _aria1=null;
-                selviRen.ImpiantoSmaltimentoFumi.Tratto _aria2=null;
+                selbeZa.ImpiantoSmaltimentoFumi.Tratto _fumi1=null;
+                selbeZa.ImpiantoSmaltimentoFumi.Tratto _fumi2=null;
+                selbeZa.ImpiantoSmaltimentoFumi.Tratto _aria1=null;
+                selbeZa.ImpiantoSmaltimentoFumi.Tratto _aria2=null;
 
 
                 //comignolo
-                selviRen.ImpiantoSmaltimentoFumi.Comignolo comignolo = new selviRen.ImpiantoSmaltimentoFumi.Comignolo("COM",TeMax);
+                selbeZa.ImpiantoSmaltimentoFumi.Comignolo comignolo = new selbeZa.ImpiantoSmaltimentoFumi.Comignolo("COM",TeMax);
 
                 //canale fumi
-                _fumi1 = new selviRen.ImpiantoSmaltimentoFumi.Tratto(canale.Nome,selviRen.ImpiantoSmaltimentoFumi.tElemento.canale_fumi,caldaia,null, canale.Lc / 100, canale.DH/100, canale.getLinkName(), "");
+                _fumi1 = new selbeZa.ImpiantoSmaltimentoFumi.Tratto(canale.Nome,selbeZa.ImpiantoSmaltimentoFumi.tElemento.canale_fumi,caldaia,null, canale.Lc / 100, canale.DH/100, canale.getLinkName(), "");
                 _fumi1.setFormaCircolare(canale.diametro_interno, canale.getTipologia().getParameter("iso-spess"));
 
                 //condotto fumi
-                _fumi2 = new selviRen.ImpiantoSmaltimentoFumi.Tratto(condotto.Nome,selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi,_fumi1,comignolo, condotto.Lc / 100, condotto.Lc/100, condotto.getLinkName(),"");
+                _fumi2 = new selbeZa.ImpiantoSmaltimentoFumi.Tratto(condotto.Nome,selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi,_fumi1,comignolo, condotto.Lc / 100, condotto.Lc/100, condotto.getLinkName(),"");
                 _fumi2.setFormaCircolare(condotto.diametro_interno, condotto.getTipologia().getParameter("iso-spess"));
                 _fumi1.Destinazione = _fumi2;
 
@@ -328,13 +326,13 @@ namespace selneNor
                 {
                     //canale aria concentrico
 
-                    _aria2 = new selviRen.ImpiantoSmaltimentoFumi.Tratto(canale.Nome, selviRen.ImpiantoSmaltimentoFumi.tElemento.canale_aria,null,caldaia, canale.Lc/100, canale.DH/100, canale.getLinkName() , "");
+                    _aria2 = new selbeZa.ImpiantoSmaltimentoFumi.Tratto(canale.Nome, selbeZa.ImpiantoSmaltimentoFumi.tElemento.canale_aria,null,caldaia, canale.Lc/100, canale.DH/100, canale.getLinkName() , "");
                     _aria2.setFormaCircolare(canale.diametro_interno, canale.getTipologia().getParameter("iso-spess"));
                 }
                 if(condotto.Tipo.Contains("concentrici"))
                 {
                     //condotto aria
-                    _aria1 = new selviRen.ImpiantoSmaltimentoFumi.Tratto(condotto.Nome, selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_aria, comignolo, _aria2, condotto.Lc / 100, condotto.Lc / 100, condotto.getLinkName(),"");
+                    _aria1 = new selbeZa.ImpiantoSmaltimentoFumi.Tratto(condotto.Nome, selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_aria, comignolo, _aria2, condotto.Lc / 100, condotto.Lc / 100, condotto.getLinkName(),"");
                     _aria1.setFormaCircolare(condotto.diametro_interno, condotto.getTipologia().getParameter("iso-spess"));
                     _aria2.Origine = _aria1;
                 }
@@ -342,12 +340,12 @@ namespace selneNor
                 Log.init(component.getTempPath() + component.getActiveFileName(2) + "_rete.dat", true);
                 Log.start();
 
-                selviRen.ImpiantoSmaltimentoFumi impianto;
+                selbeZa.ImpiantoSmaltimentoFumi impianto;
 
-                impianto = new selviRen.ImpiantoSmaltimentoFumi();
+                impianto = new selbeZa.ImpiantoSmaltimentoFumi();
                 impianto.ambiente.QUOTA = this.Altitudine;
 
-                if (bCaminoCondizionato) selviRen.ImpiantoSmaltimentoFumi.Funzionamento = 1;
+                if (bCaminoCondizionato) selbeZa.ImpiantoSmaltimentoFumi.Funzionamento = 1;
 
                 if (bCaldaiaCond)
                 {
@@ -401,40 +399,40 @@ namespace selneNor
 
                 if (bCaldaiaCond)
                 {
-                    zenlelixCondizioneImpiantoSmaltimentoFumi.add(component, "A", "Potenza al focolare max/Temperatura esterna di progetto massima", generatore.Qfmax, generatore.Twmax, TeMax);
-                    zenlelixCondizioneImpiantoSmaltimentoFumi.add(component, "B", "Potenza al focolare min/Temperatura esterna di progetto massima", generatore.Qfmin, generatore.Twmin, TeMax);
-                    zenlelixCondizioneImpiantoSmaltimentoFumi.add(component, "C", "Potenza al focolare max/Temperatura esterna di progetto minima", generatore.Qfmax, generatore.Twmax, TeMin);
-                    zenlelixCondizioneImpiantoSmaltimentoFumi.add(component, "D", "Potenza al focolare min/Temperatura esterna di progetto minima", generatore.Qfmin, generatore.Twmin, TeMin);
+                    csiCondizioneImpiantoSmaltimentoFumi.add(component, "A", "Potenza al focolare max/Temperatura esterna di progetto massima", generatore.Qfmax, generatore.Twmax, TeMax);
+                    csiCondizioneImpiantoSmaltimentoFumi.add(component, "B", "Potenza al focolare min/Temperatura esterna di progetto massima", generatore.Qfmin, generatore.Twmin, TeMax);
+                    csiCondizioneImpiantoSmaltimentoFumi.add(component, "C", "Potenza al focolare max/Temperatura esterna di progetto minima", generatore.Qfmax, generatore.Twmax, TeMin);
+                    csiCondizioneImpiantoSmaltimentoFumi.add(component, "D", "Potenza al focolare min/Temperatura esterna di progetto minima", generatore.Qfmin, generatore.Twmin, TeMin);
                 }
                 else //senza generatore
                 {
-                    zenlelixCondizioneImpiantoSmaltimentoFumi.add(component, "A", "Potenza al focolare max/Temperatura esterna di progetto massima", caminetto.Qf, caminetto.Tw, TeMax);
-                    zenlelixCondizioneImpiantoSmaltimentoFumi.add(component, "C", "Potenza al focolare max/Temperatura esterna di progetto minima", caminetto.Qf, caminetto.Tw, TeMin);
+                    csiCondizioneImpiantoSmaltimentoFumi.add(component, "A", "Potenza al focolare max/Temperatura esterna di progetto massima", caminetto.Qf, caminetto.Tw, TeMax);
+                    csiCondizioneImpiantoSmaltimentoFumi.add(component, "C", "Potenza al focolare max/Temperatura esterna di progetto minima", caminetto.Qf, caminetto.Tw, TeMin);
                 }
 
 
                 component.clearData(244);
                 for (int p = 1; p <= component.getDataCount(245); p++)
                 {
-                    zenlelixObject o = component.getObject(245, p);
+                    csiObject o = component.getObject(245, p);
                     o.setVar("Verifica", impianto.condizioni[p - 1].verifica);
 
                     for (int n = 1; n <= impianto.tratti.Count; n++)
                     {
-                        if (impianto.tratti[n - 1].tipo == selviRen.ImpiantoSmaltimentoFumi.tElemento.canale_fumi || impianto.tratti[n - 1].tipo == selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi)
+                        if (impianto.tratti[n - 1].tipo == selbeZa.ImpiantoSmaltimentoFumi.tElemento.canale_fumi || impianto.tratti[n - 1].tipo == selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi)
                         {
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "V_fumi", impianto.tratti[n - 1].Vel[p - 1].ToString());
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "Ti_fumi", impianto.tratti[n - 1].Ti[p - 1].ToString());
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "T_fumi", impianto.tratti[n - 1].Tmedia[p - 1].ToString());
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "Tu_fumi", impianto.tratti[n - 1].Tu[p - 1].ToString());
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "Tiob_fumi", impianto.tratti[n - 1].Tiob[p - 1].ToString());
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "V_fumi", impianto.tratti[n - 1].Vel[p - 1].ToString());
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "Ti_fumi", impianto.tratti[n - 1].Ti[p - 1].ToString());
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "T_fumi", impianto.tratti[n - 1].Tmedia[p - 1].ToString());
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "Tu_fumi", impianto.tratti[n - 1].Tu[p - 1].ToString());
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "Tiob_fumi", impianto.tratti[n - 1].Tiob[p - 1].ToString());
                         }
                         else //aria
                         {
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "V_aria", impianto.tratti[n - 1].Vel[p - 1].ToString());
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "Ti_aria", impianto.tratti[n - 1].Ti[p - 1].ToString());
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "T_aria", impianto.tratti[n - 1].Tmedia[p - 1].ToString());
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "Tu_aria", impianto.tratti[n - 1].Tu[p - 1].ToString());
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "V_aria", impianto.tratti[n - 1].Vel[p - 1].ToString());
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "Ti_aria", impianto.tratti[n - 1].Ti[p - 1].ToString());
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "T_aria", impianto.tratti[n - 1].Tmedia[p - 1].ToString());
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, "Tu_aria", impianto.tratti[n - 1].Tu[p - 1].ToString());
                         }
                     }
                 }
@@ -445,7 +443,7 @@ namespace selneNor
                 int l2 = 14;
 
                 component.addMessage("Altitudine[m.s.l.m]=" + impianto.ambiente.QUOTA.ToString("0.##"));
-                component.addMessage("Temperatura di rugiada[°C]=" + selviRen.ImpiantoSmaltimentoFumi.trugiada(caldaia.co2p).ToString("0.##"));
+                component.addMessage("Temperatura di rugiada[°C]=" + selbeZa.ImpiantoSmaltimentoFumi.trugiada(caldaia.co2p).ToString("0.##"));
                 component.addMessage("Resistenza aria comburente[Pa]=" + arial.ToString("0.##"));
 
                 string msg = "#RISULTATI CASO ".PadRight(l1) + "|";
@@ -474,7 +472,7 @@ namespace selneNor
                 {
                     component.addMessage("TRATTI: " + impianto.tratti[n - 1].Nome + " tipo: " + impianto.tratti[n - 1].tipo);
 
-                    if (impianto.tratti[n-1].forma != null && impianto.tratti[n - 1].forma.forma == selviRen.ImpiantoSmaltimentoFumi.tForma.circolare)
+                    if (impianto.tratti[n-1].forma != null && impianto.tratti[n - 1].forma.forma == selbeZa.ImpiantoSmaltimentoFumi.tForma.circolare)
                     {
 
                         msg = "Diametro interno [mm] ".PadRight(l1) + "|";
@@ -528,7 +526,7 @@ namespace selneNor
                         msg += impianto.tratti[n - 1].Tu[n2 - 1].ToString("0.####").PadLeft(l2) + "|";
                     component.addMessage(msg);
 
-                    if (impianto.tratti[n - 1].tipo == selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi)
+                    if (impianto.tratti[n - 1].tipo == selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi)
                     {
                         msg = "Temperatura parete interna [°C] ".PadRight(l1) + "|";
                         for (int n2 = 1; n2 <= impianto.condizioni.Count; n2++)
@@ -563,15 +561,15 @@ namespace selneNor
             }
             else //canne collettive
             {
-                component.addMessage("#CALCOLO " + selviRen.ImpiantoSmaltimentoFumi._ListofTipoProgetto[1]);
+                component.addMessage("#CALCOLO " + selbeZa.ImpiantoSmaltimentoFumi._ListofTipoProgetto[1]);
                 if (glist == null)
                 {
                     component.addError("Non sono presenti generatori -> impossibile calcolare l'impianto");
                     return component.messages;
                 }
-                zenlelixObject[] plist = component.getObjects(400);
-                zenlelixObject[] clist2 = component.getObjects(586);
-                zenlelixObject[] cdlist = component.getObjects(585);
+                csiObject[] plist = component.getObjects(400);
+                csiObject[] clist2 = component.getObjects(586);
+                csiObject[] cdlist = component.getObjects(585);
                 if (clist2==null || cdlist==null)
                 {
                     component.addError("Non sono presenti canali e/o condotti -> impossibile calcolare l'impianto");
@@ -584,19 +582,19 @@ namespace selneNor
                 }
 
                 //creaiamo l'impianto generico
-                selviRen.ImpiantoSmaltimentoFumi impianto;
+                selbeZa.ImpiantoSmaltimentoFumi impianto;
 
-                impianto = new selviRen.ImpiantoSmaltimentoFumi();
-                selviRen.ImpiantoSmaltimentoFumi.Funzionamento = 1;
+                impianto = new selbeZa.ImpiantoSmaltimentoFumi();
+                selbeZa.ImpiantoSmaltimentoFumi.Funzionamento = 1;
                 //aggiungiamo un comignolo per il fumo e uno per l'aria
-                selviRen.ImpiantoSmaltimentoFumi.Comignolo comignoloF = new selviRen.ImpiantoSmaltimentoFumi.Comignolo("ComF", TeMax);
+                selbeZa.ImpiantoSmaltimentoFumi.Comignolo comignoloF = new selbeZa.ImpiantoSmaltimentoFumi.Comignolo("ComF", TeMax);
                 impianto.addComignolo(comignoloF);
-                selviRen.ImpiantoSmaltimentoFumi.Comignolo comignoloA = new selviRen.ImpiantoSmaltimentoFumi.Comignolo("ComA", TeMax);
+                selbeZa.ImpiantoSmaltimentoFumi.Comignolo comignoloA = new selbeZa.ImpiantoSmaltimentoFumi.Comignolo("ComA", TeMax);
                 impianto.addComignolo(comignoloA);
 
                 //aggiungiamo i tratti principali a partire dall'ultimo piano fino al comignolo
                 //il piano corrisponde con l'altezza in metri
-                condotto = (zenlelixCondottoImpiantoFumi)cdlist[0];
+                condotto = (csiCondottoImpiantoFumi)cdlist[0];
                 for (int n = 1; n <= plist.Length+1; n++)
                 {
                     double DH = 1.0f;
@@ -604,20 +602,20 @@ namespace selneNor
 
                     if (n <= plist.Length)
                     {
-                        zenlelixPiano piano = (zenlelixPiano)plist[n - 1];
+                        csiPiano piano = (csiPiano)plist[n - 1];
                         DH = piano.h / 100;
                         dislivello = DH;
                     }
 
                     //creiamo il tratto fumi
-                    selviRen.ImpiantoSmaltimentoFumi.Tratto fumiT = new selviRen.ImpiantoSmaltimentoFumi.Tratto(condotto.Nome + "f" + n, selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi,impianto.getLastTratto(selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi),null, DH, dislivello, condotto.getLinkName(), n.ToString());
+                    selbeZa.ImpiantoSmaltimentoFumi.Tratto fumiT = new selbeZa.ImpiantoSmaltimentoFumi.Tratto(condotto.Nome + "f" + n, selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi,impianto.getLastTratto(selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi),null, DH, dislivello, condotto.getLinkName(), n.ToString());
                     if (fumiT != null)
                     {
                         fumiT.setFormaCircolare(condotto.diametro_interno, condotto.getTipologia().getParameter("iso-spess"));
                         fumiT.rugosità = condotto.K / 1000;
                         fumiT.kconcV = condotto.kconcV;
                     }
-                    if (n > 1) impianto.getLastTratto(selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi).Destinazione = fumiT;
+                    if (n > 1) impianto.getLastTratto(selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi).Destinazione = fumiT;
                     if (n == plist.Length + 1) fumiT.Destinazione = comignoloF;
                     impianto.addTratto(fumiT);
                 }
@@ -630,19 +628,19 @@ namespace selneNor
 
                     if (n <= plist.Length)
                     {
-                        zenlelixPiano piano = (zenlelixPiano)plist[n - 1];
+                        csiPiano piano = (csiPiano)plist[n - 1];
                         DH = piano.h / 100;
                         dislivello = DH;
                     }
 
-                    selviRen.ImpiantoSmaltimentoFumi.Tratto ariaT = new selviRen.ImpiantoSmaltimentoFumi.Tratto(condotto.Nome + "a" + n, selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_aria, null,impianto.getLastTratto(selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_aria), DH, dislivello, condotto.getLinkName(), n.ToString());
+                    selbeZa.ImpiantoSmaltimentoFumi.Tratto ariaT = new selbeZa.ImpiantoSmaltimentoFumi.Tratto(condotto.Nome + "a" + n, selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_aria, null,impianto.getLastTratto(selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_aria), DH, dislivello, condotto.getLinkName(), n.ToString());
                     if (ariaT != null)
                     {
                         ariaT.setFormaCircolare(condotto.diametro_interno, condotto.getTipologia().getParameter("iso-spess"));
                         ariaT.rugosità = condotto.K / 1000;
                         ariaT.kconcV = condotto.kconcV;
                     }
-                    if (n > 1) impianto.getLastTratto(selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_aria).Origine = ariaT;
+                    if (n > 1) impianto.getLastTratto(selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_aria).Origine = ariaT;
                     if (n == plist.Length + 1) ariaT.Origine = comignoloA;
                     impianto.addTratto(ariaT);
                 }
@@ -650,20 +648,20 @@ namespace selneNor
                 //aggiungiamo i collegamenti ai piani
                 for (int n = 1; n <= glist.Length; n++)
                 {
-                    zenlelixGeneratoreCalore generatorex = (zenlelixGeneratoreCalore)glist[n-1];
-                    zenlelixPiano piano = (zenlelixPiano)component.getObject(400, "Nome", generatorex.getNomePiano());
+                    csiGeneratoreCalore generatorex = (csiGeneratoreCalore)glist[n-1];
+                    csiPiano piano = (csiPiano)component.getObject(400, "Nome", generatorex.getNomePiano());
                     if (object.Equals(piano, null))
                     {
                         component.addWarning("Il generatore non ha un piano di riferimento!");
                         continue;
                     }
-                    zenlelixCanaleImpiantoFumi canalex = (zenlelixCanaleImpiantoFumi)component.getObject(586, "Origine", generatorex.getLinkName());
+                    csiCanaleImpiantoFumi canalex = (csiCanaleImpiantoFumi)component.getObject(586, "Origine", generatorex.getLinkName());
                     if (object.Equals(canalex, null))
                     {
                         component.addError("Impossibile trovare il canale collegato al generatore <" + generatorex.Nome + "> -> impossibile calcolare l'impianto");
                         return component.messages;
                     }
-                    condotto = (zenlelixCondottoImpiantoFumi)component.getElementByLinkName(585, canalex.Recapito);
+                    condotto = (csiCondottoImpiantoFumi)component.getElementByLinkName(585, canalex.Recapito);
                     if (object.Equals(condotto, null))
                     {
                         component.addError("Impossibile trovare il condotto collegato al canale <" + canalex.Nome + "> -> impossibile calcolare l'impianto");
@@ -677,14 +675,14 @@ namespace selneNor
                     potenza2c = generatorex.getTipologia().getParameter("Pw");
                     if (co2c == 0) co2c = 6;
                     double arial2 = 4; //resistenza percorso aria comburente
-                    selviRen.ImpiantoSmaltimentoFumi.Generatore caldaiax = new selviRen.ImpiantoSmaltimentoFumi.Generatore(generatorex.Nome,selviRen.ImpiantoSmaltimentoFumi.tGeneratore.generatore, generatorex.Qfmax, co2c, generatorex.Twmax, potenza2c, arial2, etag2,generatorex.getLinkName());
+                    selbeZa.ImpiantoSmaltimentoFumi.Generatore caldaiax = new selbeZa.ImpiantoSmaltimentoFumi.Generatore(generatorex.Nome,selbeZa.ImpiantoSmaltimentoFumi.tGeneratore.generatore, generatorex.Qfmax, co2c, generatorex.Twmax, potenza2c, arial2, etag2,generatorex.getLinkName());
                     impianto.addGeneratore(caldaiax);
 
                     string lfkey = condotto.Nome + "f" + (piano.index + 1);
-                    selviRen.ImpiantoSmaltimentoFumi.Elemento eF = impianto.findTratto(selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi, lfkey);
+                    selbeZa.ImpiantoSmaltimentoFumi.Elemento eF = impianto.findTratto(selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi, lfkey);
                     if (eF != null)
                     {
-                        selviRen.ImpiantoSmaltimentoFumi.Tratto canaleT = new selviRen.ImpiantoSmaltimentoFumi.Tratto(canalex.Nome, selviRen.ImpiantoSmaltimentoFumi.tElemento.canale_fumi, caldaiax, eF, canalex.Lc / 100, canalex.DH / 100, canalex.getLinkName() , "");
+                        selbeZa.ImpiantoSmaltimentoFumi.Tratto canaleT = new selbeZa.ImpiantoSmaltimentoFumi.Tratto(canalex.Nome, selbeZa.ImpiantoSmaltimentoFumi.tElemento.canale_fumi, caldaiax, eF, canalex.Lc / 100, canalex.DH / 100, canalex.getLinkName() , "");
                         if (canaleT != null)
                         {
                             canaleT.setFormaCircolare(canalex.diametro_interno, canalex.getTipologia().getParameter("iso-spess"));
@@ -695,10 +693,10 @@ namespace selneNor
                     }
 
                     string laKey = condotto.Nome + "a" + (piano.index + 1);
-                    selviRen.ImpiantoSmaltimentoFumi.Elemento eA = impianto.findTratto(selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_aria, laKey);
+                    selbeZa.ImpiantoSmaltimentoFumi.Elemento eA = impianto.findTratto(selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_aria, laKey);
                     if (eA != null)
                     {
-                        selviRen.ImpiantoSmaltimentoFumi.Tratto canaleT = new selviRen.ImpiantoSmaltimentoFumi.Tratto(canalex.Nome, selviRen.ImpiantoSmaltimentoFumi.tElemento.canale_aria, eA, caldaiax, canalex.Lc / 100, canalex.DH / 100, canalex.getLinkName(), "");
+                        selbeZa.ImpiantoSmaltimentoFumi.Tratto canaleT = new selbeZa.ImpiantoSmaltimentoFumi.Tratto(canalex.Nome, selbeZa.ImpiantoSmaltimentoFumi.tElemento.canale_aria, eA, caldaiax, canalex.Lc / 100, canalex.DH / 100, canalex.getLinkName(), "");
                         if (canaleT != null)
                         {
                             canaleT.setFormaCircolare(canalex.diametro_interno, canalex.getTipologia().getParameter("iso-spess"));
@@ -711,7 +709,7 @@ namespace selneNor
                 }
 
                 //aggiungiamo le condizioni di verifica
-                generatore = (zenlelixGeneratoreCalore)glist[0];
+                generatore = (csiGeneratoreCalore)glist[0];
                 impianto.addCondizione("A", "CASO A - Max potenza con temperatura esterna massima", TeMax, generatore.Qfmax, generatore.Twmax);
                 impianto.addCondizione("B", "CASO B - Mmin potenza con temperatura esterna massima", TeMax, generatore.Qfmin, generatore.Twmin);
                 impianto.addCondizione("C", "CASO C - Max potenza con temperatura esterna minima", TeMin, generatore.Qfmax, generatore.Twmax);
@@ -729,25 +727,25 @@ namespace selneNor
                 component.clearData(244);
                 for (int p = 1; p <= component.getDataCount(245); p++)
                 {
-                    zenlelixObject o = component.getObject(245, p);
+                    csiObject o = component.getObject(245, p);
                     o.setVar("Verifica", impianto.condizioni[p - 1].verifica);
 
                     for (int n = 1; n <= impianto.tratti.Count; n++)
                     {
-                        if (impianto.tratti[n - 1].tipo == selviRen.ImpiantoSmaltimentoFumi.tElemento.canale_fumi || impianto.tratti[n - 1].tipo == selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi)
+                        if (impianto.tratti[n - 1].tipo == selbeZa.ImpiantoSmaltimentoFumi.tElemento.canale_fumi || impianto.tratti[n - 1].tipo == selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi)
                         {
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("V_fumi"), impianto.tratti[n - 1].Vel[p - 1].ToString("0.###"));
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("Ti_fumi"), impianto.tratti[n - 1].Ti[p - 1].ToString("0.###"));
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("T_fumi"), impianto.tratti[n - 1].Tmedia[p - 1].ToString("0.###"));
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("Tu_fumi"), impianto.tratti[n - 1].Tu[p - 1].ToString("0.###"));
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("Tiob_fumi"), impianto.tratti[n - 1].Tiob[p - 1].ToString("0.###"));
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("V_fumi"), impianto.tratti[n - 1].Vel[p - 1].ToString("0.###"));
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("Ti_fumi"), impianto.tratti[n - 1].Ti[p - 1].ToString("0.###"));
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("T_fumi"), impianto.tratti[n - 1].Tmedia[p - 1].ToString("0.###"));
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("Tu_fumi"), impianto.tratti[n - 1].Tu[p - 1].ToString("0.###"));
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("Tiob_fumi"), impianto.tratti[n - 1].Tiob[p - 1].ToString("0.###"));
                         }
                         else //aria
                         {
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("V_aria"), impianto.tratti[n - 1].Vel[p - 1].ToString("0.###"));
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("Ti_aria"), impianto.tratti[n - 1].Ti[p - 1].ToString("0.###"));
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("T_aria"), impianto.tratti[n - 1].Tmedia[p - 1].ToString("0.###"));
-                            zenlelixConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("Tu_aria"), impianto.tratti[n - 1].Tu[p - 1].ToString("0.###"));
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("V_aria"), impianto.tratti[n - 1].Vel[p - 1].ToString("0.###"));
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("Ti_aria"), impianto.tratti[n - 1].Ti[p - 1].ToString("0.###"));
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("T_aria"), impianto.tratti[n - 1].Tmedia[p - 1].ToString("0.###"));
+                            csiConditionRec.add(component, o.getVarS("Nome"), impianto.tratti[n - 1].link, impianto.tratti[n - 1].getVar("Tu_aria"), impianto.tratti[n - 1].Tu[p - 1].ToString("0.###"));
                         }
                     }
                 }
@@ -777,18 +775,18 @@ namespace selneNor
                     component.addMessage("TRATTI: " + impianto.tratti[n - 1].Nome+" tipo: "+impianto.tratti[n-1].tipo);
                     component.addMessage("Da: "+impianto.tratti[n-1].getNomeOrigine()+" a: "+impianto.tratti[n-1].getNomeDestinazione());
 
-                    if (impianto.tratti[n - 1].forma.forma == selviRen.ImpiantoSmaltimentoFumi.tForma.circolare)
+                    if (impianto.tratti[n - 1].forma.forma == selbeZa.ImpiantoSmaltimentoFumi.tForma.circolare)
                         component.addMessage("Forma: circolare => diametro interno[mm]: " + (impianto.tratti[n-1].forma.dimensione1 * 1000));
-                    else if (impianto.tratti[n - 1].forma.forma == selviRen.ImpiantoSmaltimentoFumi.tForma.rettangolare)
+                    else if (impianto.tratti[n - 1].forma.forma == selbeZa.ImpiantoSmaltimentoFumi.tForma.rettangolare)
                         component.addMessage("Forma: rettangolare => base[mm]: " + impianto.tratti[n-1].forma.dimensione1*1000+" altezza[mm]: "+ impianto.tratti[n-1].forma.dimensione2*1000);
 
                     component.addMessage("Spessore isolamento [mm]: " + (impianto.tratti[n-1].forma.iso_spess*1000));
 
                     if (impianto.tratti[n - 1].forma2 != null)
                     {
-                        if (impianto.tratti[n - 1].forma2.forma == selviRen.ImpiantoSmaltimentoFumi.tForma.circolare)
+                        if (impianto.tratti[n - 1].forma2.forma == selbeZa.ImpiantoSmaltimentoFumi.tForma.circolare)
                             component.addMessage("Forma: circolare => diametro[mm]: " + (impianto.tratti[n - 1].forma2.dimensione1*1000));
-                        else if (impianto.tratti[n - 1].forma2.forma == selviRen.ImpiantoSmaltimentoFumi.tForma.rettangolare)
+                        else if (impianto.tratti[n - 1].forma2.forma == selbeZa.ImpiantoSmaltimentoFumi.tForma.rettangolare)
                             component.addMessage("Forma: rettangolare => base[mm]: " + impianto.tratti[n - 1].forma2.dimensione1 * 1000 + " altezza[mm]: " + impianto.tratti[n - 1].forma2.dimensione2 * 1000);
                     }
 
@@ -832,7 +830,7 @@ namespace selneNor
                         msg += impianto.tratti[n - 1].Tu[n2 - 1].ToString("0.####").PadLeft(l2) + "|";
                     component.addMessage(msg);
 
-                    if (impianto.tratti[n - 1].tipo == selviRen.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi)
+                    if (impianto.tratti[n - 1].tipo == selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_fumi)
                     {
                         msg = "Temperatura parete interna [°C] ".PadRight(l1) + "|";
                         for (int n2 = 1; n2 <= impianto.condizioni.Count; n2++)
@@ -853,8 +851,8 @@ namespace selneNor
             component.executeProcess = 100;
             component.executeProcessLabel = "";
 
-            int cwarning = component.getCountMessages(zenlelixObjectMsgLink.Tipo.warning);
-            int cerror = component.getCountMessages(zenlelixObjectMsgLink.Tipo.error);
+            int cwarning = component.getCountMessages(csiObjectMsgLink.Tipo.warning);
+            int cerror = component.getCountMessages(csiObjectMsgLink.Tipo.error);
 
             if(cwarning > 0 || cerror > 0) component.addWarning("WARNING(" + cwarning + ") ERROR(" + cerror + "): sono presenti warning/errori");
             else component.addWarning("Verifica eseguita");
@@ -871,11 +869,11 @@ namespace selneNor
             public override System.ComponentModel.TypeConverter.StandardValuesCollection GetStandardValues(System.ComponentModel.ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("TipoProgetto"))
-                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(selviRen.ImpiantoSmaltimentoFumi._ListofTipoProgetto);
+                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoProgetto);
                 else if (context.PropertyDescriptor.Name.Equals("FunzionamentoCamino"))
-                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(selviRen.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino);
+                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(selbeZa.ImpiantoSmaltimentoFumi._ListofTipoFunzionamentoCamino);
                 else if(context.PropertyDescriptor.Name.Equals("CondizioneCorrente"))
-                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixImpiantoSmaltimentoFumi._ListofCondizioni);
+                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiImpiantoSmaltimentoFumi._ListofCondizioni);
                 else return null;
             }
         }
@@ -885,13 +883,13 @@ namespace selneNor
             string key = component.getCommandKey(getCommands(), action);
             if(action==173 && param3.Equals("calcCond"))
             {
-                zenlelixPrintDocument doc = (zenlelixPrintDocument)sender;
-                zenlelixObject[] clist = component.getObjects(245);
+                csiPrintDocument doc = (csiPrintDocument)sender;
+                csiObject[] clist = component.getObjects(245);
                 if(clist!=null)
                 {
                     for(int n=1; n<=clist.Length; n++)
                     {
-                        zenlelixPrintDocument.Document doc2 = new zenlelixPrintDocument.Document(component.getTempPath() + "calc.cond" + n + ".docx");
+                        csiPrintDocument.Document doc2 = new csiPrintDocument.Document(component.getTempPath() + "calc.cond" + n + ".docx");
                         if (!object.Equals(doc2, null)) doc.AppendDocument(doc2);
                     }
                 }

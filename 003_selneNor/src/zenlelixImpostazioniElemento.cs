@@ -5,19 +5,18 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Design;
 
-using selneNor.embedded;
 #endregion
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixImpostazioniElemento: zenlelixObject
+    public class csiImpostazioniElemento: csiObject
     {
 		
 
-        public zenlelixImpostazioniElemento(zenlelixComponent component):base(component, 0)
+        public csiImpostazioniElemento(csiComponent component):base(component, 0)
 		{
 		}
 
-        public zenlelixImpostazioniElemento(zenlelixComponent component, int index) : base(component, index) 
+        public csiImpostazioniElemento(csiComponent component, int index) : base(component, index) 
 		{
 			init();
 		}
@@ -46,9 +45,9 @@ namespace selneNor
             return "ImpostazioniElemento";
         }
 		
-		public static zenlelixImpostazioniElemento add(zenlelixComponent component, string nome)
+		public static csiImpostazioniElemento add(csiComponent component, string nome)
         {
-            if (!selneNor.core.ExtStrings.existsString(nome, _ListofElementi))
+            if (!selbeZa.core.ExtStrings.existsString(nome, _ListofElementi))
             {
                 if (_ListofElementi != null)
                 {
@@ -63,7 +62,7 @@ namespace selneNor
                 }
             }
 
-            zenlelixImpostazioniElemento new_librarycatalog = new zenlelixImpostazioniElemento(component);
+            csiImpostazioniElemento new_librarycatalog = new csiImpostazioniElemento(component);
             new_librarycatalog.createDataRow();
             new_librarycatalog.setDefault();
             new_librarycatalog.setVar("Elemento", nome);
@@ -102,7 +101,7 @@ namespace selneNor
                 else
                     if (context.PropertyDescriptor.Name.Equals("BloccoInfo"))
                     {
-                        return new TypeConverter.StandardValuesCollection(zenlelixComponent._ListofBlocks);
+                        return new TypeConverter.StandardValuesCollection(csiComponent._ListofBlocks);
                     }
                     else
                     return null;
@@ -169,7 +168,7 @@ namespace selneNor
 
         #endregion
         #region graphics
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3223;
         }

@@ -2,19 +2,19 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
-using selneNor.core;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixIntervento : zenlelixObject
+    public class csiIntervento : csiObject
     {
         const string catGenerale = "A) Generale";
 
         #region costruttore
 
-        public zenlelixIntervento(zenlelixComponent component) : base(component, 0) { }
+        public csiIntervento(csiComponent component) : base(component, 0) { }
 
-        public zenlelixIntervento(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public csiIntervento(csiComponent component, int index) : base(component, index) { init(); }
 
         public override void setDefault()
         {
@@ -33,7 +33,7 @@ namespace selneNor
             return "Intervento";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 606;
         }
@@ -48,9 +48,9 @@ namespace selneNor
             return true;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> liAc = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> liAc = new Dictionary<string, csiActionCommand>();
 
             return liAc;
         }
@@ -74,8 +74,8 @@ namespace selneNor
             set { setVar("Titolo", value); }
         }
 
-        [Editor(typeof(pellelixTextEditor), typeof(UITypeEditor)),
-        TypeConverter((typeof(pellelixMultilineStringConverter))),
+        [Editor(typeof(edsTextEditor), typeof(UITypeEditor)),
+        TypeConverter((typeof(edsMultilineStringConverter))),
         Description("Descrizione"), Category(catGenerale)]
         public string Descrizione
         {
@@ -83,19 +83,19 @@ namespace selneNor
             set { setVar("Descrizione", value); }
         }
 
-        [Editor(typeof(pellelixFindObjectEditor), typeof(UITypeEditor)),
+        [Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor)),
         Description("Committente"), Category(catGenerale)]
-        public zenlelixAnagrafica Committente
+        public csiAnagrafica Committente
         {
-            get { return (zenlelixAnagrafica) component.getObject(100, "Nominativo", getVarS("Committente")); }
+            get { return (csiAnagrafica) component.getObject(100, "Nominativo", getVarS("Committente")); }
             set { setVar("Committente", value); }
         }
 
-        [Editor(typeof(pellelixFindObjectEditor), typeof(UITypeEditor)),
+        [Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor)),
         Description("Progettista"), Category(catGenerale)]
-        public zenlelixAnagrafica Progettista
+        public csiAnagrafica Progettista
         {
-            get { return (zenlelixAnagrafica)component.getObject(100, "Nominativo", getVarS("Progettista")); }
+            get { return (csiAnagrafica)component.getObject(100, "Nominativo", getVarS("Progettista")); }
             set { setVar("Progettista", value); }
 
         }
@@ -110,7 +110,7 @@ namespace selneNor
             if (varname.Equals("Committente") || varname.Equals("Progettista") ||
                 varname.Equals("ResponsabileLavori") || varname.Equals("DirettoreLavori") || varname.Equals("Impresa"))
             {
-                zenlelixAnagrafica ana = (zenlelixAnagrafica)zenlelixActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"),
+                csiAnagrafica ana = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"),
                     this, "Seleziona da lista anagrafica", 100, "", true, component.getCmpArchivio("anagrafica"), false);
                 if (!object.Equals(ana, null))
                     return ana.Nominativo;
@@ -140,28 +140,28 @@ namespace selneNor
 
         public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
         {
-            if (context.PropertyDescriptor.ComponentType.Name == "zenlelixAcquedotto")
+            if (context.PropertyDescriptor.ComponentType.Name == "csiAcquedotto")
             {
                 if (context.PropertyDescriptor.Name == "Tipo")
-                    return new StandardValuesCollection(selviRen.AcqNet._ListofTipo);
+                    return new StandardValuesCollection(selbeZa.AcqNet._ListofTipo);
                 else if (context.PropertyDescriptor.Name == "Ambito")
-                    return new StandardValuesCollection(selviRen.AcqNet._ListofAmbito);
+                    return new StandardValuesCollection(selbeZa.AcqNet._ListofAmbito);
                 else if (context.PropertyDescriptor.Name == "Comune")
-                    return new StandardValuesCollection(((zenlelixObject)context.Instance).component.getDataColumnsValues("Comune", "Nome"));
+                    return new StandardValuesCollection(((csiObject)context.Instance).component.getDataColumnsValues("Comune", "Nome"));
             }
-            else if (context.PropertyDescriptor.ComponentType.Name == "zenlelixPezzoSpeciale")
+            else if (context.PropertyDescriptor.ComponentType.Name == "csiPezzoSpeciale")
             {
                 if (context.PropertyDescriptor.Name == "Tipo")
-                    return new StandardValuesCollection(zenlelixPezzoSpeciale._ListofTipo);
+                    return new StandardValuesCollection(csiPezzoSpeciale._ListofTipo);
             }
-            else if (context.PropertyDescriptor.ComponentType.Name == "zenlelixGeneraAcquedotto")
+            else if (context.PropertyDescriptor.ComponentType.Name == "csiGeneraAcquedotto")
             {
                 if (context.PropertyDescriptor.Name == "TipoCondotta" || context.PropertyDescriptor.Name == "Condotta1" ||
                     context.PropertyDescriptor.Name == "Condotta2" || context.PropertyDescriptor.Name == "Condotta3" ||
                     context.PropertyDescriptor.Name == "Condotta4" || context.PropertyDescriptor.Name == "Condotta5")
-                    return new StandardValuesCollection(zenlelixGeneraAcquedotto._ListofTipoCondotta);
+                    return new StandardValuesCollection(csiGeneraAcquedotto._ListofTipoCondotta);
                 else if (context.PropertyDescriptor.Name == "Posizione")
-                    return new StandardValuesCollection(zenlelixGeneraAcquedotto._ListofPosizione);
+                    return new StandardValuesCollection(csiGeneraAcquedotto._ListofPosizione);
             }
             return null;
         }

@@ -1,12 +1,12 @@
 using System;
-using selneNor.core;
+using selbeZa.core;
 using System.Windows.Forms;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixMultiComponent : zenlelixComponent
+    public class csiMultiComponent : csiComponent
     {
-        public zenlelixMultiComponent(string path)
+        public csiMultiComponent(string path)
             : base(path, "")
         {
         }
@@ -15,7 +15,7 @@ namespace selneNor
         {
             base.registerObjects();
 
-            registerObject(new zenlelixModel(this), "Modelli", "Edificio");
+            registerObject(new csiModel(this), "Modelli", "Edificio");
 
             foreach (ISubComponent item in subComponents)
             {
@@ -28,14 +28,14 @@ namespace selneNor
             createDataSet();
         }
 
-        public override zenlelixObject getObject(int ot_type, int index, bool bInit)
+        public override csiObject getObject(int ot_type, int index, bool bInit)
         {
-            zenlelixObject ret = null;
+            csiObject ret = null;
             switch (ot_type)
             {
-                case ((int)zenlelixObject.OT_MODELLOGENERALE):
+                case ((int)csiObject.OT_MODELLOGENERALE):
                     {
-                        ret = new zenlelixModel(this, index, bInit);
+                        ret = new csiModel(this, index, bInit);
                         break;
                     }
                 default:
@@ -60,7 +60,7 @@ namespace selneNor
 
         public override int getCodeApp()
         {
-            return zenlelixLib.APP_MODEL;
+            return csiLib.APP_MODEL;
         }
 
         public override string getDriverName()
@@ -68,7 +68,7 @@ namespace selneNor
             return "MultiModel";
         }
 
-        public override zenlelixObject getObject(int ot_type, string propName, string propValue, bool bInit)
+        public override csiObject getObject(int ot_type, string propName, string propValue, bool bInit)
         {
             return base.getObject(ot_type, propName, propValue, bInit);
         }
@@ -79,10 +79,10 @@ namespace selneNor
             setModified(false);
         }
 
-        public zenlelixModel addBuildMod(string Name, string Descrizione, point3D[] limitiTer)
+        public csiModel addBuildMod(string Name, string Descrizione, point3D[] limitiTer)
         {
-            zenlelixModel mod = null;
-            string modelfileName = getActiveFileName(zenlelixLib.FN_FULLDIRONLY) + Name + ".costr";
+            csiModel mod = null;
+            string modelfileName = getActiveFileName(csiLib.FN_FULLDIRONLY) + Name + ".costr";
             string template = getModelsPath() + "default.costr";
             if (!System.IO.File.Exists(template)) return mod;
             try
@@ -93,13 +93,13 @@ namespace selneNor
             {
                 return mod;
             }
-            zenlelixComponent tcomponent = zenlelixActionCommand.createComponent(this, this, modelfileName);
+            csiComponent tcomponent = csiActionCommand.createComponent(this, this, modelfileName);
             if (!object.Equals(tcomponent, null))
             {
             limitiTer = Polygon.trasform2Standard(limitiTer);
             point3D pt0 = new point3D(limitiTer[0]);
 
-            zenlelixTerritorio ter = tcomponent.getTerritorio();
+            csiTerritorio ter = tcomponent.getTerritorio();
                 if (!object.Equals(ter, null))
                 {
                     foreach (point3D  item in limitiTer)
@@ -111,7 +111,7 @@ namespace selneNor
                 }
             tcomponent.Save();
 
-                mod = (zenlelixModel)getObject((int)zenlelixObject.OT_MODELLOGENERALE, 0);
+                mod = (csiModel)getObject((int)csiObject.OT_MODELLOGENERALE, 0);
                 mod.createDataRow();
                 mod.setDefault();
                 mod.setVar("Nome", tcomponent.getModelInfo("Nome"));
@@ -129,36 +129,36 @@ namespace selneNor
             return mod;
         }
 
-        public override void makeElements(zenlelixComponent container, string tags, bool bClear)
+        public override void makeElements(csiComponent container, string tags, bool bClear)
         {
-            if (bClear) clearData((int)zenlelixObject.OT_ELEMENT);
+            if (bClear) clearData((int)csiObject.OT_ELEMENT);
 
-            int count = getDataCount((int)zenlelixObject.OT_MODELLOGENERALE);
+            int count = getDataCount((int)csiObject.OT_MODELLOGENERALE);
 
             for (int i = 1; i <= count; i++)
             {
-                zenlelixModel mod = (zenlelixModel)getObject((int)zenlelixObject.OT_MODELLOGENERALE, i);
+                csiModel mod = (csiModel)getObject((int)csiObject.OT_MODELLOGENERALE, i);
                 if (!mod.Disabilitato)
                 {
-                        zenlelixComponent tcomponent = mod.getComponent();
+                        csiComponent tcomponent = mod.getComponent();
                         if (!object.Equals(tcomponent, null)) tcomponent.makeElements(this, tags, false);
                 }
             }
             return;
         }
 
-        public override void makeReferences(zenlelixComponent container, string tags, bool bClear)
+        public override void makeReferences(csiComponent container, string tags, bool bClear)
         {
-            if (bClear) clearData((int)zenlelixObject.OT_ELEMENT);
+            if (bClear) clearData((int)csiObject.OT_ELEMENT);
 
-            int count = getDataCount((int)zenlelixObject.OT_MODELLOGENERALE);
+            int count = getDataCount((int)csiObject.OT_MODELLOGENERALE);
 
             for (int i = 1; i <= count; i++)
             {
-                zenlelixModel mod = (zenlelixModel)getObject((int)zenlelixObject.OT_MODELLOGENERALE, i);
+                csiModel mod = (csiModel)getObject((int)csiObject.OT_MODELLOGENERALE, i);
                 if (!mod.Disabilitato)
                 {
-                        zenlelixComponent tcomponent = mod.getComponent();
+                        csiComponent tcomponent = mod.getComponent();
                         if (!object.Equals(tcomponent, null)) tcomponent.makeReferences(this, tags, false);
                 }
             }
@@ -173,14 +173,14 @@ namespace selneNor
                 return;
             }
 
-            int count = getDataCount((int)zenlelixObject.OT_MODELLOGENERALE);
+            int count = getDataCount((int)csiObject.OT_MODELLOGENERALE);
 
             for (int i = 1; i <= count; i++)
             {
-                zenlelixModel mod = (zenlelixModel)getObject((int)zenlelixObject.OT_MODELLOGENERALE, i);
+                csiModel mod = (csiModel)getObject((int)csiObject.OT_MODELLOGENERALE, i);
                 if (!mod.Disabilitato)
                 {
-                        zenlelixComponent tcomponent = mod.getComponent();
+                        csiComponent tcomponent = mod.getComponent();
                         if (!object.Equals(tcomponent, null))
                         {
                             tcomponent.clearMessages();

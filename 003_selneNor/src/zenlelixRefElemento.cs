@@ -3,24 +3,22 @@
  * read. The type code, object name and list name identify this kind of object to the rest of the
  * component.
  */
-using selneNor.core;
-using selneNor.Solvers;
-using selneNor.viewX3D;
+using selbeZa.core;
 using System.ComponentModel;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixRefElemento : zenlelixObject
+    public class csiRefElemento : csiObject
     {
-        public zenlelixRefElemento(zenlelixComponent component) :
+        public csiRefElemento(csiComponent component) :
    base(component, 0)
         {
 
         }
-        public zenlelixRefElemento(zenlelixComponent component, int index) : base(component, index) { }
-        public zenlelixRefElemento(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiRefElemento(csiComponent component, int index) : base(component, index) { }
+        public csiRefElemento(csiComponent component, int index, bool bInit) : base(component, index)
         {
             // Only this constructor can run init, and only when bInit is true; the other
             // constructors leave initialization to the caller.
@@ -37,16 +35,16 @@ namespace selneNor
             return "RefElementi";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 209;
         }
-        public zenlelixElement getRef()
+        public csiElement getRef()
         {
             // The link is resolved and cast to zenlelixElement on every call. Nome and Tipologia
             // dereference the result directly, so they need the link to point at an existing
             // element.
-            return (zenlelixElement)zenlelixObjectLink.getZenlelixObject(component, getLink());
+            return (csiElement)csiObjectLink.getCsiObject(component, getLink());
 
         }
         //PROPRIETA========================================================

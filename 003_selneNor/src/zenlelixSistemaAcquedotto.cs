@@ -5,20 +5,20 @@
  */
 using System.Collections.Generic;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixSistemaAcquedotto : zenlelixObject
+    public class csiSistemaAcquedotto : csiObject
     {
-        public zenlelixSistemaAcquedotto(zenlelixComponent component) : base(component, 0)
+        public csiSistemaAcquedotto(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixSistemaAcquedotto(zenlelixComponent component, int index) : base(component, index)
+        public csiSistemaAcquedotto(csiComponent component, int index) : base(component, index)
         {
         }
 
         public override string objectName() { return "SistemaAcquedotto"; }
-        public override int zenlelixType() { return 5050; }
+        public override int csiType() { return 5050; }
         public override bool isSingle() { return true; }
 
         public virtual bool check()
@@ -28,11 +28,11 @@ namespace selneNor
 
         public override int getIcon(int mode) { return 176; }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
             // A new empty dictionary is built on every call, so a caller that changes it affects
             // no other caller.
-            Dictionary<string, zenlelixActionCommand> dict = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> dict = new Dictionary<string, csiActionCommand>();
             return dict;
         }
 

@@ -2,15 +2,15 @@
  * Spatial element on zenlelixProduct that is the shared base of zenlelixSpatialStructureElement and,
  * through it, of facilities and facility parts; it adds no state.
  */
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixSpatialElement : zenlelixProduct
+    public class csiSpatialElement : csiProduct
     {
-        public zenlelixSpatialElement(zenlelixComponent component) : base(component,0)
+        public csiSpatialElement(csiComponent component) : base(component,0)
         {
         }
 
-        public zenlelixSpatialElement(zenlelixComponent component, int index) : base(component, index)
+        public csiSpatialElement(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -18,7 +18,7 @@ namespace selneNor
         /// Only this constructor can run init; the other two leave the object for the caller to
         /// initialise.
         /// </summary>
-        public zenlelixSpatialElement(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSpatialElement(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }

@@ -3,22 +3,22 @@
  * zenlelixFacilityPart; constructors and resets pass straight through, so each init call walks the
  * whole base chain.
  */
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixSpatialStructureElement : zenlelixSpatialElement
+    public class csiSpatialStructureElement : csiSpatialElement
     {
-        public zenlelixSpatialStructureElement(zenlelixComponent component) : base(component,0)
+        public csiSpatialStructureElement(csiComponent component) : base(component,0)
         {
         }
 
-        public zenlelixSpatialStructureElement(zenlelixComponent component, int index) : base(component, index)
+        public csiSpatialStructureElement(csiComponent component, int index) : base(component, index)
         {
         }
 
         /// <summary>
         /// Init runs once, after the base constructor, when bInit is true.
         /// </summary>
-        public zenlelixSpatialStructureElement(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSpatialStructureElement(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }

@@ -2,15 +2,15 @@
  * System grouping built on zenlelixGroup; its constructors, init and setDefault all forward to the
  * group base, so any reset logic lives there.
  */
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixSystem : zenlelixGroup
+    public class csiSystem : csiGroup
     {
-        public zenlelixSystem(zenlelixComponent component) : base(component, 0)
+        public csiSystem(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixSystem(zenlelixComponent component, int index) : base(component, index)
+        public csiSystem(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -18,7 +18,7 @@ namespace selneNor
         /// bInit alone decides whether init runs, because the base constructor called here does not
         /// run it.
         /// </summary>
-        public zenlelixSystem(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSystem(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }

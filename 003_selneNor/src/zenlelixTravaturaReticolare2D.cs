@@ -1,22 +1,21 @@
-using selviRen;
-using selneNor;
-using selneNor.core;
-using selneNor.Capacity;
+using selbeZa;
+using selbeZa;
+using selbeZa.core;
 using System;
 using System.Collections.Generic;
 
-namespace selneNor
+namespace selbeZa
 {
     /// <summary>
     /// two dimensional truss structure
     /// </summary>
-	public class zenlelixTravaturaReticolare2D: zenlelixStruttura2D
+	public class csiTravaturaReticolare2D: csiStruttura2D
 	{
         /// <summary>
         /// constructor
         /// </summary>
         /// <param name="component">zenlelix component</param>
-		public zenlelixTravaturaReticolare2D(zenlelixComponent component): base(component, 0)
+		public csiTravaturaReticolare2D(csiComponent component): base(component, 0)
 		{
 		}
 
@@ -25,7 +24,7 @@ namespace selneNor
         /// </summary>
         /// <param name="component">zenlelix component</param>
         /// <param name="index">data row index</param>
-		public zenlelixTravaturaReticolare2D(zenlelixComponent component, int index): base(component, index)
+		public csiTravaturaReticolare2D(csiComponent component, int index): base(component, index)
 		{
 			this.init();
 		}
@@ -55,7 +54,7 @@ namespace selneNor
 			return "Travatura2D";
 		}
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3239;
         }
@@ -65,17 +64,17 @@ namespace selneNor
             return 1155;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> commands = base.getCommands();
+            Dictionary<string, csiActionCommand> commands = base.getCommands();
 
             // nodal loads assignment
-            zenlelixActionCommand command = new zenlelixActionCommand(component, this);
+            csiActionCommand command = new csiActionCommand(component, this);
             command.bSend2obj = true;
             command.cmd = commands.Count + 1;
             command.bDataEditView = true;
             command.icon = 228;
-            command.ot_type = this.zenlelixType();
+            command.ot_type = this.csiType();
             command.title = "Assegna carichi nodali";
             commands.Add(command.title, command);
 
@@ -113,7 +112,7 @@ namespace selneNor
 
             if (key.Contains("Assegna"))
             {
-                if (zenlelixActionCommand.ShowQueryYesNo(component, this, "Assegnare ai nodi i carichi distribuiti sulle aste?"))
+                if (csiActionCommand.ShowQueryYesNo(component, this, "Assegnare ai nodi i carichi distribuiti sulle aste?"))
                     this.AssegnaCarichiNodali();
                 return true;
             }
@@ -130,18 +129,18 @@ namespace selneNor
 
             point2D[] cNodo = new point2D[nNodi];
 
-            zenlelixObject[] aAste = component.getObjects(3235);
-            foreach (zenlelixObject obj in aAste)
+            csiObject[] aAste = component.getObjects(3235);
+            foreach (csiObject obj in aAste)
             {
                 if (!obj.getVarS("TipoCarico").Equals(""))
                 {
-                    zenlelixAstaStruttura asta = ((zenlelixAstaStruttura)obj);
-                    zenlelixObject objCarico = component.getObject(3247, "Nome", asta.TipoCarico);
+                    csiAstaStruttura asta = ((csiAstaStruttura)obj);
+                    csiObject objCarico = component.getObject(3247, "Nome", asta.TipoCarico);
                     if (objCarico != null)
                     {
                         double Qy = objCarico.getVarD("Qy");
-                        zenlelixNodoStruttura nodo1 = (zenlelixNodoStruttura)component.getObject(3234, "Nome", asta.Nodo1);
-                        zenlelixNodoStruttura nodo2 = (zenlelixNodoStruttura)component.getObject(3234, "Nome", asta.Nodo2);
+                        csiNodoStruttura nodo1 = (csiNodoStruttura)component.getObject(3234, "Nome", asta.Nodo1);
+                        csiNodoStruttura nodo2 = (csiNodoStruttura)component.getObject(3234, "Nome", asta.Nodo2);
                         if (nodo1 != null && nodo2 != null)
                         {
                             double len = Math.Round(Math.Abs(nodo2.getX() - nodo1.getX()), 2);
@@ -164,13 +163,13 @@ namespace selneNor
                 {
                     double Fx = Math.Round(cNodo[i - 1].x, 2);
                     double Fy = Math.Round(cNodo[i - 1].y, 2);
-                    zenlelixCaricoNodoStruttura carico = zenlelixCaricoNodoStruttura.find(component, Fx, Fy);
+                    csiCaricoNodoStruttura carico = csiCaricoNodoStruttura.find(component, Fx, Fy);
                     if (carico == null)
-                        carico = zenlelixCaricoNodoStruttura.add(component, "", Fx, Fy);
+                        carico = csiCaricoNodoStruttura.add(component, "", Fx, Fy);
 
                     if (carico != null)
                     {
-                        zenlelixNodoStruttura nodo = (zenlelixNodoStruttura)component.getObject(3234, i);
+                        csiNodoStruttura nodo = (csiNodoStruttura)component.getObject(3234, i);
                         if (nodo != null)
                             nodo.TipoCarico = carico.Nome;
                     }
@@ -181,12 +180,12 @@ namespace selneNor
         /// called by zenlelixActionCommand::Action
         /// </summary>
         /// <returns></returns> 
-        public override List<zenlelixObjectMsgLink> check(int mode)
+        public override List<csiObjectMsgLink> check(int mode)
         {
             component.clearMessages();
 
-            zenlelixObject[] nodi = component.getObjects(3234);
-            zenlelixObject[] aste = component.getObjects(3235);
+            csiObject[] nodi = component.getObjects(3234);
+            csiObject[] aste = component.getObjects(3235);
 
             if (nodi == null || nodi.Length < 3)
                 component.addError("Nodi insufficienti");
@@ -201,7 +200,7 @@ namespace selneNor
         /// called by zenlelixActionCommand::DoAction
         /// </summary>
         /// <returns></returns>
-        public override List<zenlelixObjectMsgLink> calculate(int mode)
+        public override List<csiObjectMsgLink> calculate(int mode)
         {
             component.clearMessages();
             component.addMessage("VERIFICA STRUTTURA");
@@ -220,14 +219,14 @@ namespace selneNor
             component.addMessage("Singola combinazione di carico");
 
             // define vinculs
-            zenlelixObject[] oNodi = component.getObjects(3234);
+            csiObject[] oNodi = component.getObjects(3234);
 
             if (oNodi != null)
             {
                 component.addMessage("Numero di nodi: " + oNodi.Length);
-                foreach (zenlelixObject oNodo in oNodi)
+                foreach (csiObject oNodo in oNodi)
                 {
-                    zenlelixNodoStruttura nodo = (zenlelixNodoStruttura)oNodo;
+                    csiNodoStruttura nodo = (csiNodoStruttura)oNodo;
                     int n = Convert.ToInt16(nodo.Nome);
 
                     Struct2D.tVincolo v = Struct2D.tVincolo.v000;
@@ -241,7 +240,7 @@ namespace selneNor
 
                     if (!Fn.Equals("") && !Fn.Equals("0"))
                     {
-                        zenlelixCaricoNodoStruttura carico = (zenlelixCaricoNodoStruttura)component.getObject(3242, "Nome", Fn);
+                        csiCaricoNodoStruttura carico = (csiCaricoNodoStruttura)component.getObject(3242, "Nome", Fn);
                         if (carico != null)
                             calc.AddCaricoNodo(n, carico.Fx, carico.Fy, 0, 1);
                     }
@@ -254,18 +253,18 @@ namespace selneNor
             }
 
             // define astes
-            zenlelixObject[] oAste = component.getObjects(3235);
+            csiObject[] oAste = component.getObjects(3235);
             if (oAste != null)
             {
-                foreach (zenlelixObject oAsta in oAste)
+                foreach (csiObject oAsta in oAste)
                 {
-                    zenlelixAstaStruttura asta = (zenlelixAstaStruttura)oAsta;
+                    csiAstaStruttura asta = (csiAstaStruttura)oAsta;
 
                     // numero
                     int n = Convert.ToInt16(asta.Nome);
 
                     // section
-                    zenlelixTipologia tipo = asta.getTipologia();
+                    csiTipologia tipo = asta.getTipologia();
                     if (tipo != null)
                     {
                         double Iy = tipo.getParameter("Iy") / Math.Pow(100, 4);
@@ -274,8 +273,8 @@ namespace selneNor
                         int n_sezione = calc.AddSezione(Iy, A);
 
                         // archi collegati
-                        zenlelixNodoStruttura nodo1 = (zenlelixNodoStruttura)component.getObject(3234, "Nome", asta.Nodo1);
-                        zenlelixNodoStruttura nodo2 = (zenlelixNodoStruttura)component.getObject(3234, "Nome", asta.Nodo2);
+                        csiNodoStruttura nodo1 = (csiNodoStruttura)component.getObject(3234, "Nome", asta.Nodo1);
+                        csiNodoStruttura nodo2 = (csiNodoStruttura)component.getObject(3234, "Nome", asta.Nodo2);
 
                         if (nodo1 != null && nodo2 != null)
                         {
@@ -309,8 +308,8 @@ namespace selneNor
             // set nodes outputs
             for (int i = 1; i <= calc.GetNumNodi(); i ++)
             {
-                selviRen.Struct2D.Nodo nodi = calc.Nodi[i - 1];
-                zenlelixNodoStruttura nodo = (zenlelixNodoStruttura)component.getObject(3234, "Nome", nodi.num.ToString() );
+                selbeZa.Struct2D.Nodo nodi = calc.Nodi[i - 1];
+                csiNodoStruttura nodo = (csiNodoStruttura)component.getObject(3234, "Nome", nodi.num.ToString() );
                 if (nodo != null)
                 {
                     nodo.setVar("u", nodi.u);
@@ -323,7 +322,7 @@ namespace selneNor
             for (int i = 1; i <= calc.GetNumAste(); i++)
             {
                 Struct2D.Asta asta = calc.Aste[i - 1];
-                zenlelixAstaStruttura a = (zenlelixAstaStruttura)component.getObject(3235, "Nodo1", asta.nodo1.ToString(), "Nodo2", asta.nodo2.ToString());
+                csiAstaStruttura a = (csiAstaStruttura)component.getObject(3235, "Nodo1", asta.nodo1.ToString(), "Nodo2", asta.nodo2.ToString());
                 if (a != null)
                 {
                     a.setVar("M1", asta.sforzi[0]);
@@ -340,9 +339,9 @@ namespace selneNor
             component.clearData(3248);
             if (oAste != null)
             {
-                foreach (zenlelixObject oAsta in oAste)
+                foreach (csiObject oAsta in oAste)
                 {
-                    zenlelixVerificaAstaStruttura verifica = zenlelixVerificaAstaStruttura.add(component, this, (zenlelixAstaStruttura)oAsta);
+                    csiVerificaAstaStruttura verifica = csiVerificaAstaStruttura.add(component, this, (csiAstaStruttura)oAsta);
                     
                 }
             }

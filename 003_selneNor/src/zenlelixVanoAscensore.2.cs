@@ -1,33 +1,33 @@
 using System;
 using System.Linq;
 
-using selneNor.core;
+using selbeZa.core;
 
 
-namespace selneNor 
+namespace selbeZa 
 {
     /// <summary>
     /// <h1><b>Vano ascensore   </b></h1>
     /// </summary>
-    public partial class zenlelixVanoAscensore : zenlelixBuildingElement
+    public partial class csiVanoAscensore : csiBuildingElement
     {
-        private zenlelixEdificio edificio;
+        private csiEdificio edificio;
 
         /// <summary>Il costruttore di base</summary>
-        public zenlelixVanoAscensore(zenlelixComponent component)
+        public csiVanoAscensore(csiComponent component)
             : base(component)
         {          
         }
 
         /// <summary>Costruttore standard utilizzato da EvnoVo</summary>
-        public zenlelixVanoAscensore(zenlelixComponent component, int index)
+        public csiVanoAscensore(csiComponent component, int index)
             : base (component, index)
         {
             init();
         }
 
         /// <summary>Costruttore</summary>
-        public zenlelixVanoAscensore(zenlelixComponent component, int index, bool bInit)
+        public csiVanoAscensore(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit)
@@ -37,7 +37,7 @@ namespace selneNor
         /// <summary>Questa funzione viene chiamata quando si crea o si apre un progetto</summary>
         public override void init() {
             base.init();
-            edificio = (zenlelixEdificio)component.getObject(408, 1);
+            edificio = (csiEdificio)component.getObject(408, 1);
         }
 
 
@@ -47,12 +47,12 @@ namespace selneNor
             base.setDefault();
             Nome = component.getNextName(545, "");
             Scala = "(non assegnato)";
-            if (!Object.Equals(zenlelixEdificio._ListofPiani, null))
+            if (!Object.Equals(csiEdificio._ListofPiani, null))
             {
-                if (zenlelixEdificio._ListofPiani.Length > 1)
+                if (csiEdificio._ListofPiani.Length > 1)
                 {
-                    daPiano = zenlelixEdificio._ListofPiani[1];
-                    aPiano = zenlelixEdificio._ListofPiani[zenlelixEdificio._ListofPiani.Length - 1];
+                    daPiano = csiEdificio._ListofPiani[1];
+                    aPiano = csiEdificio._ListofPiani[csiEdificio._ListofPiani.Length - 1];
                 }
             }
         }
@@ -74,7 +74,7 @@ namespace selneNor
         // This method is mandatory. It returns the object ZENLELIX type (i.e. _Comune)
 
         /// <summary>Questa funzione è fondamentale, restituendo il tipo della variabile in "LISP": dove la lista delle variabili accettate è all'interno di csibasi.cs con tutti i valori di "template" disponibili per EvnoVo</summary>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 545;
         }
@@ -82,7 +82,7 @@ namespace selneNor
         // This method MUST return the PARENT type (i.e. _Pianificazione or _Land or _Comune)
 
         /// <summary>Questa funzione è fondamentale, perchè definisce il "padre" dell'oggetto che si sta creando, da cui dipende (i.e. _Pianificazione for _Land or _Comune)</summary>
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 400;
         }
@@ -90,14 +90,14 @@ namespace selneNor
 
 
 
-        public override String[] zenlelixParentRelation()
+        public override String[] csiParentRelation()
         {
             return new string[] { "daPiano", "Nome"};
         }
         // This method MUST return the tooltip for a certain drawmode
 
         /// <summary>Questa funzione restituisce il tooltip ai vari menù da visualizzare sia in interfaccia navigabile che in CAD</summary>
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             return "Vano ascensore " + Nome;
         }
@@ -110,7 +110,7 @@ namespace selneNor
             return 1031;
         }
 
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             return edificio.getChildRif();
         }
@@ -119,9 +119,9 @@ namespace selneNor
         
         /// <summary>Assegna le proprietà in ogni sua variabile da un'oggetto preesistente</summary>
         /// <param name="zenlelixObj">Prende un oggetto dello stesso tipo da cui prendere le proprietà</param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
       }
 
         
@@ -129,13 +129,13 @@ namespace selneNor
         /// Funzione per il controllo dell'oggetto interrogato genericamente in EvnoVo rispetto alle variabili di default e fondamentali contenute all'interno del Dataframe, passando un "sì" o "no" come risultato nella variabile contenuta all'interno bResult!
         /// </summary>
         /// <returns>Ritorno dei risultati delle chiamate nella variabile zenlelixCheck</returns>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            zenlelixCheck output = base.getCheck(mode);
+            csiCheck output = base.getCheck(mode);
 
             if (!output.bResult)
                 return output;
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
 
@@ -143,16 +143,16 @@ namespace selneNor
         /// <param name="mode">Compilazione della proprietà "modalità" di rapprsentazione che assume il modo di useDetails, per predefinire i colori da utilizzare (colore del layer con l'attributo di disegno orizzontale o verticale, colore di selezione)</param>
         /// <param name="rif">Punto di riferimento da utilizzare per la rappresentazione ,x y z , dell'elemento</param>
         /// <returns>Ritorna l'oggetto 2D di visualizzazione in EvnoVo e CAD.</returns>        
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixTipologia tipo = getTipologia();
+            csiTipologia tipo = getTipologia();
             if (Object.Equals(tipo, null))
                 return null;
 
-            zenlelixShape2D shape = new zenlelixShape2D();
+            csiShape2D shape = new csiShape2D();
             shape.setTooltip(getTooltip(mode));
-            shape.setLink(zenlelixType(), ID);
-            shape.color = zenlelixColor.foreground;
+            shape.setLink(csiType(), ID);
+            shape.color = csiColor.foreground;
 
             point3D[] xy = new point3D[coords.Length];
 
@@ -167,7 +167,7 @@ namespace selneNor
                 p.y = p.y - xy[0].y;
             }
 
-            shape.setPolyline("//", zenlelixColor.foreground, xy, true, 0, "");
+            shape.setPolyline("//", csiColor.foreground, xy, true, 0, "");
             if (!Object.Equals(rif, null))
                 shape.translate(rif.x + getX(), rif.y + getY());
         
@@ -179,13 +179,13 @@ namespace selneNor
         /// <param name="mode">Compilazione della proprietà "modalità" di rapprsentazione che assume il modo di useDetails, per predefinire i colori da utilizzare (colore del layer con l'attributo di disegno orizzontale o verticale, colore di selezione)</param>
         /// <param name="rif">Punto di riferimento da utilizzare per la rappresentazione ,x y z , dell'elemento</param>
         /// <returns>Ritorna l'oggetto 3D di  in EvnoVo e CAD.</returns>        
-        public override zenlelixShape3D getShape3D (zenlelixDrawMode mode, zenlelixRifInfo rif){
+        public override csiShape3D getShape3D (csiDrawMode mode, csiRifInfo rif){
 
-            zenlelixTipologia tipo = getTipologia();
+            csiTipologia tipo = getTipologia();
             if (Object.Equals(tipo, null))
                 return null;
 
-            zenlelixShape3D shape = new zenlelixShape3D();
+            csiShape3D shape = new csiShape3D();
             point3D[] xy = new point3D[coords.Length];
         
 
@@ -207,35 +207,35 @@ namespace selneNor
             if (!Object.Equals(rif, null))
                 shape.translate(rif.x + getX(), rif.y + getY(), rif.z + getZ());
             shape.setTooltip(getTooltip(mode));
-            shape.setLink(zenlelixType(), ID);
+            shape.setLink(csiType(), ID);
             return shape;
         }
 
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject obj = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(objectName(), zenlelixColor.foreground, 0, true);
+            csiObject obj = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(objectName(), csiColor.foreground, 0, true);
             String old = mode.cadView.changeLayer(objectName());
 
-            zenlelixRifInfo rif = getRif(obj);
+            csiRifInfo rif = getRif(obj);
 
-            if (obj.zenlelixType() == 408 || obj.zenlelixType() == 400)
+            if (obj.csiType() == 408 || obj.csiType() == 400)
             {
-                zenlelixPiano pl = (zenlelixPiano)component.getObject(400, "Nome", daPiano);
+                csiPiano pl = (csiPiano)component.getObject(400, "Nome", daPiano);
                 if (pl != null)
                     rif = pl.getChildRif();
             }
 
             if (mode.drawmode == 0)
             {
-                zenlelixShape2D shape = getShape2D(mode, rif);
+                csiShape2D shape = getShape2D(mode, rif);
                 if (!Object.Equals(shape, null))
                     shape.draw(mode.cadView);
             }
             else if (mode.drawmode == 1)
             {
-                zenlelixShape3D shape = getShape3D(mode, rif);
+                csiShape3D shape = getShape3D(mode, rif);
                 if (!Object.Equals(shape, null))
                     shape.drawSolid(mode.cadView);
             }
@@ -245,16 +245,16 @@ namespace selneNor
 
 
         /// <summary>Questa funzione serve per l'inserimento di oggetti grafici su interfacce CAD o GIS</summary>
-        public override Boolean newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override Boolean newGraphObject(csiObject.csiNewObjectRequest req)
         {
-            zenlelixActionCommand comm = new zenlelixActionCommand();
+            csiActionCommand comm = new csiActionCommand();
             comm.cmd = 24;
             comm.filter = "rp";
             comm.target = req.cadview;
-            comm.zenlelixObj = component.getObject(this.zenlelixType(), 0);
-            comm.zenlelixObj.createDataRow();
-            comm.zenlelixObj.setDefault();
-            comm.ot_type = this.zenlelixType();
+            comm.csiObj = component.getObject(this.csiType(), 0);
+            comm.csiObj.createDataRow();
+            comm.csiObj.setDefault();
+            comm.ot_type = this.csiType();
             comm.component = this.component;
             if (!Object.Equals(component.handleCommand(comm), null))
                 return (false);

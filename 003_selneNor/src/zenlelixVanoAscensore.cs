@@ -1,11 +1,11 @@
 using System;
 using System.ComponentModel;
 
-using selneNor.core;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
-    public partial class zenlelixVanoAscensore : zenlelixBuildingElement
+    public partial class csiVanoAscensore : csiBuildingElement
 
     {
         // This place where properties are defined. The are grouped by attribute
@@ -35,8 +35,8 @@ namespace selneNor
         {
             get
             {
-                if (!Object.Equals(zenlelixEdificio._ListofPiani, null) && zenlelixEdificio._ListofPiani.Length > 0)
-                    return getCheckString("daPiano", zenlelixEdificio._ListofPiani[0]);
+                if (!Object.Equals(csiEdificio._ListofPiani, null) && csiEdificio._ListofPiani.Length > 0)
+                    return getCheckString("daPiano", csiEdificio._ListofPiani[0]);
 
                 else
                     return "";
@@ -56,8 +56,8 @@ namespace selneNor
         {
             get
             {
-                if (!Object.Equals(zenlelixEdificio._ListofPiani, null) && zenlelixEdificio._ListofPiani.Length > 0)
-                    return getCheckString("aPiano", zenlelixEdificio._ListofPiani[0]);
+                if (!Object.Equals(csiEdificio._ListofPiani, null) && csiEdificio._ListofPiani.Length > 0)
+                    return getCheckString("aPiano", csiEdificio._ListofPiani[0]);
 
                 else
                     return "";
@@ -105,7 +105,7 @@ namespace selneNor
 
                 else if (context.PropertyDescriptor.Name == "daPiano" || context.PropertyDescriptor.Name == "aPiano")
                     return new TypeConverter.StandardValuesCollection(
-                    (object[])zenlelixEdificio._ListofPiani);
+                    (object[])csiEdificio._ListofPiani);
 
                 else
                     return null;

@@ -5,23 +5,22 @@
  * Drawing moves to the vertex's own layer, places a block symbol only in normal mode and only when
  * the block file exists, then restores the previous layer.
  */
-using selneNor.core;
-using selneNor.viewX3D;
+using selbeZa.core;
 using System;
 using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixVertice : zenlelixElement
+    public class csiVertice : csiElement
     {
 
         //COSTRUTTORI E METODI STANDARD
         //========================================================================================
-        public zenlelixVertice(zenlelixComponent component) : base(component) { }
-        public zenlelixVertice(zenlelixComponent component, int index) : base(component, index) { }
+        public csiVertice(csiComponent component) : base(component) { }
+        public csiVertice(csiComponent component, int index) : base(component, index) { }
 
         public override string objectName()
         {
@@ -33,9 +32,9 @@ namespace selneNor
             return "Vertici";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)uZenlelixType.vertice;
+            return (int)uCsiType.vertice;
         }
 
         public override int getIcon(int mode)
@@ -101,12 +100,12 @@ namespace selneNor
 
         //STATIC METHODS
         //========================================================================================
-        public static zenlelixVertice add(zenlelixComponent component, point3D pt)
+        public static csiVertice add(csiComponent component, point3D pt)
         {
             // The order matters: the data row is created first so the variables have somewhere to
             // be stored. Defaults are applied before the coordinates so they cannot replace them.
             // The object is registered with the component only once it is filled.
-            zenlelixVertice o = new zenlelixVertice(component);
+            csiVertice o = new csiVertice(component);
             o.createDataRow();
             o.setDefault();
             o.X = pt.x;
@@ -123,15 +122,15 @@ namespace selneNor
         /// vertex at (3,4), d is 5; prec 5 misses it and prec 5.1 returns it. The result is null
         /// when nothing matches or the list is null.
         /// </summary>
-        public static zenlelixVertice find(zenlelixComponent component, int ot_type, point3D pt, double prec)
+        public static csiVertice find(csiComponent component, int ot_type, point3D pt, double prec)
         {
-            zenlelixObject[] l = component.getObjects(ot_type);
+            csiObject[] l = component.getObjects(ot_type);
             if (!object.Equals(l, null))
             {
                 // The index runs from 1 to Length, so the element is read at i - 1.
                 for (int i = 1; i <= l.Length; i++)
                 {
-                    zenlelixVertice o = (zenlelixVertice)l[i - 1];
+                    csiVertice o = (csiVertice)l[i - 1];
                     double d = Math.Sqrt(Math.Pow(o.getX() - pt.x, 2) + Math.Pow(o.getY() - pt.y, 2));
                     if (d < prec) return o;
                 }
@@ -183,23 +182,23 @@ namespace selneNor
         }
 
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
 
-            zenlelixObject o = component.getDrawObject(mode.cadView);
+            csiObject o = component.getDrawObject(mode.cadView);
 
             //CODE==========================================================
             string layerName = getLayerName(mode);
             // The layer is created before it is made current. changeLayer returns the previously
             // current layer, which is restored at the end so later drawing does not land on this
             // vertex's layer.
-            mode.cadView.addLayer(layerName, zenlelixColor.foreground, 0, true);
+            mode.cadView.addLayer(layerName, csiColor.foreground, 0, true);
             string saveLayer = mode.cadView.changeLayer(layerName);
 
-            if (mode.drawmode == zenlelixDrawMode.modes.normal)
+            if (mode.drawmode == csiDrawMode.modes.normal)
             {
 
-                zenlelixStile stile = component.getStile(this.Stile);
+                csiStile stile = component.getStile(this.Stile);
                 string blockPlantName = "puntoCroce.dwg";
                 // The defaults are the cross-point block at scale 1. They are replaced only when
                 // the vertex's style exists and its plan view is set to "Blocco".

@@ -8,15 +8,15 @@ namespace selbeZa
 		public override object ConvertFrom (ITypeDescriptorContext context,CultureInfo culture, object value)
 		{
 			if ( Equals(value.GetType(), typeof(string)) ) 
-				return new zenlelixColor((string) value );
+				return new csiColor((string) value );
 			else
 				return base.ConvertFrom(context, culture, value); 
 		}
 		public override object ConvertTo(ITypeDescriptorContext context,CultureInfo culture, object value, Type destType) 
 		{
-			if(Equals(destType,typeof(string)) && value is zenlelixColor) 
+			if(Equals(destType,typeof(string)) && value is csiColor) 
 			{
-				zenlelixColor c = (zenlelixColor) value;
+				csiColor c = (csiColor) value;
 				return c.ToString();
 			}
 			else 

@@ -3,8 +3,8 @@ namespace selbeZa
     public interface IComputable
     {
         string getArticolo();
-        double resolveCriterioComputo(zenlelixCriterioComputo criterio);
-        zenlelixVoceComputo addVoceComputo(zenlelixComponent component, zenlelixCriterioComputo criterio);
-        zenlelixRigoComputo addRigoComputo(zenlelixComponent component, zenlelixVoceComputo voce, zenlelixCriterioComputo criterio);
+        double resolveCriterioComputo(csiCriterioComputo criterio);
+        csiVoceComputo addVoceComputo(csiComponent component, csiCriterioComputo criterio);
+        csiRigoComputo addRigoComputo(csiComponent component, csiVoceComputo voce, csiCriterioComputo criterio);
     }
 }

@@ -15,20 +15,20 @@ namespace selbeZa
         void setLink(int ot_type, int objID);
         void setLink(string link);
         void removeLink(int ot_type, int objID);
-        void addLayer(string Name, zenlelixColor color, int style, bool bOn);
+        void addLayer(string Name, csiColor color, int style, bool bOn);
         string changeLayer(string Name);
         bool onLayer(string Name, bool bOn);
         bool isFrozenLayer(string Name);
         bool isOnLayer(string Name);
-        zenlelixObjectLink getLastObject();
+        csiObjectLink getLastObject();
         point3D[] getObjectPolyline(string title);
         point3D[] selectObjectPolyline(string title, bool bDelete);
-        zenlelixObjectLink[] selectLinkObjects(string title);
-        zenlelixObjectLink selectLinkObject(string title);
+        csiObjectLink[] selectLinkObjects(string title);
+        csiObjectLink selectLinkObject(string title);
         void editPolyline(int ot_type, int objID);
         int getGisMode();
-        string getZenlelixObject();
-        void setZenlelixObject(string parameters);
+        string getCsiObject();
+        void setCsiObject(string parameters);
         void prompt(string description);
         void redraw();
         void regen();
@@ -41,6 +41,6 @@ namespace selbeZa
         bool selectObject(int ot_type, int objID);
         bool getShowBackgroundObjects();
         void zoomAll();
-        zenlelixGisMode getZenlelixGisMode();
+        csiGisMode getCsiGisMode();
     }
 }

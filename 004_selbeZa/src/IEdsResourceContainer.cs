@@ -3,6 +3,6 @@ namespace selbeZa
     public interface IEdsResourceContainer
     {
         double getQuantity(string link);
-        double getQuantity(zenlelixTipologia resource);
+        double getQuantity(csiTipologia resource);
     }
 }

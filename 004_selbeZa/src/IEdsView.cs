@@ -2,18 +2,18 @@ namespace selbeZa
 {
     public interface IEdsView
     {
-        void deleteZenlelixRef(zenlelixComponent component);
+        void deleteCsiRef(csiComponent component);
         int getTypeView();
         void RefreshView();
-        void RefreshView(zenlelixObject obj);
+        void RefreshView(csiObject obj);
         void ActivateView();
         void OnSaveAsProject();
         int getObjType();
 
         void CloseView();
-        void getData(zenlelixObject zenlelixObj);
-        void getData(zenlelixOpenViewInfo obj);
-        void setData(zenlelixObject zenlelixObj);
+        void getData(csiObject csiObj);
+        void getData(csiOpenViewInfo obj);
+        void setData(csiObject csiObj);
 
         IEdsView getAssociateView();
 

@@ -2,9 +2,9 @@ namespace selbeZa
 {
     public interface IGroup
     {
-        zenlelixObjectInSelection[] getElements();
+        csiObjectInSelection[] getElements();
         void setElements(string selection);
-        void saveElements(zenlelixObjectInSelection[] list);
+        void saveElements(csiObjectInSelection[] list);
         bool remove(int c);
         bool up(int c);
         bool down(int c);

@@ -7,7 +7,7 @@ namespace selbeZa
         object[] getObjects(object parentObj, string className, bool bArchivio);
         object getDefaultClass(string tipo);
         object getCurrentClass(string tipo);
-        zenlelixSwapData getSwap();
+        csiSwapData getSwap();
         double calc(object sender, string varname, double value);
         string find(object sender, string varname, string value);
         bool isArchivio();

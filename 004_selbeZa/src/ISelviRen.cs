@@ -2,8 +2,8 @@ namespace selbeZa
 {
     internal interface ISelviRen
     {
-        void zenlelixSetData(string jsonData);
-        void selviRen(string jsonCmd);
-        string zenlelixGetResult();
+        void csiSetData(string jsonData);
+        void selbeZa(string jsonCmd);
+        string csiGetResult();
     }
 }

@@ -2,7 +2,7 @@ namespace selbeZa
 {
     public interface ISezioneEMTrasporto
     {
-        int zenlelixType();
+        int csiType();
         int getID();
         void setLink(string Link, string LinkPos);
     }

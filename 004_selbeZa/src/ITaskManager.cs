@@ -4,10 +4,10 @@ namespace selbeZa
 {
     public interface ITaskManager
     {
-        void RemoveDomain(zenlelixComponent cmp);
+        void RemoveDomain(csiComponent cmp);
         string GetArchivioPath(string tipo);
-        zenlelixApp GetApp();
-        zenlelixComponent OpenArchivio(string tipo);
+        csiApp GetApp();
+        csiComponent OpenArchivio(string tipo);
         string GetEdsPath();
         string GetApplicationCode();
 

@@ -1,9 +1,9 @@
 namespace selbeZa
 {
-	public interface IZenlelixActivity
+	public interface ICsiActivity
 	{
 		int[] getResourceTypes();
-		IZenlelixResource[] getResources(int ot_type);
-        void addResource(IZenlelixResource res);
+		ICsiResource[] getResources(int ot_type);
+        void addResource(ICsiResource res);
     }
 }

@@ -1,6 +1,6 @@
 namespace selbeZa
 {
-    public interface IZenlelixArc : IZenlelixCircle, IZenlelixPoint, IZenlelixObject
+    public interface ICsiArc : ICsiCircle, ICsiPoint, ICsiObject
     {
         void setStartAngle(double angle);
         void setEndAngle(double angle);

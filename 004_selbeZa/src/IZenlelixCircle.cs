@@ -1,9 +1,9 @@
 using System;
 namespace selbeZa
 {
-    public interface IZenlelixCircle : IZenlelixPoint, IZenlelixObject
+    public interface ICsiCircle : ICsiPoint, ICsiObject
     {
-        void moveCenter(zenlelixDrawMode mode, Double x, Double y);
+        void moveCenter(csiDrawMode mode, Double x, Double y);
         point3D getCenter();
         void setCenter(point3D center);
         void setRadius(Double radius);

@@ -1,6 +1,6 @@
 namespace selbeZa
 {
-    public interface IZenlelixConvert
+    public interface ICsiConvert
 	{
         void readCSV(string csv_string);
         string writeXML();

@@ -1,15 +1,15 @@
 namespace selbeZa
 {
-    public interface IZenlelixElementoImpianto
+    public interface ICsiElementoImpianto
     {
-        int zenlelixType();
+        int csiType();
         int getObjID();
         string getLinkName();
         string getLink();
-        double getImpiantoProperty(string Name, int dir, IZenlelixElementoImpianto end);
+        double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end);
         point3D getImpiantoPoint(int drawmode);
-        IZenlelixElementoImpianto getImpiantoNext();
-        IZenlelixElementoImpianto getImpiantoPrevious();
+        ICsiElementoImpianto getImpiantoNext();
+        ICsiElementoImpianto getImpiantoPrevious();
         string getNomePiano();
     }
 }

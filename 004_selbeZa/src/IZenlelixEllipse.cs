@@ -1,9 +1,9 @@
 using System;
 namespace selbeZa
 {
-    public interface IZenlelixEllipse : IZenlelixObject
+    public interface ICsiEllipse : ICsiObject
     {
-        void moveCenter(zenlelixDrawMode mode, Double x, Double y);
+        void moveCenter(csiDrawMode mode, Double x, Double y);
         point3D getCenter();
         void setCenter(point3D center);
         void setAxis1(Double value);

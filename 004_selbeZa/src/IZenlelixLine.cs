@@ -1,8 +1,8 @@
 namespace selbeZa
 {
-    public interface IZenlelixLine : IZenlelixObject
+    public interface ICsiLine : ICsiObject
     {
-        void moveVertex(zenlelixDrawMode mode, int index, double dx, double dy);
+        void moveVertex(csiDrawMode mode, int index, double dx, double dy);
         point3D getPoint(int index);
     }
 }

@@ -1,8 +1,8 @@
 namespace selbeZa
 {
-    public interface IZenlelixObject
+    public interface ICsiObject
     {
-        int zenlelixType();
+        int csiType();
         int getID();
         void refresh();
         void redraw(IEdsCADView view);

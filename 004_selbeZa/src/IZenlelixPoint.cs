@@ -1,9 +1,9 @@
 using System;
 namespace selbeZa
 {
-    public interface IZenlelixPoint : IZenlelixObject
+    public interface ICsiPoint : ICsiObject
     {
-        void moveLocation(zenlelixDrawMode mode, Double dx, Double dy);
+        void moveLocation(csiDrawMode mode, Double dx, Double dy);
         point3D getPoint();
     }
 }

@@ -1,6 +1,6 @@
 namespace selbeZa
 {
-    public interface IZenlelixResource
+    public interface ICsiResource
     {
         string getLink();
         string getDescrizione();

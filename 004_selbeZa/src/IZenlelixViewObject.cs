@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public interface IZenlelixViewObject
+    public interface ICsiViewObject
     {
         List<string> getViewMode(int drawmode);
         bool includiInTavola();

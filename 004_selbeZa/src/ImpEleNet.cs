@@ -91,7 +91,7 @@ namespace selbeZa
             public int pos1;
             public int num2;
             public int pos2;
-            public zenlelixColor color;
+            public csiColor color;
             public double di; //Sezione cavo
             public double L; //Lunghezza cavo
             public double dv; //Caduta di tensione

@@ -194,7 +194,7 @@ namespace selbeZa
 			/// <summary>
 			/// нужен для отрисовки
 			/// </summary>
-			public zenlelixColor color;
+			public csiColor color;
 
 			/// <summary>
 			/// диаметр в мм.

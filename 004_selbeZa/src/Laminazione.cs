@@ -1,4 +1,3 @@
-using ExtensionMethods;
 using static selbeZa.libf_Qstrade;
 
 namespace selbeZa

@@ -1,11 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using geometry = zenlelixGeometry.Functions;
-using point2D = zenlelixGeometry.Point2D;
-using point3D = zenlelixGeometry.Point3D;
-using retta = zenlelixGeometry.Retta;
-using ExtConvert = selbeZa.zenlelixUtili.ExtConvert;
 
 namespace selbeZa
 {

@@ -1,4 +1,3 @@
-using ExtensionMethods;
 
 namespace selbeZa
 {

@@ -1,6 +1,5 @@
 using Newtonsoft.Json;
 using System.Collections.Generic;
-using ExtensionMethods;
 using static selbeZa.libf_Qstrade;
 
 namespace selbeZa

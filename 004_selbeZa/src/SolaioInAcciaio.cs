@@ -1,5 +1,4 @@
 using obbeLiaeter;
-using zenlelixProfilati;
 
 namespace selbeZa
 {

@@ -45,7 +45,7 @@ namespace selbeZa
         view3D = 3
     };
     public delegate T createGElem<T>(string s);
-    public enum zenlelixModules
+    public enum csiModules
     {
         Null = -1,
         Library = 0,
@@ -178,7 +178,7 @@ namespace selbeZa
         ot_VerificaIdraulica = 1001,
         ot_CheckVerificaIdraulica = 1002,
     };
-    public enum zenlelixStandardAction
+    public enum csiStandardAction
     {
         act_draw = 1,
         act_draw3D = 2,
@@ -186,13 +186,13 @@ namespace selbeZa
         act_showparameters = 4,
         act_calculate = 5,
     };
-    public enum zenlelixPolylineOperation
+    public enum csiPolylineOperation
     {
         insert = 0,
         move = 1,
         remove = 2
     };
-    public enum zenlelixChartType
+    public enum csiChartType
     {
         Point,
         FastPoint,

@@ -11,17 +11,17 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-	public class zenlelixVerIdrPermanentePeloLiberoCirc : zenlelixVerIdrPermanentePeloLibero
+	public class csiVerIdrPermanentePeloLiberoCirc : csiVerIdrPermanentePeloLibero
 	{
-	public zenlelixVerIdrPermanentePeloLiberoCirc(zenlelixComponent component) : base(component, 0)
-	{
-	}
-
-	public zenlelixVerIdrPermanentePeloLiberoCirc(zenlelixComponent component, int index) : base(component, index)
+	public csiVerIdrPermanentePeloLiberoCirc(csiComponent component) : base(component, 0)
 	{
 	}
 
-	public zenlelixVerIdrPermanentePeloLiberoCirc(zenlelixComponent component, int index, bool bInit) : base(component, index)
+	public csiVerIdrPermanentePeloLiberoCirc(csiComponent component, int index) : base(component, index)
+	{
+	}
+
+	public csiVerIdrPermanentePeloLiberoCirc(csiComponent component, int index, bool bInit) : base(component, index)
 	{
 	}
 
@@ -30,10 +30,10 @@ namespace selbeZa
 		base.setDefault();
 
 		// setto i dati del default object
-		copyFrom(component.getObject(zenlelixType()));
+		copyFrom(component.getObject(csiType()));
 
 		// setto i dati di default
-		Nome = component.getNextName(zenlelixType(), "");
+		Nome = component.getNextName(csiType(), "");
 
 		// setto le variabili
         if(D == 0) D = 0.3;
@@ -51,7 +51,7 @@ namespace selbeZa
 		return "VerIdrPermanentePeloLiberoCirc";
 		}
 
-	public override int zenlelixType()
+	public override int csiType()
 	{
 		return iTypes.VerIdrPermanentePeloLiberoCirc;
 		}
@@ -69,7 +69,7 @@ namespace selbeZa
         return sez;
     }
 
-    public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+    public override csiActionCommand checkActionCommand(csiActionCommand ac)
 		{
 			if (ac.cmd == iCommands.Calc)
 			{
@@ -112,7 +112,7 @@ namespace selbeZa
                 // is shown to the user and the old K is kept, so a rejected default in setDefault
                 // leaves K at 0.
                 string aus = DefNet.checkScabrezza(Formula, value);
-                if (!aus.Equals("")) zenlelixActionCommand.ShowMessage(component, this, aus);
+                if (!aus.Equals("")) csiActionCommand.ShowMessage(component, this, aus);
                 else setVar("K", value);
             }
         }
@@ -120,10 +120,10 @@ namespace selbeZa
 
         #region drawingFunctions
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixShape2D shape = new zenlelixShape2D();
-            shape.setLink(zenlelixType(), ID);
+            csiShape2D shape = new csiShape2D();
+            shape.setLink(csiType(), ID);
             shape.setTooltip("Sezione");
 
             // Called for its side effect of refreshing sez before the shape is drawn.
@@ -134,17 +134,17 @@ namespace selbeZa
 
     }
 
-    public class zenlelixVerIdrPermanentePeloLiberoRett : zenlelixVerIdrPermanentePeloLibero
+    public class csiVerIdrPermanentePeloLiberoRett : csiVerIdrPermanentePeloLibero
     {
-        public zenlelixVerIdrPermanentePeloLiberoRett(zenlelixComponent component) : base(component, 0)
+        public csiVerIdrPermanentePeloLiberoRett(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixVerIdrPermanentePeloLiberoRett(zenlelixComponent component, int index) : base(component, index)
+        public csiVerIdrPermanentePeloLiberoRett(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public zenlelixVerIdrPermanentePeloLiberoRett(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiVerIdrPermanentePeloLiberoRett(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
@@ -153,10 +153,10 @@ namespace selbeZa
             base.setDefault();
 
             // setto i dati del default object
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
 
             // setto i dati di default
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
 
             // setto le variabili
             if (B == 0) B = 1;
@@ -174,7 +174,7 @@ namespace selbeZa
             return "VerIdrPermanentePeloLiberoRett";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return iTypes.VerIdrPermanentePeloLiberoRett;
         }
@@ -192,7 +192,7 @@ namespace selbeZa
             return sez;
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == iCommands.Calc)
             {
@@ -246,7 +246,7 @@ namespace selbeZa
                 // Same check as the circular class: a non-empty message blocks the store and keeps
                 // the previous K.
                 string aus = DefNet.checkScabrezza(Formula, value);
-                if (!aus.Equals("")) zenlelixActionCommand.ShowMessage(component, this, aus);
+                if (!aus.Equals("")) csiActionCommand.ShowMessage(component, this, aus);
                 else setVar("K", value);
             }
         }
@@ -254,10 +254,10 @@ namespace selbeZa
 
         #region drawingFunctions
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixShape2D shape = new zenlelixShape2D();
-            shape.setLink(zenlelixType(), ID);
+            csiShape2D shape = new csiShape2D();
+            shape.setLink(csiType(), ID);
             shape.setTooltip("Sezione");
 
             // Refreshes sez from B and H before the shape is drawn.

@@ -220,7 +220,7 @@ namespace selbeZa
                 }
             }
         }
-        public TableRow makeRow(zenlelixInfoTable infotable, int i)
+        public TableRow makeRow(csiInfoTable infotable, int i)
         {
             TableRow tr = new TableRow();
             for (int j = 1; j <= infotable.numC; j++)
@@ -235,7 +235,7 @@ namespace selbeZa
         }
         public delegate int FuncGetType(string text);
         public delegate bool FuncCheckCondition(string condition);
-        public class zenlelixInfoTable
+        public class csiInfoTable
         {
             public int len_header=1;
             public int len_body=1;
@@ -254,13 +254,13 @@ namespace selbeZa
             public string objectname="";
             public Table table = null;
         }
-        public zenlelixInfoTable[] extractZenlelixTables(FuncGetType fgt)
+        public csiInfoTable[] extractCsiTables(FuncGetType fgt)
         {
-            List<zenlelixInfoTable> infotables = new List<zenlelixInfoTable>();
+            List<csiInfoTable> infotables = new List<csiInfoTable>();
             IEnumerable<Table> tables = body.Elements<Table>();
             foreach (Table t in tables)
             {
-                zenlelixInfoTable infotable= new zenlelixInfoTable();
+                csiInfoTable infotable= new csiInfoTable();
                 infotable.table = t;
                 IEnumerable<TableRow> rows = t.Elements<TableRow>();
                 for (int i = 1; i <= rows.Count(); i++)
@@ -431,13 +431,13 @@ namespace selbeZa
             return infotables.ToArray();
         }
         
-        public void expandZenlelixTables(zenlelixInfoTable[] infotables)
+        public void expandCsiTables(csiInfoTable[] infotables)
         {
             IEnumerable<Table> tables = body.Elements<Table>();
             for (int i = 1; i <= tables.Count(); i++)
             {
                 Table table = tables.ElementAt(i - 1);
-                zenlelixInfoTable infotable=infotables[i - 1];
+                csiInfoTable infotable=infotables[i - 1];
                 int nrig=infotable.numR;
                 if (infotable.objectname.Equals(""))
                     continue;

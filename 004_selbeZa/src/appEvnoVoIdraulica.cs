@@ -7,7 +7,7 @@ namespace selbeZa
     /// <summary>
     /// Classe di gestione delle funzionalità specifiche di EvnoVo Idraulica
     /// </summary>
-    public class appEvnoVoIdraulica : zenlelixApp
+    public class appEvnoVoIdraulica : csiApp
     {
         public override string getVersion()
         {
@@ -118,19 +118,19 @@ namespace selbeZa
             if (ext.Contains("condint"))
                 return getFlag("CONDINT.1") || getFlag("FGN.14") ? true : getFlag("ACQ.14");            // moduli CONDINT
             if (ext.Contains("pozz"))
-                return zenlelixTaskManager.test;                                 // moduli POZZ (smaltimento liquidi)
+                return csiTaskManager.test;                                 // moduli POZZ (smaltimento liquidi)
             if (ext.Contains("dep"))
-                return zenlelixTaskManager.test;                                 // moduli DEP (Depolverizzazione)
+                return csiTaskManager.test;                                 // moduli DEP (Depolverizzazione)
             if (ext.Contains("lamina"))
                 return getFlag("LAM.1");                                 // moduli Laminazione
             if (ext.Contains("legpio"))
                 return getFlag("LEGPIO.1");                              // moduli Legge di pioggia (anche, drenaggio urbano)
             if (ext.Contains("epanet"))
-                return zenlelixTaskManager.test;                                 // modelli epanet
+                return csiTaskManager.test;                                 // modelli epanet
             if (ext.Contains("swmm"))
-                return zenlelixTaskManager.test;                                 // modelli swmm
+                return csiTaskManager.test;                                 // modelli swmm
             if (ext.Contains("hecras"))
-                return zenlelixTaskManager.test;                                 // modelli hecras
+                return csiTaskManager.test;                                 // modelli hecras
             if (ext.Contains("mapps"))
                 return true;                                                // moduli MAPPS
             if (ext.Contains("ana"))

@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing.Design;
-using ed2021.Utility;
-using ed2021.ComponentModel;
-using ed2021.State;
 
 namespace selbeZa
 {

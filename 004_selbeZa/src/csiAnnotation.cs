@@ -9,7 +9,6 @@
 using System;
 
 using System.Linq;
-using x3d;
 using System.ComponentModel;
 
 namespace selbeZa

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System;
-using adsLibrary;
 
 namespace selbeZa
 {

@@ -12,11 +12,8 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Drawing.Design;
 using System.Windows.Forms;
-using selbeZa.Addin.Forms;
 using System.Windows.Forms.Design;
-using selbeZa.Addin;
 using selbeZa;
-using OPERA;
 
 namespace selbeZa
 {

@@ -4,9 +4,6 @@ using System.Xml;
 using System.Linq;
 using System.Text;
 using System.IO;
-using csiGeo;
-using csiProgetti;
-using csiVG;
 
 namespace selbeZa
 {

@@ -12,9 +12,6 @@ using Microsoft.Win32;
 
 
 
-using calrelix_dotnet_library;
-using csi_types;
-using uni_types;
 
 
 using Newtonsoft.Json;

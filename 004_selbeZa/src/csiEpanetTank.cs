@@ -3,12 +3,6 @@ using System.Windows.Forms;
 using System.ComponentModel;
 using Microsoft.VisualBasic;
 using System.Drawing.Design;
-using ed2021.States;
-using ed2021.Geometry;
-using ed2021.Utility;
-using ed2021.Draw;
-using ed2021.ComponentModel;
-using ed2021.State;
 
 namespace selbeZa
 {

@@ -3,8 +3,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Collections.Generic;
 
-using esdllEx;
-using SpecialForms;
 
 namespace selbeZa
 {

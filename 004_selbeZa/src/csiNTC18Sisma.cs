@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using selbeZa;
-using NTC18;
 using Newtonsoft.Json.Linq;
 
 namespace selbeZa

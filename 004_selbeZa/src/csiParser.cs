@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Drawing.Design;
 using System.Text.RegularExpressions;
-using ExtMath;
 using Newtonsoft.Json;
 
 namespace selbeZa

@@ -8,9 +8,6 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using Microsoft.Win32;
 
-using calrelix_dotnet_library;
-using csi_types;
-using uni_types;
 
 
 using Newtonsoft.Json;

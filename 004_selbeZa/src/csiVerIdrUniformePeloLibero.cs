@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;	// DisplayName
-using edlib43;					// oggetti grafici e database
 
 namespace selbeZa {
 			/// <summary> 

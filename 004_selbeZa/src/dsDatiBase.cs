@@ -11,24 +11,24 @@ using System.Security.Cryptography;
 
 namespace selbeZa
 {
-    public class zenlelixBacinoIdrografico : zenlelixElement
+    public class csiBacinoIdrografico : csiElement
     {
         public static getListS getRecapiti;
         public static string[] _ListofRecapiti = null;
         public static bool bUpdateAut = true;
         private const string catMaxQRete = "P) Stima massime portate rete";
         private const string catSimul = "S) Simulazione";
-        zenlelixTerritorio territorio = null;
+        csiTerritorio territorio = null;
 
-        public zenlelixBacinoIdrografico(zenlelixComponent component) : base(component, 0)
+        public csiBacinoIdrografico(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixBacinoIdrografico(zenlelixComponent component, int index) : base(component, index)
+        public csiBacinoIdrografico(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public zenlelixBacinoIdrografico(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiBacinoIdrografico(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) { init(); }
         }
@@ -36,14 +36,14 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "B");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "B");
         }
 
         public override void init()
         {
             base.init();
-            territorio = (zenlelixTerritorio)component.getObject(113, 1);
+            territorio = (csiTerritorio)component.getObject(113, 1);
             if (!Equals(getRecapiti, null))
                 _ListofRecapiti = getRecapiti(Nome);
         }
@@ -58,17 +58,17 @@ namespace selbeZa
             return "BacinoIdrografico";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 605;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 113;
         }
 
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[2] { "$ID", "1" };
         }
@@ -78,12 +78,12 @@ namespace selbeZa
             return 1207;
         }
 
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             return territorio.getChildRif();
         }
 
-        public override zenlelixRifInfo getRif(double x, double y)
+        public override csiRifInfo getRif(double x, double y)
         {
             return territorio.getChildRif(x, y);
         }
@@ -95,27 +95,27 @@ namespace selbeZa
             return "";
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            zenlelixCheck check = zenlelixCheck.getTrue();
+            csiCheck check = csiCheck.getTrue();
             return check;
         }
 
-        public static zenlelixBacinoIdrografico add(zenlelixComponent component, String Name, point3D[] coords)
+        public static csiBacinoIdrografico add(csiComponent component, String Name, point3D[] coords)
         {
-            zenlelixBacinoIdrografico obj = new zenlelixBacinoIdrografico(component);
+            csiBacinoIdrografico obj = new csiBacinoIdrografico(component);
             obj.createDataRow();
             obj.setDefault();
-            if (Equals(component.getObject(obj.zenlelixType(), "Nome", Name), null))
+            if (Equals(component.getObject(obj.csiType(), "Nome", Name), null))
                 obj.Nome = Name;
             obj.saveCoords(0, coords);
             component.addNewObject(obj);
             return obj;
         }
 
-        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z, ref csiNewObjectRequest req, int index)
         {
-            zenlelixRifInfo rif = getRif();
+            csiRifInfo rif = getRif();
             coords = new point3D[X.Length];
             if (!Equals(Z, null))
             {
@@ -132,30 +132,30 @@ namespace selbeZa
             return true;
         }
 
-        public override bool newGraphObject(zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiNewObjectRequest req)
         {
             base.newGraphObject(req);
 
-            zenlelixActionCommand a = new zenlelixActionCommand();
+            csiActionCommand a = new csiActionCommand();
             a.cmd = 24;
             a.target = req.cadview;
-            a.zenlelixObj = component.getObject(zenlelixType(), 0);
-            a.zenlelixObj.createDataRow();
-            a.zenlelixObj.setDefault();
-            a.zenlelixObj.setVar("Nome", a.zenlelixObj.getVarI("ID"));
-            a.ot_type = zenlelixType();
+            a.csiObj = component.getObject(csiType(), 0);
+            a.csiObj.createDataRow();
+            a.csiObj.setDefault();
+            a.csiObj.setVar("Nome", a.csiObj.getVarI("ID"));
+            a.ot_type = csiType();
             a.component = component;
             if (!Equals(component.handleCommand(a), null)) return false;
             return true;
         }
 
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape2D t = new zenlelixShape2D(this);
+            csiShape2D t = new csiShape2D(this);
             t.setTooltip(getTooltip(mode));
-            t.setLink(zenlelixType(), ID);
-            t.color = zenlelixColor.black;
+            t.setLink(csiType(), ID);
+            t.color = csiColor.black;
             point3D[] l = new point3D[coords.Length];
 
             for (int i = 1; i <= l.Length; i++)
@@ -167,15 +167,15 @@ namespace selbeZa
                 p.y -= l[0].y;
             }
 
-            t.setPolyline("//", zenlelixColor.black, l, true,0, "");
+            t.setPolyline("//", csiColor.black, l, true,0, "");
             if (!Equals(rif, null))
                 t.translate(rif.x + X, rif.y + Y);
 
-           point3D b= zenlelixRappresentazioneArea.getBaricentro(l);
+           point3D b= csiRappresentazioneArea.getBaricentro(l);
             return t;
         }
 
-        public override string getTooltip(zenlelixDrawMode drawmode)
+        public override string getTooltip(csiDrawMode drawmode)
         {
             double S = getSuperficie() / 10000;
             string strTooltipText = Nome + " (S=" + S.ToString("0") + " mq";
@@ -226,7 +226,7 @@ namespace selbeZa
                     continue;
                 }
 
-                zenlelixAreaColante c = (zenlelixAreaColante)component.getObject(530, 0);
+                csiAreaColante c = (csiAreaColante)component.getObject(530, 0);
                 c.createDataRow();
                 c.setDefault();
                 c.Nome = l[0];
@@ -260,26 +260,26 @@ namespace selbeZa
             return true;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixBacinoIdrografico d = (zenlelixBacinoIdrografico)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiBacinoIdrografico d = (csiBacinoIdrografico)csiObj;
 
             Phi = d.Phi;
             Wp = d.Wp;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> com = base.getCommands();
+            Dictionary<string, csiActionCommand> com = base.getCommands();
             if (Equals(com, null))
-                com = new Dictionary<string, zenlelixActionCommand>();
+                com = new Dictionary<string, csiActionCommand>();
 
-            if (zenlelixActionCommand.CheckFlag(component, this, "Solutore", false))
+            if (csiActionCommand.CheckFlag(component, this, "Solutore", false))
             {
-                zenlelixActionCommand m = new zenlelixActionCommand(component, this);
+                csiActionCommand m = new csiActionCommand(component, this);
                 m.cmd = 12;
-                m.ot_type = zenlelixType();
+                m.ot_type = csiType();
                 m.objID = ID;
                 m.title = "Grafici";
                 m.icon = 250;
@@ -301,9 +301,9 @@ namespace selbeZa
             };
         }
 
-        public override zenlelixChartData getChartData(zenlelixChartMode mode)
+        public override csiChartData getChartData(csiChartMode mode)
         {
-            zenlelixChartData cd = null;
+            csiChartData cd = null;
             if (mode.mode == 1)     // Pioggia distribuita su area
                 cd = component.getSimulChartData(mode, this, "rainfall");
             else if (mode.mode == 2)   // Evapotraspirazione
@@ -322,16 +322,16 @@ namespace selbeZa
             point3D[] L = this.loadCoords(0);
             if (Equals(L, null)) return value;
 
-            point3D b = selbeZa.zenlelixRappresentazioneArea.getBaricentro(L);
+            point3D b = selbeZa.csiRappresentazioneArea.getBaricentro(L);
             for (int i = 1; i <= _ListofRecapiti.Length; i++)
             {
-                zenlelixObject o = component.getElementByLinkName(115, _ListofRecapiti[i - 1]);
+                csiObject o = component.getElementByLinkName(115, _ListofRecapiti[i - 1]);
                 if (!Equals(o, null))
                 {
-                    if (o.zenlelixType() == 115)
+                    if (o.csiType() == 115)
                     {
-                        zenlelixEMTrasporto t = (zenlelixEMTrasporto)o;
-                        point3D p = selbeZa.zenlelixRappresentazioneMultiLinea.getPointByProg(t, t.Lunghezza * 100 / 2, false);
+                        csiEMTrasporto t = (csiEMTrasporto)o;
+                        point3D p = selbeZa.csiRappresentazioneMultiLinea.getPointByProg(t, t.Lunghezza * 100 / 2, false);
                         double dist = selbeZa.geometry.calcDist(b, p);
                         if (min == -1 || dist < min)
                         {
@@ -454,21 +454,21 @@ namespace selbeZa
             }
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             // Carico le coordinate dei punti
             coords = loadCoords(mode.drawmode);
             if (Equals(coords, null)) return;
 
-            zenlelixObject load = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(objectName(), zenlelixColor.foreground, 0, true);
+            csiObject load = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(objectName(), csiColor.foreground, 0, true);
 
 
             string current_layer = mode.cadView.changeLayer(objectName());
             if (mode.drawmode == 0)
             {
-                zenlelixRifInfo rif = getRif(load);
-                zenlelixShape2D shape = getShape2D(mode, rif);
+                csiRifInfo rif = getRif(load);
+                csiShape2D shape = getShape2D(mode, rif);
                 if (!Equals(shape, null)) shape.draw(mode.cadView);
             }
             else if (mode.drawmode == 1)
@@ -483,7 +483,7 @@ namespace selbeZa
             {
                 if (bUpdateAut)
                 {
-                    zenlelixObject o = zenlelixObjectLink.getZenlelixObjectByKeyName(component, Recapito);
+                    csiObject o = csiObjectLink.getCsiObjectByKeyName(component, Recapito);
                     if (!Equals(o, null))
                         o.calc(this, "@Ac", 0);
                     else
@@ -496,20 +496,20 @@ namespace selbeZa
 
     }
 
-    public class zenlelixZonaTerritorio : zenlelixAnnotation
+    public class csiZonaTerritorio : csiAnnotation
     {
 
-        zenlelixTerritorio territorio = null;
-        public zenlelixZonaTerritorio(zenlelixComponent component) : base(component, 0)
+        csiTerritorio territorio = null;
+        public csiZonaTerritorio(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixZonaTerritorio(zenlelixComponent component, int index) : base(component, index)
+        public csiZonaTerritorio(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixZonaTerritorio(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiZonaTerritorio(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) { init(); }
         }
@@ -517,14 +517,14 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "Z");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "Z");
         }
 
         public override void init()
         {
             base.init();
-            territorio = (zenlelixTerritorio)component.getObject(113, 1);
+            territorio = (csiTerritorio)component.getObject(113, 1);
             recalc("Densità");
         }
 
@@ -538,12 +538,12 @@ namespace selbeZa
             return "ZonaTerritorio";
         }
         
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 514;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 113;
         }
@@ -553,19 +553,19 @@ namespace selbeZa
             return 377;
         }
 
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             return territorio.getChildRif();
         }
 
-        public override zenlelixRifInfo getRif(double x, double y)
+        public override csiRifInfo getRif(double x, double y)
         {
             return territorio.getChildRif(x, y);
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            zenlelixCheck c = zenlelixCheck.getTrue();
+            csiCheck c = csiCheck.getTrue();
             return c;
         }
 
@@ -576,17 +576,17 @@ namespace selbeZa
             return "";
         }
 
-        public override string getTooltip(zenlelixDrawMode drawmode)
+        public override string getTooltip(csiDrawMode drawmode)
         {
             string str = Nome + " S="+Skmq.ToString("0.##")+" kmq \r\n"+Abitanti.ToString("0")+" ab ("+Densità.ToString("0")+" ab/kmq)";
             return str;
         }
 
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixZonaTerritorio r = (zenlelixZonaTerritorio)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiZonaTerritorio r = (csiZonaTerritorio)csiObj;
             Abitanti = r.Abitanti;
         }
 
@@ -614,15 +614,15 @@ namespace selbeZa
             return getSuperficie() / 10000 / 100;
         }
 
-        public override bool newGraphObject(zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiNewObjectRequest req)
         {
-            zenlelixActionCommand a = new zenlelixActionCommand();
+            csiActionCommand a = new csiActionCommand();
             a.cmd = 24;
             a.target = req.cadview;
-            a.zenlelixObj = component.getObject(zenlelixType(), 0);
-            a.zenlelixObj.createDataRow();
-            a.zenlelixObj.setDefault();
-            a.ot_type = zenlelixType();
+            a.csiObj = component.getObject(csiType(), 0);
+            a.csiObj.createDataRow();
+            a.csiObj.setDefault();
+            a.ot_type = csiType();
             a.component = component;
             if (!Equals(component.handleCommand(a), null)) return false;
             return true;
@@ -687,14 +687,14 @@ namespace selbeZa
             }
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject load = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(objectName(), zenlelixColor.foreground, 0, true);
+            csiObject load = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(objectName(), csiColor.foreground, 0, true);
             string current_layer = mode.cadView.changeLayer(objectName());
             if (mode.drawmode == 0)
             {
-                zenlelixShape2D shape = getShape2D(mode, getRif(load));
+                csiShape2D shape = getShape2D(mode, getRif(load));
                 if (!Equals(shape, null)) shape.draw(mode.cadView);
             }
             else if (mode.drawmode == 1)
@@ -704,12 +704,12 @@ namespace selbeZa
             mode.cadView.changeLayer(current_layer);
         }
       
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape2D t = new zenlelixShape2D(this);
+            csiShape2D t = new csiShape2D(this);
             t.setTooltip(getTooltip(mode));
-            t.setLink(zenlelixType(), ID);
-            t.color = zenlelixColor.black;
+            t.setLink(csiType(), ID);
+            t.color = csiColor.black;
             point3D[] l = new point3D[coords.Length];
 
             for (int i = 1; i <= l.Length; i++)
@@ -721,11 +721,11 @@ namespace selbeZa
                 p.y -= l[0].y;
             }
 
-            t.setPolyline("//", zenlelixColor.black, l, true, 0, "");
+            t.setPolyline("//", csiColor.black, l, true, 0, "");
             if (!Equals(rif, null))
                 t.translate(rif.x + X, rif.y + Y);
 
-            point3D b = zenlelixRappresentazioneArea.getBaricentro(l);
+            point3D b = csiRappresentazioneArea.getBaricentro(l);
             return t;
         }
 

@@ -4,25 +4,25 @@ namespace selbeZa
     //===========================================
     // zenlelixVerifica
     //===========================================
-    public class zenlelixVerifica
+    public class csiVerifica
     {
-        public zenlelixVerifica(string status, bool bResult)
+        public csiVerifica(string status, bool bResult)
         {
             this.status = status;
             this.bResult = bResult;
-            color = new zenlelixColor(0, 0, 0);
+            color = new csiColor(0, 0, 0);
         }
-        public static zenlelixVerifica getTrue(string status)
+        public static csiVerifica getTrue(string status)
         {
-            return new zenlelixVerifica(status, true);
+            return new csiVerifica(status, true);
         }
-        public static zenlelixVerifica getFalse(string status)
+        public static csiVerifica getFalse(string status)
         {
-            return new zenlelixVerifica(status, false);
+            return new csiVerifica(status, false);
         }
         //---------------------------------------------------------------------------------
         public string status;
-        public zenlelixColor color;
+        public csiColor color;
         public bool bResult = false;
     } // endregion
     #endregion zenlelixVerifica
@@ -31,15 +31,15 @@ namespace selbeZa
     //===========================================
     // zenlelixVerificaIdraulica
     //===========================================
-    public class zenlelixVerificaIdraulica : zenlelixVerifica
+    public class csiVerificaIdraulica : csiVerifica
     {
-        public zenlelixVerificaIdraulica(double Qp, double Qmax, string status, bool bResult)
+        public csiVerificaIdraulica(double Qp, double Qmax, string status, bool bResult)
             : base(status, bResult)
         {
             this.Qp = Qp;
             this.Qmax = Qmax;
         }
-        public zenlelixVerificaIdraulica()
+        public csiVerificaIdraulica()
             : base("", false)
         {
             Qp = 0.0;
@@ -64,15 +64,15 @@ namespace selbeZa
     //===========================================
     // zenlelixVerificaStatica
     //===========================================
-    public class zenlelixVerificaStatica : zenlelixVerifica
+    public class csiVerificaStatica : csiVerifica
     {
-        public zenlelixVerificaStatica(double Q, double Qlim, string status, bool bResult)
+        public csiVerificaStatica(double Q, double Qlim, string status, bool bResult)
             : base(status, bResult)
         {
             this.Q = Q;
             this.Qlim = Qlim;
         }
-        public zenlelixVerificaStatica()
+        public csiVerificaStatica()
             : base("", false)
         {
             Q = 0.0;

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace selbeZa
 {
-	public class zenlelixLeggePioggia:zenlelixObject
+	public class csiLeggePioggia:csiObject
 	{
 
 		//category
@@ -43,28 +43,28 @@ namespace selbeZa
 			{
 				
 				if (context.PropertyDescriptor.Name.Equals("Descrizione"))
-					return new StandardValuesCollection(zenlelixLeggePioggia._ListofTipoLeggePioggia);
+					return new StandardValuesCollection(csiLeggePioggia._ListofTipoLeggePioggia);
 				else if (context.PropertyDescriptor.Name.Equals("Stazione"))
-					return new StandardValuesCollection(zenlelixLeggePioggia._ListofStazioni);
+					return new StandardValuesCollection(csiLeggePioggia._ListofStazioni);
 				else if (context.PropertyDescriptor.Name.Equals("Compartimento"))
 					return new StandardValuesCollection(LegPio._ListofCompartimenti);
 				else if (context.PropertyDescriptor.Name.Equals("formap"))
-					return new StandardValuesCollection(zenlelixLeggePioggia._ListofTipoFormaPioggia);
+					return new StandardValuesCollection(csiLeggePioggia._ListofTipoFormaPioggia);
                 else
 					return null;
 			}
 
         }
-		public zenlelixLeggePioggia(zenlelixComponent component):base(component,0)
+		public csiLeggePioggia(csiComponent component):base(component,0)
 		{
 		}
 
-        public zenlelixLeggePioggia(zenlelixComponent component,int index) : base(component,index)
+        public csiLeggePioggia(csiComponent component,int index) : base(component,index)
         {
             init();
         }
 
-        public zenlelixLeggePioggia(zenlelixComponent component, int  index, bool bInit): base(component, index)
+        public csiLeggePioggia(csiComponent component, int  index, bool bInit): base(component, index)
         {
 			if (bInit)
 				init();
@@ -74,11 +74,11 @@ namespace selbeZa
         {
             //creazione liste statiche
             base.init();
-            _ListofStazioni = component.fillStringList(_ListofStazioni, (int)ListZenlelix.zenlelixStazionePluviometrica,"Nome", true);
-			if ((zenlelixTaskManager.isEI())||(getExt().Equals("legpio")))
+            _ListofStazioni = component.fillStringList(_ListofStazioni, (int)ListCsi.csiStazionePluviometrica,"Nome", true);
+			if ((csiTaskManager.isEI())||(getExt().Equals("legpio")))
 				_ListofTipoLeggePioggia = LegPio._ListofTipoLeggePioggiaPlus;
 
-			if ((zenlelixTaskManager.isEI())&&(getApp().getFlag("Simulazione")))
+			if ((csiTaskManager.isEI())&&(getApp().getFlag("Simulazione")))
 			{
 				if ((tp.Equals(""))||(tp.Contains(".")))
 					tp = "2:00";
@@ -101,9 +101,9 @@ namespace selbeZa
             return "LeggePioggia";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)ListZenlelix.zenlelixLeggePioggia;
+            return (int)ListCsi.csiLeggePioggia;
         }
 
         public override bool isSingle()
@@ -168,24 +168,24 @@ namespace selbeZa
 		
 		}	
 
-		public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+		public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> commands = base.getCommands();
+			Dictionary<string, csiActionCommand> commands = base.getCommands();
 
 			if (object.Equals(commands,null))
-				commands=new Dictionary<string,zenlelixActionCommand>();
+				commands=new Dictionary<string,csiActionCommand>();
 
 			if (
 				(getExt().Equals("legpio"))||
 				(getExt().Equals("fgn")&&(getApp().getFlag("legge di pioggia")))
 				)
 			{
-				zenlelixActionCommand cmdCalcola = new zenlelixActionCommand(component,this);
+				csiActionCommand cmdCalcola = new csiActionCommand(component,this);
 				cmdCalcola.bSend2obj = true;
 				cmdCalcola.cmd = commands.Count + 1;
                 cmdCalcola.bDataEditView = true;
                 cmdCalcola.icon = 1055;
-                cmdCalcola.ot_type = (int)ListZenlelix.zenlelixLeggePioggia;
+                cmdCalcola.ot_type = (int)ListCsi.csiLeggePioggia;
                 cmdCalcola.objID = ID;
 				cmdCalcola.title = "Calcola";
 				commands.Add(cmdCalcola.title, cmdCalcola);
@@ -194,9 +194,9 @@ namespace selbeZa
 			return commands;
 		}
 
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
@@ -317,21 +317,21 @@ namespace selbeZa
 		public void calcola()
 		{
 			
-			zenlelixObject zenlelixStaz = component.getObject((int)ListZenlelix.zenlelixStazionePluviometrica, "Nome",Stazione);
-			if (object.Equals(zenlelixStaz,null))
+			csiObject csiStaz = component.getObject((int)ListCsi.csiStazionePluviometrica, "Nome",Stazione);
+			if (object.Equals(csiStaz,null))
 				return;
 
-			zenlelixObject[] osservazioni = component.getObjects((int)ListZenlelix.zenlelixMassimiAnnualiPioggia, "Stazione",Stazione);
+			csiObject[] osservazioni = component.getObjects((int)ListCsi.csiMassimiAnnualiPioggia, "Stazione",Stazione);
 			if(object.Equals(osservazioni,null))
 				return;
 			
 			if(osservazioni.Length==0)
 				return;
 
-			LegPio.Stazione legpiostaz = new LegPio.Stazione(Stazione,zenlelixStaz.getVarD("quota"));
+			LegPio.Stazione legpiostaz = new LegPio.Stazione(Stazione,csiStaz.getVarD("quota"));
 			for(int i=1;i<=osservazioni.Length;i++)
 			{
-				zenlelixObject obj = osservazioni[i-1];
+				csiObject obj = osservazioni[i-1];
 				legpiostaz.addAnno(obj.getVarI("anno"),
 													obj.getVarD("h1"),
 													obj.getVarD("h3"),
@@ -358,11 +358,11 @@ namespace selbeZa
 			setVar("Kt4",legpiostaz.Kt[3]);
 			setVar("Kt5",legpiostaz.Kt[4]);
 			
-			zenlelixProbabilitaPioggia zenlelixProb = (zenlelixProbabilitaPioggia)component.getObject((int)ListZenlelix.zenlelixProbabilitaPioggia,"T", T.ToString());
-			if (!object.Equals(zenlelixProb,null))
+			csiProbabilitaPioggia csiProb = (csiProbabilitaPioggia)component.getObject((int)ListCsi.csiProbabilitaPioggia,"T", T.ToString());
+			if (!object.Equals(csiProb,null))
 			{
-				setVar("a", Math.Round(zenlelixProb.a,2));
-				setVar("n", Math.Round(zenlelixProb.n,2));
+				setVar("a", Math.Round(csiProb.a,2));
+				setVar("n", Math.Round(csiProb.n,2));
 			}
 
 		}
@@ -373,9 +373,9 @@ namespace selbeZa
 			return new string[]{"t","h"};
 		}
 		
-		public override zenlelixChartData getChartData(zenlelixChartMode mode)
+		public override csiChartData getChartData(csiChartMode mode)
 		{
-			zenlelixChartData cd = new zenlelixChartData();
+			csiChartData cd = new csiChartData();
 			cd.Title = "Curva di probabilità pluviometrica";
 			return cd;
 		}
@@ -830,7 +830,7 @@ namespace selbeZa
 
 	}
 
-	public class zenlelixMassimiAnnualiPioggia:zenlelixObject
+	public class csiMassimiAnnualiPioggia:csiObject
 	{
 		
 		//category
@@ -856,7 +856,7 @@ namespace selbeZa
 			{
 
 				if (context.PropertyDescriptor.Name.Equals("Stazione"))
-					return new StandardValuesCollection(zenlelixMassimiAnnualiPioggia._ListofStazioni);
+					return new StandardValuesCollection(csiMassimiAnnualiPioggia._ListofStazioni);
 				return null;
 			}
 			
@@ -864,16 +864,16 @@ namespace selbeZa
 		
 		public static string[] _ListofStazioni;
 		
-		public zenlelixMassimiAnnualiPioggia(zenlelixComponent component):base(component,0)
+		public csiMassimiAnnualiPioggia(csiComponent component):base(component,0)
 		{
 		}
 
-        public zenlelixMassimiAnnualiPioggia(zenlelixComponent component,int index) : base(component,index)
+        public csiMassimiAnnualiPioggia(csiComponent component,int index) : base(component,index)
         {
             init();
         }
 
-        public zenlelixMassimiAnnualiPioggia(zenlelixComponent component, int  index, bool bInit): base(component, index)
+        public csiMassimiAnnualiPioggia(csiComponent component, int  index, bool bInit): base(component, index)
         {
 			if (bInit)
 				init();
@@ -882,7 +882,7 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-			zenlelixObject stazione = component.getCurrentObject2((int)ListZenlelix.zenlelixStazionePluviometrica);
+			csiObject stazione = component.getCurrentObject2((int)ListCsi.csiStazionePluviometrica);
 			if (!object.Equals(stazione,null))
 				setVar("Stazione", stazione.getVarS("Nome"));
 			
@@ -892,7 +892,7 @@ namespace selbeZa
         {
             base.init();
             
-            zenlelixMassimiAnnualiPioggia._ListofStazioni= component.fillStringList(zenlelixMassimiAnnualiPioggia._ListofStazioni, (int)ListZenlelix.zenlelixStazionePluviometrica,"Nome", false);
+            csiMassimiAnnualiPioggia._ListofStazioni= component.fillStringList(csiMassimiAnnualiPioggia._ListofStazioni, (int)ListCsi.csiStazionePluviometrica,"Nome", false);
         }
 
         public override string objectName()
@@ -900,9 +900,9 @@ namespace selbeZa
             return "MassimiAnnualiPioggia";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)ListZenlelix.zenlelixMassimiAnnualiPioggia;
+            return (int)ListCsi.csiMassimiAnnualiPioggia;
         }
 
         public override int getIcon(int mode)
@@ -910,19 +910,19 @@ namespace selbeZa
             return 85;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
-			return (int)ListZenlelix.zenlelixStazionePluviometrica;
+			return (int)ListCsi.csiStazionePluviometrica;
         }
 
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Stazione", "Nome" };
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
 		public override bool canLoadExternalData(int mode)
@@ -934,9 +934,9 @@ namespace selbeZa
 		{
 			return "Massimi annuali ([Anno;h1;h3;h6;h12;h24;h15m;h30m;h45m;h60m)|*.csv;*.dat;*.txt";
 		}
-		public static zenlelixMassimiAnnualiPioggia add(zenlelixComponent component,string Stazione,int anno, double h1,double h3,double h6,double h12,double h24,double h15m,double h30m,double h45m,double h60m)
+		public static csiMassimiAnnualiPioggia add(csiComponent component,string Stazione,int anno, double h1,double h3,double h6,double h12,double h24,double h15m,double h30m,double h45m,double h60m)
 		{
-			zenlelixMassimiAnnualiPioggia mass = (zenlelixMassimiAnnualiPioggia)component.getObject((int)ListZenlelix.zenlelixMassimiAnnualiPioggia,0);
+			csiMassimiAnnualiPioggia mass = (csiMassimiAnnualiPioggia)component.getObject((int)ListCsi.csiMassimiAnnualiPioggia,0);
 			mass.createDataRow();
 			mass.setDefault();
 			mass.setVar("Stazione",Stazione);
@@ -979,7 +979,7 @@ namespace selbeZa
 					line=sr.ReadLine();
 					continue;
 				}
-				zenlelixMassimiAnnualiPioggia mass=(zenlelixMassimiAnnualiPioggia)component.getObject((int)ListZenlelix.zenlelixMassimiAnnualiPioggia,0);
+				csiMassimiAnnualiPioggia mass=(csiMassimiAnnualiPioggia)component.getObject((int)ListCsi.csiMassimiAnnualiPioggia,0);
 				mass.createDataRow();
 				mass.setDefault();
 				mass.setVar("Stazione",Stazione);
@@ -1026,12 +1026,12 @@ namespace selbeZa
 		{
 			StreamWriter sw = new StreamWriter(filename);
 			sw.WriteLine("Massimi annuali: Anno;h1;h3;h6;h12;h24;h15m;h30m;h45m;h60m");
-			zenlelixObject[] mass = component.getObjects((int)ListZenlelix.zenlelixMassimiAnnualiPioggia);
+			csiObject[] mass = component.getObjects((int)ListCsi.csiMassimiAnnualiPioggia);
 			if(!object.Equals(mass,null))
 			{
 				for(int i=1;i<=mass.Length;i++)
 				{
-					zenlelixMassimiAnnualiPioggia obj=(zenlelixMassimiAnnualiPioggia)mass[i-1];
+					csiMassimiAnnualiPioggia obj=(csiMassimiAnnualiPioggia)mass[i-1];
 					sw.WriteLine(
 						obj.Anno.ToString() + ";" + 
 						obj.h1.ToString("0.##")+ ";" + 

@@ -13,12 +13,12 @@ using System.Xml;//da4 117
 
 namespace selbeZa//da4 120
 {
-    public class obbeLiaetro : zenlelixObject//da4 121
+    public class obbeLiaetro : csiObject//da4 121
     {
-        public obbeLiaetro(zenlelixComponent component)//da4 122
+        public obbeLiaetro(csiComponent component)//da4 122
             : base(component, 0)//da4 123
         { }//da4 124
-        public obbeLiaetro(zenlelixComponent component, int index)//da4 125
+        public obbeLiaetro(csiComponent component, int index)//da4 125
             : base(component, index)//da4 126
         { }//da4 127      
 
@@ -43,7 +43,7 @@ namespace selbeZa//da4 120
         /// loadExternalData passes this same 225 to component.getObject when it creates imported
         /// parameters.
         /// </summary>
-        public override int zenlelixType()//da4 137
+        public override int csiType()//da4 137
         {
             return 225;
         }
@@ -63,9 +63,9 @@ namespace selbeZa//da4 120
             else
                 return Descrizione;
         }
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)//da4 147
+        public override csiCheck getCheck(csiObject.checkMode mode)//da4 147
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         #region "DATI ESTERNI" //da4 178
         /// <summary>

@@ -9,21 +9,21 @@
 namespace selbeZa {
 
     public class
-    zenlelixDepSollevamento : zenlelixElementoDep
+    csiDepSollevamento : csiElementoDep
     {
-        public zenlelixDepSollevamento(zenlelixComponent component) : base(component) { }
-        public zenlelixDepSollevamento(zenlelixComponent component, int index) : base(component, index) { }
+        public csiDepSollevamento(csiComponent component) : base(component) { }
+        public csiDepSollevamento(csiComponent component, int index) : base(component, index) { }
         /// <summary>
         /// Unlike the other two constructors, this one runs init after the base constructor, and
         /// only when bInit is true.
         /// </summary>
-        public zenlelixDepSollevamento(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiDepSollevamento(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         public override void setDefault()
         {
             base.setDefault();
             // Copies values from the object the component returns for this element's type code.
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
 
         public override void init()
@@ -36,7 +36,7 @@ namespace selbeZa {
             return "DepSollevamento";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             // setDefault also uses this type code to look up the object whose values it copies.
             return 272;
@@ -47,7 +47,7 @@ namespace selbeZa {
             return 300;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string strRet;
             strRet = "Sollevamento";

@@ -1,7 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
-using csi.loadAndDesign;
 using System.Windows.Forms;
 using System.Data.SqlTypes;
 

@@ -25,13 +25,13 @@ namespace selbeZa
         public const string catGeometria = "C) Geometria";
         public const string catRisultati = "D) Risultati";
 
-        public selviRenCaditoiaBoccaDiLupo(zenlelixComponent component) : base(component, 0)
+        public selviRenCaditoiaBoccaDiLupo(csiComponent component) : base(component, 0)
         { }
 
-        public selviRenCaditoiaBoccaDiLupo(zenlelixComponent component, int index) : base(component, index)
+        public selviRenCaditoiaBoccaDiLupo(csiComponent component, int index) : base(component, index)
         { }
 
-        public selviRenCaditoiaBoccaDiLupo(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public selviRenCaditoiaBoccaDiLupo(csiComponent component, int index, bool bInit) : base(component, index)
         { }
 
         /// <summary>
@@ -41,8 +41,8 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "");
         }
 
         public override string objectName()
@@ -50,7 +50,7 @@ namespace selbeZa
             return ("CalcCaditoiaBoccaDiLupo");
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return (3256);
         }
@@ -64,16 +64,16 @@ namespace selbeZa
         /// Only insert mode checks anything. A duplicate name is reported before an empty one, so
         /// an empty name that already exists gets the duplicate message; every other mode passes.
         /// </summary>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             if (mode == checkMode.insert)
             {
-                if (component.getDataCount(zenlelixType(), "Nome", Nome) > 0) return (zenlelixCheck.getFalse("Nome già utilizzato"));
-                if (Nome.Equals("")) return (zenlelixCheck.getFalse("Nome non assegnato"));
-                zenlelixCheck.getTrue();
+                if (component.getDataCount(csiType(), "Nome", Nome) > 0) return (csiCheck.getFalse("Nome già utilizzato"));
+                if (Nome.Equals("")) return (csiCheck.getFalse("Nome non assegnato"));
+                csiCheck.getTrue();
             }
 
-            return (zenlelixCheck.getTrue());
+            return (csiCheck.getTrue());
         }
 
         /// <summary>
@@ -94,7 +94,7 @@ namespace selbeZa
         /// For command 1 in mode 0, the columns are semicolon-separated property names, so they
         /// must match the property names below.
         /// </summary>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {

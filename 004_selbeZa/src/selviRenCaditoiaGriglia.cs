@@ -31,13 +31,13 @@ namespace selbeZa
         /// </summary>
         public static string[] _ListofTipoPosizione = { "in direzione della corrente", "trasversale alla corrente" };
 
-        public selviRenCaditoiaGriglia(zenlelixComponent component) : base(component, 0)
+        public selviRenCaditoiaGriglia(csiComponent component) : base(component, 0)
         { }
 
-        public selviRenCaditoiaGriglia(zenlelixComponent component, int index) : base(component, index)
+        public selviRenCaditoiaGriglia(csiComponent component, int index) : base(component, index)
         { }
 
-        public selviRenCaditoiaGriglia(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public selviRenCaditoiaGriglia(csiComponent component, int index, bool bInit) : base(component, index)
         { }
 
         /// <summary>
@@ -48,8 +48,8 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "");
 
             if (Posizione.Equals("")) setVar("Posizione", _ListofTipoPosizione[0]);
             if (b == 0) setVar("b", 0.3);
@@ -63,7 +63,7 @@ namespace selbeZa
             return ("CalcCaditoiaGriglia");
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return (3255);
         }
@@ -77,16 +77,16 @@ namespace selbeZa
         /// Only insert mode checks anything. A duplicate name is reported before an empty one, and
         /// every other mode passes.
         /// </summary>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             if (mode == checkMode.insert)
             {
-                if (component.getDataCount(zenlelixType(), "Nome", Nome) > 0) return (zenlelixCheck.getFalse("Nome già utilizzato"));
-                if (Nome.Equals("")) return (zenlelixCheck.getFalse("Nome non assegnato"));
-                zenlelixCheck.getTrue();
+                if (component.getDataCount(csiType(), "Nome", Nome) > 0) return (csiCheck.getFalse("Nome già utilizzato"));
+                if (Nome.Equals("")) return (csiCheck.getFalse("Nome non assegnato"));
+                csiCheck.getTrue();
             }
 
-            return (zenlelixCheck.getTrue());
+            return (csiCheck.getTrue());
         }
 
         /// <summary>
@@ -107,7 +107,7 @@ namespace selbeZa
         /// The columns are semicolon-separated property names. Here Q is the incoming gutter flow,
         /// not the captured flow Qc.
         /// </summary>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {

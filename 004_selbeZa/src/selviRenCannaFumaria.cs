@@ -7,11 +7,6 @@
  * verdicts are then computed from those stored outputs, so they reflect the latest run. The nested
  * converter supplies fixed drop-down lists for the four string choices.
  */
-using zenlelix_Pipe;
-using zenlelix_Pipe.Fluide;
-using zenlelix_Pipe.Montaggio;
-using zenlelix_Pipe.BOMPipe.ImpiantoSolare;
-using zenlelix_Pipe.Pdf;
 //*************************************************
 //		selviRenCannaFumaria
 //*************************************************
@@ -49,7 +44,7 @@ namespace selbeZa
 		/// Inizializza una nuova istanza della classe <see cref="selviRenCannaFumaria"/>.
 		/// </summary>
 		/// <param name="component">componete padre</param>
-		public selviRenCannaFumaria( zenlelixComponent component):base(component,0)
+		public selviRenCannaFumaria( csiComponent component):base(component,0)
 		{
 		}
 
@@ -58,7 +53,7 @@ namespace selbeZa
 		/// </summary>
 		/// <param name="component">componete padre</param>
 		/// <param name="index">indice dell'oggetto</param>
-		public selviRenCannaFumaria( zenlelixComponent component, int index):base(component,index)
+		public selviRenCannaFumaria( csiComponent component, int index):base(component,index)
 		{
 		}
 
@@ -68,7 +63,7 @@ namespace selbeZa
 		/// <param name="component">componete padre</param>
 		/// <param name="index">indice dell'oggetto</param>
 		/// <param name="bInit">parametro non utilizzato</param>
-		public selviRenCannaFumaria( zenlelixComponent component, int index, bool bInit):base(component,index)
+		public selviRenCannaFumaria( csiComponent component, int index, bool bInit):base(component,index)
 		{
 		}
 
@@ -91,7 +86,7 @@ namespace selbeZa
 		/// <summary>
 		/// Gestisce il tipo dell'oggetto
 		/// </summary>
-		public override int zenlelixType()
+		public override int csiType()
 		{			
 			return 3289;
 		}
@@ -208,13 +203,13 @@ namespace selbeZa
 			// name falls through to the end of the method.
 			if (varname.StartsWith("Tipologia"))
 			{
-				zenlelix_Pipe.Montaggio.zenlelixTipologia t = null;
+				csi_Pipe.Montaggio.csiTipologia t = null;
 				// attiva il dialogo per la selezione dalla lista delle tipologie
 				if (!object.Equals(component.cmpTipologie, null))
-					t = (zenlelixTipologia)zenlelixActionCommand.SelectByListEditor(component.cmpTipologie, this, "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.cannefumarie%'", true);
+					t = (csiTipologia)csiActionCommand.SelectByListEditor(component.cmpTipologie, this, "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.cannefumarie%'", true);
 
 				else
-					t = (zenlelixTipologia)zenlelixActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.cannefumarie%'", true,component.getCmpArchivio("tipologie"), false);
+					t = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.cannefumarie%'", true,component.getCmpArchivio("tipologie"), false);
 				// A dialog closed without a selection returns null, and the method then returns an
 				// empty string rather than the old value.
 				if (!object.Equals(t, null))

@@ -25,17 +25,17 @@ namespace selbeZa
         /// Builds the object with index 0 for the base class; the other constructors pass the given
         /// index instead.
         /// </summary>
-        public selviRenCarichiTermici(zenlelixComponent component) : base(component, 0)
+        public selviRenCarichiTermici(csiComponent component) : base(component, 0)
         {
 
         }
 
-        public selviRenCarichiTermici(zenlelixComponent component, int index) : base(component,index)
+        public selviRenCarichiTermici(csiComponent component, int index) : base(component,index)
         {
 
         }
 
-        public selviRenCarichiTermici(zenlelixComponent component, int index, bool bInit) : base(component,index)
+        public selviRenCarichiTermici(csiComponent component, int index, bool bInit) : base(component,index)
         {
 
         }
@@ -66,7 +66,7 @@ namespace selbeZa
             return "CalcCarichiTermici";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             // The same value is returned for every instance.
             return 3286;

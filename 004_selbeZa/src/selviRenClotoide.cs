@@ -1,18 +1,16 @@
 using System;
 using System.Collections.Generic;
-using zenlelix;
-using SelneNor.System.ComponentModel.Attributes;
 using System.ComponentModel;
 
 namespace selbeZa
 {
     public class selviRenClotoide : selviRenObject
     {
-        public selviRenClotoide(zenlelixComponent component) : base(component, 0)
+        public selviRenClotoide(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenClotoide(zenlelixComponent component, int index) : base(component, index)
+        public selviRenClotoide(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -32,7 +30,7 @@ namespace selbeZa
             return "CalcClotoide";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3296;
         }
@@ -194,15 +192,15 @@ namespace selbeZa
             }
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> dict = base.getCommands();
-            if (object.Equals(dict, null)) dict = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand cmd = new zenlelixActionCommand(this.component, this);
+            Dictionary<string, csiActionCommand> dict = base.getCommands();
+            if (object.Equals(dict, null)) dict = new Dictionary<string, csiActionCommand>();
+            csiActionCommand cmd = new csiActionCommand(this.component, this);
             cmd.cmd = dict.Count + 1;
             cmd.bDataEditView = true;
             cmd.bSend2obj = true;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.icon = 345;
             cmd.title = "Tabella dati";
@@ -218,12 +216,12 @@ namespace selbeZa
             if (key.StartsWith("Tabella"))
             {
                 System.Data.DataTable clothoideTable = createData();
-                zenlelixActionCommand.ShowDataSheet(this.component, this, "Dati clotoide",clothoideTable, null);
+                csiActionCommand.ShowDataSheet(this.component, this, "Dati clotoide",clothoideTable, null);
                 return true;
             }
             else if (key.StartsWith("Disegna"))
             {
-                zenlelix.Interop.zenlelixElementoTracciato elem = (zenlelix.Interop.zenlelixElementoTracciato)component.getObject(198, "ID", "1");
+                csi.Interop.csiElementoTracciato elem = (csi.Interop.csiElementoTracciato)component.getObject(198, "ID", "1");
                 if (elem != null)
                 {
                     elem.Tipo = "Clotoide";
@@ -233,7 +231,7 @@ namespace selbeZa
                     elem.setVar("yC", Yo);
                     elem.setVar("alfaC", alfa);
 
-                    zenlelixActionCommand.ShowCAD(component, this, 198, 1, 0);
+                    csiActionCommand.ShowCAD(component, this, 198, 1, 0);
                 }
                 return true;
             }          

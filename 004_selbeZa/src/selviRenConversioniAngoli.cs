@@ -9,11 +9,10 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using zenlelixObj;
 
 namespace selbeZa
 {
-	public class selviRenConversioniAngoli : zenlelixObject
+	public class selviRenConversioniAngoli : csiObject
 	{
 		const string catInput = "A) Input";
 		const string catRisultati = "B) Risultati" ;
@@ -120,13 +119,13 @@ namespace selbeZa
 			set { setVar("Sessagesimali", value); }
 		}
 
-		public selviRenConversioniAngoli(zenlelixComponent component) : base(component, 0)
+		public selviRenConversioniAngoli(csiComponent component) : base(component, 0)
 		{ }
 
-		public selviRenConversioniAngoli(zenlelixComponent component, int index) : base(component, index)
+		public selviRenConversioniAngoli(csiComponent component, int index) : base(component, index)
 		{ }
 
-		public selviRenConversioniAngoli(zenlelixComponent component, int index, bool bInit) : base(component, index)
+		public selviRenConversioniAngoli(csiComponent component, int index, bool bInit) : base(component, index)
 		{ }
 
 		public override void setDefault()
@@ -139,7 +138,7 @@ namespace selbeZa
 			return "CalcConversioniAngoli";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 3318;
 		}

@@ -5,7 +5,6 @@ using System.Drawing.Drawing2D;
 
 
 
-using GIS;
 
 namespace selbeZa
 {

@@ -2,27 +2,21 @@ using System;
 using System.Text;
 using System.Drawing.Design;
 using System.ComponentModel;
-using PowerCAD.DataImport;
 
 #if releaseCloud
-using PaletteCloud;
 #else
-using PowerCAD.UI;
-using PowerCAD.UI.Palette;
-using Palette;
-using CadToPdf;
 #endif
 namespace selbeZa
 {
-    public class selviRenConversioniUDM : zenlelixObject
+    public class selviRenConversioniUDM : csiObject
     {
         private const string catGenerale = "A) Generale";
         private const string catOrigine = "B) Origine";
         private const string catDestinazione = "C) Destinazione";
-        public selviRenConversioniUDM(zenlelixComponent component) : base(component, 0)
+        public selviRenConversioniUDM(csiComponent component) : base(component, 0)
         {
         }
-        public selviRenConversioniUDM(zenlelixComponent component, int index) : base(component, index)
+        public selviRenConversioniUDM(csiComponent component, int index) : base(component, index)
         {
         }
         public override void setDefault()
@@ -33,7 +27,7 @@ namespace selbeZa
         {
             return "CalcConversioniUDM";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3293;
         }

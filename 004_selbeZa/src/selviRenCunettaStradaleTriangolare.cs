@@ -13,23 +13,23 @@ namespace selbeZa
         public const string catRisultati = "D) Risultati";
         public sezIdr sez = null;
 
-        public selviRenCunettaStradaleTriangolare(zenlelixComponent component) : base(component, 0)
+        public selviRenCunettaStradaleTriangolare(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenCunettaStradaleTriangolare(zenlelixComponent component, int index) : base(component, index)
+        public selviRenCunettaStradaleTriangolare(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public selviRenCunettaStradaleTriangolare(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public selviRenCunettaStradaleTriangolare(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "");
 
             if (Tipo.Equals("")) setVar("Tipo", _ListofTipo[0]);
             if (B == 0) setVar("B", 0.30);
@@ -44,7 +44,7 @@ namespace selbeZa
             return "CalcCunettaStradaleTriangolare";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3258;
         }
@@ -54,16 +54,16 @@ namespace selbeZa
             return 1224;
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            if (mode == zenlelixObject.checkMode.insert)
+            if (mode == csiObject.checkMode.insert)
             {
-                if (component.getDataCount(zenlelixType(), "Nome", Nome) > 0) return zenlelixCheck.getFalse("Nome già utilizzato");
-                if (Nome.Equals("")) return zenlelixCheck.getFalse("Nome non assegnato");
-                zenlelixCheck.getTrue();
+                if (component.getDataCount(csiType(), "Nome", Nome) > 0) return csiCheck.getFalse("Nome già utilizzato");
+                if (Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
+                csiCheck.getTrue();
             }
 
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         public override string[] getHideProperties()
@@ -83,7 +83,7 @@ namespace selbeZa
             return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -200,7 +200,7 @@ namespace selbeZa
             set
             {
                 string err = DefNet.checkScabrezza("GS", value);
-                if (!err.Equals("")) zenlelixActionCommand.ShowMessage(component, this, err);
+                if (!err.Equals("")) csiActionCommand.ShowMessage(component, this, err);
                 else setVar("Ks", value);
             }
         }

@@ -17,14 +17,14 @@ namespace selbeZa
         /// the "A) Generale" inputs.
         /// </summary>
         private const string catGronda = "B) Gronda";
-        public selviRenGronde(zenlelixComponent component) : base(component)
+        public selviRenGronde(csiComponent component) : base(component)
         {
         }
 
-        public selviRenGronde(zenlelixComponent component, int index) : base(component, index)
+        public selviRenGronde(csiComponent component, int index) : base(component, index)
         {
         }
-        public selviRenGronde(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public selviRenGronde(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
@@ -38,10 +38,10 @@ namespace selbeZa
             return "CalcGronde";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             // Returns the vZenlelixType.csitCalcGronde enum member cast to int.
-            return (int)vZenlelixType.csitCalcGronde;
+            return (int)vCsiType.csitCalcGronde;
         }
 
         public override int getIcon(int mode)

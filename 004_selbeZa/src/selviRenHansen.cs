@@ -1,20 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using zenlelix;
-using SelneNor.System.ComponentModel.Attributes;
 using System.ComponentModel;
-using zenlelix.Interop;
 
 namespace selbeZa
 {
     public class selviRenHansen : selviRenIntersezione
     {
-        public selviRenHansen(zenlelixComponent component) : base(component, 0)
+        public selviRenHansen(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenHansen(zenlelixComponent component, int index) : base(component, index)
+        public selviRenHansen(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -28,33 +25,33 @@ namespace selbeZa
         {
             base.init();
             // recuperare eventuali punti di topologia nel caso ci sia una selezione
-            if (!object.Equals(component.getAssociateCADView(this.zenlelixType()), null))
+            if (!object.Equals(component.getAssociateCADView(this.csiType()), null))
             {
                 int nSel = component.getCountSelection("c$");
                 if (nSel > 0)
                 {
-                    zenlelixObject[] obj = component.getSelectionObjects("c$", 523);
+                    csiObject[] obj = component.getSelectionObjects("c$", 523);
                     if (!object.Equals(obj, null))
                     {
-                        if (obj.Length > 0 && obj[0].zenlelixType() == 523)
+                        if (obj.Length > 0 && obj[0].csiType() == 523)
                         {
                             NomeA = obj[0].getVarS("Nome");
                             EstA = obj[0].getVarD("X");
                             NordA = obj[0].getVarD("Y");
                         }
-                        if (obj.Length > 1 && obj[1].zenlelixType() == 523)
+                        if (obj.Length > 1 && obj[1].csiType() == 523)
                         {
                             NomeB = obj[1].getVarS("Nome");
                             EstB = obj[1].getVarD("X");
                             NordB = obj[1].getVarD("Y");
                         }
-                        if (obj.Length > 2 && obj[2].zenlelixType() == 523)
+                        if (obj.Length > 2 && obj[2].csiType() == 523)
                         {
                             NomeP = obj[2].getVarS("Nome");
                             EstP = obj[2].getVarD("X");
                             NordP = obj[2].getVarD("Y");
                         }
-                        if (obj.Length > 3 && obj[3].zenlelixType() == 523)
+                        if (obj.Length > 3 && obj[3].csiType() == 523)
                         {
                             NomeQ = obj[3].getVarS("Nome");
                             EstQ = obj[3].getVarD("X");
@@ -72,7 +69,7 @@ namespace selbeZa
             return "CalcHansen";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3301;
         }
@@ -203,7 +200,7 @@ namespace selbeZa
             string key = component.getCommandKey(getCommands(), action);
             if (key.Equals("Disegna"))
             {
-                Draw(component.getAssociateCADView(this.zenlelixType()));
+                Draw(component.getAssociateCADView(this.csiType()));
                 return true;
             }
             else
@@ -213,10 +210,10 @@ namespace selbeZa
         public override void Draw(IEdsCADView cadView)
         {
             if (object.Equals(cadView, null)) return;
-            zenlelixPuntoTopografico PA = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeA);
+            csiPuntoTopografico PA = (csiPuntoTopografico)component.getObject(523, "Nome", NomeA);
             if (object.Equals(PA, null))
             {
-                PA = zenlelixPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
+                PA = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
                 PA.Nome = NomeA;
             }
             else
@@ -224,10 +221,10 @@ namespace selbeZa
                 PA.X = EstA;
                 PA.Y = NordA;
             }
-            zenlelixPuntoTopografico PB = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeB);
+            csiPuntoTopografico PB = (csiPuntoTopografico)component.getObject(523, "Nome", NomeB);
             if (object.Equals(PB, null))
             {
-                PB = zenlelixPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
+                PB = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
                 PB.Nome = NomeB;
             }
             else
@@ -235,10 +232,10 @@ namespace selbeZa
                 PB.X = EstB;
                 PB.Y = NordB;
             }
-            zenlelixPuntoTopografico PP = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeP);
+            csiPuntoTopografico PP = (csiPuntoTopografico)component.getObject(523, "Nome", NomeP);
             if (object.Equals(PP, null))
             {
-                PP = zenlelixPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
+                PP = csiPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
                 PP.Nome = NomeP;
             }
             else
@@ -246,10 +243,10 @@ namespace selbeZa
                 PP.X = EstP;
                 PP.Y = NordP;
             }
-            zenlelixPuntoTopografico PQ = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeQ);
+            csiPuntoTopografico PQ = (csiPuntoTopografico)component.getObject(523, "Nome", NomeQ);
             if (object.Equals(PQ, null))
             {
-                PQ = zenlelixPuntoTopografico.add(component, "", new point3D(EstQ, NordQ, 0));
+                PQ = csiPuntoTopografico.add(component, "", new point3D(EstQ, NordQ, 0));
                 PQ.Nome = NomeQ;
             }
             else
@@ -259,10 +256,10 @@ namespace selbeZa
             }
             if (!object.Equals(PA, null) && !object.Equals(PB, null) && !object.Equals(PP, null)  && !object.Equals(PQ, null))
             {
-                PA.redraw(cadView.getZenlelixDrawMode());
-                PB.redraw(cadView.getZenlelixDrawMode());
-                PP.redraw(cadView.getZenlelixDrawMode());
-                PQ.redraw(cadView.getZenlelixDrawMode());
+                PA.redraw(cadView.getCsiDrawMode());
+                PB.redraw(cadView.getCsiDrawMode());
+                PP.redraw(cadView.getCsiDrawMode());
+                PQ.redraw(cadView.getCsiDrawMode());
                 if (LineeCostruzione)
                 {
                 }

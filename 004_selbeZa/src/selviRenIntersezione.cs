@@ -1,19 +1,16 @@
 using System;
 using System.Collections.Generic;
-using zenlelix;
-using SelneNor.System.ComponentModel.Attributes;
 using System.ComponentModel;
-using zenlelix.Interop;
 
 namespace selbeZa
 {
     public class selviRenIntersezione : selviRenObject
     {
-        public selviRenIntersezione(zenlelixComponent component) : base(component, 0)
+        public selviRenIntersezione(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenIntersezione(zenlelixComponent component, int index) : base(component, index)
+        public selviRenIntersezione(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -27,27 +24,27 @@ namespace selbeZa
         {
             base.init();
             // recuperare eventuali punti di topologia nel caso ci sia una selezione
-            if (!object.Equals(component.getAssociateCADView(this.zenlelixType()), null))
+            if (!object.Equals(component.getAssociateCADView(this.csiType()), null))
             {
                 int nSel = component.getCountSelection("c$");
                 if (nSel > 0)
                 {
-                    zenlelixObject[] obj = component.getSelectionObjects("c$", 523);
+                    csiObject[] obj = component.getSelectionObjects("c$", 523);
                     if (!object.Equals(obj, null))
                     {
-                        if (obj.Length > 0 && !object.Equals(obj[0],null) && obj[0].zenlelixType() == 523)
+                        if (obj.Length > 0 && !object.Equals(obj[0],null) && obj[0].csiType() == 523)
                         {
                             NomeA = obj[0].getVarS("Nome");
                             EstA = obj[0].getVarD("X");
                             NordA = obj[0].getVarD("Y");
                         }
-                        if (obj.Length > 1 && !object.Equals(obj[1], null) && obj[1].zenlelixType() == 523)
+                        if (obj.Length > 1 && !object.Equals(obj[1], null) && obj[1].csiType() == 523)
                         {
                             NomeB = obj[1].getVarS("Nome");
                             EstB = obj[1].getVarD("X");
                             NordB = obj[1].getVarD("Y");
                         }
-                        if (obj.Length > 2 && !object.Equals(obj[2], null) && obj[2].zenlelixType() == 523)
+                        if (obj.Length > 2 && !object.Equals(obj[2], null) && obj[2].csiType() == 523)
                         {
                             NomeP = obj[2].getVarS("Nome");
                             EstP = obj[2].getVarD("X");
@@ -215,18 +212,18 @@ namespace selbeZa
             }
         }
   
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> dict = base.getCommands();
-            if (object.Equals(dict, null)) dict = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> dict = base.getCommands();
+            if (object.Equals(dict, null)) dict = new Dictionary<string, csiActionCommand>();
 
-            if (!object.Equals(component.getAssociateCADView(zenlelixType()), null))
+            if (!object.Equals(component.getAssociateCADView(csiType()), null))
             {
-                zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+                csiActionCommand cmd = new csiActionCommand(component, this);
                 cmd.bSend2obj = true;
                 cmd.cmd = dict.Count + 1;
                 cmd.icon = 1058;
-                cmd.ot_type = zenlelixType();
+                cmd.ot_type = csiType();
                 cmd.title = "Disegna";
                 cmd.bDataEditView = true;
                 cmd.bDataListView = true;
@@ -241,13 +238,13 @@ namespace selbeZa
             if (key.Equals("Aggiorna"))
             {
                 // aggiornamento punti da component
-                zenlelixPuntoTopografico obj = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeA);
+                csiPuntoTopografico obj = (csiPuntoTopografico)component.getObject(523, "Nome", NomeA);
                 if (!object.Equals(obj, null))
                 {
                     EstA = obj.X;
                     NordA = obj.Y;
                 }
-                obj = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeB);
+                obj = (csiPuntoTopografico)component.getObject(523, "Nome", NomeB);
                 if (!object.Equals(obj, null))
                 {
                     EstB = obj.X;
@@ -257,7 +254,7 @@ namespace selbeZa
             }
             else if (key.Equals("Disegna"))
             {
-                Draw(component.getAssociateCADView(this.zenlelixType()));
+                Draw(component.getAssociateCADView(this.csiType()));
                 return true;
             }
             return base.ExecuteAction(sender, action, param1, param2, param3);
@@ -266,10 +263,10 @@ namespace selbeZa
         public virtual void Draw(IEdsCADView cadView)
         {
             if (object.Equals(cadView, null)) return;
-            zenlelixPuntoTopografico PA = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeA);
+            csiPuntoTopografico PA = (csiPuntoTopografico)component.getObject(523, "Nome", NomeA);
             if (object.Equals(PA, null))
             {
-                PA = zenlelixPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
+                PA = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
                 PA.Nome = NomeA;
             }
             else
@@ -277,10 +274,10 @@ namespace selbeZa
                 PA.X = EstA;
                 PA.Y = NordA;
             }
-            zenlelixPuntoTopografico PB = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeB);
+            csiPuntoTopografico PB = (csiPuntoTopografico)component.getObject(523, "Nome", NomeB);
             if (object.Equals(PB, null))
             {
-                PB = zenlelixPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
+                PB = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
                 PB.Nome = NomeB;
             }
             else
@@ -288,10 +285,10 @@ namespace selbeZa
                 PB.X = EstB;
                 PB.Y = NordB;
             }
-            zenlelixPuntoTopografico PP = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeP);
+            csiPuntoTopografico PP = (csiPuntoTopografico)component.getObject(523, "Nome", NomeP);
             if (object.Equals(PP, null))
             {
-                PP = zenlelixPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
+                PP = csiPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
                 PP.Nome = NomeP;
             }
             else
@@ -301,9 +298,9 @@ namespace selbeZa
             }
             if (!object.Equals(PA, null) && !object.Equals(PB, null) && !object.Equals(PP, null))
             {
-                PA.redraw(cadView.getZenlelixDrawMode());
-                PB.redraw(cadView.getZenlelixDrawMode());
-                PP.redraw(cadView.getZenlelixDrawMode());
+                PA.redraw(cadView.getCsiDrawMode());
+                PB.redraw(cadView.getCsiDrawMode());
+                PP.redraw(cadView.getCsiDrawMode());
                 if (LineeCostruzione)
                 {
                 }

@@ -1,15 +1,14 @@
 using System;
-using zenlelix;
 
 namespace selbeZa
 {
     public class selviRenIntersezioneInAvanti : selviRenIntersezione
     {
-        public selviRenIntersezioneInAvanti(zenlelixComponent component) : base(component, 0)
+        public selviRenIntersezioneInAvanti(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenIntersezioneInAvanti(zenlelixComponent component, int index) : base(component, index)
+        public selviRenIntersezioneInAvanti(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -19,7 +18,7 @@ namespace selbeZa
             return "CalcIntersezioneInAvanti";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3304;
         }

@@ -1,15 +1,14 @@
 using System;
-using zenlelix;
 
 namespace selbeZa
 {
     public class selviRenIntersezioneLaterale : selviRenIntersezione
     {
-        public selviRenIntersezioneLaterale(zenlelixComponent component) : base(component, 0)
+        public selviRenIntersezioneLaterale(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenIntersezioneLaterale(zenlelixComponent component, int index) : base(component, index)
+        public selviRenIntersezioneLaterale(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -19,7 +18,7 @@ namespace selbeZa
             return "CalcIntersezioneLaterale";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3303;
         }

@@ -13,11 +13,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using System.Web.UI.Design;
-using selneNor.Common;
-using selneNor.Kernel;
-using selneNor.SysUtils;
-using selneNor.ExtProperty;
-using selbeZa.Common;
 using System.Windows.Controls;
 
 namespace selbeZa

@@ -9,8 +9,8 @@ namespace selbeZa
         private const string catStrada = "B) Strada";
         private const string catClotoide = "C) Clotoide";
 
-        public selviRenParametriStradali(zenlelixComponent component) : base(component) { }
-        public selviRenParametriStradali(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public selviRenParametriStradali(csiComponent component) : base(component) { }
+        public selviRenParametriStradali(csiComponent component, int index) : base(component, index) { init(); }
 
         public override void setDefault()
         {
@@ -24,7 +24,7 @@ namespace selbeZa
         }
         public override int getIcon(int mode) { return 1082; }
         public override String objectName() { return "CalcParametriStradali"; }
-        public override int zenlelixType() { return 3295; }
+        public override int csiType() { return 3295; }
 
         /// <summary>
         /// Esegue il ricalcolo degli elementi dell'oggetto a seguito di una modifica proveniente dall'esterno

@@ -17,12 +17,12 @@ public class selviRenPluviali : selviRenObject
 	/// <summary>
 	/// Costruttori
 	/// </summary>
-	public selviRenPluviali(zenlelixComponent component) : base(component, 0) { }
-	public selviRenPluviali(zenlelixComponent component, int index) : base(component, index) { }
+	public selviRenPluviali(csiComponent component) : base(component, 0) { }
+	public selviRenPluviali(csiComponent component, int index) : base(component, index) { }
 	/// <summary>
 	/// bInit is ignored, so this behaves like the two-argument constructor.
 	/// </summary>
-	public selviRenPluviali(zenlelixComponent component,int index, bool bInit) : base(component, index) { }
+	public selviRenPluviali(csiComponent component,int index, bool bInit) : base(component, index) { }
 	/// <summary>
 	/// ridefinisco setDefault
 	/// </summary>
@@ -40,7 +40,7 @@ public class selviRenPluviali : selviRenObject
 	/// <summary>
 	/// solo per oggetti di libreria
 	/// </summary>
-	public override int zenlelixType()
+	public override int csiType()
 	{
 		return 3282;
 	}

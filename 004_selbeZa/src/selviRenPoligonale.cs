@@ -19,8 +19,8 @@ namespace selbeZa
         private const String catRisultati = "H) Risultati";
         
 
-        public selviRenPoligonale(zenlelixComponent component) : base(component) { }
-        public selviRenPoligonale(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public selviRenPoligonale(csiComponent component) : base(component) { }
+        public selviRenPoligonale(csiComponent component, int index) : base(component, index) { init(); }
 
         public override void setDefault()
         {
@@ -31,22 +31,22 @@ namespace selbeZa
         {
             base.init();
 
-            if (component.getAssociateCADView(zenlelixType()) != null)
+            if (component.getAssociateCADView(csiType()) != null)
             {
                 int nSel = component.getCountSelection("c$");
 
                 if (nSel > 0)
                 {
-                    zenlelixObject[] objs = component.getSelectionObjects("c$", 523);
+                    csiObject[] objs = component.getSelectionObjects("c$", 523);
 
                     if (objs != null)
                     {
                         Vertici = "";
                         for (int ii = 1; ii <= objs.Length; ii++)
                         {
-                            if (objs[ii - 1].zenlelixType() != 523) return; // non è un punto topografico
+                            if (objs[ii - 1].csiType() != 523) return; // non è un punto topografico
                             String name = objs[ii - 1].getVarS("Nome");
-                            zenlelixPuntoTopografico pt = zenlelixPuntoTopografico.find(component, name);
+                            csiPuntoTopografico pt = csiPuntoTopografico.find(component, name);
 
                             if (ii == 1)
                                 NomeA = name;
@@ -99,7 +99,7 @@ namespace selbeZa
         }
         public override int getIcon(int mode) { return 1138; }
         public override String objectName() { return "CalcPoligonale"; }
-        public override int zenlelixType() { return 3299; }
+        public override int csiType() { return 3299; }
         public override point3D[] loadCoords(int drawmode)
         {
             tCoords = loadTCoords();
@@ -148,19 +148,19 @@ namespace selbeZa
         /// <summary>
         /// Restituisce la lista dei comandi oggetto per IsExecuteAvailable o per funzionalità di ExecuteAction
         /// </summary>
-        public override Dictionary<String, zenlelixActionCommand> getCommands()
+        public override Dictionary<String, csiActionCommand> getCommands()
         {
-            Dictionary<String, zenlelixActionCommand> lActions = base.getCommands();
-            if (lActions == null) lActions = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<String, csiActionCommand> lActions = base.getCommands();
+            if (lActions == null) lActions = new Dictionary<string, csiActionCommand>();
 
-            if (component.getAssociateCADView(zenlelixType()) != null)
+            if (component.getAssociateCADView(csiType()) != null)
             {
                 // DISEGNA
-                zenlelixActionCommand cmd04 = new zenlelixActionCommand(component, this);
+                csiActionCommand cmd04 = new csiActionCommand(component, this);
                 cmd04.bSend2obj = true;
                 cmd04.cmd = lActions.Count + 1;
                 cmd04.icon = 1058;
-                cmd04.ot_type = zenlelixType();
+                cmd04.ot_type = csiType();
                 cmd04.title = "Disegna";
                 cmd04.bDataEditView = true;
                 cmd04.bDataListView = true;
@@ -190,7 +190,7 @@ namespace selbeZa
 
             else if (actionName.Equals("Disegna"))
             {
-                Draw(component.getAssociateCADView(zenlelixType()));
+                Draw(component.getAssociateCADView(csiType()));
                 return true;
             }
 
@@ -264,10 +264,10 @@ namespace selbeZa
 
         public double getDistLato(int i)
         {
-            zenlelixPuntoTopografico vA = null;
-            zenlelixPuntoTopografico vB = null;
-            zenlelixPuntoTopografico vC = null;
-            zenlelixPuntoTopografico vD = null;
+            csiPuntoTopografico vA = null;
+            csiPuntoTopografico vB = null;
+            csiPuntoTopografico vC = null;
+            csiPuntoTopografico vD = null;
 
             String[] vertici = Vertici.Split(' ');
             double dist = 0;
@@ -275,20 +275,20 @@ namespace selbeZa
 
             if (i == 1)
             {
-                vA = zenlelixPuntoTopografico.find(component, NomeP1);
-                vB = zenlelixPuntoTopografico.find(component, vertici[0]);
+                vA = csiPuntoTopografico.find(component, NomeP1);
+                vB = csiPuntoTopografico.find(component, vertici[0]);
                 if (vA != null && vB != null) dist = geometry.getDist(vA.getPoint(0), vB.getPoint(0), true);
             }
             else if (i == nLati)
             {
-                vB = zenlelixPuntoTopografico.find(component, vertici[vertici.Length - 1]);
-                vD = zenlelixPuntoTopografico.find(component, NomePn);
+                vB = csiPuntoTopografico.find(component, vertici[vertici.Length - 1]);
+                vD = csiPuntoTopografico.find(component, NomePn);
                 if (vB != null && vD != null) dist = geometry.getDist(vB.getPoint(0), vD.getPoint(0), true);
             }
             else if (i > 1 && i < nLati)
             {
-                vB = zenlelixPuntoTopografico.find(component, vertici[i - 2]);
-                vC = zenlelixPuntoTopografico.find(component, vertici[i - 1]);
+                vB = csiPuntoTopografico.find(component, vertici[i - 2]);
+                vC = csiPuntoTopografico.find(component, vertici[i - 1]);
                 if (vB != null && vC != null) dist = geometry.getDist(vB.getPoint(0), vC.getPoint(0), true);
             }
 
@@ -298,13 +298,13 @@ namespace selbeZa
 
         public double getAngoloVertice(int i)
         {
-            zenlelixPuntoTopografico vA = null;
-            zenlelixPuntoTopografico vB = null;
-            zenlelixPuntoTopografico vC = null;
-            zenlelixPuntoTopografico vD = null;
-            zenlelixPuntoTopografico vE = null;
-            zenlelixPuntoTopografico vF = null;
-            zenlelixPuntoTopografico vG = null;
+            csiPuntoTopografico vA = null;
+            csiPuntoTopografico vB = null;
+            csiPuntoTopografico vC = null;
+            csiPuntoTopografico vD = null;
+            csiPuntoTopografico vE = null;
+            csiPuntoTopografico vF = null;
+            csiPuntoTopografico vG = null;
 
             String[] vertici = Vertici.Split(' ');
             double angolo = 0;
@@ -312,37 +312,37 @@ namespace selbeZa
 
             if (i == 1)
             {
-                vA = zenlelixPuntoTopografico.find(component, NomeA);
-                vB = zenlelixPuntoTopografico.find(component, NomeP1);
-                vC = zenlelixPuntoTopografico.find(component, vertici[0]);
+                vA = csiPuntoTopografico.find(component, NomeA);
+                vB = csiPuntoTopografico.find(component, NomeP1);
+                vC = csiPuntoTopografico.find(component, vertici[0]);
                 if (vA != null && vB != null && vC != null) angolo = geometry.getVertexAngleRAD(vA.getPoint(0), vB.getPoint(0), vC.getPoint(0));
             }
             else if (i == nAngoli)
             {
-                vC = zenlelixPuntoTopografico.find(component, vertici[vertici.Length - 1]);
-                vF = zenlelixPuntoTopografico.find(component, NomePn);
-                vG = zenlelixPuntoTopografico.find(component, NomeB);
+                vC = csiPuntoTopografico.find(component, vertici[vertici.Length - 1]);
+                vF = csiPuntoTopografico.find(component, NomePn);
+                vG = csiPuntoTopografico.find(component, NomeB);
                 if (vC != null && vF != null && vG != null) angolo = geometry.getVertexAngleRAD(vC.getPoint(0), vF.getPoint(0), vG.getPoint(0));
             }
             else if (i == 2)
             {
-                vB = zenlelixPuntoTopografico.find(component, NomeP1);
-                vC = zenlelixPuntoTopografico.find(component, vertici[i - 2]);
-                if (i - 1 < vertici.Length) vD = zenlelixPuntoTopografico.find(component, vertici[i - 1]); else vD = zenlelixPuntoTopografico.find(component, NomePn);
+                vB = csiPuntoTopografico.find(component, NomeP1);
+                vC = csiPuntoTopografico.find(component, vertici[i - 2]);
+                if (i - 1 < vertici.Length) vD = csiPuntoTopografico.find(component, vertici[i - 1]); else vD = csiPuntoTopografico.find(component, NomePn);
                 if (vB != null && vC != null && vD != null) angolo = geometry.getVertexAngleRAD(vB.getPoint(0), vC.getPoint(0), vD.getPoint(0));
             }
             else if (i > 1 && i == nAngoli - 1)
             {
-                vC = zenlelixPuntoTopografico.find(component, vertici[i - 3]);
-                vD = zenlelixPuntoTopografico.find(component, vertici[i - 2]);
-                vE = zenlelixPuntoTopografico.find(component, NomePn);
+                vC = csiPuntoTopografico.find(component, vertici[i - 3]);
+                vD = csiPuntoTopografico.find(component, vertici[i - 2]);
+                vE = csiPuntoTopografico.find(component, NomePn);
                 if (vC != null && vD != null && vE != null) angolo = geometry.getVertexAngleRAD(vC.getPoint(0), vD.getPoint(0), vE.getPoint(0));
             }
             else if (i > 1 && i < nAngoli)
             {
-                vC = zenlelixPuntoTopografico.find(component, vertici[i - 2]);
-                vD = zenlelixPuntoTopografico.find(component, vertici[i - 1]);
-                if (i < vertici.Length) vE = zenlelixPuntoTopografico.find(component, vertici[i]); else vE = zenlelixPuntoTopografico.find(component, NomePn);
+                vC = csiPuntoTopografico.find(component, vertici[i - 2]);
+                vD = csiPuntoTopografico.find(component, vertici[i - 1]);
+                if (i < vertici.Length) vE = csiPuntoTopografico.find(component, vertici[i]); else vE = csiPuntoTopografico.find(component, NomePn);
                 if (vC != null && vD != null && vE != null) angolo = geometry.getVertexAngleRAD(vC.getPoint(0), vD.getPoint(0), vE.getPoint(0));
             }
             angolo = angolo * 200 / Math.PI;
@@ -361,10 +361,10 @@ namespace selbeZa
                 point3D[] crds = new point3D[coords.Length - 2];
                 for (int ii = 2; ii < coords.Length; ii++) crds[ii - 2] = coords[ii - 1];
 
-                zenlelixPuntoTopografico pt = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeA);
+                csiPuntoTopografico pt = (csiPuntoTopografico)component.getObject(523, "Nome", NomeA);
                 if (pt == null)
                 {
-                    pt = zenlelixPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
+                    pt = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
                     pt.Nome = NomeA;
                 }
                 else
@@ -372,12 +372,12 @@ namespace selbeZa
                     pt.X = EstA;
                     pt.Y = NordA;
                 }
-                pt.redraw(cadView.getZenlelixDrawMode());
+                pt.redraw(cadView.getCsiDrawMode());
 
-                pt = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeB);
+                pt = (csiPuntoTopografico)component.getObject(523, "Nome", NomeB);
                 if (pt == null)
                 {
-                    pt = zenlelixPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
+                    pt = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
                     pt.Nome = NomeB;
                 }
                 else
@@ -385,12 +385,12 @@ namespace selbeZa
                     pt.X = EstB;
                     pt.Y = NordB;
                 }
-                pt.redraw(cadView.getZenlelixDrawMode());
+                pt.redraw(cadView.getCsiDrawMode());
 
-                pt = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomeP1);
+                pt = (csiPuntoTopografico)component.getObject(523, "Nome", NomeP1);
                 if (pt == null)
                 {
-                    pt = zenlelixPuntoTopografico.add(component, "", new point3D(EstP1, NordP1, 0));
+                    pt = csiPuntoTopografico.add(component, "", new point3D(EstP1, NordP1, 0));
                     pt.Nome = NomeP1;
                 }
                 else
@@ -398,12 +398,12 @@ namespace selbeZa
                     pt.X = EstP1;
                     pt.Y = NordP1;
                 }
-                pt.redraw(cadView.getZenlelixDrawMode());
+                pt.redraw(cadView.getCsiDrawMode());
 
-                pt = (zenlelixPuntoTopografico)component.getObject(523, "Nome", NomePn);
+                pt = (csiPuntoTopografico)component.getObject(523, "Nome", NomePn);
                 if (pt == null)
                 {
-                    pt = zenlelixPuntoTopografico.add(component, "", new point3D(EstPn, NordPn, 0));
+                    pt = csiPuntoTopografico.add(component, "", new point3D(EstPn, NordPn, 0));
                     pt.Nome = NomePn;
                 }
                 else
@@ -411,7 +411,7 @@ namespace selbeZa
                     pt.X = EstPn;
                     pt.Y = NordPn;
                 }
-                pt.redraw(cadView.getZenlelixDrawMode());
+                pt.redraw(cadView.getCsiDrawMode());
 
                 String[] vert = Vertici.Split(' ', ';', ',');
 
@@ -420,10 +420,10 @@ namespace selbeZa
                     for (int ii = 1; ii <= vert.Length; ii++)
                     {
                         point3D pc = crds[ii].toScale(0.01);
-                        pt = (zenlelixPuntoTopografico)component.getObject(523, "Nome", vert[ii - 1]);
+                        pt = (csiPuntoTopografico)component.getObject(523, "Nome", vert[ii - 1]);
                         if (pt == null)
                         {
-                            pt = zenlelixPuntoTopografico.add(component, "", new point3D(pc.x, pc.y, 0));
+                            pt = csiPuntoTopografico.add(component, "", new point3D(pc.x, pc.y, 0));
                             pt.Nome = vert[ii - 1];
                         }
                         else
@@ -431,7 +431,7 @@ namespace selbeZa
                             pt.X = pc.x;
                             pt.Y = pc.y;
                         }
-                        pt.redraw(cadView.getZenlelixDrawMode());
+                        pt.redraw(cadView.getCsiDrawMode());
                     }
                 }
             }

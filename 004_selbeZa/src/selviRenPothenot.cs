@@ -43,8 +43,8 @@ namespace selbeZa {
 		#endregion
 
 		#region CTOR
-		public selviRenPothenot(zenlelixComponent component) : base(component, 0) { }
-		public selviRenPothenot(zenlelixComponent component, int index) : base(component, index) { init(); }
+		public selviRenPothenot(csiComponent component) : base(component, 0) { }
+		public selviRenPothenot(csiComponent component, int index) : base(component, index) { init(); }
 		#endregion
 
 
@@ -52,28 +52,28 @@ namespace selbeZa {
 		public override void init() {
 			base.init();
 
-			if (component.getAssociateCADView(zenlelixType())!= null) {
+			if (component.getAssociateCADView(csiType())!= null) {
 				// preinit da selection
 				int count = component.getCountSelection("c$"); 
 				if (count > 0) {
-					zenlelixObject[] list = component.getSelectionObjects("c$", (int)e_xom.zenlelixUserPnt);
+					csiObject[] list = component.getSelectionObjects("c$", (int)e_xom.csiUserPnt);
 					if (list != null) {
-						if (list.Length > 0 && list[0].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+						if (list.Length > 0 && list[0].csiType() == (int)e_xom.csiUserPnt) {
 							NomeA = list[0].getVarS("Nome");
 							EstA = list[0].getVarD("X");
 							NordA = list[0].getVarD("Y");
 						}
-						if (list.Length > 1 && list[1].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+						if (list.Length > 1 && list[1].csiType() == (int)e_xom.csiUserPnt) {
 							NomeB = list[1].getVarS("Nome");
 							EstB = list[1].getVarD("X");
 							NordB = list[1].getVarD("Y");
 						}
-						if (list.Length > 2 && list[2].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+						if (list.Length > 2 && list[2].csiType() == (int)e_xom.csiUserPnt) {
 							NomeC = list[2].getVarS("Nome");
 							EstC = list[2].getVarD("X");
 							NordC = list[2].getVarD("Y");
 						}
-						if (list.Length > 3 && list[3].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+						if (list.Length > 3 && list[3].csiType() == (int)e_xom.csiUserPnt) {
 							NomeP = list[3].getVarS("Nome");
 							EstP = list[3].getVarD("X");
 							NordP = list[3].getVarD("Y");
@@ -87,7 +87,7 @@ namespace selbeZa {
 			return "CalcPothenot";
 		}
 
-		public override int zenlelixType() {
+		public override int csiType() {
 			return (int)e_xom.selviRenPothenot;
 		}
 		#endregion
@@ -104,7 +104,7 @@ namespace selbeZa {
 			string key = component.getCommandKey(getCommands(),action); 
 			switch (key) {
 				case "Disegna":
-					Draw(component.getAssociateCADView(zenlelixType()));
+					Draw(component.getAssociateCADView(csiType()));
 					return true;
 			}
 			return base.ExecuteAction(sender, action, param1, param2, param3);
@@ -112,9 +112,9 @@ namespace selbeZa {
 		public override void Draw(IEdsCADView cadView) {
 			if (cadView != null) {
 				// Aggiorno punto A
-				zenlelixPuntoTopografico ptA = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeA);
+				csiPuntoTopografico ptA = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeA);
 				if (ptA == null) {
-					ptA = zenlelixPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
+					ptA = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
 					ptA.Nome = NomeA;
 				} else {
 					ptA.X = EstA;
@@ -122,9 +122,9 @@ namespace selbeZa {
 				}
 
 				// Aggiorno punto B
-				zenlelixPuntoTopografico ptB = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeB);
+				csiPuntoTopografico ptB = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeB);
 				if (ptB == null) {
-					ptB = zenlelixPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
+					ptB = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
 					ptB.Nome = NomeB;
 				} else {
 					ptB.X = EstB;
@@ -132,9 +132,9 @@ namespace selbeZa {
 				}
 
 				// Aggiorno punto C
-				zenlelixPuntoTopografico ptC = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeC);
+				csiPuntoTopografico ptC = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeC);
 				if (ptC == null) {
-					ptC = zenlelixPuntoTopografico.add(component, "", new point3D(EstC, NordC, 0));
+					ptC = csiPuntoTopografico.add(component, "", new point3D(EstC, NordC, 0));
 					ptC.Nome = NomeC;
 				} else {
 					ptC.X = EstC;
@@ -142,9 +142,9 @@ namespace selbeZa {
 				}
 
 				// Aggiorno punto P
-				zenlelixPuntoTopografico ptP = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeP);
+				csiPuntoTopografico ptP = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeP);
 				if (ptP == null) {
-					ptP = zenlelixPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
+					ptP = csiPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
 					ptP.Nome = NomeP;
 				} else {
 					ptP.X = EstP;
@@ -153,10 +153,10 @@ namespace selbeZa {
 
 				if (ptA != null && ptB != null && ptC != null && ptP != null) {
 					// Disegno punti
-					ptA.redraw(cadView.getZenlelixDrawMode());
-					ptB.redraw(cadView.getZenlelixDrawMode());
-					ptC.redraw(cadView.getZenlelixDrawMode());
-					ptP.redraw(cadView.getZenlelixDrawMode());
+					ptA.redraw(cadView.getCsiDrawMode());
+					ptB.redraw(cadView.getCsiDrawMode());
+					ptC.redraw(cadView.getCsiDrawMode());
+					ptP.redraw(cadView.getCsiDrawMode());
 
 					if (LineeCostruzione) {
 					}

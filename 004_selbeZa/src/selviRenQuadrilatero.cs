@@ -12,18 +12,18 @@ namespace selbeZa
     {
         #region Constructors
 
-        public selviRenQuadrilatero(zenlelixComponent component)
+        public selviRenQuadrilatero(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public selviRenQuadrilatero(zenlelixComponent component, int index)
+        public selviRenQuadrilatero(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
 
-        public selviRenQuadrilatero(zenlelixComponent component, int index, bool bInit)
+        public selviRenQuadrilatero(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -42,8 +42,8 @@ namespace selbeZa
         {
             base.init();
 
-            IEdsCADView zenlelixView = component.getAssociateCADView(zenlelixType());
-            if (zenlelixView != null)
+            IEdsCADView csiView = component.getAssociateCADView(csiType());
+            if (csiView != null)
             {
             }
             else
@@ -56,29 +56,29 @@ namespace selbeZa
         {
             return "CalcQuadrilatero";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return zenlelixType(TypeOfObject.CalcQuadrilatero);
+            return csiType(TypeOfObject.CalcQuadrilatero);
         }
         public override int getIcon(int mode)
         {
-            return zenlelixIcon.get(zenlelixIconName.ico_tnew);
+            return csiIcon.get(csiIconName.ico_tnew);
         }
 
-        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+        public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> lstCmd = base.getCommands();
+            Dictionary<string, csiActionCommand> lstCmd = base.getCommands();
             if (object.Equals(lstCmd, null))
-                lstCmd = new Dictionary<string, zenlelixActionCommand>();
+                lstCmd = new Dictionary<string, csiActionCommand>();
             {
                 // Comando per disegnare il punto
-                if (!object.Equals(component.getAssociateCADView(zenlelixType()), null))
+                if (!object.Equals(component.getAssociateCADView(csiType()), null))
                 {
-                    zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+                    csiActionCommand cmd = new csiActionCommand(component, this);
                     cmd.bSend2obj = true;
                     cmd.cmd = lstCmd.Count + 1;
-                    cmd.icon = zenlelixIcon.get(zenlelixIconName.ico_draw);
-                    cmd.ot_type = zenlelixType();
+                    cmd.icon = csiIcon.get(csiIconName.ico_draw);
+                    cmd.ot_type = csiType();
                     cmd.title = "Disegna";
                     cmd.bDataEditView = true;
                     cmd.bDataListView = true;
@@ -101,13 +101,13 @@ namespace selbeZa
             { }
             else if (cmd_txt.Equals("Disegna"))
             {
-                IEdsCADView zenlelixView = component.getAssociateCADView(zenlelixType());
-                if (!object.Equals(zenlelixView, null))
+                IEdsCADView csiView = component.getAssociateCADView(csiType());
+                if (!object.Equals(csiView, null))
                 {
-                    zenlelixPuntoTopografico pA = (zenlelixPuntoTopografico)component.getObject(TypeOfObject.PuntoTopografico, "Nome", NomeA);
+                    csiPuntoTopografico pA = (csiPuntoTopografico)component.getObject(TypeOfObject.PuntoTopografico, "Nome", NomeA);
                     if (object.Equals(pA, null))
                     {
-                        pA = zenlelixPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0d));
+                        pA = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0d));
                         pA.Nome = NomeA;
                     }
                     else
@@ -115,10 +115,10 @@ namespace selbeZa
                         pA.X = EstA;
                         pA.Y = NordA;
                     }
-                    zenlelixPuntoTopografico pB = (zenlelixPuntoTopografico)component.getObject(TypeOfObject.PuntoTopografico, "Nome", NomeB);
+                    csiPuntoTopografico pB = (csiPuntoTopografico)component.getObject(TypeOfObject.PuntoTopografico, "Nome", NomeB);
                     if (object.Equals(pB, null))
                     {
-                        pB = zenlelixPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0d));
+                        pB = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0d));
                         pB.Nome = NomeB;
                     }
                     else
@@ -127,10 +127,10 @@ namespace selbeZa
                         pB.Y = NordB;
                     }
 
-                    zenlelixPuntoTopografico pC = (zenlelixPuntoTopografico)component.getObject(TypeOfObject.PuntoTopografico, "Nome", NomeC);
+                    csiPuntoTopografico pC = (csiPuntoTopografico)component.getObject(TypeOfObject.PuntoTopografico, "Nome", NomeC);
                     if (object.Equals(pC, null))
                     {
-                        pC = zenlelixPuntoTopografico.add(component, "", new point3D(EstC, NordC, 0d));
+                        pC = csiPuntoTopografico.add(component, "", new point3D(EstC, NordC, 0d));
                         pC.Nome = NomeC;
                     }
                     else
@@ -141,9 +141,9 @@ namespace selbeZa
 
                     if (!object.Equals(pA, null) && !object.Equals(pB, null) && !object.Equals(pC, null))
                     {
-                        pA.redraw(zenlelixView.getZenlelixDrawMode());
-                        pB.redraw(zenlelixView.getZenlelixDrawMode());
-                        pC.redraw(zenlelixView.getZenlelixDrawMode());
+                        pA.redraw(csiView.getCsiDrawMode());
+                        pB.redraw(csiView.getCsiDrawMode());
+                        pC.redraw(csiView.getCsiDrawMode());
                     }
                 }
 

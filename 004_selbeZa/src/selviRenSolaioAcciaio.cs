@@ -1,4 +1,3 @@
-using zenlelixCommand;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -21,16 +20,16 @@ namespace selbeZa
 
         public SolaioAcciaio solaio = null;
 
-        public selviRenSolaioAcciaio(zenlelixComponent component) : base(component, 0)
+        public selviRenSolaioAcciaio(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenSolaioAcciaio(zenlelixComponent component, int index) : base(component, index)
+        public selviRenSolaioAcciaio(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public selviRenSolaioAcciaio(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public selviRenSolaioAcciaio(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit)
                 init();
@@ -56,7 +55,7 @@ namespace selbeZa
             return "CalcSolaioAcciaio";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3314;
         }
@@ -83,18 +82,18 @@ namespace selbeZa
         {
             if (varname.StartsWith("Profilato"))
             {
-                zenlelixTipologia zenlelixTipologia = (zenlelixTipologia)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona", 208, "Categoria LIKE 'Materiali.Profilati.%'", true);
-                if (!ReferenceEquals(zenlelixTipologia, null))
-                    return zenlelixTipologia.Nome;
+                csiTipologia csiTipologia = (csiTipologia)csiActionCommand.SelectByListEditor(component, this, "Seleziona", 208, "Categoria LIKE 'Materiali.Profilati.%'", true);
+                if (!ReferenceEquals(csiTipologia, null))
+                    return csiTipologia.Nome;
                 return "";
             }
             else
             {
                 if (varname.StartsWith("Acciaio"))
                 {
-                    zenlelixTipo zenlelixTipo = (zenlelixTipo)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona", 262, "Categoria='Acciai.carpenteria'", true);
-                    if (!ReferenceEquals(zenlelixTipo, null))
-                        return zenlelixTipo.Nome;
+                    csiTipo csiTipo = (csiTipo)csiActionCommand.SelectByListEditor(component, this, "Seleziona", 262, "Categoria='Acciai.carpenteria'", true);
+                    if (!ReferenceEquals(csiTipo, null))
+                        return csiTipo.Nome;
                     return "";
                 }
                 return value;
@@ -113,7 +112,7 @@ namespace selbeZa
             if (name.Equals("@create"))
                 return true;
             solaio.luce = Luce;
-            zenlelixTipologia tipologia = component.getTipologia(Profilato, true);
+            csiTipologia tipologia = component.getTipologia(Profilato, true);
             if (tipologia != null)
             {
                 Ayz = tipologia.getParameter("Avz");
@@ -121,7 +120,7 @@ namespace selbeZa
                 Wp = tipologia.getParameter("Wply");
                 Massa = tipologia.Peso;
             }
-            zenlelixTipo tipo = component.getTipo("Acciai.carpenteria", Acciaio);
+            csiTipo tipo = component.getTipo("Acciai.carpenteria", Acciaio);
             if (tipo != null)
             {
                 fyk = tipo.getParameter("fyk");

@@ -13,10 +13,10 @@ namespace selbeZa
 
         #region Costructors
 
-        public selviRenSolaioLegno(zenlelixComponent component) : base(component, 0) { }
-        public selviRenSolaioLegno(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public selviRenSolaioLegno(csiComponent component) : base(component, 0) { }
+        public selviRenSolaioLegno(csiComponent component, int index) : base(component, index) { init(); }
 
-        public selviRenSolaioLegno(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public selviRenSolaioLegno(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         #endregion
 
@@ -77,7 +77,7 @@ namespace selbeZa
             return "CalcSolaioLegno";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3305;
         }
@@ -131,7 +131,7 @@ namespace selbeZa
         {
             if (varname.StartsWith("Materiale"))
             {
-                zenlelixTipo _mat = (zenlelixTipo)zenlelixActionCommand.SelectByListEditor(component.cmpTipiBase, this, "Seleziona", 262, "Categoria='Legnami'", true);
+                csiTipo _mat = (csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipiBase, this, "Seleziona", 262, "Categoria='Legnami'", true);
                 if (!Equals(_mat, null))
                 {
                     return _mat.Nome;

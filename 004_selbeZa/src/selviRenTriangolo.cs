@@ -188,9 +188,9 @@ namespace selbeZa {
 		#endregion
 
 		#region CTOR
-		public selviRenTriangolo(zenlelixComponent component) : base(component, 0) { }
-		public selviRenTriangolo(zenlelixComponent component, int index) : base(component, index) { init(); }
-		public selviRenTriangolo(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+		public selviRenTriangolo(csiComponent component) : base(component, 0) { }
+		public selviRenTriangolo(csiComponent component, int index) : base(component, index) { init(); }
+		public selviRenTriangolo(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 		#endregion
 
 		#region Funzioni principali
@@ -199,24 +199,24 @@ namespace selbeZa {
 		}
 		public override void init() {
 			base.init();
-			IEdsCADView cadView = component.getAssociateCADView(zenlelixType());
+			IEdsCADView cadView = component.getAssociateCADView(csiType());
 			if (cadView != null) {
 				// preinit da selection
 				int count = component.getCountSelection("c$");
 				if (count > 0) {
-					zenlelixObject[] list = component.getSelectionObjects("c$", (int)e_xom.zenlelixUserPnt);
+					csiObject[] list = component.getSelectionObjects("c$", (int)e_xom.csiUserPnt);
 					if (list != null) {
-						if (list.Length > 0 && list[0].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+						if (list.Length > 0 && list[0].csiType() == (int)e_xom.csiUserPnt) {
 							setVar("NomeA", list[0].getVarS("Nome"));
 							setVar("EstA", list[0].getVarD("X"));
 							setVar("NordA", list[0].getVarD("Y"));
 						}
-						if (list.Length > 1 && list[1].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+						if (list.Length > 1 && list[1].csiType() == (int)e_xom.csiUserPnt) {
 							setVar("NomeB", list[1].getVarS("Nome"));
 							setVar("EstB", list[1].getVarD("X"));
 							setVar("NordB", list[1].getVarD("Y"));
 						}
-						if (list.Length > 2 && list[2].zenlelixType() == (int)e_xom.zenlelixUserPnt) {
+						if (list.Length > 2 && list[2].csiType() == (int)e_xom.csiUserPnt) {
 							setVar("NomeC", list[2].getVarS("Nome"));
 							setVar("EstC", list[2].getVarD("X"));
 							setVar("NordC", list[2].getVarD("Y"));
@@ -236,7 +236,7 @@ namespace selbeZa {
 			return "CalcTriangolo";
 		}
 
-		public override int zenlelixType() {
+		public override int csiType() {
 			return (int)e_xom.selviRenTriangolo;
 		}
 		#endregion
@@ -248,17 +248,17 @@ namespace selbeZa {
 		#endregion
 
 		#region comandi custom
-		public override Dictionary<string, zenlelixActionCommand> getCommands() {
-			Dictionary<string, zenlelixActionCommand> list = base.getCommands();
-			if (list == null) list = new Dictionary<string, zenlelixActionCommand>();
+		public override Dictionary<string, csiActionCommand> getCommands() {
+			Dictionary<string, csiActionCommand> list = base.getCommands();
+			if (list == null) list = new Dictionary<string, csiActionCommand>();
 
-			if (component.getAssociateCADView(zenlelixType()) != null) {
-				zenlelixActionCommand cmd;
-				cmd = new zenlelixActionCommand(component, this);
+			if (component.getAssociateCADView(csiType()) != null) {
+				csiActionCommand cmd;
+				cmd = new csiActionCommand(component, this);
 				cmd.bSend2obj = true;
 				cmd.cmd = list.Count + 1;
 				cmd.icon = 1058;
-				cmd.ot_type = this.zenlelixType();
+				cmd.ot_type = this.csiType();
 				cmd.title = "Disegna";
 				cmd.bDataEditView = true;
 				cmd.bDataListView = true;
@@ -273,17 +273,17 @@ namespace selbeZa {
 			string key = component.getCommandKey(getCommands(), action);
 			switch (key) {
 				case "Aggiorna":
-					zenlelixPuntoTopografico ptA = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeA);
+					csiPuntoTopografico ptA = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeA);
 					if (ptA != null) {
 						EstA = ptA.X;
 						NordA = ptA.Y;
 					}
-					zenlelixPuntoTopografico ptB = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeB);
+					csiPuntoTopografico ptB = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeB);
 					if (ptB != null) {
 						EstB = ptB.X;
 						NordB = ptB.Y;
 					}
-					zenlelixPuntoTopografico ptC = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeC);
+					csiPuntoTopografico ptC = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeC);
 					if (ptC != null) {
 						EstC = ptC.X;
 						NordC = ptC.Y;
@@ -291,12 +291,12 @@ namespace selbeZa {
 					break;
 
 				case "Disegna":
-					IEdsCADView cadView = component.getAssociateCADView(zenlelixType());
+					IEdsCADView cadView = component.getAssociateCADView(csiType());
 					if (cadView != null) {
 						// Aggiorno punto A
-						zenlelixPuntoTopografico ptTriA = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeA);
+						csiPuntoTopografico ptTriA = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeA);
 						if (ptTriA == null) {
-							ptTriA = zenlelixPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
+							ptTriA = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
 							ptTriA.Nome = NomeA;
 						} else {
 							ptTriA.X = EstA;
@@ -304,9 +304,9 @@ namespace selbeZa {
 						}
 
 						// Aggiorno punto B
-						zenlelixPuntoTopografico ptTriB = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeB);
+						csiPuntoTopografico ptTriB = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeB);
 						if (ptTriB == null) {
-							ptTriB = zenlelixPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
+							ptTriB = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
 							ptTriB.Nome = NomeB;
 						} else {
 							ptTriB.X = EstB;
@@ -314,9 +314,9 @@ namespace selbeZa {
 						}
 
 						// Aggiorno punto C
-						zenlelixPuntoTopografico ptTriC = (zenlelixPuntoTopografico)component.getObject((int)e_xom.zenlelixUserPnt, "Nome", NomeC);
+						csiPuntoTopografico ptTriC = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeC);
 						if (ptTriC == null) {
-							ptTriC = zenlelixPuntoTopografico.add(component, "", new point3D(EstC, NordC, 0));
+							ptTriC = csiPuntoTopografico.add(component, "", new point3D(EstC, NordC, 0));
 							ptTriC.Nome = NomeC;
 						} else {
 							ptTriC.X = EstC;
@@ -324,9 +324,9 @@ namespace selbeZa {
 						}
 
 						if (ptTriA != null && ptTriB != null && ptTriC != null) {
-							ptTriA.redraw(cadView.getZenlelixDrawMode());
-							ptTriB.redraw(cadView.getZenlelixDrawMode());
-							ptTriC.redraw(cadView.getZenlelixDrawMode());
+							ptTriA.redraw(cadView.getCsiDrawMode());
+							ptTriB.redraw(cadView.getCsiDrawMode());
+							ptTriC.redraw(cadView.getCsiDrawMode());
 						}
 
 					}
@@ -344,7 +344,7 @@ namespace selbeZa {
 			else if (Input.Equals(_ListofInput[3])) calc1L_Aadiacenti();
 			else if (Input.Equals(_ListofInput[4])) calc1L_Anonadiacenti();
 			else {
-				zenlelixActionCommand.ShowMessage(component, this, "Selezionare il tipo di input");
+				csiActionCommand.ShowMessage(component, this, "Selezionare il tipo di input");
 				return true;
 			}
 
@@ -370,26 +370,26 @@ namespace selbeZa {
 				try {
 					double dCosA = (AC * AC + AB * AB - BC * BC) / (2 * AC * AB);
 					if (dCosA < -1 || dCosA > 1) {
-						zenlelixActionCommand.ShowMessage(component, this, errDomain);
+						csiActionCommand.ShowMessage(component, this, errDomain);
 						return;
 					}
 					AngoloA = Math.Acos(dCosA) * 200 / Math.PI;
 
 					double dCosB = (BC * BC + AB * AB - AC * AC) / (2 * BC * AB);
 					if (dCosB < -1 || dCosB > 1) {
-						zenlelixActionCommand.ShowMessage(component, this, errDomain);
+						csiActionCommand.ShowMessage(component, this, errDomain);
 						return;
 					}
 					AngoloB = Math.Acos(dCosB) * 200 / Math.PI;
 
 					double dCosC = (BC * BC + AC * AC - AB * AB) / (2 * BC * AC);
 					if (dCosC < -1 || dCosC > 1) {
-						zenlelixActionCommand.ShowMessage(component, this, errDomain);
+						csiActionCommand.ShowMessage(component, this, errDomain);
 						return;
 					}
 					AngoloC = Math.Acos(dCosC) * 200 / Math.PI;
 				} catch {
-					zenlelixActionCommand.ShowMessage(component, this, errDomain);
+					csiActionCommand.ShowMessage(component, this, errDomain);
 				}
 			}
 		}
@@ -401,19 +401,19 @@ namespace selbeZa {
 
 					double dCosA = (AC * AC + AB * AB - BC * BC) / (2 * AC * AB);
 					if (dCosA < -1 || dCosA > 1) {
-						zenlelixActionCommand.ShowMessage(component, this, errDomain);
+						csiActionCommand.ShowMessage(component, this, errDomain);
 						return;
 					}
 					AngoloA = Math.Acos(dCosA) * 200 / Math.PI;
 
 					double dCosC = (BC * BC + AC * AC - AB * AB) / (2 * BC * AC);
 					if (dCosC < -1 || dCosC > 1) {
-						zenlelixActionCommand.ShowMessage(component, this, errDomain);
+						csiActionCommand.ShowMessage(component, this, errDomain);
 						return;
 					}
 					AngoloC = Math.Acos(dCosC) * 200 / Math.PI;
 				} catch {
-					zenlelixActionCommand.ShowMessage(component, this, errDomain);
+					csiActionCommand.ShowMessage(component, this, errDomain);
 				}
 			}
 		}
@@ -423,19 +423,19 @@ namespace selbeZa {
 				try {
 					double dSinC = (AB / BC) * Math.Sin(AngoloA * Math.PI / 200);
 					if (dSinC < -1 || dSinC > 1) {
-						zenlelixActionCommand.ShowMessage(component, this, errDomain);
+						csiActionCommand.ShowMessage(component, this, errDomain);
 						return;
 					}
 					AngoloC = Math.Asin(dSinC) * 200 / Math.PI;
 					AngoloB = 200 - AngoloA - AngoloC;
 					if (AngoloB <= 0) {
-						zenlelixActionCommand.ShowMessage(component, this, errDomain);
+						csiActionCommand.ShowMessage(component, this, errDomain);
 						return;
 					}
 					// Teorema di Carnot
 					AC = Math.Sqrt(BC * BC + AB * AB - 2 * BC * AB * Math.Cos(AngoloB * Math.PI / 200));
 				} catch {
-					zenlelixActionCommand.ShowMessage(component, this, errDomain);
+					csiActionCommand.ShowMessage(component, this, errDomain);
 				}
 			}
 		}
@@ -444,14 +444,14 @@ namespace selbeZa {
 				try {
 					AngoloC = 200 - AngoloA - AngoloB;
 					if (AngoloC <= 0) {
-						zenlelixActionCommand.ShowMessage(component, this, errDomain);
+						csiActionCommand.ShowMessage(component, this, errDomain);
 						return;
 					}
 					BC = AB * Math.Sin(AngoloA * Math.PI / 200) / Math.Sin(AngoloC * Math.PI / 200);
 					AC = Math.Sqrt(BC * BC + AB * AB - 2 * BC * AB * Math.Cos(AngoloB * Math.PI / 200));
 
 				} catch {
-					zenlelixActionCommand.ShowMessage(component, this, errDomain);
+					csiActionCommand.ShowMessage(component, this, errDomain);
 				}
 			}
 		}
@@ -461,7 +461,7 @@ namespace selbeZa {
 					BC = AB * Math.Sin(AngoloA * Math.PI / 200) / Math.Sin(AngoloC * Math.PI / 200);
 					AngoloB = 200 - AngoloA - AngoloC;
 					if (AngoloB <= 0) {
-						zenlelixActionCommand.ShowMessage(component, this, errDomain);
+						csiActionCommand.ShowMessage(component, this, errDomain);
 						return;
 					}
 					AC = Math.Sqrt(BC * BC + AB * AB - 2 * BC * AB * Math.Cos(AngoloB * Math.PI / 200));

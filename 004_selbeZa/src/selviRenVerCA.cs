@@ -18,8 +18,8 @@ namespace selbeZa {
         /// These are assigned only in init, from the strings stored under Aft and Afc, so they stay
         /// null until init has run.
         /// </summary>
-        public zenlelixFerriCA iAft;
-        public zenlelixFerriCA iAfc;
+        public csiFerriCA iAft;
+        public csiFerriCA iAfc;
 
         /// <summary>
         /// The letter prefixes keep the grid categories in this order, since the property grid
@@ -31,15 +31,15 @@ namespace selbeZa {
         public const string catArmature = "E) Armature";
         public const string catSollecitazioni = "F) Sollecitazioni";
         public const string catVerifiche = "G) Verifiche";
-		public selviRenVerCA(zenlelixComponent  component) : base(component,0) { }
-		public selviRenVerCA(zenlelixComponent  component,int index) : base(component,index) { }
- 		public selviRenVerCA(zenlelixComponent  component,int index,bool bInit) : base(component,index) { }
+		public selviRenVerCA(csiComponent  component) : base(component,0) { }
+		public selviRenVerCA(csiComponent  component,int index) : base(component,index) { }
+ 		public selviRenVerCA(csiComponent  component,int index,bool bInit) : base(component,index) { }
 
         public override void init() {
             base.init();
 
-            iAft = new zenlelixFerriCA(this,"Aft", getVarS("Aft"), false);
-            iAfc = new zenlelixFerriCA(this,"Afc", getVarS("Afc"), false);
+            iAft = new csiFerriCA(this,"Aft", getVarS("Aft"), false);
+            iAfc = new csiFerriCA(this,"Afc", getVarS("Afc"), false);
             
         }
 		public override void setDefault() {
@@ -60,7 +60,7 @@ namespace selbeZa {
                 // The list is filtered to the concrete category. When an entry is selected, its
                 // fck and fctm overwrite the current values, and its name is returned as the new
                 // field value.
-                zenlelixTipo cls = (zenlelixTipo)zenlelixActionCommand.SelectByListEditor(component.cmpTipiBase, this, "Seleziona", 262, "Categoria='Calcestruzzi'", true);
+                csiTipo cls = (csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipiBase, this, "Seleziona", 262, "Categoria='Calcestruzzi'", true);
                 // When nothing is selected, the stored strengths are left untouched and an empty
                 // string is returned.
                 if (!Object.Equals(cls, null))
@@ -76,7 +76,7 @@ namespace selbeZa {
             {
                 // The same pattern is used for reinforcing steel, reading fyk and Es from the
                 // chosen entry.
-                zenlelixTipo ac = (zenlelixTipo)zenlelixActionCommand.SelectByListEditor(component.cmpTipiBase, this, "Seleziona", 262, "Categoria='Acciai.ca'", true);
+                csiTipo ac = (csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipiBase, this, "Seleziona", 262, "Categoria='Acciai.ca'", true);
                 if (!Object.Equals(ac, null))
                 {
                     this.fyk = ac.getParameter("fyk");

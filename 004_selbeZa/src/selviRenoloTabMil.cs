@@ -9,7 +9,6 @@ using System.Data;
 using System.Runtime.CompilerServices;
 
 using selbeZa;
-using selbeZa.Gestionale;
 
 namespace selbeZa
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms.Design;
-using zenlelixOpenXml;
 using obbeLiaeter;
 
 namespace selbeZa

@@ -1,12 +1,12 @@
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
-using selviRen;
+using selbeZa;
 
 namespace selbeZa
 {
   // BIMManager
-  public class valdaTroManager : zenlelixObject
+  public class valdaTroManager : csiObject
   {
     [DisplayName("Ambiente BIM")]
     [Description("Attiva/Disattiva le funzioni BIM in tutti gli elementi"), Category("A) Generale")]
@@ -16,8 +16,8 @@ namespace selbeZa
       set { setVar("AmbienteBIM", value); } }
 
 
-    public valdaTroManager(zenlelixComponent component) : base(component, 0) { }
-    public valdaTroManager(zenlelixComponent component, int index) :
+    public valdaTroManager(csiComponent component) : base(component, 0) { }
+    public valdaTroManager(csiComponent component, int index) :
       base(component, index) { init(); }
 
     public override void setDefault()
@@ -28,7 +28,7 @@ namespace selbeZa
     public override void init() { base.init(); }
 
     public override string objectName() { return "BIMManager"; }
-    public override int zenlelixType() { return (int)zenlelixNewType.ptImpExpIfc; }
+    public override int csiType() { return (int)csiNewType.ptImpExpIfc; }
 
     public override int getIcon(int mode)
     {
@@ -37,57 +37,57 @@ namespace selbeZa
 
     public override bool isSingle() { return true; }
 
-    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    public override Dictionary<string, csiActionCommand> getCommands()
      {
-       Dictionary<string, zenlelixActionCommand> cmds =
-         new Dictionary<string,zenlelixActionCommand>();
-       zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+       Dictionary<string, csiActionCommand> cmds =
+         new Dictionary<string,csiActionCommand>();
+       csiActionCommand cmd = new csiActionCommand(component, this);
        cmd.cmd = cmds.Count + 1;
        cmd.bSend2obj = true;
-       cmd.ot_type = zenlelixType();
+       cmd.ot_type = csiType();
        cmd.objID = ID;
        cmd.title = "Importa modello Ifc";
        cmd.icon = 1291;
        cmd.bDataEditView = true;
        cmds.Add(cmd.title, cmd);
-       cmd = new zenlelixActionCommand(component, this);
+       cmd = new csiActionCommand(component, this);
        cmd.cmd = cmds.Count + 1;
        cmd.bSend2obj = true;
-       cmd.ot_type = zenlelixType();
+       cmd.ot_type = csiType();
        cmd.objID = ID;
        cmd.title = "Crea tipologie da formato Ifc";
        cmd.icon = 1291;
        cmd.bDataEditView = true;
        cmds.Add(cmd.title, cmd);
-       cmd = new zenlelixActionCommand(component, this);
+       cmd = new csiActionCommand(component, this);
        cmd.cmd = cmds.Count + 1;
        cmd.bSend2obj = true;
-       cmd.ot_type = zenlelixType();
+       cmd.ot_type = csiType();
        cmd.objID = ID;
        cmd.title = "Esplora modello Ifc";
        cmd.icon = 1291;
        cmd.bDataEditView = true;
        cmds.Add(cmd.title, cmd);
-       cmd = new zenlelixActionCommand(component, this);
+       cmd = new csiActionCommand(component, this);
        cmd.cmd = cmds.Count + 1;
        cmd.bSend2obj = true;
-       cmd.ot_type = zenlelixType();
+       cmd.ot_type = csiType();
        cmd.objID = ID;
        cmd.title = "Esporta modello Ifc";
        cmd.icon = 1291;
        cmd.bDataEditView = true;
        cmds.Add(cmd.title, cmd);
-       cmd = new zenlelixActionCommand(component, this);
+       cmd = new csiActionCommand(component, this);
        cmd.cmd = 6;
-       cmd.ot_type = (int)zenlelixNewType.ptImpLandXML;
+       cmd.ot_type = (int)csiNewType.ptImpLandXML;
        cmd.objID = 1;
        cmd.title = "Importa modello LandXML";
        cmd.icon = 5 * 256 +12;
        cmd.bDataEditView = true;
        cmds.Add(cmd.title, cmd);
-       cmd = new zenlelixActionCommand(component, this);
+       cmd = new csiActionCommand(component, this);
        cmd.cmd = 6;
-       cmd.ot_type = (int)zenlelixNewType.ptExpLandXML;
+       cmd.ot_type = (int)csiNewType.ptExpLandXML;
        cmd.objID = 1;
        cmd.title = "Esporta modello LandXML";
        cmd.icon = 5 * 256 + 12;
@@ -107,13 +107,13 @@ namespace selbeZa
 
        if (title.StartsWith("Esplora"))
        {
-         zenlelixActionCommand.LaunchIfcService(component,this, "explore");
+         csiActionCommand.LaunchIfcService(component,this, "explore");
          return true;
        } // Esplora
 
        if (title.Contains("tipologie"))
        {
-         zenlelixActionCommand.LaunchIfcService(component, this, "maketype");
+         csiActionCommand.LaunchIfcService(component, this, "maketype");
          return true;
        } // tipologie
 
@@ -122,7 +122,7 @@ namespace selbeZa
   } // BIMManager
 
   // ExportLandXML
-  public class zenlelixExportLandXML : zenlelixObject
+  public class csiExportLandXML : csiObject
   {
     public const string catGenerale = "A) Generale",
       catElementi = "E) Elementi da esportare";
@@ -135,8 +135,8 @@ namespace selbeZa
     [TypeConverter(typeof(edsBooleanConverter))]
     public bool punti { get { return getVarB("punti"); } set { setVar("punti", value); } }
 
-    public zenlelixExportLandXML(zenlelixComponent component) : base(component, 0) { }
-    public zenlelixExportLandXML(zenlelixComponent component, int index) :
+    public csiExportLandXML(csiComponent component) : base(component, 0) { }
+    public csiExportLandXML(csiComponent component, int index) :
       base(component, index) { init(); }
 
     public override void setDefault()
@@ -147,19 +147,19 @@ namespace selbeZa
     public override void init() { base.init(); }
 
     public override string objectName() { return "ExportLandXML"; }
-    public override int zenlelixType() { return (int)zenlelixNewType.ptExpLandXML; }
+    public override int csiType() { return (int)csiNewType.ptExpLandXML; }
 
     public override int getIcon(int mode) { return 5 * 256 + 11; }
 
     public override bool isSingle() { return true; }
 
-    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    public override Dictionary<string, csiActionCommand> getCommands()
     {
-      Dictionary<string, zenlelixActionCommand> cmds = new Dictionary<string, zenlelixActionCommand>();
-      zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+      Dictionary<string, csiActionCommand> cmds = new Dictionary<string, csiActionCommand>();
+      csiActionCommand cmd = new csiActionCommand(component, this);
       cmd.cmd = cmds.Count + 1;
       cmd.bSend2obj = true;
-      cmd.ot_type = zenlelixType();
+      cmd.ot_type = csiType();
       cmd.objID = ID;
       cmd.title = "Esporta";
       cmd.icon = 5 * 256 + 12;
@@ -181,7 +181,7 @@ namespace selbeZa
       {
         if (Filename != "")
         {
-          zenlelixActionCommand.ExecuteProcess(component, this,
+          csiActionCommand.ExecuteProcess(component, this,
             "Esportazione modello in LandXML",
             new executeProcessDelegateS(component.export2LandXML),
             Filename);
@@ -195,7 +195,7 @@ namespace selbeZa
   } // ExportLandXML
 
   // ImportLandXML
-  public class zenlelixImportLandXML : zenlelixObject
+  public class csiImportLandXML : csiObject
   {
     public const string catGenerale = "A) Generale",
       catRiepilogo="B) Riepilogo",
@@ -247,8 +247,8 @@ namespace selbeZa
     [TypeConverter(typeof(edsBooleanConverter))]
     public bool punti { get { return getVarB("punti"); } set { setVar("punti", value); } }
 
-    public zenlelixImportLandXML(zenlelixComponent component) : base(component, 0) { }
-    public zenlelixImportLandXML(zenlelixComponent component, int index) :
+    public csiImportLandXML(csiComponent component) : base(component, 0) { }
+    public csiImportLandXML(csiComponent component, int index) :
       base(component, index) { init(); }
 
     public override void setDefault()
@@ -259,7 +259,7 @@ namespace selbeZa
     public override void init() { base.init(); }
 
     public override string objectName() { return "ImportLandXML"; }
-    public override int zenlelixType() { return (int)zenlelixNewType.ptImpLandXML; }
+    public override int csiType() { return (int)csiNewType.ptImpLandXML; }
 
     public override int getIcon(int mode) { return 5 * 256 + 11; }
 
@@ -268,13 +268,13 @@ namespace selbeZa
     {
       return "LandXML|*.xml;*.landxml";
     }
-    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    public override Dictionary<string, csiActionCommand> getCommands()
     {
-      Dictionary<string, zenlelixActionCommand> cmds = new Dictionary<string, zenlelixActionCommand>();
-      zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+      Dictionary<string, csiActionCommand> cmds = new Dictionary<string, csiActionCommand>();
+      csiActionCommand cmd = new csiActionCommand(component, this);
       cmd.cmd = cmds.Count + 1;
       cmd.bSend2obj = true;
-      cmd.ot_type = zenlelixType();
+      cmd.ot_type = csiType();
       cmd.objID = ID;
       cmd.title = "Importa";
       cmd.icon = 5 * 256 + 12;
@@ -302,7 +302,7 @@ namespace selbeZa
       {
         if (Filename !="")
         {
-          zenlelixActionCommand.ExecuteProcess(component,this,
+          csiActionCommand.ExecuteProcess(component,this,
             "Importazione modello in LandXML",
             new executeProcessDelegateS(component.importFromLandXML),
             Filename);

@@ -7,8 +7,8 @@ namespace selbeZa
   //***********************************************************************************************
   public class valdaTroManagerReteAcquedotto : valdaTroManager
   {
-    public valdaTroManagerReteAcquedotto(zenlelixComponent component) : base(component, 0) { }
-    public valdaTroManagerReteAcquedotto(zenlelixComponent component, int index)
+    public valdaTroManagerReteAcquedotto(csiComponent component) : base(component, 0) { }
+    public valdaTroManagerReteAcquedotto(csiComponent component, int index)
         : base(component, index) { init(); }
 
     public override void init()
@@ -16,7 +16,7 @@ namespace selbeZa
       base.init();
     }
     public override string objectName() { return "BIMManagerReteAcquedotto"; }
-    public override int zenlelixType() { return 296; }
+    public override int csiType() { return 296; }
 
     private class objStringConverter : System.ComponentModel.StringConverter
     {
@@ -37,10 +37,10 @@ namespace selbeZa
     //----------------------------------------------------------------------
     // COMANDI INTERFACCIA
     //----------------------------------------------------------------------
-    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    public override Dictionary<string, csiActionCommand> getCommands()
     {
-      Dictionary<string, zenlelixActionCommand> ac = base.getCommands();
-      if (ac == null) ac = new Dictionary<string, zenlelixActionCommand>();
+      Dictionary<string, csiActionCommand> ac = base.getCommands();
+      if (ac == null) ac = new Dictionary<string, csiActionCommand>();
       return ac;
     }
 

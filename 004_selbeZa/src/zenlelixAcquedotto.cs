@@ -10,21 +10,21 @@ using System.IO;
 using System.Drawing.Design;
 namespace selbeZa
 {
-    public class zenlelixAcquedotto : zenlelixReteTrasporto
+    public class csiAcquedotto : csiReteTrasporto
     {
-        public zenlelixAcquedotto(zenlelixComponent component) : base(component)
+        public csiAcquedotto(csiComponent component) : base(component)
         {
         }
-        public zenlelixAcquedotto(zenlelixComponent component, int index) : base(component, index)
+        public csiAcquedotto(csiComponent component, int index) : base(component, index)
         {
             init();
         }
         public override void init()
         {
             base.init();
-            zenlelixReteTrasporto._ListofTipo = AcqNet._ListofTipo;
-            zenlelixPozzetto.bHautom=pozzHautom;
-            zenlelixPozzetto.DHAutom=pozzDH;
+            csiReteTrasporto._ListofTipo = AcqNet._ListofTipo;
+            csiPozzetto.bHautom=pozzHautom;
+            csiPozzetto.DHAutom=pozzDH;
         }
         public override void setDefault()
         {
@@ -32,19 +32,19 @@ namespace selbeZa
             Ambito = "urbano";
         }
         public override string objectName() { return "Acquedotto"; }
-        public override int zenlelixType() { return 5020; }
+        public override int csiType() { return 5020; }
         public override int getIcon(int mode) { return 176; }
         public override object getViewOptionObject(IEdsView view)
         {
             ViewOption viewOption = new ViewOption();
-            viewOption.VisualizzaVerticiInterni = zenlelixEMTrasporto.bVisualizzaVertici;
-            viewOption.VisualizzaBlocchiAncoraggio = zenlelixCondottaPressione.bVisualizzaBlocchiAncoraggio;
-            viewOption.VisualizzaPezziSpeciali = zenlelixCondottaPressione.bVisualizzaPezziSpeciali;
-            viewOption.VisualizzaSfiati = zenlelixCondottaPressione.bVisualizzaSfiati;
-            viewOption.VisualizzaScarichi = zenlelixCondottaPressione.bVisualizzaScarichi;
-            viewOption.VisualizzaValvole = zenlelixCondottaPressione.bVisualizzaValvole;
-            viewOption.VisualizzaIdranti = zenlelixCondottaPressione.bVisualizzaIdranti;
-            viewOption.VisualizzaVenturimetri = zenlelixCondottaPressione.bVisualizzaVenturimetri;
+            viewOption.VisualizzaVerticiInterni = csiEMTrasporto.bVisualizzaVertici;
+            viewOption.VisualizzaBlocchiAncoraggio = csiCondottaPressione.bVisualizzaBlocchiAncoraggio;
+            viewOption.VisualizzaPezziSpeciali = csiCondottaPressione.bVisualizzaPezziSpeciali;
+            viewOption.VisualizzaSfiati = csiCondottaPressione.bVisualizzaSfiati;
+            viewOption.VisualizzaScarichi = csiCondottaPressione.bVisualizzaScarichi;
+            viewOption.VisualizzaValvole = csiCondottaPressione.bVisualizzaValvole;
+            viewOption.VisualizzaIdranti = csiCondottaPressione.bVisualizzaIdranti;
+            viewOption.VisualizzaVenturimetri = csiCondottaPressione.bVisualizzaVenturimetri;
             return viewOption;
         }
         public class ViewOption
@@ -172,7 +172,7 @@ namespace selbeZa
                 }
                 public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
                 {
-                    if (context.PropertyDescriptor.Name.Equals("BloccoVertice")) return new StandardValuesCollection(zenlelixComponent._ListofBlocks);
+                    if (context.PropertyDescriptor.Name.Equals("BloccoVertice")) return new StandardValuesCollection(csiComponent._ListofBlocks);
                     else return null;
                 }
             }
@@ -180,7 +180,7 @@ namespace selbeZa
 
         public override string[] getHideProperties()
         {
-            if (!this.component.GetType().Name.Equals("zenlelixMultiComponent")) return new string[]{
+            if (!this.component.GetType().Name.Equals("csiMultiComponent")) return new string[]{
                 "Aggregazione", "PendCalcAutom","Elementi"
             };
             else return new string[]{
@@ -200,16 +200,16 @@ namespace selbeZa
             if (drawmode == 0)
             {
                 viewmodes.Add("Modello");
-                if (zenlelixTaskManager.isSS())
+                if (csiTaskManager.isSS())
                 {
                     if(getExt().Equals("prfacq")) viewmodes.Add("Definizione profili");
                     if(getExt().Equals("acq")) viewmodes.Add("Verifica idraulica");
                 }
-                else if (zenlelixTaskManager.isEI())
+                else if (csiTaskManager.isEI())
                 {
-                    if(zenlelixTaskManager.app.getFlag("ACQ.6")) viewmodes.Add("Definizione profili");
-                    if(zenlelixTaskManager.app.getFlag("ACQ.2")) viewmodes.Add("Verifica idraulica");
-                    if (zenlelixTaskManager.app.getFlag("ACQ.14")) viewmodes.Add("Verifica statica");
+                    if(csiTaskManager.app.getFlag("ACQ.6")) viewmodes.Add("Definizione profili");
+                    if(csiTaskManager.app.getFlag("ACQ.2")) viewmodes.Add("Verifica idraulica");
+                    if (csiTaskManager.app.getFlag("ACQ.14")) viewmodes.Add("Verifica statica");
                     viewmodes.Add("Analisi");
                     viewmodes.Add("Progetto");
                 }
@@ -220,16 +220,16 @@ namespace selbeZa
         {
             return new string[] { "Condotta", "PozzettoAcquedotto","VerticeCondotta"};
         }
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = base.getCommands();
-            if (object.Equals(cmds, null)) cmds = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand actCommand;
+            Dictionary<string, csiActionCommand> cmds = base.getCommands();
+            if (object.Equals(cmds, null)) cmds = new Dictionary<string, csiActionCommand>();
+            csiActionCommand actCommand;
 
-            actCommand = new zenlelixActionCommand(component, this);
+            actCommand = new csiActionCommand(component, this);
             actCommand.cmd = cmds.Count + 1;
             actCommand.bSend2obj = true;
-            actCommand.ot_type = this.zenlelixType();
+            actCommand.ot_type = this.csiType();
             actCommand.objID = ID;
             actCommand.title = "Traslazione rete";
             actCommand.bCADView = true;
@@ -237,13 +237,13 @@ namespace selbeZa
             actCommand.bDataTreeView = false;
             cmds.Add(actCommand.title, actCommand);
 
-            if((zenlelixTaskManager.isSS() && this.getExt().Equals("prfacq")) ||
-                (zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("ACQ.6")))
+            if((csiTaskManager.isSS() && this.getExt().Equals("prfacq")) ||
+                (csiTaskManager.isEI() && csiTaskManager.app.getFlag("ACQ.6")))
             {
-                actCommand = new zenlelixActionCommand(component, this);
+                actCommand = new csiActionCommand(component, this);
                 actCommand.cmd = 17;
                 actCommand.cmd_cad = 11;
-                actCommand.ot_type = this.zenlelixType();
+                actCommand.ot_type = this.csiType();
                 actCommand.objID = ID;
                 actCommand.icon = 328;
                 actCommand.action = cmds.Count + 1;
@@ -252,7 +252,7 @@ namespace selbeZa
                 actCommand.bDataTreeView = false;
                 cmds.Add(actCommand.title, actCommand);
 
-                actCommand = new zenlelixActionCommand(component, this);
+                actCommand = new csiActionCommand(component, this);
                 actCommand.cmd = 6;
                 actCommand.ot_type = 3184;
                 actCommand.objID = 1;
@@ -263,9 +263,9 @@ namespace selbeZa
                 cmds.Add(actCommand.title, actCommand);
             }
 
-            if ((zenlelixTaskManager.isSS() && this.getExt().Equals("acq")) || (zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("ACQ.2")))
+            if ((csiTaskManager.isSS() && this.getExt().Equals("acq")) || (csiTaskManager.isEI() && csiTaskManager.app.getFlag("ACQ.2")))
             {
-                actCommand = new zenlelixActionCommand(component, this);
+                actCommand = new csiActionCommand(component, this);
                 actCommand.cmd = 6;
                 actCommand.ot_type = 3132;
                 actCommand.objID = 1;
@@ -276,12 +276,12 @@ namespace selbeZa
                 cmds.Add(actCommand.title, actCommand);
             }
 
-            if (zenlelixTaskManager.isSS() && this.getExt().Equals("acq") && zenlelixTaskManager.app.getDomainEnabled("prfacq"))
+            if (csiTaskManager.isSS() && this.getExt().Equals("acq") && csiTaskManager.app.getDomainEnabled("prfacq"))
             {
-                actCommand = new zenlelixActionCommand(component, this);
+                actCommand = new csiActionCommand(component, this);
                 actCommand.cmd = cmds.Count + 1;
                 actCommand.bSend2obj = true;
-                actCommand.ot_type = this.zenlelixType();
+                actCommand.ot_type = this.csiType();
                 actCommand.objID = ID;
                 actCommand.title = "Esporta per profili";
                 actCommand.bDataEditView = true;
@@ -289,11 +289,11 @@ namespace selbeZa
                 cmds.Add(actCommand.title, actCommand);
             }
 
-            if (zenlelixTaskManager.isEI())
+            if (csiTaskManager.isEI())
             {
-                if (zenlelixTaskManager.app.getFlag("ACQ.7"))
+                if (csiTaskManager.app.getFlag("ACQ.7"))
                 {
-                    actCommand = new zenlelixActionCommand(component, this);
+                    actCommand = new csiActionCommand(component, this);
                     actCommand.cmd = 6;
                     actCommand.ot_type = 3170;
                     actCommand.objID = 1;
@@ -303,7 +303,7 @@ namespace selbeZa
                     actCommand.bCADView = true;
                     cmds.Add(actCommand.title, actCommand);
 
-                    actCommand = new zenlelixActionCommand(component, this);
+                    actCommand = new csiActionCommand(component, this);
                     actCommand.cmd = 6;
                     actCommand.ot_type = 3171;
                     actCommand.objID = 1;
@@ -314,9 +314,9 @@ namespace selbeZa
                     cmds.Add(actCommand.title, actCommand);
                 }
 
-                if (zenlelixTaskManager.app.getFlag("ACQ.8"))
+                if (csiTaskManager.app.getFlag("ACQ.8"))
                 {
-                    actCommand = new zenlelixActionCommand(component, this);
+                    actCommand = new csiActionCommand(component, this);
                     actCommand.cmd = 6;
                     actCommand.ot_type = 3172;
                     actCommand.icon = 270;
@@ -325,9 +325,9 @@ namespace selbeZa
                     cmds.Add(actCommand.title, actCommand);
                 }
 
-                if (zenlelixTaskManager.app.getFlag("ACQ.9"))
+                if (csiTaskManager.app.getFlag("ACQ.9"))
                 {
-                    actCommand = new zenlelixActionCommand(component, this);
+                    actCommand = new csiActionCommand(component, this);
                     actCommand.cmd = 6;
                     actCommand.ot_type = 183;
                     actCommand.objID = 1;
@@ -337,9 +337,9 @@ namespace selbeZa
                     cmds.Add(actCommand.title, actCommand);
                 }
 
-                    actCommand = new zenlelixActionCommand(component, this);
+                    actCommand = new csiActionCommand(component, this);
                     actCommand.cmd = 62;
-                    actCommand.ot_type = zenlelixType();
+                    actCommand.ot_type = csiType();
                     actCommand.icon = 320;
                     actCommand.title = "Esplora";
                     actCommand.bDataEditView = true;
@@ -349,34 +349,34 @@ namespace selbeZa
              
             return cmds;
         }
-        public override bool ExecuteAction(object zenlelixViewOptionObject)
+        public override bool ExecuteAction(object csiViewOptionObject)
         {
-            ViewOption viewOption = zenlelixViewOptionObject as ViewOption;
-            zenlelixEMTrasporto.bVisualizzaVertici = viewOption.VisualizzaVerticiInterni;
-            zenlelixCondottaPressione.bVisualizzaBlocchiAncoraggio = viewOption.VisualizzaBlocchiAncoraggio;
-            zenlelixCondottaPressione.bVisualizzaPezziSpeciali = viewOption.VisualizzaPezziSpeciali;
-            zenlelixCondottaPressione.bVisualizzaSfiati = viewOption.VisualizzaSfiati;
-            zenlelixCondottaPressione.bVisualizzaScarichi = viewOption.VisualizzaScarichi;
-            zenlelixCondottaPressione.bVisualizzaValvole = viewOption.VisualizzaValvole;
-            zenlelixCondottaPressione.bVisualizzaIdranti = viewOption.VisualizzaIdranti;
-            zenlelixCondottaPressione.bVisualizzaVenturimetri = viewOption.VisualizzaVenturimetri;
+            ViewOption viewOption = csiViewOptionObject as ViewOption;
+            csiEMTrasporto.bVisualizzaVertici = viewOption.VisualizzaVerticiInterni;
+            csiCondottaPressione.bVisualizzaBlocchiAncoraggio = viewOption.VisualizzaBlocchiAncoraggio;
+            csiCondottaPressione.bVisualizzaPezziSpeciali = viewOption.VisualizzaPezziSpeciali;
+            csiCondottaPressione.bVisualizzaSfiati = viewOption.VisualizzaSfiati;
+            csiCondottaPressione.bVisualizzaScarichi = viewOption.VisualizzaScarichi;
+            csiCondottaPressione.bVisualizzaValvole = viewOption.VisualizzaValvole;
+            csiCondottaPressione.bVisualizzaIdranti = viewOption.VisualizzaIdranti;
+            csiCondottaPressione.bVisualizzaVenturimetri = viewOption.VisualizzaVenturimetri;
             return true;
         }
-        public override bool isEnabledCommand(string title, zenlelixDrawMode mode)
+        public override bool isEnabledCommand(string title, csiDrawMode mode)
         {
             if (mode.viewmodeName.Equals("Modello") || mode.viewmodeName.Equals("") || mode.viewmodeName.Equals("Default"))
             {
                 if (title.Contains("Proprietà")) return true;
                 else if (title.Contains("Check")) return true;
                 else if (title.Contains("schema")) return true;
-                else if (title.Equals("Crea Profilo semplificato")) return getExt().Equals("prfacq") || (zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("ACQ.6"));
+                else if (title.Equals("Crea Profilo semplificato")) return getExt().Equals("prfacq") || (csiTaskManager.isEI() && csiTaskManager.app.getFlag("ACQ.6"));
                 return false;
             }
             else if (mode.viewmodeName.Equals("Definizione profili"))
             {
                 if (title.Contains("Proprietà")) return true;
                 else if (title.Contains("Check")) return true;
-                else if (title.Equals("Definisci Profilo") && component.getDataCount(124) > 0) return getExt().Equals("prfacq") || (zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("ACQ.6"));
+                else if (title.Equals("Definisci Profilo") && component.getDataCount(124) > 0) return getExt().Equals("prfacq") || (csiTaskManager.isEI() && csiTaskManager.app.getFlag("ACQ.6"));
                 else return false;
             }
             else if (mode.viewmodeName.StartsWith("Verifica idraulica"))
@@ -384,7 +384,7 @@ namespace selbeZa
                 if (title.Contains("Proprietà")) return true;
                 else if (title.Contains("Check")) return true;
                 else if (title.Contains("Vertici")) return true;
-                else if (title.Contains("Calcolo")) return (zenlelixTaskManager.isSS() && getExt().Equals("acq")) || (zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("ACQ.2"));
+                else if (title.Contains("Calcolo")) return (csiTaskManager.isSS() && getExt().Equals("acq")) || (csiTaskManager.isEI() && csiTaskManager.app.getFlag("ACQ.2"));
                 return false;
             }
             else if (mode.viewmodeName.StartsWith("Verifica statica"))
@@ -411,7 +411,7 @@ namespace selbeZa
             }
             return true;
         }
-        public override bool isEnabledViewMode(string title, zenlelixDrawMode mode)
+        public override bool isEnabledViewMode(string title, csiDrawMode mode)
         {
             return true;
         }
@@ -435,17 +435,17 @@ namespace selbeZa
             }
             else if (sCommand.Contains("Traslazione"))
             {
-                string resX = zenlelixActionCommand.getInputNumber(component, this, "DX[m]", "", "0", 0);
+                string resX = csiActionCommand.getInputNumber(component, this, "DX[m]", "", "0", 0);
                 if (!resX.Equals(""))
                 {
-                    string resY = zenlelixActionCommand.getInputNumber(component, this, "DY[m]", "", "0", 0);
+                    string resY = csiActionCommand.getInputNumber(component, this, "DY[m]", "", "0", 0);
                     if (!resY.Equals(""))
                     {
                         double dX = 0, dY = 0, dZ = 0;
                         if (double.TryParse(resX, out dX) && double.TryParse(resY, out dY))
                         {
                             component.traslateElements(dX, dY, dZ);
-                            zenlelixActionCommand.ShowMessage(component, this, "Traslazione eseguita con successo");
+                            csiActionCommand.ShowMessage(component, this, "Traslazione eseguita con successo");
                         }
                     }
                 }
@@ -453,19 +453,19 @@ namespace selbeZa
             }
             else if (sCommand.Equals("Definisci Profilo"))
             {
-                zenlelixObject objprofilo = zenlelixProfilo.add(component, 2, "", param3);
-                if (!object.Equals(objprofilo, null)) zenlelixActionCommand.ShowMessage(component, this, "Profilo <" + objprofilo.Nome + "> creato con successo");
+                csiObject objprofilo = csiProfilo.add(component, 2, "", param3);
+                if (!object.Equals(objprofilo, null)) csiActionCommand.ShowMessage(component, this, "Profilo <" + objprofilo.Nome + "> creato con successo");
                 return true;
             }
             else if (sCommand.Equals("Esporta per profili"))
             {
-                string sFileName = zenlelixActionCommand.SaveFileDialog(component, this, "Seleziona nome", "file profili *prfacq|*.prfacq");
+                string sFileName = csiActionCommand.SaveFileDialog(component, this, "Seleziona nome", "file profili *prfacq|*.prfacq");
                 if (!sFileName.Equals(""))
                 {
                     string sAcqFileName = component.getActiveFileName(0);
                     File.Copy(sAcqFileName, sFileName);
                     if (File.Exists(sAcqFileName + ".default")) File.Copy(sAcqFileName + ".default", sFileName + ".default",true);
-                    zenlelixActionCommand.openComponent(component, this, sFileName);
+                    csiActionCommand.openComponent(component, this, sFileName);
                 }
                 return true;
             }
@@ -473,12 +473,12 @@ namespace selbeZa
             {
                 if (!param3.Equals(""))
                 {
-                    zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(component, param3);
+                    csiObject obj = csiObjectLink.getCsiObject(component, param3);
                     if (!object.Equals(obj, null))
                     {
                         component.resetSelectedData(496);
                         component.selectedObjectsAssociate(obj.getAssociationName(), "Associa a", "Utenza.*");
-                        zenlelixActionCommand.ShowListEditorSelected(component, this, 496, sCommand);
+                        csiActionCommand.ShowListEditorSelected(component, this, 496, sCommand);
                     }
                 }
                 return true;
@@ -487,10 +487,10 @@ namespace selbeZa
             {
                 if (sCommand.Equals("Pozzetto di presa"))
                 {
-                    zenlelixPozzettoAcquedotto pozzetto = (zenlelixPozzettoAcquedotto)component.getObject(143, "ID", param2.ToString());
+                    csiPozzettoAcquedotto pozzetto = (csiPozzettoAcquedotto)component.getObject(143, "ID", param2.ToString());
                     if (!object.Equals(pozzetto, null))
                     {
-                        pozzetto.Nome = component.getNextName(pozzetto.zenlelixType(), "P");
+                        pozzetto.Nome = component.getNextName(pozzetto.csiType(), "P");
                         pozzetto.setVar("Funzione", "presa");
                         pozzetto.redraw(sender);
                     }
@@ -498,7 +498,7 @@ namespace selbeZa
                  return base.ExecuteAction(sender, action, param1, param2, param3);
             }
         }
-        public override bool isEnabledChild(string child, zenlelixDrawMode mode)
+        public override bool isEnabledChild(string child, csiDrawMode mode)
         {
             if (!(mode.viewmodeName.Equals("Modello") || mode.viewmodeName.Equals("") || mode.viewmodeName.Equals("Default"))) return false;
             return true;
@@ -517,30 +517,30 @@ namespace selbeZa
             {
                 if (context.PropertyDescriptor.Name.Equals("Tipo")) return new StandardValuesCollection(AcqNet._ListofTipo);
                 else if (context.PropertyDescriptor.Name.Equals("Ambito")) return new StandardValuesCollection(AcqNet._ListofAmbito);
-                else if (context.PropertyDescriptor.Name.Equals("Comune")) return new StandardValuesCollection(((zenlelixObject)context.Instance).component.getDataColumnsValues("Comune", "Nome"));
+                else if (context.PropertyDescriptor.Name.Equals("Comune")) return new StandardValuesCollection(((csiObject)context.Instance).component.getDataColumnsValues("Comune", "Nome"));
                 return null;
             }
         }
         public override object getWizardData()
         {
-            zenlelixWizardDataAcqNet data = new zenlelixWizardDataAcqNet(component);
-            data.Nome = component.getNextName(zenlelixType(), "");
+            csiWizardDataAcqNet data = new csiWizardDataAcqNet(component);
+            data.Nome = component.getNextName(csiType(), "");
             if (component.subComponents.Count == 1) if (!object.Equals(component.subComponents[0], null)) component.subComponents[0].initWizardData(data);
             return data;
         }
         public override void setWizardData(object data)
         {
-            zenlelixWizardDataAcqNet wizardData = (zenlelixWizardDataAcqNet)data;
+            csiWizardDataAcqNet wizardData = (csiWizardDataAcqNet)data;
             this.Comune = wizardData.Comune;
             this.Nome = wizardData.Nome;
             this.Tipo = wizardData.Tipo;
             this.Ambito = wizardData.Ambito;
-            zenlelixObject zenlelixObjScabrezza = component.getObject(3132, 1); 
-            if (zenlelixObjScabrezza != null)
+            csiObject csiObjScabrezza = component.getObject(3132, 1); 
+            if (csiObjScabrezza != null)
             {
                 try
                 {
-                    zenlelixObjScabrezza.setVar("Formula", wizardData.FormulaScabrezza);
+                    csiObjScabrezza.setVar("Formula", wizardData.FormulaScabrezza);
                 }
                 catch
                 {
@@ -619,8 +619,8 @@ namespace selbeZa
             set
             {
                 setVar("pozzHautom", value);
-                zenlelixPozzetto.bHautom=value;
-                zenlelixPozzetto.DHAutom=pozzDH;
+                csiPozzetto.bHautom=value;
+                csiPozzetto.DHAutom=pozzDH;
             }
         }
 
@@ -637,21 +637,21 @@ namespace selbeZa
                 if (checkRange("pozzDH", value))
                 {
                     setVar("pozzDH", value);
-                    zenlelixPozzetto.DHAutom = value;
+                    csiPozzetto.DHAutom = value;
                 }
                 else showRange("pozzDH"); 
             }
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             if (Log.bActive) Log.add("->Acquedotto.Draw()");
-            zenlelixPozzetto.rif = null;
-            zenlelixPozzetto.territorio = null;
-            zenlelixEMTrasporto.territorio = null;
-            zenlelixEMTrasporto.rif = null;
+            csiPozzetto.rif = null;
+            csiPozzetto.territorio = null;
+            csiEMTrasporto.territorio = null;
+            csiEMTrasporto.rif = null;
             ViewOption viewOption = (ViewOption)mode.viewObjectOptions;
-            if (!object.Equals(viewOption, null)) zenlelixEMTrasporto.bVisualizzaVertici = viewOption.VisualizzaVerticiInterni;
+            if (!object.Equals(viewOption, null)) csiEMTrasporto.bVisualizzaVertici = viewOption.VisualizzaVerticiInterni;
             base.draw(mode);
             if (Log.bActive) Log.add("<-Acquedotto.Draw()");
         }
@@ -659,21 +659,21 @@ namespace selbeZa
         {
             string sOutputPath = component.getOutputPath();
             string sTemplatePath = sOutputPath + component.getModelExt().Substring(1) + "\\" + "object.Template." + index + ".docx";
-            zenlelixObject objreteacqeff = component.getObject(3170, 1);
-            zenlelixActionCommand action = new zenlelixActionCommand(component, this);
+            csiObject objreteacqeff = component.getObject(3170, 1);
+            csiActionCommand action = new csiActionCommand(component, this);
             switch (index)
             {
                 case 1:
-                    if (!component.bCalculate) if (!zenlelixActionCommand.ShowQueryYesNo(component, this, "La rete non è calcolata. Continuare?")) return "";
-                    action.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printRelazioneCalcolo), sTemplatePath, mode);
+                    if (!component.bCalculate) if (!csiActionCommand.ShowQueryYesNo(component, this, "La rete non è calcolata. Continuare?")) return "";
+                    action.PrintProcess(title, new csiPrintDocument.printDocDelegate(printRelazioneCalcolo), sTemplatePath, mode);
                     break;
                 case 2:
-                    if (!component.bCalculate) if (!zenlelixActionCommand.ShowQueryYesNo(component, this, "La rete non è calcolata. Continuare?")) return "";
-                    action.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printRelazioneCalcolo), sTemplatePath, mode);
+                    if (!component.bCalculate) if (!csiActionCommand.ShowQueryYesNo(component, this, "La rete non è calcolata. Continuare?")) return "";
+                    action.PrintProcess(title, new csiPrintDocument.printDocDelegate(printRelazioneCalcolo), sTemplatePath, mode);
                     break;
                 case 3:
-                    if (!component.bCalculate) if (!zenlelixActionCommand.ShowQueryYesNo(component, this, "La rete non è calcolata. Continuare?")) return "";
-                    action.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printVerifica), sTemplatePath, mode);
+                    if (!component.bCalculate) if (!csiActionCommand.ShowQueryYesNo(component, this, "La rete non è calcolata. Continuare?")) return "";
+                    action.PrintProcess(title, new csiPrintDocument.printDocDelegate(printVerifica), sTemplatePath, mode);
                     break;
             }
             return "";
@@ -682,7 +682,7 @@ namespace selbeZa
         {
             component.printProcess = 0;
             string sTemplatePath = component.getOutputPath() + component.getModelExt().Substring(1) + "\\";
-            string sFormulaResistenza = zenlelixParser.resolve(component, "CalcoloReteAcquedotto.Formula");
+            string sFormulaResistenza = csiParser.resolve(component, "CalcoloReteAcquedotto.Formula");
             component.printProcess = 5;
             component.printProcessLabel = "Tipologie utilizzate...";
             component.printProcess = 10;
@@ -698,7 +698,7 @@ namespace selbeZa
                 if (File.Exists(sTemplateSezione))
                 {
                     component.UpdateUtilizzoTipologie(tipologia, "Condotta");
-                    zenlelixPrintDocument printSezione = new zenlelixPrintDocument(component, "Tipologia", 1);
+                    csiPrintDocument printSezione = new csiPrintDocument(component, "Tipologia", 1);
                     printSezione.setFormatExt("docx");
                     printSezione.addFilter(208, "Utilizzata=true");
                     printSezione.open(sTemplateSezione);
@@ -711,9 +711,9 @@ namespace selbeZa
             component.printProcess = 25;
             component.setCurrentObject(3170, 1);
             component.setCurrentObject(3132, 1);
-            zenlelixPrintDocument print = new zenlelixPrintDocument(component, "Acquedotto", index);
-            print.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
-            if (mode == 1) print.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+            csiPrintDocument print = new csiPrintDocument(component, "Acquedotto", index);
+            print.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
+            if (mode == 1) print.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
             string sOutputFileName = component.getActiveFileName(3)+component.getActiveFileName(2)+".Relazione di calcolo." + print.formatExt;
             if (print.open(template, component.getOutputPath() + "acq\\"))
             {
@@ -752,9 +752,9 @@ namespace selbeZa
         }
         public string printVerifica(string template, int mode)
         {
-            zenlelixPrintDocument print = new zenlelixPrintDocument(component,"Acquedotto",index);
-            print.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
-            if (mode == 1) print.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+            csiPrintDocument print = new csiPrintDocument(component,"Acquedotto",index);
+            print.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
+            if (mode == 1) print.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
             if (print.open(template))
             {
                 print.checkInclude();

@@ -10,7 +10,7 @@ using selbeZa;
 
 namespace selbeZa
 {
-    public class zenlelixActivity : zenlelixWp
+    public class csiActivity : csiWp
     {
         public static string _objectName = "Activity";
         public static string _objectListName = "Activity";
@@ -61,11 +61,11 @@ namespace selbeZa
             }
         }
 
-        public zenlelixActivity(zenlelixComponent component) : base(component, 0) 
+        public csiActivity(csiComponent component) : base(component, 0) 
         {
         }
 
-        public zenlelixActivity(zenlelixComponent component, int index) : base(component, index)
+        public csiActivity(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -73,7 +73,7 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
             Link = _linkProcess;
         }
 
@@ -97,7 +97,7 @@ namespace selbeZa
             return _getIcon;
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 380;
         }
@@ -112,10 +112,10 @@ namespace selbeZa
             return @"Codice";
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixActivity myObj = (zenlelixActivity) zenlelixObj;
+            base.copyFrom(csiObj);
+            csiActivity myObj = (csiActivity) csiObj;
 
             Descrizione = myObj.Descrizione;
             if (Descrizione.Equals("")) Descrizione = Titolo;
@@ -125,7 +125,7 @@ namespace selbeZa
         {
             if (varname.Equals("Classificazione"))
             {
-                zenlelixTipo ret = (zenlelixTipo)zenlelixActionCommand.SelectByListEditor(component.cmpTipiBase, this,
+                csiTipo ret = (csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipiBase, this,
                         "Seleziona da lista", 262, "Categoria Like 'Lavorazioni%'", true, null, false);
                 if (ret != null)
                     return ret.Nome;
@@ -138,14 +138,14 @@ namespace selbeZa
 
         public override double calc(object sender, string varname, double value)
         {
-            if (varname.Equals("Durata") && zenlelixWp.fDurata != null)
+            if (varname.Equals("Durata") && csiWp.fDurata != null)
             {
-                return zenlelixWp.fDurata(Costo);
+                return csiWp.fDurata(Costo);
             }
             else
-                if (varname.Equals("Costo") && zenlelixWp.fCosto != null)
+                if (varname.Equals("Costo") && csiWp.fCosto != null)
                 {
-                    return zenlelixWp.fCosto(Durata);
+                    return csiWp.fCosto(Durata);
                 }
                 else
                     if (varname.Equals("Durata"))
@@ -207,9 +207,9 @@ namespace selbeZa
         }
 
         //Comandi dei dati di ambito software
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> list = base.getCommands();
+            Dictionary<string, csiActionCommand> list = base.getCommands();
             if (_ListofTipoResources != null)
             {
                 for (int i = 1; i <= _ListofTipoResources.GetLength(0); i++)
@@ -217,18 +217,18 @@ namespace selbeZa
                     string forWhat = _ListofTipoResources[i - 1, 2];
                     if (!forWhat.Equals(objectName())) continue;
                     string otn = _ListofTipoResources[i - 1, 0];
-                    int ot = component.getZenlelixTypeByName(otn);
+                    int ot = component.getCsiTypeByName(otn);
                     if (ot == 0) continue;
-                    zenlelixObject csio = component.getObject(ot);
+                    csiObject csio = component.getObject(ot);
                     if (csio != null)
                     {
-                        zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+                        csiActionCommand ac = new csiActionCommand(component, this);
                         ac.cmd = list.Count + 1;
                         ac.bSend2obj = true;
                         ac.bDataEditView = true;
                         ac.bDataListView = true;
                         ac.icon = csio.getIcon(0);
-                        ac.ot_type = csio.zenlelixType();
+                        ac.ot_type = csio.csiType();
                         ac.title = csio.objectListName();
                         list.Add(ac.title, ac);
                     }
@@ -236,7 +236,7 @@ namespace selbeZa
             }
 
             //$Modifica 
-            zenlelixActionCommand acs = new zenlelixActionCommand(component, this);
+            csiActionCommand acs = new csiActionCommand(component, this);
             acs.cmd = list.Count + 1;
             acs.bSend2obj = true;
             acs.bDataEditView = true;
@@ -246,14 +246,14 @@ namespace selbeZa
             acs.title = "Costi";
             list.Add(acs.title, acs);
 
-            acs = new zenlelixActionCommand(component, this);
+            acs = new csiActionCommand(component, this);
             acs.bSend2obj = true;
             acs.cmd = list.Count + 1;
             acs.bCADView = true;
             acs.bDataEditView = true;
             acs.bDataListView = true;
             acs.icon = 1089;
-            acs.ot_type = zenlelixType();
+            acs.ot_type = csiType();
             acs.objID = ID;
             acs.title = "Visualizza Rischi";
             acs.bRefreshView = true;
@@ -264,16 +264,16 @@ namespace selbeZa
 
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
         {
-            zenlelixActionCommand ac;
+            csiActionCommand ac;
             string key = component.getCommandKey(getCommands(), action);
 
             if (key.Equals("Costi"))
             {
-                zenlelixActivityCost._linkActivity = getLink();
-                ac = new zenlelixActionCommand(component, this);
+                csiActivityCost._linkActivity = getLink();
+                ac = new csiActionCommand(component, this);
                 ac.cmd = 54;
                 ac.ot_type = 396;
-                ac.zenlelixObj = this;
+                ac.csiObj = this;
                 component.handleCommand(ac);
                 return true;
             }
@@ -289,28 +289,28 @@ namespace selbeZa
                         string otn = _ListofTipoResources[i - 1, 0];
                         string propn = _ListofTipoResources[i - 1, 1];
 
-                        int ot = component.getZenlelixTypeByName(otn);
+                        int ot = component.getCsiTypeByName(otn);
                         if (ot == 0) continue;
-                        zenlelixObject csio = component.getObject(ot);
+                        csiObject csio = component.getObject(ot);
                         if (csio != null)
                         {
                             if (key.Equals(csio.objectListName()))
                             {
-                                zenlelixObject[] results = component.queryAssociazioni(csio.objectName(), propn,
+                                csiObject[] results = component.queryAssociazioni(csio.objectName(), propn,
                                         objectName() + "." + getName());
                                 if (results.Length == 0)
                                 {
-                                    zenlelixActionCommand.ShowMessage(component, this, "Non sono presenti elementi");
+                                    csiActionCommand.ShowMessage(component, this, "Non sono presenti elementi");
                                     continue;
                                 }
                                 List<string> selRic = component.getSelectionByAssociazioni(results, "Link1");
                                 if (selRic.Count > 0)
                                 {
                                     component.addSelection("associazioni", selRic);
-                                    zenlelixActionCommand.ShowDataEditSelection(component, this, csio.zenlelixType(), "associazioni");
+                                    csiActionCommand.ShowDataEditSelection(component, this, csio.csiType(), "associazioni");
                                 }
                                 else
-                                    zenlelixActionCommand.ShowMessage(component, this, "Non sono presenti elementi");
+                                    csiActionCommand.ShowMessage(component, this, "Non sono presenti elementi");
                             }
                         }
                     }
@@ -318,7 +318,7 @@ namespace selbeZa
 
                 if (key.Contains("Rischi"))
                 {
-                    zenlelixTipo t = component.getTipo("Lavorazioni", Classificazione);
+                    csiTipo t = component.getTipo("Lavorazioni", Classificazione);
                     if (t != null)
                     {
                         string fp = component.getSicurezzaPath("") + t.Nome + ".docx";
@@ -327,15 +327,15 @@ namespace selbeZa
                             fp = t.printTemplate(fp, 0);
                             if (File.Exists(fp))
                             {
-                                zenlelixActionCommand cac = new zenlelixActionCommand(component, this);
+                                csiActionCommand cac = new csiActionCommand(component, this);
                                 cac.ShowDocumentEditor(fp, false);
                             }
                         }
                         else
-                            zenlelixActionCommand.ShowMessage(component, this, "Impossibile visualizzare il documento rischi");
+                            csiActionCommand.ShowMessage(component, this, "Impossibile visualizzare il documento rischi");
                     }
                     else
-                        zenlelixActionCommand.ShowMessage(component, this, "Classificazione non corretta. Impossibile visualizzare i rischi");
+                        csiActionCommand.ShowMessage(component, this, "Classificazione non corretta. Impossibile visualizzare i rischi");
                     return true;
                 }
                 else
@@ -345,12 +345,12 @@ namespace selbeZa
 
         //Rettangolo con la durata al centro
         //$Modifica 2015_01_22
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             //Variabili locali
             IEdsCADView cadView = mode.cadView;
-            zenlelixObject dwObj = component.getDrawObject(cadView);
-            zenlelixRifInfo r = dwObj.getChildRif(this);
+            csiObject dwObj = component.getDrawObject(cadView);
+            csiRifInfo r = dwObj.getChildRif(this);
             double h = r.sc2;
             double w = Durata * r.sc;
 
@@ -360,14 +360,14 @@ namespace selbeZa
             //Parte grafica
 
             //Tipologia di attività
-            zenlelixTipo t = component.getTipo("Lavorazioni", Classificazione);
+            csiTipo t = component.getTipo("Lavorazioni", Classificazione);
             string strFont = "X";
             if (t != null)
             {
                 strFont = "//";
             }
 
-            cadView.addRectangle(zenlelixColor.byLayer, strFont, r.x, r.y, w, h, 0.0);
+            cadView.addRectangle(csiColor.byLayer, strFont, r.x, r.y, w, h, 0.0);
 
             //Scrittura durata
             cadView.setTextJustify(HTextJustifyStyle.center, VTextJustifyStyle.baseline);
@@ -376,7 +376,7 @@ namespace selbeZa
             if (w < txt.Length * h / 4 * 0.8) txt = "";
             cadView.addText(r.x + w / 2, r.y + h / 3, txt, h / 4);
             cadView.setTextJustify(HTextJustifyStyle.def, VTextJustifyStyle.def);
-            cadView.setColor(zenlelixColor.byLayer);
+            cadView.setColor(csiColor.byLayer);
         }
     }
 }

@@ -4,23 +4,23 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixActivityCost : zenlelixObject
+    public class csiActivityCost : csiObject
     {
         //$$Versione_2017_11_07
         //Il link è determinato dall'attività a cui il costo è connesso
         public static string _linkActivity = "";
 
-        public zenlelixActivityCost(zenlelixComponent component) 
+        public csiActivityCost(csiComponent component) 
             : base(component, 0) 
         {
         }
 
-        public zenlelixActivityCost(zenlelixComponent component, int index) : base(component, index)
+        public csiActivityCost(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixActivityCost(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiActivityCost(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -28,7 +28,7 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
             if (!_linkActivity.Equals(""))
                 Link = _linkActivity;
         }
@@ -53,15 +53,15 @@ namespace selbeZa
             return 118;
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 396;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixActivityCost myObj = (zenlelixActivityCost)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiActivityCost myObj = (csiActivityCost)csiObj;
 
             Descrizione = myObj.Descrizione;
             Costo = myObj.Costo;
@@ -72,9 +72,9 @@ namespace selbeZa
             Link = myObj.Link;
         }
         
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         [Editor(typeof(edsTextEditor), typeof(UITypeEditor))]

@@ -6,56 +6,56 @@ namespace selbeZa
   //***********************************************************************************************
   // zenlelixAllacciamentoAcquedotto
   //***********************************************************************************************
-  public class zenlelixAllacciamentoAcquedotto : zenlelixProduct
+  public class csiAllacciamentoAcquedotto : csiProduct
   {
-    private zenlelixTerritorio territorio = null;
-    public zenlelixAllacciamentoAcquedotto(zenlelixComponent component) : base(component, 0) { }
-    public zenlelixAllacciamentoAcquedotto(zenlelixComponent component, int index)
+    private csiTerritorio territorio = null;
+    public csiAllacciamentoAcquedotto(csiComponent component) : base(component, 0) { }
+    public csiAllacciamentoAcquedotto(csiComponent component, int index)
         : base(component, index) { init(); }
-    public zenlelixAllacciamentoAcquedotto(zenlelixComponent component, int index, bool bInit)
+    public csiAllacciamentoAcquedotto(csiComponent component, int index, bool bInit)
         : base(component, index) { if (bInit) init(); }
 
     public override void setDefault()
     {
       base.setDefault();
-      copyFrom(component.getObject(zenlelixType()));
-      Nome = component.getNextName(zenlelixType(), "");
+      copyFrom(component.getObject(csiType()));
+      Nome = component.getNextName(csiType(), "");
     }
 
     public override void init()
     {
       base.init();
-      territorio = (zenlelixTerritorio)component.getObject(113, 1);
+      territorio = (csiTerritorio)component.getObject(113, 1);
     }
     public override string objectName() { return "AllacciamentoAcquedotto"; }
     public override string objectListName() { return "Allacciamenti"; }
-    public override int zenlelixType() { return 515; }
-    public override int zenlelixParent() { return 113; }
+    public override int csiType() { return 515; }
+    public override int csiParent() { return 113; }
 
     public override int getIcon(int mode) { return 377; }
 
     // individua le matrici di riferimento per la computazione spaziale
-    public override zenlelixRifInfo getRif() { return territorio.getChildRif(); }
-    public override zenlelixRifInfo getRif(double x, double y) { return territorio.getChildRif(x, y); }
+    public override csiRifInfo getRif() { return territorio.getChildRif(); }
+    public override csiRifInfo getRif(double x, double y) { return territorio.getChildRif(x, y); }
 
     // Rule checking
     //----------------------------------------------------------------------
-    public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) { return zenlelixCheck.getTrue(); }
+    public override csiCheck getCheck(csiObject.checkMode mode) { return csiCheck.getTrue(); }
     //----------------------------------------------------------------------
 
     // CREATING FUNCTIONS ==================================================
-    public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+    public override bool newGraphObject(csiObject.csiNewObjectRequest req)
     {
-      zenlelixActionCommand ac = new zenlelixActionCommand();
+      csiActionCommand ac = new csiActionCommand();
       ac.cmd = 24;
       ac.target = req.cadview;
 
-      ac.zenlelixObj = component.getObject(zenlelixType(), 0);
-      ac.zenlelixObj.createDataRow();
-      ac.zenlelixObj.setDefault();
-      ac.zenlelixObj.setVar("Nome", ac.zenlelixObj.getVarI("ID"));
+      ac.csiObj = component.getObject(csiType(), 0);
+      ac.csiObj.createDataRow();
+      ac.csiObj.setDefault();
+      ac.csiObj.setVar("Nome", ac.csiObj.getVarI("ID"));
 
-      ac.ot_type = zenlelixType();
+      ac.ot_type = csiType();
       ac.component = component;
 
       if (component.handleCommand(ac) != null) return false;
@@ -63,15 +63,15 @@ namespace selbeZa
     }
     //-----------------------------------------------------------------------------------
     // disegna le icone dei nodi
-    public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+    public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
     {
-      zenlelixTipologia tipologia = getTipologia();
+      csiTipologia tipologia = getTipologia();
       if (tipologia == null) return null;
       else
       {
-        zenlelixShape2D item = new zenlelixShape2D();
+        csiShape2D item = new csiShape2D();
         item.setTooltip(getTooltip(mode));
-        item.setLink(this.zenlelixType(), this.ID);
+        item.setLink(this.csiType(), this.ID);
         point3D[] coordsin = new point3D[this.coords.Length];
         for (int i = 1; i <= coordsin.Length; i++)
         {
@@ -87,7 +87,7 @@ namespace selbeZa
       }
     }
     //-------------------------------------------------------------------------
-    public override string getTooltip(zenlelixDrawMode drawmode)
+    public override string getTooltip(csiDrawMode drawmode)
     {
       string tip;
       double sup = getSuperficie() / 10000;
@@ -99,10 +99,10 @@ namespace selbeZa
     // PARAMETRI PROGETTUALI
     #region campi progettuali
 
-    public override void copyFrom(zenlelixObject zenlelixObj)
+    public override void copyFrom(csiObject csiObj)
     {
-      base.copyFrom(zenlelixObj);
-      zenlelixAllacciamentoAcquedotto o = (zenlelixAllacciamentoAcquedotto)zenlelixObj;
+      base.copyFrom(csiObj);
+      csiAllacciamentoAcquedotto o = (csiAllacciamentoAcquedotto)csiObj;
     }
     #endregion
 
@@ -126,16 +126,16 @@ namespace selbeZa
     #endregion
 
     //===============================================
-    public override void draw(zenlelixDrawMode mode)
+    public override void draw(csiDrawMode mode)
     {
-      zenlelixObject parentObj = component.getDrawObject(mode.cadView);
+      csiObject parentObj = component.getDrawObject(mode.cadView);
 
-      mode.cadView.addLayer(objectName(), zenlelixColor.foreground, 0, true);
+      mode.cadView.addLayer(objectName(), csiColor.foreground, 0, true);
       string layerOld = mode.cadView.changeLayer(objectName());
 
       if (mode.drawmode == 0)
       {
-        zenlelixShape2D shp = getShape2D(mode, getRif(parentObj));
+        csiShape2D shp = getShape2D(mode, getRif(parentObj));
         if (shp != null) shp.draw(mode.cadView);
       }
       else if (mode.drawmode == 1)
@@ -151,7 +151,7 @@ namespace selbeZa
     public override string find(Object sender, string varname, string value)
     {
       if (varname.Equals("Pozzetto"))
-        return component.selectPropertyValueByList(zenlelixType(), varname, 143, 143);
+        return component.selectPropertyValueByList(csiType(), varname, 143, 143);
       else
         return value;
     }

@@ -20,13 +20,13 @@ namespace selbeZa
     /// <summary>
     /// Riclassifica il tipo HygObject per le analisi dei prezzi
     /// </summary>
-    public class zenlelixAnalisiPrezzo : zenlelixObject
+    public class csiAnalisiPrezzo : csiObject
     {
         /// <summary>
         /// Crea un membro analisi di prezzo
         /// </summary>
         /// <param name="component">Componente a cui è associato</param>
-        public zenlelixAnalisiPrezzo(zenlelixComponent component)
+        public csiAnalisiPrezzo(csiComponent component)
             : base(component, 0)
         { }
 
@@ -35,7 +35,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Componente a cui è associato</param>
         /// <param name="index">Indice di item_array</param>
-        public zenlelixAnalisiPrezzo(zenlelixComponent component, int index)
+        public csiAnalisiPrezzo(csiComponent component, int index)
             : base(component, index)
         { }
         
@@ -45,7 +45,7 @@ namespace selbeZa
         /// <param name="component">Componente a cui è associato</param>
         /// <param name="index">Indice di item_array</param>
         /// <param name="bInit">Per specificare il costruttore se si vuole inizializzare o meno i dati</param>
-        public zenlelixAnalisiPrezzo(zenlelixComponent component, int index, bool bInit)
+        public csiAnalisiPrezzo(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             // Only this constructor can run init; the other two constructors leave the data
@@ -71,7 +71,7 @@ namespace selbeZa
             Sicurezza = 1.0;
 
             // Copia i valori da default
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
 
         /// <summary>
@@ -98,7 +98,7 @@ namespace selbeZa
         /// Tipo dell'oggetto ([dbObject] zenlelixDataTableName(m_nType, 0))
         /// </summary>
         /// <returns>Tipo dell'oggetto</returns>
-        public override int zenlelixType() { return 132; }
+        public override int csiType() { return 132; }
 
         /// <summary>
         /// Indica l'icona da utilizzare
@@ -110,11 +110,11 @@ namespace selbeZa
         /// Copia attributi
         /// </summary>
         /// <param name="zenlelixObj">Oggetto</param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
             // The cast throws InvalidCastException if the argument is another zenlelixObject type,
             // and a null argument fails when Articolo is read.
-            zenlelixAnalisiPrezzo AnPr = (zenlelixAnalisiPrezzo)zenlelixObj;
+            csiAnalisiPrezzo AnPr = (csiAnalisiPrezzo)csiObj;
 
             Articolo = AnPr.Articolo;
         }
@@ -124,7 +124,7 @@ namespace selbeZa
         /// 
         /// </summary>
         /// <param name="mode">modalità propietà oggetto</param>
-        public override void setPrintObjectOption(int mode, selbeZa.zenlelixPrintDocument print)
+        public override void setPrintObjectOption(int mode, selbeZa.csiPrintDocument print)
         {
             // Limits printing of type-133 entries to this analysis's Articolo. A null name becomes
             // empty, and single quotes are doubled so a name such as L'arco becomes L''arco inside
@@ -136,17 +136,17 @@ namespace selbeZa
         /// Effettua controllo nomi analisi
         /// </summary>
         /// <param name="mode"></param>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
             // In insert mode, any existing record of this type with the same Articolo rejects the
             // new one, and that check runs before the empty-name check. In the other modes only an
             // empty Articolo is rejected.
-            if ((mode == checkMode.insert) && (component.getDataCount(zenlelixType(), "Articolo", Articolo) > 0))
-                return zenlelixCheck.getFalse("Nome articolo già utilizzato");
+            if ((mode == checkMode.insert) && (component.getDataCount(csiType(), "Articolo", Articolo) > 0))
+                return csiCheck.getFalse("Nome articolo già utilizzato");
             else if (Articolo.Equals(""))
-                return zenlelixCheck.getFalse("Articolo non assegnato");
+                return csiCheck.getFalse("Articolo non assegnato");
             else
-                return zenlelixCheck.getTrue();
+                return csiCheck.getTrue();
         }
 
         /// <summary>
@@ -155,31 +155,31 @@ namespace selbeZa
         /// <seealso cref="T:selbeZa.zenlelixActionCommand"/>
         /// </summary>
         /// <returns>Comandi</returns>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
             // Commands are keyed by title, so the two titles must differ, because Dictionary.Add
             // throws on a duplicate key.
-            Dictionary<string, zenlelixActionCommand> commands = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> commands = new Dictionary<string, csiActionCommand>();
 
-            zenlelixActionCommand action;
-            action = new zenlelixActionCommand(component, this);
+            csiActionCommand action;
+            action = new csiActionCommand(component, this);
             action.bSend2obj = true;	
             // cmd 2 matches the properties branch of ExecuteAction. ID ties the command to this
             // record.
             action.cmd = 2;
-            action.ot_type = zenlelixType();
+            action.ot_type = csiType();
             action.objID = ID;
             action.bDataListView = true;
             action.icon = 14;
             action.title = "Proprietà";
             commands.Add(action.title, action);
 
-            action = new zenlelixActionCommand(component, this);
+            action = new csiActionCommand(component, this);
             action.bSend2obj = true;
             // cmd 1 matches the ExecuteAction branch that opens the analysis entries. This is the
             // only command marked for the edit view as well as the list view.
             action.cmd = 1;
-            action.ot_type = zenlelixType();
+            action.ot_type = csiType();
             action.objID = ID;
             action.bDataEditView = true;
             action.bDataListView = true;
@@ -213,7 +213,7 @@ namespace selbeZa
                     // Prepares the component's default entry object so that entries added from the
                     // list start out bound to this analysis. If no type-133 object is returned,
                     // this step is skipped and the list still opens.
-                    zenlelixVoceAnalisiPrezzo newVAp = (zenlelixVoceAnalisiPrezzo)component.getObject(133);
+                    csiVoceAnalisiPrezzo newVAp = (csiVoceAnalisiPrezzo)component.getObject(133);
                     if (!object.Equals(newVAp, null))
                     {
                         // The row is created and initialised before the defaults are applied.
@@ -229,8 +229,8 @@ namespace selbeZa
                     // opens.
                     component.setCurrentObject(132, index);
 
-                    zenlelixActionCommand PropAction;
-                    PropAction = new zenlelixActionCommand(component, this);
+                    csiActionCommand PropAction;
+                    PropAction = new csiActionCommand(component, this);
                     PropAction.cmd = 1;
                     // The title is shown to the user, and ot_type 133 selects the entry records
                     // rather than this analysis type.
@@ -244,11 +244,11 @@ namespace selbeZa
                     if (index == 0)
                         return true;
 
-                    PropAction = new zenlelixActionCommand(component, this);
+                    PropAction = new csiActionCommand(component, this);
                     // cmd 6, together with this type and ID, asks the component to open this
                     // record's property editing.
                     PropAction.cmd = 6;
-                    PropAction.ot_type = zenlelixType();
+                    PropAction.ot_type = csiType();
                     PropAction.objID = ID;
                     PropAction.title = "Proprietà";
                     PropAction.icon = 14;

@@ -6,7 +6,7 @@ namespace selbeZa
   //***********************************************************************************************
   // zenlelixAnalisiReteAcquedotto
   //***********************************************************************************************
-  public class zenlelixAnalisiReteAcquedotto : zenlelixObject
+  public class csiAnalisiReteAcquedotto : csiObject
   {
     public static string[] _ListofSelezione = { "Tutta la rete", "Esplora dati" };
 
@@ -26,12 +26,12 @@ namespace selbeZa
 
     public const string catGenerale = "A) Generale";
 
-    private zenlelixAcqNet _component;
-    public zenlelixAnalisiReteAcquedotto(zenlelixComponent component) : base(component, 0) { _component = (zenlelixAcqNet)component; }
-    public zenlelixAnalisiReteAcquedotto(zenlelixComponent component, int index)
-        : base(component, index) { _component = (zenlelixAcqNet)component; init(); }
-    public zenlelixAnalisiReteAcquedotto(zenlelixComponent component, int index, bool bInit)
-        : base(component, index) { _component = (zenlelixAcqNet)component; if (bInit) init(); }
+    private csiAcqNet _component;
+    public csiAnalisiReteAcquedotto(csiComponent component) : base(component, 0) { _component = (csiAcqNet)component; }
+    public csiAnalisiReteAcquedotto(csiComponent component, int index)
+        : base(component, index) { _component = (csiAcqNet)component; init(); }
+    public csiAnalisiReteAcquedotto(csiComponent component, int index, bool bInit)
+        : base(component, index) { _component = (csiAcqNet)component; if (bInit) init(); }
 
     public override void setDefault()
     {
@@ -44,7 +44,7 @@ namespace selbeZa
       update();
     }
     public override string objectName() { return "AnalisiReteAcquedotto"; }
-    public override int zenlelixType() {
+    public override int csiType() {
       return 3170;
     }
 
@@ -64,7 +64,7 @@ namespace selbeZa
     {
       if (varname.Contains("Abitanti"))
       {
-        return ((zenlelixTerritorio)component.getTerritorio()).getNumAbitanti(component.getTerritorio().loadCoords(0));
+        return ((csiTerritorio)component.getTerritorio()).getNumAbitanti(component.getTerritorio().loadCoords(0));
       }
       return value;
     }
@@ -251,21 +251,21 @@ namespace selbeZa
     //----------------------------------------------------------------------
     // COMANDI INTERFACCIA
     //----------------------------------------------------------------------
-    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    public override Dictionary<string, csiActionCommand> getCommands()
     {
-      Dictionary<string, zenlelixActionCommand> ac = new Dictionary<string, zenlelixActionCommand>();
-      zenlelixActionCommand item = new zenlelixActionCommand(component, this);
+      Dictionary<string, csiActionCommand> ac = new Dictionary<string, csiActionCommand>();
+      csiActionCommand item = new csiActionCommand(component, this);
       item.cmd = ac.Count + 1;
       item.bSend2obj = true;
-      item.ot_type = this.zenlelixType();
+      item.ot_type = this.csiType();
       item.title = "Aggiorna";
       item.icon = 1087;
       item.bDataEditView = true;
       ac.Add(item.title, item);
       //-------------------------------------
-      item = new zenlelixActionCommand(component, this);
+      item = new csiActionCommand(component, this);
       item.cmd = 62;
-      item.ot_type = this.zenlelixType();
+      item.ot_type = this.csiType();
       item.title = "Esplora dati";
       item.icon = 320;
       item.bDataEditView = true;

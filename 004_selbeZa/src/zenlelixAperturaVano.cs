@@ -13,23 +13,23 @@ using Newtonsoft.Json;
 
 namespace selbeZa
 {
-public class zenlelixAperturaVano : zenlelixBuildingElement
+public class csiAperturaVano : csiBuildingElement
 {
-	public zenlelixAperturaVano(zenlelixComponent component) : base(component) {}
-	public zenlelixAperturaVano(zenlelixComponent component,int index) : base(component,index) {}
-	public zenlelixAperturaVano(zenlelixComponent component,int index, bool bInit) : base(component,index) {}
+	public csiAperturaVano(csiComponent component) : base(component) {}
+	public csiAperturaVano(csiComponent component,int index) : base(component,index) {}
+	public csiAperturaVano(csiComponent component,int index, bool bInit) : base(component,index) {}
 
 	public override void setDefault()
 	{
 		base.setDefault();
 		// Copies from the type's object first and only then assigns the next free name, so the
 		// copy cannot overwrite the name.
-		copyFrom(component.getObject(zenlelixType()));
-		Nome=component.getNextName(zenlelixType(),"");
+		copyFrom(component.getObject(csiType()));
+		Nome=component.getNextName(csiType(),"");
 	}
 	public override string objectName(){ return "AperturaVano";}
 	public override string objectListName(){ return "ApertureVano";}
-	public override int zenlelixType()
+	public override int csiType()
 	{
 		return 638;
 	}
@@ -39,7 +39,7 @@ public class zenlelixAperturaVano : zenlelixBuildingElement
 		ret.Add("Tipologia");
 		return ret.ToArray();
 	}
-	public override string getTooltip(zenlelixDrawMode mode)
+	public override string getTooltip(csiDrawMode mode)
 	{
 		string ret=Nome;
 		return ret;
@@ -87,11 +87,11 @@ public class zenlelixAperturaVano : zenlelixBuildingElement
 			return getVarD("Superficie");
 		}
 	}
-	public override void copyFrom(zenlelixObject zenlelixObj)
+	public override void copyFrom(csiObject csiObj)
 	{
-		base.copyFrom(zenlelixObj);
+		base.copyFrom(csiObj);
 		// The source must be a zenlelixAperturaVano, or the cast throws.
-		zenlelixAperturaVano ap=(zenlelixAperturaVano)zenlelixObj;
+		csiAperturaVano ap=(csiAperturaVano)csiObj;
 	}
 	public override bool isRotation(string viewtype)
 	{
@@ -107,9 +107,9 @@ public override String[] getNewObjectList()
 {
 	return new String[]{"Crea porta 70"}; 
 }
-public override bool isInContainer(zenlelixObject obj)
+public override bool isInContainer(csiObject obj)
 {
-	if(obj.zenlelixType()==407)
+	if(obj.csiType()==407)
 	{
 		point3D[] pts=obj.loadCoords(0);
 		// Null outlines and outlines with fewer than three points are never containers; otherwise
@@ -119,11 +119,11 @@ public override bool isInContainer(zenlelixObject obj)
 	}
 	return false;
 }
-public static zenlelixAperturaVano add(zenlelixComponent component, zenlelixObject sender,String tipo,double X,double Z,String Tipologia)
+public static csiAperturaVano add(csiComponent component, csiObject sender,String tipo,double X,double Z,String Tipologia)
 {
 	// Returns null when the component has no type-638 object. Unlike the wall version, it sets no
 	// Posizione or Tipologia.
-	zenlelixAperturaVano ret=(zenlelixAperturaVano)component.getObject(638,0);
+	csiAperturaVano ret=(csiAperturaVano)component.getObject(638,0);
 	if (ret!=null)
 	{
 		ret.createDataRow();
@@ -139,10 +139,10 @@ public static zenlelixAperturaVano add(zenlelixComponent component, zenlelixObje
 	}
 	return ret;
 }
-public override Dictionary<string, zenlelixActionCommand> getCommands()
+public override Dictionary<string, csiActionCommand> getCommands()
 {
-	Dictionary<string,zenlelixActionCommand> ret=base.getCommands();
-	if(Equals(ret,null)) ret=new System.Collections.Generic.Dictionary<String,zenlelixActionCommand>();
+	Dictionary<string,csiActionCommand> ret=base.getCommands();
+	if(Equals(ret,null)) ret=new System.Collections.Generic.Dictionary<String,csiActionCommand>();
 	return ret;
 }
 public override bool ExecuteAction(object sender,int action, int param1, int param2, string param3)
@@ -150,7 +150,7 @@ public override bool ExecuteAction(object sender,int action, int param1, int par
 	string s=component.getCommandKey(getCommands(),action);
 	return base.ExecuteAction(sender,action, param1, param2, param3);
 }
-public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+public override csiActionCommand checkActionCommand(csiActionCommand ac)
 {
 	if(ac.cmd==1)
 	{
@@ -159,31 +159,31 @@ public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand a
 	}
 	return ac;
 }
-public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req)
+public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req)
 {
-	if(req.ac.zenlelixObj!=null)
+	if(req.ac.csiObj!=null)
 	{
 		// An empty query falls to the 80 cm door, and "porta 80" is checked first. Any other query
 		// leaves Tipo and Stile unchanged.
 		if(req.query.Equals("") || req.query.Contains("porta 80"))
 		{
-			req.ac.zenlelixObj.setVar("Tipo","Porta");
-			req.ac.zenlelixObj.setVar("Stile","Porta80");
+			req.ac.csiObj.setVar("Tipo","Porta");
+			req.ac.csiObj.setVar("Stile","Porta80");
 		}
 		else if(req.query.Contains("porta 70"))
 		{
-			req.ac.zenlelixObj.setVar("Tipo","Porta");
-			req.ac.zenlelixObj.setVar("Stile","Porta70");
+			req.ac.csiObj.setVar("Tipo","Porta");
+			req.ac.csiObj.setVar("Stile","Porta70");
 		}
 	}
 }
 public static double stepH=20;
 public static double stepV=20;
 public static double hDav=100;
-public override void moveLocation(zenlelixDrawMode mode,double dx, double dy)
+public override void moveLocation(csiDrawMode mode,double dx, double dy)
 {
 	// Moves are applied through the point representation rather than changing coordinates here.
-	zenlelixRappresentazionePunto.moveLocation(this,mode,dx,dy);
+	csiRappresentazionePunto.moveLocation(this,mode,dx,dy);
 }
 }
 }

@@ -14,23 +14,23 @@ using Newtonsoft.Json;
 
 namespace selbeZa
 {
-public class zenlelixAperturaMuro : zenlelixElement
+public class csiAperturaMuro : csiElement
 {
 public const string catProfilati = "P) Profilati";
 
-public zenlelixAperturaMuro(zenlelixComponent component) : base(component) {}
-public zenlelixAperturaMuro(zenlelixComponent component,int index) : base(component,index) {}
-public zenlelixAperturaMuro(zenlelixComponent component,int index, bool bInit) : base(component,index) {}
+public csiAperturaMuro(csiComponent component) : base(component) {}
+public csiAperturaMuro(csiComponent component,int index) : base(component,index) {}
+public csiAperturaMuro(csiComponent component,int index, bool bInit) : base(component,index) {}
 
 public override void setDefault()
 {
 	base.setDefault();
-	copyFrom(component.getObject(zenlelixType()));
-	Nome=component.getNextName(zenlelixType(),"");
+	copyFrom(component.getObject(csiType()));
+	Nome=component.getNextName(csiType(),"");
 }
 public override string objectName(){ return "AperturaMuro";}
 public override string objectListName(){ return "ApertureMuro";}
-public override int zenlelixType()
+public override int csiType()
 {
 	return 639;
 }
@@ -90,7 +90,7 @@ public double Superficie
 [Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor))]
 [DisplayName("Profilato")]
 [Description("Tipologia del profilato")]
-[Category(zenlelixAperturaMuro.catProfilati)]
+[Category(csiAperturaMuro.catProfilati)]
 public string Profilato
 {
 	get
@@ -105,7 +105,7 @@ public string Profilato
 [Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor))]
 [DisplayName("Acciaio")]
 [Description("Tipologia del profilato")]
-[Category(zenlelixAperturaMuro.catProfilati)]
+[Category(csiAperturaMuro.catProfilati)]
 public string Acciaio
 {
 	get
@@ -119,7 +119,7 @@ public string Acciaio
 }
 [DisplayName("Numero di profilati")]
 [Description("Numero di profilati totali nell'apertura: 2,4,6")]
-[Category(zenlelixAperturaMuro.catProfilati)]
+[Category(csiAperturaMuro.catProfilati)]
 public Int32 numProfilati
 {
 	get
@@ -140,12 +140,12 @@ public override string[] getHideProperties()
 	if(!getExt().Equals("apevani")) ret.AddRange(new string[]{"Profilato","Acciaio","numProfilati"});
 	return ret.ToArray();
 }
-public override string getTooltip(zenlelixDrawMode mode)
+public override string getTooltip(csiDrawMode mode)
 {
 	string ret="";
-	zenlelixObject par=getParent();
-	zenlelixObject objDraw=component.getDrawObject(mode.cadView);
-	zenlelixTipologia t=getTipologia();
+	csiObject par=getParent();
+	csiObject objDraw=component.getDrawObject(mode.cadView);
+	csiTipologia t=getTipologia();
 	if(!Equals(t,null))
 		ret=t.Descrizione;
 	else
@@ -164,12 +164,12 @@ public override int getIcon(int mode)
 	return 1199;
 }
 
-public override void copyFrom(zenlelixObject zenlelixObj)
+public override void copyFrom(csiObject csiObj)
 {
-	base.copyFrom(zenlelixObj);
+	base.copyFrom(csiObj);
 	// The source must be a zenlelixAperturaMuro, or the cast throws; Posizione has no setter, so it
 	// is copied with setVar.
-	zenlelixAperturaMuro ap=(zenlelixAperturaMuro)zenlelixObj;
+	csiAperturaMuro ap=(csiAperturaMuro)csiObj;
 	setVar("Posizione",ap.Posizione);
 }
 public override string getGeometryType(string viewtype)
@@ -185,7 +185,7 @@ public override double getGeometryWidth(string viewtype)
 	// width without a linked wall.
 	if(viewtype.Equals("pianta"))
 	{
-		zenlelixMuro m=getMuro();
+		csiMuro m=getMuro();
 		if(m!=null) return ((m.Spessore/100.0)-0.1);
 		else return 0;
 	}
@@ -198,23 +198,23 @@ public override string find(object sender,string varname,string value)
 	// the selection list; a cancelled selection returns an empty string.
 	if(varname.StartsWith("Acciaio")) 
 	{
-		zenlelixTipo tipo=(zenlelixTipo)zenlelixActionCommand.SelectByListEditor(component.cmpTipiBase,this,"Seleziona",262,"Categoria='Acciai.Carpenteria'",true);
+		csiTipo tipo=(csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipiBase,this,"Seleziona",262,"Categoria='Acciai.Carpenteria'",true);
 		if(tipo!=null) return tipo.getVarS("Nome");
 		else return "";
 	}
 	else if(varname.StartsWith("Profilato")) 
 	{
-		zenlelixTipologia t=(zenlelixTipologia)zenlelixActionCommand.SelectByListEditor(component,this,"Seleziona",208,"Categoria LIKE 'Materiali.Profilati%'",true);
+		csiTipologia t=(csiTipologia)csiActionCommand.SelectByListEditor(component,this,"Seleziona",208,"Categoria LIKE 'Materiali.Profilati%'",true);
 		if(t!=null)return t.getVarS("Nome");
 		else return "";
 	}
 	return base.find(sender,varname,value);
 }
-public static zenlelixAperturaMuro add(zenlelixComponent component, zenlelixObject sender,String tipo,double X,double Z,String Tipologia)
+public static csiAperturaMuro add(csiComponent component, csiObject sender,String tipo,double X,double Z,String Tipologia)
 {
 	// Returns null when the component has no type-639 object; otherwise a new data row is created
 	// before setDefault, so the defaults go into the new row.
-	zenlelixAperturaMuro ret=(zenlelixAperturaMuro)component.getObject(639,0);
+	csiAperturaMuro ret=(csiAperturaMuro)component.getObject(639,0);
 	if (ret!=null)
 	{
 		ret.createDataRow();
@@ -222,7 +222,7 @@ public static zenlelixAperturaMuro add(zenlelixComponent component, zenlelixObje
 		ret.setVar("Link",sender.getLink());
 		// sender must be a zenlelixProduct, or the cast throws; Posizione takes the sender's link
 		// name.
-		ret.setVar("Posizione",((zenlelixProduct)sender).getLinkName());
+		ret.setVar("Posizione",((csiProduct)sender).getLinkName());
 		// An empty Tipologia keeps whatever setDefault copied.
 		if(!Tipologia.Equals(""))
 			ret.setVar("Tipologia",Tipologia);
@@ -236,13 +236,13 @@ public static zenlelixAperturaMuro add(zenlelixComponent component, zenlelixObje
 	}
 	return ret;
 }
-public zenlelixMuro getMuro()
+public csiMuro getMuro()
 {
-	return (zenlelixMuro)zenlelixObjectLink.getZenlelixObject(component,this.Link);
+	return (csiMuro)csiObjectLink.getCsiObject(component,this.Link);
 }
 public double getLunghezza()
 {
-	zenlelixTipologia t=getTipologia();
+	csiTipologia t=getTipologia();
 	// Both dimensions are read in metres, and 0 is returned when there is no tipologia or 3D
 	// shape.
 	if(t!=null && t.Forma3D!=null) return t.Forma3D.getLarghezza(uSdM_L.m);
@@ -250,11 +250,11 @@ public double getLunghezza()
 }
 public double getAltezza()
 {
-	zenlelixTipologia t=getTipologia();
+	csiTipologia t=getTipologia();
 	if(t!=null && t.Forma3D!=null) return t.Forma3D.getAltezza(uSdM_L.m);
 	else return 0;
 }
-public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+public override csiActionCommand checkActionCommand(csiActionCommand ac)
 {
 	// For cmd 1 in mode 0 only, sets the columns shown in the list.
 	if(ac.cmd==1)
@@ -268,10 +268,10 @@ public static double stepH=20;
 public static double stepV=20;
 public static double hDav=100;
 
-public override Dictionary<string, zenlelixActionCommand> getCommands()
+public override Dictionary<string, csiActionCommand> getCommands()
 {
-	Dictionary<string,zenlelixActionCommand> ret=base.getCommands();
-	if(Equals(ret,null)) ret=new System.Collections.Generic.Dictionary<String,zenlelixActionCommand>();
+	Dictionary<string,csiActionCommand> ret=base.getCommands();
+	if(Equals(ret,null)) ret=new System.Collections.Generic.Dictionary<String,csiActionCommand>();
 	return ret;
 }
 public override bool ExecuteAction(object sender,int action, int param1, int param2, string param3)
@@ -279,36 +279,36 @@ public override bool ExecuteAction(object sender,int action, int param1, int par
 	string s=component.getCommandKey(getCommands(),action);
 	return base.ExecuteAction(sender,action, param1, param2, param3);
 }
-public override zenlelixShape2D getShape2D(zenlelixDrawMode mode,zenlelixRifInfo rif)
+public override csiShape2D getShape2D(csiDrawMode mode,csiRifInfo rif)
 {
 	// The segment starts at progressive X along the wall and runs for the opening's width, which
 	// is 0.8 when there is no shape, along the wall tangent. incl is in degrees, so with incl 90
 	// and width 0.8 the end point is start + (0, 0.8). The two points are stored in slot 0 before
 	// zenlelixRappresentazioneMultiLinea builds the shape.
 	double x=getX(0);
-	zenlelixMuro m=(zenlelixMuro)zenlelixObjectLink.getZenlelixObject(component,this.Link);
+	csiMuro m=(csiMuro)csiObjectLink.getCsiObject(component,this.Link);
 	if(m==null) return null;
-	point3D p=zenlelixRappresentazioneMultiLinea.getPointByProg(m,x,false);
+	point3D p=csiRappresentazioneMultiLinea.getPointByProg(m,x,false);
 	double l=0.8;
-	zenlelixTipologia t=getTipologia();
+	csiTipologia t=getTipologia();
 	if (t!=null && t.Forma3D!=null) l=t.Forma3D.getLarghezza(uSdM_L.m);
-	retta r=zenlelixRappresentazioneMultiLinea.getTangenteByProg(m,x,false);
+	retta r=csiRappresentazioneMultiLinea.getTangenteByProg(m,x,false);
 	point3D p1=new point3D(p.x+l*Math.Cos(r.incl/180.0*Math.PI),p.y+l*Math.Sin(r.incl/180.0*Math.PI),p.z);
 	coords=new point3D[]{p,p1};
 	saveCoords(0,coords);
-	return zenlelixRappresentazioneMultiLinea.getShape2D(this,mode,rif);
+	return csiRappresentazioneMultiLinea.getShape2D(this,mode,rif);
 }
-public override void draw(zenlelixDrawMode mode)
+public override void draw(csiDrawMode mode)
 {
-	zenlelixObject objDraw=component.getDrawObject(mode.cadView);
-	mode.cadView.addLayer(getLayerName(mode),zenlelixColor.foreground,0,true);
+	csiObject objDraw=component.getDrawObject(mode.cadView);
+	mode.cadView.addLayer(getLayerName(mode),csiColor.foreground,0,true);
 	// changeLayer returns the layer that was active, and it is restored at the end; only drawmode
 	// 0 draws anything.
 	string s=mode.cadView.changeLayer(getLayerName(mode));
-	zenlelixRifInfo rif=null;
+	csiRifInfo rif=null;
 	if(mode.drawmode==0)
 	{
-		zenlelixShape2D s1=getShape2D(mode,rif);
+		csiShape2D s1=getShape2D(mode,rif);
 		if(!Equals(s1,null))
 		s1.draw(mode.cadView);
 	}

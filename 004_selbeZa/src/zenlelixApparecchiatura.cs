@@ -2,12 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using selbeZa;
-using geolib;
-using geobase;
 
 namespace selbeZa
 {
-	public class zenlelixApparecchiatura: zenlelixElementoInterno
+	public class csiApparecchiatura: csiElementoInterno
 	{
 		public static string[] _ListofApparecchiatura = new string[]{
 			"sfiato", 
@@ -19,12 +17,12 @@ namespace selbeZa
 			"idrante", 
 			"venturimetro"}; 
 			
-		public zenlelixApparecchiatura(zenlelixComponent component):base(component)
+		public csiApparecchiatura(csiComponent component):base(component)
 		{
 		
 		}
 						
-		public zenlelixApparecchiatura(zenlelixComponent component, int index, bool bInit):base(component, index, bInit)
+		public csiApparecchiatura(csiComponent component, int index, bool bInit):base(component, index, bInit)
 		{
 			init();
 		}
@@ -39,7 +37,7 @@ namespace selbeZa
 			return "Apparecchiatura";
 		}
 		
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 151;
 		} 
@@ -49,7 +47,7 @@ namespace selbeZa
 			return 299; 
 		}
 		
-		public override string getTooltip(zenlelixDrawMode drawmode)
+		public override string getTooltip(csiDrawMode drawmode)
 		{ 
 			string excMessage = "";
 			excMessage += Funzione;
@@ -71,7 +69,7 @@ namespace selbeZa
             return hideProperties.ToArray();
         }
 				
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+		public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -81,20 +79,20 @@ namespace selbeZa
             return ac;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmd = base.getCommands();
-            if (Object.Equals(cmd, null)) cmd = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> cmd = base.getCommands();
+            if (Object.Equals(cmd, null)) cmd = new Dictionary<string, csiActionCommand>();
 			
-            zenlelixActionCommand c;
+            csiActionCommand c;
 
             // apri tipologia apparecchiature
-            zenlelixTipologia t = getTipologia();
+            csiTipologia t = getTipologia();
             if (!Object.Equals(t, null))
             {
-                c = new zenlelixActionCommand(component, this);
+                c = new csiActionCommand(component, this);
                 c.cmd = 30;
-                c.ot_type = t.zenlelixType();
+                c.ot_type = t.csiType();
                 c.objID = t.ID;
                 c.title = "Parametri apparecchiatura";
                 c.icon = 1057;
@@ -107,7 +105,7 @@ namespace selbeZa
             return cmd;
         }
 		
-		public override bool canDraw(zenlelixDrawMode mode)
+		public override bool canDraw(csiDrawMode mode)
 		{
 			return true;
 		}
@@ -146,7 +144,7 @@ namespace selbeZa
 		[System.ComponentModel.Category("D) Calcolo")]
 		public double DN
 		{
-			get{ zenlelixTipologia t = getTipologia();if (t!=null) return setVarD("DN", t.getParameter("DN"));	else return setVarD("DN", 0);	}
+			get{ csiTipologia t = getTipologia();if (t!=null) return setVarD("DN", t.getParameter("DN"));	else return setVarD("DN", 0);	}
 		}
 		
 				

@@ -10,7 +10,7 @@ using selbeZa;
 
 namespace selbeZa
 {
-	public class zenlelixAreaColante : zenlelixAnnotation, IZenlelixPolyline
+	public class csiAreaColante : csiAnnotation, ICsiPolyline
 	{
 		public static getListS getRecapiti;
 
@@ -22,16 +22,16 @@ namespace selbeZa
 		public static string[] _ListofStazioniPioggia = null;
 		public static bool bUpdateAut = true;
 
-		private zenlelixTerritorio territorio = null;
-		public zenlelixAreaColante(zenlelixComponent component)
+		private csiTerritorio territorio = null;
+		public csiAreaColante(csiComponent component)
 			: base(component, 0)
 		{
 		}
-		public zenlelixAreaColante(zenlelixComponent component, int index)
+		public csiAreaColante(csiComponent component, int index)
 			: base(component, index)
 		{
 		}
-		public zenlelixAreaColante(zenlelixComponent component, int index,bool bInit)
+		public csiAreaColante(csiComponent component, int index,bool bInit)
 			: base(component, index)
 		{
 			if (bInit)
@@ -40,8 +40,8 @@ namespace selbeZa
 		public override void setDefault()
 		{
 			base.setDefault();
-			copyFrom(component.getObject(zenlelixType()));
-			Nome = component.getNextName(zenlelixType(),"A");
+			copyFrom(component.getObject(csiType()));
+			Nome = component.getNextName(csiType(),"A");
 		}
 		public override void init()
 		{
@@ -49,7 +49,7 @@ namespace selbeZa
 
 			checkTerritorio();
 			checkRecapiti();
-			if (zenlelixTaskManager.isEI() && getExt().Equals("inv"))
+			if (csiTaskManager.isEI() && getExt().Equals("inv"))
 			{
 				string[] strings = component.fillStringList(_ListofStazioniPioggia, 5012, "Nome", false);
 
@@ -61,7 +61,7 @@ namespace selbeZa
 				temp.Insert(0, "LeggePioggia");
 				_ListofStazioniPioggia = temp.ToArray();
 
-				if (zenlelixTaskManager.app.getFlag("FGN.9"))
+				if (csiTaskManager.app.getFlag("FGN.9"))
 				{
 					if (infiltration.Equals(""))
 						infiltration = "10#1#6.5#7#0";
@@ -80,17 +80,17 @@ namespace selbeZa
 			return "AreaColante";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return (int)eiEntityName.core_RcAreaColante;
 		}
 
-		public override int zenlelixParent()
+		public override int csiParent()
 		{
 			return (int)eiEntityName.core_Territorio;
 		}
 
-		public override string[] zenlelixParentRelation()
+		public override string[] csiParentRelation()
 		{
 			return new string[] { "$ID", "1" };
 		}
@@ -99,12 +99,12 @@ namespace selbeZa
 		{
 			return 1207;
 		}
-		public override zenlelixRifInfo getRif()
+		public override csiRifInfo getRif()
 		{
 			checkTerritorio();
 			return territorio.getChildRif();
 		}
-		public override zenlelixRifInfo getRif(double x, double y)
+		public override csiRifInfo getRif(double x, double y)
 		{
 			checkTerritorio();
 			return territorio.getChildRif(x,y);
@@ -119,9 +119,9 @@ namespace selbeZa
 		{
 			return true;
 		}
-		public override zenlelixCheck getCheck(checkMode mode)
+		public override csiCheck getCheck(checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 		public override string getGeometryType(string viewtype)
 		{
@@ -134,15 +134,15 @@ namespace selbeZa
 		{
 			List<string> temp = new List<string>(base.getHideProperties());
 			temp.AddRange(new string[] { "Tipologia", "Costo", "Tags", "TipoElemento","Disabilitato","rotZ","Piano" });
-			if (!zenlelixComponent.bAmbienteSimulazione)
+			if (!csiComponent.bAmbienteSimulazione)
 			{
 				temp.AddRange(new string[] { "StazionePioggia","imperv","slope","width","subareas","infiltration","area"});
 			}
-			if (getApp().getFlag("FGN.9") || !zenlelixComponent.bAmbienteSimulazione)
+			if (getApp().getFlag("FGN.9") || !csiComponent.bAmbienteSimulazione)
 			{
 				temp.AddRange(new string[] { "rainfall", "evap", "infil", "runoff", "rainfall_tot", "evap_tot", "infil_tot", "runoff_tot" });
 			}
-			if (zenlelixComponent.bAmbienteSimulazione)
+			if (csiComponent.bAmbienteSimulazione)
 			{
 				temp.AddRange(new string[] { "Phi", "Wp", "Abitanti" });
 			}
@@ -153,7 +153,7 @@ namespace selbeZa
 			return temp.ToArray();
 		}
 
-		public override string getTooltip(zenlelixDrawMode mode)
+		public override string getTooltip(csiDrawMode mode)
 		{
 			string result = "";
 			if (mode.drawmode == 0 && mode.viewmodeName.Equals("Simulazione"))
@@ -187,10 +187,10 @@ namespace selbeZa
 			return result;
 		}
 
-		public override void copyFrom(zenlelixObject zenlelixObj)
+		public override void copyFrom(csiObject csiObj)
 		{
-			base.copyFrom(zenlelixObj);
-			zenlelixAreaColante pl = (zenlelixAreaColante)zenlelixObj;
+			base.copyFrom(csiObj);
+			csiAreaColante pl = (csiAreaColante)csiObj;
 			Phi = pl.Phi;
 			Wp = pl.Wp;
 		}
@@ -198,7 +198,7 @@ namespace selbeZa
 		{
 			if (varname.Equals("Tipo"))
 			{
-                zenlelixTipo dbrow = (zenlelixTipo)zenlelixActionCommand.SelectByListEditor(component.cmpTipiBase, this,
+                csiTipo dbrow = (csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipiBase, this,
 					"Seleziona", 262, "Categoria='Zone.Territorio'", true);
 				if (dbrow != null)
 					return dbrow.getVarS("Nome");
@@ -227,23 +227,23 @@ namespace selbeZa
 		private void checkTerritorio()
 		{
 			if (territorio == null)
-				territorio = (zenlelixTerritorio)component.getTerritorio();
+				territorio = (csiTerritorio)component.getTerritorio();
 		}
 		private void checkRecapiti()
 		{
-			_ListofRecapiti = component.getList(zenlelixType(), "recapiti", this);
+			_ListofRecapiti = component.getList(csiType(), "recapiti", this);
 		}
 		#endregion
 
 
 		#region metodi operazioni
-		public static zenlelixAreaColante add(zenlelixComponent component, string Name, point3D[] coords)
+		public static csiAreaColante add(csiComponent component, string Name, point3D[] coords)
 		{
-			zenlelixAreaColante areac = new zenlelixAreaColante(component);
+			csiAreaColante areac = new csiAreaColante(component);
 			areac.createDataRow();
 			areac.setDefault();
 
-			if (Equals(component.getObject(areac.zenlelixType(), "Nome", Name), null))
+			if (Equals(component.getObject(areac.csiType(), "Nome", Name), null))
 				areac.Nome = Name;
 			areac.saveCoords(0, coords);
 			component.addNewObject(areac);
@@ -251,34 +251,34 @@ namespace selbeZa
 		}
 		#endregion
 
-		public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixNewObjectRequest req, int index)
+		public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z, ref csiNewObjectRequest req, int index)
 		{
-			return zenlelixRappresentazioneArea.setLocation(this, mode, X, Y, Z, false);
+			return csiRappresentazioneArea.setLocation(this, mode, X, Y, Z, false);
 		}
-		public override bool newGraphObject(zenlelixNewObjectRequest req)
+		public override bool newGraphObject(csiNewObjectRequest req)
 		{
-			return zenlelixRappresentazioneArea.newGraphObject(this,req);
+			return csiRappresentazioneArea.newGraphObject(this,req);
 		}
 		public override double getSuperficie()
 		{
-			return zenlelixRappresentazioneArea.getSuperficie(loadCoords(0));
+			return csiRappresentazioneArea.getSuperficie(loadCoords(0));
 		}
-		public static void getSimulData(zenlelixComponent component)
+		public static void getSimulData(csiComponent component)
 		{
-			zenlelixObject[] before = component.getObjects((int)eiEntityName.core_RcAreaColante);
+			csiObject[] before = component.getObjects((int)eiEntityName.core_RcAreaColante);
 			if (before != null)
 			{
-				foreach (zenlelixObject obj in before)
+				foreach (csiObject obj in before)
 				{
 					double runoff = 0;
 					double rainfall = 0;
 					double evap = 0;
 					double infil = 0;
 
-					zenlelixObject[] simul = component.getSimulRec(obj.getLinkName(), "");
+					csiObject[] simul = component.getSimulRec(obj.getLinkName(), "");
 					if (simul != null)
 					{
-						foreach (zenlelixObject obj2 in simul)
+						foreach (csiObject obj2 in simul)
 						{
 							string var = obj2.getVarS("Var");
 							double value = obj2.getVarD("Value");
@@ -330,7 +330,7 @@ namespace selbeZa
 			get
 			{
 				if (!getExt().Equals("inv"))
-					setVarD("Superficie", zenlelixRappresentazioneArea.getSuperficie(loadCoords(0)));
+					setVarD("Superficie", csiRappresentazioneArea.getSuperficie(loadCoords(0)));
 				return getVarD("Superficie");
 			}
 			set { setVar("Superficie", value); }
@@ -357,7 +357,7 @@ namespace selbeZa
 		{
 			get 
 			{
-				return setVarD("Perimetro", zenlelixRappresentazioneArea.getPerimetro(loadCoords(0)));
+				return setVarD("Perimetro", csiRappresentazioneArea.getPerimetro(loadCoords(0)));
 			}
 		}
 		
@@ -565,7 +565,7 @@ namespace selbeZa
 			}
 		}
 
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+		public override csiActionCommand checkActionCommand(csiActionCommand ac)
 		{
 			if (ac.cmd == (int)eiActionCommand.visualizza)
 			{
@@ -591,18 +591,18 @@ namespace selbeZa
 			}
 			return ac;
 		}
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> commands = base.getCommands();
+			Dictionary<string, csiActionCommand> commands = base.getCommands();
 			if (Equals(commands, null))
-				commands = new Dictionary<string, zenlelixActionCommand>();
+				commands = new Dictionary<string, csiActionCommand>();
 			if (getExt().Equals("inv"))
 				commands.Remove("Localizza");
-			if (zenlelixTaskManager.isEI() && getApp().getFlag("FLAG.9") && component.IsActiveAmbienteSimulazione())
+			if (csiTaskManager.isEI() && getApp().getFlag("FLAG.9") && component.IsActiveAmbienteSimulazione())
 			{
-				zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+				csiActionCommand cmd = new csiActionCommand(component, this);
 				cmd.cmd = 12;
-				cmd.ot_type = zenlelixType();
+				cmd.ot_type = csiType();
 				cmd.objID = ID;
 				cmd.title = "Grafici";
 				cmd.icon = 250;
@@ -611,10 +611,10 @@ namespace selbeZa
 				cmd.bDataListView = true;
 				commands.Add(cmd.title, cmd);
 
-				cmd = new zenlelixActionCommand(component, this);
+				cmd = new csiActionCommand(component, this);
 				cmd.cmd = 1;
 				cmd.bRO = true;
-				cmd.ot_type = zenlelixType();
+				cmd.ot_type = csiType();
 				cmd.objID = ID;
 				cmd.mode = 1;
 				cmd.title = "Dati simulazione";
@@ -623,10 +623,10 @@ namespace selbeZa
 				cmd.bDataListView = true;
 				commands.Add(cmd.title, cmd);
 
-				cmd = new zenlelixActionCommand(component, this);
+				cmd = new csiActionCommand(component, this);
 				cmd.cmd = 1;
 				cmd.bRO = true;
-				cmd.ot_type = zenlelixType();
+				cmd.ot_type = csiType();
 				cmd.objID = ID;
 				cmd.mode = 2;
 				cmd.title = "Risultati simulazione";
@@ -635,11 +635,11 @@ namespace selbeZa
 				cmd.bDataListView = true;
 				commands.Add(cmd.title, cmd);
 
-				cmd = new zenlelixActionCommand(component, this);
+				cmd = new csiActionCommand(component, this);
 				cmd.cmd = commands.Count + 1;
 				cmd.bRO = true;
 				cmd.bSend2obj = true;
-				cmd.ot_type = zenlelixType();
+				cmd.ot_type = csiType();
 				cmd.objID = ID;
 				cmd.mode = 3;
 				cmd.title = "Bilancio simulazione";
@@ -656,10 +656,10 @@ namespace selbeZa
 			if (key.Equals("Bilancio simulazione"))
 			{
 				getSimulData(component);
-				zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+				csiActionCommand cmd = new csiActionCommand(component, this);
 				cmd.cmd = 1;
 				cmd.bRO = true;
-				cmd.ot_type = zenlelixType();
+				cmd.ot_type = csiType();
 				cmd.objID = ID;
 				cmd.mode = 3;
 				cmd.title = key;
@@ -671,7 +671,7 @@ namespace selbeZa
 			{
 				if (bUpdateAut && !Equals(getRecapiti, null))
 				{
-					zenlelixObject recapito = zenlelixObjectLink.getZenlelixObjectByKeyName(component, Recapito);
+					csiObject recapito = csiObjectLink.getCsiObjectByKeyName(component, Recapito);
 					if (!Equals(recapito, null))
 					{
 						recapito.calc(this, "@Ac", 0);
@@ -685,9 +685,9 @@ namespace selbeZa
 		{
 			return new string[] { "Simul.rainfall", "Simul.evap", "Simul.infil", "Simul.runoff" };
 		}
-		public override zenlelixChartData getChartData(zenlelixChartMode mode)
+		public override csiChartData getChartData(csiChartMode mode)
 		{
-			zenlelixChartData data = null;
+			csiChartData data = null;
 			if (mode.mode == 1)
 				data = component.getSimulChartData(mode, this, "rainfall");
 			else if (mode.mode == 2)
@@ -706,16 +706,16 @@ namespace selbeZa
 			point3D[] area = loadCoords(0);
 			if (area == null)
 				return reccalc;
-			point3D bar = zenlelixRappresentazioneArea.getBaricentro(area);
+			point3D bar = csiRappresentazioneArea.getBaricentro(area);
 			for (int i = 1; i <= _ListofRecapiti.Length; i++)
 			{
-				zenlelixObject recap = component.getElementByLinkName((int)eiEntityName.core_Tratto, _ListofRecapiti[i - 1]);
+				csiObject recap = component.getElementByLinkName((int)eiEntityName.core_Tratto, _ListofRecapiti[i - 1]);
 				if (!Equals(recap, null))
 				{
-					if (recap.zenlelixType() == (int)eiEntityName.core_Tratto)
+					if (recap.csiType() == (int)eiEntityName.core_Tratto)
 					{
-						zenlelixEMTrasporto trat = (zenlelixEMTrasporto)recap;
-						point3D p = zenlelixRappresentazioneMultiLinea.getPointByProg(trat, trat.Lunghezza * 100 / 2, false);
+						csiEMTrasporto trat = (csiEMTrasporto)recap;
+						point3D p = csiRappresentazioneMultiLinea.getPointByProg(trat, trat.Lunghezza * 100 / 2, false);
 						double dist = geometry.calcDist(bar, p);
 						if (mindst == -1 || dist < mindst)
 						{
@@ -729,20 +729,20 @@ namespace selbeZa
 		}
 
 		#region gestione vertici
-		public void setFirstPointVertex(zenlelixDrawMode mode, int index)
+		public void setFirstPointVertex(csiDrawMode mode, int index)
 		{
-			zenlelixRappresentazioneArea.setFirstPointVertex(this, mode, index);
+			csiRappresentazioneArea.setFirstPointVertex(this, mode, index);
 		}
 		#endregion
 
 		#region ottenimento forma 2d
-		public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+		public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
 		{
-			return zenlelixRappresentazioneArea.getShape2D(this, mode, rif);
+			return csiRappresentazioneArea.getShape2D(this, mode, rif);
 		}
-		public override void draw(zenlelixDrawMode mode)
+		public override void draw(csiDrawMode mode)
 		{
-			zenlelixRappresentazioneArea.draw(this, mode,false);
+			csiRappresentazioneArea.draw(this, mode,false);
 		}
 		#endregion
 		#region load
@@ -771,7 +771,7 @@ namespace selbeZa
 				string[] vals = s.Split(';');
 				if (vals.Length >= 5)
 				{
-					zenlelixAreaColante obj = (zenlelixAreaColante)component.getObject((int)eiEntityName.core_RcAreaColante, 0);
+					csiAreaColante obj = (csiAreaColante)component.getObject((int)eiEntityName.core_RcAreaColante, 0);
 					obj.createDataRow();
 					obj.setDefault();
 

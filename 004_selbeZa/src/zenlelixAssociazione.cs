@@ -7,12 +7,12 @@ namespace selbeZa
     //===========================================
     // zenlelixTipoAssociazione
     //===========================================
-    public class zenlelixTipoAssociazione : zenlelixObject
+    public class csiTipoAssociazione : csiObject
     {
-        public zenlelixTipoAssociazione(zenlelixComponent component) :
+        public csiTipoAssociazione(csiComponent component) :
             base(component, 0)
         { }
-        public zenlelixTipoAssociazione(zenlelixComponent component, int index) :
+        public csiTipoAssociazione(csiComponent component, int index) :
             base(component, index)
         { init(); }
 
@@ -30,12 +30,12 @@ namespace selbeZa
         { return "TipoAssociazione"; }
         public override String objectListName()
         { return "TipiAssociazione"; }
-        public override int zenlelixType()
+        public override int csiType()
         { return 163; }
 
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
-        { return zenlelixCheck.getTrue(); }
+        public override csiCheck getCheck(csiObject.checkMode mode)
+        { return csiCheck.getTrue(); }
 
 
         public override String ToString()
@@ -64,12 +64,12 @@ namespace selbeZa
     //===========================================
     // zenlelixAssociazione
     //===========================================
-    public class zenlelixAssociazione : zenlelixObject
+    public class csiAssociazione : csiObject
     {
-        public zenlelixAssociazione(zenlelixComponent component) :
+        public csiAssociazione(csiComponent component) :
             base(component, 0)
         { }
-        public zenlelixAssociazione(zenlelixComponent component, int index) :
+        public csiAssociazione(csiComponent component, int index) :
             base(component, index)
         { init(); }
 
@@ -86,11 +86,11 @@ namespace selbeZa
         { return "Associazione"; }
         public override String objectListName()
         { return "Associazione"; }
-        public override int zenlelixType()
+        public override int csiType()
         { return 162; }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
-        { return zenlelixCheck.getTrue(); }
+        public override csiCheck getCheck(csiObject.checkMode mode)
+        { return csiCheck.getTrue(); }
 
         public override String ToString()
         { return ""; }

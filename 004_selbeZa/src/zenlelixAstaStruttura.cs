@@ -17,7 +17,7 @@ namespace selbeZa {
   /// Position, rotation and type properties are hidden because the plan geometry is taken from the
   /// two nodes rather than edited directly.
   /// </summary>
-  public class zenlelixAstaStruttura : zenlelixElement {
+  public class csiAstaStruttura : csiElement {
     private const string catGenerale = "A) Generale";
     private const string catGeometria = "G) Geometria";
     private const string catSollecitazioni = "S) Sollecitazioni";
@@ -109,15 +109,15 @@ namespace selbeZa {
       get { return getVarD("N2"); }
     }
 
-    public zenlelixAstaStruttura(zenlelixComponent component)
+    public csiAstaStruttura(csiComponent component)
       : base(component, 0) {
     }
 
-    public zenlelixAstaStruttura(zenlelixComponent component, int index)
+    public csiAstaStruttura(csiComponent component, int index)
       : base(component, index) {
     }
 
-    public zenlelixAstaStruttura(zenlelixComponent component, int index, bool bInit)
+    public csiAstaStruttura(csiComponent component, int index, bool bInit)
       : base(component, index) {
       if (bInit)
         init();
@@ -139,14 +139,14 @@ namespace selbeZa {
 
       // Assigns the next free name for this object type; importers call this first and then
       // overwrite Nome.
-      Nome = component.getNextName(zenlelixType(), "");
+      Nome = component.getNextName(csiType(), "");
     }
 
     public override string objectName() {
       return "AstaStruttura";
     }
 
-    public override int zenlelixType() {
+    public override int csiType() {
       return 3235;
     }
 
@@ -154,11 +154,11 @@ namespace selbeZa {
       return 431;
     }
 
-    public override int zenlelixParent() {
+    public override int csiParent() {
       return 3236;
     }
 
-    public override string[] zenlelixParentRelation() {
+    public override string[] csiParentRelation() {
       return new string[] { "$ID", "1" };
     }
 
@@ -168,9 +168,9 @@ namespace selbeZa {
     /// line reads "N=12.5 kN puntone". The magnitude is always shown as an absolute value and the
     /// label carries the sign.
     /// </summary>
-    public override string getTooltip(zenlelixDrawMode mode) {
-      zenlelixCaricoAstaStruttura kCarico = getTipoCarico();
-      zenlelixTipologia kT = getTipologia();
+    public override string getTooltip(csiDrawMode mode) {
+      csiCaricoAstaStruttura kCarico = getTipoCarico();
+      csiTipologia kT = getTipologia();
       string s = "Asta." + Nome;
 
       if (kT != null && !kT.Nome.Equals(""))
@@ -208,8 +208,8 @@ namespace selbeZa {
       return kList.ToArray();
     }
 
-    public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) {
-      return zenlelixCheck.getTrue();
+    public override csiCheck getCheck(csiObject.checkMode mode) {
+      return csiCheck.getTrue();
     }
 
     /// <summary>
@@ -219,13 +219,13 @@ namespace selbeZa {
     /// </summary>
     public override string find(object sender, string varname, string value) {
       if (varname.StartsWith("Nodo")) {
-        zenlelixNodoStruttura kP = (zenlelixNodoStruttura)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona nodo", 3234, "", true);
+        csiNodoStruttura kP = (csiNodoStruttura)csiActionCommand.SelectByListEditor(component, this, "Seleziona nodo", 3234, "", true);
         if (!object.Equals(kP, null))
           return kP.Nome;
         else
           return "";
       } else if (varname.StartsWith("TipoCarico")) {
-        zenlelixCaricoAstaStruttura kC = (zenlelixCaricoAstaStruttura)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona carico", 3247, "", true);
+        csiCaricoAstaStruttura kC = (csiCaricoAstaStruttura)csiActionCommand.SelectByListEditor(component, this, "Seleziona carico", 3247, "", true);
         if (!object.Equals(kC, null))
           return kC.Nome;
         else
@@ -261,7 +261,7 @@ namespace selbeZa {
     /// <summary>
     /// For the list command in mode 0, sets the columns shown for beams.
     /// </summary>
-    public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
+    public override csiActionCommand checkActionCommand(csiActionCommand ac) {
       if (ac.cmd == 1) {
         if (ac.mode == 0)
           ac.columns = "Nome;Nodo1;Nodo2;Tipologia;lunghezza_calc;Carichi";
@@ -273,17 +273,17 @@ namespace selbeZa {
     /// Dictionary.Add throws on a duplicate key, so each title must be unique, including against
     /// any titles the base class already returned.
     /// </summary>
-    public override Dictionary<string,zenlelixActionCommand> getCommands() {
-      Dictionary<string, zenlelixActionCommand> dict = base.getCommands();
+    public override Dictionary<string,csiActionCommand> getCommands() {
+      Dictionary<string, csiActionCommand> dict = base.getCommands();
       if (object.Equals(dict, null))
-        dict = new Dictionary<string, zenlelixActionCommand>();
-      zenlelixActionCommand kAc;
+        dict = new Dictionary<string, csiActionCommand>();
+      csiActionCommand kAc;
 
       //editor parametri tipologia
-      zenlelixTipologia kT = getTipologia();
+      csiTipologia kT = getTipologia();
       // The typology editor is offered only when a typology resolves.
       if (!object.Equals(kT, null)) {
-        kAc = new zenlelixActionCommand(kT.component, this) {
+        kAc = new csiActionCommand(kT.component, this) {
           cmd = 30,
           ot_type = 208,
           objID = kT.ID,
@@ -296,7 +296,7 @@ namespace selbeZa {
       }
 
       //Lancia verifiche SLU:Trazione/compressione
-      kAc = new zenlelixActionCommand(component, this) {
+      kAc = new csiActionCommand(component, this) {
         cmd = 1,
         ot_type = 3248,
         mode = 1,
@@ -309,7 +309,7 @@ namespace selbeZa {
       dict.Add(kAc.title, kAc);
 
       //Lancia verifiche SLU:Instabilita'
-      kAc = new zenlelixActionCommand(component, this) {
+      kAc = new csiActionCommand(component, this) {
         cmd = 1,
         ot_type = 3248,
         mode = 2,
@@ -323,7 +323,7 @@ namespace selbeZa {
       dict.Add(kAc.title, kAc);
 
       //Lancia verifiche SLU:Flessione
-      kAc = new zenlelixActionCommand(component, this) {
+      kAc = new csiActionCommand(component, this) {
         cmd = 1,
         ot_type = 3248,
         mode = 3,
@@ -344,8 +344,8 @@ namespace selbeZa {
     /// degrees, so π/2 becomes 90.
     /// </summary>
     public override double getRotZ() {
-      zenlelixNodoStruttura n1 = getNodo1();
-      zenlelixNodoStruttura n2 = getNodo2();
+      csiNodoStruttura n1 = getNodo1();
+      csiNodoStruttura n2 = getNodo2();
       if (n1 != null && n2 != null) {
         double a = geometry.calcAngle(n1.X, n1.Y, n2.X, n2.Y);
         return a * 180.0 / Math.PI;
@@ -353,29 +353,29 @@ namespace selbeZa {
       return 0;
     }
 
-    public zenlelixNodoStruttura getNodo1() {
-      return (zenlelixNodoStruttura)component.getObject(3234, "Nome", Nodo1);
+    public csiNodoStruttura getNodo1() {
+      return (csiNodoStruttura)component.getObject(3234, "Nome", Nodo1);
     }
 
-    public zenlelixNodoStruttura getNodo2() {
-      return (zenlelixNodoStruttura)component.getObject(3234, "Nome", Nodo2);
+    public csiNodoStruttura getNodo2() {
+      return (csiNodoStruttura)component.getObject(3234, "Nome", Nodo2);
     }
 
     /// <summary>
     /// Returns 0 when no load is assigned or when the load name does not resolve.
     /// </summary>
     public double getQy() {
-      zenlelixCaricoAstaStruttura kC;
+      csiCaricoAstaStruttura kC;
       kC = getTipoCarico();
       if (kC != null)
         return kC.Qy;
       return 0;
     }
 
-    public zenlelixCaricoAstaStruttura getTipoCarico() {
+    public csiCaricoAstaStruttura getTipoCarico() {
       if (TipoCarico.Equals(""))
         return null;
-      return (zenlelixCaricoAstaStruttura)component.getObject(3247, "Nome", TipoCarico);
+      return (csiCaricoAstaStruttura)component.getObject(3247, "Nome", TipoCarico);
     }
 
     public double getAreaCmq() {
@@ -390,21 +390,21 @@ namespace selbeZa {
     /// After the base class stores the end points, each end is snapped to a node found within 0.1
     /// of it in plan, with Z ignored. If no node is found, the previous node name is kept.
     /// </summary>
-    public override bool setLocation(zenlelixDrawMode mode, double X1, double Y1, double Z1, double X2, double Y2, double Z2) {
+    public override bool setLocation(csiDrawMode mode, double X1, double Y1, double Z1, double X2, double Y2, double Z2) {
       base.setLocation(mode, X1, Y1, Z1, X2, Y2, Z2);
-      zenlelixObject o = zenlelixNodoStruttura.find(component, new point3D(X1, Y1), 0.1);
+      csiObject o = csiNodoStruttura.find(component, new point3D(X1, Y1), 0.1);
       if (o != null)
         Nodo1 = o.getVarS("Nome");
 
-      o = zenlelixNodoStruttura.find(component, new point3D(X2, Y2), 0.1);
+      o = csiNodoStruttura.find(component, new point3D(X2, Y2), 0.1);
       if (o != null)
         Nodo2 = o.getVarS("Nome");
 
       return true;
     }
 
-    public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req) {
-      req.cadview.setColor(zenlelixColor.foreground);
+    public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req) {
+      req.cadview.setColor(csiColor.foreground);
       setVar("Stile", "AstaStruttura");
       Tipologia = "IPE100";
     }
@@ -414,14 +414,14 @@ namespace selbeZa {
     /// which keeps getLunghezza in step. Nothing geometric is added when either node fails to
     /// resolve.
     /// </summary>
-    public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif) {
-      zenlelixShape2D retValue = new zenlelixShape2D();
+    public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) {
+      csiShape2D retValue = new csiShape2D();
       retValue.setTooltip(getTooltip(mode));
-      retValue.setLink(zenlelixType(), ID);
+      retValue.setLink(csiType(), ID);
 
       //Color
-      zenlelixColor clr = zenlelixColor.foreground;
-      zenlelixStile s = component.getStile(Stile);
+      csiColor clr = csiColor.foreground;
+      csiStile s = component.getStile(Stile);
       if (s != null) {
         clr = s.ColoreLineaPianta;
       }
@@ -430,16 +430,16 @@ namespace selbeZa {
       // matching the tooltip wording.
       if (mode.viewmodeName.Equals("Sollecitazioni N")) {
         if (N1 > 0)
-          retValue.color = zenlelixColor.red;
+          retValue.color = csiColor.red;
         else if (N1 < 0)
-          retValue.color = zenlelixColor.blue;
+          retValue.color = csiColor.blue;
         else
-          retValue.color = zenlelixColor.grey;
+          retValue.color = csiColor.grey;
       }
 
       _curLayer = getSubLayer("");
-      zenlelixNodoStruttura n1 = getNodo1();
-      zenlelixNodoStruttura n2 = getNodo2();
+      csiNodoStruttura n1 = getNodo1();
+      csiNodoStruttura n2 = getNodo2();
       if (n1 != null && n2 != null) {
         point3D[] pts = new point3D[2];
 
@@ -450,7 +450,7 @@ namespace selbeZa {
         Y = n1.Y;
         setX2(mode.drawmode, n2.X);
         setY2(mode.drawmode, n2.Y);
-        retValue.setPolyline("", zenlelixColor.byLayer, pts, false, 0, _curLayer);
+        retValue.setPolyline("", csiColor.byLayer, pts, false, 0, _curLayer);
 
         if (!TipoCarico.Equals("")) {
           //draw load
@@ -469,7 +469,7 @@ namespace selbeZa {
           if (Y > getY2(mode.drawmode))
             midy = -dy / 2;
 
-          zenlelixCaricoAstaStruttura c = (zenlelixCaricoAstaStruttura)component.getObject(3247, "Nome", TipoCarico);
+          csiCaricoAstaStruttura c = (csiCaricoAstaStruttura)component.getObject(3247, "Nome", TipoCarico);
           if (c != null) {
             if (c.Qy != 0) {
               // The value text is raised by a quarter of the band depth above midy.
@@ -490,7 +490,7 @@ namespace selbeZa {
     /// <summary>
     /// A disabled beam draws nothing.
     /// </summary>
-    public override void draw(zenlelixDrawMode mode) {
+    public override void draw(csiDrawMode mode) {
       if (Disabilitato)
         return;
 
@@ -506,18 +506,18 @@ namespace selbeZa {
 
       // Removes the beam's existing graphics before a partial redraw so they are not duplicated.
       if (mode.bOnlyModified && UpdateDraw)
-        mode.cadView.removeLink(zenlelixType(), ID);
+        mode.cadView.removeLink(csiType(), ID);
 
-      zenlelixObject o = component.getDrawObject(mode.cadView);
+      csiObject o = component.getDrawObject(mode.cadView);
 
       // Draw mode 0 draws the 2D plan shape and mode 1 the solid; any other mode draws nothing.
       if (mode.drawmode == 0) {
-        zenlelixRifInfo rif = getRif(o);
-        zenlelixShape2D kNew = getShape2D(mode, rif);
+        csiRifInfo rif = getRif(o);
+        csiShape2D kNew = getShape2D(mode, rif);
         if (!object.Equals(kNew, null))
           kNew.draw(mode.cadView);
       } else if (mode.drawmode == 1) {
-        zenlelixShape3D kNew = getShape3D(mode, getRif(o));
+        csiShape3D kNew = getShape3D(mode, getRif(o));
         if (!object.Equals(kNew, null))
           kNew.drawSolid(mode.cadView);
       }
@@ -564,7 +564,7 @@ namespace selbeZa {
           tipologia = ss[3];
 
         if (ss.Length >= 3) {
-          zenlelixAstaStruttura kI = (zenlelixAstaStruttura)component.getObject(3235, 0);
+          csiAstaStruttura kI = (csiAstaStruttura)component.getObject(3235, 0);
           // A data row is created and defaults are set before the file values are assigned, so the
           // default name is replaced and other defaults remain.
           kI.createDataRow();
@@ -595,7 +595,7 @@ namespace selbeZa {
     /// or a node that does not resolve, changes nothing.
     /// </summary>
     public void onUpdateXY(int nodo) {
-      zenlelixNodoStruttura n = null;
+      csiNodoStruttura n = null;
       if (nodo == 1) {
         n = getNodo1();
         if (n != null) {

@@ -33,11 +33,11 @@ namespace selbeZa {
 	/**
 	 * <summary>zenlelixVarAttribute</summary>
 	 */
-	public class zenlelixVarAttribute : Attribute
+	public class csiVarAttribute : Attribute
 	{
 		public string csivar;
 
-		public zenlelixVarAttribute(string csivar)
+		public csiVarAttribute(string csivar)
 		{
 			this.csivar = csivar;
 		}
@@ -106,10 +106,10 @@ namespace selbeZa {
 	 */
     public class RefreshAttribute : Attribute
     {
-        public zenlelixRefreshMode mode;
+        public csiRefreshMode mode;
 
         public RefreshAttribute(bool bExtension, bool bDraw2D, bool bDraw3D) {
-            mode = new zenlelixRefreshMode(bExtension, bDraw2D, bDraw3D);
+            mode = new csiRefreshMode(bExtension, bDraw2D, bDraw3D);
         }
     }
     /**
@@ -173,11 +173,11 @@ namespace selbeZa {
 	/**
 	 * <summary>zenlelixFlagsAttribute</summary>
 	 */
-    public class zenlelixFlagsAttribute : Attribute {
+    public class csiFlagsAttribute : Attribute {
         public bool bModify = true;
         public bool bCalculate = true;
 
-        public zenlelixFlagsAttribute(bool bModify, bool bCalculate) {
+        public csiFlagsAttribute(bool bModify, bool bCalculate) {
             this.bModify = bModify;
             this.bCalculate = bCalculate;
         }

@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.IO;
 namespace selbeZa
 {
-    public class zenlelixCalorifero : zenlelixFlowTerminal
+    public class csiCalorifero : csiFlowTerminal
     {
         public const string catTipologia = "K) Tipologia";
         public const string catProgetto = "P) Progetto";
@@ -14,16 +14,16 @@ namespace selbeZa
 
         #region INIZIALIZZAZIONI
 
-        public zenlelixCalorifero(zenlelixComponent component)
+        public csiCalorifero(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixCalorifero(zenlelixComponent component, int index)
+        public csiCalorifero(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
-        public zenlelixCalorifero(zenlelixComponent component, int index, bool bInit)
+        public csiCalorifero(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -31,8 +31,8 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "T");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "T");
             if (this.Elementi == 0) this.Elementi = 5;
         }
         public override void init()
@@ -50,40 +50,40 @@ namespace selbeZa
         {
             return ("Caloriferi");
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (zenlelixTypes.ID_Calorifero);
+            return (csiTypes.ID_Calorifero);
         }
         #endregion
         #region CSIOBJECT
         public override int getIcon(int mode)
         {
-            return (zenlelixImages.IMG_Calorifero);
+            return (csiImages.IMG_Calorifero);
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string sTip = objectName() + "." + Nome;
 
-            if (mode.drawmode == zenlelixDrawView.zenlelixDrawViewType.vSezione)
+            if (mode.drawmode == csiDrawView.csiDrawViewType.vSezione)
                 sTip += " (Z=" + getZ(mode.drawmode).ToString("0.##") + " cm)";
 
             sTip += "\r\n" + getTipologia().Nome + " (" + getTipologia().Descrizione + ")";
             sTip += "\r\nQfab/Qcalc=" + Qfab.ToString("0") + "/" + Qcalc.ToString("0") + " W Elementi=" + Elementi.ToString();
             return sTip;
         }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             if (mode != checkMode.verify)
             {
-                if (Qfab == 0) return (zenlelixCheck.getFalse("Fabbisogno termico non impostato"));
+                if (Qfab == 0) return (csiCheck.getFalse("Fabbisogno termico non impostato"));
             }
             return base.getCheck(mode);
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixCalorifero sorgente = (zenlelixCalorifero)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiCalorifero sorgente = (csiCalorifero)csiObj;
             this.Elementi = sorgente.Elementi;
             Qfab = sorgente.Qfab;
         }
@@ -116,16 +116,16 @@ namespace selbeZa
         }
         #endregion
         #region FUNZIONI DI APPOGGIO MODELLO DWG
-        public override bool newGraphObject(zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiNewObjectRequest req)
         {
-            return (zenlelixRappresentazionePunto.newGraphObject(this, req));
+            return (csiRappresentazionePunto.newGraphObject(this, req));
         }
-        public override void onBeforeGraphCreate(zenlelixNewObjectRequest req)
+        public override void onBeforeGraphCreate(csiNewObjectRequest req)
         {
-            if (req.ac.zenlelixObj != null)
+            if (req.ac.csiObj != null)
             {
-                req.ac.zenlelixObj.setVar("Stile", "Calorifero");
-                req.ac.zenlelixObj.setVar("Tipologia", "TESI2-H900");
+                req.ac.csiObj.setVar("Stile", "Calorifero");
+                req.ac.csiObj.setVar("Tipologia", "TESI2-H900");
             }
         }
         #endregion
@@ -138,15 +138,15 @@ namespace selbeZa
         {
             return new point3D(getX(0), getY(0), getZ(0));
         }
-        public virtual IZenlelixElementoImpianto getImpiantoNext()
+        public virtual ICsiElementoImpianto getImpiantoNext()
         {
-            return (IZenlelixElementoImpianto)component.getObject(zenlelixTypes.ID_DiramazioneRiscaldamento, "Origine", getLinkName());
+            return (ICsiElementoImpianto)component.getObject(csiTypes.ID_DiramazioneRiscaldamento, "Origine", getLinkName());
         }
-        public virtual IZenlelixElementoImpianto getImpiantoPrevious()
+        public virtual ICsiElementoImpianto getImpiantoPrevious()
         {
-            return (IZenlelixElementoImpianto)component.getObject(zenlelixTypes.ID_DiramazioneRiscaldamento, "Recapito", getLinkName());
+            return (ICsiElementoImpianto)component.getObject(csiTypes.ID_DiramazioneRiscaldamento, "Recapito", getLinkName());
         }
-        public double getImpiantoProperty(String Name, int dir, IZenlelixElementoImpianto end)
+        public double getImpiantoProperty(String Name, int dir, ICsiElementoImpianto end)
         {
             double res = 0;
             if (Name.Equals("Q")) return (this.Qnom);
@@ -159,15 +159,15 @@ namespace selbeZa
             if (type > 0) return (component.getDataCount(type, "Origine", this.getTooltip(null))); else return (0);
         }
 
-        public zenlelixImpianto getImpianto()
+        public csiImpianto getImpianto()
         {
-            return ((zenlelixImpianto)component.getObject(zenlelixTypes.ID_Impianto, 1));
+            return ((csiImpianto)component.getObject(csiTypes.ID_Impianto, 1));
         }
         #endregion
         #region AZIONI NON PREVISTE
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == zenlelixActionCommand.cmd_listview)
+            if (ac.cmd == csiActionCommand.cmd_listview)
             {
                 if (ac.mode == 0)
                     ac.columns = "Nome;Tipologia;Elementi;Qfab";
@@ -176,17 +176,17 @@ namespace selbeZa
             }
             return (ac);
         }
-        public override Dictionary<String, zenlelixActionCommand> getCommands()
+        public override Dictionary<String, csiActionCommand> getCommands()
         {
-            Dictionary<String, zenlelixActionCommand> ret = base.getCommands();
-            if (ReferenceEquals(ret, null)) ret = new Dictionary<String, zenlelixActionCommand>();
+            Dictionary<String, csiActionCommand> ret = base.getCommands();
+            if (ReferenceEquals(ret, null)) ret = new Dictionary<String, csiActionCommand>();
 
             const int mode_elenco = 1;
 
-            zenlelixActionCommand ac1 = new zenlelixActionCommand(component, this);
-            ac1.cmd = zenlelixActionCommand.cmd_listview;
+            csiActionCommand ac1 = new csiActionCommand(component, this);
+            ac1.cmd = csiActionCommand.cmd_listview;
             ac1.bRO = true;
-            ac1.ot_type = zenlelixType(); ac1.objID = this.ID;
+            ac1.ot_type = csiType(); ac1.objID = this.ID;
             ac1.mode = mode_elenco;
             ac1.title = "Risultati calcolo";
             ac1.icon = getIcon(0);
@@ -195,18 +195,18 @@ namespace selbeZa
             ac1.bNoObjAction = true;
             ret.Add(ac1.title, ac1);
 
-            ac1 = new zenlelixActionCommand(component, this);
+            ac1 = new csiActionCommand(component, this);
             ac1.cmd = ret.Count + 1;
-            ac1.bSend2obj = true; ac1.icon = zenlelixImages.IMG_Calorifero;
+            ac1.bSend2obj = true; ac1.icon = csiImages.IMG_Calorifero;
             ac1.bCADView = true;
             ac1.title = "Dimensiona";
             ac1.bDataEditView = true;
             ac1.bDataListView = true;
             ret.Add(ac1.title, ac1);
 
-            ac1 = new zenlelixActionCommand(component, this);
+            ac1 = new csiActionCommand(component, this);
             ac1.cmd = ret.Count + 1;
-            ac1.bSend2obj = true; ac1.icon = zenlelixImages.IMG_CaricoTermico;
+            ac1.bSend2obj = true; ac1.icon = csiImages.IMG_CaricoTermico;
             ac1.bCADView = true;
             ac1.title = "Carico termico";
             ac1.bDataEditView = true;
@@ -220,28 +220,28 @@ namespace selbeZa
             String res = component.getCommandKey(getCommands(), action);
             if (res.Equals("Dimensiona"))
             {
-                selviRenCalorifero rad = (selviRenCalorifero)component.getObject(zenlelixTypes.ID_CalcolaCalorifero, 1);
+                selviRenCalorifero rad = (selviRenCalorifero)component.getObject(csiTypes.ID_CalcolaCalorifero, 1);
                 if (rad != null)
                 {
                     rad.Qamb = Qfab;
                     rad.Tipologia = Tipologia;
                     rad.loadParametriTipologia();
 
-                    zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
-                    ac.cmd = zenlelixActionCommand.cmd_vista_dati;
-                    ac.ot_type = rad.zenlelixType();
+                    csiActionCommand ac = new csiActionCommand(component, this);
+                    ac.cmd = csiActionCommand.cmd_vista_dati;
+                    ac.ot_type = rad.csiType();
                     component.handleCommand(ac);
                 }
                 return true;
             }
             else if (res.Equals("Carico termico"))
             {
-                selviRenCarichiTermici ct = (selviRenCarichiTermici)component.getObject(zenlelixTypes.ID_CarichiTermici, 1);
+                selviRenCarichiTermici ct = (selviRenCarichiTermici)component.getObject(csiTypes.ID_CarichiTermici, 1);
                 if (ct != null)
                 {
-                    zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
-                    ac.cmd = zenlelixActionCommand.cmd_vista_dati;
-                    ac.ot_type = ct.zenlelixType();
+                    csiActionCommand ac = new csiActionCommand(component, this);
+                    ac.cmd = csiActionCommand.cmd_vista_dati;
+                    ac.ot_type = ct.csiType();
                     component.handleCommand(ac);
                 }
                 return true;
@@ -251,9 +251,9 @@ namespace selbeZa
         }
         #endregion
         #region AZIONI SUGLI OGGETTI
-        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z, ref csiNewObjectRequest req, int index)
         {
-            if (mode.drawmode == zenlelixDrawView.zenlelixDrawViewType.vPianta)
+            if (mode.drawmode == csiDrawView.csiDrawViewType.vPianta)
             {
                 setX(mode.drawmode, X[0]);//in mm
                 setY(mode.drawmode, Y[0]);//in mm
@@ -264,20 +264,20 @@ namespace selbeZa
         }
         #endregion
         #region FUNZIONI Di VISUALIZZAZIONE GRAFICA
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixStile stile = component.getStile(getVarS("Stile"), this.objectName());
-            zenlelixTipologia tipo = component.getTipologia(this.Tipologia, false);
-            zenlelixShape2D shape = new zenlelixShape2D(this);
+            csiStile stile = component.getStile(getVarS("Stile"), this.objectName());
+            csiTipologia tipo = component.getTipologia(this.Tipologia, false);
+            csiShape2D shape = new csiShape2D(this);
 
-            if (mode.drawmode == zenlelixDrawView.zenlelixDrawViewType.vPianta)
+            if (mode.drawmode == csiDrawView.csiDrawViewType.vPianta)
             {
                 const double lung_base = 0.1; //larghezza in metri per radiatore/convettore
                 double larg = lung_base, lung = 1;
                 string fill = "-";
                 if (rotZ != 0) fill = "|";
                 fill = "SOLIDO";
-                zenlelixColor color = zenlelixColor.foreground;
+                csiColor color = csiColor.foreground;
 
                 if (!ReferenceEquals(stile, null))
                 {
@@ -293,7 +293,7 @@ namespace selbeZa
                 if (!ReferenceEquals(stile, null))
                     shape.color = stile.ColoreLineaPianta;
             }
-            else if (mode.drawmode == zenlelixDrawView.zenlelixDrawViewType.vSchema)
+            else if (mode.drawmode == csiDrawView.csiDrawViewType.vSchema)
             {
                 string blk_ref = "nodo.dwg";
                 double dim = 1;
@@ -310,7 +310,7 @@ namespace selbeZa
 
                 if (Path.GetExtension(blk_ref).Equals(""))
                 {
-                    if (mode.drawmode == zenlelixDrawView.zenlelixDrawViewType.vPianta)
+                    if (mode.drawmode == csiDrawView.csiDrawViewType.vPianta)
                     {
                         if (!Disabilitato)
                             filename = component.getBlocksPath() + blk_ref + "\\" + blk_ref + ".xy.dwg";
@@ -329,9 +329,9 @@ namespace selbeZa
             }
             #region ETICHETTE
             shape.setTooltip(getTooltip(mode));
-            shape.setLink((int)this.zenlelixType(), this.ID);
+            shape.setLink((int)this.csiType(), this.ID);
 
-            if (mode.drawmode == zenlelixDrawView.zenlelixDrawViewType.vPianta)
+            if (mode.drawmode == csiDrawView.csiDrawViewType.vPianta)
                 if (this.isRotation("pianta"))
                     if (getRotZ() != 0.0) shape.rotate(getRotZ());
             #endregion
@@ -352,16 +352,16 @@ namespace selbeZa
         {
             return (0);
         }
-        public zenlelixGeneratoreCalore getGeneratore()
+        public csiGeneratoreCalore getGeneratore()
         {
             return null;
         }
 
         #endregion
         #region PROPRIETA' VERIFICABILI
-        public override zenlelixVerifica getVerifica(int mode)
+        public override csiVerifica getVerifica(int mode)
         {
-            zenlelixVerifica ret = new zenlelixVerifica("Non disponibile", false);
+            csiVerifica ret = new csiVerifica("Non disponibile", false);
 
             ret.bResult = (Qcalc >= Qfab);
             ret.status = "OK";
@@ -400,7 +400,7 @@ namespace selbeZa
         {
             if (varname.Equals("Qfab"))
             {
-                string mq = zenlelixActionCommand.getInputNumber(component, this, "Superficie vano mq", "[1,100]", "20", zenlelixActionCommand.IMG_Calc);
+                string mq = csiActionCommand.getInputNumber(component, this, "Superficie vano mq", "[1,100]", "20", csiActionCommand.IMG_Calc);
                 if (!mq.Equals(""))
                 {
                     double Qf = Convert.ToDouble(mq) * 2.7 * 30;
@@ -441,7 +441,7 @@ namespace selbeZa
             get
             {
                 double res = getVarD("Q50");
-                zenlelixTipologia tipo = getTipologia();
+                csiTipologia tipo = getTipologia();
                 if (!ReferenceEquals(tipo, null)) res = tipo.getParameter("Q50");
                 return setVarD("Q50", res);
             }
@@ -456,7 +456,7 @@ namespace selbeZa
             get
             {
                 double res = getVarD("n");
-                zenlelixTipologia tipo = getTipologia();
+                csiTipologia tipo = getTipologia();
                 if (!ReferenceEquals(tipo, null)) res = tipo.getParameter("n");
                 return setVarD("n", res);
             }

@@ -7,17 +7,17 @@ using System.Windows.Forms;
 
 namespace selbeZa
 {
-    public class zenlelixCampoSolaio : zenlelixBuildingElement
+    public class csiCampoSolaio : csiBuildingElement
     {
         public const string catCarichi = "D) Carichi distribuiti al mq";
-        public zenlelixCampoSolaio(zenlelixComponent component) : base(component) { }
+        public csiCampoSolaio(csiComponent component) : base(component) { }
 
-        public zenlelixCampoSolaio(zenlelixComponent component, int index) : base(component, index)
+        public csiCampoSolaio(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixCampoSolaio(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCampoSolaio(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -26,8 +26,8 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "");
         }
 
         public override void init()
@@ -51,17 +51,17 @@ namespace selbeZa
             return Nome;
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 404;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 400;
         }
 
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Piano", "Nome" };
         }
@@ -72,23 +72,23 @@ namespace selbeZa
             return 540;
         }
 
-        public override string getTooltip(zenlelixDrawMode drawmode)
+        public override string getTooltip(csiDrawMode drawmode)
         {
             return objectName() + " " + Nome + "(" + getRotZ().ToString("0.##") + "°)";
         }
 
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
-            zenlelixPiano piano = (zenlelixPiano)getObjPiano();
+            csiPiano piano = (csiPiano)getObjPiano();
             
             return piano.getChildRif();
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
 
-            zenlelixCampoSolaio el = (zenlelixCampoSolaio)zenlelixObj;
+            csiCampoSolaio el = (csiCampoSolaio)csiObj;
 
             InclX = el.InclX;
             InclY = el.InclY;
@@ -107,7 +107,7 @@ namespace selbeZa
             return true;
         }
 
-        public override bool checkSection(zenlelixSection section)
+        public override bool checkSection(csiSection section)
         {
             double dAngle = Math.Abs(getRotZ() - section.rotZ);
             return Math.Cos(dAngle)-1.0 < 0.001;
@@ -134,19 +134,19 @@ namespace selbeZa
         }
         #endregion END: HIDE PROPERTIES ===============================================
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> dict = base.getCommands();
-            if (object.Equals(dict, null)) dict = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> dict = base.getCommands();
+            if (object.Equals(dict, null)) dict = new Dictionary<string, csiActionCommand>();
 
             //(RIMOZIONE)
             dict.Remove("Disegna");
             dict.Remove("Localizza");
             dict.Remove("Tipologia");
 
-            zenlelixActionCommand cmd = null;
+            csiActionCommand cmd = null;
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 30;//id fisso
             cmd.bDataEditView = true;
             cmd.bDataListView = true;
@@ -158,10 +158,10 @@ namespace selbeZa
 
             dict.Add(cmd.title, cmd);
             
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = dict.Count + 1;//autoincrementa
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.bMultipleAction = true;
             cmd.bDataListView = true;
@@ -208,7 +208,7 @@ namespace selbeZa
                     setVarD("rotZ", dAngle + 90.0);
                 else
                     setVarD("rotZ", dAngle + 90.0 - 360.0);
-                zenlelixDrawMode drawMode = ((IEdsCADView)sender).getZenlelixDrawMode();
+                csiDrawMode drawMode = ((IEdsCADView)sender).getCsiDrawMode();
                 redraw(drawMode);
                 return true;
             }
@@ -288,7 +288,7 @@ namespace selbeZa
             component.clearData(425, "CampoSolaio", Nome);
         }
         
-        public virtual void drawSezioneTrasversale(zenlelixDrawMode mode)
+        public virtual void drawSezioneTrasversale(csiDrawMode mode)
         {
         }
 
@@ -321,7 +321,7 @@ namespace selbeZa
             selviRenAzioniNeve azioni = (selviRenAzioniNeve)component.getObject(3274, 1);
             if (!object.Equals(azioni, null))
             {
-                zenlelixActionCommand.ShowDataEdit(component, this, azioni.zenlelixType(), azioni.ID, true);
+                csiActionCommand.ShowDataEdit(component, this, azioni.csiType(), azioni.ID, true);
                 dQs = azioni.qs;
             }
             return dQs;
@@ -334,7 +334,7 @@ namespace selbeZa
 
             if (!object.Equals(azioni, null))
             {
-                zenlelixActionCommand.ShowDataEdit(component, this, azioni.zenlelixType(), azioni.ID, true);
+                csiActionCommand.ShowDataEdit(component, this, azioni.csiType(), azioni.ID, true);
                 dQv = azioni.qb / 1000.0;
             }
             return dQv;
@@ -346,7 +346,7 @@ namespace selbeZa
             selviRenAzioniSisma azioni = (selviRenAzioniSisma)component.getObject(3275, 1);
             if (!object.Equals(azioni, null))
             {
-                zenlelixActionCommand.ShowDataEdit(component, this, azioni.zenlelixType(), azioni.ID, true);
+                csiActionCommand.ShowDataEdit(component, this, azioni.csiType(), azioni.ID, true);
                 a0 = azioni.ag;
             }
             return a0;
@@ -407,8 +407,8 @@ namespace selbeZa
             if (varname.Equals("G2"))
             {
                 string sLink = getLink() + "|G2";
-                zenlelixCaricoElementare.LinkDefault = sLink;
-                zenlelixActionCommand.ShowListEditor(component, this, 199, "Carichi Permanenti non strutturali", true, "Link='" + sLink + "'");
+                csiCaricoElementare.LinkDefault = sLink;
+                csiActionCommand.ShowListEditor(component, this, 199, "Carichi Permanenti non strutturali", true, "Link='" + sLink + "'");
                 return value;
             }
             if (varname.Equals("Qneve"))
@@ -442,7 +442,7 @@ namespace selbeZa
         {
             get
             {
-                zenlelixPiano piano = (zenlelixPiano)getObjPiano();
+                csiPiano piano = (csiPiano)getObjPiano();
                 double dQuota = 0;
                 if (piano!=null)
                     dQuota= piano.quota_pc + getZ(0);
@@ -502,7 +502,7 @@ namespace selbeZa
         [TypeConverter(typeof(selneNorDoubleConverter))]
         public double G2 
         {
-            get { return setVarD("G2",zenlelixCaricoElementare.calc(component,getLink()+"|G2")); }
+            get { return setVarD("G2",csiCaricoElementare.calc(component,getLink()+"|G2")); }
             set { setVar("G2", value); }
         }
 
@@ -513,11 +513,11 @@ namespace selbeZa
         [Position(0, -1, -1)]
         public string TipoQk 
         {
-            get { return getCheckString("TipoQk", zenlelixComponent._ListofQacc[0]); }
+            get { return getCheckString("TipoQk", csiComponent._ListofQacc[0]); }
             set
             {
                 setVar("TipoQk", value);
-                zenlelixCondizioneCarico cp = (zenlelixCondizioneCarico)component.getObject(117, "Descrizione", value);
+                csiCondizioneCarico cp = (csiCondizioneCarico)component.getObject(117, "Descrizione", value);
                 if (!object.Equals(cp, null))
                     Qk = cp.qk;
             }
@@ -577,7 +577,7 @@ namespace selbeZa
         public double qc 
         {
             get { 
-                zenlelixRifInfo rif = getRif();
+                csiRifInfo rif = getRif();
                 return rif.z + getZ(0); 
             }
         }
@@ -598,9 +598,9 @@ namespace selbeZa
             public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Piano"))
-                    return new TypeConverter.StandardValuesCollection(zenlelixEdificio._ListofPiani);
+                    return new TypeConverter.StandardValuesCollection(csiEdificio._ListofPiani);
                 else if (context.PropertyDescriptor.Name.Equals("TipoQk"))
-                    return new TypeConverter.StandardValuesCollection(zenlelixComponent._ListofQacc);
+                    return new TypeConverter.StandardValuesCollection(csiComponent._ListofQacc);
                 else
                     return null;
             }

@@ -4,12 +4,12 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixCampoSolaioAcciaio : zenlelixCampoSolaio
+    public class csiCampoSolaioAcciaio : csiCampoSolaio
     {
         // costruttori
-        public zenlelixCampoSolaioAcciaio(zenlelixComponent component) : base(component) { }
-        public zenlelixCampoSolaioAcciaio(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixCampoSolaioAcciaio(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiCampoSolaioAcciaio(csiComponent component) : base(component) { }
+        public csiCampoSolaioAcciaio(csiComponent component, int index) : base(component, index) { init(); }
+        public csiCampoSolaioAcciaio(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         public override void setDefault()
         {
@@ -23,7 +23,7 @@ namespace selbeZa
         public override string objectName() { return "CampoSolaioAcciaio"; }
         public override string objectListName() { return "CampoSolaioAcciaio"; }
         public override string getName() { return Nome; }
-        public override int zenlelixType() { return 559; }
+        public override int csiType() { return 559; }
         public override bool isSingle() { return true; }
 
         public override string[] getHideProperties()
@@ -37,7 +37,7 @@ namespace selbeZa
         // ritorna la luce SdM \ m
         public override double getLuce(uSdM_L u)
         {
-            zenlelixGeometry.zenlelixCoordList l = loadCoords(0);
+            csiGeometry.csiCoordList l = loadCoords(0);
             double[] d = geometry.calcDim(l);
             if (d != null) return d[0];
             else return 0;
@@ -51,10 +51,10 @@ namespace selbeZa
             double inter = 0;
 
             // se non c'è una tipologia associata controllo quello che è impostato
-            zenlelixTipologia t = getTipologia();
+            csiTipologia t = getTipologia();
             if (Object.Equals(t, null)) return peso;
 
-            zenlelixTipologia t2 = component.getTipologia(t.getParameterS("profilato"), true);
+            csiTipologia t2 = component.getTipologia(t.getParameterS("profilato"), true);
             if (Object.Equals(t2, null)) return peso;
 
             inter = t.getParameter("trave_It") / 100.0;
@@ -67,10 +67,10 @@ namespace selbeZa
 
         public override void createAnalisiCarichi(string tipo)
         {
-            component.clearData(199, "Link", zenlelixCaricoElementare.LinkDefault);
-            zenlelixTipologia t = getTipologia();
-            zenlelixCaricoElementare.add(component, "pavimentazione", 0.4, zenlelixCaricoElementare.LinkDefault);
-            zenlelixCaricoElementare.add(component, "malta di allettamento 2cm a 19kN/mc", 0.38, zenlelixCaricoElementare.LinkDefault);
+            component.clearData(199, "Link", csiCaricoElementare.LinkDefault);
+            csiTipologia t = getTipologia();
+            csiCaricoElementare.add(component, "pavimentazione", 0.4, csiCaricoElementare.LinkDefault);
+            csiCaricoElementare.add(component, "malta di allettamento 2cm a 19kN/mc", 0.38, csiCaricoElementare.LinkDefault);
             if (t != null)
             {
                 // presenza dei tavelloni
@@ -79,12 +79,12 @@ namespace selbeZa
                 {
                     double tav_wei = t.getParameter("tav_ps") / 100.0; // in kN\dmc
                     double cls_al_wei = t.getParameter("cls_ps") / 100.0; // in kN\dmc
-                    zenlelixCaricoElementare.add(component, "tavelloni " + tav_h.ToString() + "cm a " + tav_wei.ToString() + "kN/mc", (tav_h / 100.0) * tav_wei, zenlelixCaricoElementare.LinkDefault);
+                    csiCaricoElementare.add(component, "tavelloni " + tav_h.ToString() + "cm a " + tav_wei.ToString() + "kN/mc", (tav_h / 100.0) * tav_wei, csiCaricoElementare.LinkDefault);
                     double cls_h = t.Forma2D.getLarghezza(uSdM_L.m) - tav_h;
-                    if (cls_h > 0) zenlelixCaricoElementare.add(component, "cls alleggerito " + cls_h.ToString() + "cm a " + cls_al_wei.ToString() + "kN/mc", (cls_h / 100.0) * cls_al_wei, zenlelixCaricoElementare.LinkDefault);
+                    if (cls_h > 0) csiCaricoElementare.add(component, "cls alleggerito " + cls_h.ToString() + "cm a " + cls_al_wei.ToString() + "kN/mc", (cls_h / 100.0) * cls_al_wei, csiCaricoElementare.LinkDefault);
                 }
             }
-            zenlelixCaricoElementare.add(component, "intonaco 1.5cm a 19kN/mc", 0.285, zenlelixCaricoElementare.LinkDefault);
+            csiCaricoElementare.add(component, "intonaco 1.5cm a 19kN/mc", 0.285, csiCaricoElementare.LinkDefault);
         }
         #endregion
         //###########################################################################
@@ -92,7 +92,7 @@ namespace selbeZa
 
         public override double[] getDimCalcSezione()
         {
-            zenlelixTipologia t = getTipologia();
+            csiTipologia t = getTipologia();
             return new double[] { t.Forma2D.getLarghezza(uSdM_L.m), t.getParameter("trave_It"), t.Forma2D.getLunghezza(uSdM_L.m), 0 };
         }
 
@@ -101,15 +101,15 @@ namespace selbeZa
         // l, If, tc, la, h0
         public override double[] getDimDrawSezione()
         {
-            zenlelixTipologia t = getTipologia();
-            zenlelixTipologia p = component.getTipologia(t.getParameterS("profilato"), true);
+            csiTipologia t = getTipologia();
+            csiTipologia p = component.getTipologia(t.getParameterS("profilato"), true);
             if (Object.Equals(p, null)) return null;
             return new double[] { p.Forma2D.getLarghezza(uSdM_L.m), t.getParameter("trave_It"), p.Forma2D.getLunghezza(uSdM_L.m), 0, t.getParameter("tav_h") }; 
         }
 
-        public static zenlelixCampoSolaioAcciaio add(zenlelixComponent component)
+        public static csiCampoSolaioAcciaio add(csiComponent component)
         {
-            zenlelixCampoSolaioAcciaio s = new zenlelixCampoSolaioAcciaio(component);
+            csiCampoSolaioAcciaio s = new csiCampoSolaioAcciaio(component);
             s.createDataRow();
             s.setDefault();
             component.addNewObject(s);
@@ -160,18 +160,18 @@ namespace selbeZa
 
         //##################################
         // disegno della sezione trasversale del solaio
-        public override void drawSezioneTrasversale(zenlelixDrawMode mode)
+        public override void drawSezioneTrasversale(csiDrawMode mode)
         {
-            zenlelixRifInfo ri = getRif();
+            csiRifInfo ri = getRif();
 
             double[] d = geometry.calcDim(loadCoords(mode.drawmode));
             double l = d[0];
 
             mode.cadView.setTooltip(this.objectName() + Nome);
-            mode.cadView.setLink(zenlelixType(), ID);
+            mode.cadView.setLink(csiType(), ID);
 
             double pw = mode.cadView.getPenWidth();
-            mode.cadView.polyline3DStart((int)zenlelixColor.byLayer, "VUOTO", 4);
+            mode.cadView.polyline3DStart((int)csiColor.byLayer, "VUOTO", 4);
             mode.cadView.polyline3DAdd(ri.x + getX(mode.drawmode) + 0.0, 0, 0);
             mode.cadView.polyline3DAdd(ri.x + getX(mode.drawmode) + l, 0, 0);
             mode.cadView.polyline3DAdd(ri.x + getX(mode.drawmode) + l, H, 0);

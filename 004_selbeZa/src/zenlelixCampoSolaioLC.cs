@@ -4,8 +4,6 @@ namespace selbeZa
 	using System.Windows;
 	using System.ComponentModel.Design;
 	using System.ComponentModel;
-	using geom;
-	using edsBase;
 	using System.ComponentModel.Design.Serialization;
 	using DocumentFormat.OpenXml;
 	using DocumentFormat.OpenXml.Drawing;
@@ -18,7 +16,7 @@ namespace selbeZa
 	/// <summary>
 	///		ES:"2. CAMPO"
 	/// </summary>
-	public class zenlelixCampoSolaioLC : zenlelixCampoSolaio
+	public class csiCampoSolaioLC : csiCampoSolaio
 	{
 
 		#region ------------------ PROPRETY
@@ -26,19 +24,19 @@ namespace selbeZa
 		[SdM(uSdM.cm, uSdM.inch), Description("Interasse travetto"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
 		public double B
 		{
-			get { return getTipologia().getParameter(zenlelixTag.It); }
+			get { return getTipologia().getParameter(csiTag.It); }
 		}		
 
 		[SdM(uSdM.cm, uSdM.inch), Description("Larghezza travetto"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
 		public double bo
 		{
-			get { return getTipologia().getParameter(zenlelixTag.Lt); }
+			get { return getTipologia().getParameter(csiTag.Lt); }
 		}
 
 		[SdM(uSdM.cm, uSdM.inch), Description("Altezza soletta/cappa"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
 		public double Hs
 		{
-			get { return getTipologia().getParameter(zenlelixTag.Hc); }
+			get { return getTipologia().getParameter(csiTag.Hc); }
 		}
 		
 		[Description("Traliccio"), Editor(typeof(edsFindObjectEditor), typeof(System.Drawing.Design.UITypeEditor))
@@ -55,9 +53,9 @@ namespace selbeZa
 
 		#region --------------- RUNTIME	
 
-		public zenlelixCampoSolaioLC(zenlelixComponent component)										: base(component) { }
-		public zenlelixCampoSolaioLC(zenlelixComponent component, int index)							: base(component, index) { init(); }
-		public zenlelixCampoSolaioLC(zenlelixComponent component, int index, bool bInit)				: base(component, index) {if (bInit)init(); }
+		public csiCampoSolaioLC(csiComponent component)										: base(component) { }
+		public csiCampoSolaioLC(csiComponent component, int index)							: base(component, index) { init(); }
+		public csiCampoSolaioLC(csiComponent component, int index, bool bInit)				: base(component, index) {if (bInit)init(); }
 
 		public override void setDefault()
 		{			
@@ -67,22 +65,22 @@ namespace selbeZa
 		public override void init()
 		{
 			base.init();
-			_ListofTralicci = component.fillStringList(_ListofTralicci, zenlelixConst.ot_TipTralicci, "Nome", "Categoria", "Tralicci", true);
+			_ListofTralicci = component.fillStringList(_ListofTralicci, csiConst.ot_TipTralicci, "Nome", "Categoria", "Tralicci", true);
 		}
 
 		public override string objectName() { return "CampoSolaioLC"; }
 		public override String objectListName() { return "CampiSolaioLC"; }
 		public override string getName() { return Nome; }
-		public override int zenlelixType()
+		public override int csiType()
 		{
-			return zenlelixConst.ot_SolaioCampoLC;
+			return csiConst.ot_SolaioCampoLC;
 		}
 
 		public override string find(object sender, string varname, string value)
 		{
 			if (varname.Equals(cnt.Traliccio))
 			{
-				zenlelixTipologia sl = zenlelixActionCommand.SelectByListEditor(component.getCmpBase(cnt.tipologie), this,"Seleziona tipologia", zenlelixConst.ot_TipTralicci,"Categoria='Materiali.solai.tralicci'", true, component.getCmpArchivio(cnt.tipologie), false) as zenlelixTipologia;	
+				csiTipologia sl = csiActionCommand.SelectByListEditor(component.getCmpBase(cnt.tipologie), this,"Seleziona tipologia", csiConst.ot_TipTralicci,"Categoria='Materiali.solai.tralicci'", true, component.getCmpArchivio(cnt.tipologie), false) as csiTipologia;	
 				if (!Object.Equals(sl, null))
 					return sl.Nome;
 				else
@@ -111,14 +109,14 @@ namespace selbeZa
 			double yCLS = 8;
 			double yLat = 25;
 
-			zenlelixTipologia tp = getTipologia();
+			csiTipologia tp = getTipologia();
 			if(Object.Equals(tp,null)) return pp;
 
 			//It=cm,hc=cm,Lt=cm,h=cm, Srett=m2/m, Ssez =mc/ml, Istsez=m4, Ystr = cm	
-			double It = tp.getParameter(zenlelixTag.It)/100.0;
-			double Lt = tp.getParameter(zenlelixTag.Lt)/100.0;
-			double h = tp.getParameter(zenlelixTag.Ht)/100.0;
-			double hc = tp.getParameter(zenlelixTag.Hc)/100.0;
+			double It = tp.getParameter(csiTag.It)/100.0;
+			double Lt = tp.getParameter(csiTag.Lt)/100.0;
+			double h = tp.getParameter(csiTag.Ht)/100.0;
+			double hc = tp.getParameter(csiTag.Hc)/100.0;
 
 			if (It == 0)
 				It = .5;				//Set max dimension if 0
@@ -135,27 +133,27 @@ namespace selbeZa
 
 		public override void createAnalisiCarichi(string tipo)
 		{
-			component.clearData(zenlelixConst.ot_SolaioAnCar, zenlelixConst.Link, zenlelixCaricoElementare.LinkDefault);
-			zenlelixTipologia tp = getTipologia();		
+			component.clearData(csiConst.ot_SolaioAnCar, csiConst.Link, csiCaricoElementare.LinkDefault);
+			csiTipologia tp = getTipologia();		
 
 			//CarichiPermanenti nn strutturali
-			zenlelixCaricoElementare.add(component,"pavimentazione", 0.4, zenlelixCaricoElementare.LinkDefault );				
-			zenlelixCaricoElementare.add(component,"malta di allettamento 2cm a 19kN/mc", 0.38, zenlelixCaricoElementare.LinkDefault );				
-			zenlelixCaricoElementare.add(component,"intonaco 1.5cm a 19kN/mc", 0.285, zenlelixCaricoElementare.LinkDefault );				
+			csiCaricoElementare.add(component,"pavimentazione", 0.4, csiCaricoElementare.LinkDefault );				
+			csiCaricoElementare.add(component,"malta di allettamento 2cm a 19kN/mc", 0.38, csiCaricoElementare.LinkDefault );				
+			csiCaricoElementare.add(component,"intonaco 1.5cm a 19kN/mc", 0.285, csiCaricoElementare.LinkDefault );				
 		}
 
 		public override double[] getDimCalcSezione()
 		{
-			zenlelixTipologia tp = getTipologia();			//It=cm,hc=cm,Lt=cm,h=cm, Srett=m2/m, Ssez =mc/ml, Istsez=m4, Ystr = cm	
-			return new double[4]{tp.getParameter(zenlelixTag.Ht), tp.getParameter(zenlelixTag.It), tp.getParameter(zenlelixTag.Lt), tp.getParameter(zenlelixTag.Hc)};
+			csiTipologia tp = getTipologia();			//It=cm,hc=cm,Lt=cm,h=cm, Srett=m2/m, Ssez =mc/ml, Istsez=m4, Ystr = cm	
+			return new double[4]{tp.getParameter(csiTag.Ht), tp.getParameter(csiTag.It), tp.getParameter(csiTag.Lt), tp.getParameter(csiTag.Hc)};
 		}
 
 		#endregion --------------- RUNTIME
 
 		#region public static add
-		public static zenlelixCampoSolaioLC add(zenlelixComponent component)
+		public static csiCampoSolaioLC add(csiComponent component)
 		{
-			zenlelixCampoSolaioLC sl = new zenlelixCampoSolaioLC(component);									//The object						
+			csiCampoSolaioLC sl = new csiCampoSolaioLC(component);									//The object						
 			sl.createDataRow();
 			sl.setDefault();
 			component.addNewObject(sl);
@@ -165,16 +163,16 @@ namespace selbeZa
 		#endregion
 
 		#region draw
-		public override void drawSezioneTrasversale(zenlelixDrawMode mode)
+		public override void drawSezioneTrasversale(csiDrawMode mode)
 		{
-			zenlelixRifInfo p1 = getRif(getObjPiano());						//Riferimento del piano del campo
+			csiRifInfo p1 = getRif(getObjPiano());						//Riferimento del piano del campo
 			double[] dim = geometry.calcDim(loadCoords(mode.drawmode));	//Dimensioni minime , estreme?
 			double Lx = dim[0];											//Lughezza (0) e altezza (1) 
 
 			mode.cadView.setTooltip(objectName() + Nome);
-			mode.cadView.setLink(zenlelixType(), ID);
+			mode.cadView.setLink(csiType(), ID);
 			double w = mode.cadView.getPenWidth();
-			mode.cadView.polyline3DStart(zenlelixColor.byLayer, "VUOTO", 4);
+			mode.cadView.polyline3DStart(csiColor.byLayer, "VUOTO", 4);
 			mode.cadView.polyline3DAdd(p1.x + this.getX(mode.drawmode) + 0, 0, 0);							
 			mode.cadView.polyline3DAdd(p1.x + this.getX(mode.drawmode) + Lx, 0, 0);
 			mode.cadView.polyline3DAdd(p1.x + this.getX(mode.drawmode) + Lx, H, 0);
@@ -187,7 +185,7 @@ namespace selbeZa
 			double n = Lx/B;
 			for (int i = 1; i <= n; i++)
 			{
-				mode.cadView.addRectangle(zenlelixColor.byLayer, "//", p1.x + this.getX(mode.drawmode) + (i-1)* B , 0, b,h, 0);
+				mode.cadView.addRectangle(csiColor.byLayer, "//", p1.x + this.getX(mode.drawmode) + (i-1)* B , 0, b,h, 0);
 			}
 		}
 		#endregion

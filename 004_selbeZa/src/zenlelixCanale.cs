@@ -10,18 +10,18 @@ using selbeZa;
 
 namespace selbeZa
 {
-public class zenlelixCanale : zenlelixEMTFluido
+public class csiCanale : csiEMTFluido
 {
-	public zenlelixCanale(zenlelixComponent component)
+	public csiCanale(csiComponent component)
     : base(component)
     {
     }
-    public zenlelixCanale(zenlelixComponent component, int index)
+    public csiCanale(csiComponent component, int index)
     : base(component, index)
     {
     	init();
     }
-    public zenlelixCanale(zenlelixComponent component, int index, bool bInit)
+    public csiCanale(csiComponent component, int index, bool bInit)
     : base(component, index)
     {
     	if (bInit) init();
@@ -38,13 +38,13 @@ public class zenlelixCanale : zenlelixEMTFluido
     public override void setDefault()
     {
         base.setDefault();
-        copyFrom(component.getObject(this.zenlelixType()));
-        this.Nome = component.getNextName(this.zenlelixType(), "");
+        copyFrom(component.getObject(this.csiType()));
+        this.Nome = component.getNextName(this.csiType(), "");
     }
 
 	public override string objectName() { return "Canale"; }
 	public override string objectListName() { return "Canali"; }
-    public override int zenlelixType() { return 127; }
+    public override int csiType() { return 127; }
 
     public override int getIcon(int mode)
     {
@@ -61,7 +61,7 @@ public class zenlelixCanale : zenlelixEMTFluido
         return 1220;
     }
 
-    public override string getTooltip(zenlelixDrawMode mode)
+    public override string getTooltip(csiDrawMode mode)
     {
         string sRes = "Canale " + this.Nome + "\n";
         if (!Categoria.Equals("(non assegnato)")) sRes = "Canale " + this.Nome + " (" + Categoria + ")\n";
@@ -111,23 +111,23 @@ public class zenlelixCanale : zenlelixEMTFluido
         return sRes;
     }
 
-	public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+	public override csiCheck getCheck(csiObject.checkMode mode)
     {
-        zenlelixCheck ck = base.getCheck(mode);
+        csiCheck ck = base.getCheck(mode);
         if (!ck.bResult) return ck;
 
-        if (mode == zenlelixObject.checkMode.verify)
+        if (mode == csiObject.checkMode.verify)
         {
-            if (this.pendenza == 0.000) return zenlelixCheck.getFalse("Pendenza nulla");
+            if (this.pendenza == 0.000) return csiCheck.getFalse("Pendenza nulla");
         }
         else
-        if (mode == zenlelixObject.checkMode.chart)
+        if (mode == csiObject.checkMode.chart)
         {
-            if (this.K == 0.000) return zenlelixCheck.getFalse("Scabrezza non assegnata");
-            if (this.pendenza_calc == 0.000) return zenlelixCheck.getFalse("Pendenza nulla");
+            if (this.K == 0.000) return csiCheck.getFalse("Scabrezza non assegnata");
+            if (this.pendenza_calc == 0.000) return csiCheck.getFalse("Pendenza nulla");
         }
 
-        return zenlelixCheck.getTrue();
+        return csiCheck.getTrue();
     }
 
     public override bool HasEtichette()
@@ -135,11 +135,11 @@ public class zenlelixCanale : zenlelixEMTFluido
         return true;
     }
 
-    public override void copyFrom(zenlelixObject zenlelixObj)
+    public override void copyFrom(csiObject csiObj)
     {
-        base.copyFrom(zenlelixObj);
+        base.copyFrom(csiObj);
 
-        zenlelixCanale tmp = (zenlelixCanale)zenlelixObj;
+        csiCanale tmp = (csiCanale)csiObj;
         this.Categoria = tmp.Categoria;
         this.Ac = tmp.Ac;
         this.Phi = tmp.Phi;
@@ -171,13 +171,13 @@ public class zenlelixCanale : zenlelixEMTFluido
     {
         List<string> lst = new List<string>();
         lst.AddRange(new string[] { "Crea con quota iniziale e pendenza", "Crea con quota iniziale e finale" });
-        if (zenlelixTaskManager.isEI()) lst.AddRange(new string[] { "Crea parallela al terreno","Crea da polilinee","Crea da polilinee 3D" });
+        if (csiTaskManager.isEI()) lst.AddRange(new string[] { "Crea parallela al terreno","Crea da polilinee","Crea da polilinee 3D" });
         return lst.ToArray();
     }
 
-    public static zenlelixCanale add(zenlelixComponent component, string Name, point3D[] coords)
+    public static csiCanale add(csiComponent component, string Name, point3D[] coords)
     {
-        zenlelixCanale cnl = new zenlelixCanale(component);
+        csiCanale cnl = new csiCanale(component);
 
         // creazione riga
         cnl.createDataRow();
@@ -185,7 +185,7 @@ public class zenlelixCanale : zenlelixEMTFluido
         // set default
         cnl.setDefault();
 
-        if (Object.Equals(component.getObject(cnl.zenlelixType(), "Nome", Name), null)) cnl.Nome = Name;
+        if (Object.Equals(component.getObject(cnl.csiType(), "Nome", Name), null)) cnl.Nome = Name;
 
         foreach (point3D p in coords)
         {
@@ -201,16 +201,16 @@ public class zenlelixCanale : zenlelixEMTFluido
         return cnl;
     }
 
-    public override System.Collections.Generic.Dictionary<string,zenlelixActionCommand> getCommands()
+    public override System.Collections.Generic.Dictionary<string,csiActionCommand> getCommands()
     {
-        System.Collections.Generic.Dictionary<string,zenlelixActionCommand> acs = base.getCommands();
-        if (Object.Equals(acs, null)) acs = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
-        zenlelixActionCommand ac   = null;
+        System.Collections.Generic.Dictionary<string,csiActionCommand> acs = base.getCommands();
+        if (Object.Equals(acs, null)) acs = new System.Collections.Generic.Dictionary<string, csiActionCommand>();
+        csiActionCommand ac   = null;
 
-        ac = new zenlelixActionCommand(component, this);
+        ac = new csiActionCommand(component, this);
         ac.cmd = 1;
         ac.bRO = true;
-        ac.ot_type = this.zenlelixType();
+        ac.ot_type = this.csiType();
         ac.objID = this.ID;
         ac.mode = 1;
         ac.title = "Geometria";
@@ -220,10 +220,10 @@ public class zenlelixCanale : zenlelixEMTFluido
         ac.bListAction = true;
         acs.Add(ac.title, ac);
 
-        ac = new zenlelixActionCommand(component, this);
+        ac = new csiActionCommand(component, this);
         ac.cmd = 1;
         ac.bRO = true;
-        ac.ot_type = this.zenlelixType();
+        ac.ot_type = this.csiType();
         ac.objID = this.ID;
         ac.mode = 2;
         ac.title = "Dati Pioggia";
@@ -233,10 +233,10 @@ public class zenlelixCanale : zenlelixEMTFluido
         ac.bListAction = true;
         acs.Add(ac.title, ac);
 
-        ac = new zenlelixActionCommand(component, this);
+        ac = new csiActionCommand(component, this);
         ac.cmd = 1;
         ac.bRO = true;
-        ac.ot_type = this.zenlelixType();
+        ac.ot_type = this.csiType();
         ac.objID = this.ID;
         ac.mode = 3;
         ac.title = "Verifiche";
@@ -246,9 +246,9 @@ public class zenlelixCanale : zenlelixEMTFluido
         ac.bListAction = true;
         acs.Add(ac.title, ac);
 
-        ac = new zenlelixActionCommand(component, this);
+        ac = new csiActionCommand(component, this);
         ac.cmd = 12;
-        ac.ot_type = this.zenlelixType();
+        ac.ot_type = this.csiType();
         ac.objID = this.ID;
         ac.title = "Scala di Deflusso";
         ac.icon = 250;
@@ -258,7 +258,7 @@ public class zenlelixCanale : zenlelixEMTFluido
         return acs;
     }
 
-    public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+    public override csiActionCommand checkActionCommand(csiActionCommand ac)
     {
         if (ac.cmd == 1)
         {
@@ -276,19 +276,19 @@ public class zenlelixCanale : zenlelixEMTFluido
         if (sCommand.StartsWith("Assegna"))
         {
             if (Object.Equals(coords, null)) coords = loadCoords();
-            if (Object.Equals(zenlelixEMTrasporto.territorio, null)) zenlelixEMTrasporto.territorio = (zenlelixTerritorio)getParent();
+            if (Object.Equals(csiEMTrasporto.territorio, null)) csiEMTrasporto.territorio = (csiTerritorio)getParent();
 
-            double Zin = zenlelixEMTrasporto.territorio.getZ(coords[0].x, coords[0].y, uSdM.m);   // ingresso
-            double Zou = zenlelixEMTrasporto.territorio.getZ(coords[coords.Length - 1].x, coords[coords.Length - 1].y, uSdM.m); //uscita
+            double Zin = csiEMTrasporto.territorio.getZ(coords[0].x, coords[0].y, uSdM.m);   // ingresso
+            double Zou = csiEMTrasporto.territorio.getZ(coords[coords.Length - 1].x, coords[coords.Length - 1].y, uSdM.m); //uscita
             double zini = Zin - coords[0].z;
             double zfin = Zou - coords[coords.Length - 1].z;
             string sZIni = zini.ToString("0.##");
             string sZFin = zfin.ToString("0.##");
             
-            sZIni = zenlelixActionCommand.getInputNumber(component, this, "Q iniziale", "", sZIni);
+            sZIni = csiActionCommand.getInputNumber(component, this, "Q iniziale", "", sZIni);
             if (Object.Equals(sZIni, null) || sZIni.Equals("")) return true;
 
-            sZFin = zenlelixActionCommand.getInputNumber(component, this, "Q finale", "", sZFin);
+            sZFin = csiActionCommand.getInputNumber(component, this, "Q finale", "", sZFin);
             if (Object.Equals(sZFin, null) || sZFin.Equals("")) return true;
             
             if (!sZIni.Equals("") && !sZFin.Equals(""))
@@ -296,7 +296,7 @@ public class zenlelixCanale : zenlelixEMTFluido
                 zini = Convert.ToDouble(sZIni);
                 zfin = Convert.ToDouble(sZFin);
 
-                Zin = zenlelixEMTrasporto.territorio.getZ(coords[0].x, coords[0].y, uSdM.m);   // ingresso
+                Zin = csiEMTrasporto.territorio.getZ(coords[0].x, coords[0].y, uSdM.m);   // ingresso
                 double Zinic = Zin - zini;
                 pendenza = (zini-zfin) / this.Lunghezza * 100;
 
@@ -306,7 +306,7 @@ public class zenlelixCanale : zenlelixEMTFluido
                 recalcQuote(Zinic);
 
                 // ridisegno il controllo che ha inviato il comando (per la scrolling)                
-                if (sender.GetType().Name.Equals("edsCADView")) redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+                if (sender.GetType().Name.Equals("edsCADView")) redraw(((IEdsCADView)sender).getCsiDrawMode());
             }
 
             return true;
@@ -332,7 +332,7 @@ public class zenlelixCanale : zenlelixEMTFluido
         double Zini;
         try
         {
-            Zini = zenlelixParser.resolveD(component, "ReteDeflusso.Zini");
+            Zini = csiParser.resolveD(component, "ReteDeflusso.Zini");
         } catch { Zini = base.getZini(); }
 
         return Zini;
@@ -343,7 +343,7 @@ public class zenlelixCanale : zenlelixEMTFluido
         if (Object.Equals(coords, null)) coords = loadCoords();
         if (coords.Length < 2) return;
 
-        zenlelixEMTrasporto.territorio = (zenlelixTerritorio)component.getTerritorio();
+        csiEMTrasporto.territorio = (csiTerritorio)component.getTerritorio();
 
         // ricalcolo le quote di tutti gli altri vertici in base al cambiamento e alla pendenza
         // dalla seconda in poi
@@ -353,16 +353,16 @@ public class zenlelixCanale : zenlelixEMTFluido
         // primo punto
         coords[0].z = ZIni;
 
-        double Zc = zenlelixEMTrasporto.territorio.getZ(x, y, uSdM.m);   // canale
+        double Zc = csiEMTrasporto.territorio.getZ(x, y, uSdM.m);   // canale
         double diff = Zc - ZIni;
 
         // nuova quota = quota canale - progressiva * pendenza
         for (int i = 2; i <= coords.Length; i++)
         {
-            double prog = zenlelixRappresentazioneMultiLinea.getProg(this, i, false);
+            double prog = csiRappresentazioneMultiLinea.getProg(this, i, false);
             double xT = coords[i - 1].x;
             double yT = coords[i - 1].y;
-            double Zt = zenlelixEMTrasporto.territorio.getZ(xT, yT, uSdM.m);   // terreno
+            double Zt = csiEMTrasporto.territorio.getZ(xT, yT, uSdM.m);   // terreno
 
             double QCanI = diff - prog * pendenza / 100;
             coords[i - 1].z = Zt - QCanI;
@@ -372,19 +372,19 @@ public class zenlelixCanale : zenlelixEMTFluido
         for (int i = 2; i <= coords.Length; i++)
         {
             //i-1, i
-            double Zt1 = zenlelixEMTrasporto.territorio.getZ(coords[i - 2].x, coords[i - 2].y, uSdM.m);   // canale
-            double Zt2 = zenlelixEMTrasporto.territorio.getZ(coords[i - 1].x, coords[i - 1].y, uSdM.m);   // canale
+            double Zt1 = csiEMTrasporto.territorio.getZ(coords[i - 2].x, coords[i - 2].y, uSdM.m);   // canale
+            double Zt2 = csiEMTrasporto.territorio.getZ(coords[i - 1].x, coords[i - 1].y, uSdM.m);   // canale
             double diff1 = Zt1 - coords[i - 2].z;
             double diff2 = Zt2 - coords[i - 1].z;
 
-            double dist = zenlelixRappresentazioneMultiLinea.getProg(this, i, false) - zenlelixRappresentazioneMultiLinea.getProg(this, i - 1, false);
+            double dist = csiRappresentazioneMultiLinea.getProg(this, i, false) - csiRappresentazioneMultiLinea.getProg(this, i - 1, false);
             double incl = (diff2 - diff1) / dist;
         }
 
         saveCoords(0, coords);
     }
 
-    public override bool collegaAlPrecedente(zenlelixEMTrasporto precElem, bool bInverted)
+    public override bool collegaAlPrecedente(csiEMTrasporto precElem, bool bInverted)
     {
         if (Object.Equals(precElem, null)) return false;
 
@@ -401,11 +401,11 @@ public class zenlelixCanale : zenlelixEMTFluido
         return true;
     }
 
-    public override zenlelixVerifica getVerifica(int mode)
+    public override csiVerifica getVerifica(int mode)
     {
         // calcolo la verifica idraulica
-        zenlelixVerificaIdraulica vi = null;
-        zenlelixVerificaStatica   vs = null;
+        csiVerificaIdraulica vi = null;
+        csiVerificaStatica   vs = null;
         try
         {
             vi = getVerificaIdraulica(mode);
@@ -439,10 +439,10 @@ public class zenlelixCanale : zenlelixEMTFluido
     public override bool loadExternalData(string filename)
     {
         double Zini = 0.000;
-        zenlelixEMTrasporto.territorio = (zenlelixTerritorio)component.getTerritorio();
-        if (Object.Equals(zenlelixEMTrasporto.territorio, null)) return false;
+        csiEMTrasporto.territorio = (csiTerritorio)component.getTerritorio();
+        if (Object.Equals(csiEMTrasporto.territorio, null)) return false;
 
-        Zini = zenlelixParser.resolveD(component, "ReteDeflusso.Zini");
+        Zini = csiParser.resolveD(component, "ReteDeflusso.Zini");
 
         System.IO.StreamReader sfile = new System.IO.StreamReader(filename);
         string line = sfile.ReadLine();   //intestazione
@@ -459,7 +459,7 @@ public class zenlelixCanale : zenlelixEMTFluido
             if (vals.Length >= 3)
             {
                 //1-Nome; 2-coords(x1,y1,x2,y2...); 3-Tipologia; 4-pendenza
-                zenlelixCanale cnl = (zenlelixCanale)component.getObject(127, 0);
+                csiCanale cnl = (csiCanale)component.getObject(127, 0);
                 cnl.createDataRow();
                 cnl.setDefault();
                 cnl.Nome = vals[0];
@@ -481,13 +481,13 @@ public class zenlelixCanale : zenlelixEMTFluido
                 if (vals[2][0].Equals('?'))
                 {
                     // associazione a "campi E" (se esiste la tipologia associata ai campi altrimenti lascio il valore di default)
-                    zenlelixTipologia tip = findTipologia(vals[2].Substring(1));
+                    csiTipologia tip = findTipologia(vals[2].Substring(1));
                     if (!Object.Equals(tip, null)) cnl.setVar("Tipologia", tip.Nome);
                 }
                 else cnl.setVar("Tipologia", vals[2]);
 
                 // se tipologia è ancora nulla sostituisco quella di default
-                if (Object.Equals(cnl.Tipologia, null)) cnl.setVar("Tipologia", component.getDefaultTipologia(cnl.zenlelixType()));
+                if (Object.Equals(cnl.Tipologia, null)) cnl.setVar("Tipologia", component.getDefaultTipologia(cnl.csiType()));
 
                 // Pendenza
                 if (vals.Length>=4) cnl.pendenza = Convert.ToDouble(vals[3]);
@@ -515,7 +515,7 @@ public class zenlelixCanale : zenlelixEMTFluido
         return new string[] { "h-Q" };
     }
 
-    public override zenlelixChartData getChartData(zenlelixChartMode mode)
+    public override csiChartData getChartData(csiChartMode mode)
     {
         createSez();
 
@@ -523,16 +523,16 @@ public class zenlelixCanale : zenlelixEMTFluido
 
         double h0 = sez.getHTot();  // altezza totale
 
-        zenlelixChartData chdt = new zenlelixChartData();
+        csiChartData chdt = new csiChartData();
 
 
-        zenlelixSeriesDataChart csc = null;
+        csiSeriesDataChart csc = null;
 
         if (mode.mode == 1)
         {
             chdt.Title = "Scala Deflusso h-Q";
 
-            csc = new zenlelixSeriesDataChart("Scala Deflusso", "Q[mc/s]", "h", zenlelixChartType.Line);
+            csc = new csiSeriesDataChart("Scala Deflusso", "Q[mc/s]", "h", csiChartType.Line);
 
             for (double i = 0.01; i <= h0; i += 0.01)
             {
@@ -574,10 +574,10 @@ public class zenlelixCanale : zenlelixEMTFluido
             {
                 pcb.Descrizione = "Canale: "+this.Nome;
                 // setto il metodo per il calcolo della portata del bacino tra Giandotti, Kirpich, Pasini, Ventura
-                string sMetodo = zenlelixParser.resolve(component, "CalcoloReteDeflusso.FormulaQ");
+                string sMetodo = csiParser.resolve(component, "CalcoloReteDeflusso.FormulaQ");
                 pcb.Metodo = sMetodo;
 
-                zenlelixObject par = component.getObject(3122, 1);
+                csiObject par = component.getObject(3122, 1);
                 if (!Object.Equals(par, null))
                 {
                 	pcb.setVar("a", par.getVarD("a"));
@@ -609,7 +609,7 @@ public class zenlelixCanale : zenlelixEMTFluido
                     pcb.setVar("L", Math.Round(this.lunghezza_calc / 1000.0, 3));
                 }
 
-                zenlelixActionCommand.ShowDataEdit(component, this, pcb.zenlelixType(), pcb.ID,true);
+                csiActionCommand.ShowDataEdit(component, this, pcb.csiType(), pcb.ID,true);
 
                 setVar("tc", 0);
                 setVar("u", 0);
@@ -631,7 +631,7 @@ public class zenlelixCanale : zenlelixEMTFluido
     {
         get
         {
-            zenlelixForma2D forma = this.getTipologia().Forma2D;
+            csiForma2D forma = this.getTipologia().Forma2D;
             if (forma != null)
                 return setVarD("Altezza", forma.getAltezza(uSdM_L.m));
             else
@@ -978,7 +978,7 @@ public class zenlelixCanale : zenlelixEMTFluido
     {
         get
         {
-            return setVarD("K", getK(zenlelixParser.resolve(component, "CalcoloReteDeflusso.Formula")));
+            return setVarD("K", getK(csiParser.resolve(component, "CalcoloReteDeflusso.Formula")));
         }
     }
 
@@ -996,7 +996,7 @@ public class zenlelixCanale : zenlelixEMTFluido
         }
     }
 
-    public override point3D[] drawSezione(zenlelixDrawMode mode, zenlelixRifInfo rif, double Prog, double Qp_asse, point2D[] terreno)
+    public override point3D[] drawSezione(csiDrawMode mode, csiRifInfo rif, double Prog, double Qp_asse, point2D[] terreno)
     {
         return base.drawSezione(mode, rif, Prog, Qp_asse, terreno);
     }
@@ -1005,12 +1005,12 @@ public class zenlelixCanale : zenlelixEMTFluido
 
     public void createSez()
     {
-    	zenlelixForma2D forma = this.getTipologia().Forma2D;
+    	csiForma2D forma = this.getTipologia().Forma2D;
 
         //creazione sezione per calcoli idraulici
 
         // tipoformula
-        string FormulaPL = zenlelixParser.resolve(component, "CalcoloReteDeflusso.Formula");
+        string FormulaPL = csiParser.resolve(component, "CalcoloReteDeflusso.Formula");
         sezIdr.TipoFormulaPL tPL = sezIdr.getFormulaPL(FormulaPL);
 
         //ks derivante dal tipo di formulaPL
@@ -1080,15 +1080,15 @@ public class zenlelixCanale : zenlelixEMTFluido
         } catch { }
     }
 
-    public override zenlelixVerificaIdraulica getVerificaIdraulica(int mode)
+    public override csiVerificaIdraulica getVerificaIdraulica(int mode)
     {
-        zenlelixVerificaIdraulica vi = new zenlelixVerificaIdraulica();
+        csiVerificaIdraulica vi = new csiVerificaIdraulica();
 
         double Fmin = 0;
         double Vmax = 0;
 
-        Fmin = zenlelixParser.resolveD(component, "CalcoloReteDeflusso.Fmin");
-        Vmax = zenlelixParser.resolveD(component, "CalcoloReteDeflusso.Vmax");
+        Fmin = csiParser.resolveD(component, "CalcoloReteDeflusso.Fmin");
+        Vmax = csiParser.resolveD(component, "CalcoloReteDeflusso.Vmax");
 
         vi.Qp = this.Qo;
         vi.Qmax = this.calcQmax();

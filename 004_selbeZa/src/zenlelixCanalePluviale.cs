@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Xml.Serialization;
-using libfunctions;
 using Newtonsoft.Json;
 
 namespace selbeZa
@@ -12,7 +11,7 @@ namespace selbeZa
     /// <summary>
     /// Canale pluviale di recapito per una copertura
     /// </summary>
-    public class zenlelixCanalePluviale : zenlelixFlowSegment
+    public class csiCanalePluviale : csiFlowSegment
 	{
         #region PROTECTED ATTRIBUTES
         #endregion
@@ -22,13 +21,13 @@ namespace selbeZa
         /// Costruttore
         /// </summary>
         /// <param name="component">COmponente genitore</param>
-        public zenlelixCanalePluviale(zenlelixComponent component) : base(component)
+        public csiCanalePluviale(csiComponent component) : base(component)
 		{ }
-        public zenlelixCanalePluviale(zenlelixComponent component, int index) : base(component, index)
+        public csiCanalePluviale(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixCanalePluviale(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+        public csiCanalePluviale(csiComponent component, int index, bool bInit) : base(component, index) {
             if (bInit) init();
         }
 
@@ -59,8 +58,8 @@ namespace selbeZa
         public override void setDefault()
 		{
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType())); //copia eventuale
-            Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(csiType())); //copia eventuale
+            Nome = component.getNextName(csiType(), "");
         }
 
         /// <summary>
@@ -82,7 +81,7 @@ namespace selbeZa
 		/// tipo 
 		/// </summary>
 		/// <returns></returns>
-		public override int zenlelixType() {
+		public override int csiType() {
             return (int)eTypeObject.esob_canale_pluviale;
 		}
 
@@ -97,7 +96,7 @@ namespace selbeZa
             return (int)eIconName.ico_canale_pluviale;
         }
 
-		public override string getTooltip(zenlelixDrawMode mode) {
+		public override string getTooltip(csiDrawMode mode) {
             string ret = "";
             ret += "Canale "+Nome+"("+Tipologia+")";
             ret += $"\r\n({pendenza.ToString("0.##")}%)->{getVarS("Recapito")}";
@@ -109,36 +108,36 @@ namespace selbeZa
         {
             return "Canale." + Nome;
         }
-        public override void copyFrom(zenlelixObject zenlelixObj) {
-            base.copyFrom(zenlelixObj);
-            zenlelixCanalePluviale originalObj=(zenlelixCanalePluviale)zenlelixObj;
+        public override void copyFrom(csiObject csiObj) {
+            base.copyFrom(csiObj);
+            csiCanalePluviale originalObj=(csiCanalePluviale)csiObj;
             this.pendenza=originalObj.pendenza;
             this.Recapito=originalObj.Recapito;
             this.Piano=originalObj.Piano;
         }
-        public override zenlelixCheck getCheck(checkMode mode) {
-            zenlelixCheck ret=null;
+        public override csiCheck getCheck(checkMode mode) {
+            csiCheck ret=null;
             if(mode!=checkMode.verify) {
                 ret=base.getCheck(mode);
                 if(!ret.bResult) return ret;
             }
-            if((mode==checkMode.verify) && (Recapito.Equals("") || Recapito.Equals("(non assegnato)")) ) return zenlelixCheck.getFalse("Recapito mancante");
+            if((mode==checkMode.verify) && (Recapito.Equals("") || Recapito.Equals("(non assegnato)")) ) return csiCheck.getFalse("Recapito mancante");
             //rapporto W/T
             else
-                if ((mode==checkMode.verify) && ((W / T)<0 || (W / T)>3)) return zenlelixCheck.getFalse("rapporto W/T fuori range [0;3] "+(W/T).ToString("#.##"));
+                if ((mode==checkMode.verify) && ((W / T)<0 || (W / T)>3)) return csiCheck.getFalse("rapporto W/T fuori range [0;3] "+(W/T).ToString("#.##"));
             //rapporto S/T
             else
-                if ((mode == checkMode.verify) && ((S / T) < 0 || (S / T) > 1)) return zenlelixCheck.getFalse("rapporto S/T fuori range [0;1] " + (S / T).ToString("#.##"));
+                if ((mode == checkMode.verify) && ((S / T) < 0 || (S / T) > 1)) return csiCheck.getFalse("rapporto S/T fuori range [0;1] " + (S / T).ToString("#.##"));
             //rapporto L/W
             else
                 if ((mode == checkMode.verify) && 
-                    ( (lunghezza_calc*100*10/W) <50 || (lunghezza_calc*100 * 10 / W) > 500 )) return zenlelixCheck.getFalse("rapporto L/W fuori range [50;500] " + (lunghezza_calc/W).ToString("#.##"));
+                    ( (lunghezza_calc*100*10/W) <50 || (lunghezza_calc*100 * 10 / W) > 500 )) return csiCheck.getFalse("rapporto L/W fuori range [50;500] " + (lunghezza_calc/W).ToString("#.##"));
             else
                 if ((mode == checkMode.verify) &&
-                   pendenza>1) return zenlelixCheck.getFalse("valore pendenza fuori normativa (max 1%)");
-            else if ((mode!=checkMode.delete) && lunghezza_calc == 0) return zenlelixCheck.getFalse("La lunghezza dell'elemento è nulla");
+                   pendenza>1) return csiCheck.getFalse("valore pendenza fuori normativa (max 1%)");
+            else if ((mode!=checkMode.delete) && lunghezza_calc == 0) return csiCheck.getFalse("La lunghezza dell'elemento è nulla");
             else
-                return zenlelixCheck.getTrue();
+                return csiCheck.getTrue();
         }
 
         public bool viewCheckMode()
@@ -151,20 +150,20 @@ namespace selbeZa
             return ret.ToArray();
         }
 
-       public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
-            if (ac.cmd == (int)zenlelixCommand.adding) {
-                if (ac.mode == (int)zenlelixAddingCommand.normal) {
+       public override csiActionCommand checkActionCommand(csiActionCommand ac) {
+            if (ac.cmd == (int)csiCommand.adding) {
+                if (ac.mode == (int)csiAddingCommand.normal) {
                     ac.columns = "Nome;Pendenza;Recapito";
                 }
             }
             return ac;
         }
 
-        public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req) {
-            if (req.ac.zenlelixObj != null) {
-                req.ac.zenlelixObj.setVar("Stile","CanalePluviale");
-                if(req.ac.zenlelixObj.getVarD("Pendenza")==0)
-                    req.ac.zenlelixObj.setVar("Pendenza",1);
+        public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req) {
+            if (req.ac.csiObj != null) {
+                req.ac.csiObj.setVar("Stile","CanalePluviale");
+                if(req.ac.csiObj.getVarD("Pendenza")==0)
+                    req.ac.csiObj.setVar("Pendenza",1);
             }
         }
 
@@ -177,40 +176,40 @@ namespace selbeZa
 
 		#region OVERRIDE DRAWING METHODS
         public override void checkRecapiti() {
-            zenlelixObject[] objs=null;
+            csiObject[] objs=null;
             List<string> tmplist=new List<string>();
             tmplist.Add("(non assegnato)");
             //PLUVIALI
             objs=component.getObjects((int)eTypeObject.esob_pluviale);
             if(!object.Equals(objs,null)) {
-                foreach(zenlelixObject p in objs)
-                    tmplist.Add(((zenlelixProduct)p).getLinkName());
+                foreach(csiObject p in objs)
+                    tmplist.Add(((csiProduct)p).getLinkName());
             }
             //CANALI
             objs=component.getObjects((int)eTypeObject.esob_canale_pluviale);
             if(!object.Equals(objs,null)) {
-                foreach(zenlelixCanalePluviale p in objs)
+                foreach(csiCanalePluviale p in objs)
                     if(!p.getLinkName().Equals(getLinkName()))
                         tmplist.Add(p.getLinkName()); //esclude me stesso
             }
             objs=component.getObjects((int)eTypeObject.esob_scarico_pluviale);
             if(!object.Equals(objs,null)) {
-                foreach(zenlelixObject p in objs)
-                    tmplist.Add(((zenlelixProduct)p).getLinkName());
+                foreach(csiObject p in objs)
+                    tmplist.Add(((csiProduct)p).getLinkName());
             }
             objs=component.getObjects((int)eTypeObject.esob_pozzetto_sifonato_ispezionabile);
             if(!object.Equals(objs,null)) {
-                foreach(zenlelixObject p in objs)
-                    tmplist.Add(((zenlelixProduct)p).getLinkName());
+                foreach(csiObject p in objs)
+                    tmplist.Add(((csiProduct)p).getLinkName());
             }
             _ListofRecapiti=tmplist.ToArray();
         }
-        public override List<zenlelixObjectEvent> getListener() {
-            List<zenlelixObjectEvent> ret=new List<zenlelixObjectEvent>();
-            ret.Add(new zenlelixObjectEvent(event_type.changeProperty,zenlelixType(),(int)eTypeObject.esob_pluviale,"Nome"));
+        public override List<csiObjectEvent> getListener() {
+            List<csiObjectEvent> ret=new List<csiObjectEvent>();
+            ret.Add(new csiObjectEvent(event_type.changeProperty,csiType(),(int)eTypeObject.esob_pluviale,"Nome"));
             return ret;
         }
-        public override void onEvent(zenlelixObjectEvent objEvent) {
+        public override void onEvent(csiObjectEvent objEvent) {
             if(objEvent.ot_type_event>=(int)eTypeObject.esob_pluviale) {
                 switch(objEvent.ot_type_event) {
                     case (int)eTypeObject.esob_pluviale:
@@ -227,9 +226,9 @@ namespace selbeZa
 		/// <summary>
 		/// verifica congruenza
 		/// </summary>
-		public override zenlelixVerifica getVerifica(int mode)
+		public override csiVerifica getVerifica(int mode)
         {
-            zenlelixVerificaIdraulica ret = new zenlelixVerificaIdraulica();
+            csiVerificaIdraulica ret = new csiVerificaIdraulica();
             //verifica di capacità
             ret.Qp = Qo;
             ret.Qmax = calcQmax();
@@ -247,7 +246,7 @@ namespace selbeZa
         public double calcQmax()
         {
             //trova la tipologia
-            zenlelixTipologia tpl=getTipologia();
+            csiTipologia tpl=getTipologia();
             if (tpl.Forma2D.Tipo.Equals("Polilinea") || tpl.Forma2D.Tipo.Equals("Poligonale aperta"))
                 return libf_QMeteoriche.calcQmaxGrondaTrap(W, T, S, lunghezza_calc*1000, pendenza);
             else
@@ -260,7 +259,7 @@ namespace selbeZa
         public double calcQo()
         {
             double ret=0;
-            double hp=zenlelixParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.hp");
+            double hp=csiParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.hp");
             ret=(hp/3600.0)*getSupServita();
             return ret;
         }
@@ -272,7 +271,7 @@ namespace selbeZa
             //massetti
             objType=(int)eTypeObject.esob_area_pendenza;
             for(int i=1;i<=component.getDataCount(objType);i++) {
-                zenlelixMassettoPendenza massetto=(zenlelixMassettoPendenza)component.getObject(objType,i);
+                csiMassettoPendenza massetto=(csiMassettoPendenza)component.getObject(objType,i);
                 if(massetto.Recapito.Equals(getLinkName()))
                     ret+=massetto.getSuperficie()/10000;
             }
@@ -280,7 +279,7 @@ namespace selbeZa
             //FALDE
             objType=(int)eTypeObject.esob_falda_inclinata;
             for(int i=1;i<=component.getDataCount(objType);i++) {
-                zenlelixFaldaTetto falda=(zenlelixFaldaTetto)component.getObject(objType,i);
+                csiFaldaTetto falda=(csiFaldaTetto)component.getObject(objType,i);
                 if(falda.Recapito.Equals(getLinkName()))
                     ret+=falda.getSuperficie()/10000;
             }
@@ -288,7 +287,7 @@ namespace selbeZa
             //IMPLUVI
             objType=(int)eTypeObject.esob_canale_pluviale;
             for(int i=1;i<=component.getDataCount(objType);i++) {
-                zenlelixCanalePluviale impluvio=(zenlelixCanalePluviale)component.getObject(objType,i);
+                csiCanalePluviale impluvio=(csiCanalePluviale)component.getObject(objType,i);
                 if(impluvio.Nome.Equals(Nome)) continue; //escludo me stesso
                 if(impluvio.Recapito.Equals(getLinkName()))
                     ret+=impluvio.getSupServita();
@@ -324,7 +323,7 @@ namespace selbeZa
         {
             get
             {
-                zenlelixTipologia tipologia=getTipologia();
+                csiTipologia tipologia=getTipologia();
                 if(!object.Equals(tipologia,null))
                     return setVarD("W",tipologia.getParameter("GR_W"));
                 return setVarD("W",0);
@@ -339,7 +338,7 @@ namespace selbeZa
         {
             get
             {
-                zenlelixTipologia tipologia=getTipologia();
+                csiTipologia tipologia=getTipologia();
                 if(!object.Equals(tipologia,null))
                     return setVarD("T",tipologia.getParameter("GR_T"));
                 return setVarD("T",0);
@@ -354,7 +353,7 @@ namespace selbeZa
         {
             get
             {
-                zenlelixTipologia tipologia=getTipologia();
+                csiTipologia tipologia=getTipologia();
                 if(!object.Equals(tipologia,null))
                     return setVarD("S",tipologia.getParameter("GR_S"));
                 return setVarD("S",0);

@@ -3,20 +3,20 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixCaricoElementare : zenlelixObject
+    public class csiCaricoElementare : csiObject
     {
         public static string LinkDefault = "G2";
-        public zenlelixCaricoElementare(zenlelixComponent component) : base(component, 0)
+        public csiCaricoElementare(csiComponent component) : base(component, 0)
         {
 
         }
 
-        public zenlelixCaricoElementare(zenlelixComponent component, int index) : base(component, index)
+        public csiCaricoElementare(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixCaricoElementare(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCaricoElementare(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -35,31 +35,31 @@ namespace selbeZa
 
         public override string objectName() { return "CaricoElementare"; }
         public override string objectListName() { return "CarichiElementari"; }
-        public override int zenlelixType() { return (int)zenlelixEnums.ot_type.CARICO_ELEMENTARE; }
+        public override int csiType() { return (int)csiEnums.ot_type.CARICO_ELEMENTARE; }
         public override int getIcon(int mode)
         {
             return 147;
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixCaricoElementare zenlelixObj1 = (zenlelixCaricoElementare)zenlelixObj;
-            Descrizione = zenlelixObj1.Descrizione;
-            Disabilitato = zenlelixObj1.Disabilitato;
-            Valore = zenlelixObj1.Valore;
-            Link = zenlelixObj1.Link;
+            base.copyFrom(csiObj);
+            csiCaricoElementare csiObj1 = (csiCaricoElementare)csiObj;
+            Descrizione = csiObj1.Descrizione;
+            Disabilitato = csiObj1.Disabilitato;
+            Valore = csiObj1.Valore;
+            Link = csiObj1.Link;
         }
-        public static double calc(zenlelixComponent component, string Link) {
+        public static double calc(csiComponent component, string Link) {
             double val = 0;
-            zenlelixObject[] objs = component.getObjects((int)zenlelixEnums.ot_type.CARICO_ELEMENTARE);
+            csiObject[] objs = component.getObjects((int)csiEnums.ot_type.CARICO_ELEMENTARE);
             if (objs != null) {
-                foreach (zenlelixObject obj in objs) {
+                foreach (csiObject obj in objs) {
                     if (!obj.getVarB("Disabilitato") && (Link.Equals("") || Link.Equals(obj.Link))) val += obj.getVarD("Valore");
                 }
             }
@@ -70,9 +70,9 @@ namespace selbeZa
             if(varname.Equals("Valore")) { 
                 string sp = "10";
                 string ps = "0";
-                sp = zenlelixActionCommand.getInputNumber(component, this, "Spessore del carico [cm]", "", sp, 300);
+                sp = csiActionCommand.getInputNumber(component, this, "Spessore del carico [cm]", "", sp, 300);
                 if(sp.Equals("")) return value;
-                ps = zenlelixActionCommand.getInputNumber(component, this, "Peso del carico [kN/mc]", "", ps, 300);
+                ps = csiActionCommand.getInputNumber(component, this, "Peso del carico [kN/mc]", "", ps, 300);
                 if(ps.Equals("")) return value;
                 double peso = ExtConvert.ToDouble(ps);
                 double spessore = ExtConvert.ToDouble(sp);
@@ -86,9 +86,9 @@ namespace selbeZa
             if (cmd.Equals("Crea analisi dei carichi"))
             {
                 if (!LinkDefault.Equals("")) { 
-                    string[] links = zenlelixCaricoElementare.LinkDefault.Split('|');
+                    string[] links = csiCaricoElementare.LinkDefault.Split('|');
                     if (links != null && links.Length==2) { 
-                        zenlelixCampoSolaio campo = (zenlelixCampoSolaio)zenlelixObjectLink.getZenlelixObject(component, links[0]);
+                        csiCampoSolaio campo = (csiCampoSolaio)csiObjectLink.getCsiObject(component, links[0]);
                         if(campo!=null) campo.createAnalisiCarichi(links[1]);
                     }
             
@@ -97,17 +97,17 @@ namespace selbeZa
             }
             return base.ExecuteAction(sender, action, param1, param2, param3);
         }
-        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+        public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
         {
-            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> commands = base.getCommands();
-            if (object.Equals(commands, null)) commands = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand cmd_inspect = null;
-            cmd_inspect = new zenlelixActionCommand(component, this);
+            System.Collections.Generic.Dictionary<string, csiActionCommand> commands = base.getCommands();
+            if (object.Equals(commands, null)) commands = new System.Collections.Generic.Dictionary<string, csiActionCommand>();
+            csiActionCommand cmd_inspect = null;
+            cmd_inspect = new csiActionCommand(component, this);
             cmd_inspect.bSend2obj = true;
             cmd_inspect.cmd = commands.Count + 1;
             cmd_inspect.bDataListView = true;
             cmd_inspect.icon = 203;
-            cmd_inspect.ot_type = zenlelixType();
+            cmd_inspect.ot_type = csiType();
             cmd_inspect.objID = ID;
             cmd_inspect.title = "Crea analisi dei carichi";
             cmd_inspect.bListAction = true;
@@ -115,9 +115,9 @@ namespace selbeZa
             commands.Add(cmd_inspect.title, cmd_inspect);
             return commands;
         }
-        public static zenlelixCaricoElementare add(zenlelixComponent component, string descrizione, double valore, string link)
+        public static csiCaricoElementare add(csiComponent component, string descrizione, double valore, string link)
         {
-            zenlelixCaricoElementare caricoelementare = new zenlelixCaricoElementare(component, 0);
+            csiCaricoElementare caricoelementare = new csiCaricoElementare(component, 0);
             caricoelementare.createDataRow();
             caricoelementare.setDefault();
             caricoelementare.Link = link;

@@ -3,19 +3,19 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixCaricoNodoStruttura : zenlelixObject
+    public class csiCaricoNodoStruttura : csiObject
     {
-        public zenlelixCaricoNodoStruttura(zenlelixComponent component) : base(component, 0)
+        public csiCaricoNodoStruttura(csiComponent component) : base(component, 0)
         {
 
         }
 
-        public zenlelixCaricoNodoStruttura(zenlelixComponent component, int index) : base(component, index)
+        public csiCaricoNodoStruttura(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixCaricoNodoStruttura(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCaricoNodoStruttura(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -28,38 +28,38 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
         }
 
         public override string objectName() { return "CaricoNodoStruttura"; }
-        public override int zenlelixType() { return (int)zenlelixEnums.ot_type.CARICO_NODO_STRUTTURA; }
+        public override int csiType() { return (int)csiEnums.ot_type.CARICO_NODO_STRUTTURA; }
         public override int getIcon(int mode)
         {
             return 147;
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            if (mode == zenlelixObject.checkMode.insert && this.component.getDataCount(zenlelixType(), "Nome", Nome) > 0) return zenlelixCheck.getFalse("Nome già utilizzato");
-            else if (Nome.Equals("")) return zenlelixCheck.getFalse("Nome non assegnato");
-            else return zenlelixCheck.getTrue();
+            if (mode == csiObject.checkMode.insert && this.component.getDataCount(csiType(), "Nome", Nome) > 0) return csiCheck.getFalse("Nome già utilizzato");
+            else if (Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
+            else return csiCheck.getTrue();
         }
-        public static zenlelixCaricoNodoStruttura find(zenlelixComponent component, double Fx, double Fy)
+        public static csiCaricoNodoStruttura find(csiComponent component, double Fx, double Fy)
         {
-            zenlelixObject[] objs = component.getObjects((int)zenlelixEnums.ot_type.CARICO_NODO_STRUTTURA);
+            csiObject[] objs = component.getObjects((int)csiEnums.ot_type.CARICO_NODO_STRUTTURA);
             if (objs != null)
             {
-                foreach (zenlelixObject obj in objs)
+                foreach (csiObject obj in objs)
                 {
-                    zenlelixCaricoNodoStruttura caricoNodoStruttura = (zenlelixCaricoNodoStruttura)obj;
+                    csiCaricoNodoStruttura caricoNodoStruttura = (csiCaricoNodoStruttura)obj;
                     if (Math.Round(caricoNodoStruttura.Fx, 2) == Math.Round(Fx, 2) && Math.Round(caricoNodoStruttura.Fy, 2) == Math.Round(Fy, 2)) return caricoNodoStruttura;
                 }
             }
             return null;
         }
-        public static zenlelixCaricoNodoStruttura add(zenlelixComponent component, string Descrizione,  double Fx, double Fy)
+        public static csiCaricoNodoStruttura add(csiComponent component, string Descrizione,  double Fx, double Fy)
         {
-            zenlelixCaricoNodoStruttura carico = new zenlelixCaricoNodoStruttura(component);
+            csiCaricoNodoStruttura carico = new csiCaricoNodoStruttura(component);
             carico.createDataRow();
             carico.setDefault();
             carico.Descrizione = Descrizione;

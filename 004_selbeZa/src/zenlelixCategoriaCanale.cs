@@ -14,7 +14,7 @@ using Microsoft.CSharp;
 
 namespace selbeZa
 {
-    public class zenlelixCategoriaCanale : zenlelixObject
+    public class csiCategoriaCanale : csiObject
     {
         #region Variabili Pubbliche
 
@@ -41,34 +41,34 @@ namespace selbeZa
 
         #region Metodi Pubblici
 
-        public zenlelixCategoriaCanale(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixCategoriaCanale(zenlelixComponent component, int index) : base(component, index) { }
+        public csiCategoriaCanale(csiComponent component) : base(component, 0) { }
+        public csiCategoriaCanale(csiComponent component, int index) : base(component, index) { }
         /// <summary>
         /// init runs only when bInit is true; the other constructors leave initialisation to the
         /// caller.
         /// </summary>
-        public zenlelixCategoriaCanale(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiCategoriaCanale(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         public override string objectName() { return "CategoriaCanale"; }
         public override string objectListName() { return "CategoriaCanali"; }
-        public override int zenlelixType() { return 3244; }
+        public override int csiType() { return 3244; }
         public override string getPropKeyName() { return "Descrizione"; }
         public override int getIcon(int mode) { return 1037; }
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
             // The cast throws InvalidCastException if the argument is not a category of this type.
-            zenlelixCategoriaCanale obj = (zenlelixCategoriaCanale)zenlelixObj;
+            csiCategoriaCanale obj = (csiCategoriaCanale)csiObj;
             Descrizione = obj.Descrizione;
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             // The duplicate count runs only on insert and before the empty check. For example,
             // inserting "Web" when one "Web" already exists gives a count of 1 and returns the
             // duplicate message.
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0) return zenlelixCheck.getFalse("Descrizione già esistente");
-            else if (Descrizione.Equals("")) return zenlelixCheck.getFalse("Descrizione non assegnata");
-            else return zenlelixCheck.getTrue();
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0) return csiCheck.getFalse("Descrizione già esistente");
+            else if (Descrizione.Equals("")) return csiCheck.getFalse("Descrizione non assegnata");
+            else return csiCheck.getTrue();
         }
 
         public override string ToString()

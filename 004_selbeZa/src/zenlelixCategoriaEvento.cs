@@ -8,19 +8,19 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixCategoriaEvento : zenlelixObject
+    public class csiCategoriaEvento : csiObject
     {
-        public zenlelixCategoriaEvento(zenlelixComponent component)
+        public csiCategoriaEvento(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public zenlelixCategoriaEvento(zenlelixComponent component, int index)
+        public csiCategoriaEvento(csiComponent component, int index)
             : base(component, index)
         {
         }
 
-        public zenlelixCategoriaEvento(zenlelixComponent component, int index, bool bInit)
+        public csiCategoriaEvento(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -35,7 +35,7 @@ namespace selbeZa
             return "CategorieEventi";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             // The same code zenlelixEvento.init passes to getDataTable to load the category rows.
             return 308;
@@ -51,23 +51,23 @@ namespace selbeZa
             return 1037;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixCategoriaEvento t = (zenlelixCategoriaEvento)zenlelixObj;
+            csiCategoriaEvento t = (csiCategoriaEvento)csiObj;
             Descrizione = t.Descrizione;
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             if (mode == checkMode.insert)
             {
                 // Only on insert: if any stored row of this type already has the same Descrizione,
                 // the check fails before the empty test runs, so adding a second "Visita" is
                 // refused.
-                if (component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0) return zenlelixCheck.getFalse("Descrizione già esistente");
+                if (component.getDataCount(csiType(), "Descrizione", Descrizione) > 0) return csiCheck.getFalse("Descrizione già esistente");
             }
-            if (Descrizione.Equals("")) return zenlelixCheck.getFalse("Descrizione non assegnata");
-            return zenlelixCheck.getTrue();
+            if (Descrizione.Equals("")) return csiCheck.getFalse("Descrizione non assegnata");
+            return csiCheck.getTrue();
         }
 
         public override string ToString()

@@ -10,16 +10,16 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
- public class zenlelixCategoriaRiferimento : zenlelixObject
+ public class csiCategoriaRiferimento : csiObject
  {
         /// <summary>
         /// Passes index 0 to the base constructor; add uses this form.
         /// </summary>
-        public zenlelixCategoriaRiferimento(zenlelixComponent component) : base(component, 0)
+        public csiCategoriaRiferimento(csiComponent component) : base(component, 0)
         {
         }
         //viene utilizzato quando creiamo a partire da un zenlelixComponente
-        public zenlelixCategoriaRiferimento(zenlelixComponent component, int index) : base(component, index)
+        public csiCategoriaRiferimento(csiComponent component, int index) : base(component, index)
         {
         }
         //il nome dei singoli oggetti 
@@ -34,7 +34,7 @@ namespace selbeZa
             return "Categorie Riferimento";
         }
         //valore da tipo
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 268;
         }
@@ -54,32 +54,32 @@ namespace selbeZa
             base.setDefault();
             // Copies the description from the object the component returns for this type, so a new
             // category starts with that value.
-            copyFrom(component.getObject(this.zenlelixType()));
+            copyFrom(component.getObject(this.csiType()));
         }
 
         //assegnazione degli campi variabile dell'oggetto 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
             // The cast throws InvalidCastException if the object is of another class.
-            zenlelixCategoriaRiferimento a = (zenlelixCategoriaRiferimento)zenlelixObj;
+            csiCategoriaRiferimento a = (csiCategoriaRiferimento)csiObj;
             this.Descrizione = a.Descrizione;
         }
         //controlli sui in fase di inserimento 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
             // The duplicate count runs only in insert mode, so an update may keep a description
             // that another row already has; because it comes first, an empty description on insert
             // that matches an existing empty one reports "già esistente" rather than "non
             // assegnata".
-            if ((mode == zenlelixObject.checkMode.insert) && (this.component.getDataCount(this.zenlelixType(), "Descrizione", this.Descrizione) > 0))
+            if ((mode == csiObject.checkMode.insert) && (this.component.getDataCount(this.csiType(), "Descrizione", this.Descrizione) > 0))
             {
-                return zenlelixCheck.getFalse("Descrizione già esistente");
+                return csiCheck.getFalse("Descrizione già esistente");
             }
             else if (this.Descrizione.Equals(""))
             {
-                return zenlelixCheck.getFalse("Descrizione non assegnata");
+                return csiCheck.getFalse("Descrizione non assegnata");
             }
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         //ToString per la visualizzazione 
@@ -93,9 +93,9 @@ namespace selbeZa
         //- - - - - - - - - - - - - 
 
         //Funzione di aggiunta 
-        public static zenlelixCategoriaRiferimento add(zenlelixComponent component, String Descrizione)
+        public static csiCategoriaRiferimento add(csiComponent component, String Descrizione)
         {
-            zenlelixCategoriaRiferimento obj = new zenlelixCategoriaRiferimento(component);
+            csiCategoriaRiferimento obj = new csiCategoriaRiferimento(component);
             obj.createDataRow();
             obj.setDefault();
             // Set after setDefault, because setDefault copies a description in and would otherwise

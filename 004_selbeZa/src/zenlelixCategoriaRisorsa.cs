@@ -7,7 +7,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixCategoriaRisorsa : zenlelixObject
+    public class csiCategoriaRisorsa : csiObject
     {
         #region Construct
 
@@ -15,13 +15,13 @@ namespace selbeZa
         /// Passes index 0 to the base constructor, while the second overload lets the caller choose
         /// the index.
         /// </summary>
-        public zenlelixCategoriaRisorsa(zenlelixComponent component) : base(component, 0) { }
+        public csiCategoriaRisorsa(csiComponent component) : base(component, 0) { }
 
-        public zenlelixCategoriaRisorsa(zenlelixComponent component, int index) : base(component, index) { }
+        public csiCategoriaRisorsa(csiComponent component, int index) : base(component, index) { }
 
         public override string objectName() { return "CategoriaRisorsa"; }
         public override string objectListName() { return "CategorieRisorsa"; }
-        public override int zenlelixType() { return 326; }
+        public override int csiType() { return 326; }
 
         public override string getPropKeyName() { return "Descrizione"; }
 
@@ -36,26 +36,26 @@ namespace selbeZa
         /// <summary>
         /// Copia da un oggetto tutti gli attributi
         /// </summary>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
             // A non-category argument makes this cast throw InvalidCastException before anything
             // is copied.
-            zenlelixCategoriaRisorsa zenlelixObjCateg = (zenlelixCategoriaRisorsa)zenlelixObj;
-            Descrizione = zenlelixObjCateg.Descrizione;
+            csiCategoriaRisorsa csiObjCateg = (csiCategoriaRisorsa)csiObj;
+            Descrizione = csiObjCateg.Descrizione;
         }
 
         /// <summary>
         /// Verifica che la descrizione sia assegnata e, in inserimento, non già esistente
         /// </summary>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             // The duplicate test comes first and runs only in insert mode, so any positive count
             // for this type code and description fails before the empty test.
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0)
-                return zenlelixCheck.getFalse("Descrizione già esistente");
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0)
+                return csiCheck.getFalse("Descrizione già esistente");
             else if (Descrizione.Equals(""))
-                return zenlelixCheck.getFalse("Descrizione non assegnata");
-            return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Descrizione non assegnata");
+            return csiCheck.getTrue();
         }
 
         #endregion

@@ -12,14 +12,14 @@ namespace selbeZa
     /// <summary>
     /// Categoria tipo documento
     /// </summary>
-    public class zenlelixCategoriaTipo:zenlelixObject
+    public class csiCategoriaTipo:csiObject
     {
-        public zenlelixCategoriaTipo(zenlelixComponent component)
+        public csiCategoriaTipo(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public zenlelixCategoriaTipo(zenlelixComponent component, int index)
+        public csiCategoriaTipo(csiComponent component, int index)
             : base(component, index)
         {
         }
@@ -32,7 +32,7 @@ namespace selbeZa
         {
             return "Categorie Tipo";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 263;
         }
@@ -51,9 +51,9 @@ namespace selbeZa
         /// The cast throws InvalidCastException if the source is any other record type, and only
         /// Descrizione is copied.
         /// </summary>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixCategoriaTipo srcObj = (zenlelixCategoriaTipo)zenlelixObj;
+            csiCategoriaTipo srcObj = (csiCategoriaTipo)csiObj;
 
             Descrizione = srcObj.Descrizione;
         }
@@ -63,14 +63,14 @@ namespace selbeZa
         /// Descrizione matches, so an edit that reuses an existing description passes. The empty
         /// check applies in every mode.
         /// </summary>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0)
-                return zenlelixCheck.getFalse("Descrizione già esistente");
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0)
+                return csiCheck.getFalse("Descrizione già esistente");
             else if (Descrizione.Equals(""))
-                return zenlelixCheck.getFalse("Descrizione non assegnata");
+                return csiCheck.getFalse("Descrizione non assegnata");
             else
-                return zenlelixCheck.getTrue();
+                return csiCheck.getTrue();
         }
 
         public override string ToString()
@@ -81,9 +81,9 @@ namespace selbeZa
         /// <summary>
         /// Aggiunge un nuova categoria tipo...
         /// </summary>
-        public static zenlelixCategoriaTipo add(zenlelixComponent component, string Descrizione)
+        public static csiCategoriaTipo add(csiComponent component, string Descrizione)
         {
-            zenlelixCategoriaTipo obj = new zenlelixCategoriaTipo(component);
+            csiCategoriaTipo obj = new csiCategoriaTipo(component);
             obj.createDataRow();
             obj.setDefault();
 

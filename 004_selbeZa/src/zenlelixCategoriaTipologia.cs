@@ -10,13 +10,13 @@ using System;
 
 namespace selbeZa
 {
-    public class zenlelixCategoriaTipologia : zenlelixObject
+    public class csiCategoriaTipologia : csiObject
     {
-        public zenlelixCategoriaTipologia(zenlelixComponent component)
+        public csiCategoriaTipologia(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixCategoriaTipologia(zenlelixComponent component, int index)
+        public csiCategoriaTipologia(csiComponent component, int index)
             : base(component, index)
         {
         }
@@ -25,13 +25,13 @@ namespace selbeZa
             base.setDefault();
             // Copies Descrizione and Elemento from the object the component returns for this type,
             // so the lines below can override just Elemento.
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
 
             // Takes only the first enumerated key and then breaks; if elementi is null or empty,
             // the copied Elemento is kept.
-            if(zenlelixTipologia.elementi != null && zenlelixTipologia.elementi.Keys.Count > 0)
+            if(csiTipologia.elementi != null && csiTipologia.elementi.Keys.Count > 0)
             {
-                foreach(string key in zenlelixTipologia.elementi.Keys)
+                foreach(string key in csiTipologia.elementi.Keys)
                 {
                     Elemento = key;
                     break;
@@ -46,7 +46,7 @@ namespace selbeZa
         {
             return "Categorie Tipologia";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 226;
         }
@@ -65,9 +65,9 @@ namespace selbeZa
         /// Rischi is not copied, so the target keeps its own Rischi value; the cast fails for any
         /// other record type.
         /// </summary>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixCategoriaTipologia srcObj = (zenlelixCategoriaTipologia)zenlelixObj;
+            csiCategoriaTipologia srcObj = (csiCategoriaTipologia)csiObj;
 
             Descrizione = srcObj.Descrizione;
             Elemento = srcObj.Elemento;
@@ -76,14 +76,14 @@ namespace selbeZa
         /// Duplicates of Descrizione are refused only when inserting, while an empty one is refused
         /// in every mode.
         /// </summary>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0)
-                return zenlelixCheck.getFalse("Descrizione già esistente");
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0)
+                return csiCheck.getFalse("Descrizione già esistente");
             else if (Descrizione.Equals(""))
-                return zenlelixCheck.getFalse("Descrizione non assegnata");
+                return csiCheck.getFalse("Descrizione non assegnata");
             else
-                return zenlelixCheck.getTrue();
+                return csiCheck.getTrue();
         }
 
         public override string ToString()
@@ -94,11 +94,11 @@ namespace selbeZa
         /// <summary>
         /// Aggiunge un nuova categoria tipologia...
         /// </summary>
-        public static zenlelixCategoriaTipologia add(zenlelixComponent component, string Descrizione, string Elemento)
+        public static csiCategoriaTipologia add(csiComponent component, string Descrizione, string Elemento)
         {
             // Defaults are applied after the row is created and before the arguments are set, so
             // the given Descrizione and Elemento overwrite whatever setDefault chose.
-            zenlelixCategoriaTipologia obj = new zenlelixCategoriaTipologia(component);
+            csiCategoriaTipologia obj = new csiCategoriaTipologia(component);
             obj.createDataRow();
             obj.setDefault();
 
@@ -143,7 +143,7 @@ namespace selbeZa
                 // Only Elemento gets a list, made of the keys of zenlelixTipologia.elementi; for
                 // any other property null is returned.
                 if (context.PropertyDescriptor.Name.Equals("Elemento"))
-                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixTipologia.elementi.Keys);
+                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiTipologia.elementi.Keys);
                 else
                     return null;
             }

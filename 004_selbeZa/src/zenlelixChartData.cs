@@ -8,12 +8,12 @@ namespace selbeZa
     //===========================================
     // zenlelixPointDataChart
     //===========================================
-    public class zenlelixPointDataChart
+    public class csiPointDataChart
     {
         public double x;
         public double y;
 
-        public zenlelixPointDataChart(double x, double y)
+        public csiPointDataChart(double x, double y)
         {
             this.x = x;
             this.y = y;
@@ -26,27 +26,27 @@ namespace selbeZa
     //===========================================
     // zenlelixSeriesDataChart
     //===========================================
-    public class zenlelixSeriesDataChart
+    public class csiSeriesDataChart
     {
         public string Nome;
         public String AxisX;
         public String AxisY;
-        public zenlelixChartType type;
-        public List<zenlelixPointDataChart> Points;
+        public csiChartType type;
+        public List<csiPointDataChart> Points;
 
-        public zenlelixSeriesDataChart(string Nome, String AxisX, String AxisY, zenlelixChartType type)
+        public csiSeriesDataChart(string Nome, String AxisX, String AxisY, csiChartType type)
         {
             this.Nome = Nome;
             this.AxisX = AxisX;
             this.AxisY = AxisY;
             this.type = type;
-            Points = new List<zenlelixPointDataChart>();
+            Points = new List<csiPointDataChart>();
 
         }
 
         public void addPoint(double x, double y)
         {
-            Points.Add(new zenlelixPointDataChart(x, y));
+            Points.Add(new csiPointDataChart(x, y));
         }
     } // endregion
     #endregion zenlelixSeriesDataChart
@@ -57,11 +57,11 @@ namespace selbeZa
     // zenlelixChartData
     //===========================================
     [Serializable]
-    public class zenlelixChartData
+    public class csiChartData
     {
         public string Title;
 
-        public List<zenlelixSeriesDataChart> Series;
+        public List<csiSeriesDataChart> Series;
 
         public bool bAxisXLog = false;
         public bool bAxisYLog = false;
@@ -69,12 +69,12 @@ namespace selbeZa
         public double minX = 0;
         public double maxX = 0;
 
-        public zenlelixChartData()
+        public csiChartData()
         {
-            Series = new List<zenlelixSeriesDataChart>();
+            Series = new List<csiSeriesDataChart>();
         }
 
-        public void addSeries(zenlelixSeriesDataChart serie)
+        public void addSeries(csiSeriesDataChart serie)
         {
             Series.Add(serie);
         }

@@ -6,12 +6,12 @@
 namespace selbeZa
 {
     //controllo da utilizzare su richieste dall'orchestratore /framework per esempi verifiche aggiuntive da eseguire prima di controlloare il singolo oggetto
-    public class zenlelixCheck
+    public class csiCheck
     {
         public string status;
         public bool bResult = false;
         public bool bQuery = false; //necessario esecuzione di update query
-        public zenlelixCheck(string status, bool bResult)
+        public csiCheck(string status, bool bResult)
         {
             this.status = status;
             this.bResult = bResult;
@@ -29,17 +29,17 @@ namespace selbeZa
             // it as not passed.
             this.bResult = false;
         }
-        public static zenlelixCheck getFalse(string status)
+        public static csiCheck getFalse(string status)
         {
-            return new zenlelixCheck(status, false);
+            return new csiCheck(status, false);
         }
-        public static zenlelixCheck getTrue(string status)
+        public static csiCheck getTrue(string status)
         {
-            return new zenlelixCheck(status, true);
+            return new csiCheck(status, true);
         }
-        public static zenlelixCheck getTrue()
+        public static csiCheck getTrue()
         {
-            return new zenlelixCheck("", true);
+            return new csiCheck("", true);
         }
     }
 }

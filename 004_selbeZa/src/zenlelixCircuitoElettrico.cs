@@ -20,13 +20,13 @@ namespace selbeZa
     /// Gli attributi Pmax, Ib, DVc e Lmax, indicano i valori calcolati relativi ai parametri di calcolo del circuito.
     /// 
     /// </summary>
-    public class zenlelixCircuitoElettrico : zenlelixObject
+    public class csiCircuitoElettrico : csiObject
     {
         /// <summary>
         /// COSTRUTTORE. Inizializza un CircuitoElettrico senza scrivere il DB.
         /// </summary>
         /// <param name="component">componente di gestione dati</param>
-        public zenlelixCircuitoElettrico(zenlelixComponent component)
+        public csiCircuitoElettrico(csiComponent component)
             : base(component)
         {
         }
@@ -35,13 +35,13 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         /// <param name="index">Indice del DataRow.</param>
-        public zenlelixCircuitoElettrico(zenlelixComponent component, int index)
+        public csiCircuitoElettrico(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
 
-        public zenlelixCircuitoElettrico(zenlelixComponent component, int index, bool bInit)
+        public csiCircuitoElettrico(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -63,8 +63,8 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "Nome", "C");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "Nome", "C");
         }
         /// <summary>
         /// Restituisce (ottiene) il tipo oggetto zenlelixCircuitoElettrico.
@@ -80,7 +80,7 @@ namespace selbeZa
         /// Restituisce (ottiene) il codice univoco del tipo oggetto.
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType() { return zenlelixSpecService.Types.CircuitoElettrico; }
+        public override int csiType() { return csiSpecService.Types.CircuitoElettrico; }
         /// <summary>
         /// Restituisce (ottiene) l'indice dell'icona.
         /// </summary>
@@ -97,32 +97,32 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">Il controllo da fare.</param>
         /// <returns></returns>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            if (mode == zenlelixObject.checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0) return zenlelixCheck.getFalse("Nome già utilizzato");
-            else if (Nome.Equals("")) return zenlelixCheck.getFalse("Nome non assegnato");
-            else return zenlelixCheck.getTrue();
+            if (mode == csiObject.checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0) return csiCheck.getFalse("Nome già utilizzato");
+            else if (Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
+            else return csiCheck.getTrue();
         }
         /// <summary>
         /// Copia l'oggetto corrente in quello passato.
         /// </summary>
         /// <param name="zenlelixObj">Oggetto da copiare </param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixCircuitoElettrico from = (zenlelixCircuitoElettrico)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiCircuitoElettrico from = (csiCircuitoElettrico)csiObj;
         }
         public override string find(object sender, string varname, string value)
         {
             if (varname.Equals("Quadro"))
             {
-                zenlelixQuadroElettrico quadroE = (zenlelixQuadroElettrico)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona elemento", zenlelixSpecService.Types.QuadroElettrico, "", true);
+                csiQuadroElettrico quadroE = (csiQuadroElettrico)csiActionCommand.SelectByListEditor(component, this, "Seleziona elemento", csiSpecService.Types.QuadroElettrico, "", true);
                 if (!object.Equals(quadroE, null)) return quadroE.getLinkName();
                 else return "";
             }
             else if (varname.Equals("Origine"))
             {
-                zenlelixDispositivoElettrico dispositivoE = (zenlelixDispositivoElettrico)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona elemento", zenlelixSpecService.Types.DispositivoElettrico, "", true);
+                csiDispositivoElettrico dispositivoE = (csiDispositivoElettrico)csiActionCommand.SelectByListEditor(component, this, "Seleziona elemento", csiSpecService.Types.DispositivoElettrico, "", true);
                 if (!object.Equals(dispositivoE, null)) return dispositivoE.getLinkName();
                 else return "";
             }
@@ -134,27 +134,27 @@ namespace selbeZa
         /// </summary>
         /// <param name="component"></param>
         /// <param name="Descrizione"></param>
-        public static zenlelixCircuitoElettrico add(zenlelixComponent component, string Descrizione)
+        public static csiCircuitoElettrico add(csiComponent component, string Descrizione)
         {
-            zenlelixCircuitoElettrico circuito = (zenlelixCircuitoElettrico)component.getObject(zenlelixSpecService.Types.CircuitoElettrico, 0);
+            csiCircuitoElettrico circuito = (csiCircuitoElettrico)component.getObject(csiSpecService.Types.CircuitoElettrico, 0);
             circuito.createDataRow();
             circuito.setDefault();
-            circuito.Nome = component.getNextName(zenlelixSpecService.Types.CircuitoElettrico, "");
+            circuito.Nome = component.getNextName(csiSpecService.Types.CircuitoElettrico, "");
             circuito.Descrizione = Descrizione;
-            if (component.getDataCount(zenlelixSpecService.Types.QuadroElettrico) > 0) circuito.Quadro = component.getObject(zenlelixSpecService.Types.QuadroElettrico, 1).getLinkName();
+            if (component.getDataCount(csiSpecService.Types.QuadroElettrico) > 0) circuito.Quadro = component.getObject(csiSpecService.Types.QuadroElettrico, 1).getLinkName();
             component.addNewObject(circuito);
             return circuito;
         }
         /// <summary>
         /// Crea la tabella dei comandi disponibili.
         /// </summary>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> ret = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+            Dictionary<string, csiActionCommand> ret = new Dictionary<string, csiActionCommand>();
+            csiActionCommand ac = new csiActionCommand(component, this);
             ac.cmd = ret.Count + 1;
             ac.bSend2obj = true;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.title = "Aggiungi circuiti standard";
             ac.icon = 1278;
             ac.bListAction = true;
@@ -168,7 +168,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="ac"></param>
         /// <returns></returns>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {

@@ -12,7 +12,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixCodiceImposta : zenlelixObject
+    public class csiCodiceImposta : csiObject
     {
         #region Object Properties
         [Description("Nome"), Category(catGenerale)]
@@ -45,15 +45,15 @@ namespace selbeZa
         }
         #endregion
         #region Constructors
-        public zenlelixCodiceImposta(zenlelixComponent component)
+        public csiCodiceImposta(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixCodiceImposta(zenlelixComponent component, int index)
+        public csiCodiceImposta(csiComponent component, int index)
             : base(component, index) 
         {
         }
-        public zenlelixCodiceImposta(zenlelixComponent component, int index, bool bInit)
+        public csiCodiceImposta(csiComponent component, int index, bool bInit)
             : base(component, index) 
         {
         }
@@ -67,7 +67,7 @@ namespace selbeZa
         {
             return "CodiciImposte";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 246;
         }
@@ -83,27 +83,27 @@ namespace selbeZa
         {
             return 1037;
         }
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixCodiceImposta zenlelixCOB = (zenlelixCodiceImposta)zenlelixObj;
-            this.Nome = zenlelixCOB.Nome;
-            this.Descrizione = zenlelixCOB.Descrizione;
+            csiCodiceImposta csiCOB = (csiCodiceImposta)csiObj;
+            this.Nome = csiCOB.Nome;
+            this.Descrizione = csiCOB.Descrizione;
         }
         /// <summary>
         /// The duplicate-name test runs only in insert mode, whereas a blank Nome or Descrizione
         /// fails in every mode; the duplicate test comes first, so it is the message reported when
         /// both apply.
         /// </summary>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             // Verifica univocità
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-                return zenlelixCheck.getFalse("Nome già esistente");
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
+                return csiCheck.getFalse("Nome già esistente");
             if (Nome.Equals(""))
-                return zenlelixCheck.getFalse("Nome non assegnato");
+                return csiCheck.getFalse("Nome non assegnato");
             if (Descrizione.Equals(""))
-                return zenlelixCheck.getFalse("Descrizione non assegnata");
-            return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Descrizione non assegnata");
+            return csiCheck.getTrue();
         }
         /// <summary>
         /// Lists show the record by Descrizione, while lookups and uniqueness are keyed on Nome.
@@ -118,19 +118,19 @@ namespace selbeZa
         /// argument is ignored. Otherwise a row is created, defaults are applied first, the two
         /// fields are set afterwards, and the object is registered with the component.
         /// </summary>
-        public static zenlelixCodiceImposta add(zenlelixComponent component, string Nome, string Descrizione)
+        public static csiCodiceImposta add(csiComponent component, string Nome, string Descrizione)
         {
-            zenlelixCodiceImposta zenlelixObj = (zenlelixCodiceImposta)component.getObject(246, "Nome", Nome);
-            if (object.Equals(zenlelixObj, null))
+            csiCodiceImposta csiObj = (csiCodiceImposta)component.getObject(246, "Nome", Nome);
+            if (object.Equals(csiObj, null))
             {
-                zenlelixObj = new zenlelixCodiceImposta(component);
-                zenlelixObj.createDataRow();
-                zenlelixObj.setDefault();
-                zenlelixObj.Nome = Nome;
-                zenlelixObj.Descrizione = Descrizione;
-                component.addNewObject(zenlelixObj);
+                csiObj = new csiCodiceImposta(component);
+                csiObj.createDataRow();
+                csiObj.setDefault();
+                csiObj.Nome = Nome;
+                csiObj.Descrizione = Descrizione;
+                component.addNewObject(csiObj);
             }
-            return zenlelixObj;
+            return csiObj;
         }
         private const string catGenerale = "A) Generale";
     }

@@ -8,24 +8,22 @@
  */
 using System;
 using Microsoft.VisualBasic;
-using Utility;
 using System.ComponentModel;
-using zenlelixObjectConverters;
 namespace selbeZa
 {
-	public class zenlelixCoefficienteAreaEsternaTabMil : zenlelixObject
+	public class csiCoefficienteAreaEsternaTabMil : csiObject
 	{
 		/// <summary>
 		/// Passes index 0 to the base, so this overload always places the record at the first
 		/// position.
 		/// </summary>
-		public zenlelixCoefficienteAreaEsternaTabMil(zenlelixComponent component) : base(component, 0)
+		public csiCoefficienteAreaEsternaTabMil(csiComponent component) : base(component, 0)
 		{
 		}
-		public zenlelixCoefficienteAreaEsternaTabMil(zenlelixComponent component, int index) : base(component, index)
+		public csiCoefficienteAreaEsternaTabMil(csiComponent component, int index) : base(component, index)
 		{
 		}
-		public zenlelixCoefficienteAreaEsternaTabMil(zenlelixComponent component, int index, bool bInit) : base(component, index)
+		public csiCoefficienteAreaEsternaTabMil(csiComponent component, int index, bool bInit) : base(component, index)
 		{
 		}
 
@@ -34,7 +32,7 @@ namespace selbeZa
 			return "CoefficienteAreaEsternaTabMil";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 3078;
 		}
@@ -44,11 +42,11 @@ namespace selbeZa
 		/// inserting a second "Giardino" returns the "già utilizzata" failure before the empty
 		/// check is reached.
 		/// </summary>
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
-			if (mode == zenlelixObject.checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0) return zenlelixCheck.getFalse("Descrizione già utilizzata");
-			else if (Descrizione.Equals("")) return zenlelixCheck.getFalse("Descrizione non assegnata");
-			else return zenlelixCheck.getTrue();
+			if (mode == csiObject.checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0) return csiCheck.getFalse("Descrizione già utilizzata");
+			else if (Descrizione.Equals("")) return csiCheck.getFalse("Descrizione non assegnata");
+			else return csiCheck.getTrue();
 		}
 
 		public override int getIcon(int mode)

@@ -7,23 +7,21 @@
  */
 using System;
 using Microsoft.VisualBasic;
-using Utility;
 using System.ComponentModel;
-using zenlelixObjectConverters;
 namespace selbeZa
 {
-	public class zenlelixCoefficienteUnitaTabMil : zenlelixObject
+	public class csiCoefficienteUnitaTabMil : csiObject
 	{
 		/// <summary>
 		/// Always uses position 0 in the owning component.
 		/// </summary>
-		public zenlelixCoefficienteUnitaTabMil(zenlelixComponent component) : base(component, 0)
+		public csiCoefficienteUnitaTabMil(csiComponent component) : base(component, 0)
 		{
 		}
-		public zenlelixCoefficienteUnitaTabMil(zenlelixComponent component, int index) : base(component, index)
+		public csiCoefficienteUnitaTabMil(csiComponent component, int index) : base(component, index)
 		{
 		}
-		public zenlelixCoefficienteUnitaTabMil(zenlelixComponent component, int index, bool bInit) : base(component, index)
+		public csiCoefficienteUnitaTabMil(csiComponent component, int index, bool bInit) : base(component, index)
 		{
 		}
 
@@ -32,19 +30,19 @@ namespace selbeZa
 			return "CoefficienteUnitaTabMil";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 3007;
 		}
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
 			// The count query is limited to this record type, so the same description may still
 			// appear in the room or outdoor-area tables. The duplicate test runs only for inserts,
 			// so an existing record that is checked in another mode is not compared with the
 			// others.
-			if (mode == zenlelixObject.checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0) return zenlelixCheck.getFalse("Descrizione già utilizzata");
-			else if (Descrizione.Equals("")) return zenlelixCheck.getFalse("Descrizione non assegnata");
-			else return zenlelixCheck.getTrue();
+			if (mode == csiObject.checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0) return csiCheck.getFalse("Descrizione già utilizzata");
+			else if (Descrizione.Equals("")) return csiCheck.getFalse("Descrizione non assegnata");
+			else return csiCheck.getTrue();
 		}
 
 		public override int getIcon(int mode)

@@ -11,7 +11,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-	public class zenlelixCoefficienteVanoStiImm : zenlelixObject
+	public class csiCoefficienteVanoStiImm : csiObject
 	{
 		/// <summary>
 		/// Allowed values for Tipo, and the source of the grid drop-down. The getter falls back to
@@ -19,15 +19,15 @@ namespace selbeZa
 		/// </summary>
 		internal static string[] _ListofTipoCoefficiente = { "Luminosità", "Prospetto", "Orientamento", "Altezza", "Utilizzazione" };
 
-		public zenlelixCoefficienteVanoStiImm(zenlelixComponent component) : base(component, 0) { }
-		public zenlelixCoefficienteVanoStiImm(zenlelixComponent component, int index) : base(component, index) { }
-		public zenlelixCoefficienteVanoStiImm(zenlelixComponent component, int index, bool bInit) : base(component, index) { }
+		public csiCoefficienteVanoStiImm(csiComponent component) : base(component, 0) { }
+		public csiCoefficienteVanoStiImm(csiComponent component, int index) : base(component, index) { }
+		public csiCoefficienteVanoStiImm(csiComponent component, int index, bool bInit) : base(component, index) { }
 		/// <summary>
 		/// Seeds default factors without overwriting: a room type that already has an Utilizzazione
 		/// row keeps its current value. For example, Balcone is created at 0.25 only if it is
 		/// missing.
 		/// </summary>
-		public static void checkCoeff(zenlelixComponent component)
+		public static void checkCoeff(csiComponent component)
 		{
 			checkCoefficienteVano(component, "Camera", "Utilizzazione", 1.0);
 			checkCoefficienteVano(component, "Cucina", "Utilizzazione", 1.0);
@@ -54,25 +54,25 @@ namespace selbeZa
 		/// Looks up the row whose type is Utilizzazione and whose description matches. A missing
 		/// description gives 0.0 rather than an error.
 		/// </summary>
-		public static double getCoeff(zenlelixComponent component, string descrizione)
+		public static double getCoeff(csiComponent component, string descrizione)
 		{
-			zenlelixCoefficienteVanoStiImm p = (zenlelixCoefficienteVanoStiImm)component.getObject(3052, "Tipo", "Utilizzazione", "Descrizione", descrizione);
+			csiCoefficienteVanoStiImm p = (csiCoefficienteVanoStiImm)component.getObject(3052, "Tipo", "Utilizzazione", "Descrizione", descrizione);
 			if (p != null)
 				return p.Valore;
 			return 0.0;
 		}
 		public override string objectName() { return "CoefficienteVanoStiImm"; }
-		public override int zenlelixType() { return 3052; }
-		public override zenlelixCheck getCheck(checkMode mode)
+		public override int csiType() { return 3052; }
+		public override csiCheck getCheck(checkMode mode)
 		{
 			// Duplicate descriptions are rejected only on insert, so an edited row may keep its
 			// own description. An empty description is rejected in every mode.
-			if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0)
-				return zenlelixCheck.getFalse("Descrizione già utilizzata");
+			if (mode == checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0)
+				return csiCheck.getFalse("Descrizione già utilizzata");
 			else if (Descrizione.Equals(""))
-				return zenlelixCheck.getFalse("Descrizione non assegnata");
+				return csiCheck.getFalse("Descrizione non assegnata");
 			else
-				return zenlelixCheck.getTrue();
+				return csiCheck.getTrue();
 		}
 		public override bool canLoadExternalData(int mode) { return true; }
 		public override int getIcon(int mode) { return 264; }
@@ -80,20 +80,20 @@ namespace selbeZa
 		/// <summary>
 		/// Overload that passes an empty criterion.
 		/// </summary>
-		public static void checkCoefficienteVano(zenlelixComponent component, string Descrizione, string Tipo, double value)
+		public static void checkCoefficienteVano(csiComponent component, string Descrizione, string Tipo, double value)
 		{
 			checkCoefficienteVano(component, Descrizione, Tipo, value, "");
 		}
-		public static void checkCoefficienteVano(zenlelixComponent component, string Descrizione, string Tipo, double value, string criterio)
+		public static void checkCoefficienteVano(csiComponent component, string Descrizione, string Tipo, double value, string criterio)
 		{
 			// An existing description and type pair is left untouched, which makes repeated
 			// seeding idempotent.
-			zenlelixCoefficienteVanoStiImm pIn = (zenlelixCoefficienteVanoStiImm)component.getObject(3052, "Descrizione", Descrizione, "Tipo", Tipo);
+			csiCoefficienteVanoStiImm pIn = (csiCoefficienteVanoStiImm)component.getObject(3052, "Descrizione", Descrizione, "Tipo", Tipo);
 			if (Object.Equals(pIn, null))
 			{
 				// The row is created and given defaults before the fields below are set. The
 				// object is added to the component last.
-				pIn = new zenlelixCoefficienteVanoStiImm(component);
+				pIn = new csiCoefficienteVanoStiImm(component);
 				pIn.createDataRow();
 				pIn.setDefault();
 				pIn.Descrizione = Descrizione;
@@ -193,7 +193,7 @@ namespace selbeZa
 			public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 			{
 				// The list is supplied only for Tipo on this class. Any other property gets null.
-				if (context.PropertyDescriptor.ComponentType.Name == "zenlelixCoefficienteVanoStiImm" && context.PropertyDescriptor.Name == "Tipo")
+				if (context.PropertyDescriptor.ComponentType.Name == "csiCoefficienteVanoStiImm" && context.PropertyDescriptor.Name == "Tipo")
 					return new TypeConverter.StandardValuesCollection(_ListofTipoCoefficiente);
 				return null;
 			}

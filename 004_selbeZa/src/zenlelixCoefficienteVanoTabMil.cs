@@ -7,23 +7,21 @@
  */
 using System;
 using Microsoft.VisualBasic;
-using Utility;
 using System.ComponentModel;
-using zenlelixObjectConverters;
 namespace selbeZa
 {
-	public class zenlelixCoefficienteVanoTabMil : zenlelixObject
+	public class csiCoefficienteVanoTabMil : csiObject
 	{
 		/// <summary>
 		/// Always uses position 0 in the owning component.
 		/// </summary>
-		public zenlelixCoefficienteVanoTabMil(zenlelixComponent component) : base(component, 0)
+		public csiCoefficienteVanoTabMil(csiComponent component) : base(component, 0)
 		{
 		}
-		public zenlelixCoefficienteVanoTabMil(zenlelixComponent component, int index) : base(component, index)
+		public csiCoefficienteVanoTabMil(csiComponent component, int index) : base(component, index)
 		{
 		}
-		public zenlelixCoefficienteVanoTabMil(zenlelixComponent component, int index, bool bInit) : base(component, index)
+		public csiCoefficienteVanoTabMil(csiComponent component, int index, bool bInit) : base(component, index)
 		{
 		}
 
@@ -32,18 +30,18 @@ namespace selbeZa
 			return "CoefficienteVanoTabMil";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 3008;
 		}
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
 			// The first branch applies only to inserts and counts records of type 3008 with the
 			// same Descrizione. Example: a new record with description "Sud" fails if one "Sud"
 			// already exists; an edited one is checked only for an empty description.
-			if (mode == zenlelixObject.checkMode.insert && component.getDataCount(zenlelixType(), "Descrizione", Descrizione) > 0) return zenlelixCheck.getFalse("Descrizione già utilizzata");
-			else if (Descrizione.Equals("")) return zenlelixCheck.getFalse("Descrizione non assegnata");
-			else return zenlelixCheck.getTrue();
+			if (mode == csiObject.checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0) return csiCheck.getFalse("Descrizione già utilizzata");
+			else if (Descrizione.Equals("")) return csiCheck.getFalse("Descrizione non assegnata");
+			else return csiCheck.getTrue();
 		}
 
 		public override int getIcon(int mode)

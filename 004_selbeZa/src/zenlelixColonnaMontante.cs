@@ -1,15 +1,15 @@
 using System;
-using static selbeZa.zenlelixFlowSegment;
+using static selbeZa.csiFlowSegment;
 
 namespace selbeZa {
 
-    public class zenlelixColonnaMontante : zenlelixFlowSegment {
-        public zenlelixColonnaMontante(zenlelixComponent component) : base(component) {
+    public class csiColonnaMontante : csiFlowSegment {
+        public csiColonnaMontante(csiComponent component) : base(component) {
         }
-        public zenlelixColonnaMontante(zenlelixComponent component, int index) : base(component, index) {
+        public csiColonnaMontante(csiComponent component, int index) : base(component, index) {
             init();
         }
-        public zenlelixColonnaMontante(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+        public csiColonnaMontante(csiComponent component, int index, bool bInit) : base(component, index) {
             if (bInit) init();
         }
         //----------------------------------------------------------------------------------
@@ -73,9 +73,9 @@ namespace selbeZa {
         //----------------------------------------------------------------------------------
         public override void init() {
             base.init();
-            zenlelixDistributionFlowElement._ListofTipo = new string[] { "acqua fredda", "acqua calda" };
+            csiDistributionFlowElement._ListofTipo = new string[] { "acqua fredda", "acqua calda" };
             // Ricavo la lista degli oggetti di base
-            _ListofOrigini = component.fillStringList(_ListofOrigini, (int)e_ot_type.zenlelixPozzettoAcquedotto,"Nome", true);
+            _ListofOrigini = component.fillStringList(_ListofOrigini, (int)e_ot_type.csiPozzettoAcquedotto,"Nome", true);
             // Se non è null allora devo aggiungere il tipo dell'oggetto alla stringa di selezione
             if (!Equals(_ListofOrigini, null)) {
                 for (int i = 2; i <= _ListofOrigini.Length; i++)
@@ -89,7 +89,7 @@ namespace selbeZa {
             // Inizializza tutti i campi interni all'oggetto
             base.setDefault();
             // Il default di Nome è una stringa vuota
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
         }
 
         public override string objectName() {
@@ -99,8 +99,8 @@ namespace selbeZa {
             return "ColonneMontanti";
         }
 
-        public override int zenlelixType() {
-            return (int)e_ot_type.zenlelixColonnaMontante;
+        public override int csiType() {
+            return (int)e_ot_type.csiColonnaMontante;
         }
 
         public override int getIcon(int mode) {
@@ -111,7 +111,7 @@ namespace selbeZa {
             return "Montante." + Nome;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode) {
+        public override string getTooltip(csiDrawMode mode) {
             string rv = "Montante " + Nome;
             rv += "\r\n" + Tipologia;
             rv += "\r\nOrigine: " + Origine;
@@ -123,32 +123,32 @@ namespace selbeZa {
 
             return rv;
         }
-        public override void copyFrom(zenlelixObject zenlelixObj) {
+        public override void copyFrom(csiObject csiObj) {
             // Effettua la copia di ogni campo di base
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) {
+        public override csiCheck getCheck(csiObject.checkMode mode) {
             if (mode == checkMode.verify) {
                 if (Origine.Equals("(non assegnato)"))
-                    return zenlelixCheck.getFalse("Origine non assegnata");
+                    return csiCheck.getFalse("Origine non assegnata");
                 // controlla se esiste l'origine
-                zenlelixPozzettoAcquedotto comp = getOrigine();
+                csiPozzettoAcquedotto comp = getOrigine();
                 if (comp == null)
-                    return zenlelixCheck.getFalse("Origine '" + Origine + "' inesistente!");
+                    return csiCheck.getFalse("Origine '" + Origine + "' inesistente!");
                 if (!comp.Funzione.Equals("erogazione"))
-                    return zenlelixCheck.getFalse("Il pozzetto di origine '" + Origine + "' deve essere di erogazione!");
-                return zenlelixCheck.getTrue();
+                    return csiCheck.getFalse("Il pozzetto di origine '" + Origine + "' deve essere di erogazione!");
+                return csiCheck.getTrue();
             } else {
-                if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-                    return zenlelixCheck.getFalse("Nome già utilizzato");
+                if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
+                    return csiCheck.getFalse("Nome già utilizzato");
                 if (Nome.Equals(""))
-                    return zenlelixCheck.getFalse("Nome non assegnato");
+                    return csiCheck.getFalse("Nome non assegnato");
             }
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
-        public override bool isInPiano(zenlelixPiano piano) {
+        public override bool isInPiano(csiPiano piano) {
             return piano.getVarS("Nome").Equals(Piano);
         }
         public override bool IsVertical() {
@@ -162,7 +162,7 @@ namespace selbeZa {
             return tot.ToArray();
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
+        public override csiActionCommand checkActionCommand(csiActionCommand ac) {
             switch (ac.cmd) {
                 case 1:
                     if (ac.mode == 0) {
@@ -173,17 +173,17 @@ namespace selbeZa {
             return ac;
         }
 
-        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands() {
-            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> rv = base.getCommands();
-            if (Equals(rv, null)) rv = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand lv;
+        public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands() {
+            System.Collections.Generic.Dictionary<string, csiActionCommand> rv = base.getCommands();
+            if (Equals(rv, null)) rv = new System.Collections.Generic.Dictionary<string, csiActionCommand>();
+            csiActionCommand lv;
 
-            lv = new zenlelixActionCommand(component, this);
+            lv = new csiActionCommand(component, this);
             lv.bSend2obj = true;
             lv.cmd = rv.Count + 1;
             lv.bCADView = true;
             lv.icon = (int)e_ci_icon.i_toggle;
-            lv.ot_type = zenlelixType();
+            lv.ot_type = csiType();
             lv.title = "Fredda/Calda";
             lv.bRefreshView = false;
             rv.Add(lv.title, lv);
@@ -204,24 +204,24 @@ namespace selbeZa {
                 return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
-        public  zenlelixPozzettoAcquedotto getOrigine() {
-            return (zenlelixPozzettoAcquedotto)component.getElementoByLinkName(new int[] { (int)e_ot_type.zenlelixPozzettoAcquedotto }, Origine);
+        public  csiPozzettoAcquedotto getOrigine() {
+            return (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[] { (int)e_ot_type.csiPozzettoAcquedotto }, Origine);
         }
         // Gestisce l'aggiornamento delle tubazioni collegate alla montante
-        public bool updateDiramazioni(zenlelixDrawMode mode) {
+        public bool updateDiramazioni(csiDrawMode mode) {
             point3D pt0 = null, pt1 = null;
-            int dtp = (int)e_ot_type.zenlelixDiramazioneIdrico;
+            int dtp = (int)e_ot_type.csiDiramazioneIdrico;
             bool bres = false;
 
             for (int i = 1; i <= component.getDataCount(dtp); i++) {
                 bool found = false;
-                zenlelixFlowSegment tubo;
+                csiFlowSegment tubo;
 
-                tubo = (zenlelixFlowSegment)component.getObject(dtp, i, false);
+                tubo = (csiFlowSegment)component.getObject(dtp, i, false);
                 tubo.loadCoords(mode.drawmode);
                 if (tubo.Origine.Equals(getLinkName()))
                     if (!Equals(tubo.coords, null)) {
-                        zenlelixRifInfo rif = tubo.getRif(this);
+                        csiRifInfo rif = tubo.getRif(this);
                         pt0 = new point3D(getX(mode.drawmode) - rif.x, getY(mode.drawmode) - rif.y);
                         pt1 = new point3D(tubo.coords[tubo.coords.Length - 1].x, tubo.coords[tubo.coords.Length - 1].y);
                         found = true;
@@ -233,7 +233,7 @@ namespace selbeZa {
                     tubo.coords[1] = pt1;
 
                     tubo.saveCoords(mode.drawmode, tubo.coords);
-                    zenlelixRappresentazioneMultiLinea.expandVertex(tubo);
+                    csiRappresentazioneMultiLinea.expandVertex(tubo);
                     tubo.redraw(mode);
                     bres = true;
                 }
@@ -242,15 +242,15 @@ namespace selbeZa {
             return bres;
         }
 
-        static public zenlelixColonnaMontante addToSchema(zenlelixComponent component,string Nome) {
-            zenlelixColonnaMontante col = (zenlelixColonnaMontante)component.getObject((int)e_ot_type.zenlelixColonnaMontante, 0);
+        static public csiColonnaMontante addToSchema(csiComponent component,string Nome) {
+            csiColonnaMontante col = (csiColonnaMontante)component.getObject((int)e_ot_type.csiColonnaMontante, 0);
             col.createDataRow();
             col.setDefault();
             if (!Nome.Equals("")) col.Nome = Nome;
-            int ncols = component.getDataCount((int)e_ot_type.zenlelixColonnaMontante);
+            int ncols = component.getDataCount((int)e_ot_type.csiColonnaMontante);
 
             // Recupera gli oggetti piano
-            zenlelixObject[] pianis = component.getObjects((int)e_ot_type.zenlelixPiano);
+            csiObject[] pianis = component.getObjects((int)e_ot_type.csiPiano);
             if (pianis == null || pianis.Length == 0)
                 return null;
             // Crea la sequenza di punti per rappresentare la colonna
@@ -265,14 +265,14 @@ namespace selbeZa {
             // Aggiunge l'ultimo punto sotto il primo piano
             pts.Add(new point3D(ncols * 10, pianis[0].getVarD("quota_pc") - 1));
             // Salva le coordinate dell'oggetto sulla pianta
-            col.saveCoords((int)e_draw_mode.zenlelixCad2DVertical, pts.ToArray());
+            col.saveCoords((int)e_draw_mode.csiCad2DVertical, pts.ToArray());
             col.Tipologia = "AZ50";
             // Infine aggiunge l'oggetto al componente
             component.addNewObject(col);
             return col;
         }
-        static public zenlelixColonnaMontante addToSchema(zenlelixComponent component, zenlelixColonnaMontante col) {
-            col.coords = col.loadCoords((int)e_draw_mode.zenlelix3DMesh);
+        static public csiColonnaMontante addToSchema(csiComponent component, csiColonnaMontante col) {
+            col.coords = col.loadCoords((int)e_draw_mode.csi3DMesh);
             if (Equals(col.coords, null) || col.coords.Length <2)
                 return null;
             foreach(point3D pt in col.coords) {
@@ -281,23 +281,23 @@ namespace selbeZa {
                 pt.z = 0;
             }
             // Salva le coordinate dell'oggetto sulla pianta
-            col.saveCoords((int)e_draw_mode.zenlelixCad2DVertical, col.coords);
+            col.saveCoords((int)e_draw_mode.csiCad2DVertical, col.coords);
             return col;
         }
         //----------------------------------------------------------------------------------
         // Interfaccia IZenlelixElementoImpianto
         //----------------------------------------------------------------------------------
-        public virtual IZenlelixElementoImpianto getImpiantoPrevious() {
+        public virtual ICsiElementoImpianto getImpiantoPrevious() {
 
-            return (IZenlelixElementoImpianto)component.getObject((int)e_ot_type.zenlelixDiramazioneIdrico,"Recapito",getLinkName());
+            return (ICsiElementoImpianto)component.getObject((int)e_ot_type.csiDiramazioneIdrico,"Recapito",getLinkName());
             
         }
 
-        public  zenlelixImpianto getImpianto() {
-            return (zenlelixImpianto)component.getObject((int)e_ot_type.zenlelixImpiantoIdrico, 1);
+        public  csiImpianto getImpianto() {
+            return (csiImpianto)component.getObject((int)e_ot_type.csiImpiantoIdrico, 1);
         }
 
-        public double getImpiantoProperty(string Name, int dir, IZenlelixElementoImpianto end) {
+        public double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end) {
             double rv = 0;
  
             return rv;
@@ -306,27 +306,27 @@ namespace selbeZa {
   
                 return getBasePoint();
         }
-        public virtual IZenlelixElementoImpianto getImpiantoNext() {
+        public virtual ICsiElementoImpianto getImpiantoNext() {
             return null;
         }
         // Aggiorna gli estremi delle diramazioni collegate quando cambia il punto base
-        public override void OnChangeBasePoint(zenlelixDrawMode mode, point3D fromPt, point3D toPt) {
+        public override void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt) {
             if (updateEstremi(component, mode,
-                (int)e_ot_type.zenlelixDiramazioneIdrico,this,fromPt, toPt)) 
+                (int)e_ot_type.csiDiramazioneIdrico,this,fromPt, toPt)) 
                 UpdateDraw = true;
         }
         // Restituisce la geometria 2d dell'oggetto riferita al sistema di coordinate mode e al riferimento assoluto rif
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif) {
-            zenlelixShape2D rv = base.getShape2D(mode, rif);
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) {
+            csiShape2D rv = base.getShape2D(mode, rif);
 
             if (!Equals(rv, null)) {
                 if (Tipo.Equals(_ListofTipo[0])) {
-                    zenlelixColor lv = new zenlelixColor();
+                    csiColor lv = new csiColor();
 
                     lv.setByName("Blu");
                     rv.color = lv;
                 } else {
-                    zenlelixColor lv = new zenlelixColor();
+                    csiColor lv = new csiColor();
 
                     lv.setByName("Rosso");
                     rv.color = lv;
@@ -334,16 +334,16 @@ namespace selbeZa {
             }
             return rv;
         }
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif) {
-            zenlelixShape3D rv = base.getShape3D(mode, rif);
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif) {
+            csiShape3D rv = base.getShape3D(mode, rif);
 
             if (Tipo.Equals(_ListofTipo[0])) {
-                zenlelixColor lv = new zenlelixColor();
+                csiColor lv = new csiColor();
 
                 lv.setByName("Blu");
                 rv.color = lv;
             } else {
-                zenlelixColor lv = new zenlelixColor();
+                csiColor lv = new csiColor();
 
                 lv.setByName("Rosso");
                 rv.color = lv;
@@ -351,9 +351,9 @@ namespace selbeZa {
             return rv;
         }
 
-        public override zenlelixVerifica getVerifica(int mode) {
-            zenlelixVerificaIdraulica rv = new zenlelixVerificaIdraulica();
-            double VMaxCol = zenlelixParser.resolveD(component, "ImpiantoIdrico.VmaxCol");
+        public override csiVerifica getVerifica(int mode) {
+            csiVerificaIdraulica rv = new csiVerificaIdraulica();
+            double VMaxCol = csiParser.resolveD(component, "ImpiantoIdrico.VmaxCol");
    
             if (Qo == 0) {
                 rv.bResult = false;
@@ -371,11 +371,11 @@ namespace selbeZa {
         // Calcola la capacità idraulica dei diramatori idrici attestati su una colonna montante posti a quota minore della quota indicata
         public double calcQi(double quota_pc) {
             double rv = 0;
-            zenlelixObject[] dirs = component.getObjects((int)e_ot_type.zenlelixDiramazioneIdrico, "Origine", this.getLinkName());
+            csiObject[] dirs = component.getObjects((int)e_ot_type.csiDiramazioneIdrico, "Origine", this.getLinkName());
             if (Equals(dirs, null) || dirs.Length == 0) return rv;
-            foreach (zenlelixDiramazioneIdrico dir in dirs) {
-                zenlelixPiano piano = null;
-                piano = (zenlelixPiano)component.getObject((int)e_ot_type.zenlelixPiano, "Nome", dir.getNomePiano());
+            foreach (csiDiramazioneIdrico dir in dirs) {
+                csiPiano piano = null;
+                piano = (csiPiano)component.getObject((int)e_ot_type.csiPiano, "Nome", dir.getNomePiano());
                 if (Equals(piano, null)) {
                     continue;
                 }

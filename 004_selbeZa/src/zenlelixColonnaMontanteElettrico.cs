@@ -12,20 +12,20 @@ namespace selbeZa
     /// La colonna montante ha origine da una cassetta elettrica e alimenta le diramazioni collegate.
     /// 
     /// </summary>
-    public class zenlelixColonnaMontanteElettrico: zenlelixFlowSegment
+    public class csiColonnaMontanteElettrico: csiFlowSegment
     {
         /// <summary>
         /// COSTRUTTORE. Inizializza una nuova istanza della classe zenlelixColonnaMontanteElettrico.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
-        public zenlelixColonnaMontanteElettrico(zenlelixComponent component) : base(component) { }
+        public csiColonnaMontanteElettrico(csiComponent component) : base(component) { }
         /// <summary>
         /// COSTRUTTORE 2. Inizializza una nuova istanza della classe zenlelixColonnaMontanteElettrico per il indice indicato.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         /// <param name="index">Indice del DataRow.</param>
-        public zenlelixColonnaMontanteElettrico(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixColonnaMontanteElettrico(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiColonnaMontanteElettrico(csiComponent component, int index) : base(component, index) { init(); }
+        public csiColonnaMontanteElettrico(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         #region METODI GENERALI ZENLELIX
         /// <summary>
@@ -35,7 +35,7 @@ namespace selbeZa
         {
             base.init();
             //aggiorno lista origine
-            _ListofOrigini = component.fillStringList(_ListofOrigini, zenlelixSpecService.Types.CassettaElettrico, "Nome", true);
+            _ListofOrigini = component.fillStringList(_ListofOrigini, csiSpecService.Types.CassettaElettrico, "Nome", true);
             if (!object.Equals(_ListofOrigini, null))
             {
                 for (int i = 2; i <= _ListofOrigini.Length; i++) _ListofOrigini[i - 1] = "CassettaE." + _ListofOrigini[i - 1];
@@ -48,7 +48,7 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
         }
         /// <summary>
         /// Restituisce (ottiene) il tipo oggetto zenlelixColonnaMontanteElettrico.
@@ -64,7 +64,7 @@ namespace selbeZa
         /// Restituisce (ottiene) il codice univoco del tipo oggetto zenlelixColonnaMontanteElettrico.
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType() { return zenlelixSpecService.Types.ColonnaMontanteElettrico; }
+        public override int csiType() { return csiSpecService.Types.ColonnaMontanteElettrico; }
         /// <summary>
         /// Restituisce (ottiene) l'indice dell'icona.
         /// </summary>
@@ -80,7 +80,7 @@ namespace selbeZa
         /// Restituisce il testo del tooltip dell'oggetto.
         /// </summary>
         /// <returns></returns>
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tooltip = "Montante " + Nome;
             tooltip += "\r\n" + Tipologia;
@@ -92,9 +92,9 @@ namespace selbeZa
         /// Copia l'oggetto corrente in quello passato.
         /// </summary>
         /// <param name="zenlelixObj">Oggetto da copiare </param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
         }
 
         /// <summary>
@@ -102,16 +102,16 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">Il controllo da fare.</param>
         /// <returns></returns>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            if (mode == zenlelixObject.checkMode.verify)
+            if (mode == csiObject.checkMode.verify)
             {
-                if (Origine.Equals("(non assegnato)")) return zenlelixCheck.getFalse("Origine non assegnata");
+                if (Origine.Equals("(non assegnato)")) return csiCheck.getFalse("Origine non assegnata");
                 else return base.getCheck(mode);
             }
-            else if (mode == zenlelixObject.checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0) return zenlelixCheck.getFalse("Nome già utilizzato");
-            else if (Nome.Equals("")) return zenlelixCheck.getFalse("Nome non assegnato");
-            else return zenlelixCheck.getTrue();
+            else if (mode == csiObject.checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0) return csiCheck.getFalse("Nome già utilizzato");
+            else if (Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
+            else return csiCheck.getTrue();
         }
         #endregion
 
@@ -128,7 +128,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="ac"></param>
         /// <returns></returns>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -139,10 +139,10 @@ namespace selbeZa
         /// <summary>
         /// Crea la tabella dei comandi disponibili.
         /// </summary>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> ret = base.getCommands();
-            if (object.Equals(ret, null)) ret = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> ret = base.getCommands();
+            if (object.Equals(ret, null)) ret = new Dictionary<string, csiActionCommand>();
             return ret;
         }
         /// <summary>
@@ -160,7 +160,7 @@ namespace selbeZa
         /// <param name="dir"></param>
         /// <param name="end"></param>
         /// <returns></returns>
-        public double getImpiantoProperty(string Name, int dir, IZenlelixElementoImpianto end)
+        public double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end)
         {
             double ret = 0;
             return ret;
@@ -169,7 +169,7 @@ namespace selbeZa
         /// Restituisce il riferimento che porta all'oggetto successivo.
         /// </summary>
         /// <returns></returns>
-        public virtual IZenlelixElementoImpianto getImpiantoNext()
+        public virtual ICsiElementoImpianto getImpiantoNext()
         {
             return null;
         }
@@ -177,7 +177,7 @@ namespace selbeZa
         /// Restituisce il riferimento che porta all'oggetto precedente
         /// </summary>
         /// <returns></returns>
-        public virtual IZenlelixElementoImpianto getImpiantoPrevious()
+        public virtual ICsiElementoImpianto getImpiantoPrevious()
         {
             return null;
         }
@@ -193,17 +193,17 @@ namespace selbeZa
         /// Restituisce il riferimento all'impianto a cui appartiene l'elemento.
         /// </summary>
         /// <returns></returns>
-        public zenlelixImpianto getImpianto()
+        public csiImpianto getImpianto()
         {
-            return (zenlelixImpianto)component.getObject(zenlelixSpecService.Types.ImpiantoElettrico, 1);
+            return (csiImpianto)component.getObject(csiSpecService.Types.ImpiantoElettrico, 1);
         }
         /// <summary>
         /// Restituisce il riferimento all'edificio a cui appartiene l'elemento.
         /// </summary>
         /// <returns></returns>
-        public zenlelixEdificio getEdificio()
+        public csiEdificio getEdificio()
         {
-            return (zenlelixEdificio)component.getObject(zenlelixSpecService.Types.Edificio, 1);
+            return (csiEdificio)component.getObject(csiSpecService.Types.Edificio, 1);
         }
         /// <summary>
         /// Restituisce le caratteristiche dell'impianto richieste.
@@ -227,7 +227,7 @@ namespace selbeZa
         /// <summary>
         /// Ricalcola la lunghezza delle diramazioni.
         /// </summary>
-        public bool updateDiramazioni(zenlelixDrawMode mode)
+        public bool updateDiramazioni(csiDrawMode mode)
         {
             point3D ptStart = null;
             point3D ptEnd = null;
@@ -236,7 +236,7 @@ namespace selbeZa
             for (int i = 1; i <= component.getDataCount(type); i++)
             {
                 bool modifica = false;
-                zenlelixFlowSegment diramazione = (zenlelixFlowSegment)component.getObject(type, i, false);
+                csiFlowSegment diramazione = (csiFlowSegment)component.getObject(type, i, false);
                 //restituisce coords rispetto insediamento
                 diramazione.loadCoords(mode.drawmode);
                 if (diramazione.Origine.Equals(getLinkName()))
@@ -245,9 +245,9 @@ namespace selbeZa
                     if (!object.Equals(diramazione.coords, null))
                     {
                         //passa il riferimento all'oggetto zenlelixCPL
-                        zenlelixRifInfo zenlelixCPL_rif = diramazione.getRif(this);
+                        csiRifInfo csiCPL_rif = diramazione.getRif(this);
                         //passa le coordinate del riferimento del montante
-                        ptStart = new point3D(getX(mode.drawmode) - zenlelixCPL_rif.x, getY(mode.drawmode) - zenlelixCPL_rif.y);
+                        ptStart = new point3D(getX(mode.drawmode) - csiCPL_rif.x, getY(mode.drawmode) - csiCPL_rif.y);
                         //passa le coordinate ultimo punto
                         ptEnd = new point3D(diramazione.coords[diramazione.coords.Length - 1].x, diramazione.coords[diramazione.coords.Length - 1].y);
                         modifica = true;
@@ -261,7 +261,7 @@ namespace selbeZa
                         //salva le coordinate
                         diramazione.saveCoords(mode.drawmode, diramazione.coords);
                         //ridisegna i vertici
-                        zenlelixRappresentazioneMultiLinea.expandVertex(diramazione);
+                        csiRappresentazioneMultiLinea.expandVertex(diramazione);
                         //ridisegna il tratto
                         diramazione.redraw(mode);
                         bret = true;
@@ -274,7 +274,7 @@ namespace selbeZa
         /// <summary>
         /// Aggiorna gli estremi collegati al cambio del punto base.
         /// </summary>
-        public override void OnChangeBasePoint(zenlelixDrawMode mode, point3D fromPt, point3D toPt)
+        public override void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt)
         {
             if (updateEstremi(component, mode, 549, this, fromPt, toPt))
                 UpdateDraw = true;      // forzatura nuovo disegno
@@ -285,9 +285,9 @@ namespace selbeZa
         /// <param name="mode"></param>
         /// <param name="rif">riferimento</param>
         /// <returns>zenlelixShape2D.</returns>
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape2D shape2d = base.getShape2D(mode, rif);
+            csiShape2D shape2d = base.getShape2D(mode, rif);
             return shape2d;
         }
         /// <summary>
@@ -296,9 +296,9 @@ namespace selbeZa
         /// <param name="mode"></param>
         /// <param name="rif">riferimento</param>
         /// <returns>zenlelixShape3D.</returns>
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape3D shape3d = base.getShape3D(mode, rif);
+            csiShape3D shape3d = base.getShape3D(mode, rif);
             return shape3d;
         }
 
@@ -307,9 +307,9 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode"></param>
         /// <returns></returns>
-        public override zenlelixVerifica getVerifica(int mode)
+        public override csiVerifica getVerifica(int mode)
         {
-            zenlelixVerificaIdraulica verifica = new zenlelixVerificaIdraulica();
+            csiVerificaIdraulica verifica = new csiVerificaIdraulica();
             setVar("Verifica", verifica.status);
             return verifica;
         }

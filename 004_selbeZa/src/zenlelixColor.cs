@@ -3,7 +3,7 @@ using System.Text;
 
 namespace selbeZa
 {
-    public class zenlelixColor
+    public class csiColor
     {
         private bool _Foreground;
         //colore deifinito dal layer directory LAYER
@@ -19,19 +19,19 @@ namespace selbeZa
         //palette
         public static byte[,] palette = new byte[,] { {255, 0, 0,},{255, 255, 0,},{0, 255, 0,},{0, 255, 255,},{0, 0, 255,},{255, 0, 255,},{255, 255, 255,},{128, 128, 128,},{192, 192, 192,},{255, 0, 0,},{255, 127, 127,},{204, 0, 0,},{204, 102, 102,},{153, 0, 0,},{153, 76, 76,},{127, 0, 0,},{127, 63, 63,},{76, 0, 0,},{76, 38, 38,},{255, 63, 0,},{255, 159, 127,},{204, 51, 0,},{204, 127, 102,},{153, 38, 0,},{153, 95, 76,},{127, 31, 0,},{127, 79, 63,},{76, 19, 0,},{76, 47, 38,},{255, 127, 0,},{255, 191, 127,},{204, 102, 0,},{204, 153, 102,},{153, 76, 0,},{153, 114, 76,},{127, 63, 0,},{127, 95, 63,},{76, 38, 0,},{76, 57, 38,},{255, 191, 0,},{255, 223, 127,},{204, 153, 0,},{204, 178, 102,},{153, 114, 0,},{153, 133, 76,},{127, 95, 0,},{127, 111, 63,},{76, 57, 0,},{76, 66, 38,},{255, 255, 0,},{255, 255, 127,},{204, 204, 0,},{204, 204, 102,},{153, 153, 0,},{153, 153, 76,},{127, 127, 0,},{127, 127, 63,},{76, 76, 0,},{76, 76, 38,},{191, 255, 0,},{223, 255, 127,},{153, 204, 0,},{178, 204, 102,},{114, 153, 0,},{133, 153, 76,},{95, 127, 0,},{111, 127, 63,},{57, 76, 0,},{66, 76, 38,},{127, 255, 0,},{191, 255, 127,},{102, 204, 0,},{153, 204, 102,},{76, 153, 0,},{114, 153, 76,},{63, 127, 0,},{95, 127, 63,},{38, 76, 0,},{57, 76, 38,},{63, 255, 0,},{159, 255, 127,},{51, 204, 0,},{127, 204, 102,},{38, 153, 0,},{95, 153, 76,},{31, 127, 0,},{79, 127, 63,},{19, 76, 0,},{47, 76, 38,},{0, 255, 0,},{127, 255, 127,},{0, 204, 0,},{102, 204, 102,},{0, 153, 0,},{76, 153, 76,},{0, 127, 0,},{63, 127, 63,},{0, 76, 0,},{38, 76, 38,},{0, 255, 63,},{127, 255, 159,},{0, 204, 51,},{102, 204, 127,},{0, 153, 38,},{76, 153, 95,},{0, 127, 31,},{63, 127, 79,},{0, 76, 19,},{38, 76, 47,},{0, 255, 127,},{127, 255, 191,},{0, 204, 102,},{102, 204, 153,},{0, 153, 76,},{76, 153, 114,},{0, 127, 63,},{63, 127, 95,},{0, 76, 38,},{38, 76, 57,},{0, 255, 191,},{127, 255, 223,},{0, 204, 153,},{102, 204, 178,},{0, 153, 114,},{76, 153, 133,},{0, 127, 95,},{63, 127, 111,},{0, 76, 57,},{38, 76, 66,},{0, 255, 255,},{127, 255, 255,},{0, 204, 204,},{102, 204, 204,},{0, 153, 153,},{76, 153, 153,},{0, 127, 127,},{63, 127, 127,},{0, 76, 76,},{38, 76, 76,},{0, 191, 255,},{127, 223, 255,},{0, 153, 204,},{102, 178, 204,},{0, 114, 153,},{76, 133, 153,},{0, 95, 127,},{63, 111, 127,},{0, 57, 76,},{38, 66, 76,},{0, 127, 255,},{127, 191, 255,},{0, 102, 204,},{102, 153, 204,},{0, 76, 153,},{76, 114, 153,},{0, 63, 127,},{63, 95, 127,},{0, 38, 76,},{38, 57, 76,},{0, 63, 255,},{127, 159, 255,},{0, 51, 204,},{102, 127, 204,},{0, 38, 153,},{76, 95, 153,},{0, 31, 127,},{63, 79, 127,},{0, 19, 76,},{38, 47, 76,},{0, 0, 255,},{127, 127, 255,},{0, 0, 204,},{102, 102, 204,},{0, 0, 153,},{76, 76, 153,},{0, 0, 127,},{63, 63, 127,},{0, 0, 76,},{38, 38, 76,},{63, 0, 255,},{159, 127, 255,},{51, 0, 204,},{127, 102, 204,},{38, 0, 153,},{95, 76, 153,},{31, 0, 127,},{79, 63, 127,},{19, 0, 76,},{47, 38, 76,},{127, 0, 255,},{191, 127, 255,},{102, 0, 204,},{153, 102, 204,},{76, 0, 153,},{114, 76, 153,},{63, 0, 127,},{95, 63, 127,},{38, 0, 76,},{57, 38, 76,},{191, 0, 255,},{223, 127, 255,},{153, 0, 204,},{178, 102, 204,},{114, 0, 153,},{133, 76, 153,},{95, 0, 127,},{111, 63, 127,},{57, 0, 76,},{66, 38, 76,},{255, 0, 255,},{255, 127, 255,},{204, 0, 204,},{204, 102, 204,},{153, 0, 153,},{153, 76, 153,},{127, 0, 127,},{127, 63, 127,},{76, 0, 76,},{76, 38, 76,},{255, 0, 191,},{255, 127, 223,},{204, 0, 153,},{204, 102, 178,},{153, 0, 114,},{153, 76, 133,},{127, 0, 95,},{127, 63, 111,},{76, 0, 57,},{76, 38, 66,},{255, 0, 127,},{255, 127, 191,},{204, 0, 102,},{204, 102, 153,},{153, 0, 76,},{153, 76, 114,},{127, 0, 63,},{127, 63, 95,},{76, 0, 38,},{76, 38, 57,},{255, 0, 63,},{255, 127, 159,},{204, 0, 51,},{204, 102, 127,},{153, 0, 38,},{153, 76, 95,},{127, 0, 31,},{127, 63, 79,},{76, 0, 19,},{76, 38, 47,},{51, 51, 51,},{91, 91, 91,},{132, 132, 132,},{173, 173, 173,},{214, 214, 214,},{255, 255, 255,},};
         //colori di utility
-        public static zenlelixColor black = new zenlelixColor(0, 0, 0);
-        public static zenlelixColor red = new zenlelixColor(255, 0, 0);
-        public static zenlelixColor green = new zenlelixColor(0, 255, 0);
-        public static zenlelixColor blue = new zenlelixColor(0, 0, 255);
-        public static zenlelixColor yellow = new zenlelixColor(255, 255, 0);
-        public static zenlelixColor fucsia = new zenlelixColor(255, 0, 255);
-        public static zenlelixColor acqua = new zenlelixColor(0, 255, 255);
-        public static zenlelixColor white = new zenlelixColor(255, 255, 255);
-        public static zenlelixColor orange = new zenlelixColor(255, 128, 0);
-        public static zenlelixColor byLayer = new zenlelixColor(true, false, false);
-        public static zenlelixColor byBlock = new zenlelixColor(false, true, false);
-        public static zenlelixColor grey = new zenlelixColor(128, 128, 128);
-        public static zenlelixColor foreground = new zenlelixColor(false, false, true);
+        public static csiColor black = new csiColor(0, 0, 0);
+        public static csiColor red = new csiColor(255, 0, 0);
+        public static csiColor green = new csiColor(0, 255, 0);
+        public static csiColor blue = new csiColor(0, 0, 255);
+        public static csiColor yellow = new csiColor(255, 255, 0);
+        public static csiColor fucsia = new csiColor(255, 0, 255);
+        public static csiColor acqua = new csiColor(0, 255, 255);
+        public static csiColor white = new csiColor(255, 255, 255);
+        public static csiColor orange = new csiColor(255, 128, 0);
+        public static csiColor byLayer = new csiColor(true, false, false);
+        public static csiColor byBlock = new csiColor(false, true, false);
+        public static csiColor grey = new csiColor(128, 128, 128);
+        public static csiColor foreground = new csiColor(false, false, true);
 
         #region "Get"
 
@@ -62,7 +62,7 @@ namespace selbeZa
 
         #region "Costruttori"
 
-        public zenlelixColor()
+        public csiColor()
         {
             _Alpha = 255;
             _Red = 0;
@@ -74,7 +74,7 @@ namespace selbeZa
             setColorIndex();
         }
 
-        public zenlelixColor(bool ByLayer, bool ByBlock, bool Foreground)
+        public csiColor(bool ByLayer, bool ByBlock, bool Foreground)
         {
             _Alpha = 255;
             _Red = 0;
@@ -87,7 +87,7 @@ namespace selbeZa
         }
 
 
-        public zenlelixColor(byte red, byte green, byte blue)
+        public csiColor(byte red, byte green, byte blue)
         {
             _Red = red;
             _Green = green;
@@ -98,7 +98,7 @@ namespace selbeZa
             setColorIndex();
         }
 
-        public zenlelixColor(byte[] rgb)
+        public csiColor(byte[] rgb)
         {
             if (!(rgb.Length == 3)) throw new System.Exception("Array must have a length of 3.");
             _Red = rgb[0];
@@ -107,7 +107,7 @@ namespace selbeZa
             setColorIndex();
         }
 
-        public zenlelixColor(int argb)
+        public csiColor(int argb)
         {
             byte[] d = BitConverter.GetBytes(argb);
             _Red = d[2];
@@ -116,7 +116,7 @@ namespace selbeZa
             setColorIndex();
         }
 
-        public zenlelixColor(string text)
+        public csiColor(string text)
         {
             _Alpha = 255;
             _Red = 0;
@@ -208,7 +208,7 @@ namespace selbeZa
             setColorIndex();
         }
 
-        public zenlelixColor NextColor()
+        public csiColor NextColor()
         {
             if (ColorIndex < 254)
             {
@@ -222,7 +222,7 @@ namespace selbeZa
             return this;
         }
 
-        public zenlelixColor NewColor(Random r)
+        public csiColor NewColor(Random r)
         {
             // select randomly from 0 to 254
             Red = Convert.ToByte(r.Next(0, 255));
@@ -282,7 +282,7 @@ namespace selbeZa
             return Red == red && Green == green && Blue == blue;
         }
 
-        public bool Equals(zenlelixColor c)
+        public bool Equals(csiColor c)
         {
             return Red == c.Red && Green == c.Green && Blue == c.Blue;
         }
@@ -321,7 +321,7 @@ namespace selbeZa
             return new byte[] { red, green, blue };
         }
 
-        public static System.Drawing.Color getColor(zenlelixColor col)
+        public static System.Drawing.Color getColor(csiColor col)
         {
             if (col == red) return System.Drawing.Color.Red;
             else if (col == blue) return System.Drawing.Color.Blue;

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixCombinazioneCaricoGEO : zenlelixCombinazioneCarico
+    public class csiCombinazioneCaricoGEO : csiCombinazioneCarico
     {
         private const string catAzioni = "B) Coefficienti A per le Azioni";
         private const string catTerreno = "M) Coefficienti M per il Terreno";
@@ -18,7 +18,7 @@ namespace selbeZa
         /// incrementa il contatore di uno e restituisce un zenlelixCombinazioneCarico con index=numerodiobject,non inizializzato.
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
-        public zenlelixCombinazioneCaricoGEO(zenlelixComponent component) : base(component, 0)
+        public csiCombinazioneCaricoGEO(csiComponent component) : base(component, 0)
         {
         }
 
@@ -27,7 +27,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         /// <param name="index">codice dell'oggetto</param>
-        public zenlelixCombinazioneCaricoGEO(zenlelixComponent component, int index) : base(component, index)
+        public csiCombinazioneCaricoGEO(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -38,7 +38,7 @@ namespace selbeZa
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         /// <param name="index">codice dell'oggetto</param>
         /// <param name="bInit">true => inizializzazione</param>
-        public zenlelixCombinazioneCaricoGEO(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCombinazioneCaricoGEO(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -98,19 +98,19 @@ namespace selbeZa
             return "CombinazioneCaricoGEO";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 140;
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-                return zenlelixCheck.getFalse("Nome già esistente");
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
+                return csiCheck.getFalse("Nome già esistente");
             else if (Nome.Equals(""))
-                return zenlelixCheck.getFalse("Nome non assegnato");
+                return csiCheck.getFalse("Nome non assegnato");
 
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         public override bool isSingle()
@@ -136,10 +136,10 @@ namespace selbeZa
             return hInq.ToArray();
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixCombinazioneCaricoGEO obj = (zenlelixCombinazioneCaricoGEO)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiCombinazioneCaricoGEO obj = (csiCombinazioneCaricoGEO)csiObj;
 
             // copio le variabili
             G1_fav = obj.G1_fav;
@@ -178,16 +178,16 @@ namespace selbeZa
 
         }
 
-        public static void checkExists(zenlelixComponent component, string Nome, string Descrizione, double G1_fav, double G1_sfav, double Q_fav, double Q_sfav)
+        public static void checkExists(csiComponent component, string Nome, string Descrizione, double G1_fav, double G1_sfav, double Q_fav, double Q_sfav)
         {
             // verifico se la combinazione di carico esiste già:
             //      nel caso non esista la aggiungo al model 
-            zenlelixCombinazioneCaricoGEO obj = (zenlelixCombinazioneCaricoGEO)component.getObject(140, "Nome", Nome);
+            csiCombinazioneCaricoGEO obj = (csiCombinazioneCaricoGEO)component.getObject(140, "Nome", Nome);
 
             if (Equals(obj, null))
             {
                 // la combinazione di carico non esiste la aggiungo al model
-                obj = new zenlelixCombinazioneCaricoGEO(component);
+                obj = new csiCombinazioneCaricoGEO(component);
 
                 // inizializzazione
                 obj.createDataRow();
@@ -210,9 +210,9 @@ namespace selbeZa
         // SLV R3       (1.2);              Batt. 7.11.6.3.1 (espon. spinte) - 7.11.6.3.2(espon. azioni Fd) - 7.11.6.3.3 (espon. shifting);
         // SLV R2       (1.2);              Batt. 7.11.6.3.1 (espon. spinte) - 7.11.6.3.2(espon. azioni Fd) - 7.11.6.3.3 (espon. shifting);
 
-        public static zenlelixCombinazioneCaricoGEO add(zenlelixComponent component, string Nome, string Descrizione, double G1_fav, double G1_sfav, double G2_fav, double G2_sfav, double Q_fav, double Q_sfav)
+        public static csiCombinazioneCaricoGEO add(csiComponent component, string Nome, string Descrizione, double G1_fav, double G1_sfav, double G2_fav, double G2_sfav, double Q_fav, double Q_sfav)
         {
-            zenlelixCombinazioneCaricoGEO obj = new zenlelixCombinazioneCaricoGEO(component);
+            csiCombinazioneCaricoGEO obj = new csiCombinazioneCaricoGEO(component);
 
             // inizializzazione
             obj.createDataRow();
@@ -235,49 +235,49 @@ namespace selbeZa
 
         public override obbeLiaeter.ParametersList getParameters()
         {
-            obbeLiaeter.ParametersList zenlelixPar = new obbeLiaeter.ParametersList(Nome);
+            obbeLiaeter.ParametersList csiPar = new obbeLiaeter.ParametersList(Nome);
 
-            zenlelixPar.set("G1_fav", G1_fav);
-            zenlelixPar.set("G1_sfav", G1_sfav);
-            zenlelixPar.set("G2_fav", G2_fav);
-            zenlelixPar.set("G2_sfav", G2_sfav);
-            zenlelixPar.set("Q_fav", Q_fav);
-            zenlelixPar.set("Q_sfav", Q_sfav);
+            csiPar.set("G1_fav", G1_fav);
+            csiPar.set("G1_sfav", G1_sfav);
+            csiPar.set("G2_fav", G2_fav);
+            csiPar.set("G2_sfav", G2_sfav);
+            csiPar.set("Q_fav", Q_fav);
+            csiPar.set("Q_sfav", Q_sfav);
 
-            zenlelixPar.set("tanPhi", tanPhi);
-            zenlelixPar.set("c", c);
-            zenlelixPar.set("cu", cu);
-            zenlelixPar.set("gamma", gamma);
+            csiPar.set("tanPhi", tanPhi);
+            csiPar.set("c", c);
+            csiPar.set("cu", cu);
+            csiPar.set("gamma", gamma);
 
-            zenlelixPar.set("QlimMuro", QlimMuro);
-            zenlelixPar.set("TauMuro", TauMuro);
+            csiPar.set("QlimMuro", QlimMuro);
+            csiPar.set("TauMuro", TauMuro);
 
             if (getExt().Equals("muro"))
             {
-                zenlelixPar.set("QlimSup", QlimSup);
-                zenlelixPar.set("TauSup", TauSup);
+                csiPar.set("QlimSup", QlimSup);
+                csiPar.set("TauSup", TauSup);
 
-                zenlelixPar.set("QbPaliTriv", QbPaliTriv);
-                zenlelixPar.set("QlcPaliTriv", QlcPaliTriv);
-                zenlelixPar.set("QltPaliTriv", QltPaliTriv);
+                csiPar.set("QbPaliTriv", QbPaliTriv);
+                csiPar.set("QlcPaliTriv", QlcPaliTriv);
+                csiPar.set("QltPaliTriv", QltPaliTriv);
 
-                zenlelixPar.set("PaliHTrasv", PaliHTrasv);
+                csiPar.set("PaliHTrasv", PaliHTrasv);
 
-                zenlelixPar.set("StabPendioMuro", StabPendioMuro);
-                zenlelixPar.set("TerValleMuro", TerValleMuro);
+                csiPar.set("StabPendioMuro", StabPendioMuro);
+                csiPar.set("TerValleMuro", TerValleMuro);
 
-                zenlelixPar.set("AncorTmp", AncorTmp);
-                zenlelixPar.set("AncorPerm", AncorPerm);
+                csiPar.set("AncorTmp", AncorTmp);
+                csiPar.set("AncorPerm", AncorPerm);
             }
 
-            return zenlelixPar;
+            return csiPar;
         }
 
         public void generaCombinazioni()
         {
-            component.clearData(zenlelixType());
+            component.clearData(csiType());
 
-            zenlelixCombinazioneCaricoGEO obj;
+            csiCombinazioneCaricoGEO obj;
 
             if (getExt().Equals("muro"))
             {
@@ -348,24 +348,24 @@ namespace selbeZa
 
         }
 
-        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+        public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
         {
-            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> zenlelixActionsList = base.getCommands();
+            System.Collections.Generic.Dictionary<string, csiActionCommand> csiActionsList = base.getCommands();
 
-            zenlelixActionCommand zenlelixAct = new zenlelixActionCommand(component, this);
-            zenlelixAct.bSend2obj = true;
-            zenlelixAct.cmd = zenlelixActionsList.Count + 1;
-            zenlelixAct.ot_type = zenlelixType();
-            zenlelixAct.objID = ID;
-            zenlelixAct.icon = 451;
-            zenlelixAct.title = "Genera combinazioni di default";
-            zenlelixAct.bDataListView = true;
-            zenlelixAct.bNoObjAction = true;
-            zenlelixAct.bListAction = true;
+            csiActionCommand csiAct = new csiActionCommand(component, this);
+            csiAct.bSend2obj = true;
+            csiAct.cmd = csiActionsList.Count + 1;
+            csiAct.ot_type = csiType();
+            csiAct.objID = ID;
+            csiAct.icon = 451;
+            csiAct.title = "Genera combinazioni di default";
+            csiAct.bDataListView = true;
+            csiAct.bNoObjAction = true;
+            csiAct.bListAction = true;
 
-            zenlelixActionsList.Add(zenlelixAct.title, zenlelixAct);
+            csiActionsList.Add(csiAct.title, csiAct);
 
-            return zenlelixActionsList;
+            return csiActionsList;
         }
 
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)

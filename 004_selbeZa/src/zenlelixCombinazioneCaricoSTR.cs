@@ -3,14 +3,14 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixCombinazioneCaricoSTR : zenlelixCombinazioneCarico
+    public class csiCombinazioneCaricoSTR : csiCombinazioneCarico
     {
 
         /// <summary>
         /// incrementa il contatore di uno e restituisce un zenlelixCombinazioneCarico con index=numerodiobject,non inizializzato.
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
-        public zenlelixCombinazioneCaricoSTR(zenlelixComponent component) : base(component, 0)
+        public csiCombinazioneCaricoSTR(csiComponent component) : base(component, 0)
         {
         }
 
@@ -19,7 +19,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         /// <param name="index">codice dell'oggetto</param>
-        public zenlelixCombinazioneCaricoSTR(zenlelixComponent component, int index) : base(component, index)
+        public csiCombinazioneCaricoSTR(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -30,7 +30,7 @@ namespace selbeZa
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         /// <param name="index">codice dell'oggetto</param>
         /// <param name="bInit">true => inizializzazione</param>
-        public zenlelixCombinazioneCaricoSTR(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCombinazioneCaricoSTR(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -45,14 +45,14 @@ namespace selbeZa
             base.setDefault();
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-                return zenlelixCheck.getFalse("Nome già esistente");
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
+                return csiCheck.getFalse("Nome già esistente");
             else if (Nome.Equals(""))
-                return zenlelixCheck.getFalse("Nome non assegnato");
+                return csiCheck.getFalse("Nome non assegnato");
 
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         public override string objectName()
@@ -60,23 +60,23 @@ namespace selbeZa
             return "CombinazioneCaricoSTR";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 139;
         }
 
-        public static void checkExists(zenlelixComponent component, string Nome, string Descrizione, double sigmac, double tauc, double sigmaf,
+        public static void checkExists(csiComponent component, string Nome, string Descrizione, double sigmac, double tauc, double sigmaf,
                                     double G1_fav, double G1_sfav, double G2_fav, double G2_sfav,
                                     double Q_fav, double Q_sfav, double E_fav, double E_sfav)
         {
             // verifico se la combinazione di carico esiste già:
             //      nel caso non esista la aggiungo al model 
-            zenlelixCombinazioneCaricoSTR obj = (zenlelixCombinazioneCaricoSTR)component.getObject(139, "Nome", Nome);
+            csiCombinazioneCaricoSTR obj = (csiCombinazioneCaricoSTR)component.getObject(139, "Nome", Nome);
 
             if (Equals(obj, null))
             {
                 // la combinazione di carico non esiste la aggiungo al model
-                obj = new zenlelixCombinazioneCaricoSTR(component);
+                obj = new csiCombinazioneCaricoSTR(component);
 
                 // inizializzazione
                 obj.createDataRow();

@@ -2,12 +2,12 @@ using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Windows.Forms.Design;
-using selviRen;
+using selbeZa;
 
 namespace selbeZa
 {
   // zenlelixCompartimentoAntincendio
-  public class zenlelixCompartimentoAntincendio : zenlelixObject
+  public class csiCompartimentoAntincendio : csiObject
   {
     private const string catGenerale="A) Generale";
     private const string catRischio="B) Classe di rischio";
@@ -163,11 +163,11 @@ namespace selbeZa
     public int REI { 
       get { return getVarI("REI"); } set { setVar("REI", value); } }
 
-    public zenlelixCompartimentoAntincendio(zenlelixComponent component)
+    public csiCompartimentoAntincendio(csiComponent component)
       : base(component, 0) { }
-    public zenlelixCompartimentoAntincendio(zenlelixComponent component,
+    public csiCompartimentoAntincendio(csiComponent component,
       int index): base(component, index) { init(); }
-    public zenlelixCompartimentoAntincendio(zenlelixComponent component,
+    public csiCompartimentoAntincendio(csiComponent component,
       int index, bool bInit)
       : base(component, index) { init(); }
 
@@ -178,7 +178,7 @@ namespace selbeZa
     public override void init() { }
 
     public override string objectName() { return "CompartimentoAntincendio"; }
-    public override int zenlelixType() { return (int)zenlelixNewType.ptCompAnti; }
+    public override int csiType() { return (int)csiNewType.ptCompAnti; }
 
     public override bool isSingle() { return true; }
 
@@ -189,15 +189,15 @@ namespace selbeZa
     public override string getPropKeyName() { return "Nome"; }
 
     // intercheck impostati sui singoli oggetti
-    public override zenlelixCheck getCheck(checkMode mode)
+    public override csiCheck getCheck(checkMode mode)
     {
       if ((mode == checkMode.insert) &&
-        (component.getDataCount(zenlelixType(), "Nome", Nome) > 0))
-        return zenlelixCheck.getFalse("Nome già utilizzato");
+        (component.getDataCount(csiType(), "Nome", Nome) > 0))
+        return csiCheck.getFalse("Nome già utilizzato");
 
-      if (Nome.Equals("")) return zenlelixCheck.getFalse("Nome non assegnato");
+      if (Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
 
-      return zenlelixCheck.getTrue();
+      return csiCheck.getTrue();
     }
     public override string find(object sender, string varname, string value)
     { return value; }
@@ -206,9 +206,9 @@ namespace selbeZa
     {
       return 270;
     }
-    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    public override Dictionary<string, csiActionCommand> getCommands()
     {
-      Dictionary<string, zenlelixActionCommand> cmds =
+      Dictionary<string, csiActionCommand> cmds =
         base.getCommands();
       return cmds;
     } // getCommands

@@ -8,12 +8,12 @@ using System;
 using System.Drawing.Design;
 
 namespace selbeZa { 
-public class zenlelixComputoReteFognatura : zenlelixPannelloComputo {
-	public zenlelixComputoReteFognatura(zenlelixComponent component) : base(component, 0) {
+public class csiComputoReteFognatura : csiPannelloComputo {
+	public csiComputoReteFognatura(csiComponent component) : base(component, 0) {
 	}
-	public zenlelixComputoReteFognatura(zenlelixComponent component, int index) : base(component, index) {
+	public csiComputoReteFognatura(csiComponent component, int index) : base(component, index) {
 	}
-	public zenlelixComputoReteFognatura(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+	public csiComputoReteFognatura(csiComponent component, int index, bool bInit) : base(component, index) {
 	}
 	public override void setDefault() {
 		base.setDefault();
@@ -21,25 +21,25 @@ public class zenlelixComputoReteFognatura : zenlelixPannelloComputo {
 	public override string objectName() { 
 		return "ComputoReteFognatura"; 
 	}
-	public override int zenlelixType() {
+	public override int csiType() {
 		return 3173;
 	}
 	public override void makeStandard() {
 		// Refresh usage first, because the loop below reads Utilizzata.
 		component.UpdateUtilizzoTipologie();
-		zenlelixCategoriaElencoPrezzi.add(component, "Tubazioni");
-		zenlelixCategoriaElencoPrezzi.add(component, "Pozzetti");
-		zenlelixCategoriaComputo.add(component, "Condotte");
-		zenlelixCategoriaComputo.add(component, "Pozzetti");
+		csiCategoriaElencoPrezzi.add(component, "Tubazioni");
+		csiCategoriaElencoPrezzi.add(component, "Pozzetti");
+		csiCategoriaComputo.add(component, "Condotte");
+		csiCategoriaComputo.add(component, "Pozzetti");
 
-		zenlelixObject[] tipologie = component.getObjects(208);
+		csiObject[] tipologie = component.getObjects(208);
 		if(tipologie != null) {
-			foreach(zenlelixObject ob in tipologie){
-				zenlelixTipologia tipo = ob as zenlelixTipologia;
+			foreach(csiObject ob in tipologie){
+				csiTipologia tipo = ob as csiTipologia;
 				if(tipo.Utilizzata) {
 					// An existing entry with the same name is reused, so running this again adds
 					// no duplicate.
-					zenlelixVoceElencoPrezzi item = (zenlelixVoceElencoPrezzi)component.getObject(101, "Nome", tipo.Nome);
+					csiVoceElencoPrezzi item = (csiVoceElencoPrezzi)component.getObject(101, "Nome", tipo.Nome);
 					if(item == null) {
 						string sCat = "";
 						if(tipo.Elemento.Equals("CollettoreScarico"))
@@ -49,17 +49,17 @@ public class zenlelixComputoReteFognatura : zenlelixPannelloComputo {
 						// Types whose Elemento matches neither case keep an empty category and get
 						// no entry.
 						if(!sCat.Equals(""))
-							zenlelixVoceElencoPrezzi.add(component, tipo.Nome, sCat, tipo.Descrizione, tipo.Udm, tipo.Costo);
+							csiVoceElencoPrezzi.add(component, tipo.Nome, sCat, tipo.Descrizione, tipo.Udm, tipo.Costo);
 					}
 				}
 			}
 			// This is added whenever the type list is non-null, even if no type was used.
-			zenlelixCriterioComputo.add(component, "CollettoreScarico", "ByNomi", "", "Lunghezza", "Condotte");
+			csiCriterioComputo.add(component, "CollettoreScarico", "ByNomi", "", "Lunghezza", "Condotte");
 			makeVoci();
-			zenlelixActionCommand.ShowListEditor(component, this, 122, "Sommario", true);
+			csiActionCommand.ShowListEditor(component, this, 122, "Sommario", true);
 		}
 		else {
-			zenlelixActionCommand.ShowMessage(component, this, "Non ci sono ancora tipologie utilizzate. Non è possibile creare il computo automatico");
+			csiActionCommand.ShowMessage(component, this, "Non ci sono ancora tipologie utilizzate. Non è possibile creare il computo automatico");
 		}
 	}
 	public override void onDataEditShow() {
@@ -67,7 +67,7 @@ public class zenlelixComputoReteFognatura : zenlelixPannelloComputo {
 		// Empty means zero price-list entries.
 		bvuoto = (component.getDataCount(101) == 0);
 		if(bvuoto) {
-			if(zenlelixActionCommand.ShowQueryYesNo(component, this, "Il computo è vuoto. Vuoi creare un computo atomaticamente? Verranno creati: un elenco prezzi che si basa sulle tipologie utilizzate, un criterio di computo, verranno generate le voci e quindi visualizzato il sommario.")){
+			if(csiActionCommand.ShowQueryYesNo(component, this, "Il computo è vuoto. Vuoi creare un computo atomaticamente? Verranno creati: un elenco prezzi che si basa sulle tipologie utilizzate, un criterio di computo, verranno generate le voci e quindi visualizzato il sommario.")){
 				makeStandard();
 			}
 		}

@@ -15,13 +15,13 @@ namespace selbeZa
     /// <summary>
     /// Un comune/città
     /// </summary>
-    public class zenlelixComune:zenlelixObject
+    public class csiComune:csiObject
     {
-        public zenlelixComune(zenlelixComponent component) : base (component,0)
+        public csiComune(csiComponent component) : base (component,0)
         {
         }
 
-        public zenlelixComune(zenlelixComponent component, int index): base(component, index)
+        public csiComune(csiComponent component, int index): base(component, index)
         {
         }
 
@@ -34,7 +34,7 @@ namespace selbeZa
         {
             return "Comuni";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 108;
         }
@@ -95,7 +95,7 @@ namespace selbeZa
                     // Each accepted row gets a fresh data row with defaults. Only the fifteenth
                     // field (index 14) becomes Nome, and the other seventeen fields are not
                     // stored.
-                    zenlelixComune cmn = (zenlelixComune)component.getObject(108, 0);
+                    csiComune cmn = (csiComune)component.getObject(108, 0);
                     cmn.createDataRow();
                     cmn.setDefault();
                     cmn.Nome = row1[14];
@@ -134,14 +134,14 @@ namespace selbeZa
 
             writer.WriteLine("#Nome;Prov;Reg;CAP;Prefisso;CodCat;CodNaz;Ute");
             
-            zenlelixObject[] elements = component.getObjects(108);
+            csiObject[] elements = component.getObjects(108);
             if (!object.Equals(elements, null))
             {
                 // The loop runs from 1 to Length and indexes i - 1, so it visits every element
                 // once. A null result from getObjects leaves only the header in the file.
                 for (int i = 1; i <= elements.Length; i++)
                 {
-                    zenlelixComune cmn = (zenlelixComune)elements[i - 1];
+                    csiComune cmn = (csiComune)elements[i - 1];
                     writer.WriteLine(cmn.Nome + ";" + cmn.Provincia + ";" + cmn.Regione + ";" + cmn.CAP + ";" + cmn.Prefisso + ";" + cmn.CodCat + ";" + cmn.CodNaz + ";" + cmn.Ute);
                 }
             }
@@ -151,16 +151,16 @@ namespace selbeZa
             return true;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> cmds = new Dictionary<string, csiActionCommand>();
 
-            zenlelixActionCommand a = new zenlelixActionCommand(component, this);
+            csiActionCommand a = new csiActionCommand(component, this);
             // The dictionary is still empty here, so cmd becomes 1. The title is also the
             // dictionary key that ExecuteAction compares against.
             a.cmd = cmds.Count + 1;
             a.bSend2obj = true;
-            a.ot_type = zenlelixType();
+            a.ot_type = csiType();
             a.objID = ID;
             
             a.title = "Esporta dati";

@@ -2,7 +2,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixCondizioneCarico : zenlelixObject
+    public class csiCondizioneCarico : csiObject
     {
         private const string catCmb = "C) Coefficienti di combinazione NTC18.Tab2.5.I";
         private const string catCarichi = "E) Carichi di esercizio NTC18.Tab3.1.II";
@@ -11,7 +11,7 @@ namespace selbeZa
         /// incrementa il contatore di uno e restituisce un zenlelixCondizioneCarico con index=numerodiobject,non inizializzato.
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
-        public zenlelixCondizioneCarico(zenlelixComponent component) : base(component, 0)
+        public csiCondizioneCarico(csiComponent component) : base(component, 0)
         {
         }
 
@@ -20,7 +20,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         /// <param name="index">codice dell'oggetto</param>
-        public zenlelixCondizioneCarico(zenlelixComponent component, int index) : base(component, index)
+        public csiCondizioneCarico(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -31,7 +31,7 @@ namespace selbeZa
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         /// <param name="index">codice dell'oggetto</param>
         /// <param name="bInit">true => inizializzazione</param>
-        public zenlelixCondizioneCarico(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCondizioneCarico(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -60,7 +60,7 @@ namespace selbeZa
             return "CondizioniCarico";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 117;
         }
@@ -70,16 +70,16 @@ namespace selbeZa
             return 1037;
         }
 
-        public static void checkExists(zenlelixComponent component, string Nome, string Descrizione, double psi0, double psi1, double psi2, double qk)
+        public static void checkExists(csiComponent component, string Nome, string Descrizione, double psi0, double psi1, double psi2, double qk)
         {
             // verifico se la condizione di carico esiste già:
             //      nel caso non esista la aggiungo al model 
-            zenlelixCondizioneCarico obj = (zenlelixCondizioneCarico)component.getObject(117, "Nome", Nome);
+            csiCondizioneCarico obj = (csiCondizioneCarico)component.getObject(117, "Nome", Nome);
 
             if (Equals(obj, null))
             {
                 // la condizione di carico non esiste la aggiungo al model
-                obj = new zenlelixCondizioneCarico(component);
+                obj = new csiCondizioneCarico(component);
 
                 // inizializzazione
                 obj.createDataRow();
@@ -97,11 +97,11 @@ namespace selbeZa
             }
         }
 
-        public static double getQk(zenlelixComponent component, string Nome)
+        public static double getQk(csiComponent component, string Nome)
         {
             double qk = 0;
 
-            zenlelixCondizioneCarico obj = (zenlelixCondizioneCarico)component.getObject(117, "Nome", Nome);
+            csiCondizioneCarico obj = (csiCondizioneCarico)component.getObject(117, "Nome", Nome);
             if (obj != null) qk = obj.qk;
 
             return qk;

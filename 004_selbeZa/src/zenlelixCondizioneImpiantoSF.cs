@@ -5,22 +5,22 @@ namespace selbeZa
     /// <summary>
     /// Condizione di impianto relativa ai SF
     /// </summary>
-    public class zenlelixCondizioneImpiantoSF : zenlelixCondition
+    public class csiCondizioneImpiantoSF : csiCondition
     {
         /// <summary>
         /// Costruttore dellla classe componente
         /// </summary>
         /// <param name="component">Componente di riferimento</param>
-        public zenlelixCondizioneImpiantoSF(zenlelixComponent component) : base(component, 0)
+        public csiCondizioneImpiantoSF(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixCondizioneImpiantoSF(zenlelixComponent component, int index) : base(component, index)
+        public csiCondizioneImpiantoSF(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixCondizioneImpiantoSF(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCondizioneImpiantoSF(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -64,7 +64,7 @@ namespace selbeZa
         /// Restituisce il tipo dell'oggetto
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 245;
         }
@@ -77,9 +77,9 @@ namespace selbeZa
         /// <summary>
         /// Aggiunge una nuova condizione di impianto al componente
         /// </summary>
-        public static zenlelixCondizioneImpiantoSF add(zenlelixComponent component, string Nome, string Descrizione, double Pw, double Tfumi, double Te)
+        public static csiCondizioneImpiantoSF add(csiComponent component, string Nome, string Descrizione, double Pw, double Tfumi, double Te)
         {
-            zenlelixCondizioneImpiantoSF oCondizioneImpiantoSF = new zenlelixCondizioneImpiantoSF(component);
+            csiCondizioneImpiantoSF oCondizioneImpiantoSF = new csiCondizioneImpiantoSF(component);
             oCondizioneImpiantoSF.createDataRow();
             oCondizioneImpiantoSF.setDefault();
             oCondizioneImpiantoSF.Nome = Nome;

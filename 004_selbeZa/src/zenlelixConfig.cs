@@ -10,11 +10,11 @@ namespace selbeZa
     //===========================================
     // zenlelixConfig
     //===========================================
-    public static class zenlelixConfig
+    public static class csiConfig
     {
         static System.Configuration.Configuration config;
 
-        static zenlelixConfig()
+        static csiConfig()
         {
             open();
         }

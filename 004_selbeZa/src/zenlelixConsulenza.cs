@@ -5,19 +5,19 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixConsulenza : zenlelixProcess, IBill
+    public class csiConsulenza : csiProcess, IBill
     {
-        public zenlelixConsulenza(zenlelixComponent component) 
+        public csiConsulenza(csiComponent component) 
             : base(component, 0) 
         {
         }
 
-        public zenlelixConsulenza(zenlelixComponent component, int index) : base(component, index)
+        public csiConsulenza(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixConsulenza(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiConsulenza(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -26,7 +26,7 @@ namespace selbeZa
         {
             base.setDefault();
             //Incremento del codice
-            Codice = component.getNextName(zenlelixType(), "Codice", "C");
+            Codice = component.getNextName(csiType(), "Codice", "C");
         }
 
         public override void init()
@@ -45,7 +45,7 @@ namespace selbeZa
             return "Consulenze";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 343;
         }
@@ -54,7 +54,7 @@ namespace selbeZa
         {
             if (varname.Equals("Comune"))
             {
-                zenlelixComune ret = (zenlelixComune)zenlelixActionCommand.SelectByListEditor(component, 
+                csiComune ret = (csiComune)csiActionCommand.SelectByListEditor(component, 
                         this, "Seleziona da lista", 108, "", true);
                 if (ret != null)
                     return ret.Nome;
@@ -64,7 +64,7 @@ namespace selbeZa
             else
                 if (varname.Equals("Responsabile"))
                 {
-                    zenlelixAnagrafica ret = (zenlelixAnagrafica)zenlelixActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"),
+                    csiAnagrafica ret = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"),
                             this, "Seleziona da lista", 100, "", true, component.getCmpArchivio("anagrafica"), false);
                     if (ret != null)
                         return ret.Nominativo;
@@ -74,7 +74,7 @@ namespace selbeZa
                 else
                     if (varname.Equals("Cliente"))
                     {
-                        zenlelixCliente ret = (zenlelixCliente)zenlelixActionCommand.SelectByListEditor(component,
+                        csiCliente ret = (csiCliente)csiActionCommand.SelectByListEditor(component,
                                 this, "Seleziona da lista", 641, "", true, null, false);
                         if (ret != null)
                             return ret.Codice;
@@ -204,17 +204,17 @@ namespace selbeZa
         public int getNumAddetti()
         {
             int n = 0;
-            zenlelixObject[] objs = component.getObjects(310, "Link", getLink());
+            csiObject[] objs = component.getObjects(310, "Link", getLink());
             if (objs != null)
             {
-                foreach (zenlelixObject obj in objs)
-                    n += ((zenlelixLavorazione)obj).getNumAddetti();
+                foreach (csiObject obj in objs)
+                    n += ((csiLavorazione)obj).getNumAddetti();
             }
             return n;
         }
 
         //Comandi
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -232,8 +232,8 @@ namespace selbeZa
 
             if (key.Equals("Attività"))
             {
-                zenlelixActivity._linkProcess = getLink();
-                zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+                csiActivity._linkProcess = getLink();
+                csiActionCommand ac = new csiActionCommand(component, this);
                 ac.cmd = 54;
                 ac.ot_type = 310;
                 ac.title = "Attività";

@@ -13,18 +13,18 @@ using System.Collections.Generic;
 using System.Linq;
 namespace selbeZa
 {
-    public class zenlelixContabilita : zenlelixObject
+    public class csiContabilita : csiObject
     {
         #region Constructors
-        public zenlelixContabilita(zenlelixComponent component)
+        public csiContabilita(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixContabilita(zenlelixComponent component, int index)
+        public csiContabilita(csiComponent component, int index)
             : base(component, index) 
         {
         }
-        public zenlelixContabilita(zenlelixComponent component, int index, bool bInit)
+        public csiContabilita(csiComponent component, int index, bool bInit)
             : base(component, index) 
         {
         }
@@ -34,7 +34,7 @@ namespace selbeZa
         {
             return "Contabilita";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 160;
         }
@@ -48,16 +48,16 @@ namespace selbeZa
         /// empty dictionary; ExecuteAction recognises it by its title through getCommandKey, not by
         /// its number.
         /// </summary>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand cmd;
+            Dictionary<string, csiActionCommand> cmds = new Dictionary<string, csiActionCommand>();
+            csiActionCommand cmd;
             // Azioni standard - di tipo lista: modifica strutture 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = cmds.Count + 1;
             cmd.bDataListView = true;
-            cmd.ot_type = this.zenlelixType();
+            cmd.ot_type = this.csiType();
             cmd.objID = this.ID;
             cmd.title = "Aggiorna";
             cmd.icon = 1087;
@@ -79,20 +79,20 @@ namespace selbeZa
                 return true;
             }
 
-            zenlelixActionCommand zenlelixAction = new zenlelixActionCommand(component, sender);
+            csiActionCommand csiAction = new csiActionCommand(component, sender);
             switch (action)
             {
                 // CASE lista comandi 
                 // Comandi di contabilità
                 case 11: 	//lista codici imposte
-                    zenlelixAction.ShowListEditor("Imposte", 246, false);
+                    csiAction.ShowListEditor("Imposte", 246, false);
                     break;
                 case 12: //riferimento per imputazione costi
-                    zenlelixAction.ShowListEditor("Riferimenti", 109, false);
+                    csiAction.ShowListEditor("Riferimenti", 109, false);
                     break;
                 case 13: //lista conti
                     updateConti();
-                    zenlelixAction.ShowListEditor("Conti", 128, false);
+                    csiAction.ShowListEditor("Conti", 128, false);
                     break;
                 // Recomputes the account names and the debit/credit totals without opening any
                 // editor.
@@ -122,13 +122,13 @@ namespace selbeZa
             {
                 foreach (int n in _ListofTipoConti)
                 {
-                    zenlelixObject[] zenlelixCOs = component.getObjects(n); 
-                    if (!object.Equals(zenlelixCOs, null))
+                    csiObject[] csiCOs = component.getObjects(n); 
+                    if (!object.Equals(csiCOs, null))
                     {
-                        for (int i = 1; i <= zenlelixCOs.Length; i++)
+                        for (int i = 1; i <= csiCOs.Length; i++)
                         {
-                            IBill zenlelixBill = (IBill)zenlelixCOs[i - 1];
-                            list.Add(zenlelixBill.getBillName());
+                            IBill csiBill = (IBill)csiCOs[i - 1];
+                            list.Add(csiBill.getBillName());
                         }
                     }
                 }
@@ -147,22 +147,22 @@ namespace selbeZa
             int count2 = component.getDataCount(306);
             _ListofDocumenti = new string[count1 + count2 + 1];
             _ListofDocumenti[0] = "(non assegnato)"; 
-            zenlelixObject[] zenlelixCOs = component.getObjects(305);
-            if (!object.Equals(zenlelixCOs, null))
+            csiObject[] csiCOs = component.getObjects(305);
+            if (!object.Equals(csiCOs, null))
             {
-                for (int i = 1; i <= zenlelixCOs.Length; i++)
+                for (int i = 1; i <= csiCOs.Length; i++)
                 {
-                    zenlelixFatturaAcquisto zenlelixFatt = (zenlelixFatturaAcquisto)zenlelixCOs[i - 1];
-                    _ListofDocumenti[i] = "FatturaAcquisto." + zenlelixFatt.Numero;
+                    csiFatturaAcquisto csiFatt = (csiFatturaAcquisto)csiCOs[i - 1];
+                    _ListofDocumenti[i] = "FatturaAcquisto." + csiFatt.Numero;
                 }
             }
-            zenlelixCOs = component.getObjects(306);
-            if (!object.Equals(zenlelixCOs, null))
+            csiCOs = component.getObjects(306);
+            if (!object.Equals(csiCOs, null))
             {
-                for (int i = 1; i <= zenlelixCOs.Length; i++)
+                for (int i = 1; i <= csiCOs.Length; i++)
                 {
-                    zenlelixFatturaVendita zenlelixFatt = (zenlelixFatturaVendita)zenlelixCOs[i - 1];
-                    _ListofDocumenti[count1+i] = "FatturaVendita." + zenlelixFatt.Numero;
+                    csiFatturaVendita csiFatt = (csiFatturaVendita)csiCOs[i - 1];
+                    _ListofDocumenti[count1+i] = "FatturaVendita." + csiFatt.Numero;
                 }
             }
         }
@@ -180,45 +180,45 @@ namespace selbeZa
             {
                 foreach (int n in _ListofTipoConti)
                 {
-                    zenlelixObject[] zenlelixCOs = component.getObjects(n);
-                    if (!object.Equals(zenlelixCOs, null))
+                    csiObject[] csiCOs = component.getObjects(n);
+                    if (!object.Equals(csiCOs, null))
                     {
                         double dDARE = 0;
                         double dAVERE = 0;
-                        foreach (zenlelixObject obj in zenlelixCOs)
+                        foreach (csiObject obj in csiCOs)
                         {
-                            IBill zenlelixBill = (IBill)obj;
+                            IBill csiBill = (IBill)obj;
                             // Doubling single quotes keeps the LIKE filter string well formed when
                             // a name contains an apostrophe; the unescaped name is still used for
                             // the exact-match query.
-                            string sBillName = (zenlelixBill.getBillName() ?? "").Replace("'", "''");
+                            string sBillName = (csiBill.getBillName() ?? "").Replace("'", "''");
                             // When getVarDARE names no field, no debit total is computed or stored
                             // for this object; the credit block below behaves the same way.
-                            if (!zenlelixBill.getVarDARE().Equals(""))
+                            if (!csiBill.getVarDARE().Equals(""))
                             {
                                 //getStatisticData ritorna 
                                 //     -arTot[0] conteggio, 
                                 //     -arTot[1] somma ImportoDARE dove DARE=getBillName(), 
                                 //     -arTot[2] media ImportoDARE nel campo DARE dove DARE=getBillName()
-                                arTot = component.getStatisticData2(314, "ImportoDARE", "DARE", zenlelixBill.getBillName());
+                                arTot = component.getStatisticData2(314, "ImportoDARE", "DARE", csiBill.getBillName());
                                 dDARE = arTot[1];
                                 arTot = component.getStatisticData2(314, "ImportoDARE", "DARE LIKE '" + sBillName + "%' AND DARE<>'" + sBillName + "'");
                                 dDARE += arTot[1];
-                                obj.setVar(zenlelixBill.getVarDARE(), dDARE);
+                                obj.setVar(csiBill.getVarDARE(), dDARE);
                             }
-                            if (!zenlelixBill.getVarAVERE().Equals(""))
+                            if (!csiBill.getVarAVERE().Equals(""))
                             {
-                                arTot = component.getStatisticData2(314, "ImportoAVERE", "AVERE", zenlelixBill.getBillName());
+                                arTot = component.getStatisticData2(314, "ImportoAVERE", "AVERE", csiBill.getBillName());
                                 dAVERE = arTot[1];
                                 arTot = component.getStatisticData2(314, "ImportoAVERE", "AVERE LIKE '" + sBillName + "%' AND AVERE<>'" + sBillName + "'");
                                 dAVERE += arTot[1];
-                                obj.setVar(zenlelixBill.getVarAVERE(), dAVERE);
+                                obj.setVar(csiBill.getVarAVERE(), dAVERE);
                             }
                             // Adegua tipo saldo in conto contabile
-                            if (obj.zenlelixType() == 128)
+                            if (obj.csiType() == 128)
                             {
-                                zenlelixConto zenlelixCO = (zenlelixConto)obj;
-                                double d = zenlelixCO.Saldo; 
+                                csiConto csiCO = (csiConto)obj;
+                                double d = csiCO.Saldo; 
                             }
                         }
                     }
@@ -255,18 +255,18 @@ namespace selbeZa
                 else if (tipo2 == 2) arTot2 = component.getStatisticData(306, var2, sWhere);
                 else if (tipo2 == 3) arTot2 = component.getStatisticData(305, var2, sWhere);
 
-                zenlelixVoceRiepilogo zenlelixVE = new zenlelixVoceRiepilogo(component);
-                zenlelixVE.createDataRow();
-                zenlelixVE.setDefault();
+                csiVoceRiepilogo csiVE = new csiVoceRiepilogo(component);
+                csiVE.createDataRow();
+                csiVE.setDefault();
                 // Periodo is the full name of the period's first month, formatted with the current
                 // culture.
-                zenlelixVE.Periodo = datai.ToString("MMMM");
-                if (!object.Equals(arTot, null)) zenlelixVE.DARE = arTot[1];
-                if (!object.Equals(arTot2, null)) zenlelixVE.AVERE = arTot2[1];
+                csiVE.Periodo = datai.ToString("MMMM");
+                if (!object.Equals(arTot, null)) csiVE.DARE = arTot[1];
+                if (!object.Equals(arTot2, null)) csiVE.AVERE = arTot2[1];
                 // SALDO is DARE minus AVERE; for the VAT settlement this is sales-invoice VAT less
                 // purchase-invoice VAT for the period.
-                zenlelixVE.SALDO = zenlelixVE.DARE - zenlelixVE.AVERE;
-                component.addNewObject(zenlelixVE);
+                csiVE.SALDO = csiVE.DARE - csiVE.AVERE;
+                component.addNewObject(csiVE);
             }
         }
         public void ExportExcel(string filename, int mode) { }
@@ -280,7 +280,7 @@ namespace selbeZa
         public override string printDocument(int index, string title, int mode)
         {
             string template = component.getOutputPath() + component.getModelExt().Substring(1) + @"\object.Template." + index.ToString() + ".docx";
-            zenlelixActionCommand zenlelixAction = new zenlelixActionCommand(component, this);
+            csiActionCommand csiAction = new csiActionCommand(component, this);
             // Sets the shared account-type list according to the extension before refreshing; with
             // any other extension, the list left by an earlier call, possibly null, is used.
             if (getExt().Equals("studio")) _ListofTipoConti = new int[2] { 128, 343 }; 
@@ -293,19 +293,19 @@ namespace selbeZa
                 // Indexes 1 and 5 both use printLiquidazioneIVA, passing 1 or 3 as mode, which
                 // becomes calcRiepilogo's frequenza and yields monthly or quarterly periods.
                 case 1: // Liquidazione Iva mensile 
-                    zenlelixAction.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printLiquidazioneIVA), template, 1);
+                    csiAction.PrintProcess(title, new csiPrintDocument.printDocDelegate(printLiquidazioneIVA), template, 1);
                     break;
                 case 2: // Andamento Fatturato media %
-                    zenlelixAction.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printAndamentoFatturato), template, mode);
+                    csiAction.PrintProcess(title, new csiPrintDocument.printDocDelegate(printAndamentoFatturato), template, mode);
                     break;
                 case 3: // Analisi Conto Costi
-                    zenlelixAction.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printAnalisiCosti), template, mode);
+                    csiAction.PrintProcess(title, new csiPrintDocument.printDocDelegate(printAnalisiCosti), template, mode);
                     break;
                 case 4: // Stato incassi/pagamenti
-                    zenlelixAction.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printStatoPagamenti), template, mode);
+                    csiAction.PrintProcess(title, new csiPrintDocument.printDocDelegate(printStatoPagamenti), template, mode);
                     break;
                 case 5: // Liquidazione Iva trimestrale
-                    zenlelixAction.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printLiquidazioneIVA), template, 3);
+                    csiAction.PrintProcess(title, new csiPrintDocument.printDocDelegate(printLiquidazioneIVA), template, 3);
                     break;
                 default:
                     break;
@@ -320,12 +320,12 @@ namespace selbeZa
         public string printLiquidazioneIVA(string template, int mode)
         {
             calcRiepilogo(2, "ImpIVA", 3, "ImpIVA", mode);
-            zenlelixPrintDocument zenlelixPrint = new zenlelixPrintDocument(component, "Riepilogo", 1);
-            zenlelixPrint.open(template);
-			zenlelixPrint.expandTables(true); //expand detail sections & tables
-            zenlelixPrint.convertText(); 
-            zenlelixPrint.close();
-            return zenlelixPrint.getOutput();
+            csiPrintDocument csiPrint = new csiPrintDocument(component, "Riepilogo", 1);
+            csiPrint.open(template);
+			csiPrint.expandTables(true); //expand detail sections & tables
+            csiPrint.convertText(); 
+            csiPrint.close();
+            return csiPrint.getOutput();
         }
         /// <summary>
         /// Ignores mode and always builds monthly rows, summing sales-invoice Imponibile into DARE;
@@ -334,12 +334,12 @@ namespace selbeZa
         public string printAndamentoFatturato(string template, int mode)
         {
             calcRiepilogo(2, "Imponibile", 0, "", 1);
-            zenlelixPrintDocument zenlelixPrint = new zenlelixPrintDocument(component, "Riepilogo", 1);
-            zenlelixPrint.open(template);
-			zenlelixPrint.expandTables(true); //expand detail sections & tables
-            zenlelixPrint.convertText(); 
-            zenlelixPrint.close();
-            return zenlelixPrint.getOutput();
+            csiPrintDocument csiPrint = new csiPrintDocument(component, "Riepilogo", 1);
+            csiPrint.open(template);
+			csiPrint.expandTables(true); //expand detail sections & tables
+            csiPrint.convertText(); 
+            csiPrint.close();
+            return csiPrint.getOutput();
         }
         /// <summary>
         /// Builds no summary rows and prints from the Conto data, relying on the balances that
@@ -347,12 +347,12 @@ namespace selbeZa
         /// </summary>
         public string printAnalisiCosti(string template, int mode)
         {
-            zenlelixPrintDocument zenlelixPrint = new zenlelixPrintDocument(component, "Conto", 1);
-            zenlelixPrint.open(template);
-			zenlelixPrint.expandTables(true); //expand detail sections & tables
-            zenlelixPrint.convertText(); 
-            zenlelixPrint.close();
-            return zenlelixPrint.getOutput();
+            csiPrintDocument csiPrint = new csiPrintDocument(component, "Conto", 1);
+            csiPrint.open(template);
+			csiPrint.expandTables(true); //expand detail sections & tables
+            csiPrint.convertText(); 
+            csiPrint.close();
+            return csiPrint.getOutput();
         }
         /// <summary>
         /// Works exactly like printAnalisiCosti; the only difference is the template chosen by
@@ -360,12 +360,12 @@ namespace selbeZa
         /// </summary>
         public string printStatoPagamenti(string template, int mode)
         {
-            zenlelixPrintDocument zenlelixPrint = new zenlelixPrintDocument(component, "Conto", 1);
-            zenlelixPrint.open(template);
-			zenlelixPrint.expandTables(true); //expand detail sections & tables
-            zenlelixPrint.convertText(); 
-            zenlelixPrint.close();
-            return zenlelixPrint.getOutput();
+            csiPrintDocument csiPrint = new csiPrintDocument(component, "Conto", 1);
+            csiPrint.open(template);
+			csiPrint.expandTables(true); //expand detail sections & tables
+            csiPrint.convertText(); 
+            csiPrint.close();
+            return csiPrint.getOutput();
         }
         #endregion
         // Dati di dominio da ricalcolare ad ogni aggiornamento

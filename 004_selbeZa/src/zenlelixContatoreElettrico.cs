@@ -9,20 +9,20 @@ namespace selbeZa
     /// Rappresenta il limite di proprietà degli impianti preposti alla distribuzione dell'energia elettrica
     /// 
     /// </summary>
-    public class zenlelixContatoreElettrico: zenlelixFlowController
+    public class csiContatoreElettrico: csiFlowController
     {
         /// <summary>
         /// COSTRUTTORE. Inizializza una nuova istanza della classe zenlelixContatoreElettrico.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
-        public zenlelixContatoreElettrico(zenlelixComponent component) : base(component) { }
+        public csiContatoreElettrico(csiComponent component) : base(component) { }
         /// <summary>
         /// COSTRUTTORE 2. Inizializza una nuova istanza della classe zenlelixContatoreElettrico per il indice indicato.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         /// <param name="index">Indice del DataRow.</param>
-        public zenlelixContatoreElettrico(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixContatoreElettrico(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiContatoreElettrico(csiComponent component, int index) : base(component, index) { init(); }
+        public csiContatoreElettrico(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         #region METODI GENERALI ZENLELIX
         /// <summary>
@@ -32,8 +32,8 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "");
         }
         /// <summary>
         /// Inizializza l'oggetto.
@@ -41,7 +41,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            zenlelixEdificio.checkVani(component);
+            csiEdificio.checkVani(component);
         }
         /// <summary>
         /// Restituisce (ottiene) il tipo oggetto zenlelixContatoreElettrico.
@@ -57,7 +57,7 @@ namespace selbeZa
         /// Restituisce (ottiene) il codice univoco del tipo oggetto zenlelixContatoreElettrico.
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType() { return zenlelixSpecService.Types.ContatoreElettrico; }
+        public override int csiType() { return csiSpecService.Types.ContatoreElettrico; }
         /// <summary>
         /// Restituisce (ottiene) l'indice dell'icona.
         /// </summary>
@@ -73,10 +73,10 @@ namespace selbeZa
         /// Copia l'oggetto corrente in quello passato.
         /// </summary>
         /// <param name="zenlelixObj">Oggetto da copiare </param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixContatoreElettrico from = (zenlelixContatoreElettrico)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiContatoreElettrico from = (csiContatoreElettrico)csiObj;
         }
 
         /// <summary>
@@ -84,7 +84,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="ac"></param>
         /// <returns></returns>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -100,7 +100,7 @@ namespace selbeZa
         /// <param name="dir"></param>
         /// <param name="end"></param>
         /// <returns></returns>
-        public double getImpiantoProperty(string Name, int dir, IZenlelixElementoImpianto end)
+        public double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end)
         {
             double ret = 0;
             return ret;
@@ -109,7 +109,7 @@ namespace selbeZa
         /// Restituisce il riferimento che porta all'oggetto precedente
         /// </summary>
         /// <returns></returns>
-        public IZenlelixElementoImpianto getImpiantoPrevious()
+        public ICsiElementoImpianto getImpiantoPrevious()
         {
             return null;
         }
@@ -117,7 +117,7 @@ namespace selbeZa
         /// Restituisce il riferimento che porta all'oggetto successivo.
         /// </summary>
         /// <returns></returns>
-        public IZenlelixElementoImpianto getImpiantoNext()
+        public ICsiElementoImpianto getImpiantoNext()
         {
             return null;
         }
@@ -132,10 +132,10 @@ namespace selbeZa
         /// <summary>
         /// Aggiorna l'oggetto, il disegno ed i riferimenti in tutti i CAD aperti.
         /// </summary>
-        public override void OnChangeBasePoint(zenlelixDrawMode mode, point3D fromPt, point3D toPt)
+        public override void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt)
         {
-            if (updateEstremi(component, mode, zenlelixSpecService.Types.DiramazioneElettrico, this, fromPt, toPt))
-                component.UpdateViews(this, new zenlelixRefreshMode(true, true, true), false);
+            if (updateEstremi(component, mode, csiSpecService.Types.DiramazioneElettrico, this, fromPt, toPt))
+                component.UpdateViews(this, new csiRefreshMode(true, true, true), false);
         }
     }
 }

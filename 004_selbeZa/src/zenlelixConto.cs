@@ -13,7 +13,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixConto : zenlelixObject, IBill
+    public class csiConto : csiObject, IBill
     {
         #region Object Listvalues
         /// <summary>
@@ -44,7 +44,7 @@ namespace selbeZa
             public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Tipo")) 
-                    return new TypeConverter.StandardValuesCollection(zenlelixConto._ListofTipo);
+                    return new TypeConverter.StandardValuesCollection(csiConto._ListofTipo);
                 else
                     return null;
             }
@@ -103,15 +103,15 @@ namespace selbeZa
         }
         #endregion
         #region Constructors
-        public zenlelixConto(zenlelixComponent component)
+        public csiConto(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixConto(zenlelixComponent component, int index)
+        public csiConto(csiComponent component, int index)
             : base(component, index) 
         {
         }
-        public zenlelixConto(zenlelixComponent component, int index, bool bInit)
+        public csiConto(csiComponent component, int index, bool bInit)
             : base(component, index) 
         {
         }
@@ -125,7 +125,7 @@ namespace selbeZa
         {
             return "Conti";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 128;
         }
@@ -141,28 +141,28 @@ namespace selbeZa
         /// Copies the name, the description and both totals; Saldo is recomputed from them the next
         /// time it is read.
         /// </summary>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixConto zenlelixCOB = (zenlelixConto)zenlelixObj;
-            this.Nome = zenlelixCOB.Nome;
-            this.Descrizione = zenlelixCOB.Descrizione;
-            this.setVar("DARE", zenlelixCOB.DARE);
-            this.setVar("AVERE", zenlelixCOB.AVERE);
+            csiConto csiCOB = (csiConto)csiObj;
+            this.Nome = csiCOB.Nome;
+            this.Descrizione = csiCOB.Descrizione;
+            this.setVar("DARE", csiCOB.DARE);
+            this.setVar("AVERE", csiCOB.AVERE);
         }
         /// <summary>
         /// On insert, a Nome that is already present is rejected; a blank Nome or Descrizione fails
         /// in every mode.
         /// </summary>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             // Verifica univocità
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-                return zenlelixCheck.getFalse("Nome già esistente");
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
+                return csiCheck.getFalse("Nome già esistente");
             if (Nome.Equals(""))
-                return zenlelixCheck.getFalse("Nome non assegnato");
+                return csiCheck.getFalse("Nome non assegnato");
             if (Descrizione.Equals(""))
-                return zenlelixCheck.getFalse("Descrizione non assegnata");
-            return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Descrizione non assegnata");
+            return csiCheck.getTrue();
         }
         public override string ToString()
         {
@@ -173,13 +173,13 @@ namespace selbeZa
         /// Scans all accounts in order and returns the first whose Link equals linkName, or null
         /// when nothing matches or there are no accounts.
         /// </summary>
-        public static zenlelixConto find(zenlelixComponent component, string linkName)
+        public static csiConto find(csiComponent component, string linkName)
         {
-            zenlelixObject[] zenlelixCOs = component.getObjects(128);
-            if (!object.Equals(zenlelixCOs, null))
+            csiObject[] csiCOs = component.getObjects(128);
+            if (!object.Equals(csiCOs, null))
             {
-                foreach (zenlelixConto zenlelixCO in zenlelixCOs) if (zenlelixCO.Link.Equals(linkName))
-                        return zenlelixCO;
+                foreach (csiConto csiCO in csiCOs) if (csiCO.Link.Equals(linkName))
+                        return csiCO;
             }
             return null;
         }
@@ -215,21 +215,21 @@ namespace selbeZa
         /// Looks up the account by Nome first; when one exists it is returned unchanged, and the
         /// Descrizione, Tipo and linkName arguments are ignored.
         /// </summary>
-        public static zenlelixConto add(zenlelixComponent component, string Nome, string Descrizione, string Tipo, string linkName)
+        public static csiConto add(csiComponent component, string Nome, string Descrizione, string Tipo, string linkName)
         {
-            zenlelixConto zenlelixObj = (zenlelixConto)component.getObject(128, "Nome", Nome);
-            if (object.Equals(zenlelixObj, null))
+            csiConto csiObj = (csiConto)component.getObject(128, "Nome", Nome);
+            if (object.Equals(csiObj, null))
             {
-                zenlelixObj = new zenlelixConto(component);
-                zenlelixObj.createDataRow();
-                zenlelixObj.setDefault();
-                zenlelixObj.Nome = Nome;
-                zenlelixObj.Descrizione = Descrizione;
-                zenlelixObj.Tipo = Tipo;
-                zenlelixObj.Link = linkName; 
-                component.addNewObject(zenlelixObj);
+                csiObj = new csiConto(component);
+                csiObj.createDataRow();
+                csiObj.setDefault();
+                csiObj.Nome = Nome;
+                csiObj.Descrizione = Descrizione;
+                csiObj.Tipo = Tipo;
+                csiObj.Link = linkName; 
+                component.addNewObject(csiObj);
             }
-            return zenlelixObj;
+            return csiObj;
         }
         #region Actions
         /// <summary>
@@ -238,24 +238,24 @@ namespace selbeZa
         /// 4 and COSTRUZIONE 5 for impresa. ExecuteAction rebuilds this same dictionary to map an
         /// action number back to its title.
         /// </summary>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand cmd;
+            Dictionary<string, csiActionCommand> cmds = new Dictionary<string, csiActionCommand>();
+            csiActionCommand cmd;
             // Azioni standard - di tipo lista: modifica strutture 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = 1;
             cmd.bDataListView = true;
             cmd.bListAction = true;
             cmd.bNoObjAction = true; 
-            cmd.ot_type = this.zenlelixType();
+            cmd.ot_type = this.csiType();
             cmd.objID = this.ID;
             cmd.title = "Aggiorna";
             cmd.icon = 1087;
             cmds.Add(cmd.title, cmd);
             // Azioni generali
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = cmds.Count + 1;
             cmd.title = "Aggiungi conto CLIENTE";
@@ -264,7 +264,7 @@ namespace selbeZa
             cmd.bListAction = true;
             cmd.bNoObjAction = true;
             cmds.Add(cmd.title, cmd);
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = cmds.Count + 1;
             cmd.title = "Aggiungi conto FORNITORE";
@@ -275,33 +275,33 @@ namespace selbeZa
             cmds.Add(cmd.title, cmd);
             if (getExt().Equals("studio"))
             {
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.bSend2obj = true;
                 cmd.cmd = cmds.Count + 1;
                 cmd.title = "Aggiungi conto CONSULENZA";
                 cmd.bDataListView = true;
-                cmd.icon = zenlelixProcess._getIcon;
+                cmd.icon = csiProcess._getIcon;
                 cmd.bListAction = true;
                 cmd.bNoObjAction = true;
                 cmds.Add(cmd.title, cmd);
             }
             if (getExt().Equals("impresa"))
             {           
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.bSend2obj = true;
                 cmd.cmd = cmds.Count + 1;
                 cmd.title = "Aggiungi conto MANUTENZIONE";
                 cmd.bDataListView = true;
-                cmd.icon = zenlelixProcess._getIcon;
+                cmd.icon = csiProcess._getIcon;
                 cmd.bListAction = true;
                 cmd.bNoObjAction = true;
                 cmds.Add(cmd.title, cmd);
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.bSend2obj = true;
                 cmd.cmd = cmds.Count + 1;
                 cmd.title = "Aggiungi conto COSTRUZIONE";
                 cmd.bDataListView = true;
-                cmd.icon = zenlelixProcess._getIcon;
+                cmd.icon = csiProcess._getIcon;
                 cmd.bListAction = true;
                 cmd.bNoObjAction = true;
                 cmds.Add(cmd.title, cmd);
@@ -316,37 +316,37 @@ namespace selbeZa
             string key = component.getCommandKey(getCommands(), action);
             if (key.Contains("CLIENTE"))
             {
-                zenlelixCliente zenlelixObj = (zenlelixCliente)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 641, "", true);
+                csiCliente csiObj = (csiCliente)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 641, "", true);
                 // Client accounts are named CLIENTI.<Codice>, are debit-normal and use the code as
                 // their description; supplier accounts below use the FORNITORI. prefix and are
                 // credit-normal.
-                if (zenlelixObj != null) zenlelixConto.add(zenlelixObj.component, "CLIENTI." + zenlelixConto.getContoName(zenlelixObj), zenlelixObj.Codice, "DARE", zenlelixObj.getLinkName()); // Niente Subnasted
+                if (csiObj != null) csiConto.add(csiObj.component, "CLIENTI." + csiConto.getContoName(csiObj), csiObj.Codice, "DARE", csiObj.getLinkName()); // Niente Subnasted
                 return true;
             }
             if (key.Contains("FORNITORE"))
             {
-                zenlelixFornitore zenlelixObj = (zenlelixFornitore)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 398, "", true);
-                if (zenlelixObj != null) zenlelixConto.add(zenlelixObj.component, "FORNITORI." + zenlelixConto.getContoName(zenlelixObj), zenlelixObj.Codice, "AVERE", zenlelixObj.getLinkName()); // Niente Subnasted
+                csiFornitore csiObj = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 398, "", true);
+                if (csiObj != null) csiConto.add(csiObj.component, "FORNITORI." + csiConto.getContoName(csiObj), csiObj.Codice, "AVERE", csiObj.getLinkName()); // Niente Subnasted
                 return true;
             }
             if (key.Contains("CONSULENZA"))
             {
-                zenlelixConsulenza zenlelixObj = (zenlelixConsulenza)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 343, "", true);
+                csiConsulenza csiObj = (csiConsulenza)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 343, "", true);
                 // Service accounts are named VENDITE.<Codice>, take the service's description and
                 // are credit-normal; the two impresa kinds below follow the same pattern.
-                if (zenlelixObj != null) zenlelixConto.add(zenlelixObj.component, "VENDITE." + zenlelixObj.Codice, zenlelixObj.Descrizione, "AVERE", zenlelixObj.getLinkName()); // Niente Subnasted
+                if (csiObj != null) csiConto.add(csiObj.component, "VENDITE." + csiObj.Codice, csiObj.Descrizione, "AVERE", csiObj.getLinkName()); // Niente Subnasted
                 return true;
             }
             if (key.Contains("MANUTENZIONE"))
             {
-                zenlelixManutenzione zenlelixObj = (zenlelixManutenzione)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 3117, "", true);
-                if (zenlelixObj != null) zenlelixConto.add(zenlelixObj.component, "VENDITE." + zenlelixObj.Codice, zenlelixObj.Descrizione, "AVERE", zenlelixObj.getLinkName()); // Niente Subnasted
+                csiManutenzione csiObj = (csiManutenzione)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 3117, "", true);
+                if (csiObj != null) csiConto.add(csiObj.component, "VENDITE." + csiObj.Codice, csiObj.Descrizione, "AVERE", csiObj.getLinkName()); // Niente Subnasted
                 return true;
             }
             if (key.Contains("COSTRUZIONE"))
             {
-                zenlelixCostruzione zenlelixObj = (zenlelixCostruzione)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 389, "", true);
-                if (zenlelixObj != null) zenlelixConto.add(zenlelixObj.component, "VENDITE." + zenlelixObj.Codice, zenlelixObj.Descrizione, "AVERE", zenlelixObj.getLinkName()); // Niente Subnasted
+                csiCostruzione csiObj = (csiCostruzione)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 389, "", true);
+                if (csiObj != null) csiConto.add(csiObj.component, "VENDITE." + csiObj.Codice, csiObj.Descrizione, "AVERE", csiObj.getLinkName()); // Niente Subnasted
                 return true;
             }
             if (key.Equals("Aggiorna"))
@@ -354,12 +354,12 @@ namespace selbeZa
                 // Fetches the accounting object by type 160 and index 1, sets the shared type list
                 // for the current extension, and recomputes names and balances; when that object
                 // is missing, nothing is recomputed.
-                zenlelixContabilita zenlelixCO = (zenlelixContabilita)component.getObject(160, 1);
-                if (zenlelixCO != null) { 
-                    if (getExt().Equals("studio")) zenlelixContabilita._ListofTipoConti = new int[2] { 343, 128 };
-                    if (getExt().Equals("impresa")) zenlelixContabilita._ListofTipoConti = new int[3] { 389, 3117, 128 }; 
-                    zenlelixCO.updateConti();
-                    zenlelixCO.updateContabilità();
+                csiContabilita csiCO = (csiContabilita)component.getObject(160, 1);
+                if (csiCO != null) { 
+                    if (getExt().Equals("studio")) csiContabilita._ListofTipoConti = new int[2] { 343, 128 };
+                    if (getExt().Equals("impresa")) csiContabilita._ListofTipoConti = new int[3] { 389, 3117, 128 }; 
+                    csiCO.updateConti();
+                    csiCO.updateContabilità();
                 }
                 return true; 
             }
@@ -369,7 +369,7 @@ namespace selbeZa
         /// Reads the Codice field of any object, so the account name follows the client's or
         /// supplier's code.
         /// </summary>
-        public static string getContoName(zenlelixObject obj)
+        public static string getContoName(csiObject obj)
         {
             return obj.getVarS("Codice"); 
         }

@@ -13,9 +13,9 @@ namespace selbeZa
     //===========================================
     // zenlelixConvertLandXML
     //===========================================
-    public class zenlelixConvertLandXML : zenlelixConvert
+    public class csiConvertLandXML : csiConvert
     {
-        public zenlelixConvertLandXML(zenlelixComponent component) :
+        public csiConvertLandXML(csiComponent component) :
             base(component)
         { }
 

@@ -10,9 +10,9 @@ namespace selbeZa
     //===========================================
     // zenlelixConvertShp
     //===========================================
-    public class zenlelixConvertShp : zenlelixConvert
+    public class csiConvertShp : csiConvert
     {
-        public zenlelixConvertShp(zenlelixComponent component) :
+        public csiConvertShp(csiComponent component) :
             base(component)
         { }
 
@@ -41,7 +41,7 @@ namespace selbeZa
 
             if (File.Exists(strtxtFile))
             {
-                zenlelixConvertTxt cTxt = new zenlelixConvertTxt(component);
+                csiConvertTxt cTxt = new csiConvertTxt(component);
                 return cTxt.Import(ot_type, strtxtFile);
             }
             else return false;
@@ -53,7 +53,7 @@ namespace selbeZa
             String strArgObjName = component.getObject(ot_type).objectName();
             String strArgtxtFile = Path.GetDirectoryName(filename) + "\\" + strArgObjName + ".txt";
 
-            zenlelixConvertTxt cTxt = new zenlelixConvertTxt(component);
+            csiConvertTxt cTxt = new csiConvertTxt(component);
 
             if (!cTxt.Export(ot_type, strArgtxtFile)) return false;
 
@@ -72,10 +72,10 @@ namespace selbeZa
                 string output = pShp2Txt.StandardOutput.ReadToEnd();
 
                 pShp2Txt.WaitForExit();
-                zenlelixActionCommand.ShowMessage(component, this, "Esportazione completata");
+                csiActionCommand.ShowMessage(component, this, "Esportazione completata");
             }
             else
-                zenlelixActionCommand.ShowMessage(component, this, "Impossibile creare il file txt");
+                csiActionCommand.ShowMessage(component, this, "Impossibile creare il file txt");
 
 
             return false;

@@ -6,16 +6,16 @@ namespace selbeZa
     //===========================================
     // zenlelixConvertXls
     //===========================================
-    public class zenlelixConvertXls : zenlelixConvert
+    public class csiConvertXls : csiConvert
     {
-        public zenlelixConvertXls(zenlelixComponent component) :
+        public csiConvertXls(csiComponent component) :
             base(component)
         { }
 
         //-----------------------------------------------------------------------
         public override Boolean Export(int ot_type, String filename)
         {
-            zenlelixActionCommand.exportExcel(component, this, ot_type);
+            csiActionCommand.exportExcel(component, this, ot_type);
             return true;
         }
     } // endregion

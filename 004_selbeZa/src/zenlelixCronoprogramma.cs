@@ -5,7 +5,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixCronoprogramma : zenlelixObject
+    public class csiCronoprogramma : csiObject
     {
         public const string catGenerale = "A) Generale";
         public const string catDiagramma = "B) Diagramma";
@@ -15,16 +15,16 @@ namespace selbeZa
         public const string catDiagrammaO = "B.4) Diagramma - opzioni";
         public const string catRiepilogo = "C) Riepilogo";
 
-        public zenlelixCronoprogramma(zenlelixComponent component) : base(component, 0)
+        public csiCronoprogramma(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixCronoprogramma(zenlelixComponent component, int index) : base(component, index)
+        public csiCronoprogramma(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixCronoprogramma(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiCronoprogramma(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -48,7 +48,7 @@ namespace selbeZa
             return "Cronoprogramma";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 359;
         }
@@ -63,12 +63,12 @@ namespace selbeZa
             return true;
         }
 
-        public override zenlelixRifInfo getChildRif(zenlelixObject elem)
+        public override csiRifInfo getChildRif(csiObject elem)
         {
-            if (wbs == null || wbs.Length == 0) return new zenlelixRifInfo(0, 0, 0, 1, 0);
+            if (wbs == null || wbs.Length == 0) return new csiRifInfo(0, 0, 0, 1, 0);
 
-            zenlelixRifInfo rif = new zenlelixRifInfo(Xo, Yo, 0, LAreaDiag / DurataSplit, hRigaLav, 0);
-            DateTime dt = ((zenlelixWp)elem).DataInizio;
+            csiRifInfo rif = new csiRifInfo(Xo, Yo, 0, LAreaDiag / DurataSplit, hRigaLav, 0);
+            DateTime dt = ((csiWp)elem).DataInizio;
             TimeSpan tp = dt - DataInizioSplit;
             rif.x = rif.x + tp.Days * rif.sc;
             rif.y = rif.y - getWpIndex(elem) * hRigaLav;
@@ -76,21 +76,21 @@ namespace selbeZa
             return rif;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<String, zenlelixActionCommand> commands = new Dictionary<String, zenlelixActionCommand>();
-            zenlelixActionCommand command = null;
+            Dictionary<String, csiActionCommand> commands = new Dictionary<String, csiActionCommand>();
+            csiActionCommand command = null;
 
-            command = new zenlelixActionCommand(component, this);
+            command = new csiActionCommand(component, this);
             command.cmd = 6;
-            command.ot_type = zenlelixType();
+            command.ot_type = csiType();
             command.objID = ID;
             command.title = "Proprietà";
             command.icon = 14;
             command.bCADView = true;
             commands.Add(command.title, command);
 
-            command = new zenlelixActionCommand(component, this);
+            command = new csiActionCommand(component, this);
             command.cmd = commands.Count + 1;
             command.bSend2obj = true;
             command.title = "Reset";
@@ -100,7 +100,7 @@ namespace selbeZa
             command.icon = 1079;
             commands.Add(command.title, command);
 
-            command = new zenlelixActionCommand(component, this);
+            command = new csiActionCommand(component, this);
             command.cmd = commands.Count + 1;
             command.bSend2obj = true;
             command.title = "Imposta date";
@@ -110,7 +110,7 @@ namespace selbeZa
             command.icon = 85;
             commands.Add(command.title, command);
 
-            command = new zenlelixActionCommand(component, this);
+            command = new csiActionCommand(component, this);
             command.cmd = 1;
             command.ot_type = ot_type;
             command.order = "Pos";
@@ -121,7 +121,7 @@ namespace selbeZa
             command.icon = 1197;
             commands.Add(command.title, command);
 
-            command = new zenlelixActionCommand(component, this);
+            command = new csiActionCommand(component, this);
             command.cmd = 5;
             command.title = "Disegna";
             command.ot_type = 359;
@@ -130,7 +130,7 @@ namespace selbeZa
             command.icon = 250;
             commands.Add(command.title, command);
 
-            command = new zenlelixActionCommand(component, this);
+            command = new csiActionCommand(component, this);
             command.cmd = 17;
             command.cmd_cad = 22;
             command.action = 1;
@@ -203,14 +203,14 @@ namespace selbeZa
         #region init
         public void initDate() //sch
         {
-            zenlelixObject[] ascArray = component.getObjects(357);
+            csiObject[] ascArray = component.getObjects(357);
             if (ascArray == null || ascArray.Length == 0) return;
-            zenlelixWp wp = (zenlelixWp)ascArray[0];
+            csiWp wp = (csiWp)ascArray[0];
             DateTime from = wp.DataInizio;
             DateTime to = wp.DataFine;
-            foreach(zenlelixObject obj in ascArray)
+            foreach(csiObject obj in ascArray)
             {
-                wp = (zenlelixWp)obj;
+                wp = (csiWp)obj;
                 if (wp.DataInizio < from) from = wp.DataInizio;
                 if (wp.DataFine > to) to = wp.DataFine;
             }
@@ -323,7 +323,7 @@ namespace selbeZa
             set { setVar("Titolo", value); }
         }
 
-        [Editor(typeof(zenlelixDateTimeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(csiDateTimeEditor), typeof(UITypeEditor))]
         [DisplayName("Data iniziale")]
         [Description("Data iniziale del grafico")]
         [Category(catGenerale)] //sch
@@ -333,12 +333,12 @@ namespace selbeZa
             set
             {
                 setVar("DataInizio", value.ToShortDateString());
-                zenlelixWp.KO = DataInizio;//sch
+                csiWp.KO = DataInizio;//sch
                 setVar("Durata", this.DataFine.Subtract(this.DataInizio).Days + 1);
             }
         }
 
-        [Editor(typeof(zenlelixDateTimeEditor), typeof(UITypeEditor))]
+        [Editor(typeof(csiDateTimeEditor), typeof(UITypeEditor))]
         [DisplayName("Data finale")]
         [Description("Data finale del grafico")]
         [Category(catGenerale)] //sch
@@ -402,7 +402,7 @@ namespace selbeZa
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Tipo"))
-                    return new StandardValuesCollection(zenlelixCronoprogramma._ListofTipo);
+                    return new StandardValuesCollection(csiCronoprogramma._ListofTipo);
                 else
                     return null;
             }
@@ -560,17 +560,17 @@ namespace selbeZa
         #endregion
         #region drawing
         public static int ot_type = 357;
-        public static zenlelixObject[] wbs = null;
+        public static csiObject[] wbs = null;
         public static int DurataSplit = 0;
         public static double hRigaLav = 0;
         public static double wCarLav = 1;
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             IEdsCADView cad = mode.cadView;
-            wbs = zenlelixWp.getWpRange(component, ot_type, DataInizio, DataFine, false);
+            wbs = csiWp.getWpRange(component, ot_type, DataInizio, DataFine, false);
             if (wbs == null)
             {
-                zenlelixActionCommand.ShowMessage(component, this, "Non sono presenti attività!");
+                csiActionCommand.ShowMessage(component, this, "Non sono presenti attività!");
                 return;
             }
 
@@ -614,20 +614,20 @@ namespace selbeZa
                 cad.setTextJustify(HTextJustifyStyle.center, VTextJustifyStyle.baseline);//sch
                 cad.addText(XoSplit + LAreaDiag / 2, YoSplit + (HAreaTempi * 2) ,Titolo, hCarTitolo);//sch
 
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit, YoSplit, LAreaDiag, -HAreaDiag, 0);//Rettangolo del diagramma
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit, YoSplit, LAreaDiag, -HAreaDiag, 0);//Rettangolo del diagramma
                 
                 /*AREE TEMPI*/
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit - LAreaLav, YoSplit, wCarCod, -HAreaDiag, 0);//rettangolino piccolo codice//sch
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit - LAreaLav + wCarCod, YoSplit, LAreaLav - wCarCod, -HAreaDiag, 0);
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit - LAreaLav, YoSplit, wCarCod, -HAreaDiag, 0);//rettangolino piccolo codice//sch
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit - LAreaLav + wCarCod, YoSplit, LAreaLav - wCarCod, -HAreaDiag, 0);
                 cad.addText(XoSplit - LAreaLav + wCarCod / 2, Yo + HAreaTempi / 2, "COD.", hCarLav);//sch
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit - LAreaLav, YoSplit, wCarCod, HAreaTempi, 0);
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit - LAreaLav, YoSplit, wCarCod, HAreaTempi, 0);
                 cad.addText(XoSplit - LAreaLav / 2, Yo + HAreaTempi / 2, "Descrizione", hCarLav);//sch
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit - LAreaLav + wCarCod, YoSplit, LAreaLav - wCarCod, HAreaTempi, 0);
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit, YoSplit, LAreaDiag, HAreaTempi, 0);
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit + LAreaDiag, YoSplit, LAreaTot, -HAreaDiag, 0);
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit - LAreaLav + wCarCod, YoSplit, LAreaLav - wCarCod, HAreaTempi, 0);
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit, YoSplit, LAreaDiag, HAreaTempi, 0);
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit + LAreaDiag, YoSplit, LAreaTot, -HAreaDiag, 0);
                 cad.addLine(XoSplit + LAreaDiag + LAreaTot / 2, YoSplit + HAreaTempi, XoSplit + LAreaDiag + LAreaTot / 2, YoSplit - HAreaDiag - HAreaProg);
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit + LAreaDiag, YoSplit, LAreaTot, HAreaTempi, 0);
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit + LAreaDiag, YoSplit - HAreaDiag, LAreaTot, -HAreaProg, 0);
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit + LAreaDiag, YoSplit, LAreaTot, HAreaTempi, 0);
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit + LAreaDiag, YoSplit - HAreaDiag, LAreaTot, -HAreaProg, 0);
                 cad.addText(XoSplit + LAreaDiag + LAreaTot / 4, YoSplit + HAreaTempi / 2, "Costo", hCarLav);//sch
                 cad.addText(XoSplit + LAreaDiag + 3 * LAreaTot / 4, YoSplit + HAreaTempi / 2, "%", hCarLav); //sch
 
@@ -637,8 +637,8 @@ namespace selbeZa
 
                 cad.setTextJustify(HTextJustifyStyle.left, VTextJustifyStyle.baseline);
                 /*Area Prog*/
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit, YoSplit - HAreaDiag, LAreaDiag, -HAreaProg, 0);//Rettangolo tot mesi
-                cad.addRectangle(zenlelixColor.byLayer, "VUOTO", XoSplit - LAreaLav, YoSplit - HAreaDiag, LAreaLav, -HAreaProg, 0);//Rettangolo tot mesi
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit, YoSplit - HAreaDiag, LAreaDiag, -HAreaProg, 0);//Rettangolo tot mesi
+                cad.addRectangle(csiColor.byLayer, "VUOTO", XoSplit - LAreaLav, YoSplit - HAreaDiag, LAreaLav, -HAreaProg, 0);//Rettangolo tot mesi
 
                 cad.addLine(XoSplit - LAreaLav, YoSplit - HAreaDiag - HAreaProg / 2, XoSplit, YoSplit - HAreaDiag - HAreaProg / 2);//linea di metà area legenda
                 cad.addText(XoSplit - LAreaLav, YoSplit - HAreaDiag - HAreaProg / 2, "Costo/% mensile", hCarLav);//sch
@@ -719,8 +719,8 @@ namespace selbeZa
                 {
                     for (int w = 1; w <= wbs.Length; w++)
                     {
-                        zenlelixObject obj = wbs[w - 1];
-                        zenlelixWp wp_ = (zenlelixWp)obj;
+                        csiObject obj = wbs[w - 1];
+                        csiWp wp_ = (csiWp)obj;
                         double costo = obj.getVarD("Costo");
                         double percentuale = costo / costoTotale * 100;
                         double yy = hRigaLav * w;
@@ -863,7 +863,7 @@ namespace selbeZa
                         double valv = (xC1 + xC2) / 2;
                         cad.setTooltip(valv.ToString("0") + "(" + height.ToString("0.00") + "%)");
                         cad.addLine(x1, Yo - HAreaDiag + (percP1 * HAreaDiag), x2, Yo - HAreaDiag + (percP2 * HAreaDiag));
-                        cad.addRectangle(zenlelixColor.byLayer, "X", centrox, YoSplit - HAreaDiag, wD, (height / 100) * HAreaDiag, 0);
+                        cad.addRectangle(csiColor.byLayer, "X", centrox, YoSplit - HAreaDiag, wD, (height / 100) * HAreaDiag, 0);
                     }
                 }
                 cad.setTextJustify(HTextJustifyStyle.left, VTextJustifyStyle.baseline);
@@ -886,7 +886,7 @@ namespace selbeZa
             XoSplit = Xo;
             YoSplit = Yo;
             hRigaLav = HAreaDiag / 10;
-            wbs = zenlelixWp.getWpRange(component, ot_type, DataInizio, DataFine, false);
+            wbs = csiWp.getWpRange(component, ot_type, DataInizio, DataFine, false);
             if (wbs != null && wbs.Length > 10) hRigaLav = HAreaDiag / ((double)wbs.Length);
             
             DurataSplit = this.Durata;
@@ -903,12 +903,12 @@ namespace selbeZa
         public double getCostoTotalePeriodo(DateTime fromDate, DateTime toDate)//sch
         {
             double min = 0;
-            zenlelixObject[] array = component.getObjects(ot_type);
+            csiObject[] array = component.getObjects(ot_type);
             if (array != null)
             {
-                foreach (zenlelixObject obj in array)
+                foreach (csiObject obj in array)
                 {
-                    zenlelixWp wp = (zenlelixWp)obj;
+                    csiWp wp = (csiWp)obj;
                     if (wp.Raggruppamento) continue;
                     if (wp.DataInizio <= fromDate && wp.DataFine <= fromDate) continue;
                     if (wp.DataInizio >= toDate && wp.DataFine >= toDate) continue;
@@ -927,12 +927,12 @@ namespace selbeZa
         public double getCostoProgressivo(DateTime toDate)//sch
         {
             double min = 0;
-            zenlelixObject[] array = component.getObjects(ot_type);
+            csiObject[] array = component.getObjects(ot_type);
             if (array != null)
             {
-                foreach (zenlelixObject obj in array)
+                foreach (csiObject obj in array)
                 {
-                    zenlelixWp wp = (zenlelixWp)obj;
+                    csiWp wp = (csiWp)obj;
                     if (wp.Raggruppamento) continue;
                     if (wp.DataInizio >= toDate && wp.DataFine >= toDate) continue;
                     DateTime d1 = wp.DataInizio;
@@ -968,7 +968,7 @@ namespace selbeZa
 
         }
 
-        public int getWpIndex(zenlelixObject obj)
+        public int getWpIndex(csiObject obj)
         {
             for (int i = 1; i <= wbs.Length; i++)
             {

@@ -6,7 +6,7 @@ using selbeZa.Properties;
 
 namespace selbeZa
 {
-	public class zenlelixDataNode : IDataNode
+	public class csiDataNode : IDataNode
 	{
 		public int level;
 		public int tipo;         /* Tipo del Nodo 
@@ -34,11 +34,11 @@ namespace selbeZa
 		public int ot_type;        /* Object type */
 		public string name;        /* Object name */
 
-		public List<zenlelixActionDataNode> actions;
-		public List<zenlelixActionDataNode> defaultActions;
+		public List<csiActionDataNode> actions;
+		public List<csiActionDataNode> defaultActions;
 
-		public Dictionary<string, zenlelixActionCommand> commands;
-		public zenlelixDataNode()
+		public Dictionary<string, csiActionCommand> commands;
+		public csiDataNode()
 		{
 			level = 0;
 			tipo = 0;
@@ -48,11 +48,11 @@ namespace selbeZa
 			action = 0;
 			ot_type = 0;
 			name = "";
-			actions = new List<zenlelixActionDataNode>();
-			defaultActions = new List<zenlelixActionDataNode>();
-			commands = new Dictionary<string, zenlelixActionCommand>();
+			actions = new List<csiActionDataNode>();
+			defaultActions = new List<csiActionDataNode>();
+			commands = new Dictionary<string, csiActionCommand>();
 		}
-		public zenlelixDataNode(int level, string tipo, int image, string caption, string filename, int action, string name)
+		public csiDataNode(int level, string tipo, int image, string caption, string filename, int action, string name)
 		{
 			this.level = level;
 			ot_type = 0;
@@ -141,25 +141,25 @@ namespace selbeZa
 			this.caption = caption;
 			this.filename = filename;
 			this.action = action;
-			if (this.action == 0 && this.tipo == (int)NodeType.DataList) this.action = (int)ZenlelixActions2.actLoad;
-			if (this.action == 0 && this.tipo == (int)NodeType.DataTree) this.action = (int)ZenlelixActions2.actTreeLoad;
-			if (this.action == 0 && this.tipo == (int)NodeType.DataEdit) this.action = (int)ZenlelixActions2.actNew;
-			if (this.action == 0 && this.tipo == (int)NodeType.Draw) this.action = (int)ZenlelixActions2.actClear;
-			if (this.action == 0 && this.tipo == (int)NodeType.Browser) this.action = (int)ZenlelixActions2.actLoadURL;
-			if (this.action == 0 && this.tipo == (int)NodeType.PrintList) this.action = (int)ZenlelixActions2.actPrintPreview;
-			if (this.action == 0 && this.tipo == (int)NodeType.Print) this.action = (int)ZenlelixActions2.actPreview;
-			if (this.action == 0 && this.tipo == (int)NodeType.PrintDocument) this.action = (int)ZenlelixActions2.actPrintDocument;
-			if (this.action == 0 && this.tipo == (int)NodeType.PrintObject) this.action = (int)ZenlelixActions2.actPrintDocument;
-			if (this.action == 0 && this.tipo == (int)NodeType.Help) this.action = (int)ZenlelixActions2.actHelpWeb;
-			if (this.action == 0 && this.tipo == (int)NodeType.OpenDocument) this.action = (int)ZenlelixActions2.actOpenDocument;
-			if (this.action == 0 && this.tipo == (int)NodeType.Draw3D) this.action = (int)ZenlelixActions2.actRefresh;
-			if (this.action == 0 && this.tipo == (int)NodeType.Draw2) this.action = (int)ZenlelixActions2.actClearDraw2;
+			if (this.action == 0 && this.tipo == (int)NodeType.DataList) this.action = (int)CsiActions2.actLoad;
+			if (this.action == 0 && this.tipo == (int)NodeType.DataTree) this.action = (int)CsiActions2.actTreeLoad;
+			if (this.action == 0 && this.tipo == (int)NodeType.DataEdit) this.action = (int)CsiActions2.actNew;
+			if (this.action == 0 && this.tipo == (int)NodeType.Draw) this.action = (int)CsiActions2.actClear;
+			if (this.action == 0 && this.tipo == (int)NodeType.Browser) this.action = (int)CsiActions2.actLoadURL;
+			if (this.action == 0 && this.tipo == (int)NodeType.PrintList) this.action = (int)CsiActions2.actPrintPreview;
+			if (this.action == 0 && this.tipo == (int)NodeType.Print) this.action = (int)CsiActions2.actPreview;
+			if (this.action == 0 && this.tipo == (int)NodeType.PrintDocument) this.action = (int)CsiActions2.actPrintDocument;
+			if (this.action == 0 && this.tipo == (int)NodeType.PrintObject) this.action = (int)CsiActions2.actPrintDocument;
+			if (this.action == 0 && this.tipo == (int)NodeType.Help) this.action = (int)CsiActions2.actHelpWeb;
+			if (this.action == 0 && this.tipo == (int)NodeType.OpenDocument) this.action = (int)CsiActions2.actOpenDocument;
+			if (this.action == 0 && this.tipo == (int)NodeType.Draw3D) this.action = (int)CsiActions2.actRefresh;
+			if (this.action == 0 && this.tipo == (int)NodeType.Draw2) this.action = (int)CsiActions2.actClearDraw2;
 
-			if (this.action == 0 && this.tipo == (int)NodeType.Html) this.action = (int)ZenlelixActions2.actLoadHtml;
+			if (this.action == 0 && this.tipo == (int)NodeType.Html) this.action = (int)CsiActions2.actLoadHtml;
 
-			actions = new List<zenlelixActionDataNode>();
-			defaultActions = new List<zenlelixActionDataNode>();
-			commands = new Dictionary<string, zenlelixActionCommand>();
+			actions = new List<csiActionDataNode>();
+			defaultActions = new List<csiActionDataNode>();
+			commands = new Dictionary<string, csiActionCommand>();
 		}
 		public int getLevel()
 		{

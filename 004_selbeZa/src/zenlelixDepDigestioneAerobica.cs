@@ -2,21 +2,21 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixDepDigestioneAerobica : zenlelixElementoDep
+    public class csiDepDigestioneAerobica : csiElementoDep
     {
-        public zenlelixDepDigestioneAerobica(zenlelixComponent component) : base(component) { }
-        public zenlelixDepDigestioneAerobica(zenlelixComponent component, int index) : base(component, index)
+        public csiDepDigestioneAerobica(csiComponent component) : base(component) { }
+        public csiDepDigestioneAerobica(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixDepDigestioneAerobica(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDepDigestioneAerobica(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
         public override void init()
         {
@@ -26,7 +26,7 @@ namespace selbeZa
         {
             return "DepDigestioneAerobica";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 278;
         }
@@ -34,7 +34,7 @@ namespace selbeZa
         {
             return 1309;
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tip = "Digestione Aerobica";
             return tip;
@@ -230,7 +230,7 @@ namespace selbeZa
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("TipoAerazione"))
-                    return new StandardValuesCollection(zenlelixDepDigestioneAerobica._ListofTipoAerazione);
+                    return new StandardValuesCollection(csiDepDigestioneAerobica._ListofTipoAerazione);
                 return null;
             }
         }

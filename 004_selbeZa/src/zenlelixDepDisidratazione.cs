@@ -1,20 +1,20 @@
 namespace selbeZa
 {
-    public class zenlelixDepDisidratazione : zenlelixElementoDep
+    public class csiDepDisidratazione : csiElementoDep
     {
-        public zenlelixDepDisidratazione(zenlelixComponent component) : base(component) { }
-        public zenlelixDepDisidratazione(zenlelixComponent component, int index) : base(component, index)
+        public csiDepDisidratazione(csiComponent component) : base(component) { }
+        public csiDepDisidratazione(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixDepDisidratazione(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDepDisidratazione(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
         public override void init()
         {
@@ -24,7 +24,7 @@ namespace selbeZa
         {
             return "DepDisidratazione";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 290;
         }

@@ -1,22 +1,22 @@
 namespace selbeZa
 {
-    public class zenlelixDepDisoleazione : zenlelixElementoDep
+    public class csiDepDisoleazione : csiElementoDep
     {
-        public zenlelixDepDisoleazione(zenlelixComponent component) : base(component)
+        public csiDepDisoleazione(csiComponent component) : base(component)
         {
         }
-        public zenlelixDepDisoleazione(zenlelixComponent component, int index) : base(component, index)
+        public csiDepDisoleazione(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixDepDisoleazione(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDepDisoleazione(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(this.component.getObject(this.zenlelixType()));
+            copyFrom(this.component.getObject(this.csiType()));
         }
         public override void init()
         {
@@ -30,7 +30,7 @@ namespace selbeZa
         {
             return "DepDisoleazione";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 286;
         }
@@ -38,7 +38,7 @@ namespace selbeZa
         {
             return 292;
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tooltip = "Disoleazione";
             return tooltip;

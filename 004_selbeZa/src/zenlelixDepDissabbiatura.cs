@@ -14,23 +14,23 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-	public class zenlelixDepDissabbiatura : zenlelixElementoDep
+	public class csiDepDissabbiatura : csiElementoDep
 	{
 
-        public zenlelixDepDissabbiatura(zenlelixComponent component) : base(component) { }
-        public zenlelixDepDissabbiatura(zenlelixComponent component, int index) : base(component, index) { }
+        public csiDepDissabbiatura(csiComponent component) : base(component) { }
+        public csiDepDissabbiatura(csiComponent component, int index) : base(component, index) { }
 		/// <summary>
 		/// Only this constructor can run init, and only when bInit is true; the other two leave the
 		/// stored values as the base constructor sets them.
 		/// </summary>
-		public zenlelixDepDissabbiatura(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+		public csiDepDissabbiatura(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
 		public override void setDefault()
 		{
 			base.setDefault();
 			// After the base defaults, values are copied from the component's object for this
 			// element type, so the result depends on what the component holds for it.
-			copyFrom(component.getObject(zenlelixType()));
+			copyFrom(component.getObject(csiType()));
 		}
 
         public override void init()
@@ -57,9 +57,9 @@ namespace selbeZa
 			return "DepDissabbiatura";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
-			return (int)eEntityType.ZENLELIX_DEP_DISSAB;
+			return (int)eEntityType.CSI_DEP_DISSAB;
 		}
 
 		public override int getIcon(int mode)
@@ -74,7 +74,7 @@ namespace selbeZa
 			return lst.ToArray();
 		}
 
-		public override string getTooltip(zenlelixDrawMode mode)
+		public override string getTooltip(csiDrawMode mode)
 		{
 			// Building the tooltip reads the three checks, which recompute and store their results
 			// as a side effect.
@@ -91,7 +91,7 @@ namespace selbeZa
 
             // Only the recalc action is handled here, with param3 carrying the key passed to
             // recalc; every other action goes to the base class.
-            if (action == (int)zenlelixAction.ZENLELIX_ACTION_RECALC)
+            if (action == (int)csiAction.CSI_ACTION_RECALC)
             {
                 recalc(param3);
                 refresh();

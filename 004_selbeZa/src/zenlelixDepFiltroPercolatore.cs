@@ -3,21 +3,21 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixDepFiltroPercolatore : zenlelixElementoDep
+    public class csiDepFiltroPercolatore : csiElementoDep
     {
-        public zenlelixDepFiltroPercolatore(zenlelixComponent component) : base(component) { }
-        public zenlelixDepFiltroPercolatore(zenlelixComponent component, int index) : base(component, index)
+        public csiDepFiltroPercolatore(csiComponent component) : base(component) { }
+        public csiDepFiltroPercolatore(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixDepFiltroPercolatore(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDepFiltroPercolatore(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
         public override void init()
         {
@@ -27,7 +27,7 @@ namespace selbeZa
         {
             return "DepFiltroPercolatore";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 289;
         }
@@ -257,7 +257,7 @@ namespace selbeZa
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Forma"))
-                    return new StandardValuesCollection(zenlelixDepFiltroPercolatore._ListofForma);
+                    return new StandardValuesCollection(csiDepFiltroPercolatore._ListofForma);
                 return null;
             }
         }

@@ -3,23 +3,23 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixDepSedimentazionePrimaria : zenlelixElementoDep
+    public class csiDepSedimentazionePrimaria : csiElementoDep
     {
-        public zenlelixDepSedimentazionePrimaria(zenlelixComponent component) : base(component)
+        public csiDepSedimentazionePrimaria(csiComponent component) : base(component)
         {
         }
-        public zenlelixDepSedimentazionePrimaria(zenlelixComponent component, int index) : base(component, index)
+        public csiDepSedimentazionePrimaria(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixDepSedimentazionePrimaria(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDepSedimentazionePrimaria(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(this.component.getObject(this.zenlelixType()));
+            copyFrom(this.component.getObject(this.csiType()));
         }
         public override void init()
         {
@@ -33,7 +33,7 @@ namespace selbeZa
         {
             return "DepSedimentazionePrimaria";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 274;
         }
@@ -41,7 +41,7 @@ namespace selbeZa
         {
             return 292;
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tooltip = "Sedimentazione primaria";
             return tooltip;

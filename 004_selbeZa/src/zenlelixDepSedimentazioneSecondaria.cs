@@ -3,23 +3,23 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixDepSedimentazioneSecondaria : zenlelixElementoDep
+    public class csiDepSedimentazioneSecondaria : csiElementoDep
     {
-        public zenlelixDepSedimentazioneSecondaria(zenlelixComponent component) : base(component)
+        public csiDepSedimentazioneSecondaria(csiComponent component) : base(component)
         {
         }
-        public zenlelixDepSedimentazioneSecondaria(zenlelixComponent component, int index) : base(component, index)
+        public csiDepSedimentazioneSecondaria(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixDepSedimentazioneSecondaria(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDepSedimentazioneSecondaria(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(this.component.getObject(this.zenlelixType()));
+            copyFrom(this.component.getObject(this.csiType()));
         }
         public override void init()
         {
@@ -33,7 +33,7 @@ namespace selbeZa
         {
             return "DepSedimentazioneSecondaria";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 275;
         }
@@ -41,7 +41,7 @@ namespace selbeZa
         {
             return 292;
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tooltip = "Sedimentazione secondaria";
             return tooltip;
@@ -60,7 +60,7 @@ namespace selbeZa
                 Ca = 4;
                 if (this.getImpianto().Ossidazione)
                 {
-                    zenlelixDepOssidazione Ossidazione = (zenlelixDepOssidazione)this.component.getObject(276, 1);
+                    csiDepOssidazione Ossidazione = (csiDepOssidazione)this.component.getObject(276, 1);
                     if (Ossidazione != null)
                         Ca = Ossidazione.Ca;
                 }

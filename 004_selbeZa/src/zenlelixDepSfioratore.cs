@@ -5,23 +5,23 @@ using System;
 
 namespace selbeZa
 {
-    public class zenlelixDepSfioratore : zenlelixElementoDep
+    public class csiDepSfioratore : csiElementoDep
     {
         static public sezCirc sez = null;
-        public zenlelixDepSfioratore(zenlelixComponent component) : base(component) { }
-        public zenlelixDepSfioratore(zenlelixComponent component, int index) : base(component, index)
+        public csiDepSfioratore(csiComponent component) : base(component) { }
+        public csiDepSfioratore(csiComponent component, int index) : base(component, index)
         {
             init();
 
         }
-        public zenlelixDepSfioratore(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDepSfioratore(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
         public override void init()
         {
@@ -31,7 +31,7 @@ namespace selbeZa
         {
             return "DepSfioratore";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 291;
         }
@@ -44,7 +44,7 @@ namespace selbeZa
             List<string> hideProperties = new List<string>(base.getHideProperties());
             return hideProperties.ToArray();
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tip = "Sfioratore";
             return tip;

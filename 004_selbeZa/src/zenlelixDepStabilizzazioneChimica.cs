@@ -1,22 +1,22 @@
 namespace selbeZa
 {
-    public class zenlelixDepStabilizzazioneChimica : zenlelixElementoDep
+    public class csiDepStabilizzazioneChimica : csiElementoDep
     {
-        public zenlelixDepStabilizzazioneChimica(zenlelixComponent component) : base(component)
+        public csiDepStabilizzazioneChimica(csiComponent component) : base(component)
         {
         }
-        public zenlelixDepStabilizzazioneChimica(zenlelixComponent component, int index) : base(component, index)
+        public csiDepStabilizzazioneChimica(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixDepStabilizzazioneChimica(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDepStabilizzazioneChimica(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(this.component.getObject(this.zenlelixType()));
+            copyFrom(this.component.getObject(this.csiType()));
         }
         public override void init()
         {
@@ -30,7 +30,7 @@ namespace selbeZa
         {
             return "DepStabilizzazioneChimica";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 280;
         }
@@ -38,7 +38,7 @@ namespace selbeZa
         {
             return 292;
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tooltip = "Stabilizzazione chimica";
             return tooltip;

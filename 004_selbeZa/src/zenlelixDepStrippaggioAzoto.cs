@@ -1,25 +1,25 @@
 namespace selbeZa
 {
-    public class zenlelixDepStrippaggioAzoto : zenlelixElementoDep
+    public class csiDepStrippaggioAzoto : csiElementoDep
     {
         public const string catAdduzione = "E) Adduzione";
         public const string catGriglia = "G) Griglia";
         public const string catVerifiche = "V) Verifiche";
-        public zenlelixTerritorio territorio = null;
-        public zenlelixObject impianto = null;
-        public zenlelixDepStrippaggioAzoto(zenlelixComponent component) : base(component) { }
-        public zenlelixDepStrippaggioAzoto(zenlelixComponent component, int index) : base(component, index)
+        public csiTerritorio territorio = null;
+        public csiObject impianto = null;
+        public csiDepStrippaggioAzoto(csiComponent component) : base(component) { }
+        public csiDepStrippaggioAzoto(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixDepStrippaggioAzoto(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiDepStrippaggioAzoto(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
         public override void init()
         {
@@ -30,7 +30,7 @@ namespace selbeZa
         {
             return "DepStrippaggioAzoto";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 288;
         }

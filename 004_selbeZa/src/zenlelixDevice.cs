@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixDevice : zenlelixObject
+    public class csiDevice : csiObject
     {
         #region Proprietà dell'oggetto
         [Description("Nome del device")]
@@ -16,11 +16,11 @@ namespace selbeZa
 
         #endregion
 
-        public zenlelixDevice(zenlelixComponent component)
+        public csiDevice(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixDevice(zenlelixComponent component, int index)
+        public csiDevice(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -37,13 +37,13 @@ namespace selbeZa
 
         public override string objectName() { return "Device"; }
         public override string objectListName() { return "Devices"; }
-        public override int zenlelixType() { return 377; }
+        public override int csiType() { return 377; }
         public override int getIcon(int mode) { return 463; }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             if ((mode == checkMode.insert) && (Nome.Equals("")))
-                return zenlelixCheck.getFalse("Nome non assegnato");
-            return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Nome non assegnato");
+            return csiCheck.getTrue();
         }
 
     }

@@ -1,6 +1,6 @@
 namespace selbeZa
 {
-	public class zenlelixDichiarazioneConformità : zenlelixObject
+	public class csiDichiarazioneConformità : csiObject
 	{
 		// Categorie
 		private const string catGenerale = "A) Generale";
@@ -15,21 +15,21 @@ namespace selbeZa
 		public string _IndirizzoInstallazione = "";
 		public string _ProvInstallazione = "";
 		public string _CAPInstallazione = "";
-		private zenlelixAnagrafica anagrafica = null;
+		private csiAnagrafica anagrafica = null;
 
 		// Costruttore
-		public zenlelixDichiarazioneConformità(zenlelixComponent component) : base(component, 0)
+		public csiDichiarazioneConformità(csiComponent component) : base(component, 0)
 		{
 
 		}
 
-		public zenlelixDichiarazioneConformità(zenlelixComponent component, int index)
+		public csiDichiarazioneConformità(csiComponent component, int index)
 			: base(component, index)
 		{
 			init();
 		}
 
-		public zenlelixDichiarazioneConformità(zenlelixComponent component, int index, bool bInit)
+		public csiDichiarazioneConformità(csiComponent component, int index, bool bInit)
 			: base(component, index)
 		{
 			if (bInit) init();
@@ -44,16 +44,16 @@ namespace selbeZa
 		// Nome codifica
 		public override string objectName() { return "DichiarazioneConformità"; }
 		// Tipo codifica
-		public override int zenlelixType() { return 223; }
+		public override int csiType() { return 223; }
 		// Icona associata
 		public override int getIcon(int mode) { return 264; }
 
 		// controllo
-		public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+		public override csiCheck getCheck(csiObject.checkMode mode)
 		{
-			if ((mode == checkMode.insert) && component.getDataCount(zenlelixType(), "Codice", Codice) > 0) return zenlelixCheck.getFalse("Codice già utilizzato");
-			else if (Codice.Equals("")) return zenlelixCheck.getFalse("Codice non assegnato");
-			else return zenlelixCheck.getTrue();
+			if ((mode == checkMode.insert) && component.getDataCount(csiType(), "Codice", Codice) > 0) return csiCheck.getFalse("Codice già utilizzato");
+			else if (Codice.Equals("")) return csiCheck.getFalse("Codice non assegnato");
+			else return csiCheck.getTrue();
 		}
 
 		// funzioni di ricerca con listeditor
@@ -62,7 +62,7 @@ namespace selbeZa
 
 			if (varname.Equals("Committente") || varname.Equals("Progettista") || varname.Equals("Proprietario") || varname.Equals("ResponsabileTecnico") || varname.Equals("Impresa"))
 			{
-				anagrafica = (zenlelixAnagrafica)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
+				anagrafica = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
 				if (!object.Equals(anagrafica, null))
 					return anagrafica.Nominativo;
 				else return "";
@@ -72,15 +72,15 @@ namespace selbeZa
 
 		// aggiunta di commandbutton
 		// comandi associabili all'oggetto e presenti nella barra laterale della lista degli oggetti
-		public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+		public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
 		{
-			System.Collections.Generic.Dictionary<string, zenlelixActionCommand> ret = base.getCommands();
-			if (object.Equals(ret, null)) ret = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
+			System.Collections.Generic.Dictionary<string, csiActionCommand> ret = base.getCommands();
+			if (object.Equals(ret, null)) ret = new System.Collections.Generic.Dictionary<string, csiActionCommand>();
 			if (!Codice.Equals(""))
 			{
-				zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+				csiActionCommand ac = new csiActionCommand(component, this);
 				ac.cmd = 27;
-				ac.ot_type = zenlelixType();
+				ac.ot_type = csiType();
 				ac.objID = ID;
 				ac.bDataListView = true;
 				ac.bRefreshView = false;
@@ -92,7 +92,7 @@ namespace selbeZa
 		}
 
 		// impostazioni di inserimento e di ricerca
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+		public override csiActionCommand checkActionCommand(csiActionCommand ac)
 		{
 			if (ac.cmd == 1)
 			{
@@ -108,7 +108,7 @@ namespace selbeZa
 			// template di stampa preconfigurato
 			string filename = getDataEditTemplate(0);
 			if (!System.IO.File.Exists(filename)) return "";
-			zenlelixPrintDocument doc = new zenlelixPrintDocument(component, objectName(), index);
+			csiPrintDocument doc = new csiPrintDocument(component, objectName(), index);
 			doc.setFormatExt(getDataEditOutputFormat(mode));
 			doc.open(filename);
 
@@ -225,7 +225,7 @@ namespace selbeZa
 			}
 		}
 
-		[System.ComponentModel.Editor(typeof(zenlelixDateTimeEditor), typeof(System.Drawing.Design.UITypeEditor))]
+		[System.ComponentModel.Editor(typeof(csiDateTimeEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		[System.ComponentModel.Description("Data")]
 		[System.ComponentModel.Category(catGenerale)]
 		public System.DateTime Data
@@ -338,7 +338,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -356,7 +356,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -374,7 +374,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -392,7 +392,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -432,7 +432,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -450,7 +450,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -468,7 +468,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -486,7 +486,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -504,7 +504,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -522,7 +522,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -540,7 +540,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -558,7 +558,7 @@ namespace selbeZa
 			get
 			{
 				if (Impresa.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Impresa);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Impresa);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -576,7 +576,7 @@ namespace selbeZa
 			get
 			{
 				if (Progettista.Equals("")) return "";
-				anagrafica = zenlelixAnagrafica.getAnagraficaByNominativo(component, Progettista);
+				anagrafica = csiAnagrafica.getAnagraficaByNominativo(component, Progettista);
 				if (object.Equals(anagrafica, null)) return "";
 				else
 				{
@@ -815,9 +815,9 @@ namespace selbeZa
 
 			public override System.ComponentModel.TypeConverter.StandardValuesCollection GetStandardValues(System.ComponentModel.ITypeDescriptorContext context)
 			{
-				if (context.PropertyDescriptor.Name == "Procedura") return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixDichiarazioneConformità._ListofProcedura);
-				else if (context.PropertyDescriptor.Name == "Utilizzo") return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixDichiarazioneConformità._ListofUtilizzo);
-				else if (context.PropertyDescriptor.Name == "TipoIscrizioneImpresa") return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixDichiarazioneConformità._ListofTipoIscrizioneImpresa);
+				if (context.PropertyDescriptor.Name == "Procedura") return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiDichiarazioneConformità._ListofProcedura);
+				else if (context.PropertyDescriptor.Name == "Utilizzo") return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiDichiarazioneConformità._ListofUtilizzo);
+				else if (context.PropertyDescriptor.Name == "TipoIscrizioneImpresa") return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiDichiarazioneConformità._ListofTipoIscrizioneImpresa);
 				else return null;
 			}
 		}

@@ -11,20 +11,20 @@ namespace selbeZa
     /// La diramazione collega un elemento di origine ad un elemento di recapito e contiene i cavi dell'impianto elettrico.
     /// 
     /// </summary>
-    public class zenlelixDiramazioneElettrico : zenlelixFlowSegment
+    public class csiDiramazioneElettrico : csiFlowSegment
     {
         /// <summary>
         /// COSTRUTTORE. Inizializza una nuova istanza della classe zenlelixDiramazioneElettrico.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
-        public zenlelixDiramazioneElettrico(zenlelixComponent component) : base(component) { }
+        public csiDiramazioneElettrico(csiComponent component) : base(component) { }
         /// <summary>
         /// COSTRUTTORE 2. Inizializza una nuova istanza della classe zenlelixDiramazioneElettrico per il indice indicato.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         /// <param name="index">Indice del DataRow.</param>
-        public zenlelixDiramazioneElettrico(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixDiramazioneElettrico(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiDiramazioneElettrico(csiComponent component, int index) : base(component, index) { init(); }
+        public csiDiramazioneElettrico(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
         #region METODI GENERALI ZENLELIX
 
         /// <summary>
@@ -56,12 +56,12 @@ namespace selbeZa
         /// Restituisce (ottiene) il codice univoco del tipo oggetto zenlelixDiramazioneElettrico.
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType() { return zenlelixSpecService.Types.DiramazioneElettrico; }
+        public override int csiType() { return csiSpecService.Types.DiramazioneElettrico; }
         /// <summary>
         /// Restituisce il testo del tooltip dell'oggetto.
         /// </summary>
         /// <returns></returns>
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tooltip = "Diramazione " + Nome;
             tooltip += "\r\n" + Tipologia;//tipologia
@@ -80,11 +80,11 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">Il controllo da fare.</param>
         /// <returns></returns>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            if (mode == zenlelixObject.checkMode.verify)
+            if (mode == csiObject.checkMode.verify)
             {
-                zenlelixCheck check = base.getCheck(mode);
+                csiCheck check = base.getCheck(mode);
                 return check;
             }
             return base.getCheck(mode);
@@ -93,10 +93,10 @@ namespace selbeZa
         /// Copia l'oggetto corrente in quello passato.
         /// </summary>
         /// <param name="zenlelixObj">Oggetto da copiare </param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixDiramazioneElettrico from = (zenlelixDiramazioneElettrico)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiDiramazioneElettrico from = (csiDiramazioneElettrico)csiObj;
         }
         /// <summary>
         /// Restituisce l'elenco delle proprietà nascoste
@@ -116,8 +116,8 @@ namespace selbeZa
         public override List<int> getTipiOrigine()
         {
             List<int> ret = new List<int>();
-            ret.Add(zenlelixSpecService.Types.QuadroElettrico);
-            ret.Add(zenlelixSpecService.Types.CassettaElettrico);
+            ret.Add(csiSpecService.Types.QuadroElettrico);
+            ret.Add(csiSpecService.Types.CassettaElettrico);
             return ret;
         }
         /// <summary>
@@ -127,8 +127,8 @@ namespace selbeZa
         public override List<int> getTipiRecapito()
         {
             List<int> ret = new List<int>();
-            ret.Add(zenlelixSpecService.Types.CassettaElettrico);
-            ret.Add(zenlelixSpecService.Types.LineaTerminaleElettrica);
+            ret.Add(csiSpecService.Types.CassettaElettrico);
+            ret.Add(csiSpecService.Types.LineaTerminaleElettrica);
             return ret;
         }
         /// <summary>
@@ -147,15 +147,15 @@ namespace selbeZa
         public string[] getCavi()
         {
             System.Collections.Generic.List<string> ret = new System.Collections.Generic.List<string>(0);
-            zenlelixObject[] cavi = component.getObjects(zenlelixSpecService.Types.CaviDiramazioneElettrico, "Posizione", getLinkName());
+            csiObject[] cavi = component.getObjects(csiSpecService.Types.CaviDiramazioneElettrico, "Posizione", getLinkName());
             if (!object.Equals(cavi, null))
             {
                 if (cavi.Length > 0)
                 {
-                    foreach (zenlelixObject cavo in cavi)
+                    foreach (csiObject cavo in cavi)
                     {
                         string estremi = "";
-                        zenlelixDispositivoElettrico partenza = (zenlelixDispositivoElettrico)component.getElementoByLinkName(new int[] { zenlelixSpecService.Types.DispositivoElettrico }, cavo.getVarS("Origine"));
+                        csiDispositivoElettrico partenza = (csiDispositivoElettrico)component.getElementoByLinkName(new int[] { csiSpecService.Types.DispositivoElettrico }, cavo.getVarS("Origine"));
                         if (!object.Equals(partenza, null))
                         {
                             estremi = partenza.Tipologia;
@@ -163,7 +163,7 @@ namespace selbeZa
                         }
                         else estremi = "?";
                         estremi += "->";
-                        zenlelixDispositivoElettrico arrivo = (zenlelixDispositivoElettrico)component.getElementoByLinkName(new int[] { zenlelixSpecService.Types.DispositivoElettrico }, cavo.getVarS("Recapito"));
+                        csiDispositivoElettrico arrivo = (csiDispositivoElettrico)component.getElementoByLinkName(new int[] { csiSpecService.Types.DispositivoElettrico }, cavo.getVarS("Recapito"));
                         if (!object.Equals(arrivo, null))
                         {
                             estremi += arrivo.Tipologia;
@@ -183,15 +183,15 @@ namespace selbeZa
         public string[] getDispositiviOrigine()
         {
             System.Collections.Generic.List<string> ret = new System.Collections.Generic.List<string>(0);
-            zenlelixObject Partenza = getOrigine() as zenlelixObject;
+            csiObject Partenza = getOrigine() as csiObject;
             if (!object.Equals(Partenza, null))
             {
-                zenlelixObject[] dispositivi = component.getObjects(zenlelixSpecService.Types.DispositivoElettrico, "Alloggiamento", Partenza.getLinkName());
+                csiObject[] dispositivi = component.getObjects(csiSpecService.Types.DispositivoElettrico, "Alloggiamento", Partenza.getLinkName());
                 if (!object.Equals(dispositivi, null))
                 {
                     if (dispositivi.Length > 0)
                     {
-                        foreach (zenlelixObject dispositivo in dispositivi) ret.Add(dispositivo.getLinkName());
+                        foreach (csiObject dispositivo in dispositivi) ret.Add(dispositivo.getLinkName());
                     }
                 }
             }
@@ -204,15 +204,15 @@ namespace selbeZa
         public string[] getDispositiviRecapito()
         {
             System.Collections.Generic.List<string> ret = new System.Collections.Generic.List<string>(0);
-            zenlelixObject Arrivo = getRecapito() as zenlelixObject;
+            csiObject Arrivo = getRecapito() as csiObject;
             if (!object.Equals(Arrivo, null))
             {
-                zenlelixObject[] dispositivi = component.getObjects(zenlelixSpecService.Types.DispositivoElettrico, "Alloggiamento", Arrivo.getLinkName());
+                csiObject[] dispositivi = component.getObjects(csiSpecService.Types.DispositivoElettrico, "Alloggiamento", Arrivo.getLinkName());
                 if (!object.Equals(dispositivi, null))
                 {
                     if (dispositivi.Length > 0)
                     {
-                        foreach (zenlelixObject dispositivo in dispositivi) ret.Add(dispositivo.getLinkName());
+                        foreach (csiObject dispositivo in dispositivi) ret.Add(dispositivo.getLinkName());
                     }
                 }
             }
@@ -224,22 +224,22 @@ namespace selbeZa
         public override void checkOrigini()
         {
             string nomePiano = "";
-            zenlelixPiano oPiano = (zenlelixPiano)getObjPiano();
+            csiPiano oPiano = (csiPiano)getObjPiano();
             if (!object.Equals(oPiano, null)) nomePiano = oPiano.Nome;
-            zenlelixObject[] oggetti = null;
+            csiObject[] oggetti = null;
             System.Collections.Generic.List<string> lstPartenza = new System.Collections.Generic.List<string>(0);
             lstPartenza.Add("(non assegnato)");
             //quadri
-            oggetti = component.getObjects(zenlelixSpecService.Types.QuadroElettrico);
+            oggetti = component.getObjects(csiSpecService.Types.QuadroElettrico);
             if (!object.Equals(oggetti, null))
             {
-                foreach (zenlelixObject oggetto in oggetti) lstPartenza.Add(((zenlelixProduct)oggetto).getLinkName());
+                foreach (csiObject oggetto in oggetti) lstPartenza.Add(((csiProduct)oggetto).getLinkName());
             }
             //cassette
-            oggetti = component.getObjects(zenlelixSpecService.Types.CassettaElettrico);
+            oggetti = component.getObjects(csiSpecService.Types.CassettaElettrico);
             if (!object.Equals(oggetti, null))
             {
-                foreach (zenlelixObject oggetto in oggetti) lstPartenza.Add(((zenlelixProduct)oggetto).getLinkName());
+                foreach (csiObject oggetto in oggetti) lstPartenza.Add(((csiProduct)oggetto).getLinkName());
             }
             _ListofOrigini = lstPartenza.ToArray();
         }
@@ -249,25 +249,25 @@ namespace selbeZa
         public override void checkRecapiti()
         {
             string nomePiano = "";
-            zenlelixPiano oPiano = (zenlelixPiano)getObjPiano();
+            csiPiano oPiano = (csiPiano)getObjPiano();
             if (!object.Equals(oPiano, null)) nomePiano = oPiano.Nome;
-            zenlelixObject[] oggetti = null;
+            csiObject[] oggetti = null;
             System.Collections.Generic.List<string> lstRecapito = new System.Collections.Generic.List<string>(0);
             lstRecapito.Add("(non assegnato)");
-            oggetti = component.getObjects(zenlelixSpecService.Types.CassettaElettrico);
+            oggetti = component.getObjects(csiSpecService.Types.CassettaElettrico);
             if (!object.Equals(oggetti, null))
             {
-                foreach (zenlelixObject oggetto in oggetti)
+                foreach (csiObject oggetto in oggetti)
                 {
-                    if (((IZenlelixElementoImpianto)oggetto).getNomePiano().Equals(nomePiano)) lstRecapito.Add(((zenlelixProduct)oggetto).getLinkName());
+                    if (((ICsiElementoImpianto)oggetto).getNomePiano().Equals(nomePiano)) lstRecapito.Add(((csiProduct)oggetto).getLinkName());
                 }
             }
-            oggetti = component.getObjects(zenlelixSpecService.Types.LineaTerminaleElettrica);
+            oggetti = component.getObjects(csiSpecService.Types.LineaTerminaleElettrica);
             if (!object.Equals(oggetti, null))
             {
-                foreach (zenlelixObject oggetto in oggetti)
+                foreach (csiObject oggetto in oggetti)
                 {
-                    if (((IZenlelixElementoImpianto)oggetto).getNomePiano().Equals(nomePiano)) lstRecapito.Add(((zenlelixProduct)oggetto).getLinkName());
+                    if (((ICsiElementoImpianto)oggetto).getNomePiano().Equals(nomePiano)) lstRecapito.Add(((csiProduct)oggetto).getLinkName());
                 }
             }
             _ListofRecapiti = lstRecapito.ToArray();
@@ -277,7 +277,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="ac"></param>
         /// <returns></returns>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -288,13 +288,13 @@ namespace selbeZa
         /// <summary>
         /// Crea la tabella dei comandi disponibili.
         /// </summary>
-        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+        public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
         {
-            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> ret = base.getCommands();
-            if (object.Equals(ret, null)) ret = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+            System.Collections.Generic.Dictionary<string, csiActionCommand> ret = base.getCommands();
+            if (object.Equals(ret, null)) ret = new System.Collections.Generic.Dictionary<string, csiActionCommand>();
+            csiActionCommand ac = new csiActionCommand(component, this);
             ac.cmd = 110;
-            ac.ot_type = zenlelixSpecService.Types.CaviDiramazioneElettrico;
+            ac.ot_type = csiSpecService.Types.CaviDiramazioneElettrico;
             ac.text = "Posizione";
             ac.title = "Cavi";
             ac.icon = 1275;
@@ -310,9 +310,9 @@ namespace selbeZa
         /// <param name="mode"></param>
         /// <param name="rif">riferimento</param>
         /// <returns>zenlelixShape2D.</returns>
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape2D ret = base.getShape2D(mode, rif);
+            csiShape2D ret = base.getShape2D(mode, rif);
             return ret;
         }
         /// <summary>
@@ -321,10 +321,10 @@ namespace selbeZa
         /// <param name="mode"></param>
         /// <param name="rif">riferimento</param>
         /// <returns>zenlelixShape3D.</returns>
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape3D ret = base.getShape3D(mode, rif);
-            zenlelixColor color = zenlelixColor.byLayer;
+            csiShape3D ret = base.getShape3D(mode, rif);
+            csiColor color = csiColor.byLayer;
             if (Origine.Equals("(non assegnato)") || Recapito.Equals("(non assegnato)")) color.setByName(colorNoEstremi);//se mancano gli estremi visualizza colore speciale
             else if (getCavi().Length == 0) color.setByName(colorNoCavi);//se non ci sono cavi
             ret.color = color;

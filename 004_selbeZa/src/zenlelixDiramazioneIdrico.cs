@@ -2,13 +2,13 @@ using System;
 
 namespace selbeZa {
 
-    public class zenlelixDiramazioneIdrico : zenlelixFlowSegment {
-        public zenlelixDiramazioneIdrico(zenlelixComponent component) : base(component) {
+    public class csiDiramazioneIdrico : csiFlowSegment {
+        public csiDiramazioneIdrico(csiComponent component) : base(component) {
         }
-        public zenlelixDiramazioneIdrico(zenlelixComponent component, int index) : base(component, index) {
+        public csiDiramazioneIdrico(csiComponent component, int index) : base(component, index) {
             init();
         }
-        public zenlelixDiramazioneIdrico(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+        public csiDiramazioneIdrico(csiComponent component, int index, bool bInit) : base(component, index) {
             if (bInit) init();
         }
         //----------------------------------------------------------------------------------
@@ -59,7 +59,7 @@ namespace selbeZa {
         //----------------------------------------------------------------------------------
         public override void init() {
             base.init();
-            zenlelixDistributionFlowElement._ListofTipo = new string[] { "acqua fredda", "acqua calda" };
+            csiDistributionFlowElement._ListofTipo = new string[] { "acqua fredda", "acqua calda" };
         }
         //----------------------------------------------------------------------------------
         // Metodi 
@@ -76,16 +76,16 @@ namespace selbeZa {
             return "DiramazioniIdriche";
         }
 
-        public override int zenlelixType() {
-            return (int)e_ot_type.zenlelixDiramazioneIdrico;
+        public override int csiType() {
+            return (int)e_ot_type.csiDiramazioneIdrico;
         }
-        public override string getTooltip(zenlelixDrawMode mode) {
+        public override string getTooltip(csiDrawMode mode) {
 
             string rv = "Diramazione " + Nome + "\r\n" + Tipologia + "\r\n" + Origine + "-->" + Recapito;
 
-            if (mode.drawmode == (int)e_draw_mode.zenlelix3DMesh) {
+            if (mode.drawmode == (int)e_draw_mode.csi3DMesh) {
                 rv += "\r\nL=" + getLunghezza(mode.drawmode).ToString("0.##") + " m";
-            } else if (mode.drawmode == (int)e_draw_mode.zenlelixCad2DVertical) {
+            } else if (mode.drawmode == (int)e_draw_mode.csiCad2DVertical) {
                 rv += "\r\nL=" + lunghezza_calc.ToString("0.##") + " m";
             }
             if (Tipo.Equals(_ListofTipo[0]))
@@ -97,11 +97,11 @@ namespace selbeZa {
             rv += "\r\nV=" + V.ToString("0.##") + " m/s DH="+DH.ToString("0.##") + " mmca/m="+DH1.ToString("0");
             return rv;
         }
-        public override void copyFrom(zenlelixObject zenlelixObj) {
+        public override void copyFrom(csiObject csiObj) {
             // Effettua la copia di ogni campo di base
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
             // Ottiene il riferimento all'oggetto in input
-            zenlelixDiramazioneIdrico _obj = (zenlelixDiramazioneIdrico)zenlelixObj;
+            csiDiramazioneIdrico _obj = (csiDiramazioneIdrico)csiObj;
             Tipo = _obj.Tipo;
         }
 
@@ -115,11 +115,11 @@ namespace selbeZa {
         public override System.Collections.Generic.List<int> getTipiOrigine() {
             System.Collections.Generic.List<int> tot = new System.Collections.Generic.List<int>();
 
-            tot.Add((int)e_ot_type.zenlelixGeneratoreCalore);
-            tot.Add((int)e_ot_type.zenlelixColonnaMontante);
-            tot.Add((int)e_ot_type.zenlelixCollettoreIdrico);
-            tot.Add((int)e_ot_type.zenlelixRaccordoIdrico);
-            tot.Add((int)e_ot_type.zenlelixPozzettoAcquedotto);
+            tot.Add((int)e_ot_type.csiGeneratoreCalore);
+            tot.Add((int)e_ot_type.csiColonnaMontante);
+            tot.Add((int)e_ot_type.csiCollettoreIdrico);
+            tot.Add((int)e_ot_type.csiRaccordoIdrico);
+            tot.Add((int)e_ot_type.csiPozzettoAcquedotto);
 
             return tot;
         }
@@ -128,19 +128,19 @@ namespace selbeZa {
         public override System.Collections.Generic.List<int> getTipiRecapito() {
             System.Collections.Generic.List<int> tot = new System.Collections.Generic.List<int>();
 
-            tot.Add((int)e_ot_type.zenlelixGeneratoreCalore);
-            tot.Add((int)e_ot_type.zenlelixCollettoreIdrico);
-            tot.Add((int)e_ot_type.zenlelixIdrosanitario);
-            tot.Add((int)e_ot_type.zenlelixRaccordoIdrico);
+            tot.Add((int)e_ot_type.csiGeneratoreCalore);
+            tot.Add((int)e_ot_type.csiCollettoreIdrico);
+            tot.Add((int)e_ot_type.csiIdrosanitario);
+            tot.Add((int)e_ot_type.csiRaccordoIdrico);
 
             return tot;
         }
         // Restituisce la lista delle classi ammesse come elementi interni
         public override System.Collections.Generic.List<int> getTipoElementiInterni() {
             System.Collections.Generic.List<int> tot = new System.Collections.Generic.List<int>();
-            tot.Add((int)e_ot_type.zenlelixRaccordoIdrico);
+            tot.Add((int)e_ot_type.csiRaccordoIdrico);
             // Valvola
-            tot.Add((int)e_ot_type.zenlelixValvolaIdrico);
+            tot.Add((int)e_ot_type.csiValvolaIdrico);
 
             return tot;
         }
@@ -148,13 +148,13 @@ namespace selbeZa {
         public override string getNearestElemento(int drawmode,int dir,double x, double y, double prec) {
             double dist, dmin = 1e+9;
             string rv = null;
-            zenlelixPiano piano=(zenlelixPiano)getObjPiano();
+            csiPiano piano=(csiPiano)getObjPiano();
 
             // Elementi sanitari
-            zenlelixObject[] sanis = component.getObjects((int)e_ot_type.zenlelixIdrosanitario);
+            csiObject[] sanis = component.getObjects((int)e_ot_type.csiIdrosanitario);
             if (!Equals(sanis,null) && sanis.Length != 0) {
                 for (int i = 1; i <= sanis.Length; i++) {
-                    zenlelixIdrosanitario san = (zenlelixIdrosanitario)sanis[i - 1];
+                    csiIdrosanitario san = (csiIdrosanitario)sanis[i - 1];
                     // Calcola la distanza dall'oggetto
                     dist = geometry.calcDist(x, y, san.getX(drawmode), san.getY(drawmode));
                     // Se è inferiore al minimo finora trovato lo aggiorna
@@ -167,8 +167,8 @@ namespace selbeZa {
             //
             // Collettori
             //
-            for (int i = 1; i <= component.getDataCount((int)e_ot_type.zenlelixCollettoreIdrico); i++) {
-                zenlelixCollettoreIdrico col  = (zenlelixCollettoreIdrico)component.getObject((int)e_ot_type.zenlelixCollettoreIdrico, i, false);
+            for (int i = 1; i <= component.getDataCount((int)e_ot_type.csiCollettoreIdrico); i++) {
+                csiCollettoreIdrico col  = (csiCollettoreIdrico)component.getObject((int)e_ot_type.csiCollettoreIdrico, i, false);
                 // Calcola la distanza dall'oggetto
                 dist = geometry.calcDist(x, y,col.getX(drawmode), col.getY(drawmode));
                 // Se è inferiore al minimo finora trovato lo aggiorna
@@ -180,8 +180,8 @@ namespace selbeZa {
 
             // Raccordi
             //
-            for (int i = 1; i <= component.getDataCount((int)e_ot_type.zenlelixRaccordoIdrico); i++) {
-                zenlelixRaccordoIdrico col = (zenlelixRaccordoIdrico)component.getObject((int)e_ot_type.zenlelixRaccordoIdrico, i, false);
+            for (int i = 1; i <= component.getDataCount((int)e_ot_type.csiRaccordoIdrico); i++) {
+                csiRaccordoIdrico col = (csiRaccordoIdrico)component.getObject((int)e_ot_type.csiRaccordoIdrico, i, false);
                 // Calcola la distanza dall'oggetto
                 dist = geometry.calcDist(x, y, col.getX(drawmode), col.getY(drawmode));
                 // Se è inferiore al minimo finora trovato lo aggiorna
@@ -193,8 +193,8 @@ namespace selbeZa {
             //
             // Generatore
             //
-            for (int i = 1; i <= component.getDataCount((int)e_ot_type.zenlelixGeneratoreCalore); i++) {
-                zenlelixGeneratoreCalore gen = (zenlelixGeneratoreCalore)component.getObject((int)e_ot_type.zenlelixGeneratoreCalore, i, false);
+            for (int i = 1; i <= component.getDataCount((int)e_ot_type.csiGeneratoreCalore); i++) {
+                csiGeneratoreCalore gen = (csiGeneratoreCalore)component.getObject((int)e_ot_type.csiGeneratoreCalore, i, false);
                 // Calcola la distanza dall'oggetto
                 dist = geometry.calcDist(x, y, gen.getXe(), gen.getYe());
                 // Se è inferiore al minimo finora trovato lo aggiorna
@@ -206,10 +206,10 @@ namespace selbeZa {
             //
             // Colonne
             //
-            for (int i = 1; i <= component.getDataCount((int)e_ot_type.zenlelixColonnaMontante); i++) {
-                zenlelixColonnaMontante col = (zenlelixColonnaMontante)component.getObject((int)e_ot_type.zenlelixColonnaMontante, i, false);
+            for (int i = 1; i <= component.getDataCount((int)e_ot_type.csiColonnaMontante); i++) {
+                csiColonnaMontante col = (csiColonnaMontante)component.getObject((int)e_ot_type.csiColonnaMontante, i, false);
                 // Calcola la distanza dall'oggetto
-                if (drawmode != (int)e_draw_mode.zenlelixCad2DVertical) 
+                if (drawmode != (int)e_draw_mode.csiCad2DVertical) 
                     dist = geometry.calcDist(getX(drawmode) + x, getY(drawmode) + y, col.getX(drawmode), col.getY(drawmode));
                 else {
                     dist = 1000;
@@ -234,52 +234,52 @@ namespace selbeZa {
 
         public override void checkOrigini() {
             string nomepiano = "";
-            zenlelixPiano piano=(zenlelixPiano)getObjPiano();
+            csiPiano piano=(csiPiano)getObjPiano();
             if (!Equals(piano, null))
                 nomepiano = piano.Nome;
-            zenlelixObject[] objs = null;
+            csiObject[] objs = null;
             System.Collections.Generic.List<string> lst = new System.Collections.Generic.List<string>();
             lst.Add("(non assegnato)");
             //
             // Colonne montanti
             //
-            objs = component.getObjects((int)e_ot_type.zenlelixColonnaMontante);
+            objs = component.getObjects((int)e_ot_type.csiColonnaMontante);
             if (!Equals(objs, null)) {
-                foreach (zenlelixColonnaMontante obj in objs)
+                foreach (csiColonnaMontante obj in objs)
                     lst.Add(obj.getLinkName());
             }
             //
             // Collettori
             //
-            objs = component.getObjects((int)e_ot_type.zenlelixCollettoreIdrico);
+            objs = component.getObjects((int)e_ot_type.csiCollettoreIdrico);
             if (!Equals(objs, null)) {
-                foreach (zenlelixCollettoreIdrico obj in objs)
+                foreach (csiCollettoreIdrico obj in objs)
                     lst.Add(obj.getLinkName());
             }
             //
             // Generatori di calore
             //
-            objs = component.getObjects((int)e_ot_type.zenlelixGeneratoreCalore);
+            objs = component.getObjects((int)e_ot_type.csiGeneratoreCalore);
             if (!Equals(objs, null)) {
-                foreach (zenlelixGeneratoreCalore obj in objs)
+                foreach (csiGeneratoreCalore obj in objs)
                     lst.Add(obj.getLinkName());
             }
 
             //
             // Raccordi
             //
-            objs = component.getObjects((int)e_ot_type.zenlelixRaccordoIdrico);
+            objs = component.getObjects((int)e_ot_type.csiRaccordoIdrico);
             if (!Equals(objs, null)) {
-                foreach (zenlelixObject obj in objs)
-                    if (((IZenlelixElementoImpianto)obj).getNomePiano().Equals(nomepiano))
+                foreach (csiObject obj in objs)
+                    if (((ICsiElementoImpianto)obj).getNomePiano().Equals(nomepiano))
                         lst.Add(obj.getLinkName());
             }
             //
             // Pozzetti acquedotto
             //
-            objs = component.getObjects((int)e_ot_type.zenlelixPozzettoAcquedotto);
+            objs = component.getObjects((int)e_ot_type.csiPozzettoAcquedotto);
             if (!Equals(objs, null)) {
-                foreach (zenlelixObject obj in objs)
+                foreach (csiObject obj in objs)
                         lst.Add(obj.getLinkName());
             }
             _ListofOrigini = lst.ToArray();
@@ -287,53 +287,53 @@ namespace selbeZa {
         // Restituisce la lista delle classi ammesse come recapito
         public override void checkRecapiti() {
             string nomepiano = "";
-            zenlelixPiano piano=(zenlelixPiano)getObjPiano();
+            csiPiano piano=(csiPiano)getObjPiano();
             if (!Equals(piano, null))
                 nomepiano = piano.Nome;
-            zenlelixObject[] objs = null;
+            csiObject[] objs = null;
             System.Collections.Generic.List<string> lst = new System.Collections.Generic.List<string>();
             lst.Add("(non assegnato)");
             //
             // Stacchi
             //
-            objs = component.getObjects((int)e_ot_type.zenlelixIdrosanitario);
+            objs = component.getObjects((int)e_ot_type.csiIdrosanitario);
             if (!Equals(objs,null)) {
-                foreach (zenlelixIdrosanitario obj in objs)
-                    if (((IZenlelixElementoImpianto)obj).getNomePiano().Equals(nomepiano))
+                foreach (csiIdrosanitario obj in objs)
+                    if (((ICsiElementoImpianto)obj).getNomePiano().Equals(nomepiano))
                         lst.Add(obj.getLinkName());
             }
             //
             // Collettori
             //
-            objs = component.getObjects((int)e_ot_type.zenlelixCollettoreIdrico);
+            objs = component.getObjects((int)e_ot_type.csiCollettoreIdrico);
             if (!Equals(objs,null)) {
-                foreach (zenlelixCollettoreIdrico obj in objs) {
-                    if (((IZenlelixElementoImpianto)obj).getNomePiano().Equals(nomepiano))
+                foreach (csiCollettoreIdrico obj in objs) {
+                    if (((ICsiElementoImpianto)obj).getNomePiano().Equals(nomepiano))
                         lst.Add(obj.getLinkName());
                 }
             }
             //
             // Generatori di calore
             //
-            objs = component.getObjects((int)e_ot_type.zenlelixGeneratoreCalore);
+            objs = component.getObjects((int)e_ot_type.csiGeneratoreCalore);
             if (!Equals(objs,null)) {
-                foreach (zenlelixGeneratoreCalore obj in objs)
-                    if (((IZenlelixElementoImpianto)obj).getNomePiano().Equals(nomepiano))
+                foreach (csiGeneratoreCalore obj in objs)
+                    if (((ICsiElementoImpianto)obj).getNomePiano().Equals(nomepiano))
                         lst.Add(obj.getLinkName());
             }
             //
             // Raccordi
             //
-            objs = component.getObjects((int)e_ot_type.zenlelixRaccordoIdrico);
+            objs = component.getObjects((int)e_ot_type.csiRaccordoIdrico);
             if (!Equals(objs, null)) {
-                foreach (zenlelixObject obj in objs)
-                    if (((IZenlelixElementoImpianto)obj).getNomePiano().Equals(nomepiano))
+                foreach (csiObject obj in objs)
+                    if (((ICsiElementoImpianto)obj).getNomePiano().Equals(nomepiano))
                         lst.Add(obj.getLinkName());
             }
             _ListofRecapiti = lst.ToArray();
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
+        public override csiActionCommand checkActionCommand(csiActionCommand ac) {
             switch (ac.cmd) {
                 case 1:
                     if (ac.mode == 0) {
@@ -344,17 +344,17 @@ namespace selbeZa {
             return ac;
         }
 
-        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands() {
-            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> rv = base.getCommands();
-            if (Equals(rv, null)) rv = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand lv;
+        public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands() {
+            System.Collections.Generic.Dictionary<string, csiActionCommand> rv = base.getCommands();
+            if (Equals(rv, null)) rv = new System.Collections.Generic.Dictionary<string, csiActionCommand>();
+            csiActionCommand lv;
 
-            lv = new zenlelixActionCommand(component, this);
+            lv = new csiActionCommand(component, this);
             lv.bSend2obj = true;
             lv.cmd = rv.Count + 1;
             lv.bCADView = true;
             lv.icon = (int)e_ci_icon.i_toggle;
-            lv.ot_type = zenlelixType();
+            lv.ot_type = csiType();
             lv.title = "Fredda/Calda";
             lv.bRefreshView = false;
             rv.Add(lv.title, lv);
@@ -375,28 +375,28 @@ namespace selbeZa {
             } else
                 return base.ExecuteAction(sender, action, param1, param2, param3);
         }
-        public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req) {
-            if (!Equals(req.ac.zenlelixObj, null)) {
+        public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req) {
+            if (!Equals(req.ac.csiObj, null)) {
                 // "Diramazione"
-                req.ac.zenlelixObj.setVar("Stile", "DiramazioneIdrico");
+                req.ac.csiObj.setVar("Stile", "DiramazioneIdrico");
                 if (req.query.Equals("") || req.query.Contains("calda")) {
                     // Imposta il tipo=calda
-                    req.ac.zenlelixObj.setVar("Tipo", "acqua calda");
-                    req.cadview.setColor(zenlelixColor.red);
+                    req.ac.csiObj.setVar("Tipo", "acqua calda");
+                    req.cadview.setColor(csiColor.red);
                     if (Tipologia.Equals("") || Tipologia.Equals("0")) setVar("Tipologia", "MS20-DN15");
                 } else if (req.query.Equals("") || req.query.Contains("fredda")) {
-                    req.ac.zenlelixObj.setVar("Tipo", "acqua fredda");
-                    req.cadview.setColor(zenlelixColor.blue);
+                    req.ac.csiObj.setVar("Tipo", "acqua fredda");
+                    req.cadview.setColor(csiColor.blue);
                     if (Tipologia.Equals("") || Tipologia.Equals("0")) setVar("Tipologia", "MS20-DN15");
                 }
             }
         }
         // Restituisce la geometria 2d dell'oggetto riferita al sistema di coordinate mode e al riferimento assoluto rif
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif) {
-            zenlelixShape2D rv = base.getShape2D(mode, rif);
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) {
+            csiShape2D rv = base.getShape2D(mode, rif);
             if (!Origine.Equals("(non assegnato)") && !Recapito.Equals("(non assegnato)")) {
                 if (Tipo.Equals(_ListofTipo[0])) {
-                    zenlelixColor lv = new zenlelixColor();
+                    csiColor lv = new csiColor();
 
                     lv.setByName("Blu");
                     rv.color = lv;
@@ -404,7 +404,7 @@ namespace selbeZa {
                     if (rv.AuxiliaryBlocks.Count > 0) rv.AuxiliaryBlocks[0].color = lv;
 
                 } else {
-                    zenlelixColor lv = new zenlelixColor();
+                    csiColor lv = new csiColor();
 
                     lv.setByName("Rosso");
                     rv.color = lv;
@@ -414,16 +414,16 @@ namespace selbeZa {
             }
             return rv;
         }
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif) {
-            zenlelixShape3D rv = base.getShape3D(mode, rif);
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif) {
+            csiShape3D rv = base.getShape3D(mode, rif);
             if (!Origine.Equals("(non assegnato)") && !Recapito.Equals("(non assegnato)")) {
                 if (Tipo.Equals(_ListofTipo[0])) {
-                    zenlelixColor lv = new zenlelixColor();
+                    csiColor lv = new csiColor();
 
                     lv.setByName("Blu");
                     rv.color = lv;
                 } else {
-                    zenlelixColor lv = new zenlelixColor();
+                    csiColor lv = new csiColor();
 
                     lv.setByName("Rosso");
                     rv.color = lv;
@@ -431,17 +431,17 @@ namespace selbeZa {
             }
             return rv;
         }
-        public override double getImpiantoProperty(string Name, int dir, IZenlelixElementoImpianto end) {
+        public override double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end) {
             double rv = 0;
             if (Name.Equals("UCf")&&Tipo.Equals(_ListofTipo[0])) {
                 // Se acqua fredda
-                IZenlelixElementoImpianto ec = getRecapito();
+                ICsiElementoImpianto ec = getRecapito();
                 if (!Equals(ec, null)) {
                     UC = ec.getImpiantoProperty(Name, dir, end);
                     return UC;
                 }
             } else  if (Name.Equals("UCc") && Tipo.Equals(_ListofTipo[1])) {
-                IZenlelixElementoImpianto ec = getRecapito();
+                ICsiElementoImpianto ec = getRecapito();
                 if (!Equals(ec, null)) {
                     UC = ec.getImpiantoProperty(Name, dir, end);
                     return UC;
@@ -457,12 +457,12 @@ namespace selbeZa {
             }    
             return rv;
         }
-        public override zenlelixObject getImpianto() {
-                return component.getObject((int)e_ot_type.zenlelixImpiantoIdrico, 1);
+        public override csiObject getImpianto() {
+                return component.getObject((int)e_ot_type.csiImpiantoIdrico, 1);
             }
-        public override zenlelixVerifica getVerifica(int mode) {
-            zenlelixVerificaIdraulica rv = new zenlelixVerificaIdraulica();
-            double VMaxDir = zenlelixParser.resolveD(component, "ImpiantoIdrico.VmaxDir");
+        public override csiVerifica getVerifica(int mode) {
+            csiVerificaIdraulica rv = new csiVerificaIdraulica();
+            double VMaxDir = csiParser.resolveD(component, "ImpiantoIdrico.VmaxDir");
 
             if (Qo==0) {
                 rv.bResult = false;

@@ -6,14 +6,14 @@ using System.Xml.Serialization;
 
 namespace selbeZa
 {
-    public class zenlelixDiramazioneVentilazioneSecondaria : zenlelixFlowSegment
+    public class csiDiramazioneVentilazioneSecondaria : csiFlowSegment
     {
         #region Inizializzazioni
-        public zenlelixDiramazioneVentilazioneSecondaria(zenlelixComponent component)
+        public csiDiramazioneVentilazioneSecondaria(csiComponent component)
             : base(component)
         {
         }
-        public zenlelixDiramazioneVentilazioneSecondaria(zenlelixComponent component, int index)
+        public csiDiramazioneVentilazioneSecondaria(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -21,7 +21,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            DataTable impianto = component.getDataTable(zenlelixTypes.ID_Edificio);
+            DataTable impianto = component.getDataTable(csiTypes.ID_Edificio);
         }
         public override void setDefault()
         {
@@ -37,15 +37,15 @@ namespace selbeZa
         {
             return ("Diramazioni di Ventilazioni Secondarie");
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (zenlelixTypes.ID_Tubazioni);
+            return (csiTypes.ID_Tubazioni);
         }
-        public override int zenlelixParent()
+        public override int csiParent()
         {
-            return (zenlelixTypes.ID_Edificio);
+            return (csiTypes.ID_Edificio);
         }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             string[] parent_keys = new string[2];
             parent_keys[0] = "Piano";
@@ -77,9 +77,9 @@ namespace selbeZa
             else
                 return (1020);
         }
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape3D.face3D face3d = new zenlelixShape3D.face3D();
+            csiShape3D.face3D face3d = new csiShape3D.face3D();
             face3d.fill = getBlockRef(-1);
 
             coords = loadCoords(mode.drawmode);
@@ -88,33 +88,33 @@ namespace selbeZa
                 face3d.points.Add(new point3D(coords[i - 1].x, coords[i - 1].y, 1));
             }
 
-            zenlelixShape2D shape = new zenlelixShape2D();
+            csiShape2D shape = new csiShape2D();
             shape.tooltip = "Tubazione " + this.Nome;
-            shape.ot_type = this.zenlelixType();
+            shape.ot_type = this.csiType();
             shape.objID = this.ID;
             return shape;
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             mode.cadView.setTooltip("Tubazione" + this.ID.ToString());
-            mode.cadView.setLink(this.zenlelixType(), this.index);
+            mode.cadView.setLink(this.csiType(), this.index);
             mode.cadView.addBlock3d(this.X, this.Y, 0, getBlockRef(0), 0.1, 0.1, 0, "", false);
             mode.cadView.changeLayer("0");
         }
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
             base.newGraphObject(req);
-            zenlelixActionCommand ac = new zenlelixActionCommand();
-            ac.cmd = zenlelixActionCommand.cmd_addObject;
+            csiActionCommand ac = new csiActionCommand();
+            ac.cmd = csiActionCommand.cmd_addObject;
             ac.target = req.cadview;
-            ac.zenlelixObj = component.getObject(zenlelixType(), 0);//new item
-            ac.zenlelixObj.createDataRow();
-            ac.zenlelixObj.setDefault();
+            ac.csiObj = component.getObject(csiType(), 0);//new item
+            ac.csiObj.createDataRow();
+            ac.csiObj.setDefault();
 
-            ac.zenlelixObj.setVar("Nome", ac.zenlelixObj.getVarI("ID"));
-            ac.zenlelixObj.setVar("Piano", component.getObject(zenlelixTypes.ID_Edificio, component.getCurrentObject(zenlelixTypes.ID_Edificio)).getVarS("Nome"));
-            ac.ot_type = zenlelixType();
+            ac.csiObj.setVar("Nome", ac.csiObj.getVarI("ID"));
+            ac.csiObj.setVar("Piano", component.getObject(csiTypes.ID_Edificio, component.getCurrentObject(csiTypes.ID_Edificio)).getVarS("Nome"));
+            ac.ot_type = csiType();
             ac.component = component;
 
             if (!ReferenceEquals(component.handleCommand(ac), null))
@@ -156,8 +156,8 @@ namespace selbeZa
             public override StandardValuesCollection GetStandardValues
                 (ITypeDescriptorContext context)
             {
-                if (context.PropertyDescriptor.Name.Equals("Piano")) return new StandardValuesCollection(zenlelixEdificio._ListofPiani);
-                if (context.PropertyDescriptor.Name.Equals("Vano")) return new StandardValuesCollection(zenlelixEdificio._ListofVani);
+                if (context.PropertyDescriptor.Name.Equals("Piano")) return new StandardValuesCollection(csiEdificio._ListofPiani);
+                if (context.PropertyDescriptor.Name.Equals("Vano")) return new StandardValuesCollection(csiEdificio._ListofVani);
 
                 return (null);
             }
@@ -187,12 +187,12 @@ namespace selbeZa
         {
             get
             {
-                double res = getLunghezza((int)zenlelixDrawView.zenlelixDrawViewType.vPianta);
+                double res = getLunghezza((int)csiDrawView.csiDrawViewType.vPianta);
                 if (res != 0) return (res); else return (getVarD("Lunghezza"));
             }
             set
             {
-                double val = getLunghezza((int)zenlelixDrawView.zenlelixDrawViewType.vPianta);
+                double val = getLunghezza((int)csiDrawView.csiDrawViewType.vPianta);
                 if (val != 0) setVar("Lunghezza", val); else setVar("Lunghezza", value);
             }
         }

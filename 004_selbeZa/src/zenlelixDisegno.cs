@@ -9,16 +9,16 @@ using System.ComponentModel.Design.Serialization;
 
 namespace selbeZa
 {
-  public class zenlelixDisegno : zenlelixObject
+  public class csiDisegno : csiObject
   {
-    public zenlelixDisegno(zenlelixComponent component) : base(component) { }
-    public zenlelixDisegno(zenlelixComponent component, int index) : base(component, index) { }
+    public csiDisegno(csiComponent component) : base(component) { }
+    public csiDisegno(csiComponent component, int index) : base(component, index) { }
 
     /// <summary>
     /// init runs here only when bInit is true; the other two constructors do not call it
     /// themselves.
     /// </summary>
-    public zenlelixDisegno(zenlelixComponent component, int index, bool bInit) : base(component, index)
+    public csiDisegno(csiComponent component, int index, bool bInit) : base(component, index)
     {
       if (bInit) init();
     }
@@ -36,12 +36,12 @@ namespace selbeZa
 
     public override string objectName() { return "Disegno"; }
     public override string objectListName() { return "Disegni"; }
-    public override int zenlelixType() { return 159; }
+    public override int csiType() { return 159; }
 
     /// <summary>
     /// Produces no output in any mode.
     /// </summary>
-    public override void draw(zenlelixDrawMode mode)
+    public override void draw(csiDrawMode mode)
     {
     }
   }

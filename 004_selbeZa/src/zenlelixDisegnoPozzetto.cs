@@ -4,11 +4,10 @@ using System.Linq;
 using System.ComponentModel;
 using System.Drawing.Design;
 using Newtonsoft.Json.Linq;
-using zenlelixNetworkLibrary;
 
 namespace selbeZa
 {
-	public class zenlelixDisegnoPozzetto: zenlelixProduct
+	public class csiDisegnoPozzetto: csiProduct
 	{
 		public static string[] _ListofFunzione;
 		public const string catPianta="P) Pianta"; 
@@ -30,20 +29,20 @@ namespace selbeZa
 			public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 			{
 				if(context.PropertyDescriptor.Name.Equals("Funzione"))
-					return new StandardValuesCollection(zenlelixDisegnoPozzetto._ListofFunzione);
+					return new StandardValuesCollection(csiDisegnoPozzetto._ListofFunzione);
 				return null;
 			}
 		}
 
-		public zenlelixDisegnoPozzetto(zenlelixComponent component):base(component){}
-		public zenlelixDisegnoPozzetto(zenlelixComponent component, int index):base(component, index){init();}
-		public zenlelixDisegnoPozzetto(zenlelixComponent component, int index, bool bInit):base(component, index){if(bInit)init();}
+		public csiDisegnoPozzetto(csiComponent component):base(component){}
+		public csiDisegnoPozzetto(csiComponent component, int index):base(component, index){init();}
+		public csiDisegnoPozzetto(csiComponent component, int index, bool bInit):base(component, index){if(bInit)init();}
 
 		public override void setDefault()
 		{
 			base.setDefault();
-			copyFrom(component.getObject(zenlelixType()));
-			Nome=component.getNextName(zenlelixType(), "");
+			copyFrom(component.getObject(csiType()));
+			Nome=component.getNextName(csiType(), "");
 		}
 
 		public override void init()
@@ -71,35 +70,35 @@ namespace selbeZa
 
 		public override string objectName(){return "DisegnoPozzetto";}
 		public override string objectListName(){return "DisegnoPozzetti";}
-		public override int zenlelixType(){return 269;}
+		public override int csiType(){return 269;}
 
 		public override int getIcon(int mode)
 		{
 			return 465;
 		}
-		public override void copyFrom(zenlelixObject zenlelixObj)
+		public override void copyFrom(csiObject csiObj)
 		{
-			base.copyFrom(zenlelixObj);
+			base.copyFrom(csiObj);
 
-			zenlelixDisegnoPozzetto obj=(zenlelixDisegnoPozzetto)zenlelixObj;
+			csiDisegnoPozzetto obj=(csiDisegnoPozzetto)csiObj;
 		}
 		public override string[] getHideProperties()
 		{
 			return new string[]{"Coordinate","Tipologia",	"Stile", "X", "Y", "Z"};
 		}
-		public override zenlelixCheck getCheck(checkMode mode)
+		public override csiCheck getCheck(checkMode mode)
 		{
-			zenlelixCheck c=base.getCheck(mode);
+			csiCheck c=base.getCheck(mode);
 			if(c.bResult==false) return c;
 
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> commands=base.getCommands();
-			if (object.Equals(commands, null)) commands=new Dictionary<string, zenlelixActionCommand>();
-			zenlelixActionCommand ac=null;
+			Dictionary<string, csiActionCommand> commands=base.getCommands();
+			if (object.Equals(commands, null)) commands=new Dictionary<string, csiActionCommand>();
+			csiActionCommand ac=null;
 
 			if (commands!=null)
 			{
@@ -108,9 +107,9 @@ namespace selbeZa
 				if (ac!=null) 
 					ac.bDataListView=true;
 			}
-			ac=new zenlelixActionCommand(component, this);
+			ac=new csiActionCommand(component, this);
 			ac.cmd=5;
-			ac.ot_type=zenlelixType();
+			ac.ot_type=csiType();
 			ac.objID=ID;
 			ac.drawmode=1;
 			ac.title="Disegna 3D";
@@ -129,7 +128,7 @@ namespace selbeZa
 			return base.ExecuteAction(sender, action, param1, param2, param3);
 		}
 
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+		public override csiActionCommand checkActionCommand(csiActionCommand ac)
 		{
 			if(ac.cmd==1)
 				if(ac.mode==0)
@@ -138,12 +137,12 @@ namespace selbeZa
 		}
 
 		#region CAD
-		public override void draw(zenlelixDrawMode mode)
+		public override void draw(csiDrawMode mode)
 		{
-			zenlelixObject vobject=component.getDrawObject(mode.cadView);
+			csiObject vobject=component.getDrawObject(mode.cadView);
 			
 			string currLayerName=getLayerName(mode);
-			mode.cadView.addLayer(currLayerName, zenlelixColor.foreground,0,true);
+			mode.cadView.addLayer(currLayerName, csiColor.foreground,0,true);
 			string prvLayerName=mode.cadView.changeLayer(currLayerName);
 			component.drawReferences(mode, getLink());
 
@@ -159,15 +158,15 @@ namespace selbeZa
 			{
 				mode.cadView.setTooltip("Magrone");
 				mode.cadView.setLink(getLink());
-				mode.cadView.addRectangle(zenlelixColor.foreground, "", 0, 0, Lmag, Wmag, 0);
+				mode.cadView.addRectangle(csiColor.foreground, "", 0, 0, Lmag, Wmag, 0);
 			
 				mode.cadView.setTooltip("Esterno");
 				mode.cadView.setLink(getLink());
-				mode.cadView.addRectangle(zenlelixColor.foreground, "", 0, 0, Lcam, Wcam, 0);
+				mode.cadView.addRectangle(csiColor.foreground, "", 0, 0, Lcam, Wcam, 0);
 			
 				mode.cadView.setTooltip("Interno");
 				mode.cadView.setLink(getLink());
-				mode.cadView.addRectangle(zenlelixColor.foreground, "", 0, 0, Lunghezza, Larghezza, 0);
+				mode.cadView.addRectangle(csiColor.foreground, "", 0, 0, Lunghezza, Larghezza, 0);
 			}
 			else if (mode.drawmode==1) //3D
 			{

@@ -7,12 +7,12 @@ using selbeZa.Properties;
 
 namespace selbeZa
 {
-	public class zenlelixDocReference : zenlelixObject
+	public class csiDocReference : csiObject
 	{
-		public zenlelixDocReference(zenlelixComponent component) : base(component, 0)
+		public csiDocReference(csiComponent component) : base(component, 0)
 		{
 		}
-		public zenlelixDocReference(zenlelixComponent component, int index) : base(component, index)
+		public csiDocReference(csiComponent component, int index) : base(component, index)
 		{
 			init();
 		}
@@ -29,7 +29,7 @@ namespace selbeZa
 			return "DocReference";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return (int)(ObjectType.ObjDocReference);
 		}
@@ -39,9 +39,9 @@ namespace selbeZa
 			return value == null ? "" : value.Replace("'", "''");
 		}
 
-		public static zenlelixDocReference add(zenlelixComponent component, string Tipo, string link, string context, string document)
+		public static csiDocReference add(csiComponent component, string Tipo, string link, string context, string document)
 		{
-			zenlelixDocReference item = new zenlelixDocReference(component);
+			csiDocReference item = new csiDocReference(component);
 			item.createDataRow();
 			item.setDefault();
 			item.Tipo = Tipo;
@@ -51,26 +51,26 @@ namespace selbeZa
 			component.addNewObject(item);
 			return item;
 		}
-		public static zenlelixDocReference addSfondo(zenlelixComponent component, string link, string context, string document)
+		public static csiDocReference addSfondo(csiComponent component, string link, string context, string document)
 		{
 			return add(component, "sfondo", link, context, document);
 		}
-		public static void deleteSfondo(zenlelixComponent component,string link, string context)
+		public static void deleteSfondo(csiComponent component,string link, string context)
 		{
-			zenlelixDocReference item = (zenlelixDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
-			if (item != null) component.removeObject(item.zenlelixType(), item.ID);
+			csiDocReference item = (csiDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
+			if (item != null) component.removeObject(item.csiType(), item.ID);
 		}
-		public static string getFilenameSfondo(zenlelixComponent component, string link, string context)
+		public static string getFilenameSfondo(csiComponent component, string link, string context)
 		{
-			zenlelixDocReference item = (zenlelixDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
+			csiDocReference item = (csiDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
 			if (item == null)
 				return "";
 			else
 				return item.Document;
 		}
-		public static zenlelixDocReference getSfondo(zenlelixComponent component, string link, string context)
+		public static csiDocReference getSfondo(csiComponent component, string link, string context)
 		{
-			zenlelixDocReference item = (zenlelixDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
+			csiDocReference item = (csiDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
 			return item;
 		}
 		[Browsable(false)]

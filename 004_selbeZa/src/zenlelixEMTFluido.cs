@@ -17,24 +17,24 @@ namespace selbeZa
     /// <summary>
     /// Tronco di rete da cui possono derivare reti aperte a pelo libero o in pressione
     /// </summary>
-    public class zenlelixEMTFluido : zenlelixEMTrasporto
+    public class csiEMTFluido : csiEMTrasporto
     {
         /// <summary>
         /// Property-grid category shared by the check, slope and length properties below.
         /// </summary>
         public const string catVerIdr = "V) Verifica";
 
-        public zenlelixEMTFluido(zenlelixComponent component)
+        public csiEMTFluido(csiComponent component)
             : base(component)
         {
         }
 
-        public zenlelixEMTFluido(zenlelixComponent component, int index)
+        public csiEMTFluido(csiComponent component, int index)
             : base(component, index)
         {
         }
 
-        public zenlelixEMTFluido(zenlelixComponent component, int index, bool bInit)
+        public csiEMTFluido(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             // init runs only after the base constructor has finished, and only when the caller
@@ -57,19 +57,19 @@ namespace selbeZa
             return "EMTFluido";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)zenlelixObjectType.EMTFLUIDO;
+            return (int)csiObjectType.EMTFLUIDO;
         }
 
         /// <summary>
         /// The values are copied through the property getters. If the source is in automatic mode,
         /// its automatic slope and length are stored here as manual values.
         /// </summary>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixEMTFluido emt = zenlelixObj as zenlelixEMTFluido;
+            base.copyFrom(csiObj);
+            csiEMTFluido emt = csiObj as csiEMTFluido;
             pendenza_calc = emt.pendenza_calc;
             lunghezza_calc = emt.lunghezza_calc;
         }
@@ -81,7 +81,7 @@ namespace selbeZa
         /// <returns></returns>
         public virtual double getK(string _formula)
         {
-            zenlelixTipologia tip = getTipologia();
+            csiTipologia tip = getTipologia();
             if (!object.Equals(tip, null))
             {
                 // Names must match exactly, case included; for example "Manning-Strickler" reads
@@ -100,22 +100,22 @@ namespace selbeZa
         /// Returns null at this level; being virtual, it can be overridden to return a real check
         /// result.
         /// </summary>
-        public virtual zenlelixVerificaIdraulica getVerificaIdraulica(int mode)
+        public virtual csiVerificaIdraulica getVerificaIdraulica(int mode)
         {
             return null;
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixTipologia tip = getTipologia();
+            csiTipologia tip = getTipologia();
             // Without a typology there is no width or style context, so nothing is drawn.
             if (Object.Equals(tip, null)) return null;
 
-            zenlelixShape2D blkref = new zenlelixShape2D(this);
+            csiShape2D blkref = new csiShape2D(this);
             blkref.setTooltip(getTooltip(mode));
-            blkref.setLink(zenlelixType(), ID);
+            blkref.setLink(csiType(), ID);
 
-            blkref.color = zenlelixColor.byLayer;
+            blkref.color = csiColor.byLayer;
             // These defaults (plain polyline, no arrow, zero width) apply when there is no style,
             // when the style is for another element type, or when the view is neither plan nor
             // schema.
@@ -124,11 +124,11 @@ namespace selbeZa
             double scaleFre = 0;
             double wa = 0;
             {
-                zenlelixStile stile = component.getStile(Stile);
+                csiStile stile = component.getStile(Stile);
                 // A style is used only if its Elemento equals this object's name, "EMTFluido".
                 if ((stile != null) && (stile.Elemento.Equals(objectName())))
                 {
-                    if (mode.drawmode == (int)zenlelixVistaComponente.Pianta)
+                    if (mode.drawmode == (int)csiVistaComponente.Pianta)
                     {
                         if (stile.VistaPianta.Equals("Polilinea")) tipo_piano = "polilinea";
                         else
@@ -141,7 +141,7 @@ namespace selbeZa
                         bFre = stile.FrecciaPianta;
                         scaleFre = stile.ScalaFrecciaPianta;
                     }
-                    else if (mode.drawmode == (int)zenlelixVistaComponente.Schema)
+                    else if (mode.drawmode == (int)csiVistaComponente.Schema)
                     {
                         tipo_piano = "polilinea";
                         blkref.color = stile.ColoreLineaSchema;
@@ -171,7 +171,7 @@ namespace selbeZa
             // vertex.
             blkref.translate(coords[0].x, coords[0].y);
 
-            double[] res = zenlelixRappresentazioneMultiLinea.calcGeometry(c);
+            double[] res = csiRappresentazioneMultiLinea.calcGeometry(c);
             // The arrow is added only when the style enables it and gives a positive scale; the
             // same scale is used on both axes. The arrow is placed from the geometry of the
             // relative points.

@@ -4,26 +4,24 @@ using System.Data.OleDb;
 using System.IO;
 using System.ComponentModel;
 using selbeZa;
-using geolib;
-using geobase;
 
 namespace selbeZa
 {
-    public class zenlelixElementoInterno:zenlelixBuildingElement
+    public class csiElementoInterno:csiBuildingElement
     {
-		private zenlelixTerritorio territorio = null;
+		private csiTerritorio territorio = null;
 		
-		public zenlelixElementoInterno(zenlelixComponent component):base(component)
+		public csiElementoInterno(csiComponent component):base(component)
 		{
 		
 		}
 		
-		public zenlelixElementoInterno(zenlelixComponent component, int index):base(component, index)
+		public csiElementoInterno(csiComponent component, int index):base(component, index)
 		{
 		
 		}
 		
-		public zenlelixElementoInterno(zenlelixComponent component, int index, bool bInit):base(component, index)
+		public csiElementoInterno(csiComponent component, int index, bool bInit):base(component, index)
 		{
 			init();
 		}
@@ -32,14 +30,14 @@ namespace selbeZa
 		{
 			base.setDefault();
 
-			Nome = component.getNextName(zenlelixType(), "");
+			Nome = component.getNextName(csiType(), "");
 		}
 		
 		public override void init()
 		{
 			base.init();
 			
-			territorio = (zenlelixTerritorio)component.getObject(113, 1);
+			territorio = (csiTerritorio)component.getObject(113, 1);
 		}
 				
 		public override string objectName()
@@ -52,12 +50,12 @@ namespace selbeZa
 			return "ElementiInterni";
 		}
 		
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 158;
 		}
 		
-		public override int zenlelixParent()
+		public override int csiParent()
 		{
 			return 113;
 		}
@@ -67,17 +65,17 @@ namespace selbeZa
 			return 299; 
 		}
 
-		public override string getTooltip(zenlelixDrawMode drawmode)
+		public override string getTooltip(csiDrawMode drawmode)
 		{
 			return objectName() + " " + Nome;
 		}
 			
-		public override zenlelixRifInfo getRif()
+		public override csiRifInfo getRif()
 		{
 			return territorio.getChildRif();		
 		}	
 		
-		public override zenlelixRifInfo getRif(double x, double y)
+		public override csiRifInfo getRif(double x, double y)
 		{
 			return territorio.getChildRif(x, y);
 		}
@@ -149,17 +147,17 @@ namespace selbeZa
 			this.rotZ = rotZ;
 		}
 		
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
-			zenlelixActionCommand ac = new zenlelixActionCommand(); 
+			csiActionCommand ac = new csiActionCommand(); 
 			ac.cmd = 8; 
 			ac.target = req.cadview; 
-			ac.zenlelixObj = component.getObject(zenlelixType(), 0); 			
-			ac.zenlelixObj.createDataRow();
-			ac.zenlelixObj.setDefault();
-			ac.ot_type = zenlelixType();
+			ac.csiObj = component.getObject(csiType(), 0); 			
+			ac.csiObj.createDataRow();
+			ac.csiObj.setDefault();
+			ac.ot_type = csiType();
 			if (!Object.Equals(req.objParent, null))
-				ac.zenlelixObj.setVar("Link", req.objParent.getLink());		
+				ac.csiObj.setVar("Link", req.objParent.getLink());		
 			ac.component = component;
 			
 			if (!Object.Equals(component.handleCommand(ac), null))
@@ -168,19 +166,19 @@ namespace selbeZa
 			return true;
 		}
 				
-		public override void moveLocation(zenlelixDrawMode mode, double dx, double dy)
+		public override void moveLocation(csiDrawMode mode, double dx, double dy)
 		{
-			zenlelixRappresentazionePunto.moveLocation(this, mode, dx, dy);
+			csiRappresentazionePunto.moveLocation(this, mode, dx, dy);
 		}
 		
-		public override bool setLocation(zenlelixDrawMode mode, double X, double Y, double Z, ref zenlelixObject.zenlelixNewObjectRequest req, int index)
+		public override bool setLocation(csiDrawMode mode, double X, double Y, double Z, ref csiObject.csiNewObjectRequest req, int index)
 		{
 			//X e Y sono in metri
-			zenlelixProduct opr = null;
-			zenlelixObject pd = component.getDrawObject(mode.cadView);
+			csiProduct opr = null;
+			csiObject pd = component.getDrawObject(mode.cadView);
 			
 			//prima del spostamento
-			zenlelixRifInfo rif = null;
+			csiRifInfo rif = null;
 
 			if (mode.drawmode != 2)
 			{
@@ -193,22 +191,22 @@ namespace selbeZa
 			if (!Link.Equals("") && !Link.Equals("0") && LinkPos.Equals(""))
 			{
 				//restituisce l'oggetto che potrebbe essere di tipo virtuale ... es. strada che è generica
-				zenlelixObject o = zenlelixObjectLink.getZenlelixObject(component, Link);
-				opr = (zenlelixProduct)o;// canal,duct,strada,sedimento,condotta
+				csiObject o = csiObjectLink.getCsiObject(component, Link);
+				opr = (csiProduct)o;// canal,duct,strada,sedimento,condotta
 				if (!Object.Equals(opr, null))
 				{			
-					if(pd.zenlelixType() == 5026)
+					if(pd.csiType() == 5026)
 					{
 						
-						zenlelixProfilo prj = pd as zenlelixProfilo;
-						string prog = zenlelixActionCommand.getInputNumber(component, this, "progressiva", "", prj.invPrfX(X).ToString("0.##"), 0);
+						csiProfilo prj = pd as csiProfilo;
+						string prog = csiActionCommand.getInputNumber(component, this, "progressiva", "", prj.invPrfX(X).ToString("0.##"), 0);
 						if (!prog.Equals(""))
 						{
 							double p = Convert.ToDouble(prog);
 							LinkPos = "p" + p.ToString("0.##");
 							
 							//coordinate XL e YL della linea al più vicino vertice
-							point3D pt = zenlelixRappresentazioneMultiLinea.getPointByProg(opr, p, false);
+							point3D pt = csiRappresentazioneMultiLinea.getPointByProg(opr, p, false);
 							this.X = pt.x;
 							this.Y = pt.y;
 						}
@@ -217,19 +215,19 @@ namespace selbeZa
 					}
 					else
 					{
-						LinkPos = zenlelixRappresentazioneMultiLinea.getIndexVertex(opr, this.X, this.Y, 1).ToString();
+						LinkPos = csiRappresentazioneMultiLinea.getIndexVertex(opr, this.X, this.Y, 1).ToString();
 						if (LinkPos.Equals("0"))
 						{
-							double p = zenlelixRappresentazioneMultiLinea.getProgByPoint(opr, mode, this.X, this.Y, true);
+							double p = csiRappresentazioneMultiLinea.getProgByPoint(opr, mode, this.X, this.Y, true);
 
-							string prog = zenlelixActionCommand.getInputNumber(component, this, "progressiva", "", p.ToString("0.##"), 0);
+							string prog = csiActionCommand.getInputNumber(component, this, "progressiva", "", p.ToString("0.##"), 0);
 							if (!prog.Equals(""))
 							{
 								p = Convert.ToDouble(prog);
 								LinkPos = "p" + p.ToString("0.##");
 								
 								//coordinate XL e YL della linea al più vicino vertice
-								point3D pt = zenlelixRappresentazioneMultiLinea.getPointByProg(opr, p, false);
+								point3D pt = csiRappresentazioneMultiLinea.getPointByProg(opr, p, false);
 								this.X = pt.x;
 								this.Y = pt.y;
 							}
@@ -247,11 +245,11 @@ namespace selbeZa
 			return true;			
         }
 		
-		public void prevPos(zenlelixDrawMode mode)
+		public void prevPos(csiDrawMode mode)
 		{
             if (!Link.Equals("") && !LinkPos.Equals(""))
             {
-                zenlelixProduct o = (zenlelixProduct)zenlelixObjectLink.getZenlelixObject(component, Link);
+                csiProduct o = (csiProduct)csiObjectLink.getCsiObject(component, Link);
                 if (!Object.Equals(o, null))
                 {
                     point3D[] coords = o.loadCoords(mode.drawmode);
@@ -273,11 +271,11 @@ namespace selbeZa
             }
 		}
 		
-		public void nextPos(zenlelixDrawMode mode)
+		public void nextPos(csiDrawMode mode)
 		{
             if (!Link.Equals("") && !LinkPos.Equals(""))
             {
-                zenlelixProduct o = (zenlelixProduct)zenlelixObjectLink.getZenlelixObject(component, Link);
+                csiProduct o = (csiProduct)csiObjectLink.getCsiObject(component, Link);
                 if (!Object.Equals(o, null))
                 {
                     point3D[] coords = o.loadCoords(mode.drawmode);
@@ -299,16 +297,16 @@ namespace selbeZa
             }
 		}
 		
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape2D s = new zenlelixShape2D(this);
+            csiShape2D s = new csiShape2D(this);
                        
             string tooltip = getTooltip(mode);
-            s.setLink(zenlelixType(),this.ID);
+            s.setLink(csiType(),this.ID);
             
             double scalablock = 1;
             string blockname = "pozzetto.dwg";
-            zenlelixStile vnst = component.getStile(Stile);
+            csiStile vnst = component.getStile(Stile);
 			if (vnst != null)
 			{
 	            if (vnst.VistaPianta.Equals("Blocco"))
@@ -323,7 +321,7 @@ namespace selbeZa
 			//Se l'orientamento è legato ad un elemento lineare lo imposto
 			if (!Link.Equals("") && !Link.Equals("0") && !LinkPos.Equals("") && !LinkPos.Equals("0"))
 			{
-				zenlelixProduct o = (zenlelixProduct)mode.parent;
+				csiProduct o = (csiProduct)mode.parent;
                	point3D[] coords = o.loadCoords(mode.drawmode);
                	if (LinkPos[0]!='p')
                	{
@@ -331,9 +329,9 @@ namespace selbeZa
                     if (sIndex[0] == 'v')
                     	sIndex = sIndex.Substring(1);
                     int index = Convert.ToInt16(sIndex);
-                   	if (index <= zenlelixRappresentazioneMultiLinea.getNumVertex(o))
+                   	if (index <= csiRappresentazioneMultiLinea.getNumVertex(o))
                    	{
-	                	setRotZ(zenlelixRappresentazioneMultiLinea.getRotZVertex(o, index, 0));
+	                	setRotZ(csiRappresentazioneMultiLinea.getRotZVertex(o, index, 0));
 	                	X = coords[index-1].x;
 	                	Y = coords[index-1].y;	
 	                	tooltip += "\r\n su vertice " + o.Nome + "." + LinkPos;
@@ -346,10 +344,10 @@ namespace selbeZa
                		double p = Convert.ToDouble(LinkPos.Substring(1));
 					
 					//coordinate XL e YL della linea al più vicino vertice
-					point3D pt = zenlelixRappresentazioneMultiLinea.getPointByProg(o, p, false);
+					point3D pt = csiRappresentazioneMultiLinea.getPointByProg(o, p, false);
 					
 					// imposto l'angolo in base alla tangente della progressiva
-					retta tg = zenlelixRappresentazioneMultiLinea.getTangenteByProg(o,p, false);
+					retta tg = csiRappresentazioneMultiLinea.getTangenteByProg(o,p, false);
 					if (tg!=null)
 						setRotZ(tg.incl);
 					
@@ -361,7 +359,7 @@ namespace selbeZa
                	}
 			}
 			
-			s.setLink(zenlelixType(), ID);
+			s.setLink(csiType(), ID);
 			s.setTooltip(tooltip);
             s.translate(getX(), getY());
             s.rotate(component.getAlfaTXT(getRotZ()));
@@ -369,40 +367,40 @@ namespace selbeZa
             return s;
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
 			// non ridisegna gli elementi interni che sono legati alla linea poichè da errore
 			if (!Link.Equals("") && !LinkPos.Equals("") && Object.Equals(mode.parent,null)) return;
 			
-			zenlelixObject pd = component.getDrawObject(mode.cadView);
+			csiObject pd = component.getDrawObject(mode.cadView);
 						
    			string Layer = getLayerName(mode);
-			mode.cadView.addLayer(Layer, zenlelixColor.foreground, 0,true);
+			mode.cadView.addLayer(Layer, csiColor.foreground, 0,true);
             string old_layer = mode.cadView.changeLayer(Layer);
             
             if (mode.drawmode == 0)
 			{			
-                zenlelixShape2D s = getShape2D(mode, null);
+                csiShape2D s = getShape2D(mode, null);
                 if (!Object.Equals(s, null))
                 	s.draw(mode.cadView);
 			}
 			else if (mode.drawmode == 1)
 			{				
-				zenlelixRifInfo rif = getRif(pd);
-                zenlelixShape3D s = getShape3D(mode, rif);
+				csiRifInfo rif = getRif(pd);
+                csiShape3D s = getShape3D(mode, rif);
                 if (!Object.Equals(s, null))
                 	s.drawSolid(mode.cadView);
 			}			
 			else if (mode.drawmode == 2)
 			{
-                drawProfilo(mode, ((zenlelixObject)pd).getChildRif((zenlelixObject)this));
+                drawProfilo(mode, ((csiObject)pd).getChildRif((csiObject)this));
 			}			
 			mode.cadView.changeLayer(old_layer);
         }
         
-        public virtual void drawProfilo(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public virtual void drawProfilo(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixStile stl = component.getStile(this.Stile);
+            csiStile stl = component.getStile(this.Stile);
             if (stl == null || stl.VistaProfilo.Equals("(non assegnato)"))
                 return;
 
@@ -410,13 +408,13 @@ namespace selbeZa
             point3D pos = null; // posizione punto
             string tooltip = getTooltip(mode);
 
-            zenlelixProduct o = null; // oggetto a cui può essere assegnato
+            csiProduct o = null; // oggetto a cui può essere assegnato
             double d;
             {
                 if (!LinkPos.Equals(""))
                 {
 	                if (!Link.Equals(""))
-	                	o = (zenlelixProduct)zenlelixObjectLink.getZenlelixObject(component, Link);
+	                	o = (csiProduct)csiObjectLink.getCsiObject(component, Link);
 	                
 	                if (Object.Equals(o, null))
                        return;
@@ -436,7 +434,7 @@ namespace selbeZa
                         if (vIndex >=1 && vIndex<= o.coords.Length)
                         {
 					        pos = o.coords[vIndex - 1];
-							xpos = zenlelixRappresentazioneMultiLinea.getProg(o, vIndex, false);
+							xpos = csiRappresentazioneMultiLinea.getProg(o, vIndex, false);
 							
 	                        tooltip += "\r\n su vertice " + o.Nome + "." + vIndex.ToString();
                         }
@@ -450,7 +448,7 @@ namespace selbeZa
                     	xpos = Convert.ToDouble(lk);
 						
 						//coordinate del punto alla progressiva
-						pos = zenlelixRappresentazioneMultiLinea.getPointByProg(o, xpos, false);
+						pos = csiRappresentazioneMultiLinea.getPointByProg(o, xpos, false);
 					
 						tooltip += "\r\n alla progressiva " + xpos.ToString("0.##");
                     }
@@ -471,7 +469,7 @@ namespace selbeZa
             if (!File.Exists(nomeblocco)) nomeblocco = component.getBlocksPath() + stl.BloccoProfilo;
             
             mode.cadView.setTooltip(tooltip);
-            mode.cadView.setLink(this.zenlelixType(), this.ID); //id oggetto valido
+            mode.cadView.setLink(this.csiType(), this.ID); //id oggetto valido
             mode.cadView.addBlock3d(datumx, datumy, 0, nomeblocco, escala, escala, 0, "",false);
             
         }
@@ -482,7 +480,7 @@ namespace selbeZa
             if (!Link.Equals("") && !LinkPos.Equals(""))
             {
 				//restituisce l'oggetto che potrebbe essere di tipo virtuale ... es. strada che è generica
-				zenlelixObject o = zenlelixObjectLink.getZenlelixObject(component, Link);
+				csiObject o = csiObjectLink.getCsiObject(component, Link);
 				if (!Object.Equals(o, null))
 				{
 					pos = o.objectName() + " " + o.getVarS("Nome") + " su vertice " + LinkPos;
@@ -498,13 +496,13 @@ namespace selbeZa
         	
             if (!Link.Equals("") && !LinkPos.Equals(""))
             {
-				zenlelixObject o = zenlelixObjectLink.getZenlelixObject(component, Link);
+				csiObject o = csiObjectLink.getCsiObject(component, Link);
 				if (o!= null)
 				{
 					if (LinkPos.StartsWith("v"))
 					{
 						int vIndex = Convert.ToInt16(LinkPos.Substring(1));
-						r = zenlelixRappresentazioneMultiLinea.getProg((zenlelixProduct)o, vIndex, false);
+						r = csiRappresentazioneMultiLinea.getProg((csiProduct)o, vIndex, false);
 					}
 					else if (LinkPos.StartsWith("p"))
 					{	
@@ -516,7 +514,7 @@ namespace selbeZa
            	return r;
         }
         
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+		public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -526,24 +524,24 @@ namespace selbeZa
             return ac;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmd = base.getCommands();
-            if (Object.Equals(cmd, null)) cmd = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> cmd = base.getCommands();
+            if (Object.Equals(cmd, null)) cmd = new Dictionary<string, csiActionCommand>();
 			
-            zenlelixActionCommand c;
+            csiActionCommand c;
             if (cmd.TryGetValue("Aggiorna", out c))
                 c.bIsElementoInterno = true;
             
             if (!LinkPos.Equals("") && LinkPos.Contains("p"))
             {
-				c = new zenlelixActionCommand(component, this);
+				c = new csiActionCommand(component, this);
 				c.bSend2obj =  true;
 				c.cmd = cmd.Count+1;				
 				c.bCADView = true;
 				c.bDataEditView = true;
 				c.icon = 1288;
-				c.ot_type = zenlelixType();
+				c.ot_type = csiType();
 				c.objID = ID;				
 				c.title = "Modifica progressiva";
 				c.bRefreshView = false;
@@ -552,23 +550,23 @@ namespace selbeZa
             else
             if (!LinkPos.Equals("") && !LinkPos.Contains ("p"))
             {
-				c = new zenlelixActionCommand(component, this);
+				c = new csiActionCommand(component, this);
 				c.bSend2obj =  true;
 				c.cmd = cmd.Count+1;
 				c.bCADView = true;
 				c.icon = 137;
-				c.ot_type = zenlelixType();
+				c.ot_type = csiType();
 				c.objID = ID;
 				c.title = "sposta al precedente vertice";
 				c.bRefreshView = false;
 				cmd.Add(c.title, c);
 
-				c = new zenlelixActionCommand(component, this);
+				c = new csiActionCommand(component, this);
 				c.bSend2obj =  true;
 				c.cmd = cmd.Count+1;
 				c.bCADView = true;
 				c.icon = 138;
-				c.ot_type = zenlelixType();
+				c.ot_type = csiType();
 				c.objID = ID;
 				c.title = "sposta al prossimo vertice";
 				c.bRefreshView = false;
@@ -586,18 +584,18 @@ namespace selbeZa
             if (strCmd.Contains("precedente vertice"))
             {
                 if (sender.GetType().Name.Equals("edsCADView"))
-                    prevPos(((IEdsCADView)sender).getZenlelixDrawMode());
+                    prevPos(((IEdsCADView)sender).getCsiDrawMode());
                 else
-                    prevPos(new zenlelixDrawMode());
+                    prevPos(new csiDrawMode());
                 return true;
             }
             else
             if (strCmd.Contains("prossimo vertice"))
             {
                 if (sender.GetType().Name.Equals("edsCADView"))
-                    nextPos(((IEdsCADView)sender).getZenlelixDrawMode());
+                    nextPos(((IEdsCADView)sender).getCsiDrawMode());
                 else
-                    nextPos(new zenlelixDrawMode());
+                    nextPos(new csiDrawMode());
                 return true;
             }
             else
@@ -607,13 +605,13 @@ namespace selbeZa
             	{
             		string prog = LinkPos.Substring(1);
             		double pr = ExtConvert.ToDouble(prog);
-            		prog = zenlelixActionCommand.getInputNumber(component, this, "Nuova progressiva[m]:", "[0,1000]", prog, 250);
+            		prog = csiActionCommand.getInputNumber(component, this, "Nuova progressiva[m]:", "[0,1000]", prog, 250);
             		if (!prog.Equals(""))
             		{
             			LinkPos = "p" + prog;
 			            try
 			            {	
-	                        zenlelixObject co = zenlelixObjectLink.getZenlelixObject(component, Link);
+	                        csiObject co = csiObjectLink.getCsiObject(component, Link);
 	                        if (!Object.Equals(co, null))
 		            			co.redraw((IEdsCADView)sender);
 			            }

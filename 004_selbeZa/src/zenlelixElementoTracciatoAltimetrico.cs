@@ -16,7 +16,7 @@ namespace selbeZa
     /// <summary>
     /// L'oggetto zenlelixElementoTracciatoAltimetrico rappresenta un elemento dell'asse di tracciato.
     /// </summary>
-    public class zenlelixElementoTracciatoAltimetrico : zenlelixObject
+    public class csiElementoTracciatoAltimetrico : csiObject
     {
         /// <summary>
         /// Category labels for the property grid; the letter prefix sets the order, since the grid
@@ -30,14 +30,14 @@ namespace selbeZa
         /// Costruttore per nuovo ElementoTracciatoAltimetrico.
         /// </summary>
         /// <param name="component">Componente su cui è inserito l'oggetto</param>
-        public zenlelixElementoTracciatoAltimetrico(zenlelixComponent component) : base(component) { }
+        public csiElementoTracciatoAltimetrico(csiComponent component) : base(component) { }
 
         /// <summary>
         /// Costruttore per ElementoTracciatoAltimetrico in un componente con un indice
         /// </summary>
         /// <param name="component">Componente</param>
         /// <param name="index">indice</param>     
-        public zenlelixElementoTracciatoAltimetrico(zenlelixComponent component, int index) : base(component, index) { }
+        public csiElementoTracciatoAltimetrico(csiComponent component, int index) : base(component, index) { }
 
         /// <summary>
         /// Costruttore per ElementoTracciatoAltimetrico in un componente con indice e inizializzazione
@@ -45,7 +45,7 @@ namespace selbeZa
         /// <param name="component">Componente</param>
         /// <param name="index">Indice</param>
         /// <param name="bInit">Se true inizializza l'oggetto</param>    
-        public zenlelixElementoTracciatoAltimetrico(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiElementoTracciatoAltimetrico(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         /// <summary>
         /// Inizializza l'oggetto
@@ -85,7 +85,7 @@ namespace selbeZa
         /// Recupera il codice univoco dell'oggetto.
         /// </summary>
         /// <returns>Codice univoco</returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             // This code must match the literal 247 passed to getObjects in getQuotaProgetto and
             // getElemento; changing one without the other makes those lookups find nothing.
@@ -107,23 +107,23 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">Modalità del controllo di congruenza</param>
         /// <returns>Lista dei controlli di congruenza</returns>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
         /// Recupera il tipo di oggetto asse su cui appoggia l'elemento di tracciato.
         /// </summary>
         /// <returns>Codice univoco</returns>
-        public static int getElementoType(zenlelixComponent component)
+        public static int getElementoType(csiComponent component)
         {
             // Chooses the axis object type from the runtime class name of the component, so a
             // renamed or derived component class falls through to 0. The result is the type filter
             // used by find, getElemento() and draw to resolve the Elemento link.
-            if (component.GetType().Name.Equals("zenlelixRoadNet"))
+            if (component.GetType().Name.Equals("csiRoadNet"))
                 return 192;
-            else if (component.GetType().Name.Equals("zenlelixDefNet"))
+            else if (component.GetType().Name.Equals("csiDefNet"))
                 return 127;
             return 0;
         }
@@ -134,7 +134,7 @@ namespace selbeZa
         /// <param name="mode">modalità di visualizzazione: 0-lista file; 1-lista dati; 2-cad 
         /// </param>
         /// <returns>Testo descrittivo</returns>
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             // Tipo is compared case-insensitively with entries 0 and 1 of
             // _ListofElementiTracciato, so that order is relied on here; any other Tipo gives an
@@ -165,7 +165,7 @@ namespace selbeZa
             // variable keeps its current value.
             if (varname.Equals("Elemento")) // Asse
             {
-                zenlelixEMTrasporto obj = (zenlelixEMTrasporto)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", zenlelixElementoTracciatoAltimetrico.getElementoType(component), "", true);
+                csiEMTrasporto obj = (csiEMTrasporto)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", csiElementoTracciatoAltimetrico.getElementoType(component), "", true);
                 if (!Equals(obj, null))
                     return obj.getLinkName();
                 else
@@ -209,7 +209,7 @@ namespace selbeZa
         /// <param name="Elemento">Nome dell'asse</param>     
         /// <param name="prog">Progressiva</param>                        
         /// <returns>Quota dall'asse di progetto</returns>                     
-        static public double getQuotaProgetto(zenlelixComponent component, string Elemento, double prog)
+        static public double getQuotaProgetto(csiComponent component, string Elemento, double prog)
         {
             // Walks the elements of the named axis in the order getObjects returns them and
             // interpolates linearly on the first one whose closed range [ProgIni, ProgEnd] holds
@@ -217,12 +217,12 @@ namespace selbeZa
             // Pendenza 2, prog 250 gives 100 + 50 * 2 / 100 = 101. Tipo is not checked, so a curve
             // is also treated as a straight line. Returns 0 when no element covers prog.
             double quota = 0;
-            zenlelixObject[] objs = component.getObjects(247, "Elemento", Elemento);
+            csiObject[] objs = component.getObjects(247, "Elemento", Elemento);
             if (!Equals(objs, null) && objs.Length != 0)
             {
-                foreach (zenlelixObject o in objs)
+                foreach (csiObject o in objs)
                 {
-                    zenlelixElementoTracciatoAltimetrico elem = (zenlelixElementoTracciatoAltimetrico)o;
+                    csiElementoTracciatoAltimetrico elem = (csiElementoTracciatoAltimetrico)o;
                     if (prog >= elem.ProgIni && prog <= elem.ProgEnd)
                     {
                         return elem.QuotaIni + (prog - elem.ProgIni) * elem.Pendenza / 100.0;
@@ -239,16 +239,16 @@ namespace selbeZa
         /// <param name="Elemento">Nome dell'asse</param>     
         /// <param name="prog">Progressiva</param>                        
         /// <returns>Elemento di tracciato alla progressiva</returns>                     
-        static public zenlelixElementoTracciatoAltimetrico getElemento(zenlelixComponent component, string Elemento, double prog)
+        static public csiElementoTracciatoAltimetrico getElemento(csiComponent component, string Elemento, double prog)
         {
             // Uses the same closed-range match as getQuotaProgetto and returns null when no
             // element of the axis covers prog.
-            zenlelixObject[] objs = component.getObjects(247, "Elemento", Elemento);
+            csiObject[] objs = component.getObjects(247, "Elemento", Elemento);
             if (!Equals(objs, null) && objs.Length != 0)
             {
-                foreach (zenlelixObject o in objs)
+                foreach (csiObject o in objs)
                 {
-                    zenlelixElementoTracciatoAltimetrico elem = (zenlelixElementoTracciatoAltimetrico)o;
+                    csiElementoTracciatoAltimetrico elem = (csiElementoTracciatoAltimetrico)o;
                     if (prog >= elem.ProgIni && prog <= elem.ProgEnd)
                         return elem;
                 }
@@ -282,11 +282,11 @@ namespace selbeZa
         /// Restituisce l'oggetto componente sotto-componente per l'elemento
         /// </summary>    
         /// <returns>Oggetto</returns>
-        public zenlelixEMTrasporto getElemento()
+        public csiEMTrasporto getElemento()
         {
             // Resolves the Elemento link name among objects of the axis type chosen by
             // getElementoType.
-            return (zenlelixEMTrasporto)component.getElementoByLinkName(
+            return (csiEMTrasporto)component.getElementoByLinkName(
                 new int[] { getElementoType(component) }, Elemento);
         }
 
@@ -294,17 +294,17 @@ namespace selbeZa
         /// Elemento tracciato alimetrico precedente
         /// </summary>    
         /// <returns>Oggetto</returns>
-        public zenlelixElementoTracciatoAltimetrico getPrevious()
+        public csiElementoTracciatoAltimetrico getPrevious()
         {
             // Single quotes in the axis name are doubled so the name stays one literal inside the
             // filter. The result is sorted by Pos, so the last entry is the element with the
             // largest Pos below this one.
-            zenlelixObject[] objs = component.getObjectsFS(zenlelixType(),
+            csiObject[] objs = component.getObjectsFS(csiType(),
                 "Elemento='" + (Elemento ?? "").Replace("'", "''") + "' AND " +
                 "Pos<" + Pos.ToString(), "Pos");
             if (!Equals(objs, null) && objs.Length != 0)
             {
-                return (zenlelixElementoTracciatoAltimetrico)objs[objs.Length - 1];
+                return (csiElementoTracciatoAltimetrico)objs[objs.Length - 1];
             }
             return null;
         }
@@ -312,38 +312,38 @@ namespace selbeZa
         /// Elemento tracciato alimetrico successivo
         /// </summary>    
         /// <returns>Oggetto</returns>
-        public zenlelixElementoTracciatoAltimetrico getNext()
+        public csiElementoTracciatoAltimetrico getNext()
         {
             // Picks the nearest following element of the same axis: among those starting at or
             // after this ProgEnd, sorted by ProgIni, the first. A gap between elements is allowed,
             // while an overlapping successor is not found.
-            zenlelixObject[] objs = component.getObjectsFS(zenlelixType(),
+            csiObject[] objs = component.getObjectsFS(csiType(),
                 "Elemento='" + (Elemento ?? "").Replace("'", "''") + "' AND " +
                 "ProgIni>=" + ProgEnd.ToString(), "ProgIni");
             if (!Equals(objs, null) && objs.Length != 0)
             {
-                return (zenlelixElementoTracciatoAltimetrico)objs[0];
+                return (csiElementoTracciatoAltimetrico)objs[0];
             }
             return null;
         }
         //-----------------------------------------
         // Commands
         //-----------------------------------------
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
             // The base commands come first. The edit commands below number themselves from
             // lc.Count + 1 when they are added, so their codes depend on how many base commands
             // exist and on the order of additions. Dictionary.Add throws if a title repeats.
-            Dictionary<string, zenlelixActionCommand> lc = base.getCommands();
+            Dictionary<string, csiActionCommand> lc = base.getCommands();
             if (Equals(lc, null))
-                lc = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ao;
+                lc = new Dictionary<string, csiActionCommand>();
+            csiActionCommand ao;
 
             // "Proprietà" and "Aggiorna" use fixed command codes 6 and 17 instead of the running
             // count.
-            ao = new zenlelixActionCommand(component, this);
+            ao = new csiActionCommand(component, this);
             ao.cmd = 6;
-            ao.ot_type = zenlelixType();
+            ao.ot_type = csiType();
             ao.objID = ID;
             ao.title = "Proprietà";
             ao.icon = 14;
@@ -351,10 +351,10 @@ namespace selbeZa
             ao.bDataListView = true;
             lc.Add(ao.title, ao);
 
-            ao = new zenlelixActionCommand(component, this);
+            ao = new csiActionCommand(component, this);
             ao.cmd = 17;
             ao.cmd_cad = 6;
-            ao.ot_type = zenlelixType();
+            ao.ot_type = csiType();
             ao.objID = ID;
             ao.title = "Aggiorna";
             ao.icon = 1087;
@@ -365,7 +365,7 @@ namespace selbeZa
             //--------------------
             // Comandi di modifica
             //--------------------
-            ao = new zenlelixActionCommand(component, this);
+            ao = new csiActionCommand(component, this);
             // bSend2obj commands are the ones handled in ExecuteAction, which matches them by
             // title; renaming a title here requires the same change there.
             ao.bSend2obj = true;
@@ -373,86 +373,86 @@ namespace selbeZa
             ao.bRefreshView = false;
             ao.bCADView = true;
             ao.icon = 169;
-            ao.ot_type = zenlelixType();
+            ao.ot_type = csiType();
             ao.objID = ID;
             ao.title = "Sposta su";
             lc.Add(ao.title, ao);
 
-            ao = new zenlelixActionCommand(component, this);
+            ao = new csiActionCommand(component, this);
             ao.bSend2obj = true;
             ao.cmd = lc.Count + 1;
             ao.bRefreshView = false;
             ao.bCADView = true;
             ao.icon = 170;
-            ao.ot_type = zenlelixType();
+            ao.ot_type = csiType();
             ao.objID = ID;
             ao.title = "Sposta giù";
             lc.Add(ao.title, ao);
 
-            ao = new zenlelixActionCommand(component, this);
+            ao = new csiActionCommand(component, this);
             ao.bSend2obj = true;
             ao.cmd = lc.Count + 1;
             ao.bRefreshView = false;
             ao.bCADView = true;
-            ao.ot_type = zenlelixType();
+            ao.ot_type = csiType();
             ao.objID = ID;
             ao.icon = 1208;
             ao.title = "Allinea al precedente";
             lc.Add(ao.title, ao);
 
-            ao = new zenlelixActionCommand(component, this);
+            ao = new csiActionCommand(component, this);
             ao.bSend2obj = true;
             ao.cmd = lc.Count + 1;
             ao.bRefreshView = false;
             ao.bCADView = true;
             ao.icon = 1079;
-            ao.ot_type = zenlelixType();
+            ao.ot_type = csiType();
             ao.objID = ID;
             ao.title = "Aumenta pendenza";
             lc.Add(ao.title, ao);
 
-            ao = new zenlelixActionCommand(component, this);
+            ao = new csiActionCommand(component, this);
             ao.bSend2obj = true;
             ao.cmd = lc.Count + 1;
             ao.bRefreshView = false;
             ao.bCADView = true;
             ao.icon = 1215;
-            ao.ot_type = zenlelixType();
+            ao.ot_type = csiType();
             ao.objID = ID;
             ao.title = "Diminuisci pendenza";
             lc.Add(ao.title, ao);
 
-            ao = new zenlelixActionCommand(component, this);
+            ao = new csiActionCommand(component, this);
             // Unlike the other edit commands, the running number goes into action while cmd stays
             // 17 and cmd_cad is 5.
             ao.cmd = 17;     
             ao.cmd_cad = 5;
             ao.action = lc.Count + 1;
-            ao.ot_type = zenlelixType();
+            ao.ot_type = csiType();
             ao.objID = ID;
             ao.title = "Dividi da grafico";
             ao.icon = 443;
             ao.bCADView = true;
             lc.Add(ao.title, ao);
 
-            ao = new zenlelixActionCommand(component, this);
+            ao = new csiActionCommand(component, this);
             ao.bSend2obj = true;
             ao.cmd = lc.Count + 1;
             ao.bRefreshView = false;
             ao.bDataListView = true;
             ao.icon = 443;
-            ao.ot_type = zenlelixType();
+            ao.ot_type = csiType();
             ao.objID = ID;
             ao.title = "Dividi";
             lc.Add(ao.title, ao);
 
-            ao = new zenlelixActionCommand(component, this);
+            ao = new csiActionCommand(component, this);
             ao.bSend2obj = true;
             ao.cmd = lc.Count + 1;
             ao.bRefreshView = false;
             ao.bCADView = true;
             ao.icon = 1307;
-            ao.ot_type = zenlelixType();
+            ao.ot_type = csiType();
             ao.objID = ID;
             ao.title = "Inserisci raccordo";
             ao.bDataListView = true;
@@ -482,13 +482,13 @@ namespace selbeZa
                 // Moves the start height by 0.1 height units with the slope unchanged, so the
                 // whole element shifts up.
                 this.QuotaIni = this.QuotaIni  + 0.1;
-                redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+                redraw(((IEdsCADView)sender).getCsiDrawMode());
                 return true;
             }
             else if (k.Equals("Sposta giù"))
             {
                 this.QuotaIni = this.QuotaIni - 0.1; ;
-                redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+                redraw(((IEdsCADView)sender).getCsiDrawMode());
                 return true;
             }
             else if (k.Equals("Allinea al precedente"))
@@ -497,12 +497,12 @@ namespace selbeZa
                 // its start height plus its stored length times its slope. Example: 100 + 200 *
                 // 1.5 / 100 = 103. With no previous object (prevID not positive) nothing changes,
                 // but the command still counts as handled.
-                int prevID = component.getPreviousObject(this.zenlelixType(), base.ID);
+                int prevID = component.getPreviousObject(this.csiType(), base.ID);
                 if (prevID > 0)
                 {
-                    zenlelixElementoTracciatoAltimetrico p = (zenlelixElementoTracciatoAltimetrico)component.getObject(this.zenlelixType(), "ID", prevID.ToString());
+                    csiElementoTracciatoAltimetrico p = (csiElementoTracciatoAltimetrico)component.getObject(this.csiType(), "ID", prevID.ToString());
                     this.QuotaIni = p.QuotaIni + p.Lunghezza * p.Pendenza / 100.0;
-                    redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+                    redraw(((IEdsCADView)sender).getCsiDrawMode());
                 }
                 return true;
             }
@@ -511,19 +511,19 @@ namespace selbeZa
                 // Changes the slope by 0.1 percentage points around the fixed start, so the end of
                 // the element moves while QuotaIni stays.
                 this.Pendenza = this.Pendenza + 0.1;
-                redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+                redraw(((IEdsCADView)sender).getCsiDrawMode());
                 return true;
             }
             else if (k.Equals("Diminuisci pendenza"))
             {
                 this.Pendenza = this.Pendenza - 0.1;
-                redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+                redraw(((IEdsCADView)sender).getCsiDrawMode());
                 return true;
             }
             else if (k.Equals("Dividi da grafico"))
             {
                 point3D p = new point3D(param3);
-                redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+                redraw(((IEdsCADView)sender).getCsiDrawMode());
                 return true;
             }
             else if (k.Equals("Dividi"))
@@ -532,7 +532,7 @@ namespace selbeZa
                 // interval [ProgIni;ProgEnd]. An empty answer skips the split; dividi itself
                 // ignores values not strictly inside the range.
                 string val = ExtConvert.ToString((this.ProgEnd - this.ProgIni) / 2);
-                val = zenlelixActionCommand.getInputNumber(component, this, "Progressiva",
+                val = csiActionCommand.getInputNumber(component, this, "Progressiva",
                     "[" + ExtConvert.ToString(this.ProgIni) +
                     ";" + ExtConvert.ToString(this.ProgEnd) + "]", val, 300);
                 if (!val.Equals(""))
@@ -555,14 +555,14 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Rete di appartenenza</param>
         /// <returns>Elemento creato</returns>   
-        public static zenlelixElementoTracciatoAltimetrico add(zenlelixComponent component, string Elemento,
+        public static csiElementoTracciatoAltimetrico add(csiComponent component, string Elemento,
             string Tipo, double ProgIni, double ProgEnd, double QuotaIni, double Pendenza, double Raggio)
         {
             // The data row is created and the defaults are set before the explicit values, so the
             // values passed in override the defaults. Lunghezza has no setter and is stored
             // through setVar as ProgEnd - ProgIni. The element is added to the component only at
             // the end, once fully filled.
-            zenlelixElementoTracciatoAltimetrico ao = new zenlelixElementoTracciatoAltimetrico(component); // oggetto da aggiungere
+            csiElementoTracciatoAltimetrico ao = new csiElementoTracciatoAltimetrico(component); // oggetto da aggiungere
             ao.createDataRow(); // Crea la riga di default prevista nella tabella
             ao.setDefault();
             ao.Elemento = Elemento;
@@ -590,7 +590,7 @@ namespace selbeZa
             // rewritten right after ProgEnd because other code reads it as a stored value.
             if (prog > this.ProgIni && prog < this.ProgEnd)
             {
-                zenlelixElementoTracciatoAltimetrico ob2 = zenlelixElementoTracciatoAltimetrico.add(component, this.Elemento, this.Tipo, prog,
+                csiElementoTracciatoAltimetrico ob2 = csiElementoTracciatoAltimetrico.add(component, this.Elemento, this.Tipo, prog,
                     this.ProgEnd, this.QuotaIni + (prog - this.ProgIni) * this.Pendenza / 100,
                     this.Pendenza, this.Raggio);
                 if (ob2 != null)
@@ -609,10 +609,10 @@ namespace selbeZa
             // exactly "Livelletta" (case-sensitive); otherwise the user gets a message and nothing
             // changes.
             double Vp = Strade.getDa(this.getVp(), Pendenza);
-            zenlelixElementoTracciatoAltimetrico obj2 = this.getNext();
+            csiElementoTracciatoAltimetrico obj2 = this.getNext();
             if (Equals(obj2, null) || !obj2.Tipo.Equals("Livelletta"))
             {
-                zenlelixActionCommand.ShowMessage(component, this, "Impossibile inserire il raccordo");
+                csiActionCommand.ShowMessage(component, this, "Impossibile inserire il raccordo");
             }
             else
             {
@@ -624,7 +624,7 @@ namespace selbeZa
                 if (LRapRatio == 0 || LRapRatio >= this.Lunghezza || LRapRatio >= obj2.Lunghezza)
                 {
                     string val = ExtConvert.ToString(System.Math.Min(Lunghezza, obj2.Lunghezza) / 2);
-                    val = zenlelixActionCommand.getInputNumber(component, this, "Lunghezza" , "", val, 300);
+                    val = csiActionCommand.getInputNumber(component, this, "Lunghezza" , "", val, 300);
                     if (!val.Equals(""))
                     {
                         LRapRatio = ExtConvert.ToDouble(val);
@@ -634,7 +634,7 @@ namespace selbeZa
                 // leaves the computed length, which fails here the same way.
                 if (LRapRatio == 0 || LRapRatio >= this.Lunghezza || LRapRatio >= obj2.Lunghezza)
                 {
-                    zenlelixActionCommand.ShowMessage(component, this, "Impossibile inserire il raccordo");
+                    csiActionCommand.ShowMessage(component, this, "Impossibile inserire il raccordo");
                     return;
                 }
 
@@ -655,7 +655,7 @@ namespace selbeZa
                 this.setVar("Lunghezza", this.ProgEnd - this.ProgIni);
                 obj2.ProgIni += LRapRatio / 2;
                 obj2.setVar("Lunghezza", obj2.ProgEnd - obj2.ProgIni);
-                zenlelixElementoTracciatoAltimetrico oraccordo = zenlelixElementoTracciatoAltimetrico.add(component, this.Elemento,
+                csiElementoTracciatoAltimetrico oraccordo = csiElementoTracciatoAltimetrico.add(component, this.Elemento,
                     "Raccordo", 
                     this.ProgEnd, obj2.ProgIni, 
                     this.QuotaIni + LRapRatio * Pendenza / 100,
@@ -915,18 +915,18 @@ namespace selbeZa
         /// Aggiorna graficamente l'oggetto associato a un mode.
         /// </summary>       
         /// <param name="mode">Modalità di visualizzazione</param>   
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             // The current layer name is saved in n and restored at the end, so drawing this
             // element does not change the active layer of the view.
-            zenlelixObject obj = component.getDrawObject(mode.cadView);
+            csiObject obj = component.getDrawObject(mode.cadView);
             IEdsCADView v = mode.cadView;
 
             string layer = getLayerName(mode);
-            mode.cadView.addLayer(layer, zenlelixColor.foreground, 0, true);
+            mode.cadView.addLayer(layer, csiColor.foreground, 0, true);
             string n = mode.cadView.changeLayer(layer);
 
-            zenlelixEMTrasporto elem = (zenlelixEMTrasporto)component.getElementoByLinkName(
+            csiEMTrasporto elem = (csiEMTrasporto)component.getElementoByLinkName(
                new int[] { getElementoType(component) }, Elemento);
           
             // Draw mode 0 draws nothing; only mode 2, the longitudinal profile, produces geometry.
@@ -940,18 +940,18 @@ namespace selbeZa
                     // * ri.sc and y = ri.y + height * ri.sc2. Vertices come only from the axis
                     // sections found between ProgIni and ProgEnd; with no sections found the point
                     // list stays empty.
-                    zenlelixRifInfo ri = obj.getChildRif(elem);
-                    zenlelixProfilo.ViewOption o = (zenlelixProfilo.ViewOption)mode.viewObjectOptions;
+                    csiRifInfo ri = obj.getChildRif(elem);
+                    csiProfilo.ViewOption o = (csiProfilo.ViewOption)mode.viewObjectOptions;
                     double p, p0 = 0;
                     List<point3D> l = new List<point3D>();
                     p = ProgIni; // Punto corrente
                     // Draw tratti
-                    zenlelixObject[] profs = zenlelixSezioneTracciato.find(component, elem.getLink(), ProgIni, ProgEnd);
+                    csiObject[] profs = csiSezioneTracciato.find(component, elem.getLink(), ProgIni, ProgEnd);
                     if (!Equals(profs, null) && profs.Length != 0)
                     {
                         for (int i = 1; i <= profs.Length; i++)
                         {
-                            zenlelixSezioneTracciato o1 = (zenlelixSezioneTracciato)profs[i - 1];
+                            csiSezioneTracciato o1 = (csiSezioneTracciato)profs[i - 1];
 
                             // A grade gives a height that is linear in the distance from ProgIni.
                             if (Tipo.Equals("Livelletta"))
@@ -977,7 +977,7 @@ namespace selbeZa
                     // is set back to solid.
                     if (o.bFondoProgetto)
                     {
-                        zenlelixColor ct = v.getColor();
+                        csiColor ct = v.getColor();
                         // Prendo l'elemento di tracciato a partire da ProgIni (aggiungo 1 di sicurezza)
                         string t = getTooltip(mode);
                         if (!Equals(elem, null))
@@ -985,12 +985,12 @@ namespace selbeZa
                             // The plan element is looked up one unit past ProgIni so that the one
                             // starting just after this element's start is picked, and its tooltip
                             // is added to the height tooltip.
-                            zenlelixElementoTracciato et = elem.getElementoTracciatoByProg(ProgIni + 1);
+                            csiElementoTracciato et = elem.getElementoTracciatoByProg(ProgIni + 1);
                             if (!Equals(et, null))
                                 t += "\n\r" + et.getTooltip(mode);                              
                         }
                         v.setTooltip(t);
-                        v.setLink(zenlelixType(), ID);
+                        v.setLink(csiType(), ID);
                         if (!Equals(o, null))
                         {
                             v.setColor(o.colFP);
@@ -998,7 +998,7 @@ namespace selbeZa
                         }
                         // The polyline is left open (false), running from the first section to the
                         // last.
-                        v.polyline3DStart(zenlelixColor.foreground, "VUOTO", l.Count);
+                        v.polyline3DStart(csiColor.foreground, "VUOTO", l.Count);
                         foreach (point3D p2 in l)
                             v.polyline3DAdd(p2.x, p2.y, p2.z);
                         v.polyline3DEnd(false);

@@ -13,10 +13,10 @@ using Microsoft.Win32;
 
 namespace selbeZa
 {
-	public class zenlelixEpanetDemand : zenlelixObject
+	public class csiEpanetDemand : csiObject
 	{
-		public zenlelixEpanetDemand( zenlelixComponent component ) : base( component, 0 ) { }
-		public zenlelixEpanetDemand( zenlelixComponent component, int index ) : base( component, index ) { }
+		public csiEpanetDemand( csiComponent component ) : base( component, 0 ) { }
+		public csiEpanetDemand( csiComponent component, int index ) : base( component, index ) { }
 
 		public override void setDefault()
 		{
@@ -38,7 +38,7 @@ namespace selbeZa
 			return "EpanetDemands";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 1109;
 		}
@@ -48,9 +48,9 @@ namespace selbeZa
 			return 1204;
 		}
 
-		public override zenlelixCheck getCheck( zenlelixObject.checkMode mode )
+		public override csiCheck getCheck( csiObject.checkMode mode )
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
 
@@ -58,9 +58,9 @@ namespace selbeZa
 		/// The data row is created before setDefault and the setters run, and the object is
 		/// registered with the component last.
 		/// </summary>
-		public static zenlelixEpanetDemand add( zenlelixComponent component, string Element, double BaseDemand, string DemandPattern, string Category )
+		public static csiEpanetDemand add( csiComponent component, string Element, double BaseDemand, string DemandPattern, string Category )
 		{
-			zenlelixEpanetDemand obj = new zenlelixEpanetDemand( component );
+			csiEpanetDemand obj = new csiEpanetDemand( component );
 			obj.createDataRow();
 			obj.setDefault();
 			obj.Element = Element;
@@ -76,15 +76,15 @@ namespace selbeZa
 		/// tag findIDNodeByTag turns into an empty string is left out with no message. Each model
 		/// demand gets the resolved node ID, not the stored tag.
 		/// </summary>
-		public static void save( zenlelixComponent component, EPANET epanet )
+		public static void save( csiComponent component, EPANET epanet )
 		{
 			epanet.demands.Clear();
-			zenlelixObject [] objs = component.getObjects( 1109 );
+			csiObject [] objs = component.getObjects( 1109 );
 			if ( objs != null )
 			{
-				foreach ( zenlelixObject obj in objs )
+				foreach ( csiObject obj in objs )
 				{
-					zenlelixEpanetDemand demand = (zenlelixEpanetDemand)obj;
+					csiEpanetDemand demand = (csiEpanetDemand)obj;
 					string node = epanet.findIDNodeByTag( demand.Element );
 					if ( !node.Equals( "" ) )
 						epanet.demands.Add( new EPANET.Demand( node, demand.BaseDemand, demand.DemandPattern, demand.Category ) );
@@ -143,7 +143,7 @@ namespace selbeZa
 			}
 			else if ( varname.Equals( "DemandPattern" ) )
 			{
-				zenlelixEpanetPattern pattern = (zenlelixEpanetPattern)(zenlelixActionCommand.SelectByListEditor( component, this, "Seleziona pattern", 1111, "", true ) );
+				csiEpanetPattern pattern = (csiEpanetPattern)(csiActionCommand.SelectByListEditor( component, this, "Seleziona pattern", 1111, "", true ) );
 				if ( !object.Equals( pattern, null ) ) return pattern.Name;
 				else return value;
 			}

@@ -13,10 +13,10 @@ using Microsoft.Win32;
 
 namespace selbeZa
 {
-	public class zenlelixEpanetHead : zenlelixObject
+	public class csiEpanetHead : csiObject
 	{
-		public zenlelixEpanetHead( zenlelixComponent component ) : base( component, 0 ) { }
-		public zenlelixEpanetHead( zenlelixComponent component, int index ) : base( component, index ) { }
+		public csiEpanetHead( csiComponent component ) : base( component, 0 ) { }
+		public csiEpanetHead( csiComponent component, int index ) : base( component, index ) { }
 
 		public override void setDefault()
 		{
@@ -38,7 +38,7 @@ namespace selbeZa
 			return "EpanetHeads";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 1115;
 		}
@@ -48,9 +48,9 @@ namespace selbeZa
 			return 1136;
 		}
 
-		public override zenlelixCheck getCheck( zenlelixObject.checkMode mode )
+		public override csiCheck getCheck( csiObject.checkMode mode )
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
 
@@ -58,9 +58,9 @@ namespace selbeZa
 		/// The data row must exist before setDefault and the setters write to it; the object is
 		/// registered with the component only once both fields are set.
 		/// </summary>
-		public static zenlelixEpanetHead add( zenlelixComponent component, string Element, string HeadPattern )
+		public static csiEpanetHead add( csiComponent component, string Element, string HeadPattern )
 		{
-			zenlelixEpanetHead obj = new zenlelixEpanetHead( component );
+			csiEpanetHead obj = new csiEpanetHead( component );
 			obj.createDataRow();
 			obj.setDefault();
 			obj.Element = Element;
@@ -75,14 +75,14 @@ namespace selbeZa
 		/// message. If two head objects name the same reservoir, the later one in getObjects order
 		/// wins.
 		/// </summary>
-		public static void save( zenlelixComponent component, EPANET epanet )
+		public static void save( csiComponent component, EPANET epanet )
 		{
-			zenlelixObject [] objs = component.getObjects( 1115 );
+			csiObject [] objs = component.getObjects( 1115 );
 			if ( objs != null )
 			{
-				foreach ( zenlelixObject obj in objs )
+				foreach ( csiObject obj in objs )
 				{
-					zenlelixEpanetHead head = (zenlelixEpanetHead)obj;
+					csiEpanetHead head = (csiEpanetHead)obj;
 					string node = epanet.findIDNodeByTag( head.Element );
 					if ( !node.Equals( "" ) )
 					{
@@ -125,7 +125,7 @@ namespace selbeZa
 			}
 			else if ( varname.Equals( "HeadPattern" ) )
 			{
-				zenlelixEpanetPattern pattern = (zenlelixEpanetPattern)(zenlelixActionCommand.SelectByListEditor( component, this, "Seleziona pattern", 1111, "", true ) );
+				csiEpanetPattern pattern = (csiEpanetPattern)(csiActionCommand.SelectByListEditor( component, this, "Seleziona pattern", 1111, "", true ) );
 				if ( !object.Equals( pattern, null ) ) return pattern.Name;
 				else return value;
 			}

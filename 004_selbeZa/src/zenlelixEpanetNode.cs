@@ -5,38 +5,38 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixEpanetNode : zenlelixObject {
+    public class csiEpanetNode : csiObject {
 
         public const string catGeneral = "A) General";
         public const string catResults = "B) Results";
-        public zenlelixTerritorio map = null;
+        public csiTerritorio map = null;
 
-        public zenlelixEpanetNode(zenlelixComponent component) : base(component) { }
+        public csiEpanetNode(csiComponent component) : base(component) { }
 
-        public zenlelixEpanetNode(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public csiEpanetNode(csiComponent component, int index) : base(component, index) { init(); }
 
-        public zenlelixEpanetNode(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiEpanetNode(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         public override void setDefault() {
             base.setDefault();
             HasCoords = true;
-            if (!zenlelixComponent.bLoading) Name = component.getNextName(new int[] { 1101, 1104, 1105 }, "Name", "");
+            if (!csiComponent.bLoading) Name = component.getNextName(new int[] { 1101, 1104, 1105 }, "Name", "");
             Stile = objectName();
         }
 
         public override void init() {
             base.init();
-            map = (zenlelixTerritorio)component.getObject(113, 1);
+            map = (csiTerritorio)component.getObject(113, 1);
             _ListofStili = component.fillStringList(_ListofStili, 258, "Nome", "Elemento", objectName(), true);
             if (Stile.Equals("") || Stile.Equals("(non assegnato)"))
                 setVar("Stile", objectName());
         }
 
-        public override int zenlelixParent() {
+        public override int csiParent() {
             return 113;
         }
 
-        public override string[] zenlelixParentRelation() {
+        public override string[] csiParentRelation() {
             return new string[] { "$ID", "1" };
         }
 
@@ -52,28 +52,28 @@ namespace selbeZa
             return "Name";
         }
 
-        public override zenlelixRifInfo getRif() {
+        public override csiRifInfo getRif() {
             return map.getChildRif();
         }
 
-        public override zenlelixRifInfo getRif(double x, double y) {
+        public override csiRifInfo getRif(double x, double y) {
             return map.getChildRif(x, y);
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) {
-            if (mode == zenlelixObject.checkMode.insert && component.getDataCount(zenlelixType(), "Name", Name) > 0)
-                return zenlelixCheck.getFalse("Name already present");
+        public override csiCheck getCheck(csiObject.checkMode mode) {
+            if (mode == csiObject.checkMode.insert && component.getDataCount(csiType(), "Name", Name) > 0)
+                return csiCheck.getFalse("Name already present");
             else if (Name.Equals(""))
-                return zenlelixCheck.getFalse("Name missing");
+                return csiCheck.getFalse("Name missing");
             else
-                return zenlelixCheck.getTrue();
+                return csiCheck.getTrue();
         }
 
-        public static zenlelixEpanetNode find(zenlelixComponent component, int ot_type, point3D pt, double prec) {
-            zenlelixObject[] lista = component.getObjects(ot_type);
+        public static csiEpanetNode find(csiComponent component, int ot_type, point3D pt, double prec) {
+            csiObject[] lista = component.getObjects(ot_type);
             if (!Object.Equals(lista, null)) {
                 for (int i = 1; i <= lista.Length; i++) {
-                    zenlelixEpanetNode event1 = (zenlelixEpanetNode)lista[i - 1];
+                    csiEpanetNode event1 = (csiEpanetNode)lista[i - 1];
                     double d = Math.Sqrt(Math.Pow(event1.X - pt.x, 2.0) + Math.Pow(event1.Y - pt.y, 2.0));
                     if (d < prec)
                         return event1;
@@ -82,17 +82,17 @@ namespace selbeZa
             return null;
         }
 
-        public static zenlelixEpanetNode find(zenlelixComponent component, string Name) {
-            zenlelixObject obj = component.getObject(1101, "Name", Name);
+        public static csiEpanetNode find(csiComponent component, string Name) {
+            csiObject obj = component.getObject(1101, "Name", Name);
             if (obj != null)
-                return (zenlelixEpanetNode)obj;
+                return (csiEpanetNode)obj;
             else {
                 obj = component.getObject(1104, "Name", Name);
                 if (obj != null)
-                    return (zenlelixEpanetNode)obj;
+                    return (csiEpanetNode)obj;
                 else {
                     obj = component.getObject(1105, "Name", Name);
-                    return (zenlelixEpanetNode)obj;
+                    return (csiEpanetNode)obj;
                 }
             }
         }
@@ -101,8 +101,8 @@ namespace selbeZa
 
         public virtual double getZ() { return 0; }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif) {
-            zenlelixStile stile = component.getStile(Stile);
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) {
+            csiStile stile = component.getStile(Stile);
             string blocco = "EpanetNode.dwg";
             double scala = 1;
             if (stile != null) {
@@ -111,7 +111,7 @@ namespace selbeZa
                     scala = stile.ScalaBloccoPianta;
                 }
             }
-            zenlelixShape2D shape = new zenlelixShape2D(this);
+            csiShape2D shape = new csiShape2D(this);
             if (blocco.Equals("") || blocco.Equals("(non assegnato)"))
                 return null;
             else {
@@ -123,57 +123,57 @@ namespace selbeZa
                         return null;
                     shape.setBlock(path, scala, scala, 0, "");
                     shape.setTooltip(getTooltip(mode));
-                    shape.setLink(zenlelixType(), ID);
+                    shape.setLink(csiType(), ID);
                     shape.translate(X, Y);
                 }
                 return shape;
             }
         }
 
-        public override void draw(zenlelixDrawMode mode) {
-            zenlelixObject obj = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(getLayerName(mode), zenlelixColor.foreground, zenlelixLayerStatus.Active, true);
+        public override void draw(csiDrawMode mode) {
+            csiObject obj = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(getLayerName(mode), csiColor.foreground, csiLayerStatus.Active, true);
             string cur_layer = mode.cadView.changeLayer(getLayerName(mode));
             component.drawReferences(mode, getLink());
             if (mode.drawmode == 0) {
-                zenlelixRifInfo rif = getRif(obj);
-                zenlelixShape2D shape = getShape2D(mode, rif);
+                csiRifInfo rif = getRif(obj);
+                csiShape2D shape = getShape2D(mode, rif);
                 if (!Object.Equals(shape, null))
                     shape.draw(mode.cadView);
             }
             mode.cadView.changeLayer(cur_layer);
         }
 
-        public override void moveLocation(zenlelixDrawMode mode, double dx, double dy) {
+        public override void moveLocation(csiDrawMode mode, double dx, double dy) {
             X += dx;
             Y += dy;
             updateLink(mode);
         }
 
-        public override bool newGraphObject(zenlelixNewObjectRequest req) {
-            req.ac = new zenlelixActionCommand();
+        public override bool newGraphObject(csiNewObjectRequest req) {
+            req.ac = new csiActionCommand();
             req.ac.cmd = 8;
             req.ac.target = req.cadview;
-            req.ac.zenlelixObj = component.getObject(zenlelixType(), 0);
-            req.ac.zenlelixObj.createDataRow();
-            req.ac.zenlelixObj.setDefault();
-            req.ac.ot_type = zenlelixType();
+            req.ac.csiObj = component.getObject(csiType(), 0);
+            req.ac.csiObj.createDataRow();
+            req.ac.csiObj.setDefault();
+            req.ac.ot_type = csiType();
             req.ac.req = req;
             req.ac.component = component;
-            if (req.ac != null && req.ac.zenlelixObj != null)
-                req.ac.zenlelixObj.onBeforeGraphCreate(req);
+            if (req.ac != null && req.ac.csiObj != null)
+                req.ac.csiObj.onBeforeGraphCreate(req);
             if (!Object.Equals(component.handleCommand.Invoke(req.ac), null)) {
-                if (req.ac != null && req.ac.zenlelixObj != null)
-                    req.ac.zenlelixObj.onAfterGraphCreate(req);
+                if (req.ac != null && req.ac.csiObj != null)
+                    req.ac.csiObj.onAfterGraphCreate(req);
                 return false;
             }
             return true;
         }
 
-        public override bool setLocation(zenlelixDrawMode mode, double X, double Y, double Z, ref zenlelixNewObjectRequest req, int index) {
-            zenlelixTerritorio map = (zenlelixTerritorio)component.getTerritorio();
-            zenlelixObject obj = component.getDrawObject(mode.cadView);
-            zenlelixRifInfo rif = null;
+        public override bool setLocation(csiDrawMode mode, double X, double Y, double Z, ref csiNewObjectRequest req, int index) {
+            csiTerritorio map = (csiTerritorio)component.getTerritorio();
+            csiObject obj = component.getDrawObject(mode.cadView);
+            csiRifInfo rif = null;
             if (mode.drawmode != 2) {
                 this.X = X;
                 this.Y = Y;
@@ -193,7 +193,7 @@ namespace selbeZa
                 setZ(quota);
             }
             if (req != null && req.bQuery && req.query.Equals("Crea con quota")) {
-                string val = zenlelixActionCommand.getInputNumber(component, this, "Quota[m.s.l.m.]", "", ExtConvert.ToString(this.getZ()), 100);
+                string val = csiActionCommand.getInputNumber(component, this, "Quota[m.s.l.m.]", "", ExtConvert.ToString(this.getZ()), 100);
                 if (!val.Equals(""))
                     setZ(ExtConvert.ToDouble(val));
             }
@@ -201,14 +201,14 @@ namespace selbeZa
         }
 
         //Update the pipes connection
-        public void updateLink(zenlelixDrawMode mode) {
+        public void updateLink(csiDrawMode mode) {
             string node = Name;
             string filterNode = (node ?? "").Replace("'", "''");
             int[] ot_types = new int[] { 1106, 1107, 1108 };
             for (int i = 1; i <= ot_types.Length; i++) {
-                zenlelixObject[] list = component.getObjectsFS(ot_types[i - 1], "StartNode='" + filterNode + "' OR EndNode='" + filterNode + "'", "");
+                csiObject[] list = component.getObjectsFS(ot_types[i - 1], "StartNode='" + filterNode + "' OR EndNode='" + filterNode + "'", "");
                 if (list != null) {
-                    foreach (zenlelixObject obj in list) {
+                    foreach (csiObject obj in list) {
                         if (obj.getVarS("StartNode").Equals(node)) {
                             point3D[] p = obj.loadCoords(mode.drawmode);
                             if (p != null && p.Length >= 2) {
@@ -230,23 +230,23 @@ namespace selbeZa
             }
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands() {
-            Dictionary<string, zenlelixActionCommand> list = base.getCommands();
+        public override Dictionary<string, csiActionCommand> getCommands() {
+            Dictionary<string, csiActionCommand> list = base.getCommands();
             if (Object.Equals(list, null))
-                list = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+                list = new Dictionary<string, csiActionCommand>();
+            csiActionCommand cmd = new csiActionCommand(component, this);
             cmd.cmd = 6;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Properties";
             cmd.icon = 14;
             cmd.bCADView = true;
             cmd.bDataListView = true;
             list.Add(cmd.title, cmd);
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 17;
             cmd.cmd_cad = 6;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Update";
             cmd.icon = 1087;
@@ -254,19 +254,19 @@ namespace selbeZa
             cmd.bDataEditView = true;
             cmd.drawmode = 1;
             list.Add(cmd.title, cmd);
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 17;
             cmd.cmd_cad = 15;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Localize";
             cmd.icon = 10;
             cmd.bDataEditView = true;
             cmd.bDataListView = true;
             list.Add(cmd.title, cmd);
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 12;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Graph";
             cmd.icon = 250;

@@ -15,11 +15,11 @@ using Microsoft.Win32;
 
 namespace selbeZa
 {
-	public class zenlelixEpanetPattern : zenlelixObject
+	public class csiEpanetPattern : csiObject
 	{
-		public zenlelixEpanetPattern( zenlelixComponent component ) : base( component, 0 ) { }
-		public zenlelixEpanetPattern( zenlelixComponent component, int index ) : base( component, index ) { }
-		public zenlelixEpanetPattern( zenlelixComponent component, int index, bool bInit ) : base( component, index ) { }
+		public csiEpanetPattern( csiComponent component ) : base( component, 0 ) { }
+		public csiEpanetPattern( csiComponent component, int index ) : base( component, index ) { }
+		public csiEpanetPattern( csiComponent component, int index, bool bInit ) : base( component, index ) { }
 
 		public override void setDefault()
 		{
@@ -32,7 +32,7 @@ namespace selbeZa
 			// An empty name gets the next free name for this type from the component. An empty
 			// Parameters gets a default profile of 24 values, so a new pattern is never saved
 			// blank.
-			if ( Name.Equals( "" ) ) Name = component.getNextName( zenlelixType(), "Name", "" );
+			if ( Name.Equals( "" ) ) Name = component.getNextName( csiType(), "Name", "" );
 			if ( Parameters.Equals( "" ) ) Parameters = "0.1;0.2;0.2;0.2;0.3;0.5;0.6;0.1;1.2;1.1;1.2;0.7;0.6;0.5;0.4;0.7;0.8;1.1;1.2;0.9;0.7;0.6;0.5;0.4";
 		}
 
@@ -46,7 +46,7 @@ namespace selbeZa
 			return "EpanetPattern";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 1111;
 		}
@@ -56,9 +56,9 @@ namespace selbeZa
 			return 1142;
 		}
 
-		public override zenlelixCheck getCheck( zenlelixObject.checkMode mode )
+		public override csiCheck getCheck( csiObject.checkMode mode )
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
 
@@ -67,9 +67,9 @@ namespace selbeZa
 		/// object is registered with the component only after its values are set; an empty Name
 		/// keeps whatever name setDefault produced.
 		/// </summary>
-		public static zenlelixEpanetPattern add( zenlelixComponent component, string Name, string Parameters )
+		public static csiEpanetPattern add( csiComponent component, string Name, string Parameters )
 		{
-			zenlelixEpanetPattern obj = new zenlelixEpanetPattern( component, 0 );
+			csiEpanetPattern obj = new csiEpanetPattern( component, 0 );
 			obj.createDataRow();
 			obj.setDefault();
 			if ( !Name.Equals( "" ) ) obj.Name = Name;
@@ -94,7 +94,7 @@ namespace selbeZa
 		/// both rows joined by ';' plus pattern B, while A,B,A give two separate objects named A.
 		/// The last group is flushed after the loop.
 		/// </summary>
-		public static void fill( zenlelixComponent component, List<EPANET.Pattern> patterns )
+		public static void fill( csiComponent component, List<EPANET.Pattern> patterns )
 		{
 			string sName = "";
 			string sPatterns = "";
@@ -112,15 +112,15 @@ namespace selbeZa
 			if ( !sPatterns.Equals( "" ) ) add( component, sName, sPatterns );
 		}
 
-		public static void save( zenlelixComponent component, EPANET epanet )
+		public static void save( csiComponent component, EPANET epanet )
 		{
 			epanet.patterns.Clear();
-			zenlelixObject[] objs = component.getObjects( 1111 );
+			csiObject[] objs = component.getObjects( 1111 );
 			if ( objs != null )
 			{
-				foreach ( zenlelixObject obj in objs )
+				foreach ( csiObject obj in objs )
 				{
-					zenlelixEpanetPattern pattern = (zenlelixEpanetPattern)obj;
+					csiEpanetPattern pattern = (csiEpanetPattern)obj;
 					string [] parameters = pattern.Parameters.Split( new char [] {';'}, StringSplitOptions.RemoveEmptyEntries );
 					if ( ( parameters != null ) && ( parameters.Length > 0 ) )
 					{

@@ -14,14 +14,14 @@ namespace selbeZa
     /// <summary>
     /// Classe che rappresenta una tubazione in una rete di distribuzione acqua
     /// </summary>
-    public class zenlelixEpanetPipe : zenlelixEpanetLink
+    public class csiEpanetPipe : csiEpanetLink
     {
 
-        public zenlelixEpanetPipe(zenlelixComponent component) : base(component)
+        public csiEpanetPipe(csiComponent component) : base(component)
         {
         }
 
-        public zenlelixEpanetPipe(zenlelixComponent component, int index) : base(component, index)
+        public csiEpanetPipe(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -59,7 +59,7 @@ namespace selbeZa
             return "EpanetPipes";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             // The type code is copied into each command's ot_type in getCommands.
             return 1106;
@@ -70,7 +70,7 @@ namespace selbeZa
             return 1020;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             // With numbers formatted to at most two decimals, a pipe P1 from N1 to N2 with length
             // 20 and diameter 60 gives "Pipe.P1 (N1-N2)", then "Lenght:20" and "Diameter:60" on
@@ -82,12 +82,12 @@ namespace selbeZa
             return Out;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
 
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
 
-            zenlelixEpanetPipe pipe = (zenlelixEpanetPipe)zenlelixObj;
+            csiEpanetPipe pipe = (csiEpanetPipe)csiObj;
 
 
 
@@ -109,10 +109,10 @@ namespace selbeZa
             return new string[] { "(non assegnato)", "ID", "Diameter", "Length" ,"Roughness", "Headloss", "Velocity", "Flow"};
         }
 
-        public static zenlelixEpanetPipe add(zenlelixComponent component, string Name, string StartNode, string EndNode)
+        public static csiEpanetPipe add(csiComponent component, string Name, string StartNode, string EndNode)
         {
 
-            zenlelixEpanetPipe pipe = new zenlelixEpanetPipe(component);
+            csiEpanetPipe pipe = new csiEpanetPipe(component);
             pipe.createDataRow();
             // Name and the end nodes are assigned after setDefault, so the caller's values replace
             // whatever the defaults set for those three.
@@ -134,9 +134,9 @@ namespace selbeZa
             return new string[] { "Flow", "Velocity", "Headloss"};
         }
 
-        public override zenlelixChartData getChartData(zenlelixChartMode mode)
+        public override csiChartData getChartData(csiChartMode mode)
         {
-            zenlelixChartData d = null;
+            csiChartData d = null;
 
             // Mode 1 maps to Flow, 2 to Velocity and 3 to Headloss, matching the order of
             // getChartList; any other mode returns null.
@@ -153,19 +153,19 @@ namespace selbeZa
         }
 
         //commands
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
 
-            Dictionary<string, zenlelixActionCommand> d = base.getCommands();
+            Dictionary<string, csiActionCommand> d = base.getCommands();
             // A null result from the base is replaced by an empty dictionary, so the two adds
             // below always have a target.
-            if (Equals(d, null)) d = new Dictionary<string, zenlelixActionCommand>();
+            if (Equals(d, null)) d = new Dictionary<string, csiActionCommand>();
 
             //Table General - Commands to open recSet editor
-            zenlelixActionCommand c = new zenlelixActionCommand(component, this);
+            csiActionCommand c = new csiActionCommand(component, this);
             c.cmd = 1;
             c.bRO = true;
-            c.ot_type = zenlelixType();
+            c.ot_type = csiType();
             c.objID = ID;
             c.mode = 1; //tabella Geometry
             c.title = "Geometria";
@@ -179,10 +179,10 @@ namespace selbeZa
             d.Add(c.title, c);
 
             //Table General - Commands to open recSet editor
-            c = new zenlelixActionCommand(component, this);
+            c = new csiActionCommand(component, this);
             c.cmd = 1;
             c.bRO = true;
-            c.ot_type = zenlelixType();
+            c.ot_type = csiType();
             c.objID = ID;
             // The mode value is what checkActionCommand later reads to pick this table's columns.
             c.mode = 2; //tabella Flow e Velocity
@@ -197,7 +197,7 @@ namespace selbeZa
             return d;
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
 
             if (ac.cmd == 1)

@@ -12,12 +12,12 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class zenlelixEpanetPump : zenlelixEpanetLink
+    public class csiEpanetPump : csiEpanetLink
     {
         #region Constructor
-        public zenlelixEpanetPump(zenlelixComponent component) : base(component) { }
-        public zenlelixEpanetPump(zenlelixComponent component, int index) : base(component, index) { }
-        public zenlelixEpanetPump(zenlelixComponent component, int index, bool bInit) : base(component, index) { }
+        public csiEpanetPump(csiComponent component) : base(component) { }
+        public csiEpanetPump(csiComponent component, int index) : base(component, index) { }
+        public csiEpanetPump(csiComponent component, int index, bool bInit) : base(component, index) { }
         #endregion
 
         #region zenlelixObject members
@@ -40,7 +40,7 @@ namespace selbeZa
             return "EpanetPumps";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 1107;
         }
@@ -50,7 +50,7 @@ namespace selbeZa
             return 300;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string str = "Pump." + Name;
             return str;
@@ -100,10 +100,10 @@ namespace selbeZa
         #endregion
 
         #region override
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixEpanetPump obj = (zenlelixEpanetPump)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiEpanetPump obj = (csiEpanetPump)csiObj;
         }
 
         /// <summary>
@@ -133,7 +133,7 @@ namespace selbeZa
             {
                 // The selected object is cast to zenlelixCurveTab, and the pump stores that curve's
                 // Nome rather than a reference to the curve.
-                zenlelixCurveTab obj = (zenlelixCurveTab)zenlelixActionCommand.SelectByListEditor(component,
+                csiCurveTab obj = (csiCurveTab)csiActionCommand.SelectByListEditor(component,
                       this, "Seleziona curva", 267, "", true);
                 // A null result means nothing was picked, and the earlier value is returned so the
                 // property does not change.
@@ -151,11 +151,11 @@ namespace selbeZa
         /// <summary>
         /// Hides the base add with new, so calling add on this class creates and returns a pump.
         /// </summary>
-        public static new zenlelixEpanetPump add(zenlelixComponent component, string Name,
+        public static new csiEpanetPump add(csiComponent component, string Name,
             string StartNode, string EndNode, double Power, double Speed, string Pattern)
         {
             // first, create a no INIT object
-            zenlelixEpanetPump item = new zenlelixEpanetPump(component);
+            csiEpanetPump item = new csiEpanetPump(component);
             // The data row is created first so that the defaults and the property setters that
             // follow have a row to write to.
             item.createDataRow();
@@ -190,9 +190,9 @@ namespace selbeZa
             return new string[] { "Flow", "Headloss", "Quality", "Status" };
         }
 
-        public override zenlelixChartData getChartData(zenlelixChartMode mode)
+        public override csiChartData getChartData(csiChartMode mode)
         {
-            zenlelixChartData data = null;
+            csiChartData data = null;
             // Modes 1 to 4 follow the order of getChartList, so mode 2 returns the Headloss
             // series. Any other mode, including 0, returns null.
             if (mode.mode == 1)

@@ -13,10 +13,10 @@ using Microsoft.Win32;
 
 namespace selbeZa
 {
-	public class zenlelixEpanetQuality : zenlelixObject
+	public class csiEpanetQuality : csiObject
 	{
-		public zenlelixEpanetQuality( zenlelixComponent component ) : base( component, 0 ) { }
-		public zenlelixEpanetQuality( zenlelixComponent component, int index ) : base( component, index ) { }
+		public csiEpanetQuality( csiComponent component ) : base( component, 0 ) { }
+		public csiEpanetQuality( csiComponent component, int index ) : base( component, index ) { }
 
 		public override void setDefault()
 		{
@@ -38,7 +38,7 @@ namespace selbeZa
 			return "EpanetQuality";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 1110;
 		}
@@ -48,14 +48,14 @@ namespace selbeZa
 			return 270;
 		}
 
-		public static zenlelixEpanetQuality add( zenlelixComponent component, string Element, double InitialQuality, double SourceQuality, string TimePattern, string SourceType )
+		public static csiEpanetQuality add( csiComponent component, string Element, double InitialQuality, double SourceQuality, string TimePattern, string SourceType )
 		{
 			// Looks up an existing object of type 1110 whose Element equals the given tag; null
 			// means none exists yet and a new one is built.
-			zenlelixEpanetQuality obj = (zenlelixEpanetQuality)component.getObject( 1110, "Element", Element );
+			csiEpanetQuality obj = (csiEpanetQuality)component.getObject( 1110, "Element", Element );
 			if ( object.Equals( obj, null ) ) 
 			{
-				obj = new zenlelixEpanetQuality( component );
+				obj = new csiEpanetQuality( component );
 				obj.createDataRow();
 				obj.setDefault();
 				obj.Element = Element;
@@ -116,7 +116,7 @@ namespace selbeZa
 			set { setVar( "TimePattern", value); }
 		}
 
-		[TypeConverter( typeof( zenlelixEpanetQuality.objStringConverter ) )]
+		[TypeConverter( typeof( csiEpanetQuality.objStringConverter ) )]
 		[DisplayName( "Source Type" )]
 		[Description( "Source Type" )]
 		[Category( "A) Generale" )]
@@ -138,7 +138,7 @@ namespace selbeZa
 			{
 				// Opens a list of type 1111 objects; if nothing is chosen, the current value is
 				// returned.
-				zenlelixEpanetPattern pattern = (zenlelixEpanetPattern)( zenlelixActionCommand.SelectByListEditor( component, this, "Seleziona pattern", 1111, "", true ) );
+				csiEpanetPattern pattern = (csiEpanetPattern)( csiActionCommand.SelectByListEditor( component, this, "Seleziona pattern", 1111, "", true ) );
 				if ( !object.Equals( pattern, null ) ) return pattern.Name;
 				else return value;
 			}

@@ -3,15 +3,15 @@ using selbeZa;
 
 namespace selbeZa
 {
-    public class zenlelixEtichetta : zenlelixProduct, IZenlelixPolyline, IZenlelixObject
+    public class csiEtichetta : csiProduct, ICsiPolyline, ICsiObject
     {
         public static string _DefaultLink = "";
         public static string _DefaultLinkView = "";
         public static IEdsCADView cadView = null;
-        public zenlelixEtichetta(zenlelixComponent component) : base(component)
+        public csiEtichetta(csiComponent component) : base(component)
         {
         }
-        public zenlelixEtichetta(zenlelixComponent component, int index) : base(component, index)
+        public csiEtichetta(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -34,7 +34,7 @@ namespace selbeZa
         {
             return "Etichette";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 260;
         }
@@ -42,9 +42,9 @@ namespace selbeZa
         {
             return 1062;
         }
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         public override string[] getHideProperties()
         {
@@ -56,27 +56,27 @@ namespace selbeZa
         {
             return false;
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             return Descrizione;
         }
-        public override string getLayerName(zenlelixDrawMode mode)
+        public override string getLayerName(csiDrawMode mode)
         {
             // Mettre il nome diverso perche' potrebbe dare problemi poiche' e' collegato ad un layer particolare
-            zenlelixProduct obj = getElemento();
+            csiProduct obj = getElemento();
             if (obj != null)
                 return component.getPrefixLayer() + obj.objectName() + "." + objectName() + "." + mode.viewmodeName;
             else
                 return component.getPrefixLayer() + objectName() + "." + mode.viewmodeName;
         }
-        public zenlelixProduct getElemento()
+        public csiProduct getElemento()
         {
-            zenlelixProduct obj = null;
+            csiProduct obj = null;
             if (Link != null && (!Link.Equals("")))
             {
                 try
                 {
-                    obj = (zenlelixProduct)zenlelixObjectLink.getZenlelixObject(component, Link);
+                    obj = (csiProduct)csiObjectLink.getCsiObject(component, Link);
                 }
                 catch
                 {
@@ -86,7 +86,7 @@ namespace selbeZa
         }
         public override string[] getStili()
         {
-            return component.fillStringList(zenlelixProduct._ListofStili, 259, "Nome", "Elemento", TipoElemento, true);
+            return component.fillStringList(csiProduct._ListofStili, 259, "Nome", "Elemento", TipoElemento, true);
         }
         public int getDrawMode()
         {
@@ -96,9 +96,9 @@ namespace selbeZa
             else
                 return Convert.ToInt16(LinkView.Substring(0, ix));
         }
-        public static zenlelixEtichetta add(zenlelixComponent component, zenlelixProduct elem, zenlelixStileEtichetta stile, string LinkView, double dimFreccia, double dimText)
+        public static csiEtichetta add(csiComponent component, csiProduct elem, csiStileEtichetta stile, string LinkView, double dimFreccia, double dimText)
         {
-            zenlelixEtichetta obj = new zenlelixEtichetta(component);
+            csiEtichetta obj = new csiEtichetta(component);
             obj.createDataRow();
             obj.setDefault();
             obj.setVar("Stile", stile.Nome);
@@ -118,7 +118,7 @@ namespace selbeZa
 
             // Calcolo la posizione dell'etichetta
             point3D coord = new point3D();
-            string type = zenlelixObject.getGraphType(Convert.ToInt16(drawmode));
+            string type = csiObject.getGraphType(Convert.ToInt16(drawmode));
             if (elem.getGeometryType(type).Equals("puntuale"))
             {
                 coord.x = elem.getX(drawmode);
@@ -126,25 +126,25 @@ namespace selbeZa
             }
             else if (elem.getGeometryType(type).Equals("lineare"))
             {
-                double[] geom = zenlelixRappresentazioneMultiLinea.calcGeometry(elem.loadCoords(drawmode));
+                double[] geom = csiRappresentazioneMultiLinea.calcGeometry(elem.loadCoords(drawmode));
                 coord.x = geom[1];
                 coord.y = geom[2];
             }
             else if (elem.getGeometryType(type).Equals("areale"))
-                coord = zenlelixRappresentazioneArea.getBaricentro(elem.loadCoords(drawmode));
+                coord = csiRappresentazioneArea.getBaricentro(elem.loadCoords(drawmode));
             point3D[] coords = { new point3D(coord.x, coord.y), new point3D(coord.x + stile.DistanzaX, coord.y + stile.DistanzaY) };
 
             obj.saveCoords(drawmode, coords);
             component.addNewObject(obj);
             return obj;
         }
-        public override void moveLocation(zenlelixDrawMode mode, double dx, double dy)
+        public override void moveLocation(csiDrawMode mode, double dx, double dy)
         {
 
         }
-        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixObject.zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z, ref csiObject.csiNewObjectRequest req, int index)
         {
-            zenlelixRifInfo rif = getRif();
+            csiRifInfo rif = getRif();
             coords = new point3D[X.Length];
             if (!object.Equals(Z, null))
             {
@@ -164,13 +164,13 @@ namespace selbeZa
             }
             return true;
         }
-        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+        public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
         {
-            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> dic = base.getCommands();
+            System.Collections.Generic.Dictionary<string, csiActionCommand> dic = base.getCommands();
             if (object.Equals(dic, null))
-                dic = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
+                dic = new System.Collections.Generic.Dictionary<string, csiActionCommand>();
 
-            zenlelixActionCommand action = new zenlelixActionCommand(component, this);
+            csiActionCommand action = new csiActionCommand(component, this);
             action.cmd = dic.Count + 1;
             action.bSend2obj = true;
             action.icon = 1056;
@@ -187,26 +187,26 @@ namespace selbeZa
             string key = component.getCommandKey(this.getCommands(), action);
             if (key.Equals("Genera"))
             {
-                zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(component, _DefaultLink);
+                csiObject obj = csiObjectLink.getCsiObject(component, _DefaultLink);
                 if (obj != null)
                 {
                     string[] list = null;
                     list = component.fillStringList(list, 259, "Nome", "Elemento", obj.objectName(), false);
                     if (list.Length > 0)
                     {
-                        string stile = zenlelixActionCommand.getInputList(component, this, "Seleziona Stile", list, list[0], 300);
+                        string stile = csiActionCommand.getInputList(component, this, "Seleziona Stile", list, list[0], 300);
                         if (!stile.Equals(""))
-                            generate(obj.zenlelixType(), component.getStileEtichetta(stile));
+                            generate(obj.csiType(), component.getStileEtichetta(stile));
                     }
                     else
-                        zenlelixActionCommand.ShowMessage(component, this, "Non esistono stili etichetta per i " + obj.objectListName());
+                        csiActionCommand.ShowMessage(component, this, "Non esistono stili etichetta per i " + obj.objectListName());
                 }
                 return true;
             }
             else
                 return base.ExecuteAction(sender, action, param1, param2, param3);
         }
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1) //comando aggiungi
             {
@@ -217,34 +217,34 @@ namespace selbeZa
             }
             return ac;
         }
-        private void generate(int ot_type, zenlelixStileEtichetta stile)
+        private void generate(int ot_type, csiStileEtichetta stile)
         {
             if (cadView != null)    // cerco gli elementi solo all'interno della vista corrente
             {
-                zenlelixDrawMode mode = cadView.getZenlelixDrawMode();
-                zenlelixObject[] objs = component.getObjects(ot_type);
+                csiDrawMode mode = cadView.getCsiDrawMode();
+                csiObject[] objs = component.getObjects(ot_type);
                 if (objs != null)
                 {
-                    foreach (zenlelixObject obj in objs)
+                    foreach (csiObject obj in objs)
                     {
                         string linkFilter = (obj.getLink() ?? "").Replace("'", "''");
                         string viewFilter = (mode.getLinkView() ?? "").Replace("'", "''");
-                        zenlelixObject label = component.getObjectF(260, "Link='" + linkFilter + "' AND LinkView='" + viewFilter + "'");
+                        csiObject label = component.getObjectF(260, "Link='" + linkFilter + "' AND LinkView='" + viewFilter + "'");
                         if (label == null)
                         {
-                            zenlelixEtichetta etichetta = add(component, (zenlelixProduct)obj, stile, mode.getLinkView(), 0.1, stile.ScalaTesto);
+                            csiEtichetta etichetta = add(component, (csiProduct)obj, stile, mode.getLinkView(), 0.1, stile.ScalaTesto);
                             etichetta.redraw();
                         }
                     }
                 }
             }
         }
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
             Descrizione = "";
-            zenlelixShape2D shape = new zenlelixShape2D();
-            zenlelixStileEtichetta stile = component.getStileEtichetta(Stile);
-            zenlelixColor colore = zenlelixColor.foreground;
+            csiShape2D shape = new csiShape2D();
+            csiStileEtichetta stile = component.getStileEtichetta(Stile);
+            csiColor colore = csiColor.foreground;
 
             coords = loadCoords(mode.drawmode);
             if (coords == null)
@@ -254,25 +254,25 @@ namespace selbeZa
                 colore = stile.Colore;
             }
             string localLayer = getLayerName(mode);
-            zenlelixProduct parent = getElemento();
+            csiProduct parent = getElemento();
             if (parent == null)
                 return null;
 
-            zenlelixParser parser = new zenlelixParser(parent);
+            csiParser parser = new csiParser(parent);
             if (stile != null)
                 Descrizione = parser.parse_text(stile.Descrizione);
 
             shape.setTooltip(getTooltip(mode));
-            shape.setLink(zenlelixType(), ID);
+            shape.setLink(csiType(), ID);
             if (stile != null && stile.Tipo.Equals("Puntuale"))
             {
-                zenlelixShape2D.leader2D leader = shape.addLeader(point2D.getList2D(coords, 1, 1), Descrizione, DimFreccia, ScalaTesto);
+                csiShape2D.leader2D leader = shape.addLeader(point2D.getList2D(coords, 1, 1), Descrizione, DimFreccia, ScalaTesto);
                 leader.color = colore;
             }
             else if (stile != null && stile.Tipo.Equals("Lineare"))
             {
                 parent.coords = parent.loadCoords(mode.drawmode);
-                double[] geom = zenlelixRappresentazioneMultiLinea.calcGeometry(parent.coords);
+                double[] geom = csiRappresentazioneMultiLinea.calcGeometry(parent.coords);
                 if (geom != null)
                 {
                     if (Math.Abs(geom[3]) > 90)
@@ -283,23 +283,23 @@ namespace selbeZa
                             geom[3] += 180;
                     }
 
-                    zenlelixShape2D.text2D testo = shape.addText(geom[1] + stile.DistanzaX * Math.Cos(geom[3]), geom[2] + stile.DistanzaX * Math.Sin(geom[3]), Descrizione, ScalaTesto, geom[3], "");
+                    csiShape2D.text2D testo = shape.addText(geom[1] + stile.DistanzaX * Math.Cos(geom[3]), geom[2] + stile.DistanzaX * Math.Sin(geom[3]), Descrizione, ScalaTesto, geom[3], "");
                 }
             }
             return shape;
         }
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {   // La vista di mode deve coincidere con quella salvata per l'etichetta
             if (!mode.getLinkView().Equals(LinkView))
                 return;
-            zenlelixObject parent = component.getDrawObject(mode.cadView);
+            csiObject parent = component.getDrawObject(mode.cadView);
             string localLayer = getLayerName(mode);
-            mode.cadView.addLayer(localLayer, zenlelixColor.foreground, 0, true);
+            mode.cadView.addLayer(localLayer, csiColor.foreground, 0, true);
             string oldLayer = mode.cadView.changeLayer(localLayer);
             if (mode.drawmode == 0 || mode.drawmode == 4)
             {
-                zenlelixRifInfo rif = getRif(parent);
-                zenlelixShape2D shape = getShape2D(mode, rif);
+                csiRifInfo rif = getRif(parent);
+                csiShape2D shape = getShape2D(mode, rif);
                 if (!object.Equals(shape, null))
                     shape.draw(mode.cadView);
             }
@@ -309,12 +309,12 @@ namespace selbeZa
         #region IpolyLine
 
         // Vertici
-        public void setFirstPointVertex(zenlelixDrawMode mode, int index)
+        public void setFirstPointVertex(csiDrawMode mode, int index)
         {
             throw new NotSupportedException();
         }
 
-        public void moveVertex(zenlelixDrawMode mode, int index, double dx, double dy)
+        public void moveVertex(csiDrawMode mode, int index, double dx, double dy)
         {
             throw new NotSupportedException();
         }
@@ -329,12 +329,12 @@ namespace selbeZa
             throw new NotSupportedException();
         }
 
-        public void insertVertex(zenlelixDrawMode mode, int index, double x, double y)
+        public void insertVertex(csiDrawMode mode, int index, double x, double y)
         {
             throw new NotSupportedException();
         }
 
-        public void insertVertexRelative(zenlelixDrawMode mode, int index, double dx, double dy)
+        public void insertVertexRelative(csiDrawMode mode, int index, double dx, double dy)
         {
             throw new NotSupportedException();
         }
@@ -344,12 +344,12 @@ namespace selbeZa
             throw new NotSupportedException();
         }
 
-        public int getNearestVertex(zenlelixDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
+        public int getNearestVertex(csiDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
         {
             throw new NotSupportedException();
         }
 
-        public string checkOperation(zenlelixDrawMode mode, zenlelixPolylineOperation op)
+        public string checkOperation(csiDrawMode mode, csiPolylineOperation op)
         {
             throw new NotSupportedException();
         }
@@ -404,7 +404,7 @@ namespace selbeZa
         {
             get
             {
-                zenlelixProduct obj = getElemento();
+                csiProduct obj = getElemento();
                 if (obj != null)
                     return setVarS("Posizione", obj.getLinkName());
                 else

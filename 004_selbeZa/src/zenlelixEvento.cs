@@ -13,7 +13,7 @@ using System.IO;
 
 namespace selbeZa
 {
-    public class zenlelixEvento : zenlelixObject
+    public class csiEvento : csiObject
     {
         /// <summary>
         /// Shared by all instances, starts null and is replaced each time init runs.
@@ -35,21 +35,21 @@ namespace selbeZa
             }
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
-                if (context.PropertyDescriptor.Name.Equals("Tipo")) return new StandardValuesCollection(zenlelixEvento._ListofTipoEvent);
+                if (context.PropertyDescriptor.Name.Equals("Tipo")) return new StandardValuesCollection(csiEvento._ListofTipoEvent);
                 return null;
             }
         }
-        public zenlelixEvento(zenlelixComponent component)
+        public csiEvento(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public zenlelixEvento(zenlelixComponent component, int index)
+        public csiEvento(csiComponent component, int index)
             : base(component, index)
         {
         }
 
-        public zenlelixEvento(zenlelixComponent component, int index, bool bInit)
+        public csiEvento(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -60,7 +60,7 @@ namespace selbeZa
             // Copies objLink, Data and Descrizione from the object the component returns for this
             // type, after the base defaults; Tipo is not part of copyFrom, so it is not taken
             // over.
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
 
         public override void init()
@@ -76,9 +76,9 @@ namespace selbeZa
             }
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixEvento t = (zenlelixEvento)zenlelixObj;
+            csiEvento t = (csiEvento)csiObj;
             objLink = t.objLink;
             Data = t.Data;
             Descrizione = t.Descrizione;
@@ -94,7 +94,7 @@ namespace selbeZa
             return "Eventi";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 126;
         }
@@ -104,9 +104,9 @@ namespace selbeZa
             return 85;
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         public override bool canLoadExternalData(int mode)
@@ -147,7 +147,7 @@ namespace selbeZa
                     string sCodice = sSplit[0];
                     // Looks up the contact whose Codice equals the first field; a row whose code
                     // matches nothing adds no event.
-                    zenlelixDataRow drow = component.getZenlelixDataRow(100, "Anagrafica", "Codice", sCodice);
+                    csiDataRow drow = component.getCsiDataRow(100, "Anagrafica", "Codice", sCodice);
                     if (!object.Equals(drow, null))
                     {
                         // get sData
@@ -180,7 +180,7 @@ namespace selbeZa
                             for (int iSplit = 4; iSplit <= sSplit.Length; iSplit++) sDescrizione += sSplit[iSplit - 1];
 
                             // add
-                            zenlelixEvento newObj = new zenlelixEvento(component);
+                            csiEvento newObj = new csiEvento(component);
                             newObj.createDataRow();
                             // Runs after createDataRow and before the assignments below, so the
                             // imported values replace whatever the defaults copied in.

@@ -7,7 +7,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixFaldaTetto : zenlelixBuildingElement
+    public class csiFaldaTetto : csiBuildingElement
     {
         public static string[] _ListofRecapiti = null;
 
@@ -26,27 +26,27 @@ namespace selbeZa
             public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Piano"))                
-                    return new TypeConverter.StandardValuesCollection(zenlelixEdificio._ListofPiani);
+                    return new TypeConverter.StandardValuesCollection(csiEdificio._ListofPiani);
                 else if (context.PropertyDescriptor.Name.Equals("Recapito"))
-                    return new TypeConverter.StandardValuesCollection(zenlelixFaldaTetto._ListofRecapiti);
+                    return new TypeConverter.StandardValuesCollection(csiFaldaTetto._ListofRecapiti);
                 else if (context.PropertyDescriptor.Name.Equals("Recapito2"))
-                    return new TypeConverter.StandardValuesCollection(zenlelixFaldaTetto._ListofRecapiti);
+                    return new TypeConverter.StandardValuesCollection(csiFaldaTetto._ListofRecapiti);
                 else
                     return null;
             }
         }
        #region costruttori
 
-        public zenlelixFaldaTetto(zenlelixComponent component) : base(component)
+        public csiFaldaTetto(csiComponent component) : base(component)
         {
         }
 
-        public zenlelixFaldaTetto(zenlelixComponent component, int index) : base(component, index) 
+        public csiFaldaTetto(csiComponent component, int index) : base(component, index) 
         { 
             init();
         }
 
-        public zenlelixFaldaTetto(zenlelixComponent component, int index, bool bInit)
+        public csiFaldaTetto(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -55,8 +55,8 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(this.zenlelixType()));
-            this.Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(this.csiType()));
+            this.Nome = component.getNextName(csiType(), "");
         }
 
         public override void init()
@@ -80,27 +80,27 @@ namespace selbeZa
             return ("Falde");
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 432;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 400;
         }
 
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Piano", "Nome" };
         }
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
-            zenlelixPiano piano = (zenlelixPiano)component.getObject(400, "Nome", this.Piano);
+            csiPiano piano = (csiPiano)component.getObject(400, "Nome", this.Piano);
             if (!Object.Equals(piano, null))
                 return piano.getChildRif();
             else
-                return new zenlelixRifInfo(0, 0, 0);
+                return new csiRifInfo(0, 0, 0);
         }
 
         public override int getIcon(int mode)
@@ -118,7 +118,7 @@ namespace selbeZa
                 return "";
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             String tooltip="Falda "+Nome;
             if (!this.Recapito.Equals(""))
@@ -142,10 +142,10 @@ namespace selbeZa
        #endregion
        #region in/out data
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixFaldaTetto falda = (zenlelixFaldaTetto)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiFaldaTetto falda = (csiFaldaTetto)csiObj;
             this.pendenza = falda.pendenza;
             this.Recapito = falda.Recapito;
             this.Piano = falda.Piano;
@@ -163,15 +163,15 @@ namespace selbeZa
         #endregion
        #region controllo di consistenza
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            zenlelixCheck check=base.getCheck(mode);
+            csiCheck check=base.getCheck(mode);
             if (!check.bResult) return (check);
-            if (mode == zenlelixObject.checkMode.insert && coords.Length < 3) return (zenlelixCheck.getFalse("Coordinate non valide"));
-            if (mode != zenlelixObject.checkMode.delete && getSuperficie() == 0) return (zenlelixCheck.getFalse("La superficie dell'elemento è nulla"));
-            if (mode == zenlelixObject.checkMode.verify && (this.Recapito.Equals("") || this.Recapito.Equals("(non assegnato)"))) return (zenlelixCheck.getFalse("Recapito mancante"));
-            if (mode == zenlelixObject.checkMode.verify && this.Recapito.Equals(this.Recapito2)) return (zenlelixCheck.getFalse("Recapiti uguali"));
-            return (zenlelixCheck.getTrue());
+            if (mode == csiObject.checkMode.insert && coords.Length < 3) return (csiCheck.getFalse("Coordinate non valide"));
+            if (mode != csiObject.checkMode.delete && getSuperficie() == 0) return (csiCheck.getFalse("La superficie dell'elemento è nulla"));
+            if (mode == csiObject.checkMode.verify && (this.Recapito.Equals("") || this.Recapito.Equals("(non assegnato)"))) return (csiCheck.getFalse("Recapito mancante"));
+            if (mode == csiObject.checkMode.verify && this.Recapito.Equals(this.Recapito2)) return (csiCheck.getFalse("Recapiti uguali"));
+            return (csiCheck.getTrue());
         }
 
         #endregion
@@ -262,12 +262,12 @@ namespace selbeZa
         #endregion
 
         #region metodi
-        public override zenlelixRifInfo getRif(zenlelixObject objView, zenlelixDrawMode mode)
+        public override csiRifInfo getRif(csiObject objView, csiDrawMode mode)
         {
-            zenlelixRifInfo rif = new zenlelixRifInfo(0, 0, 0);
-            if ((objView.GetType().Name.Equals("zenlelixCopertura"))||(objView.GetType().Name.Equals("zenlelixPiano")))
+            csiRifInfo rif = new csiRifInfo(0, 0, 0);
+            if ((objView.GetType().Name.Equals("csiCopertura"))||(objView.GetType().Name.Equals("csiPiano")))
             {
-                zenlelixPiano piano = (zenlelixPiano)component.getObject(400, "Nome", this.Piano);
+                csiPiano piano = (csiPiano)component.getObject(400, "Nome", this.Piano);
                 if (piano != null) return piano.getChildRif(mode);
             }
             return rif;
@@ -283,12 +283,12 @@ namespace selbeZa
             if (varname.Equals("superficie"))
             {
                 this.coords = loadCoords();
-                if ((coords != null) && (coords.Length >= 3)) return zenlelixRappresentazioneArea.getSuperficie(coords);
+                if ((coords != null) && (coords.Length >= 3)) return csiRappresentazioneArea.getSuperficie(coords);
             }
             return (value);
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -298,18 +298,18 @@ namespace selbeZa
             return (ac);
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
             if (mode.drawmode == (int)drawmode.finishingout)
             {
-                zenlelixShape2D s2D= zenlelixRappresentazioneArea.getShape2D(this, mode, rif);
+                csiShape2D s2D= csiRappresentazioneArea.getShape2D(this, mode, rif);
                 if ((!this.Recapito.Equals(""))&&(!this.Recapito.Equals("(non assegnato)")))
                 {
-                    point3D p0 = zenlelixRappresentazioneArea.getBaricentro(loadCoords());
-                    IZenlelixElementoImpianto rc = this.getRecapito(1);
+                    point3D p0 = csiRappresentazioneArea.getBaricentro(loadCoords());
+                    ICsiElementoImpianto rc = this.getRecapito(1);
                     if ((p0 != null) && (rc!=null))
                     {
-                        zenlelixElement ele=(zenlelixElement)component.getObject(rc.zenlelixType(), "ID", rc.getObjID().ToString());
+                        csiElement ele=(csiElement)component.getObject(rc.csiType(), "ID", rc.getObjID().ToString());
                         if (ele!=null)
                         {
                             p0 =p0.toTranslate(-coords[0].x, -coords[0].y, 0);
@@ -319,16 +319,16 @@ namespace selbeZa
                                 if (p1!=null)
                                 {
                                     p1 =p1.toTranslate(-coords[0].x, -coords[0].y, 0);
-                                    zenlelixShape2D.line2D l = s2D.addLine(p0.x, p0.y, p1.x, p1.y, PenStyle.dash, "->>" + Recapito, component.getPrefixLayer() + "INFO");
+                                    csiShape2D.line2D l = s2D.addLine(p0.x, p0.y, p1.x, p1.y, PenStyle.dash, "->>" + Recapito, component.getPrefixLayer() + "INFO");
                                     if (l != null)
                                     {
-                                        l.color = zenlelixColor.byLayer;
+                                        l.color = csiColor.byLayer;
                                         l.ps = PenStyle.dash;
                                     }
                                     Double angle=geometry.calcAngle(p0.x, p0.y, p1.x, p1.y)*180/Math.PI;
                                     point3D o = new point3D((p0.x+p1.x)/2, (p0.y+p1.y)/2);
-                                    zenlelixShape2D b= s2D.addAuxiliaryBlock(o.x, o.y, "VDDIM_DEFAULT", 0.6 * 0.5, 0.6 * 0.5, angle, component.getPrefixLayer() + "INFO");
-                                    if (b!=null) b.color=zenlelixColor.byLayer;
+                                    csiShape2D b= s2D.addAuxiliaryBlock(o.x, o.y, "VDDIM_DEFAULT", 0.6 * 0.5, 0.6 * 0.5, angle, component.getPrefixLayer() + "INFO");
+                                    if (b!=null) b.color=csiColor.byLayer;
                                 }
                             }
                             else if (ele.getGeometryType("pianta").Equals("lineare"))
@@ -336,8 +336,8 @@ namespace selbeZa
                                 point3D[] cz = ele.loadCoords(mode.drawmode);
                                 if ((cz!=null)&&(cz.Length>=2))
                                 {
-                                    zenlelixShape2D.line2D l = null;
-                                    zenlelixShape2D b = null;
+                                    csiShape2D.line2D l = null;
+                                    csiShape2D b = null;
                                     point3D po = null;
                                     Double angle=0;
                                     point3D p1 =cz[0].toTranslate(-coords[0].x, -coords[0].y, 0);
@@ -346,23 +346,23 @@ namespace selbeZa
                                     l = s2D.addLine(p0.x, p0.y, p1.x, p1.y, PenStyle.dash, "->>" + Recapito, component.getPrefixLayer() + "INFO");
                                     if (l != null)
                                     {
-                                        l.color = zenlelixColor.byLayer;
+                                        l.color = csiColor.byLayer;
                                         l.ps = PenStyle.dash;
                                     }
                                     angle=geometry.calcAngle(p0.x, p0.y, p1.x, p1.y)*180/Math.PI;
                                     po = new point3D((p0.x + p1.x) / 2, (p0.y + p1.y) / 2);
                                     b = s2D.addAuxiliaryBlock(po.x, po.y, "VDDIM_DEFAULT", 0.6 * 0.5, 0.6 * 0.5, angle, component.getPrefixLayer() + "INFO");
-                                    if (b != null) b.color = zenlelixColor.byLayer;
+                                    if (b != null) b.color = csiColor.byLayer;
                                     l = s2D.addLine(p0.x, p0.y, p2.x, p2.y, PenStyle.dash, "->>" + Recapito, component.getPrefixLayer() + "INFO");
                                     if (l != null)
                                     {
-                                        l.color = zenlelixColor.byLayer;
+                                        l.color = csiColor.byLayer;
                                         l.ps = PenStyle.dash;
                                     }
                                     angle=geometry.calcAngle(p0.x, p0.y, p2.x, p2.y)*180/Math.PI;
                                     po = new point3D((p0.x + p2.x) / 2, (p0.y + p2.y) / 2);
                                     b = s2D.addAuxiliaryBlock(po.x, po.y, "VDDIM_DEFAULT", 0.6 * 0.5, 0.6 * 0.5, angle, component.getPrefixLayer() + "INFO");
-                                    if (b != null) b.color = zenlelixColor.byLayer;
+                                    if (b != null) b.color = csiColor.byLayer;
                                 }
                             }
                         }
@@ -378,21 +378,21 @@ namespace selbeZa
                     setX(mode.drawmode, r.NextDouble() * 5);
                     if (!this.Piano.Equals(""))
                     {
-                        zenlelixObject pObj = getObjPiano();
+                        csiObject pObj = getObjPiano();
                         if (pObj != null)
                             setY(mode.drawmode, pObj.getVarD("quota_pc") + 1);
                     }
                 }
-                return (zenlelixRappresentazionePunto.getShape2D(this, mode, rif));
+                return (csiRappresentazionePunto.getShape2D(this, mode, rif));
             }
         }
 
-        public IZenlelixElementoImpianto getRecapito(int num)
+        public ICsiElementoImpianto getRecapito(int num)
         {
             if (num <= 1)
-                return (IZenlelixElementoImpianto)component.getElementoByLinkName(this.getTipiRecapito().ToArray(), this.Recapito);
+                return (ICsiElementoImpianto)component.getElementoByLinkName(this.getTipiRecapito().ToArray(), this.Recapito);
             else
-                return (IZenlelixElementoImpianto)component.getElementoByLinkName(this.getTipiRecapito().ToArray(), this.Recapito2);
+                return (ICsiElementoImpianto)component.getElementoByLinkName(this.getTipiRecapito().ToArray(), this.Recapito2);
         }
 
         public List<int> getTipiRecapito()
@@ -405,7 +405,7 @@ namespace selbeZa
 
         public void checkRecapiti()
         {
-            zenlelixObject[] obj=null;
+            csiObject[] obj=null;
             List<String> lstRecapiti = new List<string>();
             lstRecapiti.Add("(non assegnato)");
             foreach (int type in this.getTipiRecapito())
@@ -413,8 +413,8 @@ namespace selbeZa
                 obj=component.getObjects(type);
                 if (!Object.Equals(obj, null))
                 {
-                    foreach (zenlelixObject item in obj)
-                        lstRecapiti.Add(((zenlelixProduct)item).getLinkName());
+                    foreach (csiObject item in obj)
+                        lstRecapiti.Add(((csiProduct)item).getLinkName());
                 }
             }
             _ListofRecapiti = lstRecapiti.ToArray();
@@ -425,7 +425,7 @@ namespace selbeZa
             return (true);
         }
 
-        public override bool setLocation(zenlelixDrawMode mode, Double[] X, Double[] Y, Double[] Z, ref zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, Double[] X, Double[] Y, Double[] Z, ref csiNewObjectRequest req, int index)
         {
             if (base.setLocation(mode, X, Y, Z, ref req, index))
             {
@@ -436,7 +436,7 @@ namespace selbeZa
             else return (false);
         }
 
-        public override void onBeforeGraphCreate(zenlelixNewObjectRequest req)
+        public override void onBeforeGraphCreate(csiNewObjectRequest req)
         {
             this.setVar("Stile", objectName());
         }

@@ -5,9 +5,8 @@ namespace selbeZa
 	using System.Collections.Generic;
 	using System.ComponentModel.Design;
 	using System.ComponentModel;
-	using edsBase;
 	
-	public class zenlelixFasciaSezioneSolaioLC : zenlelixObject
+	public class csiFasciaSezioneSolaioLC : csiObject
 	{
 		public static string[] _ListofPosizioni = null;
 		public static string _defaultSezione = "";
@@ -16,7 +15,7 @@ namespace selbeZa
 
 		[Browsable(false), Description("Sezione"), Category("A) Generale"), Position(1)]
 		[TypeConverter(typeof(objStringConverter))]
-		[RefKey(2, cnt.Sezione+"."+zenlelixConst.Nome)]
+		[RefKey(2, cnt.Sezione+"."+csiConst.Nome)]
 		public string Sezione
 		{
 			get { return getVarS(cnt.Sezione); }
@@ -48,9 +47,9 @@ namespace selbeZa
 
 		#region --------------- RUNTIME	
 
-		public zenlelixFasciaSezioneSolaioLC(zenlelixComponent component)										: base(component) { }
-		public zenlelixFasciaSezioneSolaioLC(zenlelixComponent component, int index)							: base(component, index) { init(); }
-		public zenlelixFasciaSezioneSolaioLC(zenlelixComponent component, int index, bool bInit)				: base(component, index) {if (bInit)init(); }
+		public csiFasciaSezioneSolaioLC(csiComponent component)										: base(component) { }
+		public csiFasciaSezioneSolaioLC(csiComponent component, int index)							: base(component, index) { init(); }
+		public csiFasciaSezioneSolaioLC(csiComponent component, int index, bool bInit)				: base(component, index) {if (bInit)init(); }
 
 		public override void setDefault()
 		{			
@@ -66,57 +65,57 @@ namespace selbeZa
 		}
 		public override String objectName() { return "FasciaSezioneSolaioLC"; }
 		public override String objectListName() { return "FasceSezioneSolaioLC"; }		
-		public override int zenlelixType()
+		public override int csiType()
 		{
-			return zenlelixConst.ot_SolaioLCSezFascia;
+			return csiConst.ot_SolaioLCSezFascia;
 		}
 		public override int getIcon(int mode)
 		{
-			return (int) zenlelixConst.ilSZFA;
+			return (int) csiConst.ilSZFA;
 		}
-		public override int zenlelixParent()
+		public override int csiParent()
 		{
-			return zenlelixConst.ot_SolaioLCSez;
+			return csiConst.ot_SolaioLCSez;
 		}
-		public override string[] zenlelixParentRelation() { return new string[2] { cnt.Sezione, zenlelixConst.Nome }; }
-		public override zenlelixCheck getCheck(checkMode mode)
+		public override string[] csiParentRelation() { return new string[2] { cnt.Sezione, csiConst.Nome }; }
+		public override csiCheck getCheck(checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
-		public override string getTooltip(zenlelixDrawMode drawmode)
+		public override string getTooltip(csiDrawMode drawmode)
 		{
 			return "L" + Math.Abs(L).ToString("") + "->b"+b.ToString("");
 		}
 
 
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> sl = base.getCommands();
+			Dictionary<string, csiActionCommand> sl = base.getCommands();
 
 			if (Object.Equals(sl, null))			//Se non ha gia dei comandi in lista andra a vedere per il padre o genitori
-                sl = new Dictionary<string, zenlelixActionCommand>();
+                sl = new Dictionary<string, csiActionCommand>();
 
-			zenlelixActionCommand ac = new zenlelixActionCommand(component, this);				
+			csiActionCommand ac = new csiActionCommand(component, this);				
 			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true; ac.bDataEditView = true; ac.bDataListView = true;
-			ac.icon = (int)zenlelixConst.ibMODIESP; ac.ot_type = zenlelixType(); ac.objID = ID;
+			ac.icon = (int)csiConst.ibMODIESP; ac.ot_type = csiType(); ac.objID = ID;
 			ac.title =  "Aumenta travetto";
 			sl.Add(ac.title,ac);
 			
-			ac = new zenlelixActionCommand(component, this);				
+			ac = new csiActionCommand(component, this);				
 			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true; ac.bDataEditView = true; ac.bDataListView = true;
-			ac.icon = (int)zenlelixConst.ibMODINE; ac.ot_type = zenlelixType(); ac.objID = ID;
+			ac.icon = (int)csiConst.ibMODINE; ac.ot_type = csiType(); ac.objID = ID;
 			ac.title =  "Diminuisci travetto";
 			sl.Add(ac.title,ac);
 
-			ac = new zenlelixActionCommand(component, this);				
+			ac = new csiActionCommand(component, this);				
 			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true;
-			ac.icon = (int)zenlelixConst.ibMODIL; ac.ot_type = zenlelixType(); ac.objID = ID;
+			ac.icon = (int)csiConst.ibMODIL; ac.ot_type = csiType(); ac.objID = ID;
 			ac.title =  "Aumenta lunghezza";
 			sl.Add(ac.title,ac);
 
-			ac = new zenlelixActionCommand(component, this);				
+			ac = new csiActionCommand(component, this);				
 			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true;
-			ac.icon = (int)zenlelixConst.ibMODII; ac.ot_type = zenlelixType(); ac.objID = ID;
+			ac.icon = (int)csiConst.ibMODII; ac.ot_type = csiType(); ac.objID = ID;
 			ac.title =  "Diminuisci lunghezza";
 			sl.Add(ac.title,ac);
 
@@ -127,12 +126,12 @@ namespace selbeZa
 		{
 			_ListofPosizioni = _list;
 		}
-		public zenlelixSezioneSolaioLC getSezione()
+		public csiSezioneSolaioLC getSezione()
 		{
-			zenlelixSezioneSolaioLC sl = component.getObject(zenlelixConst.ot_SolaioLCSez, zenlelixConst.Nome, Sezione) as zenlelixSezioneSolaioLC;
+			csiSezioneSolaioLC sl = component.getObject(csiConst.ot_SolaioLCSez, csiConst.Nome, Sezione) as csiSezioneSolaioLC;
 			if (!Object.Equals(sl, null))
 				return sl;
-			return component.getCurrentObject2(zenlelixConst.ot_SolaioSez) as zenlelixSezioneSolaioLC;
+			return component.getCurrentObject2(csiConst.ot_SolaioSez) as csiSezioneSolaioLC;
 		}
 		/// <summary>
 		/// Legge l'appoggio iniziale dalla stringa Posizione
@@ -152,9 +151,9 @@ namespace selbeZa
 
 
 		#region public static add
-		public static zenlelixFasciaSezioneSolaioLC add(zenlelixComponent component, string Sezione, string Posizione, double L, double b)
+		public static csiFasciaSezioneSolaioLC add(csiComponent component, string Sezione, string Posizione, double L, double b)
 		{
-			zenlelixFasciaSezioneSolaioLC sl = new zenlelixFasciaSezioneSolaioLC(component);							//The object
+			csiFasciaSezioneSolaioLC sl = new csiFasciaSezioneSolaioLC(component);							//The object
 			
 			sl.createDataRow();
 			sl.setDefault();
@@ -176,7 +175,7 @@ namespace selbeZa
 			public override bool GetStandardValuesExclusive(ITypeDescriptorContext context) { return true; }
 			public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 			{
-				if (context.PropertyDescriptor.Name.Equals(cnt.Posizione)) return new TypeConverter.StandardValuesCollection(zenlelixFasciaSezioneSolaioLC._ListofPosizioni);
+				if (context.PropertyDescriptor.Name.Equals(cnt.Posizione)) return new TypeConverter.StandardValuesCollection(csiFasciaSezioneSolaioLC._ListofPosizioni);
 				return null;
 			}
 		}
@@ -184,11 +183,11 @@ namespace selbeZa
 		#endregion
 		#region draw
 		//---------------------------------------------------------------------
-		public override void draw(zenlelixDrawMode mode)
+		public override void draw(csiDrawMode mode)
 		{		
-			zenlelixObject parentObject = component.getDrawObject(mode.cadView);
+			csiObject parentObject = component.getDrawObject(mode.cadView);
 
-			mode.cadView.addLayer(objectName(), zenlelixColor.byLayer,0,true);
+			mode.cadView.addLayer(objectName(), csiColor.byLayer,0,true);
 			string oldlayer = mode.cadView.changeLayer(objectName());
 
 			if (mode.drawmode == (int)gEnum.DRAWMODE.STANDARD)	//STANDARD
@@ -203,18 +202,18 @@ namespace selbeZa
 				{
 				
 					IEdsCADView cad = mode.cadView;
-					point3D c = this.getSezione().getGlobalCoords(mode, this as zenlelixObject, new point3D(0, 0, 0) );//LX e H medie tutto lo spessore				
+					point3D c = this.getSezione().getGlobalCoords(mode, this as csiObject, new point3D(0, 0, 0) );//LX e H medie tutto lo spessore				
 
 					if (Object.Equals(c, null)) return;									//Se non e visibile!				
 				
 					cad.setPenWidth(b - 12);
-					cad.setColor(zenlelixColor.acqua);
+					cad.setColor(csiColor.acqua);
 					cad.setTooltip(getTooltip(mode));
-					cad.setLink(zenlelixType(), ID);
+					cad.setLink(csiType(), ID);
 
 					cad.addLine(c.x, c.y, c.x + L, c.y);
 
-					cad.setColor(zenlelixColor.byLayer);
+					cad.setColor(csiColor.byLayer);
 					cad.setPenWidth(0);
 				}		
 			}
@@ -236,10 +235,10 @@ namespace selbeZa
 			if (key.Contains("Aumenta travetto"))										
 			{
 				b += 2;
-				zenlelixObjectLink.sendUpdateCmd(this,component,this.Link);
+				csiObjectLink.sendUpdateCmd(this,component,this.Link);
 			     
 				if(sender.GetType().Name.Equals("edsCADView"))
-					{redraw(((IEdsCADView)sender).getZenlelixDrawMode());}
+					{redraw(((IEdsCADView)sender).getCsiDrawMode());}
 				return true;
 			}
 			else if (key.Contains("Diminuisci travetto"))										
@@ -247,7 +246,7 @@ namespace selbeZa
 				b -= 2;
 								
 				 if(sender.GetType().Name.Equals("edsCADView"))
-					{redraw(((IEdsCADView)sender).getZenlelixDrawMode());}
+					{redraw(((IEdsCADView)sender).getCsiDrawMode());}
 				return true;
 			}
 			else if (key.Contains("Aumenta lunghezza"))
@@ -258,7 +257,7 @@ namespace selbeZa
 					L = L - 10;
 				
 				if(sender.GetType().Name.Equals("edsCADView"))
-					{redraw(((IEdsCADView)sender).getZenlelixDrawMode());}
+					{redraw(((IEdsCADView)sender).getCsiDrawMode());}
 				return true;
 			}
 			else if (key.Contains("Diminuisci lunghezza"))
@@ -269,7 +268,7 @@ namespace selbeZa
 					L = L +10;
 
 				if(sender.GetType().Name.Equals("edsCADView"))
-					{redraw(((IEdsCADView)sender).getZenlelixDrawMode());}
+					{redraw(((IEdsCADView)sender).getCsiDrawMode());}
 				return true;
 			}	
 		

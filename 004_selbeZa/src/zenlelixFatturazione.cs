@@ -8,7 +8,7 @@ namespace selbeZa
     /// <summary>
     /// Voce fattura di vendita
     /// </summary>
-    public class zenlelixVoceFatturaVendita : zenlelixObject
+    public class csiVoceFatturaVendita : csiObject
     {
         /// <summary>
         /// Numero fattura
@@ -88,7 +88,7 @@ namespace selbeZa
         /// <returns></returns>
         private double getPercIVA()
         {
-            zenlelixCodiceImposta cimp = (zenlelixCodiceImposta)component.getObject(246, "Nome", codIVA);
+            csiCodiceImposta cimp = (csiCodiceImposta)component.getObject(246, "Nome", codIVA);
             if (cimp != null) return cimp.Percentuale/100.0;
             return 0;
         }
@@ -108,7 +108,7 @@ namespace selbeZa
         /// Costruttore senza inizializzazione delle liste esterne
         /// </summary>
         /// <param name="component">Dataset</param>
-        public zenlelixVoceFatturaVendita(zenlelixComponent component)
+        public csiVoceFatturaVendita(csiComponent component)
             : base(component, 0)
         {
         }
@@ -118,7 +118,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Dataset</param>
         /// <param name="index">Indice dell'oggetto</param>
-        public zenlelixVoceFatturaVendita(zenlelixComponent component, int index)
+        public csiVoceFatturaVendita(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -130,7 +130,7 @@ namespace selbeZa
         /// <param name="component">Dataset</param>
         /// <param name="index">Indice dell'oggetto</param>
         /// <param name="bInit">Inizializzazione liste esterne</param>
-        public zenlelixVoceFatturaVendita(zenlelixComponent component, int index, bool bInit)
+        public csiVoceFatturaVendita(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -142,7 +142,7 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
             Fattura = component.getCurrentObject2(306).getVarS("Numero");
         }
 
@@ -168,7 +168,7 @@ namespace selbeZa
         /// Info sul tipo di oggetto (come definito in SPREADSHEET)
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 597;
         }
@@ -196,7 +196,7 @@ namespace selbeZa
         /// Info sul tipo oggetto padre: fattura di vendita
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 306;
         }
@@ -205,7 +205,7 @@ namespace selbeZa
         /// Relazione con l'oggetto padre
         /// </summary>
         /// <returns></returns>
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[]{"Fattura", "Numero"};
         }
@@ -214,10 +214,10 @@ namespace selbeZa
         /// Copia le proprietà da un altro oggetto
         /// </summary>
         /// <param name="zenlelixObj">Oggetto da cui copiare i dati</param>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixVoceFatturaVendita cSubj = (zenlelixVoceFatturaVendita)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiVoceFatturaVendita cSubj = (csiVoceFatturaVendita)csiObj;
         }
 
         /// <summary>
@@ -225,9 +225,9 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">0 = DefaultCheck, 1 = addObject,  2 = saveObject, 3 = deleteObject</param>
         /// <returns>Check = true se OK</returns>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
@@ -241,7 +241,7 @@ namespace selbeZa
         {
             if (varname.Equals("Codice") && component.cmpPrezzi!=null)
             {
-                zenlelixVoceElencoPrezzi voce = (zenlelixVoceElencoPrezzi)zenlelixActionCommand.SelectByListEditor(component.cmpPrezzi, this, "Seleziona da lista", 101, "Categoria='Studio'", true, component.cmpPrezzi, false);
+                csiVoceElencoPrezzi voce = (csiVoceElencoPrezzi)csiActionCommand.SelectByListEditor(component.cmpPrezzi, this, "Seleziona da lista", 101, "Categoria='Studio'", true, component.cmpPrezzi, false);
                 if (!Object.Equals(voce, null))
                 {
                     Descrizione = voce.Descrizione;
@@ -262,9 +262,9 @@ namespace selbeZa
         /// <param name="prezzoU">Prezzo unitario</param>
         /// <param name="qta">Quantità</param>
         /// <returns></returns>
-        public static zenlelixVoceFatturaVendita add(zenlelixComponent component, string fattura, string descrizione, double prezzoU, double qta, string codIVA)
+        public static csiVoceFatturaVendita add(csiComponent component, string fattura, string descrizione, double prezzoU, double qta, string codIVA)
         {
-            zenlelixVoceFatturaVendita item = new zenlelixVoceFatturaVendita(component);
+            csiVoceFatturaVendita item = new csiVoceFatturaVendita(component);
             item.createDataRow();
             item.setDefault();
             item.Fattura = fattura;
@@ -285,7 +285,7 @@ namespace selbeZa
     /// <summary>
     /// Voce prima nota
     /// </summary>
-    public class zenlelixVocePrimaNota : zenlelixObject
+    public class csiVocePrimaNota : csiObject
     {
         private const string catGenerale = "A) Generale";
         private const string catRiferimento = "R) Riferimento";
@@ -326,9 +326,9 @@ namespace selbeZa
             public override bool GetStandardValuesExclusive(ITypeDescriptorContext context) { return true; }
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
-                if (context.PropertyDescriptor.Name.Equals("DARE")) return new StandardValuesCollection(zenlelixContabilita._ListofConti);
-                if (context.PropertyDescriptor.Name.Equals("AVERE")) return new StandardValuesCollection(zenlelixContabilita._ListofConti);
-                if (context.PropertyDescriptor.Name.Equals("Riferimento")) return new StandardValuesCollection(zenlelixContabilita._ListofDocumenti);
+                if (context.PropertyDescriptor.Name.Equals("DARE")) return new StandardValuesCollection(csiContabilita._ListofConti);
+                if (context.PropertyDescriptor.Name.Equals("AVERE")) return new StandardValuesCollection(csiContabilita._ListofConti);
+                if (context.PropertyDescriptor.Name.Equals("Riferimento")) return new StandardValuesCollection(csiContabilita._ListofDocumenti);
                 return null;
             }
         }
@@ -358,7 +358,7 @@ namespace selbeZa
         /// Costruttore senza inizializzazione delle liste esterne
         /// </summary>
         /// <param name="component">Dataset</param>
-        public zenlelixVocePrimaNota(zenlelixComponent component)
+        public csiVocePrimaNota(csiComponent component)
             : base(component,0)
         {
         }
@@ -368,7 +368,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Dataset</param>
         /// <param name="index">Indice dell'oggetto</param>
-        public zenlelixVocePrimaNota(zenlelixComponent component, int index)
+        public csiVocePrimaNota(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -380,7 +380,7 @@ namespace selbeZa
         /// <param name="component">Dataset</param>
         /// <param name="index">Indice dell'oggetto</param>
         /// <param name="bInit">Inizializzazione liste esterne</param>
-        public zenlelixVocePrimaNota(zenlelixComponent component, int index, bool bInit)
+        public csiVocePrimaNota(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -404,7 +404,7 @@ namespace selbeZa
         /// Info sul tipo di oggetto (come definito in SPREADSHEET)
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 314;
         }
@@ -423,9 +423,9 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">0 = DefaultCheck, 1 = addObject,  2 = saveObject, 3 = deleteObject</param>
         /// <returns>Check = true se OK</returns>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
@@ -439,12 +439,12 @@ namespace selbeZa
         {
             if (varname.Equals("DARE"))
             {
-                zenlelixConto voce = (zenlelixConto)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona un conto DARE", 128, "Tipo='DARE' OR Tipo='DARE/AVERE'", true);
+                csiConto voce = (csiConto)csiActionCommand.SelectByListEditor(component, this, "Seleziona un conto DARE", 128, "Tipo='DARE' OR Tipo='DARE/AVERE'", true);
                 if (!Object.Equals(voce, null)) return voce.Nome; else return "";
             }
             else if (varname.Equals("AVERE"))
             {
-                zenlelixConto voce = (zenlelixConto)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona un conto AVERE", 128, "Tipo='AVERE' OR Tipo='DARE/AVERE'", true);
+                csiConto voce = (csiConto)csiActionCommand.SelectByListEditor(component, this, "Seleziona un conto AVERE", 128, "Tipo='AVERE' OR Tipo='DARE/AVERE'", true);
                 if (!Object.Equals(voce, null)) return voce.Nome; else return "";
             }
             return value;
@@ -453,7 +453,7 @@ namespace selbeZa
         /// Restituisce l'oggetto di documento associato al riferimento
         /// </summary>
         /// <returns></returns>
-        public zenlelixObject getRiferimento()
+        public csiObject getRiferimento()
         {
             if (Riferimento.Equals("") || Riferimento.Equals("(non assegnato)"))
                 return null;
@@ -472,12 +472,12 @@ namespace selbeZa
         public string getVarRiferimento(string varnameVendita, string varnameAcquisto)
         {
             string s = "";
-            zenlelixObject o = getRiferimento();
+            csiObject o = getRiferimento();
             if (!Object.Equals(o, null))
             {
-                if (o.GetType().FullName.Equals("selbeZa.zenlelixFatturaVendita"))
+                if (o.GetType().FullName.Equals("selbeZa.csiFatturaVendita"))
                     s = o.getVarS(varnameVendita);
-                if (o.GetType().FullName.Equals("selbeZa.zenlelixFatturaAcquisto"))
+                if (o.GetType().FullName.Equals("selbeZa.csiFatturaAcquisto"))
                     s = o.getVarS(varnameAcquisto);
             }
             return s;
@@ -493,9 +493,9 @@ namespace selbeZa
         /// <param name="ImportoDARE">Importo di DARE</param>
         /// <param name="ImportoAVERE">Importo di AVERE</param>
         /// <returns></returns>
-        public static zenlelixVocePrimaNota add(zenlelixComponent component, DateTime data, string Descrizione, string DARE, string AVERE, double ImportoDARE, double ImportoAVERE, string Riferimento)
+        public static csiVocePrimaNota add(csiComponent component, DateTime data, string Descrizione, string DARE, string AVERE, double ImportoDARE, double ImportoAVERE, string Riferimento)
         {
-            zenlelixVocePrimaNota item = new zenlelixVocePrimaNota(component);
+            csiVocePrimaNota item = new csiVocePrimaNota(component);
             item.createDataRow();
             item.setDefault();
             item.Data = data;
@@ -530,7 +530,7 @@ namespace selbeZa
                         string[] data = line.Split(new char[] { ',', ';' });
                         if (data.Length >= 6)
                         {
-                            zenlelixVocePrimaNota vp = (zenlelixVocePrimaNota)component.getObject(314, 0);
+                            csiVocePrimaNota vp = (csiVocePrimaNota)component.getObject(314, 0);
                             vp.createDataRow();
                             vp.setDefault();
                             vp.Data = Convert.ToDateTime(data[0]);
@@ -560,12 +560,12 @@ namespace selbeZa
             StreamWriter writer = new StreamWriter(filename);
             writer.WriteLine("#" + "Data" + delimiter + "Descrizione" + delimiter + "DARE" + delimiter + "AVERE" + delimiter + "ImportoDARE" + delimiter + "ImportoAVERE" + delimiter + "Riferimento");
 
-            zenlelixObject[] vps = component.getObjects(314);
+            csiObject[] vps = component.getObjects(314);
             if (!Object.Equals(vps, null))
             {
                 for (int n = 1; n <= vps.Length; n++)
                 {
-                    zenlelixVocePrimaNota vp = (zenlelixVocePrimaNota)vps[n - 1];
+                    csiVocePrimaNota vp = (csiVocePrimaNota)vps[n - 1];
                     writer.WriteLine(vp.Data.ToShortDateString() + delimiter + vp.Descrizione + delimiter + vp.DARE + delimiter + vp.AVERE + delimiter + vp.ImportoDARE.ToString("0.##") + delimiter + vp.ImportoAVERE.ToString("0.##") + delimiter + vp.Riferimento);
                 }
             }
@@ -579,7 +579,7 @@ namespace selbeZa
     /// <summary>
     /// Annotazioni
     /// </summary>
-    public class zenlelixAnnotazione : zenlelixObject
+    public class csiAnnotazione : csiObject
     {
         static public string _DefaultLink = "";
         static public string[] _ListofPosizioni = null;
@@ -618,14 +618,14 @@ namespace selbeZa
         /// Costruttore senza inizializzazione delle liste esterne
         /// </summary>
         /// <param name="component">Dataset</param>
-        public zenlelixAnnotazione(zenlelixComponent component) : base(component) { }
+        public csiAnnotazione(csiComponent component) : base(component) { }
 
         /// <summary>
         /// Costruttore con inizializzazione delle liste esterne
         /// </summary>
         /// <param name="component">Dataset</param>
         /// <param name="index">Indice dell'oggetto</param>
-        public zenlelixAnnotazione(zenlelixComponent component, int index)
+        public csiAnnotazione(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -666,7 +666,7 @@ namespace selbeZa
         /// Info sul tipo di oggetto (come definito in SPREADSHEET)
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 142;
         }
@@ -684,9 +684,9 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">0 = DefaultCheck, 1 = addObject,  2 = saveObject, 3 = deleteObject</param>
         /// <returns>Check = true se OK</returns>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         /// <summary>
         /// Imposta un array di posizioni nel Report

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Linq;
 
 namespace selbeZa {
-	public class zenlelixFerroCA:zenlelixElement {
+	public class csiFerroCA:csiElement {
 
 		public int curPoint = 0;
 
@@ -22,13 +22,13 @@ namespace selbeZa {
 		#endregion
 
 		#region costructors
-		public zenlelixFerroCA(zenlelixComponent component)
+		public csiFerroCA(csiComponent component)
 			: base(component, 0) {
 		}
-		public zenlelixFerroCA(zenlelixComponent component, int index)
+		public csiFerroCA(csiComponent component, int index)
 			: base(component, index) {
 		}
-		public zenlelixFerroCA(zenlelixComponent component, int index, bool bInit)
+		public csiFerroCA(csiComponent component, int index, bool bInit)
 			: base(component, index) {
 			if (bInit == true) init();
 		}
@@ -45,14 +45,14 @@ namespace selbeZa {
 			base.setDefault();
 
 			//alimento l'oggetto con i valori di base nel componente
-			copyFrom(component.getObject(zenlelixType()));
+			copyFrom(component.getObject(csiType()));
 			
 			// valori di default ausiliari
 			if (Qta == 0) Qta = 1;
 			if (Diametro == 0) Diametro = 16;
 
 			// il numero deferro lo prelevo dal nome
-			string nom = component.getNextName(zenlelixType(), _RadixName);
+			string nom = component.getNextName(csiType(), _RadixName);
 			if (nom.Equals("") == false) Nome = nom;
 
 			Link = _DefaultLink;
@@ -65,15 +65,15 @@ namespace selbeZa {
 		public override string objectListName() {
 			return "Ferri";
 		}
-		public override int zenlelixType() {
-			return zenlelixObject.otFerroCA;
+		public override int csiType() {
+			return csiObject.otFerroCA;
 		}
 		public override int getIcon(int mode) {
 			return 1042;
 		}
-		public override void copyFrom(zenlelixObject zenlelixObj) {
-			base.copyFrom(zenlelixObj);
-			zenlelixFerroCA oldObj = (zenlelixFerroCA)zenlelixObj;
+		public override void copyFrom(csiObject csiObj) {
+			base.copyFrom(csiObj);
+			csiFerroCA oldObj = (csiFerroCA)csiObj;
 			
 			Tipo = oldObj.Tipo;
 			Link = oldObj.Link;
@@ -81,7 +81,7 @@ namespace selbeZa {
 			Diametro = oldObj.Diametro;
 			Qta = oldObj.Qta;
 		}
-		public override string getTooltip(zenlelixDrawMode mode) {
+		public override string getTooltip(csiDrawMode mode) {
 			string nom = Nome;
 			int index = nom.IndexOf('.');
 			if (index >= 0) nom = nom.Substring(index + 1);
@@ -104,13 +104,13 @@ namespace selbeZa {
 		public static void setTipoFerri(string[] _list) {
 			_ListofTipo = _list;
 		}
-		public static zenlelixFerroCA add(zenlelixComponent component, string link, string Nome, string Posizione, string Tipo, int Qta, int diametro,
+		public static csiFerroCA add(csiComponent component, string link, string Nome, string Posizione, string Tipo, int Qta, int diametro,
 			string sagoma, string radixName) {
-			zenlelixFerroCA newObj = new zenlelixFerroCA(component);
+			csiFerroCA newObj = new csiFerroCA(component);
 			newObj.createDataRow();
 			newObj.setDefault();
 			newObj.Link= link;
-			if (Nome.Equals("")) newObj.Nome = component.getNextName(newObj.zenlelixType(), radixName);
+			if (Nome.Equals("")) newObj.Nome = component.getNextName(newObj.csiType(), radixName);
 			newObj.Posizione = Posizione;
 			newObj.Tipo = Tipo;
 			newObj.Qta = Qta;
@@ -123,9 +123,9 @@ namespace selbeZa {
 		/// Questo metodo serve per informare l'utente che è stato verificato un comando
 		/// nel caso lo elaborò e lo restituisco aggiornato
 		/// </summary>
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
-			if (ac.cmd == (int)zenlelixActionCommand._ENUMLibraryAction.objEdit
-				|| ac.cmd == (int)zenlelixActionCommand._ENUMLibraryAction.createFromTool) { //ObjectEdit,creatyeFromToolbox
+		public override csiActionCommand checkActionCommand(csiActionCommand ac) {
+			if (ac.cmd == (int)csiActionCommand._ENUMLibraryAction.objEdit
+				|| ac.cmd == (int)csiActionCommand._ENUMLibraryAction.createFromTool) { //ObjectEdit,creatyeFromToolbox
 				if (ac.mode == 0) //datagridedit mode
 					ac.columns = "Nome;Tipo;Posizione;Diametro;Qta";
 
@@ -135,12 +135,12 @@ namespace selbeZa {
 		#endregion
 
 		#region miei virtual metods
-		public override Dictionary<string, zenlelixActionCommand> getCommands() {
-			Dictionary<string, zenlelixActionCommand> listOfCommands = base.getCommands();
-			if (Object.Equals(listOfCommands,null)) listOfCommands = new Dictionary<string, zenlelixActionCommand>();
+		public override Dictionary<string, csiActionCommand> getCommands() {
+			Dictionary<string, csiActionCommand> listOfCommands = base.getCommands();
+			if (Object.Equals(listOfCommands,null)) listOfCommands = new Dictionary<string, csiActionCommand>();
 
-			zenlelixActionCommand ac;
-			ac = new zenlelixActionCommand(component, this);
+			csiActionCommand ac;
+			ac = new csiActionCommand(component, this);
 			ac.bSend2obj = true;
 			ac.cmd = listOfCommands.Count + 1;
 			ac.bRefreshView = false;
@@ -148,12 +148,12 @@ namespace selbeZa {
 			ac.bDataEditView = true;
 			ac.bDataListView = true;
 			ac.icon = 1073;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Aumenta diametro";
 			listOfCommands.Add(ac.title, ac);
 
-			ac = new zenlelixActionCommand(component, this);
+			ac = new csiActionCommand(component, this);
 			ac.bSend2obj = true;
 			ac.cmd = listOfCommands.Count + 1;
 			ac.bRefreshView = false;
@@ -161,73 +161,73 @@ namespace selbeZa {
 			ac.bDataEditView = true;
 			ac.bDataListView = true;
 			ac.icon = 1072;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Diminuisci diametro";
 			listOfCommands.Add(ac.title, ac);
 
-			ac = new zenlelixActionCommand(component, this);
+			ac = new csiActionCommand(component, this);
 			ac.bSend2obj = true;
 			ac.cmd = listOfCommands.Count + 1;
 			ac.bRefreshView = false;
 			ac.bCADView = true;
 			ac.icon = 169;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Sposta su";
 			listOfCommands.Add(ac.title, ac);
 
-			ac = new zenlelixActionCommand(component, this);
+			ac = new csiActionCommand(component, this);
 			ac.bSend2obj = true;
 			ac.cmd = listOfCommands.Count + 1;
 			ac.bRefreshView = false;
 			ac.bCADView = true;
 			ac.icon = 170;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Sposta giù";
 			listOfCommands.Add(ac.title, ac);
 
-			ac = new zenlelixActionCommand(component, this);
+			ac = new csiActionCommand(component, this);
 			ac.bSend2obj = true;
 			ac.cmd = listOfCommands.Count + 1;
 			ac.bRefreshView = false;
 			ac.bCADView = true;
 			ac.icon = 138;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Sposta a destra";
 			listOfCommands.Add(ac.title, ac);
 
-			ac = new zenlelixActionCommand(component, this);
+			ac = new csiActionCommand(component, this);
 			ac.bSend2obj = true;
 			ac.cmd = listOfCommands.Count + 1;
 			ac.bRefreshView = false;
 			ac.bCADView = true;
 			ac.icon = 137;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Sposta a sinistra";
 			listOfCommands.Add(ac.title, ac);
 
-			ac = new zenlelixActionCommand(component, this);
+			ac = new csiActionCommand(component, this);
 			ac.bSend2obj = true;
 			ac.cmd = listOfCommands.Count + 1;
 			ac.bRefreshView = false;
 			ac.bCADView = true;
 			ac.icon = 1092;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Aumenta lunghezza";
 			listOfCommands.Add(ac.title, ac);
 
-			ac = new zenlelixActionCommand(component, this);
+			ac = new csiActionCommand(component, this);
 			ac.bSend2obj = true;
 			ac.cmd = listOfCommands.Count + 1;
 			ac.bRefreshView = false;
 			ac.bCADView = true;
 			ac.icon = 1093;
-			ac.ot_type = zenlelixType();
+			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Diminuisci lunghezza";
 			listOfCommands.Add(ac.title, ac);
@@ -243,9 +243,9 @@ namespace selbeZa {
 					Diametro = Diametro + 2;
 					Lanc = _dAnc * Diametro / 10;
 				}
-				zenlelixObjectLink.sendUpdateCmd(this, component, Link);
+				csiObjectLink.sendUpdateCmd(this, component, Link);
 				if (sender.GetType().Name.Equals("edsCADView") == true)
-					redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+					redraw(((IEdsCADView)sender).getCsiDrawMode());
 				return true;
 			} else if (txt.Contains("Diminuisci diametro") == true) {
 				if (Diametro >= 10) {
@@ -253,45 +253,45 @@ namespace selbeZa {
 					Lanc = _dAnc * Diametro / 10;
 				}
 				if (sender.GetType().Name.Equals("edsCADView") == true)
-					redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+					redraw(((IEdsCADView)sender).getCsiDrawMode());
 				return true;
 			} else if (txt.Contains("su") == true) {
 				Yo += 10.0;
 				if (sender.GetType().Name.Equals("edsCADView") == true)
-					redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+					redraw(((IEdsCADView)sender).getCsiDrawMode());
 				return true;
 			} else if (txt.Contains("giù") == true) {
 				Yo -= 10.0;
 				if (sender.GetType().Name.Equals("edsCADView") == true)
-					redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+					redraw(((IEdsCADView)sender).getCsiDrawMode());
 				return true;
 			} else if (txt.Contains("destra") == true) {
 				Xo +=10.0;
 				if (sender.GetType().Name.Equals("edsCADView") == true)
-					redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+					redraw(((IEdsCADView)sender).getCsiDrawMode());
 				return true;
 			} else if (txt.Contains("sinistra") == true) {
 				Xo -= 10.0;
 				if (sender.GetType().Name.Equals("edsCADView") == true)
-					redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+					redraw(((IEdsCADView)sender).getCsiDrawMode());
 				return true;
 			} else if (txt.Contains("Aumenta lunghezza") == true) {
 				updateLen0(+10);
 				if (sender.GetType().Name.Equals("edsCADView") == true)
-					redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+					redraw(((IEdsCADView)sender).getCsiDrawMode());
 				return true;
 			} else if (txt.Contains("Diminuisci lunghezza") == true) {
 				updateLen0(-10);
 				if (sender.GetType().Name.Equals("edsCADView") == true)
-					redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+					redraw(((IEdsCADView)sender).getCsiDrawMode());
 				return true;
 			}
 
 			switch (action) {
-				case (int)zenlelixActionCommand._ENUMLibraryAction.objEdit:
+				case (int)csiActionCommand._ENUMLibraryAction.objEdit:
 					string[] agg=Link.Split('.');
 					if (agg.Length==2) {
-						zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+						csiActionCommand ac = new csiActionCommand(component, this);
 						ac.EditObject(Convert.ToInt16(agg[0]),Convert.ToInt16(agg[1]),"", false);
 					}
 					return true;
@@ -299,9 +299,9 @@ namespace selbeZa {
 			return false;
 		}
 
-		public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixObject.zenlelixNewObjectRequest req, int index) {
+		public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z, ref csiObject.csiNewObjectRequest req, int index) {
 			//verifico se ho il riferimento
-			zenlelixRifInfo rif = getRif();
+			csiRifInfo rif = getRif();
 
 			coords = new point3D[X.Length];
 			if (Z==null) {
@@ -314,9 +314,9 @@ namespace selbeZa {
 			saveCoords(mode.drawmode, coords);
 			return true;
 		}
-		public override bool setLocation(zenlelixDrawMode mode, double X1, double Y1, double Z1, double X2, double Y2, double Z2) {
+		public override bool setLocation(csiDrawMode mode, double X1, double Y1, double Z1, double X2, double Y2, double Z2) {
 			//verifico se ho il riferimento
-			zenlelixRifInfo rif = getRif();
+			csiRifInfo rif = getRif();
 
 			coords = new point3D[2];
 			coords[0] = new point3D(X1 - rif.x, Y1 - rif.y, 0);
@@ -328,15 +328,15 @@ namespace selbeZa {
 
 
 		#region shape generators
-		public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif) {
-			zenlelixTipologia tip = getTipologia();
+		public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif) {
+			csiTipologia tip = getTipologia();
 			if (Object.Equals(tip,null)) return null;
 			//genero l'oggetto
 			string fName = "ferroCA.dwg";
-			zenlelixShape2D retObj = new zenlelixShape2D();
+			csiShape2D retObj = new csiShape2D();
 			retObj.setTooltip(getTooltip(mode));
-			retObj.setLink(zenlelixType(), ID);
-			retObj.color = zenlelixColor.black;
+			retObj.setLink(csiType(), ID);
+			retObj.color = csiColor.black;
 
 			// utilizzo il metodo setPolyBlock per disegnare la linea media del
 			// ferro multiplo come se fosse un ferro singolo
@@ -351,18 +351,18 @@ namespace selbeZa {
 				pt.y -= pts[0].y;
 			}
 			if (fName.Equals("(non assegnato)"))
-				retObj.setPolyline("SOLIDO", zenlelixColor.black, pts, false, tip.Forma2D.getDiametro(uSdM_L.cm),"");
+				retObj.setPolyline("SOLIDO", csiColor.black, pts, false, tip.Forma2D.getDiametro(uSdM_L.cm),"");
 			else retObj.setPolyBlock(component.getBlocksPath() + fName, pts, tip.Forma2D.getDiametro(uSdM_L.cm), false);
 			if (!Object.Equals(rif,null)) retObj.translate(rif.x + X, rif.y + Y);
 			return retObj;
 		}
-		public override zenlelixShape3D getShape3D(zenlelixDrawMode drawmode, zenlelixRifInfo rif) {
+		public override csiShape3D getShape3D(csiDrawMode drawmode, csiRifInfo rif) {
 			double rot_y = 0;
 			double dz = 3;
 
 			if (Object.Equals(getTipologia(),null)) return null;
 			//creo la forma 3d del ferro
-			zenlelixTipologia t3d = (zenlelixTipologia)getTipologia().clone();
+			csiTipologia t3d = (csiTipologia)getTipologia().clone();
 
 			double rot_z = Math.Atan2(coords[curPoint + 1].y - coords[curPoint].y, coords[curPoint + 1].x - coords[curPoint].x)
 				* 180.0 / Math.PI;
@@ -370,16 +370,16 @@ namespace selbeZa {
 			double len = Math.Sqrt(Math.Pow(coords[curPoint + 1].y - coords[curPoint].y, 2) +
 				Math.Pow(coords[curPoint + 1].x - coords[curPoint].x, 2));
 			t3d.Lunghezza_estrusione = len;
-			zenlelixShape3D retObj = t3d.getShape3D(drawmode, null);
+			csiShape3D retObj = t3d.getShape3D(drawmode, null);
 
 			retObj.setTooltip(getTooltip(drawmode));
-			retObj.setLink(zenlelixType(), ID);
+			retObj.setLink(csiType(), ID);
 			//finalizzo l'estrusione ed aggiungo le trasformazioni locali
 			retObj.rotateX(90 + rot_x);
 			retObj.rotateZ(90 + rot_z);
 			return retObj;
 		}
-		public void drawText(zenlelixDrawMode mode, double x, double y, string text, double angle) {
+		public void drawText(csiDrawMode mode, double x, double y, string text, double angle) {
 			if (angle != 0) mode.cadView.setRotation(angle);
 			mode.cadView.addText(x, y, text, _hCar);
 			if (angle != 0) mode.cadView.setRotation(0);
@@ -425,14 +425,14 @@ namespace selbeZa {
 			}
 			saveCoords(0, lstImpalcato.ToArray());
 		}
-		public void drawFerro(zenlelixDrawMode mode, point3D orgDistinta) {
+		public void drawFerro(csiDrawMode mode, point3D orgDistinta) {
 			_orgDistinta = orgDistinta;
 			double rx = 0; double ry = 0;
 			if (!Object.Equals(orgDistinta,null)) {
 				rx = orgDistinta.x;
 				ry = orgDistinta.y;
 			}
-			mode.cadView.polylineStart(zenlelixColor.black, "VUOTO", coords.Length);
+			mode.cadView.polylineStart(csiColor.black, "VUOTO", coords.Length);
 			foreach (point3D pto in coords)
 				mode.cadView.polylineAdd(rx + pto.x, ry + pto.y);
 			mode.cadView.polylineEnd(false);
@@ -469,25 +469,25 @@ namespace selbeZa {
 				}
 			}
 		}
-		public override void draw(zenlelixDrawMode mode) {
+		public override void draw(csiDrawMode mode) {
 			if (Disabilitato) return;
-			zenlelixObject drawobj = component.getDrawObject(mode.cadView);
+			csiObject drawobj = component.getDrawObject(mode.cadView);
 			if (Object.Equals(coords,null)) coords = loadCoords(mode.drawmode);
 
-			if (mode.drawmode == (int)zenlelixDrawMode._ENUMDrawMode.dmUniBim) {
-				zenlelixShape2D shp = getShape2D(mode, getRif(drawobj));
+			if (mode.drawmode == (int)csiDrawMode._ENUMDrawMode.dmUniBim) {
+				csiShape2D shp = getShape2D(mode, getRif(drawobj));
 				if (!Object.Equals(shp,null)) shp.draw(mode.cadView);
-			} else if (mode.drawmode == (int)zenlelixDrawMode._ENUMDrawMode.dm3D) {
+			} else if (mode.drawmode == (int)csiDrawMode._ENUMDrawMode.dm3D) {
 				for (int i = 1; i < coords.Length; i++) {
 					this.curPoint = i - 1;
-					zenlelixShape3D shp = getShape3D(mode, getRif(drawobj));
+					csiShape3D shp = getShape3D(mode, getRif(drawobj));
 					if (!Object.Equals(shp,null)) shp.drawSolid(mode.cadView);
 				}
-			} else if (mode.drawmode == (int)zenlelixDrawMode._ENUMDrawMode.dmDistinta) {
+			} else if (mode.drawmode == (int)csiDrawMode._ENUMDrawMode.dmDistinta) {
 				IEdsCADView cad = mode.cadView;
-				zenlelixObject parent = zenlelixObjectLink.getZenlelixObject(component, Link);
+				csiObject parent = csiObjectLink.getCsiObject(component, Link);
 				cad.setTooltip(getTooltip(mode));
-				cad.setLink(zenlelixType(), ID);
+				cad.setLink(csiType(), ID);
 				// devo disegnare in corrispondenza del Y del rif per cui prendo il punto iniziale dell'armatura facendo l'offset
 				// per cui faccio traslare il ferro allineandolo con l'oggetto proprietario
 				point3D pto = parent.getGlobalCoords(mode, this, new point3D(0, 0, 0));
@@ -503,15 +503,15 @@ namespace selbeZa {
 				}
 			}
 		}
-		public void drawDistinta(zenlelixDrawMode mode, point3D orgDistinta) {
+		public void drawDistinta(csiDrawMode mode, point3D orgDistinta) {
 			if (Disabilitato) return;
-			zenlelixObject drawobj = component.getDrawObject(mode.cadView);
+			csiObject drawobj = component.getDrawObject(mode.cadView);
 			if (Object.Equals(coords,null)) coords = loadCoords(mode.drawmode);
 
 			IEdsCADView cad = mode.cadView;
-			zenlelixObject parent = zenlelixObjectLink.getZenlelixObject(component, Link);
+			csiObject parent = csiObjectLink.getCsiObject(component, Link);
 			cad.setTooltip(getTooltip(mode));
-			cad.setLink(zenlelixType(), ID);
+			cad.setLink(csiType(), ID);
 			// devo disegnare in corrispondenza del Y del rif per cui prendo il punto iniziale dell'armatura facendo l'offset
 			// per cui faccio traslare il ferro allineandolo con l'oggetto proprietario
 			point3D pto = parent.getGlobalCoords(mode, this, orgDistinta);
@@ -711,7 +711,7 @@ namespace selbeZa {
 		[DescriptionAttribute("Lunghezza totale")]
 		[Category("A) Generale")]
 		public double Lunghezza {
-			get { return setVarD("Lunghezza", getLunghezza((int)zenlelixDrawMode._ENUMDrawMode.dmUniBim)); }
+			get { return setVarD("Lunghezza", getLunghezza((int)csiDrawMode._ENUMDrawMode.dmUniBim)); }
 		}
 
 		[selbeZa.SdM(uSdM.cm, uSdM.inch)]

@@ -14,7 +14,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixFileInfo : zenlelixObject
+    public class csiFileInfo : csiObject
     {
         /// <summary>
         /// Order matters: index 0, interno, is the fallback the three mode getters pass to
@@ -43,16 +43,16 @@ namespace selbeZa
             }
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
-                if (context.PropertyDescriptor.Name.Equals("tipoanagrafica") || context.PropertyDescriptor.Name.Equals("tipotipologie") || context.PropertyDescriptor.Name.Equals("tipoprezzi")) return new StandardValuesCollection(zenlelixFileInfo._ListofModoArchivio);
+                if (context.PropertyDescriptor.Name.Equals("tipoanagrafica") || context.PropertyDescriptor.Name.Equals("tipotipologie") || context.PropertyDescriptor.Name.Equals("tipoprezzi")) return new StandardValuesCollection(csiFileInfo._ListofModoArchivio);
                 return null;
             }
         }
-        public zenlelixFileInfo(zenlelixComponent component)
+        public csiFileInfo(csiComponent component)
             : base(component)
         {
         }
 
-        public zenlelixFileInfo(zenlelixComponent component, int index)
+        public csiFileInfo(csiComponent component, int index)
             : base(component, index)
         {
         }
@@ -67,7 +67,7 @@ namespace selbeZa
             return "Files";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 304;
         }

@@ -7,11 +7,11 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-	public class zenlelixFlussoAnnuale : zenlelixObject
+	public class csiFlussoAnnuale : csiObject
 	{
-		public zenlelixFlussoAnnuale(zenlelixComponent component) : base(component, 0) { }
-		public zenlelixFlussoAnnuale(zenlelixComponent component, int index) : base(component, index) { }
-		public zenlelixFlussoAnnuale(zenlelixComponent component, int index, bool bInit) : base(component, index)
+		public csiFlussoAnnuale(csiComponent component) : base(component, 0) { }
+		public csiFlussoAnnuale(csiComponent component, int index) : base(component, index) { }
+		public csiFlussoAnnuale(csiComponent component, int index, bool bInit) : base(component, index)
 		{
 			// init runs only when bInit is true.
 			if (bInit)
@@ -19,7 +19,7 @@ namespace selbeZa
 		}
 
 		public override string objectName() { return "FlussoAnnuale"; }
-		public override int zenlelixType() { return 3055; }
+		public override int csiType() { return 3055; }
 		[Description("Anno"),
 		Category("A) Generale")]
 		public int Anno

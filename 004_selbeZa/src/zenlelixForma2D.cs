@@ -11,19 +11,19 @@ namespace selbeZa
     /// <summary>
     /// Classe Profilo geometrico di sezioni
     /// </summary>
-    public class zenlelixForma2D : zenlelixObject
+    public class csiForma2D : csiObject
     {
         public static string[] _ListofForme = new string[] { "(non assegnato)" };
         /// <summary>
         /// Costruttore della forma
         /// </summary>
         /// <param name="component">Componente Contenitore</param>
-        public zenlelixForma2D(zenlelixComponent component) : base(component, 0) { }
+        public csiForma2D(csiComponent component) : base(component, 0) { }
         /// <summary>
         /// Costruttore della forma da stringa di parametri
         /// </summary>
         /// <param name="component">Componente Contenitore</param>
-        public zenlelixForma2D(zenlelixComponent component, string parameters) : base(component, 0) {
+        public csiForma2D(csiComponent component, string parameters) : base(component, 0) {
             set(parameters);
         }
         /// <summary>
@@ -31,7 +31,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Componente Contenitore</param>
         /// <param name="index">Indice dell'oggetto</param>
-        public zenlelixForma2D(zenlelixComponent component, int index) : base(component, index) { init(); }   
+        public csiForma2D(csiComponent component, int index) : base(component, index) { init(); }   
         /// <summary>
         /// Imposta i valori di default
         /// </summary>
@@ -61,7 +61,7 @@ namespace selbeZa
         /// <summary>
         /// Flag per l'identificazione del tipo di oggetto
         /// </summary>
-        public override int zenlelixType() { return 264; }
+        public override int csiType() { return 264; }
         /// <summary>
         /// Indica se l'oggetto è singolo
         /// </summary>
@@ -204,15 +204,15 @@ namespace selbeZa
         /// <param name="component">Componente Contenitore</param>
         /// <param name="ID">ID da assegnare</param>
         /// <returns></returns>
-        public static zenlelixForma2D add(zenlelixComponent component, int ID)
+        public static csiForma2D add(csiComponent component, int ID)
         {
-            zenlelixForma2D ret = new zenlelixForma2D(component);
+            csiForma2D ret = new csiForma2D(component);
             ret.createDataRow();
             ret.setDefault();
             if (ID > 0) ret.ID = ID;
 
-            if (zenlelixTipologia._ListofForme2D != null && zenlelixTipologia._ListofForme2D.Length >0)
-                ret.Tipo = zenlelixTipologia._ListofForme2D[0];
+            if (csiTipologia._ListofForme2D != null && csiTipologia._ListofForme2D.Length >0)
+                ret.Tipo = csiTipologia._ListofForme2D[0];
       
             component.addNewObject(ret);
             return ret;
@@ -622,9 +622,9 @@ namespace selbeZa
         /// Comandi per la personalizzazioni azioni su valori
         /// </summary>
         /// <returns></returns>
-        public override Dictionary<String, zenlelixActionCommand> getCommands()
+        public override Dictionary<String, csiActionCommand> getCommands()
         {
-            Dictionary<String, zenlelixActionCommand> ret = new Dictionary<String, zenlelixActionCommand>();
+            Dictionary<String, csiActionCommand> ret = new Dictionary<String, csiActionCommand>();
             return ret;
         }
 
@@ -666,7 +666,7 @@ namespace selbeZa
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Tipo"))
-                    return new StandardValuesCollection(zenlelixForma2D._ListofForme);
+                    return new StandardValuesCollection(csiForma2D._ListofForme);
                 return null;
             }
         }

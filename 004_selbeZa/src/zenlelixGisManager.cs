@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using Newtonsoft.Json;
-using zenlelixNetworkLibrary;
 
 namespace selbeZa
 {
-	public class zenlelixGisManager: zenlelixObject
+	public class csiGisManager: csiObject
 	{
 		#region Attributes
 		// Headers
@@ -19,37 +18,37 @@ namespace selbeZa
 		public string password="<PASSWORD>";
 		public string folderName="www.mapserver.example/maps";
 
-		public zenlelixGisManager(zenlelixComponent component): base(component,0) {}
-		public zenlelixGisManager(zenlelixComponent component, int index):base(component, index){}
+		public csiGisManager(csiComponent component): base(component,0) {}
+		public csiGisManager(csiComponent component, int index):base(component, index){}
 
 		#region Object Management
 		public override string objectName(){return "GisManager";}
 		public override string objectListName(){return "GisManager";}
-		public override int zenlelixType(){return 498;}
+		public override int csiType(){return 498;}
 		public override int getIcon(int mode){return 457;}
 		public override bool isSingle(){return true;}
 
 		#endregion
 
 		#region COMMANDS
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> commands=base.getCommands();
-			if (object.Equals(commands, null)) commands=new Dictionary<string, zenlelixActionCommand>();
+			Dictionary<string, csiActionCommand> commands=base.getCommands();
+			if (object.Equals(commands, null)) commands=new Dictionary<string, csiActionCommand>();
 
-			zenlelixActionCommand ac=new zenlelixActionCommand(component, this);
+			csiActionCommand ac=new csiActionCommand(component, this);
 			ac.cmd=commands.Count+1;
 			ac.bSend2obj=true;
-			ac.ot_type=zenlelixType();
+			ac.ot_type=csiType();
 			ac.icon=390;
 			ac.title="Pubblica";
 			ac.bDataEditView=true;
 			ac.bCADView=true;
 			commands.Add(ac.title, ac);
 
-			ac=new zenlelixActionCommand(component, this); //GIS
+			ac=new csiActionCommand(component, this); //GIS
 			ac.cmd=48;
-			ac.ot_type=zenlelixType();
+			ac.ot_type=csiType();
 			ac.icon=390;
 			ac.title="WebGIS";
 			ac.filename="http://www.mapviewer.example/getMap.html";
@@ -57,7 +56,7 @@ namespace selbeZa
 			ac.bCADView=true;
 			commands.Add(ac.title, ac);
 
-			ac=new zenlelixActionCommand(component, this); //VECTORS
+			ac=new csiActionCommand(component, this); //VECTORS
 			ac.cmd=1;
 			ac.ot_type=926;
 			ac.icon=390;
@@ -65,10 +64,10 @@ namespace selbeZa
 			ac.bDataEditView=true;
 			commands.Add(ac.title, ac);
 			
-			ac=new zenlelixActionCommand(component, this);
+			ac=new csiActionCommand(component, this);
 			ac.cmd=commands.Count+1;
 			ac.bSend2obj=true;
-			ac.ot_type=zenlelixType();
+			ac.ot_type=csiType();
 			ac.icon=1087;
 			ac.title="Aggiorna";
 			ac.bDataEditView=true;

@@ -13,22 +13,22 @@ using System.Drawing.Design;
 
 
 namespace selbeZa {
-  public class zenlelixGisVector :zenlelixObject {
+  public class csiGisVector :csiObject {
     /// <summary>
     /// Order matters in these lists: each getter passes element 0 to getCheckString as its default.
     /// </summary>
     public static string[] _ListofTipo = { "Point", "Linestring", "Polygon" };
     public static string[] _ListofAssociazione = { "(non assegnato)", "PozzettoAcquedotto", "Condotta" };
     public static string[] _ListofTipoAssociazione = { "input", "output", "input/output" };
-    public zenlelixGisVector(zenlelixComponent component) : base(component) {
+    public csiGisVector(csiComponent component) : base(component) {
     }
-    public zenlelixGisVector(zenlelixComponent component,int index) : base(component,index) {
+    public csiGisVector(csiComponent component,int index) : base(component,index) {
     }
     public override void setDefault() {
       base.setDefault();
       // The name is drawn from the component using this class's type code, so each new layer gets
       // its own default name.
-      Nome = component.getNextName(zenlelixType(), "");
+      Nome = component.getNextName(csiType(), "");
     }
     public override string objectName() {
       return "GisVector";
@@ -40,30 +40,30 @@ namespace selbeZa {
     /// <summary>
     /// The same code is used for default naming and as the command's ot_type.
     /// </summary>
-    public override int zenlelixType() {
+    public override int csiType() {
       return 926;
     }
-    public override void copyFrom(zenlelixObject zenlelixObj) {
-      base.copyFrom(zenlelixObj);
-      zenlelixGisVector rObj = (zenlelixGisVector)zenlelixObj;
+    public override void copyFrom(csiObject csiObj) {
+      base.copyFrom(csiObj);
+      csiGisVector rObj = (csiGisVector)csiObj;
       // A copy is named after its own ID instead of keeping the source's name, which the Nome
       // setter treats as a primary key.
       Nome = ID.ToString();
     }
-    public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) {
+    public override csiCheck getCheck(csiObject.checkMode mode) {
       // Every layer passes the check in every mode.
-      return zenlelixCheck.getTrue();
+      return csiCheck.getTrue();
     }
-    public override Dictionary<string, zenlelixActionCommand> getCommands() {
-      Dictionary<string, zenlelixActionCommand> cmds = base.getCommands();
+    public override Dictionary<string, csiActionCommand> getCommands() {
+      Dictionary<string, csiActionCommand> cmds = base.getCommands();
       // The base may return no dictionary, so an empty one is made before the command is added.
-      if (object.Equals(cmds, null)) cmds = new Dictionary<string, zenlelixActionCommand>();
-      zenlelixActionCommand cmd = new zenlelixActionCommand(this.component, this);
+      if (object.Equals(cmds, null)) cmds = new Dictionary<string, csiActionCommand>();
+      csiActionCommand cmd = new csiActionCommand(this.component, this);
       // Numbers follow the commands already present; for example, two base commands make this one
       // 3.
       cmd.cmd = cmds.Count + 1;
       cmd.bSend2obj = true;
-      cmd.ot_type = this.zenlelixType();
+      cmd.ot_type = this.csiType();
       cmd.icon = 1087;
       cmd.title = "Aggiorna";
       cmd.bDataEditView = true;
@@ -144,7 +144,7 @@ namespace selbeZa {
 
 
 
-    public override void draw(zenlelixDrawMode mode) {
+    public override void draw(csiDrawMode mode) {
     }
 
 

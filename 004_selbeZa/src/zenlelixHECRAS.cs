@@ -7,7 +7,7 @@ using System.IO;
 
 namespace selbeZa
 {
-    public class zenlelixHECRASOptions : zenlelixObject
+    public class csiHECRASOptions : csiObject
     {
         #region Category Name Strings
         const string catGeneral = "A) General";
@@ -24,13 +24,13 @@ namespace selbeZa
         #endregion
 
         /* constructors */
-        public zenlelixHECRASOptions(zenlelixComponent component) : base(component) { }
+        public csiHECRASOptions(csiComponent component) : base(component) { }
 
-        public zenlelixHECRASOptions(zenlelixComponent component, int index)
+        public csiHECRASOptions(csiComponent component, int index)
             : base(component, index)
         { init(); }
 
-        public zenlelixHECRASOptions(zenlelixComponent component, int index, bool bInit)
+        public csiHECRASOptions(csiComponent component, int index, bool bInit)
             : base(component, index)
         { if (bInit) init(); }
 
@@ -62,9 +62,9 @@ namespace selbeZa
         //=====================================================================
         //  Methods
         //=====================================================================
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cAction = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> cAction = new Dictionary<string, csiActionCommand>();
             return cAction;
         }
 
@@ -73,7 +73,7 @@ namespace selbeZa
             return "HECRASOptions";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 1202;
         }
@@ -99,7 +99,7 @@ namespace selbeZa
         }
     }
 
-    public class zenlelixHECRASProject : zenlelixObject
+    public class csiHECRASProject : csiObject
     {
         #region Category Name Strings
         const string catGeneral = "A) General";
@@ -107,13 +107,13 @@ namespace selbeZa
         #endregion
 
         /* constructors */
-        public zenlelixHECRASProject(zenlelixComponent component) : base(component) { }
+        public csiHECRASProject(csiComponent component) : base(component) { }
 
-        public zenlelixHECRASProject(zenlelixComponent component, int index)
+        public csiHECRASProject(csiComponent component, int index)
             : base(component, index)
         { init(); }
 
-        public zenlelixHECRASProject(zenlelixComponent component, int index, bool bInit)
+        public csiHECRASProject(csiComponent component, int index, bool bInit)
             : base(component, index)
         { if (bInit) init(); }
 
@@ -129,24 +129,24 @@ namespace selbeZa
             base.init();
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cAction = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> cAction = new Dictionary<string, csiActionCommand>();
             #region Commands...
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+            csiActionCommand cmd = new csiActionCommand(component, this);
             cmd.cmd = cAction.Count + 1;
             cmd.bSend2obj = true;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = 1;
             cmd.icon = 1193;
             cmd.title = "Import PRJ file";
             cmd.bDataEditView = true;
             cAction.Add(cmd.title, cmd);
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = cAction.Count + 1;
             cmd.bSend2obj = true;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Export PRJ file";
             cmd.icon = 2;
@@ -155,10 +155,10 @@ namespace selbeZa
             cAction.Add(cmd.title, cmd);
 
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = cAction.Count + 1;
             cmd.bSend2obj = true;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.icon = 1055;
             cmd.title = "Run";
@@ -172,7 +172,7 @@ namespace selbeZa
         {
             return "HECRASProject";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 1203;
         }
@@ -194,13 +194,13 @@ namespace selbeZa
             component.clearData(1201);
             this.Title = hecras.project.title;
             foreach (HECRAS.Geom.River r in hecras.getCurGeom().rivers)
-                zenlelixHECRASRiver.add(component, r.Name);
+                csiHECRASRiver.add(component, r.Name);
 
             foreach (HECRAS.Geom.Reach reach in hecras.getCurGeom().reachs)
-                zenlelixHECRASReach.add(component, reach.Name, reach.River, reach.points);
+                csiHECRASReach.add(component, reach.Name, reach.River, reach.points);
 
             foreach (HECRAS.Junction j in hecras.junctions)
-                zenlelixHecRasJunction.add(component, j.title, j.description);
+                csiHecRasJunction.add(component, j.title, j.description);
 
         }
 
@@ -274,7 +274,7 @@ namespace selbeZa
         {
         }
 
-        public List<zenlelixObjectMsgLink> run(int mode)
+        public List<csiObjectMsgLink> run(int mode)
         {
             component.executeProcess = 0;
             component.executeProcessLabel = "Run...";
@@ -344,7 +344,7 @@ namespace selbeZa
 
             #region Drawing actions...
             if (cmd.Equals("Import PRJ file")){
-                string filename = zenlelixActionCommand.OpenFileDialog(
+                string filename = csiActionCommand.OpenFileDialog(
                    component, this,
                    "Select a PRJ file", "PRJ files|*.PRJ", "");
                 if (!filename.Equals(""))
@@ -356,12 +356,12 @@ namespace selbeZa
 
             if (cmd.Equals("Run"))
             {
-                zenlelixActionCommand aCmd = new zenlelixActionCommand(component, sender);
+                csiActionCommand aCmd = new csiActionCommand(component, sender);
                 aCmd.CalculateProcess(
                    "Run",
                    new executeProcess2DelegateI(run),
                    bodyThreadMode.frm_CALCULATION); // type of thread
-                zenlelixActionCommand.ShowInternalTextEditor(
+                csiActionCommand.ShowInternalTextEditor(
                     component,
                     this,
                     Path.ChangeExtension(component.getActiveFileName(0), "rpt"));
@@ -376,10 +376,10 @@ namespace selbeZa
 
 
                 if (!exportPRJ(filename))
-                    zenlelixActionCommand.ShowMessage(
+                    csiActionCommand.ShowMessage(
                         component,
                         this, "Impossibile salvare: " + filename);
-                else zenlelixActionCommand.ShowMessage(
+                else csiActionCommand.ShowMessage(
                     component,
                         this, filename + " salvato con successo");
                 return true;

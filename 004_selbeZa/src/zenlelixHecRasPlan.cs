@@ -4,14 +4,14 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixHecRasPlan : zenlelixObject
+    public class csiHecRasPlan : csiObject
     {
         const string catGeneral = "A) General";
 
-        public zenlelixHecRasPlan(zenlelixComponent component) : base(component)
+        public csiHecRasPlan(csiComponent component) : base(component)
         {
         }
-        public zenlelixHecRasPlan(zenlelixComponent component, int index) : base(component, index)
+        public csiHecRasPlan(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -27,9 +27,9 @@ namespace selbeZa
         }
 
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> commands = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> commands = new Dictionary<string, csiActionCommand>();
             return commands;
         }
 
@@ -38,7 +38,7 @@ namespace selbeZa
             return "HecRasPlan";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 1208;
         }

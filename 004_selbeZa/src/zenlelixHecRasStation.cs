@@ -5,37 +5,37 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixHecRasStation : zenlelixObject, IZenlelixPolyline
+    public class csiHecRasStation : csiObject, ICsiPolyline
     {
         public const string catGeneral = "A) General";
 
         public point3D[] coords;
 
 
-        public zenlelixHecRasStation(zenlelixComponent component) : base(component)
+        public csiHecRasStation(csiComponent component) : base(component)
         {
         }
 
-        public zenlelixHecRasStation(zenlelixComponent component, int index) : base(component, index)
+        public csiHecRasStation(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public zenlelixHecRasStation(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiHecRasStation(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
         public override void setDefault()
         {
             base.setDefault();
-            Name = component.getNextName(zenlelixType(), "Name", "");
+            Name = component.getNextName(csiType(), "Name", "");
         }
 
-        public zenlelixTerritorio map = null;
+        public csiTerritorio map = null;
 
         public override void init()
         {
             base.init();
-            map = (zenlelixTerritorio)component.getObject(113, 1);
+            map = (csiTerritorio)component.getObject(113, 1);
         }
 
         public override string language()
@@ -48,18 +48,18 @@ namespace selbeZa
             return "HECRASStation";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 1206;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 113;
 
         }
 
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "$ID", "1" };
         }
@@ -79,23 +79,23 @@ namespace selbeZa
             return "Name";
         }
 
-        public static zenlelixHecRasStation add(zenlelixComponent component, string Name, string Reach, point2D[] section, point2D[] points)
+        public static csiHecRasStation add(csiComponent component, string Name, string Reach, point2D[] section, point2D[] points)
         {
-            zenlelixHecRasStation zenlelixObj = new zenlelixHecRasStation(component);
-            zenlelixObj.createDataRow();
-            zenlelixObj.setDefault();
+            csiHecRasStation csiObj = new csiHecRasStation(component);
+            csiObj.createDataRow();
+            csiObj.setDefault();
             /* Assegna i parametri di input */
-            zenlelixObj.Name = Name;
-            zenlelixObj.Reach = Reach;
+            csiObj.Name = Name;
+            csiObj.Reach = Reach;
             /* salva le coordinate della sezione */
-            zenlelixObj.saveCoords(0, point3D.getList3D(section));
+            csiObj.saveCoords(0, point3D.getList3D(section));
 
-            component.addNewObject(zenlelixObj);
+            component.addNewObject(csiObj);
 
-            return zenlelixObj;
+            return csiObj;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tmp = Name + " of " + Reach;
             return tmp;
@@ -122,7 +122,7 @@ namespace selbeZa
         /** 
 		* Moving the location of an object
 		*/
-        public override void moveLocation(zenlelixDrawMode mode, double dx, double dy)
+        public override void moveLocation(csiDrawMode mode, double dx, double dy)
         {
             /* leave the drawing buffer */
             syncronize(false);
@@ -133,7 +133,7 @@ namespace selbeZa
             syncronize(true);
         }
 
-        public virtual void moveVertex(zenlelixDrawMode mode, int index, double dx, double dy)
+        public virtual void moveVertex(csiDrawMode mode, int index, double dx, double dy)
         {
             coords = loadCoords(mode.drawmode);
             if (coords == null)
@@ -154,19 +154,19 @@ namespace selbeZa
             saveCoords(0, coords);
         }
 
-        public virtual void insertVertex(zenlelixDrawMode mode, int index, double x, double y)
+        public virtual void insertVertex(csiDrawMode mode, int index, double x, double y)
         {
             coords = loadCoords(mode.drawmode);
             if (coords == null)
                 return;
 
-            zenlelixRifInfo rif = getRif();
+            csiRifInfo rif = getRif();
             coords = Polygon.insertVertex(coords, index, x - rif.x, y - rif.y);
             coords = Polygon.trasform2Standard(coords);
             saveCoords(mode.drawmode, coords);
         }
 
-        public virtual void insertVertexRelative(zenlelixDrawMode mode, int index, double dx, double dy)
+        public virtual void insertVertexRelative(csiDrawMode mode, int index, double dx, double dy)
         {
             coords = loadCoords(mode.drawmode);
             if (coords == null)
@@ -186,7 +186,7 @@ namespace selbeZa
             saveCoords(0, coords);
         }
 
-        public virtual void setFirstPointVertex(zenlelixDrawMode mode, int index)
+        public virtual void setFirstPointVertex(csiDrawMode mode, int index)
         {
             coords = loadCoords(mode.drawmode);
             if (coords == null)
@@ -199,40 +199,40 @@ namespace selbeZa
             saveCoords(mode.drawmode, list.ToArray());
         }
 
-        public virtual string checkOperation(zenlelixDrawMode mode, zenlelixPolylineOperation op)
+        public virtual string checkOperation(csiDrawMode mode, csiPolylineOperation op)
         {
             return "";
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape2D pol = new zenlelixShape2D(this);
-            pol.setLink(zenlelixType(), ID);
+            csiShape2D pol = new csiShape2D(this);
+            pol.setLink(csiType(), ID);
             pol.setTooltip(getTooltip(mode));
-            pol.color = zenlelixColor.green;
-            pol.setPolyline("", zenlelixColor.foreground, loadCoords(mode.drawmode), false, 0, "");
+            pol.color = csiColor.green;
+            pol.setPolyline("", csiColor.foreground, loadCoords(mode.drawmode), false, 0, "");
             return pol;
         }
 
-        public override bool newGraphObject(zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiNewObjectRequest req)
         {
-            zenlelixActionCommand cmdnew = new zenlelixActionCommand();
+            csiActionCommand cmdnew = new csiActionCommand();
             cmdnew.cmd = 16;
             cmdnew.target = req.cadview;
-            cmdnew.zenlelixObj = component.getObject(zenlelixType(), 0);
-            cmdnew.zenlelixObj.createDataRow();
-            cmdnew.zenlelixObj.setDefault();
-            cmdnew.ot_type = zenlelixType();
+            cmdnew.csiObj = component.getObject(csiType(), 0);
+            cmdnew.csiObj.createDataRow();
+            cmdnew.csiObj.setDefault();
+            cmdnew.ot_type = csiType();
             cmdnew.component = component;
             if (component.handleCommand(cmdnew) != null)
                 return false;
             return true;
         }
 
-        public bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z)
+        public bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z)
         {
             double scalaDato = 1;
-            zenlelixRifInfo rif = new zenlelixRifInfo(0, 0, 0, scalaDato, 0);
+            csiRifInfo rif = new csiRifInfo(0, 0, 0, scalaDato, 0);
             coords = new point3D[X.Length];
             for (int i = 1; i <= X.Length; i++)
                 coords[i - 1] = new point3D(X[i - 1] - rif.x, Y[i - 1] - rif.y);
@@ -258,9 +258,9 @@ namespace selbeZa
                 coords = new point3D[coordArray.Length / 3];
                 for (int i = 1; i <= coordArray.Length; i += 3)
                 {
-                    double x = Convert.ToDouble(coordArray[i - 1], component.zenlelixCulture);
-                    double y = Convert.ToDouble(coordArray[i - 0], component.zenlelixCulture);
-                    double z = Convert.ToDouble(coordArray[i + 1], component.zenlelixCulture);
+                    double x = Convert.ToDouble(coordArray[i - 1], component.csiCulture);
+                    double y = Convert.ToDouble(coordArray[i - 0], component.csiCulture);
+                    double z = Convert.ToDouble(coordArray[i + 1], component.csiCulture);
                     coords[(i - 1) / 3] = new point3D(Math.Round(x, 6), Math.Round(y, 6), Math.Round(z, 6));
                 }
                 return coords;
@@ -284,10 +284,10 @@ namespace selbeZa
         }
 
         /* copy from clone */
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixHECRASReach f = (zenlelixHECRASReach)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiHECRASReach f = (csiHECRASReach)csiObj;
 
             setVar("X", f.X);
             setVar("Y", f.Y);
@@ -308,10 +308,10 @@ namespace selbeZa
         /** 
         * ritorna l'indice del vertice vicino al punto
         */
-        public override string getLabelCoordsExtra(zenlelixDrawMode mode, double x, double y)
+        public override string getLabelCoordsExtra(csiDrawMode mode, double x, double y)
         {
-            zenlelixObject cadview = component.getDrawObject(mode.cadView);
-            zenlelixRifInfo rif = getRif(cadview);
+            csiObject cadview = component.getDrawObject(mode.cadView);
+            csiRifInfo rif = getRif(cadview);
             int index = getIndexVertex(coords, x - rif.x, y - rif.y, 5);
             if (index > 0)
                 return index.ToString();
@@ -321,7 +321,7 @@ namespace selbeZa
         /** 
         * ritorna il riferimento
         */
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             return map.getChildRif();
         }
@@ -329,26 +329,26 @@ namespace selbeZa
         /** 
         * ritorna il riferimento
         */
-        public override zenlelixRifInfo getRif(double x, double y)
+        public override csiRifInfo getRif(double x, double y)
         {
             return map.getChildRif(x, y);
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = base.getCommands();
+            Dictionary<string, csiActionCommand> cmds = base.getCommands();
             if (cmds == null)
-                cmds = new Dictionary<string, zenlelixActionCommand>();
+                cmds = new Dictionary<string, csiActionCommand>();
 
             /* Maschera dati */
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+            csiActionCommand cmd = new csiActionCommand(component, this);
             cmd.cmd = 6;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Properties";
             cmd.icon = 14;
@@ -357,10 +357,10 @@ namespace selbeZa
             cmds.Add(cmd.title, cmd);
 
             /* Update */
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 17;
             cmd.cmd_cad = 6;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Update";
             cmd.icon = 1087;
@@ -370,10 +370,10 @@ namespace selbeZa
             cmds.Add(cmd.title, cmd);
 
             /* Sposta oggetto su mappa */
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 17;
             cmd.cmd_cad = 15;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.title = "Localize";
             cmd.icon = 10;
@@ -382,54 +382,54 @@ namespace selbeZa
             cmds.Add(cmd.title, cmd);
 
             /* modifiche da grafico */
-            if (zenlelixConfig.getValue("View2D.Disable", false) == false)
+            if (csiConfig.getValue("View2D.Disable", false) == false)
             {
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.cmd = 17;
                 cmd.cmd_cad = 7;
                 cmd.action = -1;
                 cmd.bMultipleAction = false;
-                cmd.ot_type = zenlelixType();
+                cmd.ot_type = csiType();
                 cmd.objID = ID;
                 cmd.title = "Modify shape from polyline";
                 cmds.Add(cmd.title, cmd);
 
 
                 /* Grow */
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.bSend2obj = true;
                 cmd.cmd = -2;
-                cmd.ot_type = zenlelixType();
+                cmd.ot_type = csiType();
                 cmd.objID = ID;
                 cmd.title = "Grow verticies";
                 cmd.bRefreshView = false;
                 cmds.Add(cmd.title, cmd);
 
                 /* Inverti direzione */
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.bSend2obj = true;
                 cmd.cmd = -3;
                 cmd.bRefreshView = false;
-                cmd.ot_type = zenlelixType();
+                cmd.ot_type = csiType();
                 cmd.objID = ID;
                 cmd.title = "Invert Direction";
                 cmd.bRefreshView = false;
                 cmds.Add(cmd.title, cmd);
 
                 /* split da pc */
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.cmd = 17;
                 cmd.cmd_cad = 5;
                 cmd.action = cmds.Count + 1;
-                cmd.ot_type = zenlelixType();
+                cmd.ot_type = csiType();
                 cmd.objID = ID;
                 cmd.title = "Divide";
                 cmds.Add(cmd.title, cmd);
             }
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = 26;
-            cmd.ot_type = zenlelixType();
+            cmd.ot_type = csiType();
             cmd.objID = ID;
             cmd.icon = 264;
             cmd.title = "Modify shape from table";
@@ -449,7 +449,7 @@ namespace selbeZa
             {
                 if (getNumVertex() < 3)
                 {
-                    zenlelixActionCommand.ShowMessage(component, this, "Impossibile dividere elemento con meno di tre vertici");
+                    csiActionCommand.ShowMessage(component, this, "Impossibile dividere elemento con meno di tre vertici");
                     return true;
                 }
                 if (param3.Equals("") == false)
@@ -460,7 +460,7 @@ namespace selbeZa
                         int index = getNearestVertex(coords, Convert.ToDouble(splitted[0]), Convert.ToDouble(splitted[1]));
                         if (index < 1)
                             return true;
-                        splitByVertex(((IEdsCADView)sender).getZenlelixDrawMode(), index);
+                        splitByVertex(((IEdsCADView)sender).getCsiDrawMode(), index);
                         return true;
                     }
                     return true;
@@ -479,13 +479,13 @@ namespace selbeZa
             if (action == -2)
             {
                 expandVertex();
-                zenlelixActionCommand.Redraw(component, sender, zenlelixType(), ID, false);
+                csiActionCommand.Redraw(component, sender, csiType(), ID, false);
                 return true;
             }
             if (action == -3)
             {
                 invertVertex();
-                zenlelixActionCommand.Redraw(component, sender, zenlelixType(), ID, false);
+                csiActionCommand.Redraw(component, sender, csiType(), ID, false);
                 return true;
             }
             if (action == -4)
@@ -577,16 +577,16 @@ namespace selbeZa
             return index;
         }
 
-        public int getNearestVertex(zenlelixDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
+        public int getNearestVertex(csiDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
         {
             if (bLocal)
                 return getNearestVertex(coords, x, y);
-            zenlelixObject cadview = component.getDrawObject(mode.cadView);
-            zenlelixRifInfo rif = getRif(cadview);
+            csiObject cadview = component.getDrawObject(mode.cadView);
+            csiRifInfo rif = getRif(cadview);
             return getNearestVertex(coords, x - rif.x, y - rif.y);
         }
 
-        public double getProgByPoint(zenlelixDrawMode mode, double x, double y, bool bLocal)
+        public double getProgByPoint(csiDrawMode mode, double x, double y, bool bLocal)
         {
             double prog = 0;
             int index = getNearestVertex(mode, loadCoords(mode.drawmode), x, y, bLocal);
@@ -624,9 +624,9 @@ namespace selbeZa
             return prog;
         }
 
-        public void splitByVertex(zenlelixDrawMode mode, int i)
+        public void splitByVertex(csiDrawMode mode, int i)
         {
-            zenlelixElement newElement = (zenlelixElement)clone();
+            csiElement newElement = (csiElement)clone();
             if (newElement != null)
             {
                 newElement.setDefault();
@@ -823,14 +823,14 @@ namespace selbeZa
             return new point3D(coords[0].x, coords[0].y, 0);
         }
 
-        static public string[] getConvergentElements(zenlelixObject[] elements, point3D pt, double prec, string excludeName)
+        static public string[] getConvergentElements(csiObject[] elements, point3D pt, double prec, string excludeName)
         {
             List<string> existedElements = new List<string>();
             if (elements != null)
             {
                 for (int i = 1; i <= elements.Length; i++)
                 {
-                    zenlelixElement elem = (zenlelixElement)elements[i - 1];
+                    csiElement elem = (csiElement)elements[i - 1];
                     if (elem.Nome.Equals(excludeName))
                         continue;
                     elem.coords = elem.loadCoords(0);
@@ -850,14 +850,14 @@ namespace selbeZa
 
         public virtual void makeVertex()
         {
-            zenlelixRifInfo rif = getRif();
+            csiRifInfo rif = getRif();
             coords = loadCoords(0);
             for (int i = 1; i <= coords.Length; i++)
             {
-                zenlelixVertice gr = new zenlelixVertice(component);
+                csiVertice gr = new csiVertice(component);
                 gr.createDataRow();
                 gr.setDefault();
-                gr.Tipologia = component.getDefaultTipologia(gr.zenlelixType()).Nome;
+                gr.Tipologia = component.getDefaultTipologia(gr.csiType()).Nome;
                 gr.Link = getLink();
                 gr.LinkPos = i.ToString();
                 gr.Nome = Name + "." + i.ToString();
@@ -869,14 +869,14 @@ namespace selbeZa
 
         public virtual void showVertex()
         {
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+            csiActionCommand cmd = new csiActionCommand(component, this);
             cmd.cmd = 1;
             cmd.ot_type = getTypeVertex();
             cmd.title = "Vertici di " + objectName() + "." + Name;
             component.handleCommand(cmd);
         }
 
-        public virtual void drawVertex(zenlelixDrawMode mode, bool bOnlyInternal)
+        public virtual void drawVertex(csiDrawMode mode, bool bOnlyInternal)
         {
             int iCount = component.getDataCount(getTypeVertex());
             if (iCount <= 1)
@@ -889,7 +889,7 @@ namespace selbeZa
                 e = iCount - 1;
             }
             for (int i = s; i <= e; i++)
-                ((zenlelixVertice)component.getObject(getTypeVertex(), i)).draw(mode);
+                ((csiVertice)component.getObject(getTypeVertex(), i)).draw(mode);
         }
         /** 
         * ritorna il punto base
@@ -920,7 +920,7 @@ namespace selbeZa
         }
 
         /* Chiamata ad ogni cambio di Punto Base */
-        public virtual void OnChangeBasePoint(zenlelixDrawMode mode, point3D fromPt, point3D toPt)
+        public virtual void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt)
         {
             UpdateDraw = true;
         }
@@ -1068,8 +1068,8 @@ namespace selbeZa
         {
             get
             {
-                zenlelixRifInfo rif = getRif();
-                zenlelixRifInfo rifP = getRif(rif.x + X, rif.y + Y);
+                csiRifInfo rif = getRif();
+                csiRifInfo rifP = getRif(rif.x + X, rif.y + Y);
                 double x = rifP.x + this.X;
                 double y = rifP.y + this.Y;
                 double z = rifP.z + this.Z;
@@ -1092,10 +1092,10 @@ namespace selbeZa
         #endregion
 
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject cadview = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(getLayerName(mode), zenlelixColor.foreground, 0, true);
+            csiObject cadview = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
             string oldLayer = mode.cadView.changeLayer(getLayerName(mode));
 
             /* collegamenti agli altri oggetti */
@@ -1103,8 +1103,8 @@ namespace selbeZa
 
             if (mode.drawmode == 0)
             {
-                zenlelixRifInfo rif = getRif(cadview);
-                zenlelixShape2D shpObj = getShape2D(mode, rif);
+                csiRifInfo rif = getRif(cadview);
+                csiShape2D shpObj = getShape2D(mode, rif);
                 /* disegna oggetti grafici 2D su cadview */
                 if (shpObj != null)
                     shpObj.draw(mode.cadView);

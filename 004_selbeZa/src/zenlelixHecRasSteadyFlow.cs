@@ -3,14 +3,14 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixHecRasSteadyFlow : zenlelixObject
+    public class csiHecRasSteadyFlow : csiObject
     {
         const string catGeneral = "A) General";
 
-        public zenlelixHecRasSteadyFlow(zenlelixComponent component) : base(component)
+        public csiHecRasSteadyFlow(csiComponent component) : base(component)
         {
         }
-        public zenlelixHecRasSteadyFlow(zenlelixComponent component, int index) : base(component, index)
+        public csiHecRasSteadyFlow(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -26,9 +26,9 @@ namespace selbeZa
         }
 
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> commands = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> commands = new Dictionary<string, csiActionCommand>();
             return commands;
         }
 
@@ -37,7 +37,7 @@ namespace selbeZa
             return "HecRasSteadyFlow";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 1209;
         }

@@ -1,6 +1,6 @@
 namespace selbeZa
 {
-    public enum zenlelixIcon
+    public enum csiIcon
     {
         draw = 1058,
         calc = 1055

@@ -8,22 +8,22 @@ using System.Windows.Forms;
 
 namespace selbeZa
 {
-    public class zenlelixIdranteAntincendioEsterno : zenlelixBuildingElement
+    public class csiIdranteAntincendioEsterno : csiBuildingElement
     {
         #region Data
-        private zenlelixTerritorio territorio = null;
+        private csiTerritorio territorio = null;
         #endregion
 
-        public zenlelixIdranteAntincendioEsterno(zenlelixComponent component):base(component)
+        public csiIdranteAntincendioEsterno(csiComponent component):base(component)
         {
         }
 
-        public zenlelixIdranteAntincendioEsterno(zenlelixComponent component, int index):base(component, index)
+        public csiIdranteAntincendioEsterno(csiComponent component, int index):base(component, index)
         {
             init();
         }
 
-        public zenlelixIdranteAntincendioEsterno(zenlelixComponent component, int index, bool bInit):base(component,index)
+        public csiIdranteAntincendioEsterno(csiComponent component, int index, bool bInit):base(component,index)
         {
             if (bInit) init();
         }
@@ -31,13 +31,13 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
         }
 
         public override void init()
         {
             base.init();
-            territorio = (zenlelixTerritorio)component.getObject(113,1);
+            territorio = (csiTerritorio)component.getObject(113,1);
             updateLink();
         }
 
@@ -53,17 +53,17 @@ namespace selbeZa
             return "IdranteAntincendioEsterno";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 571;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 113;
         }
 
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "$ID", "1" };
         }
@@ -73,7 +73,7 @@ namespace selbeZa
             return 1230;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string sTip = "Idrante " + Nome;
             if (Disabilitato) sTip += "(disabilitato)";
@@ -104,17 +104,17 @@ namespace selbeZa
             return 0;
         }
 
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             return territorio.getChildRif();
         }
 
-        public override zenlelixRifInfo getRif(double x, double y)
+        public override csiRifInfo getRif(double x, double y)
         {
             return territorio.getChildRif(x, y);
         }
 
-        public override bool isInPiano(zenlelixPiano piano)
+        public override bool isInPiano(csiPiano piano)
         {
             return piano.getVarS("Nome").Equals(Piano) && piano.quota_pc == 0;
         }
@@ -130,32 +130,32 @@ namespace selbeZa
 
         public override string getNewObjectName() { return "Crea idrante soprasuolo"; }
         public override string[] getNewObjectList() { return new string[] { "Crea idrante sottosuolo", "Crea idrante a muro", "Crea attacco mandata VV.F" }; }
-        public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req)
+        public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req)
         {
-            if (req.ac.zenlelixObj != null)//set parametri
+            if (req.ac.csiObj != null)//set parametri
             {
                 if (req.query.Equals("") || req.query.Contains("soprasuolo"))
                 {
-                    req.ac.zenlelixObj.setVar("Stile", "IdranteSoprasuolo");
-                    req.ac.zenlelixObj.setVar("Tipologia", "Idrante soprasuolo-DN50-2x45");
+                    req.ac.csiObj.setVar("Stile", "IdranteSoprasuolo");
+                    req.ac.csiObj.setVar("Tipologia", "Idrante soprasuolo-DN50-2x45");
                 }
                 else
                 if (req.query.Equals("") || req.query.Contains("sottosuolo"))
                 {
-                    req.ac.zenlelixObj.setVar("Stile", "IdranteSottosuolo");
-                    req.ac.zenlelixObj.setVar("Tipologia", "Idrante sottosuolo-DN50-2x45");
+                    req.ac.csiObj.setVar("Stile", "IdranteSottosuolo");
+                    req.ac.csiObj.setVar("Tipologia", "Idrante sottosuolo-DN50-2x45");
                 }
                 else
                 if (req.query.Equals("") || req.query.Contains("muro"))
                 {
-                    req.ac.zenlelixObj.setVar("Stile", "IdranteMuro");
-                    req.ac.zenlelixObj.setVar("Tipologia", "AttaccoVVF-2p-1idr");
+                    req.ac.csiObj.setVar("Stile", "IdranteMuro");
+                    req.ac.csiObj.setVar("Tipologia", "AttaccoVVF-2p-1idr");
                 }
                 else
                 if (req.query.Equals("") || req.query.Contains("VV.F"))
                 {
-                    req.ac.zenlelixObj.setVar("Stile", "IdranteAttaccoVVF");
-                    req.ac.zenlelixObj.setVar("Tipologia", "UNI45-25i");
+                    req.ac.csiObj.setVar("Stile", "IdranteAttaccoVVF");
+                    req.ac.csiObj.setVar("Tipologia", "UNI45-25i");
                 }
                 //Disabilitato di default
                 if (Qmin == 0) Qmin = 120;
@@ -164,13 +164,13 @@ namespace selbeZa
             }
         }
 
-        public override bool setLocation(zenlelixDrawMode mode, double X, double Y, double Z, ref zenlelixObject.zenlelixNewObjectRequest req,int index)
+        public override bool setLocation(csiDrawMode mode, double X, double Y, double Z, ref csiObject.csiNewObjectRequest req,int index)
         {
             //prendo il punto dl disegno
-            zenlelixElement objParent = null;
+            csiElement objParent = null;
             //il punto è relativo
-            zenlelixObject cView = component.getDrawObject(mode.cadView);
-            zenlelixRifInfo rif = null;
+            csiObject cView = component.getDrawObject(mode.cadView);
+            csiRifInfo rif = null;
             if (mode.drawmode != 2)
             {
                 rif = getRif(cView);
@@ -180,13 +180,13 @@ namespace selbeZa
             //rimappo il punto di inserimento
             if (mode.drawmode == 4)//inizio ora seleziono la DOMUS!
             {
-                if (cView.isSubClassOf("selbeZa.zenlelixImpianto"))
+                if (cView.isSubClassOf("selbeZa.csiImpianto"))
                 {
                     //scelgo l'oggetto che mi interessa
-                    zenlelixObject piani = component.getObject(400);
+                    csiObject piani = component.getObject(400);
                     if (piani != null)
                     {
-                        zenlelixObject piano = piani.selectObject("Z", Y);
+                        csiObject piano = piani.selectObject("Z", Y);
                         if (piano != null)
                             Piano = piano.getVarS("Nome");
                     }
@@ -194,7 +194,7 @@ namespace selbeZa
             }
             else if (mode.drawmode == 0)
             {
-                if (cView.zenlelixType() == 400)//se standard, guardiamo il piano
+                if (cView.csiType() == 400)//se standard, guardiamo il piano
                 {
                     Piano = cView.getVarS("Nome");
                 }
@@ -203,13 +203,13 @@ namespace selbeZa
             //prendo entità geometriche vicino
             if (!Link.Equals("") && !Link.Equals("0") && LinkPos.Equals(""))
             {
-                zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(component, Link);
-                objParent = (zenlelixElement)obj;
+                csiObject obj = csiObjectLink.getCsiObject(component, Link);
+                objParent = (csiElement)obj;
                 if (objParent != null)
                 {
-                    LinkPos = zenlelixRappresentazioneMultiLinea.getIndexVertex(objParent, getX(mode.drawmode), getY(mode.drawmode), 10).ToString(); 
+                    LinkPos = csiRappresentazioneMultiLinea.getIndexVertex(objParent, getX(mode.drawmode), getY(mode.drawmode), 10).ToString(); 
                     if (LinkPos.Equals("0"))
-                        LinkPos = zenlelixRappresentazioneMultiLinea.getNearestVertex((zenlelixProduct)objParent, X, Y).ToString();
+                        LinkPos = csiRappresentazioneMultiLinea.getNearestVertex((csiProduct)objParent, X, Y).ToString();
                 }
             }
             else //cerco i collegamenti
@@ -220,20 +220,20 @@ namespace selbeZa
             return true;
         }
 
-        public override void moveLocation(zenlelixDrawMode mode, double dx, double dy)
+        public override void moveLocation(csiDrawMode mode, double dx, double dy)
         {
             //modifico direttamente i valori delle coordinate
-            zenlelixRappresentazionePunto.moveLocation(this, mode, dx, dy);
+            csiRappresentazionePunto.moveLocation(this, mode, dx, dy);
         }
         //--------------------------------------------------------------------------
         //generatore della shape2D
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixTipologia tip = getTipologia();
+            csiTipologia tip = getTipologia();
             if (tip == null) return null;
             double scale = 1;
             string block = "nodo.dwg";
-            zenlelixStile stile = component.getStile(Stile);
+            csiStile stile = component.getStile(Stile);
             if (stile != null)
             {
                 if (stile.VistaPianta.Equals("Blocco"))
@@ -242,15 +242,15 @@ namespace selbeZa
                     scale = stile.ScalaBloccoPianta;
                 }
             }
-            zenlelixShape2D shape = new zenlelixShape2D(this);
+            csiShape2D shape = new csiShape2D(this);
             //creo elementi grafici dalla tipologia
             string tool = getTooltip(mode);
             if (!Link.Equals("") && !Link.Equals("0") && !LinkPos.Equals("") && !LinkPos.Equals("0"))
             {
-                zenlelixElement eParent = (zenlelixElement)mode.parent;
+                csiElement eParent = (csiElement)mode.parent;
                 point3D[] coords = eParent.loadCoords(mode.drawmode);
                 int index = Convert.ToInt16(LinkPos);
-                if (index <= zenlelixRappresentazioneMultiLinea.getNumVertex(eParent)) 
+                if (index <= csiRappresentazioneMultiLinea.getNumVertex(eParent)) 
                 {
                     X = coords[index - 1].x;
                     Y = coords[index - 1].y;
@@ -260,7 +260,7 @@ namespace selbeZa
                     return null;
             }
 
-            shape.setLink(zenlelixType(), ID);
+            shape.setLink(csiType(), ID);
             shape.setTooltip(tool);
             shape.setBlock(getFolderBlock(mode, block), scale, scale, 0, "");
             if (getRotZ() != 0) shape.rotate(component.getAlfaTXT(getRotZ()));
@@ -269,20 +269,20 @@ namespace selbeZa
             if (Q > 0)
             {
                 shape.fillmode = "SOLIDO";
-                shape.fillcolor = zenlelixColor.acqua;
+                shape.fillcolor = csiColor.acqua;
                 shape.fillTrasparency = 50;
-                shape.addCircle(0, 0, 20, PenStyle.solid, getLinkName() + "(20m)", zenlelixColor.acqua);
+                shape.addCircle(0, 0, 20, PenStyle.solid, getLinkName() + "(20m)", csiColor.acqua);
             }
 
             return shape;
         }
 
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
             _tipologia = getTipologia();
-            zenlelixShape3D solid = _tipologia.getShape3D(mode,null);
+            csiShape3D solid = _tipologia.getShape3D(mode,null);
             solid.setTooltip(getTooltip(mode));
-            solid.setLink(zenlelixType(), ID);
+            solid.setLink(csiType(), ID);
             //il punto di inserimento è xyz
             //xyz= punto + quota terreno (form territorio)
             double qt = territorio.getZ(X, Y, uSdM.m, false);
@@ -291,15 +291,15 @@ namespace selbeZa
             return solid;
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             if (!Link.Equals("") && !Link.Equals("0") && !LinkPos.Equals("") && !LinkPos.Equals("0") && mode.parent == null)
                 return;//aspetto a disegnarlo
             //--------------------------
             // per domus imposto xc,yc di riferimento
-            zenlelixObject cView = component.getDrawObject(mode.cadView);
+            csiObject cView = component.getDrawObject(mode.cadView);
             //imposto layer names-------------------------------------------------------------
-            mode.cadView.addLayer(getLayerName(mode), zenlelixColor.foreground,0,true);
+            mode.cadView.addLayer(getLayerName(mode), csiColor.foreground,0,true);
             string newLayerName = mode.cadView.changeLayer(getLayerName(mode));
             //creo il disegno---------------------------------
             component.drawReferences(mode,getLink());
@@ -307,14 +307,14 @@ namespace selbeZa
             //disegno mapping 2D/3D
             if (mode.drawmode == 0)//disegno in 2D
             {
-                zenlelixRifInfo rif2D = getRif(cView);
-                zenlelixShape2D definition2D = getShape2D(mode, rif2D);
+                csiRifInfo rif2D = getRif(cView);
+                csiShape2D definition2D = getShape2D(mode, rif2D);
                 if (definition2D != null) definition2D.draw(mode.cadView);
             }
             else if (mode.drawmode == 1)
             {
-                zenlelixRifInfo rif3D = getRif(cView);
-                zenlelixShape3D definition3D = getShape3D(mode, rif3D);
+                csiRifInfo rif3D = getRif(cView);
+                csiShape3D definition3D = getShape3D(mode, rif3D);
                 if (definition3D != null) definition3D.drawSolid(mode.cadView);
             }
             //-------------------------
@@ -322,11 +322,11 @@ namespace selbeZa
             return;
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == (int)zenlelixActionCommand.evCommand.cmReportList)
+            if (ac.cmd == (int)csiActionCommand.evCommand.cmReportList)
             {
-                if (ac.mode == (int)zenlelixActionCommand.evMode.cmDataListView)
+                if (ac.mode == (int)csiActionCommand.evMode.cmDataListView)
                 {
                     //nascondo colonne inutili
                     ac.columns = "Nome;Tipologia;Lunghezza;Disabilitato;Stile";
@@ -335,18 +335,18 @@ namespace selbeZa
             return ac;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> list = base.getCommands();
+            Dictionary<string, csiActionCommand> list = base.getCommands();
             if (list == null)
-                list = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ac;
-            zenlelixTipologia tip = getTipologia();
+                list = new Dictionary<string, csiActionCommand>();
+            csiActionCommand ac;
+            csiTipologia tip = getTipologia();
             if (tip != null)
             {
-                ac = new zenlelixActionCommand(component, this);
-                ac.cmd = (int)zenlelixActionCommand.evCommand.cmProperty;
-                ac.ot_type = (int)tip.zenlelixType();
+                ac = new csiActionCommand(component, this);
+                ac.cmd = (int)csiActionCommand.evCommand.cmProperty;
+                ac.ot_type = (int)tip.csiType();
                 ac.objID = tip.ID;
                 ac.title = "Parametri apparecchiatura";
                 ac.icon = 1057;
@@ -358,22 +358,22 @@ namespace selbeZa
             return list;
         }
 
-        public override bool isEnabledInView(zenlelixObject view)
+        public override bool isEnabledInView(csiObject view)
         {
-            if (view.zenlelixType() == 400)//standard
-                return ((zenlelixPiano)view).quota_pc == 0;
+            if (view.csiType() == 400)//standard
+                return ((csiPiano)view).quota_pc == 0;
             else//admin (domus)
                 return true;
         }
 
-        public bool checkParentEMTrasporto(zenlelixObject objParent)
+        public bool checkParentEMTrasporto(csiObject objParent)
         {
             if (objParent == null)
                 return false;
-            if (objParent.GetType().IsSubclassOf(Type.GetType("selbeZa.zenlelixEMTrasporto")))
+            if (objParent.GetType().IsSubclassOf(Type.GetType("selbeZa.csiEMTrasporto")))
             {
-                zenlelixEMTrasporto ptrasporto = (zenlelixEMTrasporto)objParent;
-                if (ptrasporto.getTipoElementiInterni().Contains(zenlelixType()))
+                csiEMTrasporto ptrasporto = (csiEMTrasporto)objParent;
+                if (ptrasporto.getTipoElementiInterni().Contains(csiType()))
                     return true;
             }
             return false;
@@ -388,12 +388,12 @@ namespace selbeZa
             int[] types = new int[] { 573, 124 };
             for (int j = 1; j <= types.Length; j++)
             {
-                zenlelixObject[] elements = component.getObjects(types[j - 1]);
+                csiObject[] elements = component.getObjects(types[j - 1]);
                 if (elements != null)
                 {
                     for (int i = 1; i <= elements.Length; i++)
                     {
-                        zenlelixElement ePipe = (zenlelixElement)elements[i - 1];
+                        csiElement ePipe = (csiElement)elements[i - 1];
                         ePipe.coords = ePipe.loadCoords(0);
                         if (ePipe.coords[0].Equal2D(point, tolleranza))
                         {
@@ -414,7 +414,7 @@ namespace selbeZa
             }
         }
 
-        public static string getLabelPosizione(zenlelixIdranteAntincendioEsterno e)
+        public static string getLabelPosizione(csiIdranteAntincendioEsterno e)
         {
             string sLabel = "isolato";
             if (e.Link.Contains(";"))
@@ -423,7 +423,7 @@ namespace selbeZa
                 string[] gLink = e.Link.Split(';');
                 for (int i = 1; i <= gLink.Length; i++)
                 {
-                    zenlelixObject o = zenlelixObjectLink.getZenlelixObject(e.component, gLink[i - 1]);
+                    csiObject o = csiObjectLink.getCsiObject(e.component, gLink[i - 1]);
                     if (o != null)
                     {
                         sLabel += o.objectName() + " " + o.getVarS("Nome");
@@ -433,7 +433,7 @@ namespace selbeZa
             }
             else if (!e.Link.Equals("") && !e.LinkPos.Equals(""))
             {
-                zenlelixObject o = zenlelixObjectLink.getZenlelixObject(e.component, e.Link);
+                csiObject o = csiObjectLink.getCsiObject(e.component, e.Link);
                 if (o != null)
                 {
                     sLabel = o.objectName() + " " + o.getVarS("Nome") + " su vertice " + e.LinkPos;
@@ -441,11 +441,11 @@ namespace selbeZa
             }
             else if (!e.Link.Equals(""))
             {
-                zenlelixObject o = zenlelixObjectLink.getZenlelixObject(e.component, e.Link);
+                csiObject o = csiObjectLink.getCsiObject(e.component, e.Link);
                 if (o != null)
                 {
                     sLabel = o.objectName() + " " + o.getVarS("Nome");
-                    string sPos = zenlelixObjectLink.getPos(e.component, e.Link);
+                    string sPos = csiObjectLink.getPos(e.component, e.Link);
                     if (sPos.Equals("I")) sLabel = "Estremo iniziale di " + sLabel;
                     else if (sPos.Equals("E")) sLabel = "Estremo finale di " + sLabel;
                 }
@@ -456,10 +456,10 @@ namespace selbeZa
 
         #region verifica
 
-        public override zenlelixVerifica getVerifica(int mode)
+        public override csiVerifica getVerifica(int mode)
         {
             string status = "";
-            zenlelixVerifica verifica = new zenlelixVerifica("Verifica soddisfatta", true);
+            csiVerifica verifica = new csiVerifica("Verifica soddisfatta", true);
             if (!Disabilitato)
             {
                 if (Math.Round(Q,2) < Math.Round(Qmin, 2)) status += "Q<Qmin";

@@ -6,13 +6,13 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-	public class zenlelixImpiantoIdrico : zenlelixImpianto {
-		public zenlelixImpiantoIdrico(zenlelixComponent component) : base(component, 0) {
+	public class csiImpiantoIdrico : csiImpianto {
+		public csiImpiantoIdrico(csiComponent component) : base(component, 0) {
 		}
-		public zenlelixImpiantoIdrico(zenlelixComponent component, int index) : base(component, index) {
+		public csiImpiantoIdrico(csiComponent component, int index) : base(component, index) {
 			init();
 		}
-		public zenlelixImpiantoIdrico(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+		public csiImpiantoIdrico(csiComponent component, int index, bool bInit) : base(component, index) {
 			init();
 		}
 
@@ -24,17 +24,17 @@ namespace selbeZa
 			if(VmaxAdd == 0) VmaxAdd = 2d;
 			if(Pmin == 0) Pmin = 5d;
 			if(Pmax == 0) Pmax = 10d;
-			zenlelixEMTrasporto.bLengthAutom = false;
+			csiEMTrasporto.bLengthAutom = false;
 		}
 
 		public override object getWizardData()
 		{
-			return new zenlelixWizardDataImpianto(component);
+			return new csiWizardDataImpianto(component);
 		}
 
 		public override void setWizardData(object data)
 		{
-			zenlelixWizardDataImpianto w = (zenlelixWizardDataImpianto)data;
+			csiWizardDataImpianto w = (csiWizardDataImpianto)data;
 			if(w.mode == 0) setVar("Modalita", "Schema"); else setVar("Modalita", "Modello");
 			component.clearData(400);//Dati progetto
 			component.clearData(407);//Piani
@@ -48,14 +48,14 @@ namespace selbeZa
 			for(int i=1; i<=w.NumPiani; i++) {
 				string sNome = "Piano" + (i-1).ToString();
 				if(i == 1) sNome = "PianoTerra";
-				zenlelixPiano p = zenlelixPiano.add(component, sNome, null, -1, 0, 0);
+				csiPiano p = csiPiano.add(component, sNome, null, -1, 0, 0);
 			}
 			if(Modalita.Equals("Schema")) {
 				//Crea la colonna montante con le diramazioni centrali
 				for(int i=1; i<=w.NumMontantiIdrico; i++) 
-					zenlelixColonnaMontante.addToSchema(component, "");
+					csiColonnaMontante.addToSchema(component, "");
 				//Crea il pozzetto di presa ed erogazione
-				zenlelixPozzettoAcquedotto.addsToSchema(component);
+				csiPozzettoAcquedotto.addsToSchema(component);
 			}
 		}
 
@@ -69,41 +69,41 @@ namespace selbeZa
 			return "ImpiantiIdrici";
 		}
 
-		public override int zenlelixType() {
-			return zenlelixConstants.TIPO_impianto_idrico;
+		public override int csiType() {
+			return csiConstants.TIPO_impianto_idrico;
 		}
 
 		public override int getIcon(int mode) {
-			return zenlelixIcons.icoImpIdrico;
+			return csiIcons.icoImpIdrico;
 		}
 
 		private static List<string> _listTree = new List<string>();
 		#region Check e Verifica
-		public override List<zenlelixObjectMsgLink> check(int mode) {
-			int[] Types = new int[]{zenlelixConstants.TIPO_idrosanitario, zenlelixConstants.TIPO_collettore_idrico, zenlelixConstants.TIPO_diramazione_idrico, zenlelixConstants.TIPO_montante_idrico, zenlelixConstants.TIPO_condotta_idrica, zenlelixConstants.TIPO_pozzetto_acquedotto};
+		public override List<csiObjectMsgLink> check(int mode) {
+			int[] Types = new int[]{csiConstants.TIPO_idrosanitario, csiConstants.TIPO_collettore_idrico, csiConstants.TIPO_diramazione_idrico, csiConstants.TIPO_montante_idrico, csiConstants.TIPO_condotta_idrica, csiConstants.TIPO_pozzetto_acquedotto};
 			component.executeProcessLabel = "Check elementi";
 			component.executeProcess = 10;
 			component.clearMessages();
 			int count = 0;
 			for(int i=1; i<=Types.Length; i++)
 				count += component.getDataCount(Types[i-1]);
-			zenlelixDrawMode d = new zenlelixDrawMode();
+			csiDrawMode d = new csiDrawMode();
 			int index = 0;
 			for(int i=1; i<=Types.Length; i++) {
 				int ndata = component.getDataCount(Types[i-1]);
 				for(int n=1; n <= ndata; n++) {
-					zenlelixProduct p = (zenlelixProduct)component.getObject(Types[i-1], n, true);
+					csiProduct p = (csiProduct)component.getObject(Types[i-1], n, true);
 					if(p.Disabilitato) continue;
-					zenlelixCheck c = p.getCheck(zenlelixProduct.checkMode.verify);
+					csiCheck c = p.getCheck(csiProduct.checkMode.verify);
 					if(!Object.Equals(c, null))
 						if(!c.bResult)
-							component.addWarning("Warning: " +  p.getTooltip(d) + " " + c.status, p.zenlelixType(), p.ID);
-					if(Types[i-1] == zenlelixConstants.TIPO_diramazione_idrico) {
+							component.addWarning("Warning: " +  p.getTooltip(d) + " " + c.status, p.csiType(), p.ID);
+					if(Types[i-1] == csiConstants.TIPO_diramazione_idrico) {
 						if(p.getVarS("Origine").Equals(p.getVarS("Recapito")))
-							component.addError(new zenlelixObjectMsgLink("La diramazione " + p.getName() + " ha origine e recapito coincidenti", p.zenlelixType(), p.ID));
-					} else if(Types[i-1] == zenlelixConstants.TIPO_condotta_idrica) {
+							component.addError(new csiObjectMsgLink("La diramazione " + p.getName() + " ha origine e recapito coincidenti", p.csiType(), p.ID));
+					} else if(Types[i-1] == csiConstants.TIPO_condotta_idrica) {
 						if(p.getVarS("Origine").Equals(p.getVarS("Recapito")))
-							component.addError(new zenlelixObjectMsgLink("La condotta " + p.getName() + " ha origine e recapito coincidenti", p.zenlelixType(), p.ID));
+							component.addError(new csiObjectMsgLink("La condotta " + p.getName() + " ha origine e recapito coincidenti", p.csiType(), p.ID));
 					}
 					index ++;
 					component.executeProcessLabel = "Check elementi (" + index.ToString() +"/" + count.ToString() + ")";
@@ -113,12 +113,12 @@ namespace selbeZa
 					component.addMessage(component.getObject(Types[i-1]).objectListName() + " n." + ndata);
 			}
 			//Controlla pozzetti
-			int np = component.getDataCount(zenlelixConstants.TIPO_pozzetto_acquedotto, "Funzione", "presa");
+			int np = component.getDataCount(csiConstants.TIPO_pozzetto_acquedotto, "Funzione", "presa");
 			component.executeProcessLabel = "Check pozzetti(" + np.ToString() + ")";
 			if(np != 1) component.addWarning("Warning: deve esistere un pozzetto di presa");
 
-			int nMessageWarning = component.getCountMessages(zenlelixObjectMsgLink.Tipo.warning);
-			int nMessageError = component.getCountMessages(zenlelixObjectMsgLink.Tipo.error);
+			int nMessageWarning = component.getCountMessages(csiObjectMsgLink.Tipo.warning);
+			int nMessageError = component.getCountMessages(csiObjectMsgLink.Tipo.error);
 			if(nMessageWarning > 0 || nMessageError > 0)
 				component.addWarning("WARNING(" + nMessageWarning.ToString() + ") ERROR(" + nMessageError.ToString() + "): prima di effettuare il calcolo modificare gli elementi di progetto");
 			else
@@ -128,47 +128,47 @@ namespace selbeZa
 			return component.messages;
 		}
 		#endregion
-		public bool isCondottaLinkToPozzetto(zenlelixCondotta c, zenlelixPozzettoAcquedotto p) {
+		public bool isCondottaLinkToPozzetto(csiCondotta c, csiPozzettoAcquedotto p) {
 			_listTree.Add(c.Nome);
-			zenlelixPozzettoAcquedotto ptmp = (zenlelixPozzettoAcquedotto)component.getElementoByLinkName(new int[]{zenlelixConstants.TIPO_pozzetto_acquedotto}, c.Origine);
+			csiPozzettoAcquedotto ptmp = (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[]{csiConstants.TIPO_pozzetto_acquedotto}, c.Origine);
 			if(!Object.Equals(ptmp, null) && ptmp.Nome.Equals(p.Nome)) return true;
-			zenlelixPozzettoAcquedotto ptmpRecapito = (zenlelixPozzettoAcquedotto)component.getElementoByLinkName(new int[]{zenlelixConstants.TIPO_pozzetto_acquedotto}, c.Recapito);
+			csiPozzettoAcquedotto ptmpRecapito = (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[]{csiConstants.TIPO_pozzetto_acquedotto}, c.Recapito);
 			if(!Object.Equals(ptmpRecapito, null) && ptmpRecapito.Nome.Equals(p.Nome)) return true;
 			if(!Object.Equals(ptmp, null)) {
-				zenlelixObject[] objs = component.getObjects(zenlelixConstants.TIPO_condotta_idrica, "Origine", ptmp.getLinkName());
+				csiObject[] objs = component.getObjects(csiConstants.TIPO_condotta_idrica, "Origine", ptmp.getLinkName());
 				if(!Object.Equals(objs, null)) {
-					foreach(zenlelixObject o in objs) {
+					foreach(csiObject o in objs) {
 						if(_listTree.IndexOf(o.getVarS("Nome")) == -1) {
-							if(isCondottaLinkToPozzetto((zenlelixCondotta)o, p)) return true;
+							if(isCondottaLinkToPozzetto((csiCondotta)o, p)) return true;
 							_listTree.Add(o.getVarS("Nome"));
 						}
 					}
 				}
-				objs = component.getObjects(zenlelixConstants.TIPO_condotta_idrica, "Recapito", ptmp.getLinkName());
+				objs = component.getObjects(csiConstants.TIPO_condotta_idrica, "Recapito", ptmp.getLinkName());
 				if(!Object.Equals(objs, null)) {
-					foreach(zenlelixObject o in objs) {
+					foreach(csiObject o in objs) {
 						if(_listTree.IndexOf(o.getVarS("Nome")) == -1) {
-							if(isCondottaLinkToPozzetto((zenlelixCondotta)o, p)) return true;
+							if(isCondottaLinkToPozzetto((csiCondotta)o, p)) return true;
 							_listTree.Add(o.getVarS("Nome"));
 						}
 					}
 				}
 			}
 			if(!Object.Equals(ptmpRecapito, null)) {
-				zenlelixObject[] objs = component.getObjects(zenlelixConstants.TIPO_condotta_idrica, "Origine", ptmpRecapito.getLinkName());
+				csiObject[] objs = component.getObjects(csiConstants.TIPO_condotta_idrica, "Origine", ptmpRecapito.getLinkName());
 				if(!Object.Equals(objs, null)) {
-					foreach(zenlelixObject o in objs) {
+					foreach(csiObject o in objs) {
 						if(_listTree.IndexOf(o.getVarS("Nome")) == -1) {
-							if(isCondottaLinkToPozzetto((zenlelixCondotta)o, p)) return true;
+							if(isCondottaLinkToPozzetto((csiCondotta)o, p)) return true;
 							_listTree.Add(o.getVarS("Nome"));
 						}
 					}
 				}
-				objs = component.getObjects(zenlelixConstants.TIPO_condotta_idrica, "Recapito", ptmpRecapito.getLinkName());
+				objs = component.getObjects(csiConstants.TIPO_condotta_idrica, "Recapito", ptmpRecapito.getLinkName());
 				if(!Object.Equals(objs, null)) {
-					foreach(zenlelixObject o in objs) {
+					foreach(csiObject o in objs) {
 						if(_listTree.IndexOf(o.getVarS("Nome")) == -1) {
-							if(isCondottaLinkToPozzetto((zenlelixCondotta)o, p)) return true;
+							if(isCondottaLinkToPozzetto((csiCondotta)o, p)) return true;
 							_listTree.Add(o.getVarS("Nome"));
 						}
 					}
@@ -177,78 +177,78 @@ namespace selbeZa
 			return false;
 		}
 
-		public zenlelixElement getOrigine(string origine) {
+		public csiElement getOrigine(string origine) {
 			if(origine.Equals("(non assegnato)")) return null;
 			string[] sModelLink = origine.Split('.');
 			if(sModelLink.Length != 2) return null;
 			int type = 0;
 			string link = sModelLink[1];
-			if(sModelLink[0].Equals("Montante")) type = zenlelixConstants.TIPO_montante_idrico;
-			else if(sModelLink[0].Equals("Generatore")) type = zenlelixConstants.TIPO_generatore;
-			else if(sModelLink[0].Equals("Collettore")) type = zenlelixConstants.TIPO_collettore_idrico;
-			if(type != 0) return (zenlelixElement)component.getObject(type, "Nome", link);
+			if(sModelLink[0].Equals("Montante")) type = csiConstants.TIPO_montante_idrico;
+			else if(sModelLink[0].Equals("Generatore")) type = csiConstants.TIPO_generatore;
+			else if(sModelLink[0].Equals("Collettore")) type = csiConstants.TIPO_collettore_idrico;
+			if(type != 0) return (csiElement)component.getObject(type, "Nome", link);
 			return null;
 		}
 
-		public zenlelixElement getRecapito(string recapito) {
+		public csiElement getRecapito(string recapito) {
 			if(recapito.Equals("(non assegnato)")) return null;
 			string[] sModelLink = recapito.Split('.');
 			if(sModelLink.Length != 2) return null;
 			int type = 0;
 			string link = sModelLink[1];
-			if(sModelLink[0].Equals("Collettore")) type = zenlelixConstants.TIPO_collettore_idrico;
-			if(sModelLink[0].Equals("Generatore")) type = zenlelixConstants.TIPO_generatore;
-			else if(sModelLink[0].Length>1 && (sModelLink[0].Substring(0, 2).Equals("WC"))) type = zenlelixConstants.TIPO_idrosanitario; 
-			else if(sModelLink[0].Equals("Bidet")) type = zenlelixConstants.TIPO_idrosanitario; 
-			else if(sModelLink[0].Equals("Lavabo")) type = zenlelixConstants.TIPO_idrosanitario; 
-			else if(sModelLink[0].Equals("Vasca")) type = zenlelixConstants.TIPO_idrosanitario; 
-			else if(sModelLink[0].Equals("Doccia")) type = zenlelixConstants.TIPO_idrosanitario; 
-			else if(sModelLink[0].Equals("Lavello")) type = zenlelixConstants.TIPO_idrosanitario; 
-			else if(sModelLink[0].Equals("Lavastoviglie")) type = zenlelixConstants.TIPO_idrosanitario; 
-			else if(sModelLink[0].Length>8 && (sModelLink[0].Substring(0, 9).Equals("Lavatrice"))) type = zenlelixConstants.TIPO_idrosanitario; 
-			if(type != 0) return (zenlelixElement)component.getObject(type, "Nome", link);
+			if(sModelLink[0].Equals("Collettore")) type = csiConstants.TIPO_collettore_idrico;
+			if(sModelLink[0].Equals("Generatore")) type = csiConstants.TIPO_generatore;
+			else if(sModelLink[0].Length>1 && (sModelLink[0].Substring(0, 2).Equals("WC"))) type = csiConstants.TIPO_idrosanitario; 
+			else if(sModelLink[0].Equals("Bidet")) type = csiConstants.TIPO_idrosanitario; 
+			else if(sModelLink[0].Equals("Lavabo")) type = csiConstants.TIPO_idrosanitario; 
+			else if(sModelLink[0].Equals("Vasca")) type = csiConstants.TIPO_idrosanitario; 
+			else if(sModelLink[0].Equals("Doccia")) type = csiConstants.TIPO_idrosanitario; 
+			else if(sModelLink[0].Equals("Lavello")) type = csiConstants.TIPO_idrosanitario; 
+			else if(sModelLink[0].Equals("Lavastoviglie")) type = csiConstants.TIPO_idrosanitario; 
+			else if(sModelLink[0].Length>8 && (sModelLink[0].Substring(0, 9).Equals("Lavatrice"))) type = csiConstants.TIPO_idrosanitario; 
+			if(type != 0) return (csiElement)component.getObject(type, "Nome", link);
 			return null;
 		}
 		#region Commandi aggiuntivi
 			
-		public override Dictionary<string, zenlelixActionCommand> getCommands() {
-			Dictionary<string, zenlelixActionCommand> l = base.getCommands();
-			if(Object.Equals(l, null)) l = new Dictionary<string, zenlelixActionCommand> ();
+		public override Dictionary<string, csiActionCommand> getCommands() {
+			Dictionary<string, csiActionCommand> l = base.getCommands();
+			if(Object.Equals(l, null)) l = new Dictionary<string, csiActionCommand> ();
 			return l;
 		}
 		#endregion
 		
 		#region Stampa
 		public override string printDocument(int index, string title, int mode) {
-			zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+			csiActionCommand cmd = new csiActionCommand(component, this);
 			string sPath = component.getOutputPath();
 			string sTemplate = sPath + component.getModelExt().Substring(1) + "\\object.Template." + index.ToString() + ".docx";
 			switch(index) {
 				case 1:
-					cmd.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printRelazioneCalcolo), sTemplate, mode);
+					cmd.PrintProcess(title, new csiPrintDocument.printDocDelegate(printRelazioneCalcolo), sTemplate, mode);
 					break;
 				case 2:
 					component.UpdateUtilizzoTipologie();
-					cmd.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printRelazioneMateriali), sTemplate, mode);
+					cmd.PrintProcess(title, new csiPrintDocument.printDocDelegate(printRelazioneMateriali), sTemplate, mode);
 					break;
 				case 3:
-					cmd.PrintProcess(title, new zenlelixPrintDocument.printDocDelegate(printDichiarazioneConformità), sTemplate, mode);
+					cmd.PrintProcess(title, new csiPrintDocument.printDocDelegate(printDichiarazioneConformità), sTemplate, mode);
 					break;
 			}
 			return "";
 		}
 
 		public string printRelazioneCalcolo(string template, int mode) {
-			zenlelixImpiantoIdrico active = (zenlelixImpiantoIdrico)component.getObject(zenlelixConstants.TIPO_impianto_idrico, 1);
+			csiImpiantoIdrico active = (csiImpiantoIdrico)component.getObject(csiConstants.TIPO_impianto_idrico, 1);
 			if(!active.Calcolato)
-				if(!zenlelixActionCommand.ShowQueryYesNo(component, this, "Impianto non calcolato. Proseguire?"))
+				if(!csiActionCommand.ShowQueryYesNo(component, this, "Impianto non calcolato. Proseguire?"))
 					return "";
 			component.UpdateUtilizzoTipologie();
 			if(component.cmpTipologie != null)
 				component.cmpTipologie.UpdateUtilizzoTipologie();
-			zenlelixPrintDocument document = new zenlelixPrintDocument(component, active.objectName(), 1);
-			if(mode == 0) document.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
-			else document.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+			csiPrintDocument document = new csiPrintDocument(component, active.objectName(), 1);
+			if(mode == 0) document.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
+			else document.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
 			string saveAs = component.getActiveFileName(3) + component.getActiveFileName(2) + ".Relazione di calcolo." + document.formatExt;
 			document.open(template);
 			document.setProcess(30);
@@ -273,9 +273,9 @@ namespace selbeZa
 		}
 		
 		public string printRelazioneMateriali(string template, int mode) {
-			zenlelixPrintDocument document = new zenlelixPrintDocument(component, "ImpiantoIdrico", 1);
-			if(mode == 0) document.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
-			else document.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+			csiPrintDocument document = new csiPrintDocument(component, "ImpiantoIdrico", 1);
+			if(mode == 0) document.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
+			else document.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
 			string saveAs = component.getActiveFileName(3) + component.getActiveFileName(2) + ".Relazione dei materiali." + document.formatExt;
 			document.open(template);
 			document.setProcess(30);
@@ -300,9 +300,9 @@ namespace selbeZa
 		}		
 
 		public string printDichiarazioneConformità(string template, int mode) {
-			zenlelixPrintDocument document = new zenlelixPrintDocument(component, "DichiarazioneConformità", 1);
-			if(mode == 0) document.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
-			else document.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+			csiPrintDocument document = new csiPrintDocument(component, "DichiarazioneConformità", 1);
+			if(mode == 0) document.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
+			else document.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
 			string saveAs = component.getActiveFileName(3) + component.getActiveFileName(2) + ".Dichiarazione di conformità." + document.formatExt;
 			document.open(template);
 			document.setProcess(30);
@@ -327,7 +327,7 @@ namespace selbeZa
 		#endregion
 		
 		#region Calcolo
-		public override List<zenlelixObjectMsgLink> calculate(int mode) {
+		public override List<csiObjectMsgLink> calculate(int mode) {
 			Calcolato = false;
 			initRisultati();
 			component.clearMessages(); //Cancella record di tipo messaggio
@@ -349,8 +349,8 @@ namespace selbeZa
 			}
 			component.executeProcess = 100;
 			component.executeProcessLabel = "";
-			int nMessageWarning = component.getCountMessages(zenlelixObjectMsgLink.Tipo.warning);
-			int nMessageError = component.getCountMessages(zenlelixObjectMsgLink.Tipo.error);
+			int nMessageWarning = component.getCountMessages(csiObjectMsgLink.Tipo.warning);
+			int nMessageError = component.getCountMessages(csiObjectMsgLink.Tipo.error);
 			if(nMessageWarning > 0 || nMessageError > 0)
 				component.addWarning("WARNING(" + nMessageWarning.ToString() + ") ERROR(" + nMessageError.ToString() + "): sono presenti warning/errori");
 			else
@@ -359,12 +359,12 @@ namespace selbeZa
 			return component.messages;
 		}
 		
-		private zenlelixObject[] diramazioni = null;
-		private zenlelixObject[] collettori = null;
-		private zenlelixObject[] montanti = null;
-		private zenlelixObject[] generatori = null;
-		private zenlelixObject[] pozzetti = null;
-		private zenlelixObject[] condotte = null;
+		private csiObject[] diramazioni = null;
+		private csiObject[] collettori = null;
+		private csiObject[] montanti = null;
+		private csiObject[] generatori = null;
+		private csiObject[] pozzetti = null;
+		private csiObject[] condotte = null;
 		public void initRisultati() {
 			if(diramazioni != null) {
 				for(int i=1; i<=diramazioni.Length; i++) {
@@ -394,10 +394,10 @@ namespace selbeZa
 		
 		public bool calcolaReteSuperiore() {
 			component.executeProcessLabel = "Inizializzazione";
-			diramazioni = component.getObjects(zenlelixConstants.TIPO_diramazione_idrico, true);
-			collettori = component.getObjects(zenlelixConstants.TIPO_collettore_idrico);
-			montanti = component.getObjects(zenlelixConstants.TIPO_montante_idrico, false);
-			pozzetti = component.getObjects(zenlelixConstants.TIPO_pozzetto_acquedotto, false);
+			diramazioni = component.getObjects(csiConstants.TIPO_diramazione_idrico, true);
+			collettori = component.getObjects(csiConstants.TIPO_collettore_idrico);
+			montanti = component.getObjects(csiConstants.TIPO_montante_idrico, false);
+			pozzetti = component.getObjects(csiConstants.TIPO_pozzetto_acquedotto, false);
 			if(Object.Equals(diramazioni, null)) {
 				component.addWarning("Non sono presenti diramazioni");
 				return false;
@@ -409,7 +409,7 @@ namespace selbeZa
 			component.executeProcessLabel = "Inizializza pozzetti";
 			if(pozzetti != null) {
 				for(int i=1; i<=pozzetti.Length; i++) {
-					zenlelixPozzettoAcquedotto p = (zenlelixPozzettoAcquedotto)pozzetti[i-1];
+					csiPozzettoAcquedotto p = (csiPozzettoAcquedotto)pozzetti[i-1];
 					if(p.Funzione.Equals("presa")) p.setVar("Q", 0);
 					if(p.Funzione.Equals("erogazione")) {
 						p.setVar("H", 0);
@@ -422,12 +422,12 @@ namespace selbeZa
 			double UCTot = 0, qTot = 0;
 			if(montanti != null) {
 				for(int i=1; i<=montanti.Length; i++) {
-					zenlelixColonnaMontante m = (zenlelixColonnaMontante)montanti[i-1];
+					csiColonnaMontante m = (csiColonnaMontante)montanti[i-1];
 					m.UC = 0;
-					zenlelixObject [] o = component.getObjects(zenlelixConstants.TIPO_diramazione_idrico, "Origine", m.getLinkName());
+					csiObject [] o = component.getObjects(csiConstants.TIPO_diramazione_idrico, "Origine", m.getLinkName());
 					if(!Object.Equals(o, null)) {
 						for(int n=1; n<=o.Length; n++) {
-							zenlelixDiramazioneIdrico d = (zenlelixDiramazioneIdrico)o[n-1];
+							csiDiramazioneIdrico d = (csiDiramazioneIdrico)o[n-1];
 							if(d.Tipo.Equals("acqua fredda"))
 								d.UC = d.getImpiantoProperty("UCf", 0);
 							else if(d.Tipo.Equals("acqua calda"))
@@ -442,19 +442,19 @@ namespace selbeZa
 				component.addMessage("Numero di montanti: " + montanti.Length.ToString() + " UC totale[l/s]: " + UCTot.ToString("0.##") + " Q[l/s]: " + qTot.ToString());
 
 			}
-			collettori = component.getObjects(zenlelixConstants.TIPO_collettore_idrico, false);
+			collettori = component.getObjects(csiConstants.TIPO_collettore_idrico, false);
 			component.executeProcessLabel = "Calcolo Q collettori";
 			UCTot = 0; double UCTotcaldo = 0; qTot = 0;
 			if(collettori != null) {
 				for(int i=1; i<=collettori.Length; i++) {
-					zenlelixCollettoreIdrico c = (zenlelixCollettoreIdrico)collettori[i-1];
+					csiCollettoreIdrico c = (csiCollettoreIdrico)collettori[i-1];
 					c.UCf = 0; c.UCc = 0;
-					zenlelixObject [] o = component.getObjects(zenlelixConstants.TIPO_diramazione_idrico, "Origine", c.getLinkName());
+					csiObject [] o = component.getObjects(csiConstants.TIPO_diramazione_idrico, "Origine", c.getLinkName());
 					if(!Object.Equals(o, null)) {
 						for(int n=1; n<=o.Length; n++) {
-							zenlelixDiramazioneIdrico d = (zenlelixDiramazioneIdrico)o[n-1];
+							csiDiramazioneIdrico d = (csiDiramazioneIdrico)o[n-1];
 							if(d.Origine.Equals(d.Recapito)) {
-								component.addError(new zenlelixObjectMsgLink("La diramazione " + d.Nome + " ha origine e recapito coincidenti", d.zenlelixType(), d.ID));
+								component.addError(new csiObjectMsgLink("La diramazione " + d.Nome + " ha origine e recapito coincidenti", d.csiType(), d.ID));
 								return false;
 							}
 							if(d.Tipo.Equals("acqua fredda")) {
@@ -473,17 +473,17 @@ namespace selbeZa
 				}
 				component.addMessage("Numero di collettori: " + collettori.Length.ToString() + " UC totale[l/s]: " + (UCTot+UCTotcaldo).ToString("0.##"));
 			}
-			generatori = component.getObjects(zenlelixConstants.TIPO_generatore, false);
+			generatori = component.getObjects(csiConstants.TIPO_generatore, false);
 			component.executeProcessLabel = "Calcolo Q generatori";
 			UCTot = 0; qTot = 0;
 			if(generatori != null) {
 				for(int i=1; i<=generatori.Length; i++) {
-					zenlelixGeneratoreCalore g = (zenlelixGeneratoreCalore)generatori[i-1];
+					csiGeneratoreCalore g = (csiGeneratoreCalore)generatori[i-1];
 					g.UC = 0;
-					zenlelixObject [] o = component.getObjects(zenlelixConstants.TIPO_diramazione_idrico, "Origine", g.getLinkName());
+					csiObject [] o = component.getObjects(csiConstants.TIPO_diramazione_idrico, "Origine", g.getLinkName());
 					if(!Object.Equals(o, null)) {
 						for(int n=1; n<=o.Length; n++) {
-							zenlelixDiramazioneIdrico d = (zenlelixDiramazioneIdrico)o[n-1];
+							csiDiramazioneIdrico d = (csiDiramazioneIdrico)o[n-1];
 							if(d.Tipo.Equals("acqua calda"))
 								d.UC = d.getImpiantoProperty("UCc", 0);
 							g.UC += d.UC;
@@ -498,19 +498,19 @@ namespace selbeZa
 
 			if(diramazioni != null) {
 				for(int i=1; i<=diramazioni.Length; i++) {
-					zenlelixDiramazioneIdrico ds = (zenlelixDiramazioneIdrico)diramazioni[i-1];
+					csiDiramazioneIdrico ds = (csiDiramazioneIdrico)diramazioni[i-1];
 					if(ds.UC == 0) {
-						IZenlelixElementoImpianto el = ds.getRecapito();
-						zenlelixObject rc = component.getObject(el.zenlelixType(), "ID", el.getObjID().ToString());
+						ICsiElementoImpianto el = ds.getRecapito();
+						csiObject rc = component.getObject(el.csiType(), "ID", el.getObjID().ToString());
 						if(rc != null) {
-							if(rc.zenlelixType() == zenlelixConstants.TIPO_collettore_idrico)
+							if(rc.csiType() == csiConstants.TIPO_collettore_idrico)
 								ds.UC = rc.getVarD("UCf");
 						}
 					}
 
 					if(ds.Origine.StartsWith("Pozzetto")) {
-						IZenlelixElementoImpianto el = ds.getOrigine();
-						zenlelixObject po = component.getObject(el.zenlelixType(), "ID", el.getObjID().ToString());
+						ICsiElementoImpianto el = ds.getOrigine();
+						csiObject po = component.getObject(el.csiType(), "ID", el.getObjID().ToString());
 						if(po != null) po.setVar("Q", ds.UC);
 					}
 				}
@@ -518,25 +518,25 @@ namespace selbeZa
 			//Calcolo delle portate
 			if(diramazioni != null) {
 				for(int i=1; i<=diramazioni.Length; i++) {
-					zenlelixDiramazioneIdrico ds = (zenlelixDiramazioneIdrico)diramazioni[i-1];
+					csiDiramazioneIdrico ds = (csiDiramazioneIdrico)diramazioni[i-1];
 					ds.Qo = libf_QBianche.calcQDiramazione(ds.UC);
 					ds.setVar("V", libf_QBianche.calcVmaxDiramazione(ds.Qo, ds.diametro));
-					zenlelixVerifica verifica = ds.getVerifica(0);
+					csiVerifica verifica = ds.getVerifica(0);
 					if(!Object.Equals(verifica, null))
 						if(!verifica.bResult)
-							component.addWarning("Warning: " + ds.getLinkName() + " " + verifica.status, ds.zenlelixType(), ds.ID);
+							component.addWarning("Warning: " + ds.getLinkName() + " " + verifica.status, ds.csiType(), ds.ID);
 					component.executeProcessLabel = "Verifica diramazioni " + i.ToString() + "/" + diramazioni.Length.ToString();
 				}
 			}
 			if(montanti != null) {
 				for(int i=1; i<=montanti.Length; i++) {
-					zenlelixColonnaMontante m = (zenlelixColonnaMontante)montanti[i-1];
+					csiColonnaMontante m = (csiColonnaMontante)montanti[i-1];
 					m.Qo = libf_QBianche.calcQDiramazione(m.UC);
 					m.setVar("V", libf_QBianche.calcVmaxDiramazione(m.Qo, m.diametro));
-					zenlelixVerifica verifica = m.getVerifica(0);
+					csiVerifica verifica = m.getVerifica(0);
 					if(!Object.Equals(verifica, null))
 						if(!verifica.bResult)
-							component.addWarning("Warning: " + m.getLinkName() + " " + verifica.status, m.zenlelixType(), m.ID);
+							component.addWarning("Warning: " + m.getLinkName() + " " + verifica.status, m.csiType(), m.ID);
 					component.executeProcessLabel = "Verifica montanti " + i.ToString() + "/" + montanti.Length.ToString();
 				}
 			}
@@ -545,20 +545,20 @@ namespace selbeZa
 		}
 
 		public bool calcolaReteInferiore() {
-			condotte = component.getObjects(zenlelixConstants.TIPO_condotta_idrica);
-			pozzetti = component.getObjects(zenlelixConstants.TIPO_pozzetto_acquedotto);
+			condotte = component.getObjects(csiConstants.TIPO_condotta_idrica);
+			pozzetti = component.getObjects(csiConstants.TIPO_pozzetto_acquedotto);
 			if(!Object.Equals(pozzetti, null) && pozzetti.Length == 0) {
 				component.addError("Error: Non sono presenti pozzetti impossibile calcolare la rete inferiore");
 				return false;
 			}
 			//Assegna la portata ai pozzetti di erogazione
-			zenlelixObject[] montanti = component.getObjects(zenlelixConstants.TIPO_montante_idrico);
+			csiObject[] montanti = component.getObjects(csiConstants.TIPO_montante_idrico);
 			component.executeProcessLabel = "Assegna Q montanti ai pozzetti";
 			double qmontanti = 0;
 			if(montanti != null) {
 				for(int i=1; i<=montanti.Length; i++) {
-					zenlelixColonnaMontante m = (zenlelixColonnaMontante)montanti[i-1];
-					zenlelixPozzettoAcquedotto p = m.getOrigine();
+					csiColonnaMontante m = (csiColonnaMontante)montanti[i-1];
+					csiPozzettoAcquedotto p = m.getOrigine();
 					if(Object.Equals(p, null)) {
 						component.addError("Warning: la colonna montante " + m.Nome + " non ha un origine valida");
 						continue;
@@ -571,26 +571,26 @@ namespace selbeZa
 			}
 
 			//Calcolo delle linee
-			zenlelixObject[] linee = component.getObjects(zenlelixConstants.TIPO_pozzetto_acquedotto, "Funzione", "presa");
+			csiObject[] linee = component.getObjects(csiConstants.TIPO_pozzetto_acquedotto, "Funzione", "presa");
 			if(!Object.Equals(linee, null)) {
 				//Ricerca la linea con nodo in ingresso, ovvero il pozzetto di presa
 				component.addMessage("Numero di linee: " + linee.Length.ToString());
 				for(int l=1; l<=linee.Length; l++) {
 					int count = 0; //contatore tratti lineari
-					zenlelixPozzettoAcquedotto pozzetto = (zenlelixPozzettoAcquedotto)linee[l-1];
+					csiPozzettoAcquedotto pozzetto = (csiPozzettoAcquedotto)linee[l-1];
 					component.addMessage("Linea(" + pozzetto.Nome + "): H[mca]=" + pozzetto.H.ToString("0.##"));
 					component.executeProcessLabel = "Calcolo linea: " + pozzetto.Nome;
 					//Inizializza l'oggetto di calcolo
 					AcqNet net = new AcqNet(true); double rl = 1;
 					if(condotte != null) {
 						for(int i=1; i<=condotte.Length; i++) {
-							zenlelixCondotta c = (zenlelixCondotta)condotte[i-1];
+							csiCondotta c = (csiCondotta)condotte[i-1];
 							_listTree.Clear();
 							//Determina se la condotta è collegata alla linea attuale
 							if(isCondottaLinkToPozzetto(c, pozzetto)) {
 								int h1 = 0;
 								int h2 = 0;
-								zenlelixPozzettoAcquedotto p = (zenlelixPozzettoAcquedotto)component.getElementoByLinkName(new int[]{zenlelixConstants.TIPO_pozzetto_acquedotto}, c.Origine);
+								csiPozzettoAcquedotto p = (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[]{csiConstants.TIPO_pozzetto_acquedotto}, c.Origine);
 								if(!Object.Equals(p, null)) {
 									if(p.Funzione.Equals("presa")) {
 										h1 = net.addNodoH(p.getX(4), p.getY(4), p.getZ(4), p.H, rl, p.Nome + "[presa]");
@@ -601,7 +601,7 @@ namespace selbeZa
 										p.Link = h1.ToString();
 									}
 								}
-								p = (zenlelixPozzettoAcquedotto)component.getElementoByLinkName(new int[]{zenlelixConstants.TIPO_pozzetto_acquedotto}, c.Recapito);
+								p = (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[]{csiConstants.TIPO_pozzetto_acquedotto}, c.Recapito);
 								if(!Object.Equals(p, null)) {
 									if(p.Funzione.Equals("presa")) {
 										h2 = net.addNodoH(p.getX(4), p.getY(4), p.getZ(4), p.H, rl, p.Nome + "[presa]");
@@ -612,10 +612,10 @@ namespace selbeZa
 										p.Link = h2.ToString();
 									}
 								}
-								if(h1 == 0) h1 = net.addNodoQ(zenlelixRappresentazioneMultiLinea.getFirstVertex(c), 0, rl, "*");
-								if(h2 == 0) h2 = net.addNodoQ(zenlelixRappresentazioneMultiLinea.getLastVertex(c), 0, rl, "*");
+								if(h1 == 0) h1 = net.addNodoQ(csiRappresentazioneMultiLinea.getFirstVertex(c), 0, rl, "*");
+								if(h2 == 0) h2 = net.addNodoQ(csiRappresentazioneMultiLinea.getLastVertex(c), 0, rl, "*");
 								if(c.lunghezza_calc <= 0) {
-									component.addError(new zenlelixObjectMsgLink("Error: la lunghezza della condotta " + c.Nome + " non è valida", c.zenlelixType(), c.ID));
+									component.addError(new csiObjectMsgLink("Error: la lunghezza della condotta " + c.Nome + " non è valida", c.csiType(), c.ID));
 								}
 								else {
 									count = net.addTratto(h1, h2, c.lunghezza_calc, c.diametro/1000, c.spessore/1000, 0.002, 0);
@@ -639,7 +639,7 @@ namespace selbeZa
 						net.saveLog(component.getTempPath() + component.getActiveFileName(2) + "_line" + l.ToString() + ".dat");
 						if(!Object.Equals(condotte, null)) {
 							for(int i=1; i<=condotte.Length; i++) {
-								zenlelixCondotta c = (zenlelixCondotta)condotte[i-1];
+								csiCondotta c = (csiCondotta)condotte[i-1];
 								if(!c.Link.Equals("")) {
 									int lastLink = Convert.ToInt16(c.Link);
 									c.HIni = net.getTrattoHIni(lastLink);
@@ -647,14 +647,14 @@ namespace selbeZa
 									c.DH = c.HEnd - c.HIni;
 									c.Qo = net.getTrattoQ(lastLink);
 									c.setVar("V", net.getTrattoV(lastLink));
-									zenlelixPozzettoAcquedotto pt = (zenlelixPozzettoAcquedotto)component.getElementoByLinkName(new int[]{zenlelixConstants.TIPO_pozzetto_acquedotto}, c.Origine);
+									csiPozzettoAcquedotto pt = (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[]{csiConstants.TIPO_pozzetto_acquedotto}, c.Origine);
 									if(!Object.Equals(pt, null)) {
 										if(pt.Funzione.Equals("presa"))
 											pt.setVar("Q", c.Qo);
 										else if(pt.Funzione.Equals("erogazione"))
 											pt.setVar("H", c.HIni);
 									}
-									pt = (zenlelixPozzettoAcquedotto)component.getElementoByLinkName(new int[]{zenlelixConstants.TIPO_pozzetto_acquedotto}, c.Recapito);
+									pt = (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[]{csiConstants.TIPO_pozzetto_acquedotto}, c.Recapito);
 									if(!Object.Equals(pt, null)) {
 										if(pt.Funzione.Equals("erogazione"))
 											pt.setVar("H", c.HEnd);
@@ -668,8 +668,8 @@ namespace selbeZa
 				//in accordo con le tubazioni
 				if(montanti != null) {
 					for(int i=1; i<=montanti.Length; i++) {
-						zenlelixColonnaMontante m = (zenlelixColonnaMontante)montanti[i-1];
-						zenlelixPozzettoAcquedotto p = m.getOrigine();
+						csiColonnaMontante m = (csiColonnaMontante)montanti[i-1];
+						csiPozzettoAcquedotto p = m.getOrigine();
 						if(Object.Equals(p, null)) {
 							component.addError("Warning: la colonna montante " + m.Nome + " non ha un origine valida");
 							continue;
@@ -686,16 +686,16 @@ namespace selbeZa
 
 		public bool calcolaPressioniReteSuperiore() {
 			component.executeProcessLabel = "Verifica pressioni alle utenze";
-			int n = component.getDataCount(zenlelixConstants.TIPO_idrosanitario);
+			int n = component.getDataCount(csiConstants.TIPO_idrosanitario);
 			for(int i=1; i<=n; i++) {
-				zenlelixIdrosanitario s = (zenlelixIdrosanitario)component.getObject(zenlelixConstants.TIPO_idrosanitario, i, true);
+				csiIdrosanitario s = (csiIdrosanitario)component.getObject(csiConstants.TIPO_idrosanitario, i, true);
 				s.Pf = s.getImpiantoProperty("Pf", 0);
 				s.Pc = s.getImpiantoProperty("Pc", 0);
-				zenlelixVerifica verifica = s.getVerifica(0);
+				csiVerifica verifica = s.getVerifica(0);
 				component.executeProcessLabel = "Verifica pressioni alle utenze: " + i.ToString() + "/" + n.ToString();
 				if(!Object.Equals(verifica, null))
 					if(!verifica.bResult)
-						component.addWarning("Warning: " + s.getLinkName() + " " + verifica.status, s.zenlelixType(), s.ID);
+						component.addWarning("Warning: " + s.getLinkName() + " " + verifica.status, s.csiType(), s.ID);
 			}
 			return true;
 		}
@@ -708,21 +708,21 @@ namespace selbeZa
 		[Category("E) Elementi")]
 		public int ACS {
 			get {
-				return setVarI("ACS", component.getDataCount(zenlelixConstants.TIPO_generatore));
+				return setVarI("ACS", component.getDataCount(csiConstants.TIPO_generatore));
 			}
 		}
 		[Description("Numero di colonne montanti")]
 		[Category("E) Elementi")]
 		public int Montanti {
 			get {
-				return setVarI("Montanti", component.getDataCount(zenlelixConstants.TIPO_montante_idrico));
+				return setVarI("Montanti", component.getDataCount(csiConstants.TIPO_montante_idrico));
 			}
 		}
 		[Description("Numero di collettori di distribuzione")]
 		[Category("E) Elementi")]
 		public int Collettori {
 			get {
-				return setVarI("Collettori", component.getDataCount(zenlelixConstants.TIPO_collettore_idrico));
+				return setVarI("Collettori", component.getDataCount(csiConstants.TIPO_collettore_idrico));
 			}
 		}
 		[Description("Lunghezza delle diramazioni")]
@@ -731,7 +731,7 @@ namespace selbeZa
 		[TypeConverter(typeof(selneNorDoubleConverter))]
 		public double Diramazioni {
 			get {
-				double[] tot = component.getStatisticData2(zenlelixConstants.TIPO_diramazione_idrico, zenlelixConstants.VAR_lunghezza_calc);
+				double[] tot = component.getStatisticData2(csiConstants.TIPO_diramazione_idrico, csiConstants.VAR_lunghezza_calc);
 				if(!Object.Equals(tot, null) && tot.Length>1)
 					return setVarD("Diramazioni", tot[1]);
 				else return setVarD("Diramazioni", 0.0);
@@ -741,21 +741,21 @@ namespace selbeZa
 		[Category("E) Elementi")]
 		public int Sanitari {
 			get {
-				return setVarI("Sanitari", component.getDataCount(zenlelixConstants.TIPO_idrosanitario));
+				return setVarI("Sanitari", component.getDataCount(csiConstants.TIPO_idrosanitario));
 			}
 		}
 		[Description("Numero di WC")]
 		[Category("E) Elementi")]
 		public int WC {
 			get {
-				return setVarI("WC", component.getDataCount(zenlelixConstants.TIPO_idrosanitario, "Tipo LIKE 'WC%'"));
+				return setVarI("WC", component.getDataCount(csiConstants.TIPO_idrosanitario, "Tipo LIKE 'WC%'"));
 			}
 		}
 		[Description("Numero di lavabi")]
 		[Category("E) Elementi")]
 		public int Lavabi {
 			get {
-				return setVarI("Lavabi", component.getDataCount(zenlelixConstants.TIPO_idrosanitario, "Tipo LIKE 'Lavabo%'"));
+				return setVarI("Lavabi", component.getDataCount(csiConstants.TIPO_idrosanitario, "Tipo LIKE 'Lavabo%'"));
 			}
 		}
 		#endregion

@@ -2,7 +2,7 @@ using System;
 
 namespace selbeZa
 {
-    public class zenlelixImpiantoInternoRF : zenlelixObject
+    public class csiImpiantoInternoRF : csiObject
     {
         #region Categorie
         public const String catImpianto = "A) Impianto";
@@ -65,13 +65,13 @@ namespace selbeZa
                 GetStandardValues(System.ComponentModel.ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Spd"))
-                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixImpiantoInternoRF._ListofSPD);
+                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiImpiantoInternoRF._ListofSPD);
                 else if (context.PropertyDescriptor.Name.Equals("Cldi"))
-                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixImpiantoInternoRF._ListofCldi);
+                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiImpiantoInternoRF._ListofCldi);
                 else if (context.PropertyDescriptor.Name.Equals("KS3"))
-                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixImpiantoInternoRF._ListofKs3);
+                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiImpiantoInternoRF._ListofKs3);
                 else if (context.PropertyDescriptor.Name.Equals("UW"))
-                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(zenlelixImpiantoInternoRF._ListofUw);
+                    return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiImpiantoInternoRF._ListofUw);
                 else
                     return null;
             }
@@ -88,12 +88,12 @@ namespace selbeZa
         double[,] _PLD = { { 1.00, 0.9, 0.6 }, { 1.00, 0.8, 0.4 }, { 0.95, 0.6, 0.2 }, { 0.90, 0.3, 0.04 }, { 0.80, 0.1, 0.02 } };
         double[,] _PLI = { { 1.00, 1.0 }, { 0.50, 0.6 }, { 0.20, 0.3 }, { 0.08, 0.16 }, { 0.040, 0.1 } };
 
-        zenlelixStrutturaRF _str = null;
-        zenlelixLineaRF _line = null;
+        csiStrutturaRF _str = null;
+        csiLineaRF _line = null;
 
-        public zenlelixImpiantoInternoRF(zenlelixComponent component) : base(component) { }
-        public zenlelixImpiantoInternoRF(zenlelixComponent component, int index) : base(component, index) { }
-        public zenlelixImpiantoInternoRF(zenlelixComponent component, int index, Boolean bInit) : base(component, index)
+        public csiImpiantoInternoRF(csiComponent component) : base(component) { }
+        public csiImpiantoInternoRF(csiComponent component, int index) : base(component, index) { }
+        public csiImpiantoInternoRF(csiComponent component, int index, Boolean bInit) : base(component, index)
         {
             if (bInit)
                 init();
@@ -109,8 +109,8 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Num = System.Convert.ToInt32(component.getNextName(zenlelixType(), "Num", ""));
+            copyFrom(component.getObject(csiType()));
+            Num = System.Convert.ToInt32(component.getNextName(csiType(), "Num", ""));
         }
 
         public override String objectName()
@@ -118,29 +118,29 @@ namespace selbeZa
             return "ImpiantoInternoRF";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)zenlelixApp.Types.cINT;
+            return (int)csiApp.Types.cINT;
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         public override int getIcon(int mode)
         {
             return 1124;
         }
 
-        static public void add(zenlelixComponent component, String[] parameters)
+        static public void add(csiComponent component, String[] parameters)
         {
-            zenlelixImpiantoInternoRF newobj = new zenlelixImpiantoInternoRF(component);
+            csiImpiantoInternoRF newobj = new csiImpiantoInternoRF(component);
 
             newobj.createDataRow();
             newobj.setDefault();
             try
             {
-                newobj.Num = component.getDataCount((int)zenlelixApp.Types.cINT) + 1;
+                newobj.Num = component.getDataCount((int)csiApp.Types.cINT) + 1;
                 newobj.Zone = parameters[0];
                 newobj.Linea = Convert.ToInt32(parameters[1]);
                 newobj.Spd = _ListofSPD[Convert.ToInt16(parameters[2])];
@@ -162,9 +162,9 @@ namespace selbeZa
             component.addNewObject(newobj);
         }
 
-        private zenlelixStrutturaRF getStruttura()
+        private csiStrutturaRF getStruttura()
         {
-            return (zenlelixStrutturaRF)component.getObject((int)zenlelixApp.Types.cSTR, 1);
+            return (csiStrutturaRF)component.getObject((int)csiApp.Types.cSTR, 1);
         }
         private int getKs1()
         {
@@ -175,9 +175,9 @@ namespace selbeZa
             return (_str = getStruttura()) != null ? _str.getPEB() : 0;
         }
 
-        private zenlelixLineaRF getLinea()
+        private csiLineaRF getLinea()
         {
-            return (zenlelixLineaRF)component.getObject((int)zenlelixApp.Types.cLIN, "Num", Linea.ToString());
+            return (csiLineaRF)component.getObject((int)csiApp.Types.cLIN, "Num", Linea.ToString());
         }
         private double getLrs()
         {
@@ -363,7 +363,7 @@ namespace selbeZa
 
         [System.ComponentModel.DisplayName("Numero"),
         System.ComponentModel.Description("Numero di impianto"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catImpianto)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catImpianto)]
         public int Num
         {
             get { return getVarI("Num"); }
@@ -374,7 +374,7 @@ namespace selbeZa
         System.ComponentModel.Editor(typeof(edsTextEditor), typeof(System.Drawing.Design.UITypeEditor)),
         System.ComponentModel.TypeConverter(typeof(edsMultilineStringConverter)),
         System.ComponentModel.Description("Descrizione"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catImpianto)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catImpianto)]
         public String Descrizione
         {
             get { return getVarS("Descrizione"); }
@@ -382,7 +382,7 @@ namespace selbeZa
         }
         [System.ComponentModel.DisplayName("Zone"),
         System.ComponentModel.Description("Zone servite:\r\nImmettere i numeri di zona separati da spazio"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catImpianto)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catImpianto)]
         public String Zone
         {
             get { return getVarS("Zone"); }
@@ -390,7 +390,7 @@ namespace selbeZa
         }
         [System.ComponentModel.DisplayName("Linea"),
         System.ComponentModel.Description("Linea"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catImpianto)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catImpianto)]
         public int Linea
         {
             get { return getVarI("Linea"); }
@@ -398,7 +398,7 @@ namespace selbeZa
         }
         [System.ComponentModel.DisplayName("Sistema coordinato"),
         System.ComponentModel.Description("Sistema coordinato di Spd"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione),
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione),
         System.ComponentModel.TypeConverter(typeof(objStringConverter))]
         public String Spd
         {
@@ -408,7 +408,7 @@ namespace selbeZa
         [System.ComponentModel.DisplayName("cSpd"),
         System.ComponentModel.Browsable(false),
         System.ComponentModel.TypeConverter(typeof(selneNorDoubleConverter)),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione)]
         public double cSpd
         {
             get { return getVarD("cSpd"); }
@@ -416,7 +416,7 @@ namespace selbeZa
         }
         [System.ComponentModel.DisplayName("Coefficienti Cld e Cli"),
         System.ComponentModel.Description("Coefficienti Cld e Cli"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione),
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione),
         System.ComponentModel.TypeConverter(typeof(objStringConverter))]
         public String Cldi
         {
@@ -426,7 +426,7 @@ namespace selbeZa
         [System.ComponentModel.DisplayName("cCld"),
         System.ComponentModel.Browsable(false),
         System.ComponentModel.TypeConverter(typeof(selneNorDoubleConverter)),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione)]
         public double cCld
         {
             get { return getVarD("cCld"); }
@@ -435,7 +435,7 @@ namespace selbeZa
         [System.ComponentModel.DisplayName("cCli"),
         System.ComponentModel.Browsable(false),
         System.ComponentModel.TypeConverter(typeof(selneNorDoubleConverter)),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione)]
         public double cCli
         {
             get { return getVarD("cCli"); }
@@ -444,7 +444,7 @@ namespace selbeZa
         [System.ComponentModel.DisplayName("Impianto schermato"),
         System.ComponentModel.TypeConverter(typeof(edsBooleanConverter)),
         System.ComponentModel.Description("InShield - Impianto interno schermato"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione)]
         public Boolean InShield
         {
             get { return getVarB("InShield"); }
@@ -453,7 +453,7 @@ namespace selbeZa
         [System.ComponentModel.DisplayName("Sistema SPD"),
         System.ComponentModel.TypeConverter(typeof(edsBooleanConverter)),
         System.ComponentModel.Description("Sistema di SPD conforme a IEC 62305-4"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione)]
         public Boolean SPD4
         {
             get { return getVarB("SPD4"); }
@@ -462,7 +462,7 @@ namespace selbeZa
 
         [System.ComponentModel.DisplayName("LPS schermatura interna"),
         System.ComponentModel.Description("LPS schermatura interna"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione)]
         public double KS2
         {
             get { return getVarD("KS2"); }
@@ -470,7 +470,7 @@ namespace selbeZa
         }
         [System.ComponentModel.DisplayName("Condutture interne"),
         System.ComponentModel.Description("Caratteristiche delle condutture interne"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione),
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione),
         System.ComponentModel.TypeConverter(typeof(objStringConverter))]
         public String KS3
         {
@@ -480,14 +480,14 @@ namespace selbeZa
         [System.ComponentModel.DisplayName("cKS3"),
         System.ComponentModel.Browsable(false),
         System.ComponentModel.TypeConverter(typeof(selneNorDoubleConverter)),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione)]
         public double cKS3
         {
             get { return getVarD("cKS3"); }
         }
         [System.ComponentModel.DisplayName("Tensione di tenuta"),
         System.ComponentModel.Description("Tensione di tenuta degli apparati"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione),
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione),
         System.ComponentModel.TypeConverter(typeof(objStringConverter))]
         public String UW
         {
@@ -497,7 +497,7 @@ namespace selbeZa
         [System.ComponentModel.DisplayName("cKS4"),
         System.ComponentModel.Browsable(false),
         System.ComponentModel.TypeConverter(typeof(selneNorDoubleConverter)),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catProtezione)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catProtezione)]
         public double cKS4
         {
             get { return getVarD("cKS4"); }
@@ -506,7 +506,7 @@ namespace selbeZa
         [System.ComponentModel.DisplayName("Presenza cartelli"),
         System.ComponentModel.TypeConverter(typeof(edsBooleanConverter)),
         System.ComponentModel.Description("Presenza di cartelli monitori"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catMisure)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catMisure)]
         public Boolean PTU0
         {
             get { return getVarB("PTU0"); }
@@ -515,7 +515,7 @@ namespace selbeZa
         [System.ComponentModel.DisplayName("Isolamento elettrico"),
         System.ComponentModel.TypeConverter(typeof(edsBooleanConverter)),
         System.ComponentModel.Description("Isolamento elettrico"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catMisure)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catMisure)]
         public Boolean PTU1
         {
             get { return getVarB("PTU1"); }
@@ -524,7 +524,7 @@ namespace selbeZa
         [System.ComponentModel.DisplayName("Barriere"),
         System.ComponentModel.TypeConverter(typeof(edsBooleanConverter)),
         System.ComponentModel.Description("Barriere"),
-        System.ComponentModel.Category(zenlelixImpiantoInternoRF.catMisure)]
+        System.ComponentModel.Category(csiImpiantoInternoRF.catMisure)]
         public Boolean PTU2
         {
             get { return getVarB("PTU2"); }

@@ -10,7 +10,7 @@ namespace selbeZa
 	/// <summary>
 	/// Modello dell'impianto Termico
 	/// </summary>
-	public class zenlelixImpiantoTermico: zenlelixImpianto
+	public class csiImpiantoTermico: csiImpianto
 	{
 		#region CAMPI PUBBLICI
 		//Caloriferi
@@ -44,7 +44,7 @@ namespace selbeZa
 		/// Inizializza questo dominio
 		/// </summary>
 		/// <param name="component">il gestore dei domini</param>
-		public zenlelixImpiantoTermico(zenlelixComponent component):base(component,0)
+		public csiImpiantoTermico(csiComponent component):base(component,0)
 		{
 		}
 		/// <summary>
@@ -52,38 +52,38 @@ namespace selbeZa
 		/// </summary>
 		/// <param name="component">il gestore dei domini</param>
 		/// <param name="index">l'indice del dominio</param>
-		public zenlelixImpiantoTermico(zenlelixComponent component,int index):base(component,index)
+		public csiImpiantoTermico(csiComponent component,int index):base(component,index)
 		{
 			init();
 		}
-		public zenlelixImpiantoTermico(zenlelixComponent component,int index,bool bInit):base(component,index)
+		public csiImpiantoTermico(csiComponent component,int index,bool bInit):base(component,index)
 		{
 			if(bInit)init();
 		}
 		#endregion
 		#region METODI PRIVATI
 
-		private double getGTerminale(zenlelixObject terminale, double DT)
+		private double getGTerminale(csiObject terminale, double DT)
 		{
 			//restituisce la portata di acqua del terminale
-			if(terminale.zenlelixType()==zenlelixFactory.TIPO_CALORIFERO)
+			if(terminale.csiType()==csiFactory.TIPO_CALORIFERO)
 				return terminale.getVarD("Qfab")/1.163/DT;
-			else if(terminale.zenlelixType()==zenlelixFactory.TIPO_PANNELLORADIANTE)
+			else if(terminale.csiType()==csiFactory.TIPO_PANNELLORADIANTE)
 			{
 				double Qfab = terminale.getVarD("Qfab")*1.10; //margine del 10% sul fabbisogno del vano
 				return Qfab/1.163/DT;
 			}
 			else return 0;
 		}
-		private double getQeTerminale(zenlelixObject terminale,double G)
+		private double getQeTerminale(csiObject terminale,double G)
 		{
 			//restituisce la potenza erogata dal terminale
-			if(terminale.zenlelixType()==zenlelixFactory.TIPO_CALORIFERO)
+			if(terminale.csiType()==csiFactory.TIPO_CALORIFERO)
 			{
 				double DT = 10;
 				return G*1.163*DT;
 			}
-			else if(terminale.zenlelixType()==zenlelixFactory.TIPO_PANNELLORADIANTE)
+			else if(terminale.csiType()==csiFactory.TIPO_PANNELLORADIANTE)
 			{
 				double DT = 5;
 				double Qe = G*1.163*DT;
@@ -111,7 +111,7 @@ namespace selbeZa
 		/// <returns></returns>
 		public override object getWizardData()
 		{
-			zenlelixWizardDataImpianto data = new zenlelixWizardDataImpianto(component);
+			csiWizardDataImpianto data = new csiWizardDataImpianto(component);
 			data.bCentralizzato = false;
 			data.NumMontantiTermico = 0;
 			return data;
@@ -123,28 +123,28 @@ namespace selbeZa
 		/// <param name="data">l'oggetto da cui reperire i dati</param>
 		public override void setWizardData(object data)
 		{
-			zenlelixWizardDataImpianto wd = (zenlelixWizardDataImpianto)data;
+			csiWizardDataImpianto wd = (csiWizardDataImpianto)data;
 			if(wd.mode==0)this.setVar("Modalita","Schema"); else this.setVar("Modalita","Modello");
 			this.centralizzato = wd.bCentralizzato;
-			component.clearData(zenlelixFactory.TIPO_PIANO);
-			component.clearData(zenlelixFactory.TIPO_VANO);
-			component.clearData(zenlelixFactory.TIPO_COLONNAMONANTETERMICO);
+			component.clearData(csiFactory.TIPO_PIANO);
+			component.clearData(csiFactory.TIPO_VANO);
+			component.clearData(csiFactory.TIPO_COLONNAMONANTETERMICO);
 			component.clearData(tipoTubazione);
-			component.clearData(zenlelixFactory.TIPO_GENERATORETERMICO);
-			component.clearData(zenlelixFactory.TIPO_DIRMAZIONETERMICA);
-			component.clearData(zenlelixFactory.TIPO_CALORIFERO);
-			component.clearData(zenlelixFactory.TIPO_PANNELLORADIANTE);
+			component.clearData(csiFactory.TIPO_GENERATORETERMICO);
+			component.clearData(csiFactory.TIPO_DIRMAZIONETERMICA);
+			component.clearData(csiFactory.TIPO_CALORIFERO);
+			component.clearData(csiFactory.TIPO_PANNELLORADIANTE);
 			component.clearData(tipoAccessorio);
 			for(int i = 1;i<=wd.NumPiani;i++)
 			{
 				string p = "Piano" + (i-1).ToString();
 				if(i==1)p="PianoTerra";
-				zenlelixPiano piano = zenlelixPiano.add(component,p,null,-1,0,0);
+				csiPiano piano = csiPiano.add(component,p,null,-1,0,0);
 			}
 			if(this.Modalita.Equals("Schema"))
 			{
 				for(int i = 1;i<=wd.NumMontantiTermico;i++)
-					zenlelixColonnaMontanteTermico.addToSchema(component,"");
+					csiColonnaMontanteTermico.addToSchema(component,"");
 			}
 		}
 
@@ -164,9 +164,9 @@ namespace selbeZa
 		/// Restituisce il tipo del dominio
 		/// </summary>
 		/// <returns></returns>
-		public override int zenlelixType()
+		public override int csiType()
 		{
-			return zenlelixFactory.TIPO_IMPIANTOTERMICO;
+			return csiFactory.TIPO_IMPIANTOTERMICO;
 		}
 		/// <summary>
 		/// Restituisce l'indice dell'icona del dominio
@@ -178,11 +178,11 @@ namespace selbeZa
 		/// Restituisce la lista delle azioni specifiche del dominio
 		/// </summary>
 		/// <returns></returns>
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
 			//Recupera eventuali comandi del genitore
-			Dictionary<string,zenlelixActionCommand> cmds = base.getCommands();
-			if(cmds==null)cmds = new Dictionary<string,zenlelixActionCommand>();
+			Dictionary<string,csiActionCommand> cmds = base.getCommands();
+			if(cmds==null)cmds = new Dictionary<string,csiActionCommand>();
 			return cmds;
 		}
 		public override bool ExecuteAction(object sender,int action, int param1, int param2, string param3)
@@ -191,14 +191,14 @@ namespace selbeZa
 			//Assegna carichi termici
 			if(key.Equals("Assegna carichi"))
 			{
-				zenlelixActionCommand cmd = new zenlelixActionCommand(component,sender);
+				csiActionCommand cmd = new csiActionCommand(component,sender);
 				cmd.CalculateProcess("Assegna carichi",new executeProcess2DelegateI(this.AssegnaCarichi),0);
 				return true;
 			}
 			//Dimensiona caloriferi
 			else if(key.Equals("Dimensiona caloriferi"))
 			{
-				zenlelixActionCommand cmd = new zenlelixActionCommand(component,sender);
+				csiActionCommand cmd = new csiActionCommand(component,sender);
 				cmd.CalculateProcess("Dimensiona caloriferi",new executeProcess2DelegateI(this.DimensionaCaloriferi),0);
 				return true;
 			}
@@ -210,10 +210,10 @@ namespace selbeZa
 		/// </summary>
 		/// <param name="mode"></param>
 		/// <returns></returns>
-		public override System.Collections.Generic.List<zenlelixObjectMsgLink> check(int mode)
+		public override System.Collections.Generic.List<csiObjectMsgLink> check(int mode)
 		{
-			int[] tipi = new int[]{zenlelixFactory.TIPO_CALORIFERO,zenlelixFactory.TIPO_PANNELLORADIANTE,zenlelixFactory.TIPO_DIRMAZIONETERMICA,
-				zenlelixFactory.TIPO_COLONNAMONANTETERMICO,zenlelixFactory.TIPO_COLLETTORETERMICO,tipoTubazione,
+			int[] tipi = new int[]{csiFactory.TIPO_CALORIFERO,csiFactory.TIPO_PANNELLORADIANTE,csiFactory.TIPO_DIRMAZIONETERMICA,
+				csiFactory.TIPO_COLONNAMONANTETERMICO,csiFactory.TIPO_COLLETTORETERMICO,tipoTubazione,
 				tipoAccessorio};
 			component.executeProcessLabel = "Check elementi";
 			component.executeProcess = 10;
@@ -224,20 +224,20 @@ namespace selbeZa
 			{
 				tot = tot + component.getDataCount(tipi[i-1]);
 			}
-			zenlelixDrawMode mode1 = new zenlelixDrawMode();
+			csiDrawMode mode1 = new csiDrawMode();
 			int progress = 0;
 			for(int i=1;i<=tipi.Length;i++)
 			{
 				int n = component.getDataCount(tipi[i-1]);
 				for(int j=1;j<=n;j++)
 				{
-					zenlelixProduct elem = (zenlelixProduct)component.getObject(tipi[i-1],j,true);
+					csiProduct elem = (csiProduct)component.getObject(tipi[i-1],j,true);
 					if(elem.Disabilitato)continue;
-					zenlelixCheck check = elem.getCheck(zenlelixObject.checkMode.verify);
+					csiCheck check = elem.getCheck(csiObject.checkMode.verify);
 					if(!object.Equals(check,null))
 					{
 						if(!check.bResult)
-							component.addWarning("Warning: " + elem.getLinkName() + " " + check.status,elem.zenlelixType(),elem.ID);
+							component.addWarning("Warning: " + elem.getLinkName() + " " + check.status,elem.csiType(),elem.ID);
 					}
 					progress++;
 					component.executeProcessLabel = "Check elementi (" + progress.ToString() + "/" + tot.ToString() + ")";
@@ -245,8 +245,8 @@ namespace selbeZa
 				}
 				if(n>0)component.addMessage(component.getObject(tipi[i-1]).objectListName() + " n." + n.ToString());
 			}
-			int countwarning = component.getCountMessages(zenlelixObjectMsgLink.Tipo.warning);
-			int counterror = component.getCountMessages(zenlelixObjectMsgLink.Tipo.error);
+			int countwarning = component.getCountMessages(csiObjectMsgLink.Tipo.warning);
+			int counterror = component.getCountMessages(csiObjectMsgLink.Tipo.error);
 			if(countwarning>0 || counterror>0)
 				component.addWarning("WARNING(" + countwarning.ToString() + ") ERROR(" + counterror.ToString() + "): prima di effettuare il calcolo modificare gli elementi di progetto");
 			else
@@ -262,12 +262,12 @@ namespace selbeZa
 			double VolRis = 0;
 			double QRadiatori = 0;
 			double QPannelli = 0;
-			zenlelixObject[] vani = component.getObjects(zenlelixFactory.TIPO_VANO);
+			csiObject[] vani = component.getObjects(csiFactory.TIPO_VANO);
 			if(!object.Equals(vani,null))
 			{
-				foreach(zenlelixObject obj in vani)
+				foreach(csiObject obj in vani)
 				{
-					zenlelixVano vano = (zenlelixVano)obj;
+					csiVano vano = (csiVano)obj;
 					if(vano.Condizionamento.Contains("riscaldamento") || vano.Condizionamento.Contains("Condizionamento"))
 					{
 						numVaniRis++;
@@ -286,13 +286,13 @@ namespace selbeZa
 			setVar("VolRisc",VolRis);
 			setVar("QCaloriferi",QRadiatori);
 			setVar("Qpannelli",QPannelli);
-			double[] d = component.getStatisticData(zenlelixFactory.TIPO_DIRMAZIONETERMICA,"Lunghezza");
+			double[] d = component.getStatisticData(csiFactory.TIPO_DIRMAZIONETERMICA,"Lunghezza");
 			if(!object.Equals(d,null))
 			{
 				setVar("LDiramazioni",d[1]);
 			}
 		}
-		public List<zenlelixObjectMsgLink> AssegnaCarichi(int mode)
+		public List<csiObjectMsgLink> AssegnaCarichi(int mode)
 		{
 			component.clearMessages();
 			component.addMessage("#ASSEGNAZIONE CARICHI TERMICI AI VANI");
@@ -304,15 +304,15 @@ namespace selbeZa
 			component.executeProcess = 100;
 			component.executeProcessLabel = "";
 			//Finale
-			int countwarning = component.getCountMessages(zenlelixObjectMsgLink.Tipo.warning);
-			int counterror = component.getCountMessages(zenlelixObjectMsgLink.Tipo.error);
+			int countwarning = component.getCountMessages(csiObjectMsgLink.Tipo.warning);
+			int counterror = component.getCountMessages(csiObjectMsgLink.Tipo.error);
 			if(countwarning>0 || counterror>0)
 				component.addWarning("WARNING(" + countwarning.ToString() + ") ERROR(" + counterror.ToString() + "): sono presenti warning/errori");
 			else
 				component.addWarning("Assegnazione eseguita");
 			return component.messages;
 		}
-		public List<zenlelixObjectMsgLink> DimensionaCaloriferi(int mode)
+		public List<csiObjectMsgLink> DimensionaCaloriferi(int mode)
 		{
 			component.clearMessages();
 			component.addMessage("#DIMENSIONAMENTO CALORIFERI");
@@ -320,7 +320,7 @@ namespace selbeZa
 			//Dimensionamento caloriferi in base al fabbisogno termico del vano
 			component.addMessage("I vani devono avere già assegnato il carico termico");
 			component.addMessage("I caloriferi devono essere già posizionati in ogni vano");
-			if(zenlelixActionCommand.ShowQueryYesNo(component,this,"Riassegno i Q dei caloriferi"))
+			if(csiActionCommand.ShowQueryYesNo(component,this,"Riassegno i Q dei caloriferi"))
 			{
 				component.addMessage("Il carico termico del vano viene distribuito equamente tra i caloriferi ubicati nel vano stesso");
 				dimensionaCaloriferiVani("",true);
@@ -334,8 +334,8 @@ namespace selbeZa
 			component.executeProcess = 100;
 			component.executeProcessLabel = "";
 			//Finale
-			int countwarning = component.getCountMessages(zenlelixObjectMsgLink.Tipo.warning);
-			int counterror = component.getCountMessages(zenlelixObjectMsgLink.Tipo.error);
+			int countwarning = component.getCountMessages(csiObjectMsgLink.Tipo.warning);
+			int counterror = component.getCountMessages(csiObjectMsgLink.Tipo.error);
 			if(countwarning>0 || counterror>0)
 				component.addWarning("WARNING(" + countwarning.ToString() + ") ERROR(" + counterror.ToString() + "): sono presenti warning/errori");
 			else
@@ -347,7 +347,7 @@ namespace selbeZa
 		/// </summary>
 		/// <param name="mode">0=calcolo per verifica</param>
 		/// <returns></returns>
-		public override List<zenlelixObjectMsgLink> calculate(int mode)
+		public override List<csiObjectMsgLink> calculate(int mode)
 		{
 			Calcolato = false;
 			component.loglevel = 3;
@@ -373,8 +373,8 @@ namespace selbeZa
 			component.executeProcess = 100;
 			component.executeProcessLabel = "";
 			//Finale
-			int countwarning = component.getCountMessages(zenlelixObjectMsgLink.Tipo.warning);
-			int counterror = component.getCountMessages(zenlelixObjectMsgLink.Tipo.error);
+			int countwarning = component.getCountMessages(csiObjectMsgLink.Tipo.warning);
+			int counterror = component.getCountMessages(csiObjectMsgLink.Tipo.error);
 			if(countwarning>0 || counterror>0)
 				component.addWarning("WARNING(" + countwarning.ToString() + ") ERROR(" + counterror.ToString() + "): sono presenti warning/errori");
 			else
@@ -383,28 +383,28 @@ namespace selbeZa
 			return component.messages;
 		}
 
-		public IZenlelixElementoImpianto[] getElementiFromGeneratoreToCollettore(IZenlelixElementoImpianto generatore, IZenlelixElementoImpianto collettore)
+		public ICsiElementoImpianto[] getElementiFromGeneratoreToCollettore(ICsiElementoImpianto generatore, ICsiElementoImpianto collettore)
 		{
-			List<IZenlelixElementoImpianto> elementi = new List<IZenlelixElementoImpianto>();
-			for(IZenlelixElementoImpianto elemento=collettore.getImpiantoPrevious();!object.Equals(elemento,null);elemento=elemento.getImpiantoPrevious())
+			List<ICsiElementoImpianto> elementi = new List<ICsiElementoImpianto>();
+			for(ICsiElementoImpianto elemento=collettore.getImpiantoPrevious();!object.Equals(elemento,null);elemento=elemento.getImpiantoPrevious())
 			{
 				if(elemento==null)break;
 				if(elemento.getLinkName()==generatore.getLinkName())break;
-				if(elemento.zenlelixType()==zenlelixFactory.TIPO_GENERATORETERMICO)break;
+				if(elemento.csiType()==csiFactory.TIPO_GENERATORETERMICO)break;
 				elementi.Add(elemento);
 			}
 			//Ripete i nodi in ordine di collegamento dal generatore al collettore
 			elementi.Reverse();
 			return elementi.ToArray();
 		}
-		public IZenlelixElementoImpianto[] getElementiFromCollettoreToGeneratore(IZenlelixElementoImpianto collettore, IZenlelixElementoImpianto generatore)
+		public ICsiElementoImpianto[] getElementiFromCollettoreToGeneratore(ICsiElementoImpianto collettore, ICsiElementoImpianto generatore)
 		{
-			List<IZenlelixElementoImpianto> elementi = new List<IZenlelixElementoImpianto>();
-			for(IZenlelixElementoImpianto elemento=collettore.getImpiantoNext();!object.Equals(elemento,null);elemento=elemento.getImpiantoNext())
+			List<ICsiElementoImpianto> elementi = new List<ICsiElementoImpianto>();
+			for(ICsiElementoImpianto elemento=collettore.getImpiantoNext();!object.Equals(elemento,null);elemento=elemento.getImpiantoNext())
 			{
 				if(elemento==null)break;
 				if(elemento.getLinkName()==generatore.getLinkName())break;
-				if(elemento.zenlelixType()==zenlelixFactory.TIPO_GENERATORETERMICO)break;
+				if(elemento.csiType()==csiFactory.TIPO_GENERATORETERMICO)break;
 				elementi.Add(elemento);
 			}
 			return elementi.ToArray();
@@ -414,13 +414,13 @@ namespace selbeZa
 		/// </summary>
 		public override void initResult()
 		{
-			component.initResult(component.getObjects(zenlelixFactory.TIPO_GENERATORETERMICO));
-			component.initResult(component.getObjects(zenlelixFactory.TIPO_DIRMAZIONETERMICA));
-			component.initResult(component.getObjects(zenlelixFactory.TIPO_COLONNAMONANTETERMICO));
-			component.initResult(component.getObjects(zenlelixFactory.TIPO_COLLETTORETERMICO));
-			component.initResult(component.getObjects(zenlelixFactory.TIPO_RACCORDO));
-			component.initResult(component.getObjects(zenlelixFactory.TIPO_CALORIFERO));
-			component.initResult(component.getObjects(zenlelixFactory.TIPO_PANNELLORADIANTE));
+			component.initResult(component.getObjects(csiFactory.TIPO_GENERATORETERMICO));
+			component.initResult(component.getObjects(csiFactory.TIPO_DIRMAZIONETERMICA));
+			component.initResult(component.getObjects(csiFactory.TIPO_COLONNAMONANTETERMICO));
+			component.initResult(component.getObjects(csiFactory.TIPO_COLLETTORETERMICO));
+			component.initResult(component.getObjects(csiFactory.TIPO_RACCORDO));
+			component.initResult(component.getObjects(csiFactory.TIPO_CALORIFERO));
+			component.initResult(component.getObjects(csiFactory.TIPO_PANNELLORADIANTE));
 		}
 
 		/// <summary>
@@ -438,89 +438,89 @@ namespace selbeZa
 			double Tmandata = 0;
 			double Tritorno = 0;
 			double DT = 10;
-			double La, K, zenlelixLoc;
+			double La, K, csiLoc;
 			double DH;
 			double G = 0;
 			TermNet.TNodo nPrevious = null;
 			List<TermNet> _list = new List<TermNet>();
 			//Reperisce i piani
-			zenlelixObject[] piani = component.getObjects(zenlelixFactory.TIPO_PIANO);
+			csiObject[] piani = component.getObjects(csiFactory.TIPO_PIANO);
 			//Crea gli schemi idraulici completi dei circuiti di mandata e ritorno per ogni generatore
-			zenlelixObject[] generatori = component.getObjects(zenlelixFactory.TIPO_GENERATORETERMICO);
+			csiObject[] generatori = component.getObjects(csiFactory.TIPO_GENERATORETERMICO);
 			if(!object.Equals(generatori,null))
 			{
 				//Schema in mandata per ogni generatore
-				foreach(zenlelixObject o1 in generatori)
+				foreach(csiObject o1 in generatori)
 				{
-					point3D pt = ((IZenlelixElementoImpianto)o1).getImpiantoPoint(mode);
+					point3D pt = ((ICsiElementoImpianto)o1).getImpiantoPoint(mode);
 					TermNet _term = new TermNet(true);
 					_list.Add(_term);
 					_term.Formula = 0;   //criterio di convergenza
-					int _num = _term.addNodoH(pt,0,o1.getLinkName() + "_m",o1.zenlelixType());	//nodo n.1
+					int _num = _term.addNodoH(pt,0,o1.getLinkName() + "_m",o1.csiType());	//nodo n.1
 					pt.z = pt.z + 0.3;
-					int _nRitorno = _term.addNodoQ(pt,(double)QSomma/3600,o1.getLinkName() + "_r",o1.zenlelixType()); //nodo n.2 per il ritorno		
+					int _nRitorno = _term.addNodoQ(pt,(double)QSomma/3600,o1.getLinkName() + "_r",o1.csiType()); //nodo n.2 per il ritorno		
 					//Tratto dalla caldaia ad ogni montante
-					zenlelixObject[] montanti = component.getObjects(zenlelixFactory.TIPO_COLONNAMONANTETERMICO);
+					csiObject[] montanti = component.getObjects(csiFactory.TIPO_COLONNAMONANTETERMICO);
 					if(!object.Equals(montanti,null) && !object.Equals(piani,null))
 					{
 						//Per ogni montante
-						foreach(zenlelixObject o2 in montanti)
+						foreach(csiObject o2 in montanti)
 						{
 							//lato partenza
-							foreach(zenlelixObject o3 in piani)
+							foreach(csiObject o3 in piani)
 							{
-								zenlelixColonnaMontanteTermico montante = (zenlelixColonnaMontanteTermico)o2;
-								if(montante.isInPiano((zenlelixPiano)o3))
+								csiColonnaMontanteTermico montante = (csiColonnaMontanteTermico)o2;
+								if(montante.isInPiano((csiPiano)o3))
 								{
-									pt = ((IZenlelixElementoImpianto)montante).getImpiantoPoint(mode);
+									pt = ((ICsiElementoImpianto)montante).getImpiantoPoint(mode);
 									pt.z = o3.getVarD("quota_pc");
-									_term.addNodoQ(pt,0,montante.getLinkName() + "_" + o3.getVarS("Nome"),montante.zenlelixType());
+									_term.addNodoQ(pt,0,montante.getLinkName() + "_" + o3.getVarS("Nome"),montante.csiType());
 								}
 							}
 						}
 					}			
 					//Collettori collegati al generatore: entro in ogni collettore
-					zenlelixObject[] collettori = component.getObjects(zenlelixFactory.TIPO_COLLETTORETERMICO,"Generatore",o1.getLinkName());
+					csiObject[] collettori = component.getObjects(csiFactory.TIPO_COLLETTORETERMICO,"Generatore",o1.getLinkName());
 					if(!object.Equals(collettori,null))
 					{
-						foreach(zenlelixObject o2 in collettori)
+						foreach(csiObject o2 in collettori)
 						{
-							pt = ((IZenlelixElementoImpianto)o2).getImpiantoPoint(mode);
-							int _nCollett = _term.addNodoQ(pt,o2.getLinkName() + "_m",o2.zenlelixType()); //nodo n.1 del collettore
+							pt = ((ICsiElementoImpianto)o2).getImpiantoPoint(mode);
+							int _nCollett = _term.addNodoQ(pt,o2.getLinkName() + "_m",o2.csiType()); //nodo n.1 del collettore
 							pt.z = pt.z - 0.5;
-							int _nRitornoCollett = _term.addNodoQ(pt,o2.getLinkName() + "_r",o2.zenlelixType()); //nodo n.2 del collettore
-							zenlelixCollettoreTermico collettore = (zenlelixCollettoreTermico)o2;
+							int _nRitornoCollett = _term.addNodoQ(pt,o2.getLinkName() + "_r",o2.csiType()); //nodo n.2 del collettore
+							csiCollettoreTermico collettore = (csiCollettoreTermico)o2;
 							Tmandata = collettore.getVarD("Tm");
 							Tritorno = collettore.getVarD("Tr");
 							DT = Tmandata - Tritorno;
 							if(DT <= 0 || DT > 50 )
 							{
-								component.addError("ERRORE: Collettore " + collettore.getLinkName() + " DT fuori limite: " + DT.ToString("0.##"),collettore.zenlelixType(),collettore.ID);
+								component.addError("ERRORE: Collettore " + collettore.getLinkName() + " DT fuori limite: " + DT.ToString("0.##"),collettore.csiType(),collettore.ID);
 								continue;
 							}
 							if(Tmandata>THMax)THMax = Tmandata;
 							if(Tritorno<THMin)THMin = Tritorno;
-							component.addMessage("Collettore " + collettore.getLinkName() + " Tmax=" + Tmandata.ToString("0.##") + " DT=" + DT.ToString("0.##"),collettore.zenlelixType(),collettore.ID);
+							component.addMessage("Collettore " + collettore.getLinkName() + " Tmax=" + Tmandata.ToString("0.##") + " DT=" + DT.ToString("0.##"),collettore.csiType(),collettore.ID);
 							if(Regolazione==false)
 								component.addMessage("collettore " + o2.getLinkName());
 							else
 								component.addMessage("collettore " + o2.getLinkName() + " DHprogetto=" + collettore.DHprg.ToString("0.##") + " kPa");
 							//Diramazioni figlie del collettore
-							zenlelixObject[] diramazioni = component.getObjects(zenlelixFactory.TIPO_DIRMAZIONETERMICA,"Origine",o2.getLinkName(),"Tipo", "mandata/ritorno", false);
+							csiObject[] diramazioni = component.getObjects(csiFactory.TIPO_DIRMAZIONETERMICA,"Origine",o2.getLinkName(),"Tipo", "mandata/ritorno", false);
 							if(!object.Equals(diramazioni,null))
 							{
-								foreach(zenlelixObject o4 in diramazioni)
+								foreach(csiObject o4 in diramazioni)
 								{
-									zenlelixDiramazioneTermico diram = (zenlelixDiramazioneTermico)o4;
+									csiDiramazioneTermico diram = (csiDiramazioneTermico)o4;
 									//Recapito della diramazione
-									zenlelixProduct recap = (zenlelixProduct)component.getElementoByLinkName(diram.getTipiRecapito().ToArray(),diram.Recapito);
+									csiProduct recap = (csiProduct)component.getElementoByLinkName(diram.getTipiRecapito().ToArray(),diram.Recapito);
 									if(recap!=null)
 									{
 										//R totale di ogni singola diramazione per il calcolo di DP e quindi di Kv
 										DH = 0;
 										if(recap.getVarD("Qfab")==0)
 										{
-											component.addWarning("Il terminale <" + recap.getLinkName() + "> non ha un fabbisogno assegnato",recap.zenlelixType(),recap.ID);
+											component.addWarning("Il terminale <" + recap.getLinkName() + "> non ha un fabbisogno assegnato",recap.csiType(),recap.ID);
 											continue;
 										}
 										//Calcolo le perdite di carico concentrate
@@ -528,16 +528,16 @@ namespace selbeZa
 										if(fattoreAggiunta==0)fattoreAggiunta = 0.005;
 										La = diram.getVarD("La");
 										K = diram.getVarD("Kv");
-										zenlelixLoc = diram.getVarD("zenlelixLoc");
+										csiLoc = diram.getVarD("zenlelixLoc");
 										//Potenza effettiva dato dal recapito (calorifero o pannello)
 										G = getGTerminale(recap,DT);
 										double _Gl = G/3600/1000;
-										TermNet.TTratto _t = _term.addTratto(_nCollett,_nRitornoCollett,2*diram.lunghezza_calc+ La,diram.diametro_interno/1000,0,recap.getLinkName(),recap.zenlelixType());
+										TermNet.TTratto _t = _term.addTratto(_nCollett,_nRitornoCollett,2*diram.lunghezza_calc+ La,diram.diametro_interno/1000,0,recap.getLinkName(),recap.csiType());
 										_t.setFormulaCW(fattoreAggiunta);
 										_t.T = (Tmandata + Tritorno)/2;
-										_t.zenlelixLoc = zenlelixLoc;
+										_t.csiLoc = csiLoc;
 										_t.potenza = recap.getVarD("Qfab")/1.163;
-										_t.color = zenlelixColor.grey;
+										_t.color = csiColor.grey;
 										DH = DH + _t.getR(_Gl);
 										double _dp = DH * System.Math.Pow(_Gl,2)*10;
 										if(collettore.DHprg >0 && Regolazione)
@@ -567,7 +567,7 @@ namespace selbeZa
 							}
 							//Per ogni collettore seleziono i tratti intermedi con la colonna montante
 							//in mandata
-							IZenlelixElementoImpianto[] elem = getElementiFromGeneratoreToCollettore((IZenlelixElementoImpianto)o1,(IZenlelixElementoImpianto)o2);
+							ICsiElementoImpianto[] elem = getElementiFromGeneratoreToCollettore((ICsiElementoImpianto)o1,(ICsiElementoImpianto)o2);
 							if(elem!=null)
 							{
 								//ripartenza dal generatore in mandata
@@ -576,17 +576,17 @@ namespace selbeZa
 								for(int i=1;i<=elem.Length;i++)
 								{
 									{
-										IZenlelixElementoImpianto ei = elem[i-1];
+										ICsiElementoImpianto ei = elem[i-1];
 										//diramazione di mandata
-										if(ei.zenlelixType()==zenlelixFactory.TIPO_DIRMAZIONETERMICA)
+										if(ei.csiType()==csiFactory.TIPO_DIRMAZIONETERMICA)
 										{
-											zenlelixDiramazioneTermico d1 = (zenlelixDiramazioneTermico)elem[i-1];
+											csiDiramazioneTermico d1 = (csiDiramazioneTermico)elem[i-1];
 											La = d1.getVarD("La");
 											K = d1.getVarD("Kv");
-											zenlelixLoc = d1.getVarD("zenlelixLoc");
+											csiLoc = d1.getVarD("zenlelixLoc");
 											double fattoreAggiunta = d1.getTipologia().getParameter("Kcw");
 											if(fattoreAggiunta==0)fattoreAggiunta = 0.005;
-											pt = zenlelixRappresentazioneMultiLinea.getLastVertex(d1);
+											pt = csiRappresentazioneMultiLinea.getLastVertex(d1);
 											pt.z = d1.getObjPiano().getVarD("quota_pc");
 											//imposta la quota del nodo precedente
 											_term.GetNodo(_nCollettPrec).z = pt.z;
@@ -605,17 +605,17 @@ namespace selbeZa
 												}
 											}
 											else _nnext = _nCollett;
-											TermNet.TTratto _t1 = _term.addTratto(_nCollettPrec,_nnext,d1.lunghezza_calc + La,d1.diametro_interno/1000,0,ei.getLinkName(),d1.zenlelixType());
+											TermNet.TTratto _t1 = _term.addTratto(_nCollettPrec,_nnext,d1.lunghezza_calc + La,d1.diametro_interno/1000,0,ei.getLinkName(),d1.csiType());
 											_t1.setFormulaCW(fattoreAggiunta);
-											_t1.color = zenlelixColor.red;
+											_t1.color = csiColor.red;
 											_t1.T = Tmandata;
 											_t1.Kv = K;
-											_t1.zenlelixLoc = zenlelixLoc;
+											_t1.csiLoc = csiLoc;
 											_nCollettPrec = _nnext;
 										}
 										//Raccordo di separazione dalla caldaia alla centrale termica
 										//la quota del nodo non va variata
-										if(ei.zenlelixType()==zenlelixFactory.TIPO_RACCORDO)
+										if(ei.csiType()==csiFactory.TIPO_RACCORDO)
 										{
 											if(_nnext > 0)
 											{
@@ -623,29 +623,29 @@ namespace selbeZa
 												if(n!=null)
 												{
 													n.linkName = ei.getLinkName();
-													n.ot_type = zenlelixFactory.TIPO_RACCORDO;
+													n.ot_type = csiFactory.TIPO_RACCORDO;
 												}
 											}
 										}
 										//Verifica colonna montante trasporto fluido in mandata
-										if(ei.zenlelixType()==zenlelixFactory.TIPO_COLONNAMONANTETERMICO)
+										if(ei.csiType()==csiFactory.TIPO_COLONNAMONANTETERMICO)
 										{
 											{
-												zenlelixColonnaMontanteTermico colonna1 = (zenlelixColonnaMontanteTermico)elem[i-1];
+												csiColonnaMontanteTermico colonna1 = (csiColonnaMontanteTermico)elem[i-1];
 												La = colonna1.getVarD("La");
 												K = colonna1.getVarD("Kv");
-												zenlelixLoc = colonna1.getVarD("zenlelixLoc");
+												csiLoc = colonna1.getVarD("zenlelixLoc");
 												double fattoreAggiunta = colonna1.getTipologia().getParameter("Kcw");
 												if(fattoreAggiunta==0)fattoreAggiunta = 0.005;
-												pt = ((IZenlelixElementoImpianto)colonna1).getImpiantoPoint(mode);
-												if(i<elem.Length)_nnext = _term.addNodoQ(pt,ei.getLinkName() + "_" + elem[i].getNomePiano(),colonna1.zenlelixType());
+												pt = ((ICsiElementoImpianto)colonna1).getImpiantoPoint(mode);
+												if(i<elem.Length)_nnext = _term.addNodoQ(pt,ei.getLinkName() + "_" + elem[i].getNomePiano(),colonna1.csiType());
 												else _nnext = _nCollett;
-												TermNet.TTratto _t1 = _term.addTratto(_nCollettPrec,_nnext,colonna1.lunghezza_calc + La,colonna1.diametro_interno/1000,0,ei.getLinkName(),colonna1.zenlelixType());
+												TermNet.TTratto _t1 = _term.addTratto(_nCollettPrec,_nnext,colonna1.lunghezza_calc + La,colonna1.diametro_interno/1000,0,ei.getLinkName(),colonna1.csiType());
 												_t1.setFormulaCW(fattoreAggiunta);
-												_t1.color = zenlelixColor.red;
+												_t1.color = csiColor.red;
 												_t1.T = Tmandata;
 												_t1.Kv = K;
-												_t1.zenlelixLoc = zenlelixLoc;
+												_t1.csiLoc = csiLoc;
 												_nCollettPrec = _nnext;
 											}
 										}
@@ -654,7 +654,7 @@ namespace selbeZa
 							}
 							//per ogni collettore seleziono i tratti intermedi con la colonna montante
 							//in ritorno
-							elem = getElementiFromCollettoreToGeneratore((IZenlelixElementoImpianto)o2,(IZenlelixElementoImpianto)o1);
+							elem = getElementiFromCollettoreToGeneratore((ICsiElementoImpianto)o2,(ICsiElementoImpianto)o1);
 							if(elem!=null)
 							{
 								//ripartenza dal collettore in ritorno
@@ -663,17 +663,17 @@ namespace selbeZa
 								for(int i=1;i<=elem.Length;i++)
 								{
 									{
-										IZenlelixElementoImpianto ei = elem[i-1];
+										ICsiElementoImpianto ei = elem[i-1];
 										//diramazione di ritorno
-										if(ei.zenlelixType()==zenlelixFactory.TIPO_DIRMAZIONETERMICA)
+										if(ei.csiType()==csiFactory.TIPO_DIRMAZIONETERMICA)
 										{
-											zenlelixDiramazioneTermico d1 = (zenlelixDiramazioneTermico)elem[i-1];
+											csiDiramazioneTermico d1 = (csiDiramazioneTermico)elem[i-1];
 											La = d1.getVarD("La");
 											K = d1.getVarD("Kv");
-											zenlelixLoc = d1.getVarD("zenlelixLoc");
+											csiLoc = d1.getVarD("zenlelixLoc");
 											double fattoreAggiunta = d1.getTipologia().getParameter("Kcw");
 											if(fattoreAggiunta==0)fattoreAggiunta = 0.005;
-											pt = zenlelixRappresentazioneMultiLinea.getLastVertex(d1);
+											pt = csiRappresentazioneMultiLinea.getLastVertex(d1);
 											pt.z = d1.getObjPiano().getVarD("quota_pc");
 											if(i<elem.Length)
 											{
@@ -690,17 +690,17 @@ namespace selbeZa
 												}
 											}
 											else _nnext = _nRitorno;
-											TermNet.TTratto _t1 = _term.addTratto(_nCollettPrec,_nnext,d1.lunghezza_calc + La,d1.diametro_interno/1000,0,ei.getLinkName(),d1.zenlelixType());
+											TermNet.TTratto _t1 = _term.addTratto(_nCollettPrec,_nnext,d1.lunghezza_calc + La,d1.diametro_interno/1000,0,ei.getLinkName(),d1.csiType());
 											_t1.setFormulaCW(fattoreAggiunta);
-											_t1.color = zenlelixColor.blue;
+											_t1.color = csiColor.blue;
 											_t1.T = Tmandata - (Tmandata - Tritorno);
 											_t1.Kv = K;
-											_t1.zenlelixLoc = zenlelixLoc;
+											_t1.csiLoc = csiLoc;
 											_nCollettPrec = _nnext;
 										}
 										//Raccordo di separazione dalla caldaia alla centrale termica
 										//la quota del nodo non va variata
-										if(ei.zenlelixType()==zenlelixFactory.TIPO_RACCORDO)
+										if(ei.csiType()==csiFactory.TIPO_RACCORDO)
 										{
 											if(_nnext > 0)
 											{
@@ -708,36 +708,36 @@ namespace selbeZa
 												if(n!=null)
 												{
 													n.linkName = ei.getLinkName();
-													n.ot_type = zenlelixFactory.TIPO_RACCORDO;
+													n.ot_type = csiFactory.TIPO_RACCORDO;
 												}
 											}
 										}
 										//Verifica colonna montante trasporto fluido in ritorno
-										if(ei.zenlelixType()==zenlelixFactory.TIPO_COLONNAMONANTETERMICO)
+										if(ei.csiType()==csiFactory.TIPO_COLONNAMONANTETERMICO)
 										{
 											{
-												zenlelixColonnaMontanteTermico colonna1 = (zenlelixColonnaMontanteTermico)elem[i-1];
+												csiColonnaMontanteTermico colonna1 = (csiColonnaMontanteTermico)elem[i-1];
 												La = colonna1.getVarD("La");
 												K = colonna1.getVarD("Kv");
-												zenlelixLoc = colonna1.getVarD("zenlelixLoc");
+												csiLoc = colonna1.getVarD("zenlelixLoc");
 												double fattoreAggiunta = colonna1.getTipologia().getParameter("Kcw");
 												if(fattoreAggiunta==0)fattoreAggiunta = 0.005;
-												pt = ((IZenlelixElementoImpianto)colonna1).getImpiantoPoint(mode);
+												pt = ((ICsiElementoImpianto)colonna1).getImpiantoPoint(mode);
 												if(i<elem.Length && i>1)
 												{
 													//Recupero il nodo del piano precedente
 													nPrevious = _term.findNodoQByLinkName(ei.getLinkName() + "_" + elem[i-2].getNomePiano());
 													if(nPrevious!=null)_nCollettPrec = nPrevious.num;
 													//Creo il nodo sul prossimo elemento
-													_nnext = _term.addNodoQ(pt,ei.getLinkName() + "_" + elem[i].getNomePiano(),colonna1.zenlelixType());
+													_nnext = _term.addNodoQ(pt,ei.getLinkName() + "_" + elem[i].getNomePiano(),colonna1.csiType());
 												}
 												else _nnext = _nRitorno;
-												TermNet.TTratto _t1 = _term.addTratto(_nCollettPrec,_nnext,colonna1.lunghezza_calc + La,colonna1.diametro_interno/1000,0,ei.getLinkName(),colonna1.zenlelixType());
+												TermNet.TTratto _t1 = _term.addTratto(_nCollettPrec,_nnext,colonna1.lunghezza_calc + La,colonna1.diametro_interno/1000,0,ei.getLinkName(),colonna1.csiType());
 												_t1.setFormulaCW(fattoreAggiunta);
-												_t1.color = zenlelixColor.blue;
+												_t1.color = csiColor.blue;
 												_t1.T = Tmandata - (Tmandata - Tritorno);
 												_t1.Kv = K;
-												_t1.zenlelixLoc = zenlelixLoc;
+												_t1.csiLoc = csiLoc;
 												_nCollettPrec = _nnext;
 											}
 										}
@@ -780,18 +780,18 @@ namespace selbeZa
 		/// <param name="_list"></param>
 		public void updateModel(List<TermNet> _list)
 		{
-			zenlelixProduct elem = null;
-			zenlelixVerifica ver = null;
+			csiProduct elem = null;
+			csiVerifica ver = null;
 			for(int i = 1;i<=_list.Count;i++)
 			{
 				TermNet term = _list[i-1];
-				zenlelixObject oGeneratore = null;
-				zenlelixObject oPrecMandata = null;
+				csiObject oGeneratore = null;
+				csiObject oPrecMandata = null;
 				//Recupera i nodi che sono anche elementi (generatori,collettori,raccordi)
 				for(int j=1;j<=term.NodiQ.Count;j++)
 				{
 					TermNet.TNodo nodo = term.NodiQ[j-1];
-					if(nodo.ot_type==zenlelixFactory.TIPO_COLLETTORETERMICO && nodo.linkName.EndsWith("_m"))
+					if(nodo.ot_type==csiFactory.TIPO_COLLETTORETERMICO && nodo.linkName.EndsWith("_m"))
 					{
 						elem = component.getElementByLinkName(nodo.ot_type,nodo.getLinkName(true));
 						if(elem!=null)
@@ -805,7 +805,7 @@ namespace selbeZa
 							if(oGeneratore!=null)elem.setVar("Generatore",oGeneratore.getLinkName());
 						}
 					}
-					else if(nodo.ot_type==zenlelixFactory.TIPO_GENERATORETERMICO)
+					else if(nodo.ot_type==csiFactory.TIPO_GENERATORETERMICO)
 					{
 						elem = component.getElementByLinkName(nodo.ot_type,nodo.getLinkName(true));
 						if(elem!=null)
@@ -822,7 +822,7 @@ namespace selbeZa
 				for(int j=1;j<=term.Tratti.Count;j++)
 				{
 					TermNet.TTratto tratto = term.Tratti[j-1];
-					if(tratto.ot_type==zenlelixFactory.TIPO_DIRMAZIONETERMICA || tratto.ot_type==zenlelixFactory.TIPO_COLONNAMONANTETERMICO)
+					if(tratto.ot_type==csiFactory.TIPO_DIRMAZIONETERMICA || tratto.ot_type==csiFactory.TIPO_COLONNAMONANTETERMICO)
 					{
 						elem = component.getElementByLinkName(tratto.ot_type,tratto.getLinkName());
 						if(elem!=null)
@@ -835,10 +835,10 @@ namespace selbeZa
 							ver = elem.getVerifica(0);
 							if(ver!=null)
 								if(!ver.bResult)
-									component.addWarning("Warning: " + elem.getLinkName() + " " + ver.status,elem.zenlelixType(),elem.ID);
+									component.addWarning("Warning: " + elem.getLinkName() + " " + ver.status,elem.csiType(),elem.ID);
 						}
 					}
-					else if(tratto.ot_type==zenlelixFactory.TIPO_CALORIFERO || tratto.ot_type==zenlelixFactory.TIPO_PANNELLORADIANTE)
+					else if(tratto.ot_type==csiFactory.TIPO_CALORIFERO || tratto.ot_type==csiFactory.TIPO_PANNELLORADIANTE)
 					{
 						elem = component.getElementByLinkName(tratto.ot_type,tratto.getLinkName());
 						if(elem!=null)
@@ -846,20 +846,20 @@ namespace selbeZa
 							double Qf = elem.getVarD("Qfab");
 							//qui devo verificare le temperature sul generatore
 							double MandataH = 80;
-							if(tratto.ot_type==zenlelixFactory.TIPO_PANNELLORADIANTE)MandataH = 45;
+							if(tratto.ot_type==csiFactory.TIPO_PANNELLORADIANTE)MandataH = 45;
 							if(oPrecMandata!=null)MandataH = oPrecMandata.getVarD("Tm");
 							double Tambiente = 20;
 							double G = tratto.Q*1000*3600;
 							double DT = Qf/1.163/G;
 							double Qe = 0;
-							if(tratto.ot_type==zenlelixFactory.TIPO_CALORIFERO)
+							if(tratto.ot_type==csiFactory.TIPO_CALORIFERO)
 							{
-								zenlelixCalorifero cal = (zenlelixCalorifero)elem;
+								csiCalorifero cal = (csiCalorifero)elem;
 								Qe = cal.calcQeff(MandataH,DT,Tambiente);
 							}
 							else
 							{
-								zenlelixPannelloRadiante pan = (zenlelixPannelloRadiante)elem;
+								csiPannelloRadiante pan = (csiPannelloRadiante)elem;
 								Qe = pan.calcQeff(MandataH,DT,Tambiente);
 							}
 							DT = Qe/1.163/G;
@@ -869,29 +869,29 @@ namespace selbeZa
 							ver = elem.getVerifica(0);
 							if(ver!=null)
 								if(!ver.bResult)
-									component.addWarning("Warning: " + elem.getLinkName() + " " + ver.status,elem.zenlelixType(),elem.ID);
+									component.addWarning("Warning: " + elem.getLinkName() + " " + ver.status,elem.csiType(),elem.ID);
 						}
 					}
 				}
 			}
 			//Aggiorna le diramazioni mandata/ritorno che non sono anche nodi
-			zenlelixObject[] diramazioni = component.getObjects(zenlelixFactory.TIPO_DIRMAZIONETERMICA,"Tipo","mandata/ritorno");
+			csiObject[] diramazioni = component.getObjects(csiFactory.TIPO_DIRMAZIONETERMICA,"Tipo","mandata/ritorno");
 			if(diramazioni!=null)
 			{
-				foreach(zenlelixObject obj in diramazioni)
+				foreach(csiObject obj in diramazioni)
 				{
-					zenlelixDiramazioneTermico diram = (zenlelixDiramazioneTermico)obj;
-					IZenlelixElementoImpianto origine = diram.getOrigine();
-					IZenlelixElementoImpianto recapito = diram.getRecapito();
-					if(recapito!=null && recapito.zenlelixType()==zenlelixFactory.TIPO_CALORIFERO)
+					csiDiramazioneTermico diram = (csiDiramazioneTermico)obj;
+					ICsiElementoImpianto origine = diram.getOrigine();
+					ICsiElementoImpianto recapito = diram.getRecapito();
+					if(recapito!=null && recapito.csiType()==csiFactory.TIPO_CALORIFERO)
 					{
-						zenlelixCalorifero cal = (zenlelixCalorifero)zenlelixObjectLink.getZenlelixObject(component,recapito.getLink());
+						csiCalorifero cal = (csiCalorifero)csiObjectLink.getCsiObject(component,recapito.getLink());
 						if(cal!=null)
 						{
 							diram.setVar("G",cal.Gcalc);
-							if(origine!=null && origine.zenlelixType()==zenlelixFactory.TIPO_COLLETTORETERMICO)
+							if(origine!=null && origine.csiType()==csiFactory.TIPO_COLLETTORETERMICO)
 							{
-								zenlelixCollettoreTermico coll = (zenlelixCollettoreTermico)zenlelixObjectLink.getZenlelixObject(component,origine.getLink());
+								csiCollettoreTermico coll = (csiCollettoreTermico)csiObjectLink.getCsiObject(component,origine.getLink());
 								if(coll!=null)
 								{
 									diram.setVar("T",(coll.Tm+coll.Tr)/2);
@@ -903,15 +903,15 @@ namespace selbeZa
 							}
 						}
 					}
-					else if(recapito!=null && recapito.zenlelixType()==zenlelixFactory.TIPO_PANNELLORADIANTE)
+					else if(recapito!=null && recapito.csiType()==csiFactory.TIPO_PANNELLORADIANTE)
 					{
-						zenlelixPannelloRadiante pannello = (zenlelixPannelloRadiante)zenlelixObjectLink.getZenlelixObject(component,recapito.getLink());
+						csiPannelloRadiante pannello = (csiPannelloRadiante)csiObjectLink.getCsiObject(component,recapito.getLink());
 						if(pannello!=null)
 						{
 							diram.setVar("G",pannello.Gcalc);
-							if(origine!=null && origine.zenlelixType()==zenlelixFactory.TIPO_COLLETTORETERMICO)
+							if(origine!=null && origine.csiType()==csiFactory.TIPO_COLLETTORETERMICO)
 							{
-								zenlelixCollettoreTermico coll = (zenlelixCollettoreTermico)zenlelixObjectLink.getZenlelixObject(component,origine.getLink());
+								csiCollettoreTermico coll = (csiCollettoreTermico)csiObjectLink.getCsiObject(component,origine.getLink());
 								if(coll!=null)
 								{
 									diram.setVar("T",(coll.Tm+coll.Tr)/2);
@@ -931,15 +931,15 @@ namespace selbeZa
 		/// <param name="Piano"></param>
 		public void assegnaQVani(string Piano)
 		{
-			zenlelixObject[] vani = null;
+			csiObject[] vani = null;
 			if(!Piano.Equals(""))
-				vani = component.getObjects(zenlelixFactory.TIPO_VANO,"Piano",Piano);
+				vani = component.getObjects(csiFactory.TIPO_VANO,"Piano",Piano);
 			else
-				vani = component.getObjects(zenlelixFactory.TIPO_VANO);
+				vani = component.getObjects(csiFactory.TIPO_VANO);
 			if(!object.Equals(vani,null))
 			{
-				foreach(zenlelixObject elem in vani)
-					assegnaQVano((zenlelixVano)elem);
+				foreach(csiObject elem in vani)
+					assegnaQVano((csiVano)elem);
 				component.addMessage("Assegnato Qtermico a " + vani.Length.ToString() + " vani");
 			}
 		}
@@ -947,7 +947,7 @@ namespace selbeZa
 		/// Assegna il carico termico al vano
 		/// </summary>
 		/// <param name="vano"></param>
-		public void assegnaQVano(zenlelixVano vano)
+		public void assegnaQVano(csiVano vano)
 		{
 			double V = vano.getVolume();
 			vano.Qtermico = V * QwSpec;
@@ -959,15 +959,15 @@ namespace selbeZa
 		public void dimensionaCaloriferiVani(string Piano, bool bRiassegnaQ)
 		{
 			int count = 0;
-			zenlelixObject[] vani = null;
+			csiObject[] vani = null;
 			if(!Piano.Equals(""))
-				vani = component.getObjects(zenlelixFactory.TIPO_VANO,"Piano",Piano);
+				vani = component.getObjects(csiFactory.TIPO_VANO,"Piano",Piano);
 			else
-				vani = component.getObjects(zenlelixFactory.TIPO_VANO);
+				vani = component.getObjects(csiFactory.TIPO_VANO);
 			if(!object.Equals(vani,null))
 			{
-				foreach(zenlelixObject elem in vani)
-					count = count + dimensionaCaloriferiVano((zenlelixVano)elem,bRiassegnaQ);
+				foreach(csiObject elem in vani)
+					count = count + dimensionaCaloriferiVano((csiVano)elem,bRiassegnaQ);
 			}
 			component.addMessage("Dimensionati " + count.ToString() + " caloriferi");
 		}
@@ -975,20 +975,20 @@ namespace selbeZa
 		/// Dimensiona i caloriferi nel vano
 		/// </summary>
 		/// <param name="vano"></param>
-		public int dimensionaCaloriferiVano(zenlelixVano vano,bool bRiassegnaQ)
+		public int dimensionaCaloriferiVano(csiVano vano,bool bRiassegnaQ)
 		{
 			int count = 0;
-			zenlelixObject[] caloriferi = null;
+			csiObject[] caloriferi = null;
 			//Reperisce i caloriferi
-			caloriferi = component.getObjects(zenlelixFactory.TIPO_CALORIFERO,"Vano",vano.Nome);
+			caloriferi = component.getObjects(csiFactory.TIPO_CALORIFERO,"Vano",vano.Nome);
 			if(!object.Equals(caloriferi,null) && caloriferi.Length>0)
 			{
 				//Divide il fabbisogno termico del vano per il numero di caloriferi in esso
 				double Qt = System.Math.Round(vano.Qtermico / caloriferi.Length);
-				foreach(zenlelixObject el in caloriferi)
+				foreach(csiObject el in caloriferi)
 				{
 					if(bRiassegnaQ)el.setVar("Qfab",Qt);
-					dimensionaCalorifero((zenlelixCalorifero)el);
+					dimensionaCalorifero((csiCalorifero)el);
 					count++;
 				}
 			}
@@ -998,7 +998,7 @@ namespace selbeZa
 		/// Dimensiona il singolo calorifero
 		/// </summary>
 		/// <param name="calorifero"></param>
-		public void dimensionaCalorifero(zenlelixCalorifero calorifero)
+		public void dimensionaCalorifero(csiCalorifero calorifero)
 		{
 			calorifero.Elementi = 1;
 			while (calorifero.Qnom < calorifero.Qfab)
@@ -1019,7 +1019,7 @@ namespace selbeZa
 		public override string printDocument(int index,string title,int mode)
 		{
 			//Recupera file del template e nome file del documento
-			zenlelixActionCommand wc = new zenlelixActionCommand(component,this);
+			csiActionCommand wc = new csiActionCommand(component,this);
 			string mydocs = component.getOutputPath();
 			string template = mydocs + component.getModelExt().Substring(1) + "\\object.Template." + index.ToString() + ".docx";
 			//Apre il template e chiama la routine di validazione + stampa
@@ -1027,16 +1027,16 @@ namespace selbeZa
 			{
 				case 1:
 					//Relazione di calcolo
-					wc.PrintProcess(title,new zenlelixPrintDocument.printDocDelegate(this.printRelazioneCalcolo),template,mode);
+					wc.PrintProcess(title,new csiPrintDocument.printDocDelegate(this.printRelazioneCalcolo),template,mode);
 					break;
 				case 2:
 					//Relazione dei materiali
 					component.UpdateUtilizzoTipologie();
-					wc.PrintProcess(title,new zenlelixPrintDocument.printDocDelegate(this.printRelazioneMateriali),template,mode);
+					wc.PrintProcess(title,new csiPrintDocument.printDocDelegate(this.printRelazioneMateriali),template,mode);
 					break;
 				case 3:
 					//Dichiarazione di conformità
-					wc.PrintProcess(title,new zenlelixPrintDocument.printDocDelegate(this.printDichiarazioneConformità),template,mode);
+					wc.PrintProcess(title,new csiPrintDocument.printDocDelegate(this.printDichiarazioneConformità),template,mode);
 					break;
 			}
 			return "";
@@ -1050,8 +1050,8 @@ namespace selbeZa
 		/// <returns>il nome completo del documento creato</returns>
 		public string printRelazioneCalcolo(string template,int mode)
 		{
-			zenlelixImpiantoTermico it = (zenlelixImpiantoTermico)component.getObject(zenlelixFactory.TIPO_IMPIANTOTERMICO,1);
-			if(!it.Calcolato)if(!zenlelixActionCommand.ShowQueryYesNo(component,this,"Impianto non calcolato. Proseguire?"))return "";
+			csiImpiantoTermico it = (csiImpiantoTermico)component.getObject(csiFactory.TIPO_IMPIANTOTERMICO,1);
+			if(!it.Calcolato)if(!csiActionCommand.ShowQueryYesNo(component,this,"Impianto non calcolato. Proseguire?"))return "";
 			component.UpdateUtilizzoTipologie();
 			if(component.cmpTipologie!=null) component.cmpTipologie.UpdateUtilizzoTipologie();
 			//Riscaldamento autonomo
@@ -1060,9 +1060,9 @@ namespace selbeZa
 			//Riscaldamento centralizzato
 			else
 				template = ExtPath.AppendTo(template,"b");
-			zenlelixPrintDocument doc = new zenlelixPrintDocument(component,it.objectName(),1);
-			if(mode==0)doc.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat","pdf"));
-			else doc.setFormatExt(zenlelixConfig.getValue("Document.EditFormat","docx"));
+			csiPrintDocument doc = new csiPrintDocument(component,it.objectName(),1);
+			if(mode==0)doc.setFormatExt(csiConfig.getValue("Document.ViewFormat","pdf"));
+			else doc.setFormatExt(csiConfig.getValue("Document.EditFormat","docx"));
 			string outputfile = component.getActiveFileName(3) + component.getActiveFileName(2) + ".Relazione di calcolo." + doc.formatExt;			
 			doc.open(template);
 			doc.setProcess(30);
@@ -1097,9 +1097,9 @@ namespace selbeZa
 		public string printRelazioneMateriali(string template,int mode)
 		{
 			//Documento
-			zenlelixPrintDocument doc = new zenlelixPrintDocument(component,"ImpiantoTermico",1);
-			if(mode==0)doc.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat","pdf"));
-			else doc.setFormatExt(zenlelixConfig.getValue("Document.EditFormat","docx"));
+			csiPrintDocument doc = new csiPrintDocument(component,"ImpiantoTermico",1);
+			if(mode==0)doc.setFormatExt(csiConfig.getValue("Document.ViewFormat","pdf"));
+			else doc.setFormatExt(csiConfig.getValue("Document.EditFormat","docx"));
 			string outputfile = component.getActiveFileName(3) + component.getActiveFileName(2) + ".Relazione dei materiali." + doc.formatExt;			
 			doc.open(template);
 			doc.setProcess(30);
@@ -1132,9 +1132,9 @@ namespace selbeZa
 		/// <returns>il nome completo del documento creato</returns>
 		public string printDichiarazioneConformità(string template,int mode)
 		{
-			zenlelixPrintDocument doc = new zenlelixPrintDocument(component,"DichiarazioneConformità",1);
-			if(mode==0)doc.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat","pdf"));
-			else doc.setFormatExt(zenlelixConfig.getValue("Document.EditFormat","docx"));
+			csiPrintDocument doc = new csiPrintDocument(component,"DichiarazioneConformità",1);
+			if(mode==0)doc.setFormatExt(csiConfig.getValue("Document.ViewFormat","pdf"));
+			else doc.setFormatExt(csiConfig.getValue("Document.EditFormat","docx"));
 			string outputfile = component.getActiveFileName(3) + component.getActiveFileName(2) + ".Dichiarazione di conformità." + doc.formatExt;
 			doc.open(template);
 			doc.setProcess(30);
@@ -1239,7 +1239,7 @@ namespace selbeZa
 			set
 			{
 				setVar("Regolazione",value);
-				zenlelixCollettoreTermico.bRegolazione = value;
+				csiCollettoreTermico.bRegolazione = value;
 			}
 		}
 		[SdM(uSdM.m_sec,uSdM.m_sec)]
@@ -1310,7 +1310,7 @@ namespace selbeZa
 		{
 			get
 			{
-				return setVarI("Generatori",component.getDataCount(zenlelixFactory.TIPO_GENERATORETERMICO));
+				return setVarI("Generatori",component.getDataCount(csiFactory.TIPO_GENERATORETERMICO));
 			}
 		}
 		[Description("Numero di caloriferi")]
@@ -1319,7 +1319,7 @@ namespace selbeZa
 		{
 			get
 			{
-				return setVarI("Caloriferi",component.getDataCount(zenlelixFactory.TIPO_CALORIFERO));
+				return setVarI("Caloriferi",component.getDataCount(csiFactory.TIPO_CALORIFERO));
 			}
 		}
 		[DisplayName("Pannelli radianti")]
@@ -1329,7 +1329,7 @@ namespace selbeZa
 		{
 			get
 			{
-				return setVarI("PannelliRadianti",component.getDataCount(zenlelixFactory.TIPO_PANNELLORADIANTE));
+				return setVarI("PannelliRadianti",component.getDataCount(csiFactory.TIPO_PANNELLORADIANTE));
 			}
 		}
 		[Description("Numero di collettori")]
@@ -1338,7 +1338,7 @@ namespace selbeZa
 		{
 			get
 			{
-				return setVarI("Collettori",component.getDataCount(zenlelixFactory.TIPO_COLLETTORETERMICO));
+				return setVarI("Collettori",component.getDataCount(csiFactory.TIPO_COLLETTORETERMICO));
 			}
 		}
 		[Description("Numero di raccordi")]
@@ -1347,7 +1347,7 @@ namespace selbeZa
 		{
 			get
 			{
-				return setVarI("Raccordi",component.getDataCount(zenlelixFactory.TIPO_RACCORDO));
+				return setVarI("Raccordi",component.getDataCount(csiFactory.TIPO_RACCORDO));
 			}
 		}
 		[Description("Numero di montanti")]
@@ -1356,7 +1356,7 @@ namespace selbeZa
 		{
 			get
 			{
-				return setVarI("Montanti",component.getDataCount(zenlelixFactory.TIPO_COLONNAMONANTETERMICO));
+				return setVarI("Montanti",component.getDataCount(csiFactory.TIPO_COLONNAMONANTETERMICO));
 			}
 		}
 		[Description("Numero di diramazioni")]
@@ -1365,7 +1365,7 @@ namespace selbeZa
 		{
 			get
 			{
-				return setVarI("Diramazioni",component.getDataCount(zenlelixFactory.TIPO_DIRMAZIONETERMICA));
+				return setVarI("Diramazioni",component.getDataCount(csiFactory.TIPO_DIRMAZIONETERMICA));
 			}
 		}
 		[DisplayName("Numero elementi di linea")]
@@ -1375,7 +1375,7 @@ namespace selbeZa
 		{
 			get
 			{
-				return setVarI("ElementiLinea",component.getDataCount(zenlelixFactory.TIPO_ELEMENTOLINEA));
+				return setVarI("ElementiLinea",component.getDataCount(csiFactory.TIPO_ELEMENTOLINEA));
 			}
 		}
 		//CATEGORIA S
@@ -1469,7 +1469,7 @@ namespace selbeZa
 		/// Aggiorna il rendering grafico del dominio
 		/// </summary>
 		/// <param name="mode">modalità di rendering</param>
-		public override void updateSchema(zenlelixDrawMode mode)
+		public override void updateSchema(csiDrawMode mode)
 		{
 			if(Modalita.Equals("Modello"))
 			{
@@ -1506,11 +1506,11 @@ namespace selbeZa
 								"L=" + tr.L.ToString("0.##") + " D=" + (tr.D * 1000).ToString() + " Q=" + (tr.Q*1000*3600).ToString("0.####");
 							mode.cadView.setTooltip(ttxt);
 							mode.cadView.setColor(tr.color);
-							mode.cadView.polyline3DStart(zenlelixColor.byLayer,"",2);
+							mode.cadView.polyline3DStart(csiColor.byLayer,"",2);
 							mode.cadView.polyline3DAdd(n1.x,n1.y,n1.z);
 							mode.cadView.polyline3DAdd(n2.x,n2.y,n2.z);
 							mode.cadView.polyline3DEnd(false);
-							mode.cadView.setColor(zenlelixColor.byLayer);
+							mode.cadView.setColor(csiColor.byLayer);
 						}
 					}
 				}

@@ -8,7 +8,7 @@ namespace selbeZa
     /// <summary>
     /// Classe generica per ogni tipo di laminazione
     /// </summary>
-    public class zenlelixLaminazione : zenlelixObject
+    public class csiLaminazione : csiObject
     {
         protected Bacini bacino = null;
 
@@ -37,20 +37,20 @@ namespace selbeZa
         /// <summary>
         /// Costruttore default
         /// </summary>
-        public zenlelixLaminazione(zenlelixComponent component) : base(component, 0)
+        public csiLaminazione(csiComponent component) : base(component, 0)
         {
         }
         /// <summary>
         /// Costruttore, chiama il costruttore di zenlelixObject quindi init poi legge le variabili
         /// </summary>
-        public zenlelixLaminazione(zenlelixComponent component, int index) : base(component, index)
+        public csiLaminazione(csiComponent component, int index) : base(component, index)
         {
             init();
         }
         /// <summary>
         /// Costruttore, chiama il costruttore di zenlelixObject quindi init (se richiesto) poi legge le variabili
         /// </summary>
-        public zenlelixLaminazione(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiLaminazione(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -73,7 +73,7 @@ namespace selbeZa
         /// <inheritdoc cref="zenlelixObject.objectName"/>
         public override string objectName() { return "Laminazione"; }
         /// <inheritdoc cref="zenlelixObject.zenlelixType"/>
-        public override int zenlelixType() { return 619; }
+        public override int csiType() { return 619; }
         /// <inheritdoc cref="zenlelixObject.getIcon"/>
         public override int getIcon(int mode) { return 1166; }
         /// <inheritdoc cref="zenlelixObject.isSingle"/>
@@ -101,12 +101,12 @@ namespace selbeZa
 
         // Comandi e azioni
         /// <inheritdoc cref="zenlelixObject.getCommands"/>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> vCommands = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> vCommands = new Dictionary<string, csiActionCommand>();
 
-            zenlelixActionCommand act = null;
-            act = new zenlelixActionCommand(component, this);
+            csiActionCommand act = null;
+            act = new csiActionCommand(component, this);
             act.cmd = vCommands.Count + 1;
             act.bSend2obj = true;
             act.ot_type = 612;
@@ -125,7 +125,7 @@ namespace selbeZa
             if (key.Equals("Calcolo volumi"))
             {
                 if (recalc("@calc"))
-                    zenlelixActionCommand.ShowListEditor(component, this, 612, "Afflussi-Deflussi",false);
+                    csiActionCommand.ShowListEditor(component, this, 612, "Afflussi-Deflussi",false);
                 return true;
             }
             else
@@ -250,7 +250,7 @@ namespace selbeZa
         {
             //uscito da modifica
             if (name.Equals("@activate") &&
-                zenlelixAfflussoDeflusso.parent.Equals(getLink()) &&
+                csiAfflussoDeflusso.parent.Equals(getLink()) &&
                 component.getDataCount(612)>0)
                 return false;                
             return true;
@@ -260,7 +260,7 @@ namespace selbeZa
         /// </summary>
         public virtual void changeData()
         {
-            zenlelixAfflussoDeflusso.parent = getLink();
+            csiAfflussoDeflusso.parent = getLink();
         }
         // Getter and Setter
 
@@ -601,27 +601,27 @@ namespace selbeZa
     /// <summary>
     /// Classe per la progettazione di aree verdi permeabili
     /// </summary>
-    public class zenlelixLaminazioneAreaVerdePermeabile : zenlelixLaminazione
+    public class csiLaminazioneAreaVerdePermeabile : csiLaminazione
     {
         public const string catAreaPermeabile = "P) Progetto area verde permeabile";
 
         /// <summary>
         /// Costruttore default
         /// </summary>
-        public zenlelixLaminazioneAreaVerdePermeabile(zenlelixComponent component) : base(component, 0)
+        public csiLaminazioneAreaVerdePermeabile(csiComponent component) : base(component, 0)
         {
         }
         /// <summary>
         /// Costruttore, chiama il costruttore di zenlelixObject quindi init poi legge le variabili
         /// </summary>
-        public zenlelixLaminazioneAreaVerdePermeabile(zenlelixComponent component, int index) : base(component, index)
+        public csiLaminazioneAreaVerdePermeabile(csiComponent component, int index) : base(component, index)
         {
             init();
         }
         /// <summary>
         /// Costruttore, chiama il costruttore di zenlelixObject quindi init (se richiesto) poi legge le variabili
         /// </summary>
-        public zenlelixLaminazioneAreaVerdePermeabile(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiLaminazioneAreaVerdePermeabile(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -640,7 +640,7 @@ namespace selbeZa
         /// <inheritdoc cref="zenlelixObject.objectName"/>
         public override string objectName() { return "LaminazioneAreaVerdePermeabile"; }
         /// <inheritdoc cref="zenlelixObject.zenlelixType"/>
-        public override int zenlelixType() { return 621; }
+        public override int csiType() { return 621; }
         /// <inheritdoc cref="zenlelixObject.getIcon"/>
         public override int getIcon(int mode) { return 1074; }
         /// Proprietà da nascondere nell'editor
@@ -653,9 +653,9 @@ namespace selbeZa
         
         // Comandi e azioni
         /// <inheritdoc cref="zenlelixObject.getCommands"/>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand > vCommands = base.getCommands();
+            Dictionary<string, csiActionCommand > vCommands = base.getCommands();
 
             return vCommands;
         }
@@ -710,11 +710,11 @@ namespace selbeZa
         {
             component.clearData(612);
             //portate
-            zenlelixAfflussoDeflusso.bPioggia = false;
-            zenlelixAfflussoDeflusso.bTirante = true;
-            zenlelixAfflussoDeflusso.bVolume = false;
-            zenlelixAfflussoDeflusso.bInfiltrazione = true;
-            zenlelixAfflussoDeflusso.bUscita = true;
+            csiAfflussoDeflusso.bPioggia = false;
+            csiAfflussoDeflusso.bTirante = true;
+            csiAfflussoDeflusso.bVolume = false;
+            csiAfflussoDeflusso.bInfiltrazione = true;
+            csiAfflussoDeflusso.bUscita = true;
             //Leggere legge di pioggia
             if (TipoQe.Contains("Legge"))
             {
@@ -726,7 +726,7 @@ namespace selbeZa
 
                 bacino.setArea(Stot, Phi, Tc / 60);
                 bacino.setDurata(Tp / 60, 1.0/60);
-                zenlelixAfflussoDeflusso.bPioggia = true;
+                csiAfflussoDeflusso.bPioggia = true;
             }
         }
         /// <inheritdoc cref="zenlelixLaminazione.changeData"/>
@@ -800,7 +800,7 @@ namespace selbeZa
                 }
                 setVar("Hmax", maxH);
                 setVar("Vmax_inv", maxV);
-                zenlelixActionCommand.ShowMessage(component, this, "Calcolo eseguito. Hmax: "+ExtConvert.ToString(Hmax)+"m Vmax: "+ExtConvert.ToString(Vmax_inv)+"mc");
+                csiActionCommand.ShowMessage(component, this, "Calcolo eseguito. Hmax: "+ExtConvert.ToString(Hmax)+"m Vmax: "+ExtConvert.ToString(Vmax_inv)+"mc");
             }
             return true;
         }
@@ -814,14 +814,14 @@ namespace selbeZa
             double Qt = this.AreaPerm;
             //inserire tirante finale
             W = Qt * H;
-            zenlelixAfflussoDeflusso ad = null;
+            csiAfflussoDeflusso ad = null;
             if (TipoQe.Contains("costante"))
-                ad = zenlelixAfflussoDeflusso.add(component, t, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
+                ad = csiAfflussoDeflusso.add(component, t, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
             else if (TipoQe.Contains("Legge"))
             {
                 //Se idrogramma devo moltiplicare per phi
                 double Wt = bacino.ietogrammaChicago(t / 60);
-                ad = zenlelixAfflussoDeflusso.add(component, t*60, Wt, Wt*Phi, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
+                ad = csiAfflussoDeflusso.add(component, t*60, Wt, Wt*Phi, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
             }
             if (ad != null)
             {

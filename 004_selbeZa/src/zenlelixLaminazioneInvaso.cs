@@ -3,7 +3,7 @@ using System.ComponentModel;using System.Windows.Forms.Design;using System.Drawi
 namespace selbeZa
 {/// <summary> Gestisce il dimensionamento di un invaso
   /// </summary>                                                                                                                       
-  public class zenlelixLaminazioneInvaso : zenlelixLaminazione
+  public class csiLaminazioneInvaso : csiLaminazione
   {public static string[] _ListofTipoSvuotamento = { "stramazzo di tipo Thompson", "stramazzo di tipo Bazin", "stramazzo larga soglia", "luce a battente", "luce a battente sotto paratoia", "portata costante" };
    public static string[] _ListofFormaInvaso = { "rettangolare", "circolare" };
 
@@ -15,14 +15,14 @@ namespace selbeZa
     #region COSTRUTTORI
     /// <summary>Costruttore parametrico di un componente laminazione</summary>  
     /// <param name="component">Componente appartenente</param>  
-    public zenlelixLaminazioneInvaso(zenlelixComponent component): base(component, 0)
+    public csiLaminazioneInvaso(csiComponent component): base(component, 0)
     { 
     }
  
     /// <summary>Costruttore parametrico di un coefficiente di un componente</summary>  
     /// <param name="component">Componente appartenente</param>  
     /// <param name="index">Indice casella</param>  
-    public zenlelixLaminazioneInvaso(zenlelixComponent component, int index): base(component, index)
+    public csiLaminazioneInvaso(csiComponent component, int index): base(component, index)
     {
       init();
     }
@@ -31,7 +31,7 @@ namespace selbeZa
     /// <param name="component">Componente appartenente</param>  
     /// <param name="index">Indice casella</param>  
     /// <param name="bInit">Inizializzazione delle variabili?</param>  
-    public zenlelixLaminazioneInvaso(zenlelixComponent component, int index, bool bInit): base(component, index)
+    public csiLaminazioneInvaso(csiComponent component, int index, bool bInit): base(component, index)
     {
       if (bInit)  init();
     }
@@ -59,7 +59,7 @@ namespace selbeZa
     /// <summary> Ritorna il tipo del componente per le preferenze (selneNor.edsDefs.zenlelixLaminazioneInvaso)
     /// </summary>
     /// <returns>Tipo del componente</returns>
-    public override int zenlelixType() { return 620; }
+    public override int csiType() { return 620; }
  
     /// <summary> Ritorna l'icona da vizualizzare nella lista delle proprietà oppure quelle standard
     /// </summary>
@@ -98,15 +98,15 @@ namespace selbeZa
     public void initCalc()
     {//-- inizializza variabili di utilità per le verifiche
       //-------------------------------------------------
-      zenlelixAfflussoDeflusso.bPioggia = false; zenlelixAfflussoDeflusso.bTirante = true; zenlelixAfflussoDeflusso.bVolume = true;
-      zenlelixAfflussoDeflusso.bInfiltrazione = false; zenlelixAfflussoDeflusso.bUscita = true;
+      csiAfflussoDeflusso.bPioggia = false; csiAfflussoDeflusso.bTirante = true; csiAfflussoDeflusso.bVolume = true;
+      csiAfflussoDeflusso.bInfiltrazione = false; csiAfflussoDeflusso.bUscita = true;
       if (TipoQe.Contains("Legge"))
       { bacino = new Bacini();
         if (TipoLP.Contains("Monomia")) bacino.setLeggePioggia(a, n);
         else if (TipoLP.Contains("Arpa")) bacino.setLeggePioggia(aT, n);
         bacino.setArea(Stot, Phi, Tc / 60);
         bacino.setDurata(Tp / 60.0, 1.0 / 60);
-        zenlelixAfflussoDeflusso.bPioggia = true;
+        csiAfflussoDeflusso.bPioggia = true;
     }   }
 
     /// <summary> Calcolo specifico
@@ -191,7 +191,7 @@ namespace selbeZa
         setVar("Vmax_inv", VolMax);
         if (Vmax_inv <= this.VolMax) setVar("Verifica", "Volume sufficiente");
         else setVar("Verifica", "Volume insufficiente");
-        zenlelixActionCommand.ShowMessage(component, this, "Calcolo eseguito. Vmax: " + ExtConvert.ToString(Vmax_inv) + "=>" + Verifica);
+        csiActionCommand.ShowMessage(component, this, "Calcolo eseguito. Vmax: " + ExtConvert.ToString(Vmax_inv) + "=>" + Verifica);
       }
       return true;
     }
@@ -252,12 +252,12 @@ namespace selbeZa
     public void storeResult(double t, double h, double Qin, double Qout, double VolIn, double VolOut, double SumVolIn, double SumVolOut)
     {
       double Area = getAreaInvaso();
-      zenlelixAfflussoDeflusso afDef = null;
+      csiAfflussoDeflusso afDef = null;
       if (TipoQe.Contains("costante"))
-        afDef = zenlelixAfflussoDeflusso.add(component, t, h, Qin, Qout, VolIn, VolOut, SumVolIn, SumVolOut);
+        afDef = csiAfflussoDeflusso.add(component, t, h, Qin, Qout, VolIn, VolOut, SumVolIn, SumVolOut);
       else  if (TipoQe.Contains("Legge"))
       {double _i = bacino.ietogrammaChicago(t/60);
-        afDef = zenlelixAfflussoDeflusso.add(component, t*60, _i, _i * Phi, h, Qin, Qout, VolIn, VolOut, SumVolIn, SumVolOut);
+        afDef = csiAfflussoDeflusso.add(component, t*60, _i, _i * Phi, h, Qin, Qout, VolIn, VolOut, SumVolIn, SumVolOut);
       }
       if (afDef != null)
       { afDef.setVar("Htot", H);

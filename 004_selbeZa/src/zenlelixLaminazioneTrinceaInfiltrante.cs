@@ -5,7 +5,7 @@ using System.Drawing; using System.Collections;
 namespace selbeZa
 {/// <summary> Gestisce il dimensionamento di un invaso
   /// </summary>                                                                                                                       
-  public class zenlelixLaminazioneTrinceaInfiltrante : zenlelixLaminazione
+  public class csiLaminazioneTrinceaInfiltrante : csiLaminazione
   {   
     ///Costanti
     // --------
@@ -16,14 +16,14 @@ namespace selbeZa
     #region COSTRUTTORI
     /// <summary>Costruttore parametrico di un componente laminazione</summary>  
     /// <param name="component">Componente appartenente</param>  
-    public zenlelixLaminazioneTrinceaInfiltrante(zenlelixComponent component): base(component, 0)
+    public csiLaminazioneTrinceaInfiltrante(csiComponent component): base(component, 0)
     { 
     }
  
     /// <summary>Costruttore parametrico di un coefficiente di un componente</summary>  
     /// <param name="component">Componente appartenente</param>  
     /// <param name="index">Indice casella</param>  
-    public zenlelixLaminazioneTrinceaInfiltrante(zenlelixComponent component, int index): base(component, index)
+    public csiLaminazioneTrinceaInfiltrante(csiComponent component, int index): base(component, index)
     {
       init();
     }
@@ -32,7 +32,7 @@ namespace selbeZa
     /// <param name="component">Componente appartenente</param>  
     /// <param name="index">Indice casella</param>  
     /// <param name="bInit">Inizializzazione delle variabili?</param>  
-    public zenlelixLaminazioneTrinceaInfiltrante(zenlelixComponent component, int index, bool bInit): base(component, index)
+    public csiLaminazioneTrinceaInfiltrante(csiComponent component, int index, bool bInit): base(component, index)
     {
       if (bInit)  init();
     }
@@ -61,7 +61,7 @@ namespace selbeZa
     /// <summary> Ritorna il tipo del componente per le preferenze (selneNor.edsDefs.zenlelixLaminazioneTrinceaInfiltrante)
     /// </summary>
     /// <returns>Tipo del componente</returns>
-    public override int zenlelixType() { return 622; }
+    public override int csiType() { return 622; }
  
     /// <summary> Ritorna l'icona da vizualizzare nella lista delle proprietà oppure quelle standard
     /// </summary>
@@ -82,9 +82,9 @@ namespace selbeZa
     /// <summary> Reimposto le azioni permesse e i comandi personalizzati (aggiungo il metodo per assegnare parametri da terreno)
     /// </summary>
     /// <returns>Dizionario dei commandi</returns>
-    public override Dictionary<string, zenlelixActionCommand> getCommands()
+    public override Dictionary<string, csiActionCommand> getCommands()
     {
-      Dictionary<string, zenlelixActionCommand> commands = base.getCommands();
+      Dictionary<string, csiActionCommand> commands = base.getCommands();
       return commands;
     }
     
@@ -109,8 +109,8 @@ namespace selbeZa
     /// <summary>Inizializza le variabili di calcolo</summary>
     public void initCalc()
     {
-      zenlelixAfflussoDeflusso.bPioggia = false;zenlelixAfflussoDeflusso.bTirante = false;zenlelixAfflussoDeflusso.bVolume = true;
-      zenlelixAfflussoDeflusso.bInfiltrazione = true;zenlelixAfflussoDeflusso.bUscita = false;
+      csiAfflussoDeflusso.bPioggia = false;csiAfflussoDeflusso.bTirante = false;csiAfflussoDeflusso.bVolume = true;
+      csiAfflussoDeflusso.bInfiltrazione = true;csiAfflussoDeflusso.bUscita = false;
       if (TipoQe.Contains("Legge"))
       {
         bacino = new Bacini();
@@ -118,7 +118,7 @@ namespace selbeZa
         else if (TipoLP.Contains("Arpa")) bacino.setLeggePioggia(aT, n);
         bacino.setArea(Stot, Phi, Tc / 60);
         bacino.setDurata(Tp / 60.0, 1.0 / 60);
-        zenlelixAfflussoDeflusso.bPioggia = true;
+        csiAfflussoDeflusso.bPioggia = true;
       }
     }
 
@@ -180,7 +180,7 @@ namespace selbeZa
         setVar("Vmax_inv", VolMax);
         if (VolMax <= VolumeTrincea ) setVar("Verifica", "Trincea sufficiente");
         else setVar("Verifica", "Trincea insufficiente");
-        zenlelixActionCommand.ShowMessage(component, this, "Calcolo eseguito =>" + Verifica);
+        csiActionCommand.ShowMessage(component, this, "Calcolo eseguito =>" + Verifica);
       }
       return true;
     }
@@ -229,13 +229,13 @@ namespace selbeZa
     public void storeResult(double t, double h, double Qin, double Qinf, double Qout, double VolIn, double VolInf, double VolOut, double SumVolIn, double SumVolInf, double SumVolOut)
     {
       double Area = BTrincea * LTrincea;
-      zenlelixAfflussoDeflusso afDef = null;
+      csiAfflussoDeflusso afDef = null;
       if (TipoQe.Contains("costante"))
-        afDef = zenlelixAfflussoDeflusso.add(component, t, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
+        afDef = csiAfflussoDeflusso.add(component, t, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
       else if (TipoQe.Contains("Legge"))
       {
         double _i = bacino.ietogrammaChicago(t / 60);
-        afDef = zenlelixAfflussoDeflusso.add(component, t * 60, _i, _i * Phi, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
+        afDef = csiAfflussoDeflusso.add(component, t * 60, _i, _i * Phi, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
       }
       if (afDef != null)
       { afDef.setVar("Htot", H);

@@ -14,7 +14,7 @@ using System.Windows.Forms;
 
 namespace selbeZa
 {
-    public class zenlelixLineaRF : zenlelixObject
+    public class csiLineaRF : csiObject
     {
         /// <summary>
         /// Entries are stored as their exact text, so renaming one stops previously saved text from
@@ -79,13 +79,13 @@ namespace selbeZa
         private double[] _Cd = { 0.25, 0.5, 1, 2 };
 
 
-        public zenlelixLineaRF(zenlelixComponent component) : base(component) { }
-        public zenlelixLineaRF(zenlelixComponent component, int index) : base(component, index) { }
+        public csiLineaRF(csiComponent component) : base(component) { }
+        public csiLineaRF(csiComponent component, int index) : base(component, index) { }
         /// <summary>
         /// With bInit the derived variables are computed right after construction. The other
         /// constructors leave them unset until init is called.
         /// </summary>
-        public zenlelixLineaRF(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiLineaRF(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         /// <summary>
         /// Caches each factor and result as a variable so the read-only properties have values. Nl
@@ -110,26 +110,26 @@ namespace selbeZa
 
             // Starts from a copy of the component's object of this same type, then gives the line
             // its own number.
-            this.copyFrom(component.getObject(this.zenlelixType()));
+            this.copyFrom(component.getObject(this.csiType()));
 
-            Numero = Convert.ToInt32(component.getNextName(this.zenlelixType(), "Numero", ""));
+            Numero = Convert.ToInt32(component.getNextName(this.csiType(), "Numero", ""));
         }
         public override string objectName()
         {
             return "LineaRF";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 561;
         }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         public override int getIcon(int mode)
         {
-            return (int)zenlelixBitmap.bmpLinea_RF;
+            return (int)csiBitmap.bmpLinea_RF;
         }
 
         /// <summary>
@@ -137,9 +137,9 @@ namespace selbeZa
         /// environment (list indexes), length, adjacent position (index), LJ, WJ, HJ, HPJ, two
         /// booleans and the shield resistance.
         /// </summary>
-        public static void add(zenlelixComponent component, String[] parameters)
+        public static void add(csiComponent component, String[] parameters)
         {
-            zenlelixLineaRF obj = new zenlelixLineaRF(component);
+            csiLineaRF obj = new csiLineaRF(component);
             obj.createDataRow();
             obj.setDefault();
 
@@ -180,7 +180,7 @@ namespace selbeZa
         /// </summary>
         public int getNG()
         {
-            zenlelixObject obj = component.getObject(560, 1);
+            csiObject obj = component.getObject(560, 1);
             if (obj != null)
                 return obj.getVarI("NG");
             else
@@ -434,15 +434,15 @@ namespace selbeZa
             {
                 // Properties with any other name get null, meaning no list is offered.
                 if (context.PropertyDescriptor.Name.Equals("LType"))
-                    return new StandardValuesCollection(zenlelixLineaRF._ListofTipo);
+                    return new StandardValuesCollection(csiLineaRF._ListofTipo);
                 else if (context.PropertyDescriptor.Name.Equals("CI"))
-                    return new StandardValuesCollection(zenlelixLineaRF._ListofInstallazione);
+                    return new StandardValuesCollection(csiLineaRF._ListofInstallazione);
                 else if (context.PropertyDescriptor.Name.Equals("Ct"))
-                    return new StandardValuesCollection(zenlelixLineaRF._ListofCoeffTipoLinea);
+                    return new StandardValuesCollection(csiLineaRF._ListofCoeffTipoLinea);
                 else if (context.PropertyDescriptor.Name.Equals("Ce"))
-                    return new StandardValuesCollection(zenlelixLineaRF._ListofCoeffAmbLinea);
+                    return new StandardValuesCollection(csiLineaRF._ListofCoeffAmbLinea);
                 else if (context.PropertyDescriptor.Name.Equals("CDJ"))
-                    return new StandardValuesCollection(zenlelixLineaRF._ListofCoeffStrAdiac);
+                    return new StandardValuesCollection(csiLineaRF._ListofCoeffStrAdiac);
                 else
                     return null;
             }

@@ -17,14 +17,14 @@ namespace selbeZa
     /// <summary>
     /// Oggetto TipoInterventoTecnico
     /// </summary>
-    public class zenlelixTipoInterventoTecnico : zenlelixObject
+    public class csiTipoInterventoTecnico : csiObject
     {
 
         /// <summary>
         /// Inizializza l'oggetto (vedi zenlelixObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
-        public zenlelixTipoInterventoTecnico(zenlelixComponent component)
+        public csiTipoInterventoTecnico(csiComponent component)
             : base(component, 0)
         {
         }
@@ -34,7 +34,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
-        public zenlelixTipoInterventoTecnico(zenlelixComponent component, int index)
+        public csiTipoInterventoTecnico(csiComponent component, int index)
             : base(component, index)
         {
         }
@@ -45,7 +45,7 @@ namespace selbeZa
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
         /// <param name="bInit">Inizializza i campi sì/no</param>
-        public zenlelixTipoInterventoTecnico(zenlelixComponent component, int index, bool bInit)
+        public csiTipoInterventoTecnico(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -73,7 +73,7 @@ namespace selbeZa
         /// Fixed integer type code; the four classes here use 477, 476, 487 and 474, so no two of
         /// them share a code.
         /// </summary>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 477;
         }
@@ -91,19 +91,19 @@ namespace selbeZa
         /// The result comes only from zenlelixCheck.getTrue(), whatever mode is passed, so this
         /// record type adds no condition of its own to any check.
         /// </summary>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
         /// Metodo statico:
         /// aggiunge un nuovo TipoInterventoTecnico 
         /// </summary>
-        public static zenlelixTipoInterventoTecnico add(zenlelixComponent component, string titolo, string descrizione)
+        public static csiTipoInterventoTecnico add(csiComponent component, string titolo, string descrizione)
         {
             // Uses the one-argument constructor, which passes index 0 to the base.
-            zenlelixTipoInterventoTecnico obj = new zenlelixTipoInterventoTecnico(component);
+            csiTipoInterventoTecnico obj = new csiTipoInterventoTecnico(component);
             // The row is created first, then defaults are applied, and only then are the caller's
             // values assigned, so titolo and descrizione replace any default that setDefault gives
             // those two fields.
@@ -176,14 +176,14 @@ namespace selbeZa
     /// <summary>
     /// Oggetto AnomaliaTecnica
     /// </summary>
-    public class zenlelixAnomaliaTecnica : zenlelixObject
+    public class csiAnomaliaTecnica : csiObject
     {
 
         /// <summary>
         /// Inizializza l'oggetto (vedi zenlelixObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
-        public zenlelixAnomaliaTecnica(zenlelixComponent component)
+        public csiAnomaliaTecnica(csiComponent component)
             : base(component, 0)
         {
         }
@@ -193,7 +193,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
-        public zenlelixAnomaliaTecnica(zenlelixComponent component, int index)
+        public csiAnomaliaTecnica(csiComponent component, int index)
             : base(component, index)
         {
         }
@@ -204,7 +204,7 @@ namespace selbeZa
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
         /// <param name="bInit">Inizializza i campi sì/no</param>
-        public zenlelixAnomaliaTecnica(zenlelixComponent component, int index, bool bInit)
+        public csiAnomaliaTecnica(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -224,7 +224,7 @@ namespace selbeZa
             return "Anomalie";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             // Type code 476, one lower than the intervention type and different from the other two
             // classes.
@@ -239,19 +239,19 @@ namespace selbeZa
         /// <summary>
         /// Ignores mode and always returns the result of zenlelixCheck.getTrue().
         /// </summary>
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
         /// Metodo statico:
         /// aggiunge un nuovo AnomaliaTecnica 
         /// </summary>
-        public static zenlelixAnomaliaTecnica add(zenlelixComponent component, string titolo, string descrizione)
+        public static csiAnomaliaTecnica add(csiComponent component, string titolo, string descrizione)
         {
             // Built the same way as the other add methods: one-argument constructor, so index 0.
-            zenlelixAnomaliaTecnica obj = new zenlelixAnomaliaTecnica(component);
+            csiAnomaliaTecnica obj = new csiAnomaliaTecnica(component);
             obj.createDataRow();
             // Defaults come before the assignments below, so the caller's title and description
             // win over them.
@@ -318,14 +318,14 @@ namespace selbeZa
     /// <summary>
     /// Oggetto TipoControlloManutenzione
     /// </summary>
-    public class zenlelixTipoControlloManutenzione : zenlelixObject
+    public class csiTipoControlloManutenzione : csiObject
     {
 
         /// <summary>
         /// Inizializza l'oggetto (vedi zenlelixObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
-        public zenlelixTipoControlloManutenzione(zenlelixComponent component)
+        public csiTipoControlloManutenzione(csiComponent component)
             : base(component, 0)
         {
         }
@@ -335,7 +335,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
-        public zenlelixTipoControlloManutenzione(zenlelixComponent component, int index)
+        public csiTipoControlloManutenzione(csiComponent component, int index)
             : base(component, index)
         {
         }
@@ -346,7 +346,7 @@ namespace selbeZa
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
         /// <param name="bInit">Inizializza i campi sì/no</param>
-        public zenlelixTipoControlloManutenzione(zenlelixComponent component, int index, bool bInit)
+        public csiTipoControlloManutenzione(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -363,7 +363,7 @@ namespace selbeZa
             return "TipoControlli";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             // Type code 487, the only one in this file above 477.
             return 487;
@@ -374,19 +374,19 @@ namespace selbeZa
             return 1190;
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
             // Same constant check result for every mode.
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
         /// Metodo statico:
         /// aggiunge un nuovo TipoControlloManutenzione 
         /// </summary>
-        public static zenlelixTipoControlloManutenzione add(zenlelixComponent component, string titolo, string descrizione)
+        public static csiTipoControlloManutenzione add(csiComponent component, string titolo, string descrizione)
         {
-            zenlelixTipoControlloManutenzione obj = new zenlelixTipoControlloManutenzione(component);
+            csiTipoControlloManutenzione obj = new csiTipoControlloManutenzione(component);
             obj.createDataRow();
             // Only Titolo and Descrizione come from the arguments; Tipologia keeps whatever
             // setDefault gives it until it is set through its own property.
@@ -474,14 +474,14 @@ namespace selbeZa
     /// <summary>
     /// Oggetto RequisitoTecnico
     /// </summary>
-    public class zenlelixRequisitoTecnico : zenlelixObject
+    public class csiRequisitoTecnico : csiObject
     {
 
         /// <summary>
         /// Inizializza l'oggetto (vedi zenlelixObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
-        public zenlelixRequisitoTecnico(zenlelixComponent component)
+        public csiRequisitoTecnico(csiComponent component)
             : base(component, 0)
         {
         }
@@ -491,7 +491,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
-        public zenlelixRequisitoTecnico(zenlelixComponent component, int index)
+        public csiRequisitoTecnico(csiComponent component, int index)
             : base(component, index)
         {
         }
@@ -502,7 +502,7 @@ namespace selbeZa
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
         /// <param name="bInit">Inizializza i campi sì/no</param>
-        public zenlelixRequisitoTecnico(zenlelixComponent component, int index, bool bInit)
+        public csiRequisitoTecnico(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -519,7 +519,7 @@ namespace selbeZa
             return "Requisiti";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             // Type code 474, the lowest of the four in this file.
             return 474;
@@ -546,20 +546,20 @@ namespace selbeZa
             return "Titolo";
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
             // No mode adds a condition; the result is always zenlelixCheck.getTrue().
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         /// <summary>
         /// Metodo statico:
         /// aggiunge un nuovo RequisitoTecnico 
         /// </summary>
-        public static zenlelixRequisitoTecnico add(zenlelixComponent component, string titolo, string tipologia, string descrizione, string prestazioni, string prestazioniMinime, string norme)
+        public static csiRequisitoTecnico add(csiComponent component, string titolo, string tipologia, string descrizione, string prestazioni, string prestazioniMinime, string norme)
         {
             // One-argument constructor, so the base receives index 0.
-            zenlelixRequisitoTecnico obj = new zenlelixRequisitoTecnico(component);
+            csiRequisitoTecnico obj = new csiRequisitoTecnico(component);
             obj.createDataRow();
             // Defaults are applied before all six assignments below, so each argument replaces any
             // default for its field.

@@ -5,20 +5,20 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixMassettoPendenza : zenlelixBuildingElement
+    public class csiMassettoPendenza : csiBuildingElement
     {
         internal static string[] _ListofRecapiti;
 
-        public zenlelixMassettoPendenza(zenlelixComponent component) : base(component)
+        public csiMassettoPendenza(csiComponent component) : base(component)
         {
         }
 
-        public zenlelixMassettoPendenza(zenlelixComponent component, int index) : base(component, index)
+        public csiMassettoPendenza(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public zenlelixMassettoPendenza(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiMassettoPendenza(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -26,8 +26,8 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "");
         } 
 
         public override void init()
@@ -39,7 +39,7 @@ namespace selbeZa
 
         public override string objectName() { return "MassettoPendenza"; }
         public override string objectListName() { return "Massetti"; }
-        public override int zenlelixType() { return 431; }
+        public override int csiType() { return 431; }
         public override int getIcon(int mode) { return 1025; }
 
         public override bool HasEtichette() { return true; }
@@ -54,7 +54,7 @@ namespace selbeZa
             else
                 return "";
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string s = "";
             s += "Massetto " + this.Nome + "(" + this.pendenza.ToString("0.##") + "%)";
@@ -63,25 +63,25 @@ namespace selbeZa
             return s;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixMassettoPendenza obj = (zenlelixMassettoPendenza)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiMassettoPendenza obj = (csiMassettoPendenza)csiObj;
             this.pendenza = obj.pendenza;
             this.spessore = obj.spessore;
             this.superficie = obj.superficie;
             this.Recapito = obj.Recapito;
         }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            zenlelixCheck chk = base.getCheck(mode);
+            csiCheck chk = base.getCheck(mode);
             if (!chk.bResult) return chk;
 
-            if (mode == checkMode.insert && coords != null && coords.Length < 3) return zenlelixCheck.getFalse("Coordinate non valide");
-            if (mode != checkMode.delete && this.getSuperficie() == 0) return zenlelixCheck.getFalse("La superficie dell'elemento è nulla"); 
-            if (mode == checkMode.verify && (this.Recapito.Equals("") || this.Recapito.Equals("(non assegnato)"))) return zenlelixCheck.getFalse("Recapito mancante"); 
+            if (mode == checkMode.insert && coords != null && coords.Length < 3) return csiCheck.getFalse("Coordinate non valide");
+            if (mode != checkMode.delete && this.getSuperficie() == 0) return csiCheck.getFalse("La superficie dell'elemento è nulla"); 
+            if (mode == checkMode.verify && (this.Recapito.Equals("") || this.Recapito.Equals("(non assegnato)"))) return csiCheck.getFalse("Recapito mancante"); 
 
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         public override string[] getHideProperties()
@@ -100,13 +100,13 @@ namespace selbeZa
             {
                 coords = loadCoords(0);
                 if (coords != null && coords.Length >= 3)
-                    return zenlelixRappresentazioneArea.getSuperficie(coords);
+                    return csiRappresentazioneArea.getSuperficie(coords);
                 
             }
             return value;
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -138,16 +138,16 @@ namespace selbeZa
             l.Add(116);
             return l;
         }
-        public IZenlelixElementoImpianto getRecapito()
+        public ICsiElementoImpianto getRecapito()
         {
-            return (IZenlelixElementoImpianto)this.component.getElementoByLinkName(this.getTipiRecapito().ToArray(), this.Recapito);
+            return (ICsiElementoImpianto)this.component.getElementoByLinkName(this.getTipiRecapito().ToArray(), this.Recapito);
         }
 
 
         public void checkRecapiti()
         {
 
-            zenlelixObject[] l = null;
+            csiObject[] l = null;
             List<string> _list = new List<string>();
             _list.Add("(non assegnato)");
 
@@ -156,7 +156,7 @@ namespace selbeZa
                 l = component.getObjects(type);
                 if (l != null)
                 {
-                    foreach (zenlelixProduct el in l)
+                    foreach (csiProduct el in l)
                     _list.Add(el.getLinkName());
                 }
 
@@ -250,9 +250,9 @@ namespace selbeZa
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Piano"))
-                    return new StandardValuesCollection(zenlelixEdificio._ListofPiani);
+                    return new StandardValuesCollection(csiEdificio._ListofPiani);
                 else if (context.PropertyDescriptor.Name.Equals("Recapito"))
-                    return new StandardValuesCollection(zenlelixMassettoPendenza._ListofRecapiti);
+                    return new StandardValuesCollection(csiMassettoPendenza._ListofRecapiti);
                 return null;
             }
         }
@@ -264,7 +264,7 @@ namespace selbeZa
         public override double getVolume() { return this.getSuperficie() * this.spessore; }
 
 
-        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixObject.zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z, ref csiObject.csiNewObjectRequest req, int index)
         {
             if (base.setLocation(mode, X, Y, Z, ref req, index))
             {
@@ -274,26 +274,26 @@ namespace selbeZa
             return false;
         }
 
-        public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req)
+        public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req)
         {
             setVar("Stile", this.objectName());
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
             if (mode.drawmode == 0)
             {
-                zenlelixShape2D shape = zenlelixRappresentazioneArea.getShape2D(this, mode, rif);
+                csiShape2D shape = csiRappresentazioneArea.getShape2D(this, mode, rif);
                 //Check riferimento al ricapito
                 if (!this.Recapito.Equals("") && !this.Recapito.Equals("(non assegnato)"))
                 {
 
-                    point3D p0 = zenlelixRappresentazioneArea.getBaricentro(this.loadCoords(0));
-                    IZenlelixElementoImpianto rIFic = getRecapito();
+                    point3D p0 = csiRappresentazioneArea.getBaricentro(this.loadCoords(0));
+                    ICsiElementoImpianto rIFic = getRecapito();
                     if (p0 != null && rIFic != null)
                     {
 
-                        zenlelixElement el = (zenlelixElement)component.getObject(rIFic.zenlelixType(), "ID", rIFic.getObjID().ToString());
+                        csiElement el = (csiElement)component.getObject(rIFic.csiType(), "ID", rIFic.getObjID().ToString());
                         if (el != null)
                         {
                             p0 = p0.toTranslate(-coords[0].x, -coords[0].y, 0);
@@ -306,17 +306,17 @@ namespace selbeZa
                                     p = p.toTranslate(-coords[0].x, -coords[0].y, 0);
 
 
-                                    zenlelixShape2D.line2D line = shape.addLine(p0.x, p0.y, p.x, p.y, PenStyle.dash, "->>" + this.Recapito, this.component.getPrefixLayer() + "INFO");
+                                    csiShape2D.line2D line = shape.addLine(p0.x, p0.y, p.x, p.y, PenStyle.dash, "->>" + this.Recapito, this.component.getPrefixLayer() + "INFO");
                                     if (line != null)
                                     {
-                                        line.color = zenlelixColor.byLayer;
+                                        line.color = csiColor.byLayer;
                                         line.ps = PenStyle.dash;
                                     }
                                     double alpha = geometry.calcAngle(p0.x, p0.y, p.x, p.y) * 180 / Math.PI;
                                     point3D pd = new point3D((p0.x + p.x) / 2, (p0.y + p.y) / 2);
-                                    zenlelixShape2D dim = shape.addAuxiliaryBlock(pd.x, pd.y, "VDDIM_DEFAULT", 0.3, 0.3, alpha, this.component.getPrefixLayer() + "INFO");
+                                    csiShape2D dim = shape.addAuxiliaryBlock(pd.x, pd.y, "VDDIM_DEFAULT", 0.3, 0.3, alpha, this.component.getPrefixLayer() + "INFO");
                                     if (dim != null)
-                                        dim.color = zenlelixColor.byLayer;
+                                        dim.color = csiColor.byLayer;
 
                                 }
                             }
@@ -325,8 +325,8 @@ namespace selbeZa
                                 point3D[] coords = el.loadCoords(mode.drawmode);
                                 if (coords != null && coords.Length >= 2)
                                 {
-                                    zenlelixShape2D.line2D line = null;
-                                    zenlelixShape2D dim = null;
+                                    csiShape2D.line2D line = null;
+                                    csiShape2D dim = null;
                                     point3D pr = null;
                                     double alpha = 0;
 
@@ -336,7 +336,7 @@ namespace selbeZa
                                     line = shape.addLine(p0.x, p0.y, p2.x, p2.y, PenStyle.dash, "->>" + this.Recapito, this.component.getPrefixLayer() + "INFO");
                                     if (line != null)
                                     {
-                                        line.color = zenlelixColor.byLayer;
+                                        line.color = csiColor.byLayer;
                                         line.ps = PenStyle.dash;
                                     }
 
@@ -344,12 +344,12 @@ namespace selbeZa
                                     pr = new point3D((p0.x + p2.x) / 2, (p0.y + p2.y) / 2);
                                     dim = shape.addAuxiliaryBlock(pr.x, pr.y, "VDDIM_DEFAULT", 0.3, 0.3, alpha, this.component.getPrefixLayer() + "INFO");
                                     if (dim != null)
-                                        dim.color = zenlelixColor.byLayer;
+                                        dim.color = csiColor.byLayer;
 
                                     line = shape.addLine(p0.x, p0.y, p3.x, p3.y, PenStyle.dash, "->>" + this.Recapito, this.component.getPrefixLayer() + "INFO");
                                     if (line != null)
                                     {
-                                        line.color = zenlelixColor.byLayer;
+                                        line.color = csiColor.byLayer;
                                         line.ps = PenStyle.dash;
                                     }
 
@@ -357,7 +357,7 @@ namespace selbeZa
                                     pr = new point3D((p0.x + p3.x) / 2, (p0.y + p3.y) / 2);
                                     dim = shape.addAuxiliaryBlock(pr.x, pr.y, "VDDIM_DEFAULT", 0.3, 0.3, alpha, this.component.getPrefixLayer() + "INFO");
                                     if (dim != null)
-                                        dim.color = zenlelixColor.byLayer;
+                                        dim.color = csiColor.byLayer;
 
                                 }
 
@@ -377,13 +377,13 @@ namespace selbeZa
                     setX(mode.drawmode, r.NextDouble() * 5);
                     if (!Piano.Equals(""))
                     {
-                        zenlelixObject oPiano = getObjPiano();
+                        csiObject oPiano = getObjPiano();
                         if (oPiano != null)
                             setY(mode.drawmode, oPiano.getVarD("quota_pc") + 1);
                     }
                 }
 
-                return zenlelixRappresentazionePunto.getShape2D(this, mode, rif);
+                return csiRappresentazionePunto.getShape2D(this, mode, rif);
             }
 
         }
@@ -392,8 +392,8 @@ namespace selbeZa
         {
             if (name.Equals("Recapito"))
             {
-                point3D p = zenlelixRappresentazioneArea.getBaricentro(this.loadCoords(0));
-                IZenlelixElementoImpianto rIFic = getRecapito();
+                point3D p = csiRappresentazioneArea.getBaricentro(this.loadCoords(0));
+                ICsiElementoImpianto rIFic = getRecapito();
                 if (!Object.Equals(rIFic, null))
                 {
                     point3D p1 = rIFic.getImpiantoPoint(0);

@@ -3,13 +3,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using System.ComponentModel;
-using SA.Drawing;
-using zenlelixDoc;
-using SA.Products;
 
 namespace selbeZa
 {
-    public class zenlelixMuro : zenlelixBuildingElement
+    public class csiMuro : csiBuildingElement
 	{
         public const string catGenerale = "A) Generale";
         public const string catPosizione = "B) Posizione";
@@ -19,18 +16,18 @@ namespace selbeZa
         public const string catRigidezza = "K) Rigidezza";
         public const string catResistenza = "R) Resistenza";
 
-        public zenlelixMuro(zenlelixComponent component)
+        public csiMuro(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public zenlelixMuro(zenlelixComponent component, int index)
+        public csiMuro(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
 
-        public zenlelixMuro(zenlelixComponent component, int index, bool bInit)
+        public csiMuro(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -38,13 +35,13 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "");
         }
         public override void init()
         {
             base.init();
-            zenlelixEdificio.checkPiani(component);
+            csiEdificio.checkPiani(component);
         }
         public override string objectName()
         {
@@ -55,15 +52,15 @@ namespace selbeZa
         {
             return "Muri";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 401;
         }
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 400;
         }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Piano", "Nome" };
         }
@@ -79,7 +76,7 @@ namespace selbeZa
         {
             double L = 30;
 
-            zenlelixTipologia tip = component.getDefaultTipologia(zenlelixType());
+            csiTipologia tip = component.getDefaultTipologia(csiType());
             if(!object.Equals (tip, null) ) L = tip.Forma2D.getLunghezza(uSdM_L.cm);
             return new double[] { 1, L, 0 };
         }
@@ -100,23 +97,23 @@ namespace selbeZa
             else return 0.0;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixMuro zenlelixObj2 = (zenlelixMuro)zenlelixObj;
-            Piano = zenlelixObj2.Piano;
-            Q = zenlelixObj2.Q;
+            base.copyFrom(csiObj);
+            csiMuro csiObj2 = (csiMuro)csiObj;
+            Piano = csiObj2.Piano;
+            Q = csiObj2.Q;
             if (!Piano.Equals("(non assegnato)") && !Piano.Equals(""))
             {
-                H = zenlelixObj2.H;
-                H2 = zenlelixObj2.H2;
-                hf = zenlelixObj2.hf;
+                H = csiObj2.H;
+                H2 = csiObj2.H2;
+                hf = csiObj2.hf;
             }
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
-            zenlelixTipologia tip = getTipologia();
+            csiTipologia tip = getTipologia();
             
             string info = objectName() + "." + Nome;
             info += "\n" + Tipo;
@@ -124,24 +121,24 @@ namespace selbeZa
             info += "\nL=" + getLunghezza(mode.drawmode).ToString("0.##") + " m B=" + tip.Forma3D.getLarghezza(uSdM_L.cm).ToString() + " cm";
             return info;
         }
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
-            zenlelixPiano piano = (zenlelixPiano)getObjPiano();
+            csiPiano piano = (csiPiano)getObjPiano();
             if (!object.Equals(piano, null)) return piano.getChildRif();
-            else return new zenlelixRifInfo(0, 0, 0, 1, 0);
+            else return new csiRifInfo(0, 0, 0, 1, 0);
         }
 
-        public override void setPrintObjectOption(int mode, zenlelixPrintDocument print)
+        public override void setPrintObjectOption(int mode, csiPrintDocument print)
         {
             print.addFilter(639, @"Posizione='" + getLinkName() + "'");
             print.addFilter(3084, @"Muro='" + Nome + "'");
             print.addFilter(566, @"Muro='" + Nome + "'");
         }
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0) return zenlelixCheck.getFalse("Nome già utilizzato");
-            else if (Nome.Equals("")) return zenlelixCheck.getFalse("Nome non assegnato");
-            else return zenlelixCheck.getTrue();
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0) return csiCheck.getFalse("Nome già utilizzato");
+            else if (Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
+            else return csiCheck.getTrue();
         }
 
         public override string[] getHideProperties()
@@ -164,7 +161,7 @@ namespace selbeZa
 
         public double getH()
         {
-            zenlelixObject piano = component.getObject(400, "Nome", Piano);
+            csiObject piano = component.getObject(400, "Nome", Piano);
             double h = 0;
             if (piano != null)
                 h = piano.getVarD("h");
@@ -173,7 +170,7 @@ namespace selbeZa
         public double getQuota()
         {
             double quota = 0;
-            zenlelixObject piano;
+            csiObject piano;
             int count = component.getDataCount(400);
             for (int i = 1; i <= count; i++)
             {
@@ -190,11 +187,11 @@ namespace selbeZa
             if (ret < 0) ret += 360;
             return ret;
         }
-        public zenlelixObject[] getAperture()
+        public csiObject[] getAperture()
         {
             
-            zenlelixObject[] zenlelixObjs = component.getObjects (639, "Posizione", getLinkName());
-            return zenlelixObjs;
+            csiObject[] csiObjs = component.getObjects (639, "Posizione", getLinkName());
+            return csiObjs;
         }
 
         public int getNumSettiMurari()
@@ -209,14 +206,14 @@ namespace selbeZa
         {
             double K = 0;
 
-            zenlelixSetto.mu = mu;
+            csiSetto.mu = mu;
 
-            zenlelixObject [] objs = component.getObjects(3084, "Muro", Nome);
+            csiObject [] objs = component.getObjects(3084, "Muro", Nome);
             if ( objs != null && objs.Length != 0)
             {
-                foreach (zenlelixObject zenlelixObj in objs)
+                foreach (csiObject csiObj in objs)
                 {
-                    zenlelixSettoMurario setto = (zenlelixSettoMurario)zenlelixObj;
+                    csiSettoMurario setto = (csiSettoMurario)csiObj;
                     double ks = setto.calcKm(cm, fc, rf);
                     setto.setVar("K", ks);
                     setto.setVar("Du", setto.De * mu);
@@ -228,9 +225,9 @@ namespace selbeZa
             objs = component.getObjects (566, "Muro", Nome);
             if (objs != null && objs.Length != 0)
             {
-                foreach (zenlelixObject zenlelixObj in objs )
+                foreach (csiObject csiObj in objs )
                 {
-                    zenlelixSettoApertura setto = (zenlelixSettoApertura)zenlelixObj;
+                    csiSettoApertura setto = (csiSettoApertura)csiObj;
                     setto.ape = setto.getApertura();
                     if (setto.ape.numProfilati > 0)
                     {
@@ -268,22 +265,22 @@ namespace selbeZa
         }
         public List <point2D> getVdPoints ()
         {
-            zenlelixSettoMurario setto = null;
-            zenlelixSettoApertura sa = null;
+            csiSettoMurario setto = null;
+            csiSettoApertura sa = null;
             List <point2D> pts = new List<point2D>();
 
-            zenlelixObject[] settis = component.getObjects(3084, "Muro", Nome);
-            zenlelixObject[] aperti = component.getObjects(566, "Muro", Nome);
+            csiObject[] settis = component.getObjects(3084, "Muro", Nome);
+            csiObject[] aperti = component.getObjects(566, "Muro", Nome);
             if (settis != null && settis.Length != 0)
             {
-                setto = (zenlelixSettoMurario)settis[0];
+                setto = (csiSettoMurario)settis[0];
                 double Vu = setto.Vu;
                 double Du = setto.Du;
                 double De = setto.De;
 
                 for (int i = 2; i <= settis.Length; i++)
                 {
-                    setto = (zenlelixSettoMurario)settis[i - 1];
+                    setto = (csiSettoMurario)settis[i - 1];
                     if (setto.De < De) De = setto.De;
                     if (setto.Du < Du)
                     {
@@ -295,7 +292,7 @@ namespace selbeZa
                 {
                     for (int i = 1; i <= aperti.Length; i++)
                     {
-                        sa  = (zenlelixSettoApertura)aperti[i - 1];
+                        sa  = (csiSettoApertura)aperti[i - 1];
                         sa.ape = sa.getApertura();
                         if (sa.ape.numProfilati > 0)
                         {
@@ -313,7 +310,7 @@ namespace selbeZa
 
                 for (int i = 1; i <= settis.Length; i++)
                 {
-                    setto = (zenlelixSettoMurario)settis[i - 1];
+                    setto = (csiSettoMurario)settis[i - 1];
                     if (setto.De > De && setto.De < Du)
                         pts.Add(new point2D(setto.De, 0));
                 }
@@ -321,7 +318,7 @@ namespace selbeZa
                 {
                     for (int i = 1; i <= aperti.Length; i++)
                     {
-                        sa = (zenlelixSettoApertura)aperti[i - 1];
+                        sa = (csiSettoApertura)aperti[i - 1];
                         if (sa.De > De && sa.De < Du)
                             pts.Add(new point2D(sa.De, 0));
                     }
@@ -332,7 +329,7 @@ namespace selbeZa
 
                 for (int i = 1; i <= settis.Length; i++)
                 {
-                    setto = (zenlelixSettoMurario)settis[i - 1];
+                    setto = (csiSettoMurario)settis[i - 1];
                     foreach (point2D p in pts)
                         p.y += setto.getV(p.x);
                 }
@@ -340,7 +337,7 @@ namespace selbeZa
                 {
                     for (int i = 1; i <= aperti.Length; i++)
                     {
-                        sa = (zenlelixSettoApertura)aperti[i - 1];
+                        sa = (csiSettoApertura)aperti[i - 1];
                         foreach (point2D p in pts)
                             p.y += sa.getV(p.x);
                     }
@@ -350,25 +347,25 @@ namespace selbeZa
             return pts;
         }
 
-        public override zenlelixObject[] getElementiInterni()
+        public override csiObject[] getElementiInterni()
         {
             return component.getObjects(639, "Link", getLink());
         }
 
-        public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req)
+        public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req)
         {
-            if (req.ac.zenlelixObj != null)
+            if (req.ac.csiObj != null)
             {
-                req.ac.zenlelixObj.setVar("Stile", "Muro");
-                req.ac.zenlelixObj.setVar("Tipologia", "STR1-12");
+                req.ac.csiObj.setVar("Stile", "Muro");
+                req.ac.csiObj.setVar("Tipologia", "STR1-12");
             }
         }
-        public override void onAfterGraphCreate(zenlelixObject.zenlelixNewObjectRequest req)
+        public override void onAfterGraphCreate(csiObject.csiNewObjectRequest req)
         {
-            if (req.ac.zenlelixObj != null)
+            if (req.ac.csiObj != null)
             {
-                zenlelixMuro muro = req.ac.zenlelixObj as zenlelixMuro;
-                zenlelixPiano piano = (zenlelixPiano)muro.getObjPiano();
+                csiMuro muro = req.ac.csiObj as csiMuro;
+                csiPiano piano = (csiPiano)muro.getObjPiano();
                 if(piano != null)
                 {
                     muro.H = piano.h;
@@ -378,7 +375,7 @@ namespace selbeZa
         }
         public bool dividi (point3D pt, double prec)
         {
-            zenlelixRifInfo rif = getRif();
+            csiRifInfo rif = getRif();
             point3D ptIni = null;
             point3D ptFin = null;
 
@@ -392,7 +389,7 @@ namespace selbeZa
             l2 = geometry.calcDist(pt, ptFin);
             if (l1 < prec || l2 < prec) return false;
 
-            zenlelixMuro mur1 = (zenlelixMuro )component.getObject(401, 0);
+            csiMuro mur1 = (csiMuro )component.getObject(401, 0);
             mur1.createDataRow();
             mur1.setDefault();
             mur1.setVar("Tipologia", getVarS("Tipologia"));
@@ -450,31 +447,31 @@ namespace selbeZa
         public void makeSetti ( double cm, double fc, double rf)
         {
             double L;
-            zenlelixSettoMurario setm = null;
+            csiSettoMurario setm = null;
             component.clearData(566, "Muro", Nome);
             component.clearData(3084, "Muro", Nome);
 
             // Cacola aperture nel muro
-            zenlelixObject[] aperture = getAperture();
+            csiObject[] aperture = getAperture();
             if (aperture != null)
             {
                 for (int i = 1; i <= aperture.Length; i++)
                 {
-                    zenlelixAperturaMuro aperta = (zenlelixAperturaMuro)aperture[i - 1];
-                    zenlelixAperturaMuro ape1 = null;
-                    zenlelixAperturaMuro ape2 = null;
+                    csiAperturaMuro aperta = (csiAperturaMuro)aperture[i - 1];
+                    csiAperturaMuro ape1 = null;
+                    csiAperturaMuro ape2 = null;
                     double lp = 0;
 
                     if (i == 1)
                     {
-                        if(i != aperture.Length) ape1 = (zenlelixAperturaMuro)aperture[i];
+                        if(i != aperture.Length) ape1 = (csiAperturaMuro)aperture[i];
                         L = aperta.getX(0);
                         if (L >= 0.1)
                         {
                             lp = L;
                             if (aperta != null) lp += aperta.getLunghezza() / 2;
                             
-                            setm = zenlelixSettoMurario.add(component, this, 0, L, H - hf, lp);
+                            setm = csiSettoMurario.add(component, this, 0, L, H - hf, lp);
                             setm.checkMateriali(cm, fc, rf);
                             setm.checkCarichi();
                             component.addMessage("Generato setto murario: L=" + L.ToString("0.##"));
@@ -482,12 +479,12 @@ namespace selbeZa
                     }
                     else if (i != aperture.Length)
                     {
-                        if (i > 1) ape2 = (zenlelixAperturaMuro)aperture[i - 2];
-                        ape1 = (zenlelixAperturaMuro)aperture[i];
+                        if (i > 1) ape2 = (csiAperturaMuro)aperture[i - 2];
+                        ape1 = (csiAperturaMuro)aperture[i];
                     }
                     else
                     {
-                        ape2 = (zenlelixAperturaMuro)aperture[i-1];
+                        ape2 = (csiAperturaMuro)aperture[i-1];
                         ape1 = null;
                     }
 
@@ -495,7 +492,7 @@ namespace selbeZa
                     {
                         // genera apertura
                         L = aperta.getLunghezza();
-                        zenlelixSettoApertura.add(component, this, aperta.getX(0), L, H - hf, aperta);
+                        csiSettoApertura.add(component, this, aperta.getX(0), L, H - hf, aperta);
                         component.addMessage("Generato setto apertura: L=" + L.ToString("0.##"));
                     }
 
@@ -507,7 +504,7 @@ namespace selbeZa
                         lp = L;
                         if (aperta != null) lp += aperta.getLunghezza() / 2;
                         if (ape1 != null) lp += ape1.getLunghezza() / 2;
-                        setm = zenlelixSettoMurario.add(component, this, aperta.getX(0) + aperta.getLunghezza(), L, H - hf, lp);
+                        setm = csiSettoMurario.add(component, this, aperta.getX(0) + aperta.getLunghezza(), L, H - hf, lp);
                         setm.checkMateriali(cm, fc, rf);
                         setm.checkCarichi();
                         component.addMessage("Generato setto murario: L=" + L.ToString("0.##"));
@@ -520,7 +517,7 @@ namespace selbeZa
                 L = getLunghezza(0);
                 if (L > 0)
                 {
-                    setm = zenlelixSettoMurario.add(component, this, 0, L, H, getLunghezza(0));
+                    setm = csiSettoMurario.add(component, this, 0, L, H, getLunghezza(0));
                     setm.checkMateriali(cm, fc, rf);
                     setm.checkCarichi();
                     setm.setVar("Lp", L);
@@ -533,29 +530,29 @@ namespace selbeZa
             return new string[] { "V-d" };
         }
 
-        public override zenlelixChartData getChartData(zenlelixChartMode mode)
+        public override csiChartData getChartData(csiChartMode mode)
         {
-            zenlelixChartData data = new zenlelixChartData();
-            zenlelixSeriesDataChart serie = null;
+            csiChartData data = new csiChartData();
+            csiSeriesDataChart serie = null;
 
             data.Title = "Grafico V-d";
             List<point2D> pts = getVdPoints();
 
-            serie = new zenlelixSeriesDataChart("V-d", "delta[mm]", "V[kN]", zenlelixChartType.Line);
+            serie = new csiSeriesDataChart("V-d", "delta[mm]", "V[kN]", csiChartType.Line);
 
             foreach (point2D p in pts)
                 serie.addPoint(Math.Round(p.x, 2), Math.Round(p.y, 2));
 
             data.addSeries(serie);
 
-            zenlelixObject[] settis = component.getObjects(3084, "Muro", Nome);
+            csiObject[] settis = component.getObjects(3084, "Muro", Nome);
             if (settis != null && settis.Length != 0)
             {
-                foreach (zenlelixObject ss in settis)
+                foreach (csiObject ss in settis)
                 {
-                    zenlelixSettoMurario setto = (zenlelixSettoMurario)ss;
+                    csiSettoMurario setto = (csiSettoMurario)ss;
                     pts = setto.getVdPoints();
-                    serie = new zenlelixSeriesDataChart("mV-d_" + setto.Nome, "delta[mm]", "V[kN]", zenlelixChartType.Line);
+                    serie = new csiSeriesDataChart("mV-d_" + setto.Nome, "delta[mm]", "V[kN]", csiChartType.Line);
                     foreach (point2D p in pts)
                         serie.addPoint(Math.Round(p.x, 2), Math.Round(p.y, 2));
 
@@ -566,11 +563,11 @@ namespace selbeZa
             settis = component.getObjects(566, "Muro", Nome);
             if (settis != null && settis.Length != 0)
             {
-                foreach (zenlelixObject ss in settis)
+                foreach (csiObject ss in settis)
                 {
-                    zenlelixSettoApertura setto = (zenlelixSettoApertura)ss;
+                    csiSettoApertura setto = (csiSettoApertura)ss;
                     pts = setto.getVdPoints();
-                    serie = new zenlelixSeriesDataChart("aV-d_"+ setto.Nome, "delta[mm]", "V[kN]", zenlelixChartType.Line);
+                    serie = new csiSeriesDataChart("aV-d_"+ setto.Nome, "delta[mm]", "V[kN]", csiChartType.Line);
                     foreach (point2D p in pts)
                         serie.addPoint(Math.Round(p.x, 2), Math.Round(p.y, 2));
 
@@ -579,47 +576,47 @@ namespace selbeZa
             }
             return data;
         }
-        public static zenlelixMuro add(zenlelixComponent component, string Piano, point3D start, point3D end, bool bInterseca)
+        public static csiMuro add(csiComponent component, string Piano, point3D start, point3D end, bool bInterseca)
         {
-            zenlelixMuro zenlelixObj = (zenlelixMuro)component.getObject(401, 0);
-            zenlelixObj.createDataRow();
-            zenlelixObj.setDefault();
-            zenlelixObj.Nome = component.getNextName(401, "");
-            zenlelixObj.Piano = Piano;
+            csiMuro csiObj = (csiMuro)component.getObject(401, 0);
+            csiObj.createDataRow();
+            csiObj.setDefault();
+            csiObj.Nome = component.getNextName(401, "");
+            csiObj.Piano = Piano;
 
-            zenlelixObj.saveCoords(0, new point3D[] { start, end });
+            csiObj.saveCoords(0, new point3D[] { start, end });
 
-            if (component.addNewObject(zenlelixObj)) return zenlelixObj;
+            if (component.addNewObject(csiObj)) return csiObj;
             else return null;
         }
         public override void removeFromDraw(IEdsCADView cadview)
         {
             base.removeFromDraw(cadview);
 
-            List<int> zenlelixTypes = new List<int>();
-            List<zenlelixObjectAccess> obs = component.getAccessObject (zenlelixType ());
+            List<int> csiTypes = new List<int>();
+            List<csiObjectAccess> obs = component.getAccessObject (csiType ());
             if (!object.Equals(obs, null))
             {
                 for (int j = 1; j <= obs.Count; j++)
-                    zenlelixTypes.Add(obs[j-1].ot_type);
+                    csiTypes.Add(obs[j-1].ot_type);
             }
 
-            int[] specialTypes = zenlelixTypes.ToArray();
+            int[] specialTypes = csiTypes.ToArray();
             for (int k = 1; k <= specialTypes.Length; k++)
             {
-                zenlelixDataRow[] rows = component.getZenlelixDataRowsFS(specialTypes[k - 1], @"Muro='" + Nome + @"'", "");
+                csiDataRow[] rows = component.getCsiDataRowsFS(specialTypes[k - 1], @"Muro='" + Nome + @"'", "");
                 if (!object.Equals(rows, null))
                 {
-                    foreach (zenlelixDataRow r in rows)
+                    foreach (csiDataRow r in rows)
                         cadview.removeLink(specialTypes[k - 1], r.getI("ID"));
                 }
             }
-            List<zenlelixProduct> prods = component.getLinkElements(639, getLink());
-            foreach (zenlelixProduct prod in prods)
-                cadview.removeLink((int)prod.zenlelixType(), prod.ID);
+            List<csiProduct> prods = component.getLinkElements(639, getLink());
+            foreach (csiProduct prod in prods)
+                cadview.removeLink((int)prod.csiType(), prod.ID);
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -628,10 +625,10 @@ namespace selbeZa
             return ac;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = base.getCommands();
-            zenlelixActionCommand ac = null;
+            Dictionary<string, csiActionCommand> cmds = base.getCommands();
+            csiActionCommand ac = null;
             if (cmds.TryGetValue("Disegna 3D", out ac))
             {
                 ac.bCADView = ac.bDataListView = true;
@@ -640,9 +637,9 @@ namespace selbeZa
             string ext = getExt();
             if (ext.Equals("apevani"))
             {
-                ac = new zenlelixActionCommand(component, this);
+                ac = new csiActionCommand(component, this);
                 ac.cmd = 5;
-                ac.ot_type = zenlelixType();
+                ac.ot_type = csiType();
                 ac.objID = ID;
                 ac.title = "Disegna sezione";
                 ac.icon = 1232;
@@ -651,28 +648,28 @@ namespace selbeZa
                 ac.bCADView = true;
                 cmds.Add(ac.title, ac);
                 ac = null;
-                ac = new zenlelixActionCommand(component, this);
+                ac = new csiActionCommand(component, this);
                 ac.cmd = 17;
                 ac.cmd_cad = 5;
                 ac.icon = 1198;
-                ac.ot_type = zenlelixType();
+                ac.ot_type = csiType();
                 ac.objID = ID;
                 ac.title = "Crea finestra";
                 ac.bCADView = true;
                 ac.action = cmds.Count + 1;
                 cmds.Add(ac.title, ac);
-                ac = new zenlelixActionCommand(component, this);
+                ac = new csiActionCommand(component, this);
                 ac.cmd = 17;
                 ac.cmd_cad = 5;
                 ac.icon = 125;
                 ac.title = "Crea porta";
-                ac.ot_type = zenlelixType();
+                ac.ot_type = csiType();
                 ac.objID = ID;
                 ac.action = cmds.Count + 1;
                 ac.bCADView = true;
                 cmds.Add(ac.title, ac);
                 ac = null;
-                ac = new zenlelixActionCommand(component, this);
+                ac = new csiActionCommand(component, this);
                 ac.cmd = 54;
                 ac.ot_type = 639;
                 ac.title = "Aperture";
@@ -683,16 +680,16 @@ namespace selbeZa
             }
             if (ext.Equals("apevani"))
             {
-                ac = new zenlelixActionCommand(component, this);
+                ac = new csiActionCommand(component, this);
                 ac.cmd = cmds.Count + 1;
                 ac.bSend2obj = true;
-                ac.ot_type = zenlelixType();
+                ac.ot_type = csiType();
                 ac.objID = ID;
                 ac.title = "Genera setti";
                 cmds.Add(ac.title, ac);
                 ac = null;
 
-                ac = new zenlelixActionCommand(component, this);
+                ac = new csiActionCommand(component, this);
                 ac.cmd = 1;
                 ac.ot_type = 3084;
                 ac.filter = @"Muro='" + Nome + @"'";
@@ -702,7 +699,7 @@ namespace selbeZa
                 cmds.Add(ac.title, ac);
                 ac = null;
 
-                ac = new zenlelixActionCommand(component, this);
+                ac = new csiActionCommand(component, this);
                 ac.cmd = 1;
                 ac.ot_type = 566;
                 ac.filter = @"Muro='" + Nome + @"'";
@@ -715,9 +712,9 @@ namespace selbeZa
 
             if (ext.Equals("apevani"))
             {
-                ac = new zenlelixActionCommand(component, this);
+                ac = new csiActionCommand(component, this);
                 ac.cmd = 12;
-                ac.ot_type = zenlelixType();
+                ac.ot_type = csiType();
                 ac.objID = ID;
                 ac.title = "Diagramma resistenza";
                 ac.icon = 250;
@@ -752,19 +749,19 @@ namespace selbeZa
                     IEdsCADView cadview = (IEdsCADView)sender;
                     double x = Convert.ToDouble(fields[0]);
                     double y = Convert.ToDouble(fields[1]);
-                    prog = zenlelixRappresentazioneMultiLinea.getProgByPoint(this, cadview.getZenlelixDrawMode(), x, y, true);
+                    prog = csiRappresentazioneMultiLinea.getProgByPoint(this, cadview.getCsiDrawMode(), x, y, true);
                     if (prog < 0 || prog > getLunghezza(0)) prog = 0;
                     if (prog > 0)
                     {
                         string tip = "";
-                        zenlelixTipologia tipolo = component.getDefaultTipologia(423);
+                        csiTipologia tipolo = component.getDefaultTipologia(423);
                         if (!object.Equals(tipolo, null))
                         {
                             tip = tipolo.Nome;
                             prog += tipolo.Forma2D.getLunghezza(uSdM_L.m) / 2;
                         }
-                        zenlelixAperturaMuro.add(component, this, "Porta", prog, 0, tip);
-                        redraw(cadview.getZenlelixDrawMode());
+                        csiAperturaMuro.add(component, this, "Porta", prog, 0, tip);
+                        redraw(cadview.getCsiDrawMode());
                     }
                 }
                 return true;
@@ -772,9 +769,9 @@ namespace selbeZa
             return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
-        public override void drawSezione(zenlelixDrawMode mode)
+        public override void drawSezione(csiDrawMode mode)
         {
-            zenlelixColor color = zenlelixColor.foreground;
+            csiColor color = csiColor.foreground;
             IEdsCADView cadview = mode.cadView;
 
             double L = getLunghezza(0);
@@ -796,16 +793,16 @@ namespace selbeZa
             cadview.addLine(0, H - hf, L, H - hf);
             cadview.setPenStyle(PenStyle.solid);
 
-            zenlelixObject[] obj = getAperture();
+            csiObject[] obj = getAperture();
             if (obj != null && obj.Length != 0)
             {
                 for (int i = 1; i <= obj.Length; i++)
                 {
-                    zenlelixAperturaMuro ape = (zenlelixAperturaMuro)obj[i - 1];
-                    zenlelixColor col= zenlelixColor.foreground;
+                    csiAperturaMuro ape = (csiAperturaMuro)obj[i - 1];
+                    csiColor col= csiColor.foreground;
                     cadview.setTooltip(ape.getTooltip(mode));
                     cadview.setLink(ape.getLink());
-                    cadview.setColor(zenlelixColor.foreground);
+                    cadview.setColor(csiColor.foreground);
                     double pw =  cadview.getPenWidth ();
                     cadview.addRectangle(col, "VUOTO", ape.getX(0), ape.getZ(0), ape.getTipologia().Forma3D.getLarghezza(uSdM_L.m), ape.getTipologia().Forma3D.getAltezza(uSdM_L.m), 0);
                     cadview.setPenWidth(pw);
@@ -827,7 +824,7 @@ namespace selbeZa
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Piano"))
-                    return new StandardValuesCollection(zenlelixEdificio._ListofPiani);
+                    return new StandardValuesCollection(csiEdificio._ListofPiani);
                 else if (context.PropertyDescriptor.Name.Equals("Tipo"))
                     return new StandardValuesCollection(Edifici._ListofTipoMuro);
                 else if (context.PropertyDescriptor.Name.Equals("AllineamentoAsse") )
@@ -838,7 +835,7 @@ namespace selbeZa
         }
         [Description("Allineamento asse")]
         [Category(catPosizione)]
-        [TypeConverter(typeof(zenlelixMuro.objStringConverter))]
+        [TypeConverter(typeof(csiMuro.objStringConverter))]
         [RefKey(1, "centro;destra/inferiore;sinistra/superiore")]
         public string AllineamentoAsse
         {
@@ -854,7 +851,7 @@ namespace selbeZa
         }
         [Description("Tipo")]
         [Category(catGenerale)]
-        [TypeConverter(typeof(zenlelixMuro.objStringConverter))]
+        [TypeConverter(typeof(csiMuro.objStringConverter))]
         public string Tipo
         {
             get
@@ -884,7 +881,7 @@ namespace selbeZa
             get
             {
                 double s = 0;
-                zenlelixTipologia tip = getTipologia();
+                csiTipologia tip = getTipologia();
                 if (!object.Equals(tip, null))
                     s = tip.Forma3D.getLarghezza(uSdM_L.cm);
                 return setVarD("Spessore", s);
@@ -910,7 +907,7 @@ namespace selbeZa
             get
             {
                 double s = 0;
-                zenlelixTipologia tip = getTipologia();
+                csiTipologia tip = getTipologia();
                 if (!object.Equals(tip, null))
                     s = Superficie * tip.Forma2D.getAltezza(uSdM_L.m);
                 return setVarD("Volume", s);
@@ -1006,7 +1003,7 @@ namespace selbeZa
         {
             get
             {
-                zenlelixTipologia tip = getTipologia();
+                csiTipologia tip = getTipologia();
                 if (tip != null)
                     return setVarD("E", tip.getParameter("E"));
                 else return setVarD("E", 0);
@@ -1019,7 +1016,7 @@ namespace selbeZa
         {
             get
             {
-                zenlelixTipologia tip = getTipologia();
+                csiTipologia tip = getTipologia();
                 if (tip != null)
                     return setVarD("G", tip.getParameter("G"));
                 else return setVarD("G", 0);
@@ -1032,7 +1029,7 @@ namespace selbeZa
         {
             get
             {
-                zenlelixTipologia tip = getTipologia();
+                csiTipologia tip = getTipologia();
                 if (tip != null)
                     return setVarD("fm", tip.getParameter("fm"));
                 else return setVarD("fm", 0);
@@ -1045,7 +1042,7 @@ namespace selbeZa
         {
             get
             {
-                zenlelixTipologia tip = getTipologia();
+                csiTipologia tip = getTipologia();
                 if (tip != null)
                     return setVarD("tau0", tip.getParameter("tau0"));
                 else return setVarD("tau0", 0);

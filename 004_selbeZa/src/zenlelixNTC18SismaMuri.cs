@@ -3,14 +3,14 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixNTC18SismaMuri : zenlelixNTC18Sisma
+    public class csiNTC18SismaMuri : csiNTC18Sisma
     {
         public static string[] _ListofBetaSLV = new string[] { "0.38", "1" };
         public static string[] _ListofBetaSLD = new string[] { "0.47", "1" };
         // costruttori
-        public zenlelixNTC18SismaMuri(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixNTC18SismaMuri(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixNTC18SismaMuri(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiNTC18SismaMuri(csiComponent component) : base(component, 0) { }
+        public csiNTC18SismaMuri(csiComponent component, int index) : base(component, index) { init(); }
+        public csiNTC18SismaMuri(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         public override void setDefault()
         {
@@ -25,7 +25,7 @@ namespace selbeZa
         }
 
         public override string objectName() { return "NTC18SismaMuri"; }
-        public override int zenlelixType() { return 3253; }
+        public override int csiType() { return 3253; }
 
         public double getBetaStab(double agg)
         {
@@ -100,7 +100,7 @@ namespace selbeZa
         [TypeConverterAttribute(typeof(objStringConverter))]
         public string Beta_SLV
         {
-            get { return getCheckString("Beta_SLV", zenlelixNTC18SismaMuri._ListofBetaSLV[0]); }
+            get { return getCheckString("Beta_SLV", csiNTC18SismaMuri._ListofBetaSLV[0]); }
             set { setVar("Beta_SLV", value); update(); }
         }
 
@@ -177,7 +177,7 @@ namespace selbeZa
         [TypeConverterAttribute(typeof(objStringConverter))]
         public string Beta_SLD
         {
-            get { return getCheckString("Beta_SLD", zenlelixNTC18SismaMuri._ListofBetaSLD[0]); }
+            get { return getCheckString("Beta_SLD", csiNTC18SismaMuri._ListofBetaSLD[0]); }
             set { setVar("Beta_SLD", value); update(); }
         }
 
@@ -212,8 +212,8 @@ namespace selbeZa
 
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
-                if (context.PropertyDescriptor.Name.Equals("Beta_SLV")) return new StandardValuesCollection(zenlelixNTC18SismaMuri._ListofBetaSLV);
-                else if (context.PropertyDescriptor.Name.Equals("Beta_SLD")) return new StandardValuesCollection(zenlelixNTC18SismaMuri._ListofBetaSLD);
+                if (context.PropertyDescriptor.Name.Equals("Beta_SLV")) return new StandardValuesCollection(csiNTC18SismaMuri._ListofBetaSLV);
+                else if (context.PropertyDescriptor.Name.Equals("Beta_SLD")) return new StandardValuesCollection(csiNTC18SismaMuri._ListofBetaSLD);
                 else return null;
             }
         }

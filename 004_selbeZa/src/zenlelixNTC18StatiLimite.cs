@@ -3,16 +3,16 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixNTC18StatiLimite : zenlelixObject
+    public class csiNTC18StatiLimite : csiObject
     {
         // categorie
         const string catResistenza = "F1) Fattori di resistenza di calcolo Gamma";
         const string catFessurazione = "F2) Verifica a Fessurazione";
 
         // costruttori
-        public zenlelixNTC18StatiLimite(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixNTC18StatiLimite(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixNTC18StatiLimite(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiNTC18StatiLimite(csiComponent component) : base(component, 0) { }
+        public csiNTC18StatiLimite(csiComponent component, int index) : base(component, index) { init(); }
+        public csiNTC18StatiLimite(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         public override void init()
         {
@@ -26,7 +26,7 @@ namespace selbeZa
         }
 
         public override string objectName() { return "NTC18StatiLimite"; }
-        public override int zenlelixType() { return 3152; }
+        public override int csiType() { return 3152; }
         public override bool isSingle() { return true; }
 
         [Description("Verifica armatura longitudinale per SLU di taglio")]

@@ -20,12 +20,12 @@ namespace selbeZa
     /// Classe che identifica un oggetto di archivio del Viewer
     /// Rappresenta il modello a dati concettuale a cui si riferiscono le viste del plugin
     /// </summary>
-    public class zenlelixObject : IZenlelixObject, IObjectEditor, ICustomTypeDescriptor, IDisposable
+    public class csiObject : ICsiObject, IObjectEditor, ICustomTypeDescriptor, IDisposable
     {
         /// <summary>
         /// tipo di richiesto di creazione nuovo oggetto in vista per risolvere il posizionamento grafico associato (nel caso in cui più oggetti possono derivare dallo stesso oggetto base)
         /// </summary>
-        public class zenlelixNewObjectRequest
+        public class csiNewObjectRequest
         {
             /// <summary>
             /// vista di riferimento per il posizionamento grafico
@@ -34,7 +34,7 @@ namespace selbeZa
             /// <summary>
             /// oggetto genitore indicato nella vista
             /// </summary>
-            public zenlelixObject objParent = null;
+            public csiObject objParent = null;
             /// <summary>
             /// flag della presenza di query
             /// </summary>
@@ -50,17 +50,17 @@ namespace selbeZa
             /// <summary>
             /// azione che ha innescato la richiesta
             /// </summary>
-            public zenlelixActionCommand ac = null;
+            public csiActionCommand ac = null;
             /// <summary>
             /// costruttore a vuoto
             /// </summary>
-            public zenlelixNewObjectRequest() { }
+            public csiNewObjectRequest() { }
             /// <summary>
             /// costruttore con parametri valorizzati
             /// </summary>
             /// <param name="cadView">vista</param>
             /// <param name="objParent">oggetto genitore</param>
-            public zenlelixNewObjectRequest(IEdsCADView cadView, zenlelixObject objParent)
+            public csiNewObjectRequest(IEdsCADView cadView, csiObject objParent)
             {
                 this.cadview = cadView;
                 this.objParent = objParent;
@@ -72,7 +72,7 @@ namespace selbeZa
             /// <param name="objParent">oggetto genitore</param>
             /// <param name="bQuery">true se richeista una query</param>
             /// <param name="query">query</param>
-            public zenlelixNewObjectRequest(IEdsCADView cadView, zenlelixObject objParent, bool bQuery, string query)
+            public csiNewObjectRequest(IEdsCADView cadView, csiObject objParent, bool bQuery, string query)
             {
                 this.cadview = cadView;
                 this.objParent = objParent;
@@ -115,7 +115,7 @@ namespace selbeZa
         /// Riferimento al componente genitore
         /// </summary>
         [NonSerialized]
-        public zenlelixComponent component;
+        public csiComponent component;
         /// <summary>
         /// Riferimento alla riga corrispondente nel component
         /// </summary>
@@ -158,13 +158,13 @@ namespace selbeZa
         /// buffer di scambio interno riferito all'oggetto
         /// </summary>
         [NonSerialized]
-        public zenlelixSwapData swap = new zenlelixSwapData();
+        public csiSwapData swap = new csiSwapData();
 
         /// <summary>
         /// costruttore
         /// </summary>
         /// <param name="component">riferimento al component</param>
-        public zenlelixObject(zenlelixComponent component)
+        public csiObject(csiComponent component)
         {
             this.component = component;
             index = 0;
@@ -174,7 +174,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">riferimento al component</param>
         /// <param name="index">indice oggetto nella tabella</param>
-        public zenlelixObject(zenlelixComponent component, int index)
+        public csiObject(csiComponent component, int index)
         {
             this.component = component;
             this.index = index;
@@ -331,7 +331,7 @@ namespace selbeZa
                         if (((ExtendedAttribute)at).bEsteso)
                         {
                             bShow = false;
-                            zenlelixDataEditInfo info = (zenlelixDataEditInfo)component.getObject(303, "objType", this.zenlelixType().ToString());
+                            csiDataEditInfo info = (csiDataEditInfo)component.getObject(303, "objType", this.csiType().ToString());
                             if (!object.Equals(info, null))
                                 bShow = info.ProprietàEstese;
                         }
@@ -400,7 +400,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="obj">oggetto</param>
         /// <returns></returns>
-        public virtual bool add(zenlelixObject obj)
+        public virtual bool add(csiObject obj)
         {
             return component.addNewObject(obj);
         }
@@ -408,9 +408,9 @@ namespace selbeZa
         /// restituisce il tipo come intero dell'oggetto
         /// </summary>
         /// <returns></returns>
-        public virtual int zenlelixType()
+        public virtual int csiType()
         {
-            return (int)zenlelixTypes.ZENLELIX_NULL;
+            return (int)csiTypes.CSI_NULL;
         }
         /// <summary>
         /// restituisce il nome dell'oggetto
@@ -418,7 +418,7 @@ namespace selbeZa
         /// <returns></returns>
         public virtual string objectName()
         {
-            return this.zenlelixType().ToString();
+            return this.csiType().ToString();
         }
         /// <summary>
         /// restituisce le proprietà da scartare nella visualizzazione
@@ -469,14 +469,14 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode"></param>
         /// <returns></returns>
-        public virtual string getViewName(zenlelixDrawMode mode)
+        public virtual string getViewName(csiDrawMode mode)
         {
             string nomeFile = component.getActiveFileName(3) + component.getActiveFileName(2) + "." + objectName() + "." + getName();
-            if (mode.drawmode == (int)zenlelixDrawModeType.drawmode_design) nomeFile += ".dwg";
-            else if (mode.drawmode == (int)zenlelixDrawModeType.drawmode_3d) nomeFile += "_3D.dwg";
-            else if (mode.drawmode == (int)zenlelixDrawModeType.drawmode_prf) nomeFile += "_prf.dwg";
-            else if (mode.drawmode == (int)zenlelixDrawModeType.drawmode_sez) nomeFile += "_sez.dwg";
-            else if (mode.drawmode == (int)zenlelixDrawModeType.drawmode_schema) nomeFile += "_schema.dwg";
+            if (mode.drawmode == (int)csiDrawModeType.drawmode_design) nomeFile += ".dwg";
+            else if (mode.drawmode == (int)csiDrawModeType.drawmode_3d) nomeFile += "_3D.dwg";
+            else if (mode.drawmode == (int)csiDrawModeType.drawmode_prf) nomeFile += "_prf.dwg";
+            else if (mode.drawmode == (int)csiDrawModeType.drawmode_sez) nomeFile += "_sez.dwg";
+            else if (mode.drawmode == (int)csiDrawModeType.drawmode_schema) nomeFile += "_schema.dwg";
             else nomeFile += "_" + mode.drawmode + ".dwg";
 
             return nomeFile;
@@ -503,15 +503,15 @@ namespace selbeZa
         /// restituisce il tipo di oggetto genitore logico
         /// </summary>
         /// <returns></returns>
-        public virtual int zenlelixParent()
+        public virtual int csiParent()
         {
-            return (int)zenlelixTypes.ZENLELIX_NULL;
+            return (int)csiTypes.CSI_NULL;
         }
         /// <summary>
         /// restituisce la relazione tra oggetto e oggetto genitore nel formato [0] nome var, [1] sove effettuare cerca oggetto genitore
         /// </summary>
         /// <returns></returns>
-        public virtual string[] zenlelixParentRelation()
+        public virtual string[] csiParentRelation()
         {
             return null;
         }
@@ -575,10 +575,10 @@ namespace selbeZa
         /// copia i campi dell'oggetto passato
         /// </summary>
         /// <param name="zenlelixObj"></param>
-        public virtual void copyFrom(zenlelixObject zenlelixObj)
+        public virtual void copyFrom(csiObject csiObj)
         {
-            if (Object.Equals(zenlelixObj, null)) return;
-            this.setVar("parent", zenlelixObj.parent);
+            if (Object.Equals(csiObj, null)) return;
+            this.setVar("parent", csiObj.parent);
         }
 
         /// <summary>
@@ -605,7 +605,7 @@ namespace selbeZa
         /// restituisce la lista dei controlli di verifica applicabili all'istanza
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public virtual csiCheck getCheck(csiObject.checkMode mode)
         {
             return null;
         }
@@ -632,7 +632,7 @@ namespace selbeZa
         /// restituisce il testo per l'osmode
         /// </summary>
         /// <returns></returns>
-        public virtual string getTooltip(zenlelixDrawMode drawmode)
+        public virtual string getTooltip(csiDrawMode drawmode)
         {
             return this.objectName() + "." + ID.ToString();
         }
@@ -641,7 +641,7 @@ namespace selbeZa
         /// restituisce il testo per l'osmode linea infinita
         /// </summary>
         /// <returns></returns>
-        public virtual string getTooltipInfinityLine(zenlelixDrawMode drawmode, string mode, double x, double y)
+        public virtual string getTooltipInfinityLine(csiDrawMode drawmode, string mode, double x, double y)
         {
             return "";
         }
@@ -658,7 +658,7 @@ namespace selbeZa
         /// restituisce l'oggetto con le proprietà di riferimento alternativo rispetto all'oggetto corrente
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixObject getAlternateObjectProperties()
+        public virtual csiObject getAlternateObjectProperties()
         {
             return null;
         }
@@ -667,7 +667,7 @@ namespace selbeZa
         /// restituisce l'etichetta associata all'oggetto
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixTipologia getTipologia()
+        public virtual csiTipologia getTipologia()
         {
             return null;
         }
@@ -699,7 +699,7 @@ namespace selbeZa
         /// imposta i parametri della richiesta di nuovo oggetto
         /// </summary>
         /// <param name="req">richiesto</param>
-        public virtual void setNewGraphRequest(zenlelixNewObjectRequest req)
+        public virtual void setNewGraphRequest(csiNewObjectRequest req)
         {
         }
 
@@ -722,7 +722,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="req">parametri di richiesta</param>
         /// <returns></returns>
-        public virtual bool newGraphObject(zenlelixNewObjectRequest req)
+        public virtual bool newGraphObject(csiNewObjectRequest req)
         {
 
             return false;
@@ -733,7 +733,7 @@ namespace selbeZa
         /// viene lanciato prima del new
         /// </summary>
         /// <param name="req"></param>
-        public virtual void onBeforeGraphCreate(zenlelixNewObjectRequest req)
+        public virtual void onBeforeGraphCreate(csiNewObjectRequest req)
         {
 
         }
@@ -743,7 +743,7 @@ namespace selbeZa
         /// viene lanciato dopo il new
         /// </summary>
         /// <param name="req"></param>
-        public virtual void onAfterGraphCreate(zenlelixNewObjectRequest req)
+        public virtual void onAfterGraphCreate(csiNewObjectRequest req)
         {
 
         }
@@ -753,7 +753,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="X"></param>
         /// <param name="Y"></param>
-        public virtual bool setLocation(zenlelixDrawMode mode, double X, double Y, double Z, ref zenlelixNewObjectRequest req, int index)
+        public virtual bool setLocation(csiDrawMode mode, double X, double Y, double Z, ref csiNewObjectRequest req, int index)
         {
             return true;
         }
@@ -768,7 +768,7 @@ namespace selbeZa
         /// <param name="Y2"></param>
         /// <param name="Z2"></param>
         /// <returns></returns>
-        public virtual bool setLocation(zenlelixDrawMode mode, double X1, double Y1, double Z1, double X2, double Y2, double Z2)
+        public virtual bool setLocation(csiDrawMode mode, double X1, double Y1, double Z1, double X2, double Y2, double Z2)
         {
             return true;
         }
@@ -778,7 +778,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="X"></param>
         /// <param name="Y"></param>
-        public virtual bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixNewObjectRequest req, int index)
+        public virtual bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z, ref csiNewObjectRequest req, int index)
         {
             return true;
         }
@@ -788,7 +788,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="dx">variazione x</param>
         /// <param name="dy">variazione y</param>
-        public virtual void moveLocation(zenlelixDrawMode mode, double dx, double dy)
+        public virtual void moveLocation(csiDrawMode mode, double dx, double dy)
         {
 
         }
@@ -800,7 +800,7 @@ namespace selbeZa
         /// <param name="Y1"></param>
         /// <param name="X2"></param>
         /// <param name="Y2"></param>
-        public virtual void moveLocation(zenlelixDrawMode mode, double X1, double Y1, double X2, double Y2)
+        public virtual void moveLocation(csiDrawMode mode, double X1, double Y1, double X2, double Y2)
         {
 
         }
@@ -809,7 +809,7 @@ namespace selbeZa
         /// ruota gli oggetti di l'angolo indicato
         /// </summary>
         /// <param name="angle">angolo di rotazione in gradi</param>
-        public virtual void rotate(zenlelixDrawMode mode, double angle)
+        public virtual void rotate(csiDrawMode mode, double angle)
         {
 
         }
@@ -820,9 +820,9 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode"></param>
         /// <returns></returns>
-        public virtual int osnapmode(zenlelixDrawMode mode)
+        public virtual int osnapmode(csiDrawMode mode)
         {
-            return (int)zenlelixOsnapMode.osall;
+            return (int)csiOsnapMode.osall;
         }
 
 
@@ -832,7 +832,7 @@ namespace selbeZa
         /// <returns></returns>
         public virtual double getX(int drawmode)
         {
-            if (drawmode == (int)zenlelixDrawModeType.drawmode_schema) return this.getVarD("XLog");
+            if (drawmode == (int)csiDrawModeType.drawmode_schema) return this.getVarD("XLog");
             else return getVarD("X");
         }
 
@@ -842,7 +842,7 @@ namespace selbeZa
         /// <returns></returns>
         public virtual double getY(int drawmode)
         {
-            if (drawmode == (int)zenlelixDrawModeType.drawmode_schema) return this.getVarD("YLog");
+            if (drawmode == (int)csiDrawModeType.drawmode_schema) return this.getVarD("YLog");
             else return getVarD("Y");
         }
 
@@ -865,9 +865,9 @@ namespace selbeZa
         /// <returns></returns>
         public static string getGraphType(int drawmode)
         {
-            if (drawmode == (int)zenlelixDrawModeType.drawmode_design) return "pianta";
-            else if (drawmode == (int)zenlelixDrawModeType.drawmode_3d) return "3D";
-            else if (drawmode == (int)zenlelixDrawModeType.drawmode_schema) return "schema";
+            if (drawmode == (int)csiDrawModeType.drawmode_design) return "pianta";
+            else if (drawmode == (int)csiDrawModeType.drawmode_3d) return "3D";
+            else if (drawmode == (int)csiDrawModeType.drawmode_schema) return "schema";
             return "";
         }
 
@@ -877,7 +877,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode"></param>
         /// <returns></returns>
-        public virtual string getLayerName(zenlelixDrawMode mode)
+        public virtual string getLayerName(csiDrawMode mode)
         {
             string layer = component.getPrefixLayer() + this.objectName();
             return layer;
@@ -887,7 +887,7 @@ namespace selbeZa
         /// disegna l'oggetto
         /// </summary>
         /// <param name="mode"></param>
-        public virtual void draw(zenlelixDrawMode mode)
+        public virtual void draw(csiDrawMode mode)
         {
 
         }
@@ -896,7 +896,7 @@ namespace selbeZa
         /// disegna l'oggetto in gis
         /// </summary>
         /// <param name="mode"></param>
-        public virtual void draw(zenlelixGisMode mode)
+        public virtual void draw(csiGisMode mode)
         {
 
         }
@@ -906,7 +906,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">modalità di vista</param>
         /// <returns></returns>
-        public virtual zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public virtual csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
             return null;
         }
@@ -917,7 +917,7 @@ namespace selbeZa
         /// <param name="mode">modalità di vista</param>
         /// <param name="rif">delta rispetto all oggetto di riferimento</param>
         /// <returns></returns>
-        public virtual zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public virtual csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
             return null;
         }
@@ -937,9 +937,9 @@ namespace selbeZa
         /// restituisce una refrence di zenlelixApp ai fini del riferimento alle proprietà di plugin
         /// </summary>
         /// <returns></returns>
-        public zenlelixApp getApp()
+        public csiApp getApp()
         {
-           return   zenlelixTaskManager.app;
+           return   csiTaskManager.app;
         }
         #endregion
 
@@ -951,10 +951,10 @@ namespace selbeZa
         /// <returns></returns>
         public int findActionByName(string name)
         {
-            Dictionary<string, zenlelixActionCommand> commands = this.getCommands();
+            Dictionary<string, csiActionCommand> commands = this.getCommands();
             if (commands != null)
             {
-                zenlelixActionCommand ac;
+                csiActionCommand ac;
                 if (commands.TryGetValue(name, out ac))
                     return ac.cmd;
             }
@@ -965,9 +965,9 @@ namespace selbeZa
         /// il valore comando deve essere esclusivo per la classe 
         /// </summary>
         /// <returns></returns>
-        public virtual Dictionary<string, zenlelixActionCommand> getCommands()
+        public virtual Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> list = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> list = new Dictionary<string, csiActionCommand>();
             return list;
         }
 
@@ -990,7 +990,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="zenlelixViewOptionObject">opzione di esecuzione da plugin esterni</param>
         /// <returns></returns>
-        public virtual bool ExecuteAction(object zenlelixViewOptionObject)
+        public virtual bool ExecuteAction(object csiViewOptionObject)
         {
             return false;
         }
@@ -999,16 +999,16 @@ namespace selbeZa
         /// </summary>
         /// <param name="action"></param>
         /// <returns></returns>
-        public virtual zenlelixCheck CheckAction(int action)
+        public virtual csiCheck CheckAction(int action)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         /// <summary>
         /// controllo dello stato di azione che il sistema richiede aggiornamento al cambiare dei dati in vista corrente/component(lanciato da tools/Opzioni/UpdateCheckInterval)
         /// </summary>
         /// <param name="action"></param>
         /// <returns></returns>
-        public virtual zenlelixCheck CheckAction(zenlelixActionCommand ac)
+        public virtual csiCheck CheckAction(csiActionCommand ac)
         {
             return CheckAction(ac.cmd);
         }
@@ -1018,7 +1018,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="ac"></param>
         /// <returns></returns>
-        public virtual zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public virtual csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             return ac;
         }
@@ -1029,7 +1029,7 @@ namespace selbeZa
         /// <param name="title"></param>
         /// <param name="mode"></param>
         /// <returns></returns>
-        public virtual bool isEnabledCommand(string title, zenlelixDrawMode mode)
+        public virtual bool isEnabledCommand(string title, csiDrawMode mode)
         {
             return true;
         }
@@ -1039,7 +1039,7 @@ namespace selbeZa
         /// <param name="child"></param>
         /// <param name="mode"></param>
         /// <returns></returns>
-        public virtual bool isEnabledChild(string child, zenlelixDrawMode mode)
+        public virtual bool isEnabledChild(string child, csiDrawMode mode)
         {
             return true;
         }
@@ -1049,7 +1049,7 @@ namespace selbeZa
         /// <param name="view"></param>
         /// <param name="mode"></param>
         /// <returns></returns>
-        public virtual bool isEnabledViewMode(string title, zenlelixDrawMode mode)
+        public virtual bool isEnabledViewMode(string title, csiDrawMode mode)
         {
             return true;
         }
@@ -1088,7 +1088,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="view"></param>
         /// <returns></returns>
-        public virtual bool isEnabledInView(zenlelixObject view)
+        public virtual bool isEnabledInView(csiObject view)
         {
             return true;
         }
@@ -1104,7 +1104,7 @@ namespace selbeZa
         /// restituisce la lista di listener associat all'oggetto
         /// </summary>
         /// <returns></returns>
-        public virtual List<zenlelixObjectEvent> getListener()
+        public virtual List<csiObjectEvent> getListener()
         {
             return null;
         }
@@ -1152,7 +1152,7 @@ namespace selbeZa
         /// gestione dell'evento sull'oggetto
         /// </summary>
         /// <param name="objEvent">evento</param>
-        public virtual void onEvent(zenlelixObjectEvent objEvent)
+        public virtual void onEvent(csiObjectEvent objEvent)
         {
         }
 
@@ -1238,14 +1238,14 @@ namespace selbeZa
         /// metodo per settare le opzioni per datalist di stampa per oggetto
         /// </summary>
         /// <param name="mode"></param>
-        public virtual void setPrintObjectOption(int mode, zenlelixPrintDocument print)
+        public virtual void setPrintObjectOption(int mode, csiPrintDocument print)
         {
         }
         /// <summary>
         /// metodo per settare le opzioni per datalist di stampa per oggetto
         /// </summary>
         /// <param name="mode"></param>
-        public virtual void setPrintListOption(int mode, zenlelixPrintDocument print)
+        public virtual void setPrintListOption(int mode, csiPrintDocument print)
         {
         }
 
@@ -1276,9 +1276,9 @@ namespace selbeZa
         /// <returns></returns>
         public virtual string getDataEditOutputFormat(int mode)
         {
-            string format = zenlelixConfig.getValue("Document.ViewFormat", "pdf");
+            string format = csiConfig.getValue("Document.ViewFormat", "pdf");
             if (mode == 1)
-                format = zenlelixConfig.getValue("Document.EditFormat", "docx");
+                format = csiConfig.getValue("Document.EditFormat", "docx");
 
             return format;
         }
@@ -1303,7 +1303,7 @@ namespace selbeZa
             if (!File.Exists(template))
                 return "";
 
-            zenlelixPrintDocument print = new zenlelixPrintDocument(component, objectName(), this.index);
+            csiPrintDocument print = new csiPrintDocument(component, objectName(), this.index);
             print.setFormatExt(getDataEditOutputFormat(mode));
 
             string folder = Path.GetDirectoryName(template) + "\\";
@@ -1348,14 +1348,14 @@ namespace selbeZa
 
             this.onBeforePrint();
 
-            zenlelixPrintDocument print = new zenlelixPrintDocument(component, this.objectName(), 1);
-            print.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
+            csiPrintDocument print = new csiPrintDocument(component, this.objectName(), 1);
+            print.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
             if (mode == 1)
-                print.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+                print.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
 
             print.open(template);
             if (!filter.Equals(""))
-                print.addFilter(zenlelixType(), filter);
+                print.addFilter(csiType(), filter);
             print.expandTables(true);
             print.convertText();
             print.close();
@@ -1371,11 +1371,11 @@ namespace selbeZa
         /// <returns></returns>
         public virtual string printTemplate(string template, int mode)
         {
-            zenlelixPrintDocument print = new zenlelixPrintDocument(component, this.objectName(), this.index);
+            csiPrintDocument print = new csiPrintDocument(component, this.objectName(), this.index);
 
-            if (mode == (int)zenlelixPrintMode.pdf)
-                print.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
-            else print.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+            if (mode == (int)csiPrintMode.pdf)
+                print.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
+            else print.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
 
             print.open(template);
             print.setProcess(30);
@@ -1398,9 +1398,9 @@ namespace selbeZa
         /// restituisce le proprietà eposte nel zenlelixPrint alle quali applicare il filtro
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixTypes getPrintOptions()
+        public virtual csiTypes getPrintOptions()
         {
-            return zenlelixTypes.ZENLELIX_NULL;
+            return csiTypes.CSI_NULL;
         }
 
         #endregion
@@ -1484,7 +1484,7 @@ namespace selbeZa
         public object getVar(string varname)
         {
             DataRow tempRow = null;
-            if (index > 0) tempRow = component.getDataRow(zenlelixType(), index);
+            if (index > 0) tempRow = component.getDataRow(csiType(), index);
             else tempRow = row;
 
             if (!Object.Equals(tempRow, null))
@@ -1540,7 +1540,7 @@ namespace selbeZa
         public double getVarD(string varname)
         {            
             CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = component.zenlelixCulture;
+            Thread.CurrentThread.CurrentCulture = component.csiCulture;
             double val= Convert.ToDouble(getVar(varname));
                         Thread.CurrentThread.CurrentCulture = oldCulture;
 
@@ -1558,7 +1558,7 @@ namespace selbeZa
         {
             // cambia la cultuce eper gstire occasinali virgole al posto del punto
             CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = component.zenlelixCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = component.csiCulture;
             double val=   Convert.ToDouble(getVar(varname));
                     Thread.CurrentThread.CurrentCulture = oldCulture;
             uSdM uIn = getSdM(varname, 0);
@@ -1595,7 +1595,7 @@ namespace selbeZa
         public DateTime getVarDateTime(string varname)
         {
             DataRow tempRow;
-            if (index > 0) tempRow = component.getDataRow(zenlelixType(), index);
+            if (index > 0) tempRow = component.getDataRow(csiType(), index);
             else tempRow = row;
 
             if (!Object.Equals(tempRow, null))
@@ -1657,7 +1657,7 @@ namespace selbeZa
             // ottiene la datarow
             DataRow tempRow;
             object obj = null;
-            if (index > 0) tempRow = component.getDataRow(zenlelixType(), index);
+            if (index > 0) tempRow = component.getDataRow(csiType(), index);
             else tempRow = row;
 
             // scrive il valore se c'è la riga
@@ -1666,13 +1666,13 @@ namespace selbeZa
                 obj = tempRow[varname];
                 tempRow[varname] = value;                
             }
-            zenlelixFlagsAttribute ca = getFlagsAttribute(varname);
+            csiFlagsAttribute ca = getFlagsAttribute(varname);
             if (!Object.Equals(ca, null))
             {
                 if (!bNotModifyTable)
                 {
                     if (ca.bModify)
-                        component.setModified(this.zenlelixType(), true);
+                        component.setModified(this.csiType(), true);
                 }
 
                 if (ca.bCalculate)
@@ -1680,7 +1680,7 @@ namespace selbeZa
                         component.bCalculate = true;
             }
             else if (!Object.Equals(obj, null) && !obj.Equals(value))                
-                    component.setModified(this.zenlelixType(), true);
+                    component.setModified(this.csiType(), true);
         }
         /// <summary>
         /// setta il campo di tipo stringa
@@ -1692,7 +1692,7 @@ namespace selbeZa
         {
             // ottiene la datarow
             DataRow tempRow;
-            int tipo = this.zenlelixType();
+            int tipo = this.csiType();
             if (index > 0)
                 tempRow = component.getDataRow(tipo, index);
             else tempRow = row;
@@ -1713,13 +1713,13 @@ namespace selbeZa
                     if (!value.Equals(valueOld))
                         component.OnChangeProperty(tipo, (int)tempRow["ID"], varname, valueOld, value);
 
-                zenlelixFlagsAttribute ca = getFlagsAttribute(varname);
+                csiFlagsAttribute ca = getFlagsAttribute(varname);
                 if (!Object.Equals(ca, null))
                 {
                     if (!bNotModifyTable)
                     {
                         if (ca.bModify)
-                            component.setModified(this.zenlelixType(), true);
+                            component.setModified(this.csiType(), true);
                     }
 
 
@@ -1728,7 +1728,7 @@ namespace selbeZa
                             component.bCalculate = true;
                 }
                 else if (valueOld != value)
-                    component.setModified(this.zenlelixType(), true);
+                    component.setModified(this.csiType(), true);
                 
             }
         }
@@ -1742,7 +1742,7 @@ namespace selbeZa
         {
             // ottiene la datarow
             DataRow tempRow;
-            int tipo = this.zenlelixType();
+            int tipo = this.csiType();
             if (index > 0)
                 tempRow = component.getDataRow(tipo, index);
             else tempRow = row;
@@ -1754,13 +1754,13 @@ namespace selbeZa
                 DateTime valueOld = Convert.ToDateTime(tempRow[varname]);
                 tempRow[varname] = value;
                 
-                zenlelixFlagsAttribute ca = getFlagsAttribute(varname);
+                csiFlagsAttribute ca = getFlagsAttribute(varname);
                 if (!Object.Equals(ca, null))
                 {
                     if (!bNotModifyTable)
                     {
                         if (ca.bModify)
-                            component.setModified(this.zenlelixType(), true);
+                            component.setModified(this.csiType(), true);
                     }
 
 
@@ -1771,7 +1771,7 @@ namespace selbeZa
                 else
                 {
                     if (valueOld != value)
-                        component.setModified(this.zenlelixType(), true);
+                        component.setModified(this.csiType(), true);
                 }
             }
         }
@@ -1785,7 +1785,7 @@ namespace selbeZa
         {
             // ottiene la datarow
             DataRow tempRow;
-            int tipo = this.zenlelixType();
+            int tipo = this.csiType();
             if (index > 0)
                 tempRow = component.getDataRow(tipo, index);
             else tempRow = row;
@@ -1802,13 +1802,13 @@ namespace selbeZa
                 if (uIn != uOut)
                     tempRow[varname] = SdM.Convert(uIn, uOut, value);
                 else tempRow[varname] = value;
-                zenlelixFlagsAttribute ca = getFlagsAttribute(varname);
+                csiFlagsAttribute ca = getFlagsAttribute(varname);
                 if (!Object.Equals(ca, null))
                 {
                     if (!bNotModifyTable)
                     {
                         if (ca.bModify)
-                            component.setModified(this.zenlelixType(), true);
+                            component.setModified(this.csiType(), true);
                     }
 
 
@@ -1820,7 +1820,7 @@ namespace selbeZa
                 {
                     if (valueOld != value)
                     {
-                        component.setModified(this.zenlelixType(), true);
+                        component.setModified(this.csiType(), true);
                     }
                 }
             }
@@ -1957,7 +1957,7 @@ namespace selbeZa
         /// mediante ridisegno indicizzato
         /// </summary>
         /// <param name="mode">modalità di vista</param>
-        public virtual void redraw(zenlelixDrawMode mode)
+        public virtual void redraw(csiDrawMode mode)
         {
 
             if (mode != null)
@@ -1978,7 +1978,7 @@ namespace selbeZa
         {
 
             if (sender.ToString().Equals("edsForms.edsCADView"))
-                redraw(((IEdsCADView)sender).getZenlelixDrawMode());
+                redraw(((IEdsCADView)sender).getCsiDrawMode());
 
 
 
@@ -1990,10 +1990,10 @@ namespace selbeZa
         {
 
             foreach (IEdsView v in component.views)
-                if (v.getTypeView() == (int)zenlelixWindowType.cw_cad)
+                if (v.getTypeView() == (int)csiWindowType.cw_cad)
                 {
                     IEdsCADView cadview = (IEdsCADView)(v as IEdsCADView);
-                    zenlelixDrawMode mode = cadview.getZenlelixDrawMode();
+                    csiDrawMode mode = cadview.getCsiDrawMode();
                     this.removeFromDraw(mode.cadView);
                     draw(mode);
                     mode.cadView.redraw();
@@ -2010,11 +2010,11 @@ namespace selbeZa
         {
 
             foreach (IEdsView v in component.views)
-                if (v.getTypeView() == (int)zenlelixWindowType.cw_cad)
+                if (v.getTypeView() == (int)csiWindowType.cw_cad)
                 {
                     IEdsCADView cadview2 = (IEdsCADView)(v as IEdsCADView);
-                    zenlelixDrawMode mode = cadview2.getZenlelixDrawMode();
-                    if (mode.Equals(cadview.getZenlelixDrawMode()))
+                    csiDrawMode mode = cadview2.getCsiDrawMode();
+                    if (mode.Equals(cadview.getCsiDrawMode()))
                     {
                         this.removeFromDraw(mode.cadView);
                         draw(mode);
@@ -2035,11 +2035,11 @@ namespace selbeZa
         {
 
             foreach (IEdsView v in component.views)
-                if (v.getTypeView() == (int)zenlelixWindowType.cw_cad)
+                if (v.getTypeView() == (int)csiWindowType.cw_cad)
                 {
                     IEdsCADView cadview2 = (IEdsCADView)(v as IEdsCADView);
-                    zenlelixDrawMode mode = cadview2.getZenlelixDrawMode();
-                    if (mode.Equals(cadview.getZenlelixDrawMode()))
+                    csiDrawMode mode = cadview2.getCsiDrawMode();
+                    if (mode.Equals(cadview.getCsiDrawMode()))
                     {
                         this.removeFromDraw(mode.cadView);
                         mode.drawmode = drawmode_new;
@@ -2057,10 +2057,10 @@ namespace selbeZa
         {
 
             foreach (IEdsView v in component.views)
-                if (v.getTypeView() == (int)zenlelixWindowType.cw_cad)
+                if (v.getTypeView() == (int)csiWindowType.cw_cad)
                 {
                     IEdsCADView cadview2 = (IEdsCADView)(v as IEdsCADView);
-                    zenlelixDrawMode mode = cadview2.getZenlelixDrawMode();
+                    csiDrawMode mode = cadview2.getCsiDrawMode();
                     this.removeFromDraw(mode.cadView);
                     mode.cadView.redraw();
                 }
@@ -2075,7 +2075,7 @@ namespace selbeZa
         /// <param name="cadview"></param>
         public virtual void removeFromDraw(IEdsCADView cadview)
         {
-            cadview.removeLink(this.zenlelixType(), this.ID);
+            cadview.removeLink(this.csiType(), this.ID);
         }
 
         /// <summary>
@@ -2083,7 +2083,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode"></param>
         /// <param name="objRef"></param>
-        public virtual void drawReference(zenlelixDrawMode mode, zenlelixReference objRef)
+        public virtual void drawReference(csiDrawMode mode, csiReference objRef)
         {
 
         }
@@ -2103,7 +2103,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="drawmode"></param>
         /// <returns></returns>
-        public virtual string getBlockRef(zenlelixDrawMode drawmode, string blockName)
+        public virtual string getBlockRef(csiDrawMode drawmode, string blockName)
         {
             return "";
         }
@@ -2124,25 +2124,25 @@ namespace selbeZa
         /// restituisce la posiziome del child
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixRifInfo getChildRif()
+        public virtual csiRifInfo getChildRif()
         {
-            return new zenlelixRifInfo(0, 0, 0, 1, 0);
+            return new csiRifInfo(0, 0, 0, 1, 0);
         }
 
         /// <summary>
         /// restituisce la posiziome del child
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixRifInfo getChildRif(zenlelixDrawMode mode)
+        public virtual csiRifInfo getChildRif(csiDrawMode mode)
         {
-            return new zenlelixRifInfo(0, 0, 0, 1, 0);
+            return new csiRifInfo(0, 0, 0, 1, 0);
         }
 
         /// <summary>
         /// restituisce la posiziome del child
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixRifInfo getChildRif(double x, double y)
+        public virtual csiRifInfo getChildRif(double x, double y)
         {
             return getChildRif();
         }
@@ -2150,7 +2150,7 @@ namespace selbeZa
         /// restituisce la posiziome del child elem con riferimento a this
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixRifInfo getChildRif(zenlelixObject elem)
+        public virtual csiRifInfo getChildRif(csiObject elem)
         {
             return getChildRif();
         }
@@ -2158,16 +2158,16 @@ namespace selbeZa
         /// restituisce la posiziome di this
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixRifInfo getRif()
+        public virtual csiRifInfo getRif()
         {
-            return new zenlelixRifInfo(0, 0, 0, 1, 0);
+            return new csiRifInfo(0, 0, 0, 1, 0);
         }
 
         /// <summary>
         /// distanza dell'oggetto dal X-Y passati come parametri
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixRifInfo getRif(double x, double y)
+        public virtual csiRifInfo getRif(double x, double y)
         {
             return getRif();
         }
@@ -2178,13 +2178,13 @@ namespace selbeZa
         /// restituisce la posiziome di this rispetto all'oggetto visto come parametro
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixRifInfo getRif(zenlelixObject objView)
+        public virtual csiRifInfo getRif(csiObject objView)
         {
 
-            zenlelixObject current = this;
-            zenlelixObject parent = null;
-            zenlelixRifInfo t = new zenlelixRifInfo(0, 0, 0, 1, 0);
-            if (objView.zenlelixType() == current.zenlelixType())
+            csiObject current = this;
+            csiObject parent = null;
+            csiRifInfo t = new csiRifInfo(0, 0, 0, 1, 0);
+            if (objView.csiType() == current.csiType())
                 return t;
 
             if (Object.Equals(this.getParent(), null) &&
@@ -2196,29 +2196,29 @@ namespace selbeZa
             do
             {
                 if (!object.Equals(current.parent, null) && current.parent.Contains('.'))
-                    parent = zenlelixObjectLink.getZenlelixObject(this.component, current.parent);
-                else if (!object.Equals(current.zenlelixParentRelation(), null))
+                    parent = csiObjectLink.getCsiObject(this.component, current.parent);
+                else if (!object.Equals(current.csiParentRelation(), null))
                 {
 
-                    if (current.zenlelixParentRelation()[0].StartsWith("$"))
+                    if (current.csiParentRelation()[0].StartsWith("$"))
                     {
-                        string propName = current.zenlelixParentRelation()[0].Substring(1);
-                        parent = component.getObject(current.zenlelixParent(), propName, current.zenlelixParentRelation()[1]);
+                        string propName = current.csiParentRelation()[0].Substring(1);
+                        parent = component.getObject(current.csiParent(), propName, current.csiParentRelation()[1]);
                     }
                     else
-                        parent = component.getObject(current.zenlelixParent(), current.zenlelixParentRelation()[1], current.getVarS(current.zenlelixParentRelation()[0]), false);
+                        parent = component.getObject(current.csiParent(), current.csiParentRelation()[1], current.getVarS(current.csiParentRelation()[0]), false);
                 }
 
                 else
                 {
-                    if (current.zenlelixType() == (int)zenlelixTypes.ZENLELIX_CLIPPING)
+                    if (current.csiType() == (int)csiTypes.CSI_CLIPPING)
                     {
-                        parent = component.getObject(current.zenlelixType(), 1);
+                        parent = component.getObject(current.csiType(), 1);
                         objView = parent;
                         break;
                     }
 
-                    parent = component.getObject(current.zenlelixParent(), 1);
+                    parent = component.getObject(current.csiParent(), 1);
                 }
                 if (Object.Equals(parent, null))
                 {
@@ -2234,11 +2234,11 @@ namespace selbeZa
 
 
                 current = parent;
-            } while (parent.zenlelixType() != objView.zenlelixType());
+            } while (parent.csiType() != objView.csiType());
 
-            if (!(current.zenlelixType() == objView.zenlelixType()))
+            if (!(current.csiType() == objView.csiType()))
             {
-                zenlelixRifInfo oppo = objView.getRif(current);
+                csiRifInfo oppo = objView.getRif(current);
 
                 t.x -= oppo.x;
                 t.y -= oppo.y;
@@ -2255,9 +2255,9 @@ namespace selbeZa
         /// restituisce la posiziome di this rispetto all'oggetto visto come parametro
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixRifInfo getRif(zenlelixObject objView, zenlelixDrawMode mode)
+        public virtual csiRifInfo getRif(csiObject objView, csiDrawMode mode)
         {
-            return new zenlelixRifInfo(0, 0, 0, 1, 0);
+            return new csiRifInfo(0, 0, 0, 1, 0);
         }
 
 
@@ -2300,7 +2300,7 @@ namespace selbeZa
         /// <param name="zenlelixObj">zenlelixObjetc (superiore)</param>
         /// <param name="pt">coordinate sul' sistema locale dell'oggetto superiore</param>
         /// <returns></returns>
-        public virtual point3D getGlobalCoords(zenlelixObject zenlelixObj, point3D pt)
+        public virtual point3D getGlobalCoords(csiObject csiObj, point3D pt)
         {
             return null;
         }
@@ -2312,7 +2312,7 @@ namespace selbeZa
         /// <param name="zenlelixObj">zenlelixObjetc (superiore)</param>
         /// <param name="pt">coordinate sul' sistema locale dell'oggetto superiore</param>
         /// <returns></returns>
-        public virtual point3D getGlobalCoords(zenlelixDrawMode mode, zenlelixObject zenlelixObj, point3D pt)
+        public virtual point3D getGlobalCoords(csiDrawMode mode, csiObject csiObj, point3D pt)
         {
             return null;
         }
@@ -2334,7 +2334,7 @@ namespace selbeZa
         /// <param name="x"></param>
         /// <param name="y"></param>
         /// <returns></returns>
-        public virtual string getLabelCoords(zenlelixDrawMode mode, double x, double y)
+        public virtual string getLabelCoords(csiDrawMode mode, double x, double y)
         {
             return "";
         }
@@ -2345,7 +2345,7 @@ namespace selbeZa
         /// <param name="x"></param>
         /// <param name="y"></param>
         /// <returns></returns>
-        public virtual string getLabelCoordsExtra(zenlelixDrawMode mode, double x, double y)
+        public virtual string getLabelCoordsExtra(csiDrawMode mode, double x, double y)
         {
             return "";
         }
@@ -2373,7 +2373,7 @@ namespace selbeZa
             if (!Object.Equals(row, null) && !bRicreate)
                 return;                         // già esiste row
 
-            DataTable dt = component.getDataTable(this.zenlelixType());
+            DataTable dt = component.getDataTable(this.csiType());
             if (Object.Equals(dt, null)) return; // non esiste la tabella
 
             row = dt.NewRow();              // genero una row (di informazioni) 
@@ -2418,7 +2418,7 @@ namespace selbeZa
         /// restituisce la lista di relazioni con gli oggetti correlati
         /// </summary>
         /// <returns></returns>
-        public virtual List<zenlelixObjectRelationShip> getRelationShips()
+        public virtual List<csiObjectRelationShip> getRelationShips()
         {
             return null;
         }
@@ -2446,7 +2446,7 @@ namespace selbeZa
         /// <returns></returns>
         public void showPrimaryKey(string propertyName)
         {
-            zenlelixActionCommand b = new zenlelixActionCommand(this.component, this);
+            csiActionCommand b = new csiActionCommand(this.component, this);
             b.ShowMessage("Valore non valido: deve essere alfanumerico di max 20 caratteri e non già utilizzato");
         }
 
@@ -2457,12 +2457,12 @@ namespace selbeZa
         /// </summary>
         public void syncronize(bool bSyncronize)
         {
-            component.syncronizeTable(zenlelixType(), bSyncronize, false);
+            component.syncronizeTable(csiType(), bSyncronize, false);
         }
 
         public void syncronize(bool bSyncronize, bool bForce)
         {
-            component.syncronizeTable(zenlelixType(), bSyncronize, bForce);
+            component.syncronizeTable(csiType(), bSyncronize, bForce);
         }
         /// <summary>
         /// restituisce le proprietà della classe con un solo indice
@@ -2622,15 +2622,15 @@ namespace selbeZa
         /// </summary>
         /// <param name="propertyName"></param>
         /// <returns></returns>
-        public virtual zenlelixFlagsAttribute getFlagsAttribute(string propertyName)
+        public virtual csiFlagsAttribute getFlagsAttribute(string propertyName)
         {
             System.Reflection.PropertyInfo prop = this.GetType().GetProperty(propertyName);
             if (!Object.Equals(prop, null))
             {
                 object[] attributes = prop.GetCustomAttributes(false);
                 foreach (object a in attributes)
-                    if (a.GetType().Name.Equals("zenlelixFlagsAttribute"))
-                        return (zenlelixFlagsAttribute)a;
+                    if (a.GetType().Name.Equals("csiFlagsAttribute"))
+                        return (csiFlagsAttribute)a;
 
                 return null;
             }
@@ -2877,15 +2877,15 @@ namespace selbeZa
         /// </summary>
         /// <param name="propertyIndex"></param>
         /// <returns></returns>
-        public virtual string getZenlelixVarAttribute(int propertyIndex)
+        public virtual string getCsiVarAttribute(int propertyIndex)
         {
             System.Reflection.PropertyInfo prop = this.GetType().GetProperties()[propertyIndex - 1];
             if (!Object.Equals(prop, null))
             {
                 object[] attributes = prop.GetCustomAttributes(false);
                 foreach (object a in attributes)
-                    if (a.GetType().Name.Equals("zenlelixVarAttribute"))
-                        return ((zenlelixVarAttribute)a).csivar;
+                    if (a.GetType().Name.Equals("csiVarAttribute"))
+                        return ((csiVarAttribute)a).csivar;
 
                 return null;
             }
@@ -2964,7 +2964,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="propertyIndex"></param>
         /// <returns></returns>
-        public virtual zenlelixRefreshMode getRefreshAttribute(string propertyName)
+        public virtual csiRefreshMode getRefreshAttribute(string propertyName)
         {
             System.Reflection.PropertyInfo prop = this.GetType().GetProperty(propertyName);
             if (!Object.Equals(prop, null))
@@ -2974,9 +2974,9 @@ namespace selbeZa
                     if (a.GetType().Name.Equals("RefreshAttribute"))
                         return ((RefreshAttribute)a).mode;
 
-                return new zenlelixRefreshMode(false, false, false);
+                return new csiRefreshMode(false, false, false);
             }
-            return new zenlelixRefreshMode(false, false, false);
+            return new csiRefreshMode(false, false, false);
 
         }
 
@@ -3353,7 +3353,7 @@ namespace selbeZa
             if (!Object.Equals(range, null))
                 if (!range.Equals(""))
                 {
-                    return zenlelixRange.inRange(range, (double)value);
+                    return csiRange.inRange(range, (double)value);
                 }
             return true;
         }
@@ -3372,7 +3372,7 @@ namespace selbeZa
             if (!Object.Equals(range, null))
                 if (!range.Equals(""))
                 {
-                    return zenlelixRange.inRange(range, (double)value);
+                    return csiRange.inRange(range, (double)value);
                 }
             return true;
         }
@@ -3390,7 +3390,7 @@ namespace selbeZa
             if (!Object.Equals(range, null))
                 if (!range.Equals(""))
                 {
-                    return zenlelixRange.inRange(range, value);
+                    return csiRange.inRange(range, value);
                 }
             return true;
         }
@@ -3401,7 +3401,7 @@ namespace selbeZa
         /// <param name="propertyName"></param>
         public void showRange(string propertyName)
         {
-            zenlelixActionCommand b = new zenlelixActionCommand(component, this);
+            csiActionCommand b = new csiActionCommand(component, this);
             b.ShowMessage("Range non valido: " + getRangeAttribute(propertyName), this.objectName() + "." + propertyName);
         }
 
@@ -3500,9 +3500,9 @@ namespace selbeZa
         /// </summary>
         /// <returns></returns>
 
-        public virtual zenlelixCheck canRemove()
+        public virtual csiCheck canRemove()
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         #endregion
 
@@ -3515,14 +3515,14 @@ namespace selbeZa
         public virtual string getFilterImportData(int mode)
         {
             string filter = "Punti (Nome;X;Y;Z)|*.csv;*.dat;*.txt";
-            if (zenlelixActionCommand.CheckFlag(component, this, "Importazione da GIS", false)
-                && component.CanImportShapefile(this.zenlelixType()))
+            if (csiActionCommand.CheckFlag(component, this, "Importazione da GIS", false)
+                && component.CanImportShapefile(this.csiType()))
                 filter += "|Shapefile|*.shp";
-            if (zenlelixActionCommand.CheckFlag(component, this, "Importazione in EXCEL", false)
-                && component.CanImportExcel(this.zenlelixType()))
+            if (csiActionCommand.CheckFlag(component, this, "Importazione in EXCEL", false)
+                && component.CanImportExcel(this.csiType()))
                 filter += "|Excel|*.xls*";
 
-            if (component.CanImportLandXML(this.zenlelixType()))
+            if (component.CanImportLandXML(this.csiType()))
                 filter += "|LandXML|*.landxml";
             return filter;
         }
@@ -3546,11 +3546,11 @@ namespace selbeZa
         public virtual string getFilterExportData(int mode)
         {
             string filter = "File di testo|*.csv;*.dat;*.txt";
-            if (zenlelixActionCommand.CheckFlag(component, this, "Esportazione verso GIS", false)
-                && component.CanExportShapefile(this.zenlelixType()))
+            if (csiActionCommand.CheckFlag(component, this, "Esportazione verso GIS", false)
+                && component.CanExportShapefile(this.csiType()))
                 filter += "|Shapefile|*.shp";
-            if (zenlelixActionCommand.CheckFlag(component, this, "Esportazione in EXCEL", false)
-                && component.CanExportExcel(this.zenlelixType()))
+            if (csiActionCommand.CheckFlag(component, this, "Esportazione in EXCEL", false)
+                && component.CanExportExcel(this.csiType()))
                 filter += "|Excel|*.xls*";
             return filter;
         }
@@ -3580,20 +3580,20 @@ namespace selbeZa
 
         public virtual bool loadExternalData(string filename)
         {
-            zenlelixConvert conv = null;
+            csiConvert conv = null;
             if (Path.GetExtension(filename).Contains("shp"))
-                conv = new zenlelixConvertShp(component);
+                conv = new csiConvertShp(component);
             else if (Path.GetExtension(filename).Contains("xls"))
-                conv = new zenlelixConvertXls(component);
+                conv = new csiConvertXls(component);
             else if (Path.GetExtension(filename).Contains("landxml"))
-                conv = new zenlelixConvertLandXML(component);
+                conv = new csiConvertLandXML(component);
             else
-                conv = new zenlelixConvertTxt(component);
+                conv = new csiConvertTxt(component);
 
 
 
             if (conv != null)
-                return conv.Import(this.zenlelixType(), filename);
+                return conv.Import(this.csiType(), filename);
             return false;
         }
 
@@ -3606,18 +3606,18 @@ namespace selbeZa
 
         public virtual bool saveExternalData(string filename, string filter)
         {
-            zenlelixConvert conv = null;
+            csiConvert conv = null;
             if (Path.GetExtension(filename).Contains("shp"))
-                conv = new zenlelixConvertShp(component);
+                conv = new csiConvertShp(component);
             else if (Path.GetExtension(filename).Contains("xls"))
-                conv = new zenlelixConvertXls(component);
+                conv = new csiConvertXls(component);
             else
-                conv = new zenlelixConvertTxt(component);
+                conv = new csiConvertTxt(component);
 
 
 
             if (conv != null)
-                return conv.Export(this.zenlelixType(), filename);
+                return conv.Export(this.csiType(), filename);
             return false;
         }
         #endregion
@@ -3782,7 +3782,7 @@ namespace selbeZa
         {
             // cambia la cultuce eper gstire occasinali virgole al posto del punto
             CultureInfo oldCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
-            System.Threading.Thread.CurrentThread.CurrentCulture = component.zenlelixCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = component.csiCulture;
             double linesep = Convert.ToDouble(valueS);
             System.Threading.Thread.CurrentThread.CurrentCulture = oldCulture;
             return linesep;
@@ -3806,7 +3806,7 @@ namespace selbeZa
 		/// </summary>
 		/// <param name="mode">modalità della chart</param>
 		/// <returns>dati in forma zenlelixChartData al chiamante</returns>
-		public virtual zenlelixChartData getChartData(zenlelixChartMode mode)
+		public virtual csiChartData getChartData(csiChartMode mode)
 		{
 			return null;
 
@@ -3818,21 +3818,21 @@ namespace selbeZa
 		/// restituisce il tipo di oggetto che nel container corrispondente determina la copia degli elementi children dell'oggetto corrente
 		/// </summary>
 		/// <param name="zenlelixObj"></param>
-		public virtual void copyChildrenFrom(zenlelixObject zenlelixObj)
+		public virtual void copyChildrenFrom(csiObject csiObj)
 		{
 
 
-			if (Object.Equals(zenlelixObj, null)) return;
+			if (Object.Equals(csiObj, null)) return;
 		}
 
 		/// <summary>
 		/// metodo per duplicare l'oggetto corrente assegnando dati in base all'oggetto passato (Tree Copia)-- x modalità grafica a 2D = 0, 3D = 1, prf = 2, sez = 3
 		/// </summary>
 		/// <returns></returns>
-		public zenlelixObject clone()
+		public csiObject clone()
 		{
 
-			zenlelixObject obj = component.getObject(this.zenlelixType(), 0);
+			csiObject obj = component.getObject(this.csiType(), 0);
 			obj.createDataRow(true);
 			obj.setDefault();
 			obj.copyFrom(this);
@@ -3847,7 +3847,7 @@ namespace selbeZa
         /// <param name="dest">destinazione</param>
         /// <param name="ot_type">tipo di oggetto</param>
         /// <returns>n. ro oggetti copiati</returns>
-        public virtual int copyElements(zenlelixObject dest, int ot_type)
+        public virtual int copyElements(csiObject dest, int ot_type)
         {
             return 0;
 
@@ -3857,7 +3857,7 @@ namespace selbeZa
         /// cpia gli oggetti contenuti nell'oggetto container
         /// </summary>
         /// <param name="dest"></param>
-        public virtual bool copyContainer(zenlelixObject dest)
+        public virtual bool copyContainer(csiObject dest)
         {
             // non è container
             return false;
@@ -3868,9 +3868,9 @@ namespace selbeZa
         /// copia solo la formattazione
         /// </summary>
         /// <param name="dest">dest</param>
-        public virtual void copyFormat(zenlelixObject dest, string options)
+        public virtual void copyFormat(csiObject dest, string options)
         {
-            if (!Object.Equals(dest.zenlelixType(), this.zenlelixType()))
+            if (!Object.Equals(dest.csiType(), this.csiType()))
                 return;
 
             dest.copyFrom(this);
@@ -3926,7 +3926,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="var"></param>
         /// <returns></returns>
-        public virtual zenlelixObject selectObject(string var, double value)
+        public virtual csiObject selectObject(string var, double value)
         {
             return null;
         }
@@ -3935,7 +3935,7 @@ namespace selbeZa
         /// logica di selezione dell'oggetto
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixObject selectLastObject()
+        public virtual csiObject selectLastObject()
         {
             return null;
         }
@@ -3970,7 +3970,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="searchText"></param>
         /// <returns></returns>
-        public virtual zenlelixTipologia findTipologia(string searchText)
+        public virtual csiTipologia findTipologia(string searchText)
         {
             return null;
         }
@@ -3994,9 +3994,9 @@ namespace selbeZa
         /// </summary>
         /// <param name="obj">oggetto da comparare</param>
         /// <returns></returns>
-        public bool isEqual(zenlelixObject obj)
+        public bool isEqual(csiObject obj)
         {
-            return (this.zenlelixType() == obj.zenlelixType() && this.ID == obj.ID);
+            return (this.csiType() == obj.csiType() && this.ID == obj.ID);
 
         }
         #endregion
@@ -4030,42 +4030,42 @@ namespace selbeZa
         /// restituisce l'oggetto next dell'oggetto corrente 
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixObject getNext()
+        public virtual csiObject getNext()
         {
-            if (index < component.getDataCount(this.zenlelixType()))
-                return component.getObject(this.zenlelixType(), index + 1);
+            if (index < component.getDataCount(this.csiType()))
+                return component.getObject(this.csiType(), index + 1);
             return null;
         }
         /// <summary>
         /// restituisce l'oggetto prec dell'oggetto corrente
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixObject getPrevious()
+        public virtual csiObject getPrevious()
         {
             if (index > 1)
-                return component.getObject(this.zenlelixType(), index - 1);
+                return component.getObject(this.csiType(), index - 1);
             return null;
         }
         /// <summary>
         /// restituisce l'oggetto first dell'oggetto corrente
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixObject getFirst()
+        public virtual csiObject getFirst()
         {
-            if (component.getDataCount(this.zenlelixType()) > 0)
-                return component.getObject(this.zenlelixType(), 1);
+            if (component.getDataCount(this.csiType()) > 0)
+                return component.getObject(this.csiType(), 1);
             return null;
         }
         /// <summary>
         /// restituisce l'oggetto last dell'oggetto corrente
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixObject getLast()
+        public virtual csiObject getLast()
         {
 
-            int n = component.getDataCount(this.zenlelixType());
+            int n = component.getDataCount(this.csiType());
             if (n > 0)
-                return component.getObject(this.zenlelixType(), n);
+                return component.getObject(this.csiType(), n);
             return null;
         }
 
@@ -4087,18 +4087,18 @@ namespace selbeZa
         public virtual object[] getObjects(object parentObj, string className, bool bArchivio)
         {
 
-            zenlelixComponent cc = ((zenlelixObject)parentObj).component;
+            csiComponent cc = ((csiObject)parentObj).component;
             object[] temp;
             if (!bArchivio)
             {
                 if (!Object.Equals(className, null) && !className.Equals(""))
                 {
-                    temp = cc.getObjectsFS(this.zenlelixType(), "Categoria Like '" + className.Replace("'", "''") + "%'", "");
+                    temp = cc.getObjectsFS(this.csiType(), "Categoria Like '" + className.Replace("'", "''") + "%'", "");
                     return temp;
                 }
                 else
                 {
-                    temp = cc.getObjects(this.zenlelixType());
+                    temp = cc.getObjects(this.csiType());
                     return temp;
                 }
             }
@@ -4109,12 +4109,12 @@ namespace selbeZa
                 {
                     if (!Object.Equals(className, null) && !className.Equals(""))
                     {
-                        temp = cc.cmpTipologie.getObjectsFS(this.zenlelixType(), "Categoria Like '" + className.Replace("'", "''") + "%'", "");
+                        temp = cc.cmpTipologie.getObjectsFS(this.csiType(), "Categoria Like '" + className.Replace("'", "''") + "%'", "");
                         return temp;
                     }
                     else
                     {
-                        temp = cc.cmpTipologie.getObjects(this.zenlelixType());
+                        temp = cc.cmpTipologie.getObjects(this.csiType());
                         return temp;
                     }
                 }
@@ -4149,7 +4149,7 @@ namespace selbeZa
             if (!defaultTipologia.Equals("") && !defaultTipologia.Equals("0"))
                 return defaultTipologia;
             else
-                return this.component.getTypeObject(this.zenlelixType()).defaultCategoriaTipologia;
+                return this.component.getTypeObject(this.csiType()).defaultCategoriaTipologia;
         }
 
 
@@ -4165,11 +4165,11 @@ namespace selbeZa
                 return null;
             else
             {
-                zenlelixTipologia tip = null;
-                try { tip = ((zenlelixProduct)this).getTipologia(); }
+                csiTipologia tip = null;
+                try { tip = ((csiProduct)this).getTipologia(); }
                 catch
                 {
-                    tip = component.getDefaultTipologia(this.zenlelixType());
+                    tip = component.getDefaultTipologia(this.csiType());
                 }
                 if (!Object.Equals(tip, null))
                     return tip.Categoria;
@@ -4241,7 +4241,7 @@ namespace selbeZa
         /// restituisce il buffer di scambio cervello-interfaccia o tra cervelli
         /// </summary>
         /// <returns></returns>
-        public zenlelixSwapData getSwap()
+        public csiSwapData getSwap()
         {
             return this.swap;
         }
@@ -4253,25 +4253,25 @@ namespace selbeZa
         /// restituisce il genitore
         /// </summary>
         /// <returns></returns>
-        public virtual zenlelixObject getParent()
+        public virtual csiObject getParent()
         {
-            zenlelixObject cparent = null;
+            csiObject cparent = null;
             if (!object.Equals(parent, null) && parent.Contains('.'))
-                return zenlelixObjectLink.getZenlelixObject(this.component, this.parent);
-            else if (this.zenlelixParent() == (int)zenlelixTypes.ZENLELIX_NULL)
+                return csiObjectLink.getCsiObject(this.component, this.parent);
+            else if (this.csiParent() == (int)csiTypes.CSI_NULL)
                 return null;
-            else if (!object.Equals(this.zenlelixParentRelation(), null))
+            else if (!object.Equals(this.csiParentRelation(), null))
             {
 
-                if (this.zenlelixParentRelation()[0].StartsWith("$"))
+                if (this.csiParentRelation()[0].StartsWith("$"))
                 {
-                    string propName = this.zenlelixParentRelation()[0].Substring(1);
-                    cparent = component.getObject(this.zenlelixParent(), propName, this.zenlelixParentRelation()[1]);
+                    string propName = this.csiParentRelation()[0].Substring(1);
+                    cparent = component.getObject(this.csiParent(), propName, this.csiParentRelation()[1]);
                     return cparent;
                 }
                 else
                 {
-                    cparent = component.getObject(this.zenlelixParent(), this.zenlelixParentRelation()[1], this.getVarS(this.zenlelixParentRelation()[0]));
+                    cparent = component.getObject(this.csiParent(), this.csiParentRelation()[1], this.getVarS(this.csiParentRelation()[0]));
                     return cparent;
                 }
             }
@@ -4282,7 +4282,7 @@ namespace selbeZa
         /// restituisce i limits
         /// </summary>
         /// <returns></returns>
-        public virtual double[] getBounds(zenlelixDrawMode mode)
+        public virtual double[] getBounds(csiDrawMode mode)
         {
             return null;
         }
@@ -4292,7 +4292,7 @@ namespace selbeZa
         /// <returns>path in formato path: codifica numerico di tipo, codifica numerica di indice</returns>
         public string getLink()
         {
-            return this.zenlelixType().ToString() + "." + this.ID.ToString();
+            return this.csiType().ToString() + "." + this.ID.ToString();
         }
         /// <summary>
         /// restituisce il link con tipo e index, per tabellato e tipologie viene restituito il tipo senza index
@@ -4300,7 +4300,7 @@ namespace selbeZa
         /// <returns>path in formato path: codifica numerico di tipo, codifica numerica di indice</returns>
         public string getLink(char ch)
         {
-            return this.zenlelixType().ToString() + ch.ToString() + this.ID.ToString();
+            return this.csiType().ToString() + ch.ToString() + this.ID.ToString();
         }
         public virtual string getLinkName()
         {
@@ -4358,8 +4358,8 @@ namespace selbeZa
         public virtual void refresh()
         {
             foreach (IEdsView v in component.views)
-                if (v.getTypeView() == (int)zenlelixWindowType.cw_explorer &&
-                   v.getObjType() == this.zenlelixType())
+                if (v.getTypeView() == (int)csiWindowType.cw_explorer &&
+                   v.getObjType() == this.csiType())
                     v.RefreshView();
         }
 
@@ -4371,7 +4371,7 @@ namespace selbeZa
         /// </summary>
         public void setCurrent()
         {
-            component.setCurrentObject(this.zenlelixType(), index);
+            component.setCurrentObject(this.csiType(), index);
         }
 
 
@@ -4382,7 +4382,7 @@ namespace selbeZa
         /// <returns></returns>
         public int getCurrent()
         {
-            return component.getCurrentObject(this.zenlelixType());
+            return component.getCurrentObject(this.csiType());
         }
 
         /// <summary>
@@ -4432,7 +4432,7 @@ namespace selbeZa
         /// <returns></returns>
         public virtual int getArchivioMode(string key)
         {
-            return (int)zenlelixOggModes.coAll;
+            return (int)csiOggModes.coAll;
         }
 
         /// <summary>
@@ -4515,7 +4515,7 @@ namespace selbeZa
         public virtual bool isInsertChildren(int drawmode)
         {
 
-            return drawmode == (int)zenlelixDrawModeType.drawmode_design;
+            return drawmode == (int)csiDrawModeType.drawmode_design;
         }
 
         /// <summary>
@@ -4523,7 +4523,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="obj"></param>
         /// <returns></returns>
-        public virtual bool isInContainer(zenlelixObject obj)
+        public virtual bool isInContainer(csiObject obj)
         {
 
             return false;

@@ -1,6 +1,6 @@
 namespace selbeZa
 {
-	public class zenlelixObjectAccess
+	public class csiObjectAccess
 	{
         public bool bDrawShow;
         public bool bDrawNew;
@@ -19,10 +19,10 @@ namespace selbeZa
         public int nMax = -1;
         public int nMaxGroup = -1;
 
-        public zenlelixObjectAccess()
+        public csiObjectAccess()
         {
         }
-        public zenlelixObjectAccess(zenlelixObjectAccess oa)
+        public csiObjectAccess(csiObjectAccess oa)
         {
             ot_type = oa.ot_type;
             bDrawShow = oa.bDrawShow;
@@ -39,7 +39,7 @@ namespace selbeZa
             nMax = oa.nMax;
             nMaxGroup = oa.nMaxGroup;
         }
-		public zenlelixObjectAccess(int ot_type, bool bNew, bool bModify, bool bDelete, int nMax)
+		public csiObjectAccess(int ot_type, bool bNew, bool bModify, bool bDelete, int nMax)
 		{
 			this.ot_type = ot_type;
 			this.bNew = bNew;
@@ -47,7 +47,7 @@ namespace selbeZa
 			this.bDelete = bDelete;
             this.nMax = nMax;
         }
-		public zenlelixObjectAccess(int ot_type, bool bNew, bool bModify, bool bDelete, int nMax, int nMaxGroup)
+		public csiObjectAccess(int ot_type, bool bNew, bool bModify, bool bDelete, int nMax, int nMaxGroup)
 		{
 			this.ot_type = ot_type;
 			this.bNew = bNew;
@@ -56,7 +56,7 @@ namespace selbeZa
 			this.nMax = nMax;
             this.nMaxGroup = nMaxGroup;
         }
-		public zenlelixObjectAccess(int ot_type, bool bDrawShow, bool bDrawNew, bool bDrawModify, bool bDrawErase, bool bAsChild, bool bDraw3DShow, bool bShowChildreen, bool bShowContainer)
+		public csiObjectAccess(int ot_type, bool bDrawShow, bool bDrawNew, bool bDrawModify, bool bDrawErase, bool bAsChild, bool bDraw3DShow, bool bShowChildreen, bool bShowContainer)
 		{
 			this.ot_type = ot_type;
 			this.bDrawShow = bDrawShow;
@@ -68,7 +68,7 @@ namespace selbeZa
 			this.bShowChildreen = bShowChildreen;
 			this.bShowContainer = bShowContainer;
 		}
-		public zenlelixObjectAccess( string s )
+		public csiObjectAccess( string s )
 		{
 			string[] t = s.Split(new char[] {'.'});
 			if ( !Equals(t,null) )

@@ -1,12 +1,12 @@
 namespace selbeZa
 {
-	public class zenlelixObjectAlias
+	public class csiObjectAlias
 	{
 		public int ot_type;
 		public int ot_type_parent;
 		public string objectName;
 
-		public zenlelixObjectAlias(string objectName, int ot_type, int ot_type_parent)
+		public csiObjectAlias(string objectName, int ot_type, int ot_type_parent)
 		{
 			this.objectName = objectName;
 			this.ot_type = ot_type;

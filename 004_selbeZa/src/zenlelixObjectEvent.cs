@@ -1,6 +1,6 @@
 namespace selbeZa
 {
-    public class zenlelixObjectEvent
+    public class csiObjectEvent
     {
         public event_type type;
         public int ot_type_listener;
@@ -9,16 +9,16 @@ namespace selbeZa
         public string oldValue;
         public string newValue;
         public string Value;
-        public zenlelixObject toRemove = null;
+        public csiObject toRemove = null;
         public int IDChange = 0;
-        public zenlelixObjectEvent(event_type type, int ot_type_listener, int ot_type_event, string name)
+        public csiObjectEvent(event_type type, int ot_type_listener, int ot_type_event, string name)
         {
             this.type = type;
             this.ot_type_listener = ot_type_listener;
             this.ot_type_event = ot_type_event;
             this.name = name;
         }
-        public zenlelixObjectEvent(event_type type, int ot_type_listener, int ot_type_event)
+        public csiObjectEvent(event_type type, int ot_type_listener, int ot_type_event)
         {
             this.type = type;
             this.ot_type_listener = ot_type_listener;

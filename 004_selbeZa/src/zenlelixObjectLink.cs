@@ -1,17 +1,17 @@
 namespace selbeZa
 {
-    public class zenlelixObjectLink
+    public class csiObjectLink
     {
         public int ot_type;
         public int objID;
         public string pos = "";
 
-        public zenlelixObjectLink(int ot_type, int objID)
+        public csiObjectLink(int ot_type, int objID)
         {
             this.ot_type = ot_type;
             this.objID = objID;
         }
-        public zenlelixObjectLink(string link)
+        public csiObjectLink(string link)
         {
             char[] sep = new char[] { '.' };
             string[] ss = link.Split(sep);
@@ -23,9 +23,9 @@ namespace selbeZa
             if (ss.Length > 2)
                 pos = ss[2];
         }
-        public zenlelixObjectLink(zenlelixObject obj)
+        public csiObjectLink(csiObject obj)
         {
-            ot_type = obj.zenlelixType();
+            ot_type = obj.csiType();
             objID = obj.ID;
         }
         public override string ToString()
@@ -33,7 +33,7 @@ namespace selbeZa
             return ot_type.ToString() + "." + objID.ToString();
         }
 
-        public zenlelixObject getZenlelixObject(zenlelixComponent component)
+        public csiObject getCsiObject(csiComponent component)
         {
             return component.getObject(ot_type, "ID", objID.ToString());
         }
@@ -42,7 +42,7 @@ namespace selbeZa
             return ot_type.ToString() + "." + objID.ToString();
         }
 
-        public static string getLinks(zenlelixObjectLink[] links)
+        public static string getLinks(csiObjectLink[] links)
         {
             string s = "";
             for (int i = 1; i <= links.Length; i++)
@@ -53,18 +53,18 @@ namespace selbeZa
             }
             return s;
         }
-        public static zenlelixObjectLink[] getLinks(string slinks)
+        public static csiObjectLink[] getLinks(string slinks)
         {
             if (Equals(slinks, null))
                 return null;
 
             string[] ss = slinks.Split(new char[] { ';' });
-            zenlelixObjectLink[] ssal = new zenlelixObjectLink[ss.Length];
+            csiObjectLink[] ssal = new csiObjectLink[ss.Length];
             for (int i = 1; i <= ss.Length; i++)
-                ssal[i - 1] = new zenlelixObjectLink(ss[i - 1]);
+                ssal[i - 1] = new csiObjectLink(ss[i - 1]);
             return ssal;
         }
-        public static zenlelixObject getZenlelixObject(zenlelixComponent component, string link)
+        public static csiObject getCsiObject(csiComponent component, string link)
         {
             char[] sep = new char[] { '.', ';' };
             string[] ss = link.Split(sep);
@@ -77,13 +77,13 @@ namespace selbeZa
             else
                 return null;
         }
-        public static zenlelixObject getZenlelixObjectByName(zenlelixComponent component, string link)
+        public static csiObject getCsiObjectByName(csiComponent component, string link)
         {
             char[] sep = new char[] { '.', ';' };
             string[] ss = link.Split(sep);
             if (ss.Length >= 2)
             {
-                int ot_type = component.getZenlelixTypeByName(ss[0]);
+                int ot_type = component.getCsiTypeByName(ss[0]);
                 if (ot_type == 0)
                     return null;
                 string value = ss[1];
@@ -96,13 +96,13 @@ namespace selbeZa
             else
                 return null;
         }
-        public static zenlelixObject getZenlelixObjectByKeyName(zenlelixComponent component, string link)
+        public static csiObject getCsiObjectByKeyName(csiComponent component, string link)
         {
             char[] sep = new char[] { '.', ';' };
             string[] ss = link.Split(sep);
             if (ss.Length >= 2)
             {
-                int ot_type = component.getZenlelixTypeByName(ss[0]);
+                int ot_type = component.getCsiTypeByName(ss[0]);
                 if (ot_type == 0)
                     return null;
                 string key = component.getObject(ot_type).getPropKeyName();
@@ -114,17 +114,17 @@ namespace selbeZa
                 return null;
         }
 
-        public static int find(zenlelixComponent component, zenlelixObjectLink[] list, string VarName, string VarValue)
+        public static int find(csiComponent component, csiObjectLink[] list, string VarName, string VarValue)
         {
             for (int i = 1; i <= list.Length; i++)
             {
-                zenlelixObject obj = list[i - 1].getZenlelixObject(component);
+                csiObject obj = list[i - 1].getCsiObject(component);
                 if (obj.getVarS(VarName).Equals(VarValue))
                     return i;
             }
             return 0;
         }
-        public static string getPos(zenlelixComponent component, string link)
+        public static string getPos(csiComponent component, string link)
         {
             string[] ss = link.Split(new char[] { '.' });
             if (ss.Length >= 3)
@@ -132,7 +132,7 @@ namespace selbeZa
             else
                 return "";
         }
-        public static string getVar(zenlelixComponent component, string link)
+        public static string getVar(csiComponent component, string link)
         {
             string[] ss = link.Split(new char[] { '.' });
             if (ss.Length >= 3)
@@ -141,9 +141,9 @@ namespace selbeZa
                 return "";
         }
 
-        public static void sendUpdateCmd(object sender, zenlelixComponent component, string link)
+        public static void sendUpdateCmd(object sender, csiComponent component, string link)
         {
-            zenlelixObject obj = getZenlelixObject(component, link);
+            csiObject obj = getCsiObject(component, link);
             if (!Equals(obj, null))
                 obj.ExecuteAction(sender, 0xAC, 0, 0, "");
         }

@@ -1,6 +1,6 @@
 namespace selbeZa
 {
-    public class zenlelixObjectMsgLink
+    public class csiObjectMsgLink
     {
         public enum Tipo
         {
@@ -17,37 +17,37 @@ namespace selbeZa
         public string msg;
         public Tipo tipo;
         public string doc;
-        public zenlelixComponent cmp = null;
+        public csiComponent cmp = null;
 
-        public zenlelixObjectMsgLink(string msg, int ot_type, int objID, Tipo tipo)
+        public csiObjectMsgLink(string msg, int ot_type, int objID, Tipo tipo)
         {
             this.msg = msg;
             this.ot_type = ot_type;
             this.objID = objID;
             this.tipo = tipo;
         }
-        public zenlelixObjectMsgLink(string msg, int ot_type, int objID)
+        public csiObjectMsgLink(string msg, int ot_type, int objID)
         {
             this.msg = msg;
             this.ot_type = ot_type;
             this.objID = objID;
             tipo = Tipo.generico;
         }
-        public zenlelixObjectMsgLink(string msg, Tipo tipo)
+        public csiObjectMsgLink(string msg, Tipo tipo)
         {
             this.msg = msg;
             this.ot_type = 0;
             this.objID = 0;
             this.tipo = tipo;
         }
-        public zenlelixObjectMsgLink(string msg)
+        public csiObjectMsgLink(string msg)
         {
             this.msg = msg;
             this.ot_type = 0;
             this.objID = 0;
             tipo = Tipo.generico;
         }
-        public zenlelixObjectMsgLink(zenlelixComponent cmp, string msg, int ot_type, int objID, Tipo tipo)
+        public csiObjectMsgLink(csiComponent cmp, string msg, int ot_type, int objID, Tipo tipo)
         {
             this.cmp = cmp;
             this.msg = msg;
@@ -55,7 +55,7 @@ namespace selbeZa
             this.objID = objID;
             this.tipo = tipo;
         }
-        public zenlelixObjectMsgLink(zenlelixComponent cmp, string msg, int ot_type, int objID)
+        public csiObjectMsgLink(csiComponent cmp, string msg, int ot_type, int objID)
         {
             this.cmp = cmp;
             this.msg = msg;
@@ -63,7 +63,7 @@ namespace selbeZa
             this.objID = objID;
             tipo = Tipo.generico;
         }
-        public zenlelixObjectMsgLink(zenlelixComponent cmp, string msg, string doc)
+        public csiObjectMsgLink(csiComponent cmp, string msg, string doc)
         {
             this.cmp = cmp;
             this.msg = msg;
@@ -92,13 +92,13 @@ namespace selbeZa
                 return msg + " ->";
         }
 
-        public zenlelixObject getZenlelixObject(zenlelixComponent component)
+        public csiObject getCsiObject(csiComponent component)
         {
             if (Equals(cmp, null))
                 return component.getObject(ot_type, "ID", objID.ToString());
             else
             {
-                zenlelixObject c = null;
+                csiObject c = null;
                 try
                 {
                     c = cmp.getObject(ot_type, "ID", objID.ToString());

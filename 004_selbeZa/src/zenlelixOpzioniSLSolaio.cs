@@ -5,7 +5,7 @@ namespace selbeZa
 	using System.ComponentModel.Design;
 	using System.ComponentModel;
 
-	public class zenlelixOpzioniSLSolaio : zenlelixObject
+	public class csiOpzioniSLSolaio : csiObject
 	{
 		private const string catResistenza = "F1) Fattori di resistenza di calcolo Gamma";
 		private const string catFessurazione = "F2) Verifica a Fessurazione";
@@ -45,8 +45,8 @@ namespace selbeZa
 
 		#region --------------- RUNTIME	
 
-		public zenlelixOpzioniSLSolaio(zenlelixComponent component)										: base(component, 0) {}
-		public zenlelixOpzioniSLSolaio(zenlelixComponent component, int index)							: base(component, index) {init(); }
+		public csiOpzioniSLSolaio(csiComponent component)										: base(component, 0) {}
+		public csiOpzioniSLSolaio(csiComponent component, int index)							: base(component, index) {init(); }
 		public override void init()
 		{
 			base.init();
@@ -60,9 +60,9 @@ namespace selbeZa
 		}
 
 		public override String objectName() { return "OpzioniSLSolaio"; }
-		public override int zenlelixType()
+		public override int csiType()
 		{
-			return zenlelixConst.ot_SolaioOpzLC;
+			return csiConst.ot_SolaioOpzLC;
 		}
 		public override bool isSingle()
 		{

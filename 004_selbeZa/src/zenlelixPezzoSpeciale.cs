@@ -5,12 +5,12 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixPezzoSpeciale : zenlelixElementoInterno
+    public class csiPezzoSpeciale : csiElementoInterno
     {
-        public zenlelixPezzoSpeciale(zenlelixComponent component):base(component)
+        public csiPezzoSpeciale(csiComponent component):base(component)
         {
         }
-        public zenlelixPezzoSpeciale(zenlelixComponent component,int index, bool bInit):base(component, index, bInit)
+        public csiPezzoSpeciale(csiComponent component,int index, bool bInit):base(component, index, bInit)
         {
             init();
         }
@@ -36,7 +36,7 @@ namespace selbeZa
             return "PezziSpeciali";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 153;
         }
@@ -46,16 +46,16 @@ namespace selbeZa
             return 1129;
         }
 
-        public override string getTooltip(zenlelixDrawMode drawmode)
+        public override string getTooltip(csiDrawMode drawmode)
         {
             return Tipo + " " + Nome;
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == (int)zenlelixActionCommand.evCommand.cmReportList)
+            if (ac.cmd == (int)csiActionCommand.evCommand.cmReportList)
             {
-                if (ac.mode == (int)zenlelixActionCommand.evMode.cmDataListView)
+                if (ac.mode == (int)csiActionCommand.evMode.cmDataListView)
                 {
                     //nascondo colonne inutili
                     ac.columns = "Nome;Tipo;Posizione;Stile;Tipologia";
@@ -64,9 +64,9 @@ namespace selbeZa
             return ac;
         }
 
-        public override bool canDraw(zenlelixDrawMode mode)
+        public override bool canDraw(csiDrawMode mode)
         {
-            if (mode.drawmode == 0 && !zenlelixCondottaPressione.bVisualizzaPezziSpeciali)
+            if (mode.drawmode == 0 && !csiCondottaPressione.bVisualizzaPezziSpeciali)
                 return false;
             return true;
         }

@@ -3,30 +3,30 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixPilastro : zenlelixElement
+    public class csiPilastro : csiElement
     {
 
-        public zenlelixPilastro(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixPilastro(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixPilastro(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiPilastro(csiComponent component) : base(component, 0) { }
+        public csiPilastro(csiComponent component, int index) : base(component, index) { init(); }
+        public csiPilastro(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "");
 
         }
 
         public override void init()
         {
             base.init();
-            zenlelixEdificio.checkPiani(component);
+            csiEdificio.checkPiani(component);
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixPilastro p = (zenlelixPilastro)zenlelixObj;
+            csiPilastro p = (csiPilastro)csiObj;
             Nome = ID.ToString();
             Piano = p.Piano;
             X = p.X + 1;
@@ -37,9 +37,9 @@ namespace selbeZa
 
         public override string objectName() { return "Pilastro"; }
         public override string objectListName() { return "Pilastri"; }
-        public override int zenlelixType() { return 402; }
-        public override int zenlelixParent() { return 400; } // Piano
-        public override string[] zenlelixParentRelation() { return new string[] { "Piano", "Nome" }; }
+        public override int csiType() { return 402; }
+        public override int csiParent() { return 400; } // Piano
+        public override string[] csiParentRelation() { return new string[] { "Piano", "Nome" }; }
 
         public override string getBlockRef(int drawnum)
         {
@@ -51,86 +51,86 @@ namespace selbeZa
             if (mode == 1) return 509; else return 527;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             return "Pilastro " + Nome;
         }
 
-        public zenlelixPiano getPiano()
+        public csiPiano getPiano()
         {
-            return (zenlelixPiano)component.getObject(zenlelixParent(), "Nome", Piano);
+            return (csiPiano)component.getObject(csiParent(), "Nome", Piano);
         }
 
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             return getPiano().getChildRif();
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0) return zenlelixCheck.getFalse("Nome già utilizzato");
-            else if (Nome.Equals("")) return zenlelixCheck.getFalse("Nome non assegnato");
-            else return zenlelixCheck.getTrue();
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0) return csiCheck.getFalse("Nome già utilizzato");
+            else if (Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
+            else return csiCheck.getTrue();
         }
 
         public override double getVolume() { return getPiano().h * getTipologia().Forma2D.getLunghezza(uSdM_L.m) * getTipologia().Forma2D.getLarghezza(uSdM_L.m); }
         public override double getLunghezza(int drawmode) { return getPiano().h; }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixTipologia ti = getTipologia();
+            csiTipologia ti = getTipologia();
             if (Object.Equals(ti, null)) return null;
-            zenlelixShape2D p = ti.getShape2D(mode, null);
+            csiShape2D p = ti.getShape2D(mode, null);
             p.setTooltip(getTooltip(mode));
-            p.setLink(zenlelixType(), ID);
+            p.setLink(csiType(), ID);
             if (!Object.Equals(rif, null)) p.translate(rif.x + X, rif.y + Y);
             if (getRotZ() != 0) p.rotate(component.getAlfaTXT(getRotZ()));
             return (p);
         }
 
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixPiano piano = getPiano();
-            zenlelixTipologia ti = getTipologia();
+            csiPiano piano = getPiano();
+            csiTipologia ti = getTipologia();
             double h = piano.h;
-            zenlelixShape3D p = ti.getShape3D(mode, null);
+            csiShape3D p = ti.getShape3D(mode, null);
             p.setTooltip(getTooltip(mode));
-            p.setLink(zenlelixType(), ID);
+            p.setLink(csiType(), ID);
             if (!Object.Equals(rif, null)) p.translate(rif.x + X, rif.y + Y, rif.z + Z);
             return (p);
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject p = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(objectName(), zenlelixColor.foreground, (int)LineWeight.weight_0, true);
+            csiObject p = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(objectName(), csiColor.foreground, (int)LineWeight.weight_0, true);
             string oldlay = mode.cadView.changeLayer(objectName());
             if (mode.drawmode == 0)
             {
-                zenlelixRifInfo ri = getRif(p);
-                zenlelixShape2D p2 = getShape2D(mode, ri);
+                csiRifInfo ri = getRif(p);
+                csiShape2D p2 = getShape2D(mode, ri);
                 if (!object.Equals(p2, null)) p2.draw(mode.cadView);
             }
             else if(mode.drawmode == 1)
             {
-                zenlelixShape3D p3 = getShape3D(mode, getRif(p));
+                csiShape3D p3 = getShape3D(mode, getRif(p));
                 if (!object.Equals(p3, null)) p3.drawSolid(mode.cadView);
             }
             mode.cadView.changeLayer(oldlay);
 
         }
 
-        public override bool newGraphObject(zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiNewObjectRequest req)
         {
             if (Object.Equals(req.objParent, null)) req.objParent = component.getDrawObject(req.cadview);
-            zenlelixActionCommand ct = new zenlelixActionCommand();
-            ct.cmd = zenlelixActionCommand.Cmds.New;
+            csiActionCommand ct = new csiActionCommand();
+            ct.cmd = csiActionCommand.Cmds.New;
             ct.target = req.cadview;
-            ct.zenlelixObj = component.getObject(zenlelixType(), 0);
-            ct.zenlelixObj.createDataRow();
-            ct.zenlelixObj.setDefault();
-            ct.zenlelixObj.setVar("Piano", req.objParent.getVarS("Nome"));
-            ct.ot_type = zenlelixType();
+            ct.csiObj = component.getObject(csiType(), 0);
+            ct.csiObj.createDataRow();
+            ct.csiObj.setDefault();
+            ct.csiObj.setVar("Piano", req.objParent.getVarS("Nome"));
+            ct.ot_type = csiType();
             ct.component = component;
             if (!Object.Equals(component.handleCommand(ct), null)) return false;
             return true;
@@ -144,7 +144,7 @@ namespace selbeZa
         {
             get
             {
-                if (!Object.Equals(zenlelixEdificio._ListofPiani, null) && zenlelixEdificio._ListofPiani.Length != 0) return getCheckString("Piano", zenlelixEdificio._ListofPiani[0]); else return "";
+                if (!Object.Equals(csiEdificio._ListofPiani, null) && csiEdificio._ListofPiani.Length != 0) return getCheckString("Piano", csiEdificio._ListofPiani[0]); else return "";
             }
             set { setVar("Piano", value); }
         }
@@ -163,7 +163,7 @@ namespace selbeZa
 
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
-                if (context.PropertyDescriptor.Name.Equals("Piano")) return new StandardValuesCollection(zenlelixEdificio._ListofPiani);
+                if (context.PropertyDescriptor.Name.Equals("Piano")) return new StandardValuesCollection(csiEdificio._ListofPiani);
                 else return null;
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Xml.Serialization;
-using libfunctions;
 using Newtonsoft.Json;
 
 
@@ -12,7 +11,7 @@ namespace selbeZa
 	/// <summary>
     /// Pluviale con indicazione del recapito (fognatura o canale)
 	/// </summary>
-    public class zenlelixPluviale : zenlelixFlowSegment 
+    public class csiPluviale : csiFlowSegment 
 	{
 
 		#region CONSTRUCTOR
@@ -20,13 +19,13 @@ namespace selbeZa
 		/// Costruttore
 		/// </summary>
 		/// <param name="component">COmponente genitore</param>
-        public zenlelixPluviale(zenlelixComponent component) : base(component)
+        public csiPluviale(csiComponent component) : base(component)
 		{ }
-        public zenlelixPluviale(zenlelixComponent component, int index) : base(component,index)
+        public csiPluviale(csiComponent component, int index) : base(component,index)
         {
             init();
         }
-        public zenlelixPluviale(zenlelixComponent component, int index, bool bInit) : base(component,index)
+        public csiPluviale(csiComponent component, int index, bool bInit) : base(component,index)
         {
             if (bInit) init();
         }
@@ -53,7 +52,7 @@ namespace selbeZa
             TipoImbocco = "conico";
             Do = 1.6 * De;
             CoeffScarico = 1;
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
         }
         /// <summary>
         /// Nome della variabile
@@ -77,12 +76,12 @@ namespace selbeZa
         /// tipo 
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return (int)eTypeObject.esob_pluviale;
         }
 
-		public override string getTooltip(zenlelixDrawMode mode) {
+		public override string getTooltip(csiDrawMode mode) {
             string ret="";
             ret+=objectName()+" "+Nome;
             ret+=$"\r\n{Tipologia}";
@@ -94,11 +93,11 @@ namespace selbeZa
         {
             return (int)eIconName.ico_pluviale;
         }
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
             //pluviale
-            zenlelixPluviale originalObj = (zenlelixPluviale)zenlelixObj;
+            csiPluviale originalObj = (csiPluviale)csiObj;
             Recapito = originalObj.Recapito;
             Qo=originalObj.Qo;
             SupAccessoria = originalObj.SupAccessoria;
@@ -113,17 +112,17 @@ namespace selbeZa
             ret.AddRange(new string[] { "Tipo","Origine","V"});
             return ret.ToArray();
         }
-        public override zenlelixCheck getCheck(checkMode mode) {
-            zenlelixCheck ret=null;
+        public override csiCheck getCheck(checkMode mode) {
+            csiCheck ret=null;
             if(mode!=checkMode.verify) {
                 ret=base.getCheck(mode);
                 if(!ret.bResult) return ret;
             }
-            if((mode==checkMode.verify) && (Recapito.Equals("") || Recapito.Equals("(non assegnato)")) ) return zenlelixCheck.getFalse("Recapito mancante");
+            if((mode==checkMode.verify) && (Recapito.Equals("") || Recapito.Equals("(non assegnato)")) ) return csiCheck.getFalse("Recapito mancante");
             else
-                if((mode==checkMode.verify) && (De<80 || De<80)) return zenlelixCheck.getFalse("Diametro inferiore a quello minimo Dn80");
+                if((mode==checkMode.verify) && (De<80 || De<80)) return csiCheck.getFalse("Diametro inferiore a quello minimo Dn80");
             else 
-                return zenlelixCheck.getTrue();
+                return csiCheck.getTrue();
         }
 
         public List<int> getTipiRecapito() {
@@ -134,7 +133,7 @@ namespace selbeZa
             return ret;
         }
 
-        public override bool isInPiano(zenlelixPiano piano) {
+        public override bool isInPiano(csiPiano piano) {
             return true;
         }
         
@@ -143,30 +142,30 @@ namespace selbeZa
         }
 
         public override void checkRecapiti() {
-            zenlelixObject[] objs=null;
+            csiObject[] objs=null;
             List<string> tmplist=new List<string>();
             tmplist.Add("(non assegnato)");
             //POZZETTI
             foreach(int tType in getTipiRecapito()) {
                 objs=component.getObjects(tType,false);
                 if(!object.Equals(objs,null)) {
-                    foreach(zenlelixObject p in objs)
-                        tmplist.Add(((zenlelixProduct)p).getLinkName());
+                    foreach(csiObject p in objs)
+                        tmplist.Add(((csiProduct)p).getLinkName());
                 }
             }
             _ListofRecapiti=tmplist.ToArray();
         }
 
-       public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
-            if (ac.cmd == (int)zenlelixCommand.adding) {
-                if (ac.mode == (int)zenlelixAddingCommand.normal) {
+       public override csiActionCommand checkActionCommand(csiActionCommand ac) {
+            if (ac.cmd == (int)csiCommand.adding) {
+                if (ac.mode == (int)csiAddingCommand.normal) {
                     ac.columns = "Nome;Tipologia;SupServita;Recapito";
                 }
             }
             return ac;
         }
         
-        public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req)
+        public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req)
         {
             if(Tipologia.Equals("") || Tipologia.Equals("0"))
                 setVar("Tipologia", "PE110");
@@ -182,12 +181,12 @@ namespace selbeZa
         /// </summary>
         /// <param name="component"></param>
         /// <returns></returns>
-        public static zenlelixPluviale addToSchema(zenlelixComponent component,string Nome)
+        public static csiPluviale addToSchema(csiComponent component,string Nome)
         {
             double deltaTop=0.3;
             double deltaBase=1;
             //aggiungo nuova riga
-            zenlelixPluviale newItem=(zenlelixPluviale)component.getObject((int)eTypeObject.esob_pluviale, 0);
+            csiPluviale newItem=(csiPluviale)component.getObject((int)eTypeObject.esob_pluviale, 0);
             newItem.createDataRow();
             //inserimento di default
             newItem.setDefault();
@@ -195,7 +194,7 @@ namespace selbeZa
                 newItem.Nome = Nome;
             //cambio posizione
             int index=component.getDataCount((int)eTypeObject.esob_pluviale);
-            zenlelixObject[] pts = component.getObjects((int)eTypeObject.esob_punto_fognature);
+            csiObject[] pts = component.getObjects((int)eTypeObject.esob_punto_fognature);
             if (pts==null || pts.Length==0) return null;
             
             double deltaX = 10;
@@ -217,13 +216,13 @@ namespace selbeZa
             return newItem;
         }
 
-        public override List<zenlelixObjectEvent> getListener() {
-            List<zenlelixObjectEvent> ret=base.getListener();
+        public override List<csiObjectEvent> getListener() {
+            List<csiObjectEvent> ret=base.getListener();
             //cambio recapito ....
-            ret.Add(new zenlelixObjectEvent(event_type.changeProperty,zenlelixType(),(int)eTypeObject.esob_pozzetto_sifonato_ispezionabile,"Nome"));
+            ret.Add(new csiObjectEvent(event_type.changeProperty,csiType(),(int)eTypeObject.esob_pozzetto_sifonato_ispezionabile,"Nome"));
             return ret;
         }
-        public override void onEvent(zenlelixObjectEvent objEvent) {
+        public override void onEvent(csiObjectEvent objEvent) {
             if(objEvent.ot_type_event==(int)eTypeObject.esob_pozzetto_sifonato_ispezionabile) {
                 switch(objEvent.ot_type_event) {
                     case (int)eTypeObject.esob_pozzetto_sifonato_ispezionabile:
@@ -240,9 +239,9 @@ namespace selbeZa
 		/// <summary>
 		/// verifica congruenza
 		/// </summary>
-		public override zenlelixVerifica getVerifica(int mode)
+		public override csiVerifica getVerifica(int mode)
         {
-            zenlelixVerificaIdraulica ret = new zenlelixVerificaIdraulica();
+            csiVerificaIdraulica ret = new csiVerificaIdraulica();
             //verifica di capacità
             ret.Qp = Qo;
             ret.Qmax = calcQmax();
@@ -265,7 +264,7 @@ namespace selbeZa
             //massetti
             objType=(int)eTypeObject.esob_area_pendenza;
             for(int i=1;i<=component.getDataCount(objType);i++) {
-                zenlelixMassettoPendenza massetto=(zenlelixMassettoPendenza)component.getObject(objType,i);
+                csiMassettoPendenza massetto=(csiMassettoPendenza)component.getObject(objType,i);
                 if(massetto.Recapito.Equals(getLinkName()))
                     ret+=massetto.getSuperficie();
             }
@@ -273,21 +272,21 @@ namespace selbeZa
             //FALDE
             objType=(int)eTypeObject.esob_falda_inclinata;
             for(int i=1;i<=component.getDataCount(objType);i++) {
-                zenlelixFaldaTetto falda=(zenlelixFaldaTetto)component.getObject(objType,i);
+                csiFaldaTetto falda=(csiFaldaTetto)component.getObject(objType,i);
                 if(falda.Recapito.Equals(getLinkName()))
                     ret+=falda.getSuperficie();
             }
             //IMPLUVI
             objType=(int)eTypeObject.esob_canale_pluviale;
             for(int i=1;i<=component.getDataCount(objType);i++) {
-                zenlelixCanalePluviale impluvio=(zenlelixCanalePluviale)component.getObject(objType,i);
+                csiCanalePluviale impluvio=(csiCanalePluviale)component.getObject(objType,i);
                 if(impluvio.Recapito.Equals(getLinkName()))
                     ret+=impluvio.getSupServita();
             }
             //scarichi pluviali
             objType=(int)eTypeObject.esob_scarico_pluviale;
             for(int i=1;i<=component.getDataCount(objType);i++) {
-                zenlelixScaricoPluviale pluviale=(zenlelixScaricoPluviale)component.getObject(objType,i);
+                csiScaricoPluviale pluviale=(csiScaricoPluviale)component.getObject(objType,i);
                 if(pluviale.Recapito.Equals(getLinkName()))
                     ret+=pluviale.getSupServita();
             }
@@ -308,7 +307,7 @@ namespace selbeZa
             double h = 0;
             double b = 0;
             double s = 0;
-            zenlelixCanalePluviale canale = (zenlelixCanalePluviale)component.getObject((int)eTypeObject.esob_canale_pluviale, "Recapito", getLinkName(), false);
+            csiCanalePluviale canale = (csiCanalePluviale)component.getObject((int)eTypeObject.esob_canale_pluviale, "Recapito", getLinkName(), false);
             if (!object.Equals(canale, null))
             {
                 h = canale.W;
@@ -330,8 +329,8 @@ namespace selbeZa
 
         public double calcQmax()
         {
-            W=zenlelixParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.Wimbocco");
-            coeffRiemp = zenlelixParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.GradoRiempPluviali");
+            W=csiParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.Wimbocco");
+            coeffRiemp = csiParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.GradoRiempPluviali");
             //trova tipologia (diametro)
             double qpluv = calcQpluviale();
             double qimbocco = calcQimbocco();
@@ -345,7 +344,7 @@ namespace selbeZa
         public double calcQo()
         {
             double ret=0;
-            double hp=zenlelixParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.hp");
+            double hp=csiParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.hp");
             ret=(hp/3600.0)*getSupServita();
             return ret;
         }
@@ -368,7 +367,7 @@ namespace selbeZa
             get
             {
                 double ret = 0;
-                zenlelixTipologia tipo = getTipologia();
+                csiTipologia tipo = getTipologia();
                 if (!object.Equals(tipo,null))
                 {
                     if (tipo.Forma2D.Tipo.Equals("Rettangolare"))
@@ -540,7 +539,7 @@ namespace selbeZa
 	/// <summary>
     /// raccordo Pluviale con indicazione del diametro
 	/// </summary>
-    public class zenlelixRaccordoPluviale : zenlelixFlowFitting
+    public class csiRaccordoPluviale : csiFlowFitting
 	{
 
 		#region CONSTRUCTOR
@@ -548,13 +547,13 @@ namespace selbeZa
 		/// Costruttore
 		/// </summary>
 		/// <param name="component">COmponente genitore</param>
-        public zenlelixRaccordoPluviale(zenlelixComponent component) : base(component)
+        public csiRaccordoPluviale(csiComponent component) : base(component)
 		{ }
-        public zenlelixRaccordoPluviale(zenlelixComponent component, int index) : base(component,index)
+        public csiRaccordoPluviale(csiComponent component, int index) : base(component,index)
         {
             init();
         }
-        public zenlelixRaccordoPluviale(zenlelixComponent component, int index, bool bInit) : base(component,index)
+        public csiRaccordoPluviale(csiComponent component, int index, bool bInit) : base(component,index)
         {
             if (bInit) init();
         }
@@ -601,7 +600,7 @@ namespace selbeZa
         /// tipo 
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return (int)eTypeObject.esob_raccordo_meteoriche;
         }

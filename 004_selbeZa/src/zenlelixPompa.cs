@@ -11,7 +11,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 
-using selbeZa.Interfaces;
 
 namespace selbeZa
 {
@@ -19,16 +18,16 @@ namespace selbeZa
     /// OGGETTO POMPA
     /// gestico la pompa con la curva di funzionamento
     /// </summary>
-    public class zenlelixPompa : zenlelixElementoInterno
+    public class csiPompa : csiElementoInterno
     {
-        public zenlelixPompa(zenlelixComponent component)
+        public csiPompa(csiComponent component)
             : base(component) { }
 
-        public zenlelixPompa(zenlelixComponent component, int index)
+        public csiPompa(csiComponent component, int index)
             : base(component, index) { }
 
         // SPECIFICI singolo oggetto
-        public zenlelixPompa(zenlelixComponent component, int index, bool bInit)
+        public csiPompa(csiComponent component, int index, bool bInit)
             : base(component, index, bInit) { this.init(); }
 
         // NOME DELL'OGGETTO
@@ -43,7 +42,7 @@ namespace selbeZa
             return ("Pompa");
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return (148);
         }
@@ -63,7 +62,7 @@ namespace selbeZa
         /// Q and H come from the stored operating-point variables, each formatted with up to two
         /// decimals.
         /// </summary>
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string s;
             s = objectName() + " " + Nome;
@@ -71,24 +70,24 @@ namespace selbeZa
             return (s);
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
             // The base class may return no dictionary, so an empty one is created and the pump's
             // own commands are appended to whatever the base supplied.
-            Dictionary<string, zenlelixActionCommand> dic = base.getCommands();
+            Dictionary<string, csiActionCommand> dic = base.getCommands();
 
             if (Object.Equals(dic, null))
-                dic = new Dictionary<string, zenlelixActionCommand>();
+                dic = new Dictionary<string, csiActionCommand>();
 
-            zenlelixActionCommand ac;
-            zenlelixTipologia tip = this.getTipologia();
+            csiActionCommand ac;
+            csiTipologia tip = this.getTipologia();
             // The typology-parameter command needs the typology's type and ID, so it is offered
             // only when a typology exists.
             if(!Object.Equals(tip, null))
             {
-                ac = new zenlelixActionCommand(this.component, this);
-                ac.cmd = zenlelixActions.CSV_EDIT_DETAILS;
-                ac.ot_type = tip.zenlelixType();
+                ac = new csiActionCommand(this.component, this);
+                ac.cmd = csiActions.CSV_EDIT_DETAILS;
+                ac.ot_type = tip.csiType();
                 ac.objID = tip.ID;
                 ac.title = "Parametri pompa";
                 ac.icon = 1057;
@@ -101,9 +100,9 @@ namespace selbeZa
             }
 
             // The curve command is always added and targets this pump, not its typology.
-            ac = new zenlelixActionCommand(this.component, this);
-            ac.cmd = zenlelixActions.CSV_SETGRAPH;
-            ac.ot_type = zenlelixType();
+            ac = new csiActionCommand(this.component, this);
+            ac.cmd = csiActions.CSV_SETGRAPH;
+            ac.ot_type = csiType();
             ac.objID = ID;
             ac.title = "Curva pompa";
             ac.icon = 250;
@@ -115,11 +114,11 @@ namespace selbeZa
             return (dic);
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             // Only a row-add request in mode 0 gets its column list set; every other command is
             // returned unchanged.
-            if (ac.cmd == zenlelixActions.CSV_ADD_ROW)
+            if (ac.cmd == csiActions.CSV_ADD_ROW)
             {
                 if (ac.mode == 0)
                     ac.columns = "Nome;Tipologia;Posizione;Stile";
@@ -129,12 +128,12 @@ namespace selbeZa
         }
  
         // SPECIFICI FUNZIONE ADD
-        public static zenlelixPompa add(zenlelixComponent component,
+        public static csiPompa add(csiComponent component,
             String Nome, String Link, string LinkPos)
         {
             // The data row must exist before setDefault fills it and before the name and link
             // fields are written.
-            zenlelixPompa el = new zenlelixPompa(component, 0);
+            csiPompa el = new csiPompa(component, 0);
             el.createDataRow();
             el.setDefault();
             // An empty name keeps the default set by setDefault.
@@ -303,14 +302,14 @@ namespace selbeZa
         /// <summary>
         /// Samples the curve at ten evenly spaced flows, from 0 up to nine tenths of Qlim.
         /// </summary>
-        public override zenlelixChartData getChartData(zenlelixChartMode mode)
+        public override csiChartData getChartData(csiChartMode mode)
         {
             int dx = 10;
 
-            zenlelixChartData cData = new zenlelixChartData();
-            zenlelixSeriesDataChart serie = null;
+            csiChartData cData = new csiChartData();
+            csiSeriesDataChart serie = null;
             cData.Title = "Curva della pompa Q-H";
-            serie = new zenlelixSeriesDataChart("Q-H","Q[l/s]", "H[m]", zenlelixChartType.Line);
+            serie = new csiSeriesDataChart("Q-H","Q[l/s]", "H[m]", csiChartType.Line);
 
             double Qlim = getQlim();
             // With no usable limit, no chart data is returned at all.

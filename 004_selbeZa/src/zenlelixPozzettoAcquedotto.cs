@@ -1,4 +1,4 @@
-using selneNor;
+using selbeZa;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,25 +6,25 @@ using System.Data;
 using System.IO;
 namespace selbeZa
 {
-	public class zenlelixPozzettoAcquedotto : zenlelixPozzetto
+	public class csiPozzettoAcquedotto : csiPozzetto
 	{
-		public zenlelixPozzettoAcquedotto( zenlelixComponent component ) : base( component ) {}
+		public csiPozzettoAcquedotto( csiComponent component ) : base( component ) {}
 
-		public zenlelixPozzettoAcquedotto( zenlelixComponent component, int index ) : base( component, index ) { init(); }
+		public csiPozzettoAcquedotto( csiComponent component, int index ) : base( component, index ) { init(); }
 
-		public zenlelixPozzettoAcquedotto( zenlelixComponent component, int index, bool bInit ) : base(component, index) { if (bInit) init(); }
+		public csiPozzettoAcquedotto( csiComponent component, int index, bool bInit ) : base(component, index) { if (bInit) init(); }
 
 		public override void init()
 		{
 			base.init();
-			zenlelixPozzetto._ListofFunzione = new string[] { "ispezione","confluenza","erogazione","presa","alimentazione","scarico" };
+			csiPozzetto._ListofFunzione = new string[] { "ispezione","confluenza","erogazione","presa","alimentazione","scarico" };
 		}
 
 		public override string objectName() { return "PozzettoAcquedotto"; }
 
 		public override string objectListName() { return "Pozzetti"; }
 
-		public override int zenlelixType() { return zenlelixEntities.zenlelixPozzettoAcquedotto; }
+		public override int csiType() { return csiEntities.csiPozzettoAcquedotto; }
 		
 		[SdMAttribute(uSdM.m,uSdM.ft), FilterColor( true ), DisplayName("Quota piezometrica"), Description("Quota piezometrica"), Category("D) Calcolo"), TypeConverter(typeof(selneNorDoubleConverter))]
 		public double H
@@ -46,22 +46,22 @@ namespace selbeZa
 			set { if ( checkQ(value) ) setVar("Q",value); }
 		}
 
-		public override zenlelixCheck getCheck( checkMode mode )
+		public override csiCheck getCheck( checkMode mode )
 		{
-			zenlelixCheck check = base.getCheck(mode);
+			csiCheck check = base.getCheck(mode);
 			if ( !check.bResult ) return check;
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
-		public override void copyFrom( zenlelixObject zenlelixObj )
+		public override void copyFrom( csiObject csiObj )
 		{
-			base.copyFrom(zenlelixObj);
-			zenlelixPozzettoAcquedotto p = (zenlelixPozzettoAcquedotto)zenlelixObj;
+			base.copyFrom(csiObj);
+			csiPozzettoAcquedotto p = (csiPozzettoAcquedotto)csiObj;
 			H = p.H;
 			Q = p.Q;
 		}
 
-		public override string getTooltip( zenlelixDrawMode mode )
+		public override string getTooltip( csiDrawMode mode )
 		{
 			string tip = "Pozzetto " + Nome;
 			if ( !Funzione.Equals("(non assegnato)") ) tip += " ("+Funzione+")";
@@ -109,13 +109,13 @@ namespace selbeZa
 			if ( getExt().Equals("idrosan") )
 			{
 				hide.Add("Posizione");
-				if ( zenlelixParser.resolve(component,"ImpiantoIdrico.Modalita").Equals("Schema") )
+				if ( csiParser.resolve(component,"ImpiantoIdrico.Modalita").Equals("Schema") )
 					hide.AddRange( new string[] { "X","Y","Z" } );
 			}
 			return hide.ToArray();
 		}
 
-		public override bool isInPiano( zenlelixPiano piano )
+		public override bool isInPiano( csiPiano piano )
 		{
 			return piano.getVarS("Nome").Equals(Piano) && piano.quota_pc == 0;
 		}
@@ -129,41 +129,41 @@ namespace selbeZa
 
 		public override string [] getTemaProperties() { return new string [] { "(non assegnato)","ID","H","Q" }; }
 
-		public override void onBeforeGraphCreate( zenlelixNewObjectRequest req )
+		public override void onBeforeGraphCreate( csiNewObjectRequest req )
 		{
-			if ( req.ac.zenlelixObj != null )
+			if ( req.ac.csiObj != null )
 				if ( req.query.Contains("erogazione") )
 				{
-					req.ac.zenlelixObj.setVar("Funzione","erogazione");
-					req.ac.zenlelixObj.setVar("Q",1);
+					req.ac.csiObj.setVar("Funzione","erogazione");
+					req.ac.csiObj.setVar("Q",1);
 				}
 				else if ( req.query.Contains("presa") )
 				{
-					req.ac.zenlelixObj.setVar("Funzione","presa");
-					req.ac.zenlelixObj.setVar("H",30);
-					if ( getExt().Equals("firestop") ) req.ac.zenlelixObj.setVar("Stile","PozzettoPresa");
+					req.ac.csiObj.setVar("Funzione","presa");
+					req.ac.csiObj.setVar("H",30);
+					if ( getExt().Equals("firestop") ) req.ac.csiObj.setVar("Stile","PozzettoPresa");
 				}
 				else if ( req.query.Contains("confluenza") )
 				{
-					req.ac.zenlelixObj.setVar("Funzione","confluenza");
+					req.ac.csiObj.setVar("Funzione","confluenza");
 				}
 				else if ( req.query.Contains("ispezione") )
 				{
-					req.ac.zenlelixObj.setVar("Funzione","ispezione");
+					req.ac.csiObj.setVar("Funzione","ispezione");
 				}
 				else if ( req.query.Equals("") )
-					req.ac.zenlelixObj.setVar("Funzione","ispezione");
+					req.ac.csiObj.setVar("Funzione","ispezione");
 		}
 
-		public override bool isEnabledInView( zenlelixObject view )
+		public override bool isEnabledInView( csiObject view )
 		{
-			if ( view.zenlelixType() == zenlelixEntities.zenlelixPiano ) return ((zenlelixPiano)view).quota_pc == 0;
+			if ( view.csiType() == csiEntities.csiPiano ) return ((csiPiano)view).quota_pc == 0;
 			return true;
 		}
 
-		public override zenlelixActionCommand checkActionCommand( zenlelixActionCommand ac )
+		public override csiActionCommand checkActionCommand( csiActionCommand ac )
 		{
-			if ( ac.cmd == zenlelixActionCommand.EDIT_New )
+			if ( ac.cmd == csiActionCommand.EDIT_New )
 			{
 				if ( ac.mode == 0 )
 				{
@@ -173,27 +173,27 @@ namespace selbeZa
 			return ac;
 		}
 
-		public override Dictionary<string,zenlelixActionCommand> getCommands()
+		public override Dictionary<string,csiActionCommand> getCommands()
 		{
-			Dictionary<string,zenlelixActionCommand> cmds = base.getCommands();
-			if ( object.Equals(cmds,null) ) cmds = new Dictionary<string,zenlelixActionCommand>();
+			Dictionary<string,csiActionCommand> cmds = base.getCommands();
+			if ( object.Equals(cmds,null) ) cmds = new Dictionary<string,csiActionCommand>();
 			if ( getExt().Equals("acq") && component.IsActiveAmbienteSimulazione() )
 			{
-				zenlelixActionCommand ac = new zenlelixActionCommand(component,this);
+				csiActionCommand ac = new csiActionCommand(component,this);
 				ac.cmd = ATTRIB_SHOWCHARTCMD;
-				ac.ot_type = zenlelixType();
+				ac.ot_type = csiType();
 				ac.objID = ID;
 				ac.title = "Grafici";
-				ac.icon = zenlelixActionCommand.ICO_Chart;
+				ac.icon = csiActionCommand.ICO_Chart;
 				ac.bDataEditView = true;
 				ac.bCADView = true;
 				ac.bDataListView = true;
 				cmds.Add(ac.title,ac);
-				ac = new zenlelixActionCommand(component,this);
+				ac = new csiActionCommand(component,this);
 				ac.cmd = cmds.Count + 1;
 				ac.bSend2obj = true;
 				ac.title = "Tabelle";
-				ac.icon = zenlelixActionCommand.ICO_DataSheet;
+				ac.icon = csiActionCommand.ICO_DataSheet;
 				ac.bDataEditView = true;
 				ac.bCADView = true;
 				ac.bDataListView = true;
@@ -213,15 +213,15 @@ namespace selbeZa
 			else if ( title.Contains("Tabelle") )
 			{
 				DataTable result = getDataSimul();
-				if ( result != null ) zenlelixActionCommand.ShowDataSheet(component,this,"Simulazione "+getLinkName(),result,null);
+				if ( result != null ) csiActionCommand.ShowDataSheet(component,this,"Simulazione "+getLinkName(),result,null);
 				return true;
 			}
 			return base.ExecuteAction(sender,action,param1,param2,param3);
 		}
 
-		public static zenlelixPozzettoAcquedotto add( zenlelixComponent component, string Nome, double x, double y, double z, string funzione, double H, double Q )
+		public static csiPozzettoAcquedotto add( csiComponent component, string Nome, double x, double y, double z, string funzione, double H, double Q )
 		{
-			zenlelixPozzettoAcquedotto p = new zenlelixPozzettoAcquedotto(component,0);
+			csiPozzettoAcquedotto p = new csiPozzettoAcquedotto(component,0);
 			p.createDataRow();
 			p.setDefault();
 			if ( !Nome.Equals("") ) p.Nome = Nome;
@@ -235,9 +235,9 @@ namespace selbeZa
 			return p;
 		}
 
-		public static zenlelixPozzettoAcquedotto add( zenlelixComponent component, point3D pt, string link, string linkPos )
+		public static csiPozzettoAcquedotto add( csiComponent component, point3D pt, string link, string linkPos )
 		{
-			zenlelixPozzettoAcquedotto p = (zenlelixPozzettoAcquedotto)component.getObject(zenlelixEntities.zenlelixPozzettoAcquedotto,0);
+			csiPozzettoAcquedotto p = (csiPozzettoAcquedotto)component.getObject(csiEntities.csiPozzettoAcquedotto,0);
 			p.createDataRow();
 			p.setDefault();
 			p.setVar("X",pt.x);
@@ -248,27 +248,27 @@ namespace selbeZa
 			return p;
 		}
 
-		public static void addsToSchema( zenlelixComponent component )
+		public static void addsToSchema( csiComponent component )
 		{
 			if ( component.getModelExt().Contains("idrosan") || component.getModelExt().Contains("thermo") )
 			{
 				string piano = "";
-				if ( component.getDataCount(zenlelixEntities.zenlelixPiano) > 0 ) piano = component.getObject(zenlelixEntities.zenlelixPiano,1).getVarS("Nome");
-				int flow_type             = zenlelixEntities.zenlelixFlowSegment;
-				if ( component.getModelExt().Contains("thermo") ) flow_type = zenlelixEntities.zenlelixTubazioneFriElem;
-				zenlelixObject [] segs = component.getObjects(flow_type);
+				if ( component.getDataCount(csiEntities.csiPiano) > 0 ) piano = component.getObject(csiEntities.csiPiano,1).getVarS("Nome");
+				int flow_type             = csiEntities.csiFlowSegment;
+				if ( component.getModelExt().Contains("thermo") ) flow_type = csiEntities.csiTubazioneFriElem;
+				csiObject [] segs = component.getObjects(flow_type);
 				if ( segs == null || segs.Length == 0 ) return;
 				for ( int i=1; i<=segs.Length; i++ )
 				{
-					zenlelixFlowSegment currSeg = ( segs[i-1] ) as zenlelixFlowSegment;
-					currSeg.coords = currSeg.loadCoords(zenlelixDrawMode.MODE_SCHEMA);
+					csiFlowSegment currSeg = ( segs[i-1] ) as csiFlowSegment;
+					currSeg.coords = currSeg.loadCoords(csiDrawMode.MODE_SCHEMA);
 					if ( currSeg.coords != null && currSeg.coords.Length > 0 )
 					{
-						zenlelixPozzettoAcquedotto p = (zenlelixPozzettoAcquedotto)component.getObject(zenlelixEntities.zenlelixPozzettoAcquedotto,0);
+						csiPozzettoAcquedotto p = (csiPozzettoAcquedotto)component.getObject(csiEntities.csiPozzettoAcquedotto,0);
 						p.createDataRow();
 						p.setDefault();
-						p.setX(zenlelixDrawMode.MODE_SCHEMA,currSeg.coords[currSeg.coords.Length - 1].x);
-						p.setY(zenlelixDrawMode.MODE_SCHEMA,currSeg.coords[currSeg.coords.Length - 1].y);
+						p.setX(csiDrawMode.MODE_SCHEMA,currSeg.coords[currSeg.coords.Length - 1].x);
+						p.setY(csiDrawMode.MODE_SCHEMA,currSeg.coords[currSeg.coords.Length - 1].y);
 						if ( !piano.Equals("") ) p.Piano = piano;
 						p.Tipologia = "POZZ-40x40";
 						component.addNewObject(p);
@@ -285,14 +285,14 @@ namespace selbeZa
 			StreamReader sr = new StreamReader(filename);
 			string line = sr.ReadLine();
 			line = sr.ReadLine(); // Nome,X,Y,Z,Q
-			component.clearData(zenlelixEntities.zenlelixPozzettoAcquedotto);
+			component.clearData(csiEntities.csiPozzettoAcquedotto);
 			while ( !object.Equals(line,null) )
 			{
 				if ( line.Equals("") || line.Trim().Equals("") || line[0] == '#' ) { line = sr.ReadLine(); continue; }
 				string [] values = line.Split(',',';');
 				if ( values.Length >= 6 )
 				{
-					zenlelixPozzettoAcquedotto p = (zenlelixPozzettoAcquedotto)component.getObject(zenlelixEntities.zenlelixPozzettoAcquedotto,0);
+					csiPozzettoAcquedotto p = (csiPozzettoAcquedotto)component.getObject(csiEntities.csiPozzettoAcquedotto,0);
 					p.createDataRow();
 					p.setDefault();
 					p.Nome = values[0];
@@ -318,15 +318,15 @@ namespace selbeZa
 
 		public override bool saveExternalData( string filename, string filter )
 		{
-			int acqpozzetto = zenlelixEntities.zenlelixPozzettoAcquedotto;
+			int acqpozzetto = csiEntities.csiPozzettoAcquedotto;
 			string separator = ";";
 			StreamWriter sw = new StreamWriter(filename);
 			sw.WriteLine("#Nome"+separator+"Tipo"+separator+"X"+separator+"Y"+separator+"Z");
-			zenlelixObject [] pozzetti = component.getObjects(acqpozzetto);
+			csiObject [] pozzetti = component.getObjects(acqpozzetto);
 			if ( !object.Equals(pozzetti,null) )
 				for ( int i=1; i<=pozzetti.Length; i++ )
 				{
-					zenlelixPozzettoAcquedotto p = (zenlelixPozzettoAcquedotto)pozzetti[i-1];
+					csiPozzettoAcquedotto p = (csiPozzettoAcquedotto)pozzetti[i-1];
 					point3D pt = new point3D(p.X,p.Y,p.Z);
 					double val = 0;
 					if ( p.Funzione.Equals("presa") ) val = p.H;
@@ -337,7 +337,7 @@ namespace selbeZa
 			return true;
 		}
 		
-		public override double resolveCriterioComputo( zenlelixCriterioComputo criterio )
+		public override double resolveCriterioComputo( csiCriterioComputo criterio )
 		{
 			if ( criterio.Qtà.Equals("$volume") ) return 2.4;
 			else if ( criterio.Qtà.Equals("$qtà") ) return 1.0;
@@ -348,9 +348,9 @@ namespace selbeZa
 
 		public override string [] getChartList() { return getSimulationParameters(); }
 
-		public override zenlelixChartData getChartData( zenlelixChartMode mode )
+		public override csiChartData getChartData( csiChartMode mode )
 		{
-			zenlelixChartData chartData = null;
+			csiChartData chartData = null;
 			if ( mode.mode == 1 ) chartData = component.getSimulChartData(mode,this,"Q");
 			else if ( mode.mode == 2 ) chartData = component.getSimulChartData(mode,this,"H");
 			else if ( mode.mode == 3 ) chartData = component.getSimulChartData(mode,this,"Pt");
@@ -391,9 +391,9 @@ namespace selbeZa
 			}
 		}
 
-		public override void OnChangeBasePoint(zenlelixDrawMode mode, point3D fromPt, point3D toPt )
+		public override void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt )
 		{
-			updateElementi(mode,zenlelixEntities.zenlelixTratto);
+			updateElementi(mode,csiEntities.csiTratto);
 			base.OnChangeBasePoint( mode,fromPt,toPt );
 		}
 
@@ -401,7 +401,7 @@ namespace selbeZa
 		{
 			string msg = "";
 			if ( H != 0 && !Funzione.Equals("presa") ) msg = "il pozzetto deve essere di presa";
-			if ( !msg.Equals("") ) zenlelixActionCommand.ShowMessage( component,this,msg );
+			if ( !msg.Equals("") ) csiActionCommand.ShowMessage( component,this,msg );
 			return msg.Equals("");
 		}
 
@@ -411,7 +411,7 @@ namespace selbeZa
 		{
 			string msg = "";
 			if ( Q != 0 && !Funzione.Equals("erogazione") && !Funzione.Equals("alimentazione") ) msg = "il pozzetto deve essere di erogazione o alimentazione\r\ncon portate sempre positive";
-			if ( !msg.Equals("") ) zenlelixActionCommand.ShowMessage( component,this,msg );
+			if ( !msg.Equals("") ) csiActionCommand.ShowMessage( component,this,msg );
 			return msg.Equals("");
 		}
 
@@ -420,21 +420,21 @@ namespace selbeZa
 			double erogQ = 0;
 			double bleeding = 0;
 			double coeffQp = 1;
-			if ( zenlelixTaskManager.isEI() )
+			if ( csiTaskManager.isEI() )
 			{
-				bleeding = zenlelixParser.resolveD(component,"ProgettoReteAcquedotto.Dotazione");
-				coeffQp = zenlelixParser.resolveD(component,"ProgettoReteAcquedotto.Kp");
+				bleeding = csiParser.resolveD(component,"ProgettoReteAcquedotto.Dotazione");
+				coeffQp = csiParser.resolveD(component,"ProgettoReteAcquedotto.Kp");
 				if ( bleeding == 0 )
-					zenlelixActionCommand.ShowMessage( component,this,"Controllare i parametri di dotazione e di punta nel pannello di progettazione" );
+					csiActionCommand.ShowMessage( component,this,"Controllare i parametri di dotazione e di punta nel pannello di progettazione" );
 			}
-			else if ( zenlelixTaskManager.isSS() )
+			else if ( csiTaskManager.isSS() )
 			{
-				bleeding = zenlelixParser.resolveD(component,"CalcoloReteAcquedotto.Dotazione");
-				coeffQp = zenlelixParser.resolveD(component,"CalcoloReteAcquedotto.Kp");
+				bleeding = csiParser.resolveD(component,"CalcoloReteAcquedotto.Dotazione");
+				coeffQp = csiParser.resolveD(component,"CalcoloReteAcquedotto.Kp");
 				if ( bleeding == 0 )
-					zenlelixActionCommand.ShowMessage( component,this,"Controllare i parametri di dotazione e di punta nel pannello di calcolo" );
+					csiActionCommand.ShowMessage( component,this,"Controllare i parametri di dotazione e di punta nel pannello di calcolo" );
 			}
-				zenlelixAreaConsumo area = (zenlelixAreaConsumo) component.getObject(zenlelixEntities.zenlelixAreaConsumo,"Recapito",getLinkName());
+				csiAreaConsumo area = (csiAreaConsumo) component.getObject(csiEntities.csiAreaConsumo,"Recapito",getLinkName());
 				if ( !object.Equals(area,null) )
 				{
 					erogQ = Math.Round( coeffQp * bleeding * area.Utenza / 86400, 2);
@@ -448,18 +448,18 @@ namespace selbeZa
 			int result = 0;
 			for ( int i=1; i<=component.getDataCount(elem_type); i++ )
 			{
-				zenlelixEMTrasporto currEl = (zenlelixEMTrasporto)component.getObject(elem_type,i);
+				csiEMTrasporto currEl = (csiEMTrasporto)component.getObject(elem_type,i);
 				if ( currEl.Origine.Equals(getLinkName()) ) result++;
 			}	
 			return result;
 		}
 		
-		public void updateElementi( zenlelixDrawMode mode, int elem_type )
+		public void updateElementi( csiDrawMode mode, int elem_type )
 		{
 			for ( int i=1; i<=component.getDataCount(elem_type); i++ )
 			{
 				bool modified = false;
-				zenlelixEMTrasporto currEl = (zenlelixEMTrasporto)component.getObject(elem_type,i);
+				csiEMTrasporto currEl = (csiEMTrasporto)component.getObject(elem_type,i);
 				currEl.loadCoords(mode.drawmode);
 				//controllo punti
 				if ( currEl.Origine.Equals(getLinkName()) )

@@ -10,20 +10,20 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-	public class zenlelixPrfCorData : zenlelixObject
+	public class csiPrfCorData : csiObject
 	{
 	/// <summary>
 	/// The index defaults to 0 here; the other overloads pass the caller's index to the base.
 	/// </summary>
-	public zenlelixPrfCorData(zenlelixComponent component) : base(component, 0)
+	public csiPrfCorData(csiComponent component) : base(component, 0)
 	{
 	}
 
-	public zenlelixPrfCorData(zenlelixComponent component, int index) : base(component, index)
+	public csiPrfCorData(csiComponent component, int index) : base(component, index)
 	{
 	}
 
-	public zenlelixPrfCorData(zenlelixComponent component, int index, bool bInit) : base(component, index)
+	public csiPrfCorData(csiComponent component, int index, bool bInit) : base(component, index)
 	{
 	}
 
@@ -37,14 +37,14 @@ namespace selbeZa
 		return "PrfCorData";
 		}
 
-	public override int zenlelixType()
+	public override int csiType()
 	{
 		return iTypes.PrfCorData;
 		}
 
-        public static zenlelixPrfCorData add(zenlelixComponent component,double h, double H, double DH, double J, double Jm, double DS, double S, double M)
+        public static csiPrfCorData add(csiComponent component,double h, double H, double DH, double J, double Jm, double DS, double S, double M)
         {
-            zenlelixPrfCorData prfCorData = new zenlelixPrfCorData(component);
+            csiPrfCorData prfCorData = new csiPrfCorData(component);
             prfCorData.createDataRow();
             // setDefault runs before the setVar calls, so the passed values are the ones left
             // under these eight keys; the object is added to the component only after it is
@@ -68,18 +68,18 @@ namespace selbeZa
         /// segment; if S falls in several segments, the last one in list order wins because each
         /// match overwrites h.
         /// </summary>
-        public static double geth(zenlelixComponent component, double S)
+        public static double geth(csiComponent component, double S)
         {
             double h = 0;
-            zenlelixObject[] objects = component.getObjects(iTypes.PrfCorData);
+            csiObject[] objects = component.getObjects(iTypes.PrfCorData);
             if ((objects != null) && (objects.Length > 1))
             {
-                zenlelixPrfCorData pp0 = objects[0] as zenlelixPrfCorData;
+                csiPrfCorData pp0 = objects[0] as csiPrfCorData;
                 // i runs from 2 to Length, so pp1 walks indices 1 to Length-1 while pp0 trails one
                 // behind, covering each adjacent pair once.
                 for (int i = 2; i <= objects.Length; i++)
                 {
-                    zenlelixPrfCorData pp1 = objects[i - 1] as zenlelixPrfCorData;
+                    csiPrfCorData pp1 = objects[i - 1] as csiPrfCorData;
                     double Dh = pp1.h - pp0.h;
                     double DS = pp1.S - pp0.S;
                     // Segments are accepted whichever way the abscissa runs. Example: points (S=0,

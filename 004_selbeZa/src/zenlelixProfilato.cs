@@ -7,13 +7,13 @@ using System.Security.Cryptography;
 
 namespace selbeZa
 {
-    public class zenlelixProfilato : zenlelixObject
+    public class csiProfilato : csiObject
     {
         
-        public zenlelixProfilato(zenlelixComponent component) : base(component)
+        public csiProfilato(csiComponent component) : base(component)
         { }
 
-        public zenlelixProfilato(zenlelixComponent component, int index) : base(component, index)
+        public csiProfilato(csiComponent component, int index) : base(component, index)
         { }
 
         public override string objectName()
@@ -26,11 +26,11 @@ namespace selbeZa
             return "Profilati";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             // The enumeration member is cast to int because the override must return an integer
             // code.
-            return ((int)zenlelixGenericObjectType.zenlelixTipoProfilato);
+            return ((int)csiGenericObjectType.csiTipoProfilato);
         }
     }
 }

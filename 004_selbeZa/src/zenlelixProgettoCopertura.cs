@@ -8,9 +8,9 @@ using DocumentFormat.OpenXml;
 using System.Data.Common;
 
 namespace selbeZa {
-    public class zenlelixProgettoCopertura {
+    public class csiProgettoCopertura {
 
-        public static void generaMassetti(zenlelixComponent component, zenlelixPiano piano, point3D[] coords, int numX, int numY) {
+        public static void generaMassetti(csiComponent component, csiPiano piano, point3D[] coords, int numX, int numY) {
             if(piano == null) return;
             List<point3D> newCoords = new List<point3D>();
             double lX = System.Math.Abs(coords[1].x-coords[0].x);
@@ -18,10 +18,10 @@ namespace selbeZa {
             double spX = lX/numX;
             double spY = lY/numY;
             double xS, yS;
-            zenlelixMassettoPendenza massetto;
+            csiMassettoPendenza massetto;
             for(int i = 1; i <= numY; i++) {
                 for(int j = 1; j <= numX; j++) {
-                    massetto = new zenlelixMassettoPendenza(component);
+                    massetto = new csiMassettoPendenza(component);
                     massetto.createDataRow();
                     massetto.setDefault();
                     massetto.Piano = piano.Nome;
@@ -39,7 +39,7 @@ namespace selbeZa {
             }
         }
 
-        public static void generaTetto2Falde(zenlelixComponent component, zenlelixPiano piano, point3D[] coords, double hColmo, double lCornicione, double hGronda) {
+        public static void generaTetto2Falde(csiComponent component, csiPiano piano, point3D[] coords, double hColmo, double lCornicione, double hGronda) {
             if(piano == null) return;
             List<point3D> newCoords = new List<point3D>();
             double lX = System.Math.Abs(coords[1].x-coords[0].x);
@@ -47,7 +47,7 @@ namespace selbeZa {
             double xS = coords[0].x+0;
             double yS = coords[0].y-lCornicione;
             double zG = hGronda;
-            zenlelixFaldaTetto falda = new zenlelixFaldaTetto(component);
+            csiFaldaTetto falda = new csiFaldaTetto(component);
             falda.createDataRow();
             falda.setDefault();
             falda.pendenza = 1;
@@ -59,7 +59,7 @@ namespace selbeZa {
             newCoords.Add(new point3D(xS,yS+lY/2,zG+hColmo));
             falda.saveCoords(0, newCoords.ToArray());
             component.addNewObject(falda);
-            falda = new zenlelixFaldaTetto(component);
+            falda = new csiFaldaTetto(component);
             falda.createDataRow();
             falda.Nome = falda.ID.ToString();
             falda.setDefault();
@@ -74,7 +74,7 @@ namespace selbeZa {
             component.addNewObject(falda);
         }
 
-        public static void generaTetto4Falde(zenlelixComponent component, zenlelixPiano piano, point3D[] coords, double hColmo, double lCornicione, double hGronda) {
+        public static void generaTetto4Falde(csiComponent component, csiPiano piano, point3D[] coords, double hColmo, double lCornicione, double hGronda) {
             if(piano == null) return;
             List<point3D> newCoords = new List<point3D>();
             double lX = System.Math.Abs(coords[1].x-coords[0].x)+2*lCornicione;
@@ -84,7 +84,7 @@ namespace selbeZa {
             double zG = hGronda;
             double xC = lY/4;
             if(lX < lY) xC = lX/4;
-            zenlelixFaldaTetto falda = new zenlelixFaldaTetto(component);
+            csiFaldaTetto falda = new csiFaldaTetto(component);
             falda.createDataRow();
             falda.Nome = falda.ID.ToString();
             falda.setDefault();
@@ -103,7 +103,7 @@ namespace selbeZa {
             }
             falda.saveCoords(0, newCoords.ToArray());
             component.addNewObject(falda);
-            falda = new zenlelixFaldaTetto(component);
+            falda = new csiFaldaTetto(component);
             falda.createDataRow();
             falda.Nome = falda.ID.ToString();
             falda.setDefault();
@@ -122,7 +122,7 @@ namespace selbeZa {
             }
             falda.saveCoords(0, newCoords.ToArray());
             component.addNewObject(falda);
-            falda = new zenlelixFaldaTetto(component);
+            falda = new csiFaldaTetto(component);
             falda.createDataRow();
             falda.Nome = falda.ID.ToString();
             falda.setDefault();
@@ -141,7 +141,7 @@ namespace selbeZa {
             }
             falda.saveCoords(0, newCoords.ToArray());
             component.addNewObject(falda);
-            falda = new zenlelixFaldaTetto(component);
+            falda = new csiFaldaTetto(component);
             falda.createDataRow();
             falda.Nome = falda.ID.ToString();
             falda.setDefault();

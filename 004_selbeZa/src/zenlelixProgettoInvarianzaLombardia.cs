@@ -2,15 +2,11 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.ComponentModel;
-using selneNor.Forms;
-using selneNor.SDI;
-using selneNor.Common;
-using selbeZa.Common;
 using System.ComponentModel.Design;
 
 namespace selbeZa
 {
-  public class zenlelixProgettoInvarianzaLombardia : zenlelixObject
+  public class csiProgettoInvarianzaLombardia : csiObject
   {
     public const string catRegolamento = "A) Regolamento";
     public const string catLeggePioggia = "B) Legge di pioggia";
@@ -18,11 +14,11 @@ namespace selbeZa
     public const string catProgetto = "P) Progetto";
     public const string catVerifica = "V) Verifica";
 
-    public zenlelixVerificaInvarianzaLombardia inv = null;
+    public csiVerificaInvarianzaLombardia inv = null;
 
-    public zenlelixProgettoInvarianzaLombardia(zenlelixComponent component) : base(component, 0) { }
-    public zenlelixProgettoInvarianzaLombardia(zenlelixComponent component, int index) : base(component, index) { init(); }
-    public zenlelixProgettoInvarianzaLombardia(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+    public csiProgettoInvarianzaLombardia(csiComponent component) : base(component, 0) { }
+    public csiProgettoInvarianzaLombardia(csiComponent component, int index) : base(component, index) { init(); }
+    public csiProgettoInvarianzaLombardia(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
     public override void setDefault()
     {
@@ -31,7 +27,7 @@ namespace selbeZa
     public override void init()
     {
       base.init();
-      inv = (zenlelixVerificaInvarianzaLombardia)component.getObject(607, 1);
+      inv = (csiVerificaInvarianzaLombardia)component.getObject(607, 1);
       setVar("Qmax", inv.Qmax);
       if (mu == 0) mu = 0.600;
       if (mu_bazin == 0) mu_bazin = 0.400;
@@ -54,16 +50,16 @@ namespace selbeZa
     }
     public override string getDataEditTemplate(int mode)
     {
-      component.setCurrentObject(zenlelixType(), index);
+      component.setCurrentObject(csiType(), index);
       recalc("");
       int it = 1;
-      if (zenlelixType() == 609) it = 2; else if (zenlelixType() == 610) it = 3;
+      if (csiType() == 609) it = 2; else if (csiType() == 610) it = 3;
       int i = Svuotamento.indexOf(_ListofTipoSvuotamento);
       string fodt = component.getOutputPath() + component.getModelExt().Substring(1) + @"\Progetto." + i.ToString() + ".docx";
       string ret;
       try
       {
-        zenlelixPrintDocument pd = new zenlelixPrintDocument(component, objectName(), index);
+        csiPrintDocument pd = new csiPrintDocument(component, objectName(), index);
         pd.setFormatExt("docx");
         pd.open(fodt);
         pd.expandTables(true);
@@ -247,12 +243,12 @@ namespace selbeZa
     #endregion variabili outputt
   }
 
-    public class zenlelixProgettoInvarianzaLombardiaPiogge : zenlelixProgettoInvarianzaLombardia
+    public class csiProgettoInvarianzaLombardiaPiogge : csiProgettoInvarianzaLombardia
     {
 
-        public zenlelixProgettoInvarianzaLombardiaPiogge(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixProgettoInvarianzaLombardiaPiogge(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixProgettoInvarianzaLombardiaPiogge(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiProgettoInvarianzaLombardiaPiogge(csiComponent component) : base(component, 0) { }
+        public csiProgettoInvarianzaLombardiaPiogge(csiComponent component, int index) : base(component, index) { init(); }
+        public csiProgettoInvarianzaLombardiaPiogge(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         public override void setDefault()
         {

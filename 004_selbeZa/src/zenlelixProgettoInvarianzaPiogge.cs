@@ -1,20 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using selneNor.Forms;
-using selneNor.SDI;
-using selneNor.Common;
-using selbeZa.Common;
 using System.ComponentModel.Design;
 
 namespace selbeZa
 {
-    public class zenlelixProgettoInvarianzaPiogge : zenlelixProgettoInvarianza
+    public class csiProgettoInvarianzaPiogge : csiProgettoInvarianza
     {
 
-        public zenlelixProgettoInvarianzaPiogge(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixProgettoInvarianzaPiogge(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixProgettoInvarianzaPiogge(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiProgettoInvarianzaPiogge(csiComponent component) : base(component, 0) { }
+        public csiProgettoInvarianzaPiogge(csiComponent component, int index) : base(component, index) { init(); }
+        public csiProgettoInvarianzaPiogge(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         public override void setDefault()
         {

@@ -6,7 +6,7 @@ using System.Timers;
 
 namespace selbeZa
 {
-    public class zenlelixRTManager : zenlelixObject
+    public class csiRTManager : csiObject
     {
         #region Proprietà dell'oggetto
         public static string[] _ListofComunicazione = new string[] { "EventHub" };
@@ -77,11 +77,11 @@ namespace selbeZa
         }
 
         // *************************** RTManager **************************
-        public zenlelixRTManager(zenlelixComponent component)
+        public csiRTManager(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixRTManager(zenlelixComponent component, int index)
+        public csiRTManager(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -96,7 +96,7 @@ namespace selbeZa
         {
             return "RTManager";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 378;
         }
@@ -106,42 +106,42 @@ namespace selbeZa
         }
         public override bool isSingle() { return true; }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> l = base.getCommands();
-            if (object.Equals(l, null)) l = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand cc = new zenlelixActionCommand(component, this);
+            Dictionary<string, csiActionCommand> l = base.getCommands();
+            if (object.Equals(l, null)) l = new Dictionary<string, csiActionCommand>();
+            csiActionCommand cc = new csiActionCommand(component, this);
             cc.cmd = l.Count + 1;
             cc.bSend2obj = true;
-            cc.ot_type = zenlelixType();
+            cc.ot_type = csiType();
             cc.objID = ID;
             cc.title = "Start";
             cc.icon = 304;
             cc.bDataEditView = true;
             l.Add(cc.title, cc);
 
-            cc = new zenlelixActionCommand(component, this);
+            cc = new csiActionCommand(component, this);
             cc.cmd = l.Count + 1;
             cc.bSend2obj = true;
-            cc.ot_type = zenlelixType();
+            cc.ot_type = csiType();
             cc.objID = ID;
             cc.title = "Stop";
             cc.icon = 304;
             cc.bDataEditView = true;
             l.Add(cc.title, cc);
 
-            cc = new zenlelixActionCommand(component, this);
+            cc = new csiActionCommand(component, this);
             cc.cmd = 62; // Esplora dati
-            cc.ot_type = zenlelixType();
+            cc.ot_type = csiType();
             cc.title = "Esplora dati";
             cc.icon = 320;
             cc.bDataEditView = true;
             l.Add(cc.title, cc);
 
-            cc = new zenlelixActionCommand(component, this);
+            cc = new csiActionCommand(component, this);
             cc.cmd = l.Count + 1;
             cc.bSend2obj = true;
-            cc.ot_type = zenlelixType();
+            cc.ot_type = csiType();
             cc.objID = ID;
             cc.title = "Salva configurazione Hub";
             l.Add(cc.title, cc);
@@ -179,12 +179,12 @@ namespace selbeZa
             if(!object.Equals(outStream,null))
             {
                 outStream.WriteLine("#Configurazione Hub: ");
-                zenlelixObject[] obj = component.getObjects(375);
+                csiObject[] obj = component.getObjects(375);
                 if (!object.Equals(obj, null))
                 {
-                    foreach (zenlelixObject csio in obj)
+                    foreach (csiObject csio in obj)
                     {
-                        zenlelixSignal sign = (zenlelixSignal)csio;
+                        csiSignal sign = (csiSignal)csio;
                         outStream.WriteLine(sign.Origine);
                     }
                 }
@@ -202,7 +202,7 @@ namespace selbeZa
             if (key.Equals("Start"))
             {
                 if (Polling > 0) Start();
-                else zenlelixActionCommand.ShowMessage(component, this, "Polling=0");
+                else csiActionCommand.ShowMessage(component, this, "Polling=0");
                 return true;
             }
             else if (key.Equals("Stop"))

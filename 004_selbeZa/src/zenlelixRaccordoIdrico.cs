@@ -2,13 +2,13 @@ using System;
 
 namespace selbeZa {
 
-    public class zenlelixRaccordoIdrico : zenlelixFlowFitting {
-         public zenlelixRaccordoIdrico(zenlelixComponent component) : base(component) {
+    public class csiRaccordoIdrico : csiFlowFitting {
+         public csiRaccordoIdrico(csiComponent component) : base(component) {
         }
-        public zenlelixRaccordoIdrico (zenlelixComponent component, int index) : base(component, index) {
+        public csiRaccordoIdrico (csiComponent component, int index) : base(component, index) {
             init();
         }
-        public zenlelixRaccordoIdrico (zenlelixComponent component, int index, bool bInit) : base(component, index) {
+        public csiRaccordoIdrico (csiComponent component, int index, bool bInit) : base(component, index) {
             if (bInit) init();
         }
         //----------------------------------------------------------------------------------
@@ -59,8 +59,8 @@ namespace selbeZa {
             return "RaccordiIdrici";
         }
 
-        public override int zenlelixType() {
-            return (int)e_ot_type.zenlelixRaccordoIdrico;
+        public override int csiType() {
+            return (int)e_ot_type.csiRaccordoIdrico;
         }
 
         public override int getIcon(int mode) {
@@ -77,32 +77,32 @@ namespace selbeZa {
             return "Crea raccordo a T";
         }
         public int getTipoDiramazione() {
-            return (int)e_ot_type.zenlelixDiramazioneIdrico;
+            return (int)e_ot_type.csiDiramazioneIdrico;
         }
-        public override double getImpiantoProperty(string Name, int dir, IZenlelixElementoImpianto end) {
+        public override double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end) {
             if (Name.Equals("UCf")) {
                 // Totale della UC per gli elementi fredde
                 UCf = 0;
-                zenlelixObject[] dirs = component.getObjects((int)e_ot_type.zenlelixDiramazioneIdrico,
+                csiObject[] dirs = component.getObjects((int)e_ot_type.csiDiramazioneIdrico,
                     "Origine", getLinkName(),"Tipo","acqua fredda",false);
                 if (!Equals(dirs,null)) {
-                    foreach (zenlelixDiramazioneIdrico dir1 in dirs)
+                    foreach (csiDiramazioneIdrico dir1 in dirs)
                     UCf += dir1.getImpiantoProperty(Name, dir, end);
                 }
                 return UCf;
             } else if (Name.Equals("UCc")) {
                 UCc = 0;
-                zenlelixObject[] dirs = component.getObjects((int)e_ot_type.zenlelixDiramazioneIdrico,
+                csiObject[] dirs = component.getObjects((int)e_ot_type.csiDiramazioneIdrico,
                     "Origine", getLinkName(), "Tipo", "acqua calda", false);
                 if (!Equals(dirs, null)) {
-                    foreach (zenlelixDiramazioneIdrico dir1 in dirs)
+                    foreach (csiDiramazioneIdrico dir1 in dirs)
                         UCc += dir1.getImpiantoProperty(Name, dir, end);
                 }
                 return UCc;
             } 
             return 0;
         }
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
+        public override csiActionCommand checkActionCommand(csiActionCommand ac) {
             switch (ac.cmd) {
                 case 1:
                     if (ac.mode == 0) {
@@ -112,11 +112,11 @@ namespace selbeZa {
             }
             return ac;
         }
-        public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req) {
-            if (!Equals(req.ac.zenlelixObj, null)) {
+        public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req) {
+            if (!Equals(req.ac.csiObj, null)) {
                 if (req.query.Equals("") || req.query.Contains("raccordo a T")) {
                     // "Stile"
-                    req.ac.zenlelixObj.setVar("Stile", "RaccordoT");
+                    req.ac.csiObj.setVar("Stile", "RaccordoT");
                 }
             }
         }

@@ -12,15 +12,15 @@ using selbeZa;
 
 namespace selbeZa
 {
-    public class zenlelixRaccordoScarico : zenlelixFlowFitting
+    public class csiRaccordoScarico : csiFlowFitting
     {
         #region costruttori
 
-        public zenlelixRaccordoScarico(zenlelixComponent component) : base(component)
+        public csiRaccordoScarico(csiComponent component) : base(component)
         {
         }
 
-        public zenlelixRaccordoScarico(zenlelixComponent component, int index) : base(component, index)
+        public csiRaccordoScarico(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -28,7 +28,7 @@ namespace selbeZa
         /// Only this constructor, and only with bInit true, calls init. The other two leave
         /// _ListofTipo as the base set it.
         /// </summary>
-        public zenlelixRaccordoScarico(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiRaccordoScarico(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -62,7 +62,7 @@ namespace selbeZa
             return "RaccordiScarico";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 456;
         }
@@ -116,7 +116,7 @@ namespace selbeZa
         }
         #endregion DLE ------------------------------------------------------------
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             switch (ac.cmd)
             {
@@ -133,22 +133,22 @@ namespace selbeZa
             return ac;
         }
 
-        public override void onBeforeGraphCreate(zenlelixObject.zenlelixNewObjectRequest req)
+        public override void onBeforeGraphCreate(csiObject.csiNewObjectRequest req)
         {
-            if (req.ac.zenlelixObj != null)
+            if (req.ac.csiObj != null)
             {
                 // An empty query falls back to the siphon box style. Contains is case-sensitive
                 // here, so a query with "Braga 45" matches nothing and no style is set.
                 if (req.query.Equals("") || req.query.Contains("cassetta sifonata"))
                 {
-                    req.ac.zenlelixObj.setVar("Stile", "CassettaSifonata");
+                    req.ac.csiObj.setVar("Stile", "CassettaSifonata");
                 }else if (req.query.Contains("braga 45"))
                 {
-                    req.ac.zenlelixObj.setVar("Stile", "braga45");
+                    req.ac.csiObj.setVar("Stile", "braga45");
                 }
                 else if (req.query.Contains("braga Y"))
                 {
-                    req.ac.zenlelixObj.setVar("Stile", "bragaY");
+                    req.ac.csiObj.setVar("Stile", "bragaY");
                 }
             }
         }

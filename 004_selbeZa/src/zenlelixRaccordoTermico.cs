@@ -3,18 +3,18 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixRaccordoTermico : zenlelixFlowFitting
+    public class csiRaccordoTermico : csiFlowFitting
     {
         public static double _temperatura;
 
-        public zenlelixRaccordoTermico(zenlelixComponent component) : base(component) { }
+        public csiRaccordoTermico(csiComponent component) : base(component) { }
 
-        public zenlelixRaccordoTermico(zenlelixComponent component, int index) : base(component, index) 
+        public csiRaccordoTermico(csiComponent component, int index) : base(component, index) 
         {
             init();
         }
 
-        public zenlelixRaccordoTermico(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiRaccordoTermico(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -38,7 +38,7 @@ namespace selbeZa
             return "RaccordiTermico";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 551;
         }
@@ -56,7 +56,7 @@ namespace selbeZa
             return i.ToArray();
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
 
             switch (ac.cmd)
@@ -78,9 +78,9 @@ namespace selbeZa
             return 549;
         }
 
-        public override double getImpiantoProperty(string Name, int dir, selbeZa.IZenlelixElementoImpianto end)
+        public override double getImpiantoProperty(string Name, int dir, selbeZa.ICsiElementoImpianto end)
         {
-            zenlelixObject[] obj = null;
+            csiObject[] obj = null;
             double p = 0;
             double g = 0;
             double k = 0;
@@ -96,13 +96,13 @@ namespace selbeZa
 
                 if (!Equals(obj, null))
                 {
-                    foreach (zenlelixObject o in obj)
+                    foreach (csiObject o in obj)
                     {
 						if (o.getVarD("T") == 0)
 			
 							o.setVarD("T", _temperatura);
 						
-                        g += ((selbeZa.IZenlelixElementoImpianto)o).getImpiantoProperty(Name, dir, end);
+                        g += ((selbeZa.ICsiElementoImpianto)o).getImpiantoProperty(Name, dir, end);
                     }
                 }
                 return g;
@@ -115,9 +115,9 @@ namespace selbeZa
                     obj = component.getObjects(getTipoDiramazione(), "Recapito", getLinkName());
                 if (!Equals(obj, null))
                 { 
-                    foreach (zenlelixObject o in obj)
+                    foreach (csiObject o in obj)
                     {
-                        q += ((selbeZa.IZenlelixElementoImpianto)o).getImpiantoProperty(Name, dir, end);
+                        q += ((selbeZa.ICsiElementoImpianto)o).getImpiantoProperty(Name, dir, end);
                     }
                 }
                 return q;
@@ -130,9 +130,9 @@ namespace selbeZa
                     obj = component.getObjects(getTipoDiramazione(), "Recapito", getLinkName());
                 if (!Equals(obj, null))
                 {
-                    foreach (zenlelixObject o in obj)
+                    foreach (csiObject o in obj)
                     {
-                        k += ((selbeZa.IZenlelixElementoImpianto)o).getImpiantoProperty(Name, dir, end);
+                        k += ((selbeZa.ICsiElementoImpianto)o).getImpiantoProperty(Name, dir, end);
                     }
                 }
                 return k;
@@ -141,23 +141,23 @@ namespace selbeZa
             else
             {
                 if (p > 0)
-                    component.addLog(getLinkName() + ": " + p.ToString("0.##"), zenlelixLogMode.L_ERROR);
+                    component.addLog(getLinkName() + ": " + p.ToString("0.##"), csiLogMode.L_ERROR);
                 return p;
             }
         }
     } //fine classe
-    public class zenlelixValvolaTermico : zenlelixFlowController
+    public class csiValvolaTermico : csiFlowController
     {
 
-        public zenlelixValvolaTermico(zenlelixComponent component) : base(component)
+        public csiValvolaTermico(csiComponent component) : base(component)
         {
         }
 
-        public zenlelixValvolaTermico(zenlelixComponent component, int index) : base(component, index, false) 
+        public csiValvolaTermico(csiComponent component, int index) : base(component, index, false) 
         {
             init();
         }
-        public zenlelixValvolaTermico(zenlelixComponent component, int index, bool bInit) : base(component, index, bInit)
+        public csiValvolaTermico(csiComponent component, int index, bool bInit) : base(component, index, bInit)
         {
             if (bInit) init();
         }
@@ -170,14 +170,14 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
         }
 
         [DisplayName("Coeff. perdita localizzata"),
          Description("Coefficiente di perdita localizzata\r\nL'effettiva perdita verrà calcolata con la formula H=zenlelixLoc*V^2/2g"),
          TypeConverter(typeof(selneNorDoubleConverter)),
          Category("D) Calcolo")]
-        public double zenlelixLoc
+        public double csiLoc
         {
             get { return getVarD("zenlelixLoc"); }
             set { setVar("zenlelixLoc", value); }
@@ -207,7 +207,7 @@ namespace selbeZa
             return "ValvolaTermico";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 196;
         }

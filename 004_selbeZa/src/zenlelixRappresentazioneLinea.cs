@@ -4,14 +4,14 @@ using System.IO;
 
 namespace selbeZa
 {
-    public class zenlelixRappresentazioneLinea : zenlelixRappresentazione
+    public class csiRappresentazioneLinea : csiRappresentazione
     {
-        public zenlelixRappresentazioneLinea(zenlelixObject elem) : base(elem) {}
-        public static void init(zenlelixProduct elem)
+        public csiRappresentazioneLinea(csiObject elem) : base(elem) {}
+        public static void init(csiProduct elem)
         {
             init(elem, null, null);
         }
-        public static void init(zenlelixProduct elem, point3D pt1, point3D pt2)
+        public static void init(csiProduct elem, point3D pt1, point3D pt2)
         {
 
             elem.coords = elem.loadCoords(0);
@@ -26,39 +26,39 @@ namespace selbeZa
             }
 
         }
-        public static bool newGraphObject(zenlelixProduct elem, zenlelixObject.zenlelixNewObjectRequest req)
+        public static bool newGraphObject(csiProduct elem, csiObject.csiNewObjectRequest req)
         {
-            zenlelixObjectLink pointer = new zenlelixObjectLink(req.cadview.getZenlelixObject());
-            zenlelixObject insObj = pointer.getZenlelixObject(elem.component);
+            csiObjectLink pointer = new csiObjectLink(req.cadview.getCsiObject());
+            csiObject insObj = pointer.getCsiObject(elem.component);
 
-            zenlelixActionCommand cmd = new zenlelixActionCommand();
+            csiActionCommand cmd = new csiActionCommand();
             cmd.cmd = 9;
             cmd.target = req.cadview;
-            cmd.zenlelixObj = elem.component.getObject(elem.zenlelixType(), 0);
-            cmd.zenlelixObj.createDataRow();
-            cmd.zenlelixObj.setDefault();
-            cmd.ot_type = elem.zenlelixType();
+            cmd.csiObj = elem.component.getObject(elem.csiType(), 0);
+            cmd.csiObj.createDataRow();
+            cmd.csiObj.setDefault();
+            cmd.ot_type = elem.csiType();
             cmd.component = elem.component;
-            if ((cmd != null) && (cmd.zenlelixObj != null)) cmd.zenlelixObj.onBeforeGraphCreate(req);
+            if ((cmd != null) && (cmd.csiObj != null)) cmd.csiObj.onBeforeGraphCreate(req);
 
             object rc = elem.component.handleCommand(cmd);
             if (!object.Equals(rc, null)) return false;
 
             return true;
         }
-        public static bool setLocation(zenlelixProduct elem, zenlelixDrawMode mode, double X1, double Y1, double Z1, double X2, double Y2, double Z2)
+        public static bool setLocation(csiProduct elem, csiDrawMode mode, double X1, double Y1, double Z1, double X2, double Y2, double Z2)
         {
-            zenlelixRifInfo rif = elem.getRif();
+            csiRifInfo rif = elem.getRif();
             elem.setX(mode.drawmode, X1 - rif.x);
             elem.setY(mode.drawmode, Y1 - rif.y);
             elem.setX2(mode.drawmode, X2 - rif.x);
             elem.setY2(mode.drawmode, Y2 - rif.y);
             return true;
         }
-        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z)
+        public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z)
         {
-            zenlelixObject obj = elem.component.getDrawObject(mode.cadView);
-            zenlelixRifInfo rif = elem.getRif(obj);
+            csiObject obj = elem.component.getDrawObject(mode.cadView);
+            csiRifInfo rif = elem.getRif(obj);
             coords = loadCoords(mode);
 
             coords[0].x = X[0] - rif.x;
@@ -67,7 +67,7 @@ namespace selbeZa
             return true;
             
         }
-        public static void moveLocation(zenlelixProduct elem, zenlelixDrawMode mode, double dx, double dy)
+        public static void moveLocation(csiProduct elem, csiDrawMode mode, double dx, double dy)
         {
 
             point3D oldpt = new point3D(elem.getX(mode.drawmode), elem.getY(mode.drawmode), 0);
@@ -77,10 +77,10 @@ namespace selbeZa
             elem.OnChangeBasePoint(mode, oldpt, newpt);
         }
 
-        public static zenlelixShape2D getShape2D(zenlelixProduct elem, zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public static csiShape2D getShape2D(csiProduct elem, csiDrawMode mode, csiRifInfo rif)
         {
 
-            zenlelixStile stile = elem.component.getStile(elem.getVarS("Stile"));
+            csiStile stile = elem.component.getStile(elem.getVarS("Stile"));
 
             string filename = "puntoCroce.dwg";
             double scala = 1;
@@ -93,7 +93,7 @@ namespace selbeZa
                 }
             }
 
-            zenlelixShape2D shape2d = new zenlelixShape2D(elem);
+            csiShape2D shape2d = new csiShape2D(elem);
 
             if (filename.Equals("") || filename.Equals("(non assegnato)")) return null;
             string blockFile = elem.component.getBlocksPath() + filename;
@@ -104,7 +104,7 @@ namespace selbeZa
 
             shape2d.setBlock(blockFile,scala,scala,0,"");
             shape2d.setTooltip(elem.getTooltip(mode));
-            shape2d.setLink(elem.zenlelixType(), elem.ID);
+            shape2d.setLink(elem.csiType(), elem.ID);
 
             if (rif == null) shape2d.translate(elem.getX(mode.drawmode), elem.getY(mode.drawmode));
             else shape2d.translate(rif.x + elem.getX(mode.drawmode), rif.y + elem.getY(mode.drawmode));
@@ -113,17 +113,17 @@ namespace selbeZa
 
             return shape2d;
         }
-        public static zenlelixShape3D getShape3D(zenlelixProduct elem, zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public static csiShape3D getShape3D(csiProduct elem, csiDrawMode mode, csiRifInfo rif)
         {
             point3D abspt = elem.getAbsPoint();
-            zenlelixTipologia tipo = elem.getTipologia();
-            zenlelixStile stile = elem.component.getStile(elem.Stile);
+            csiTipologia tipo = elem.getTipologia();
+            csiStile stile = elem.component.getStile(elem.Stile);
 
             if ((tipo == null) || (stile == null)) return null;
 
-            zenlelixShape3D shape3d = new zenlelixShape3D();
+            csiShape3D shape3d = new csiShape3D();
             shape3d.setTooltip(elem.getTooltip(mode));
-            shape3d.setLink(elem.zenlelixType(), elem.ID);
+            shape3d.setLink(elem.csiType(), elem.ID);
 
             if ((tipo.Forma3D!=null) && (tipo.Forma3D.Tipo.Equals("Cubo")))
                 shape3d.makeBoxXY(tipo.Forma3D.Lunghezza, tipo.Forma3D.Larghezza, tipo.Forma3D.Altezza);
@@ -133,16 +133,16 @@ namespace selbeZa
             return shape3d;
 
         }
-        public static void draw2D(zenlelixProduct elem, zenlelixDrawMode mode)
+        public static void draw2D(csiProduct elem, csiDrawMode mode)
         {
-            zenlelixObject obj = elem.component.getDrawObject(mode.cadView);
+            csiObject obj = elem.component.getDrawObject(mode.cadView);
 
             string layer = elem.getLayerName(mode);
-            mode.cadView.addLayer(layer, zenlelixColor.foreground, 0, true);
+            mode.cadView.addLayer(layer, csiColor.foreground, 0, true);
             string oldlayer = mode.cadView.changeLayer(layer);
 
-            zenlelixRifInfo rif = elem.getRif(obj);
-            zenlelixShape2D shp = elem.getShape2D(mode, rif);
+            csiRifInfo rif = elem.getRif(obj);
+            csiShape2D shp = elem.getShape2D(mode, rif);
             if (!object.Equals(shp, null))
             {
                 shp.draw(mode.cadView);
@@ -151,16 +151,16 @@ namespace selbeZa
             mode.cadView.changeLayer(oldlayer);
 
         }
-        public static void draw3D(zenlelixProduct elem, zenlelixDrawMode mode)
+        public static void draw3D(csiProduct elem, csiDrawMode mode)
         {
-            zenlelixObject obj = elem.component.getDrawObject(mode.cadView);
+            csiObject obj = elem.component.getDrawObject(mode.cadView);
 
             string layer = elem.getLayerName(mode);
-            mode.cadView.addLayer(layer, zenlelixColor.foreground, 0, true);
+            mode.cadView.addLayer(layer, csiColor.foreground, 0, true);
             string oldlayer = mode.cadView.changeLayer(layer);
 
-            zenlelixRifInfo rif = elem.getRif(obj);
-            zenlelixShape3D shp = getShape3D(elem, mode, elem.getRif(obj));
+            csiRifInfo rif = elem.getRif(obj);
+            csiShape3D shp = getShape3D(elem, mode, elem.getRif(obj));
             if (!object.Equals(shp, null))
             {
                 shp.drawSolid(mode.cadView);

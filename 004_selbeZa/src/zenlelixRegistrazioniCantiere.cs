@@ -6,20 +6,20 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class zenlelixRegistrazioniCantiere : zenlelixObject
+    public class csiRegistrazioniCantiere : csiObject
     {
-        public zenlelixRegistrazioniCantiere(zenlelixComponent component)
+        public csiRegistrazioniCantiere(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public zenlelixRegistrazioniCantiere(zenlelixComponent component, int index)
+        public csiRegistrazioniCantiere(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
 
-        public zenlelixRegistrazioniCantiere(zenlelixComponent component, int index, bool bInit)
+        public csiRegistrazioniCantiere(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -38,7 +38,7 @@ namespace selbeZa
         {
             return "RegistrazioniCantiere";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 360;
         }
@@ -55,25 +55,25 @@ namespace selbeZa
         {
             if (varname.Equals("Addetto"))
             {
-                zenlelixAddetto o = (zenlelixAddetto)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 363, "", true);
+                csiAddetto o = (csiAddetto)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 363, "", true);
                 if (!object.Equals(o, null)) return o.Codice;
                 return "";
             }
             else if (varname.Equals("Attrezzatura"))
             {
-                zenlelixAttrezzatura o = (zenlelixAttrezzatura)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 318, "", true);
+                csiAttrezzatura o = (csiAttrezzatura)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 318, "", true);
                 if (!object.Equals(o, null)) return o.Codice;
                 return "";
             }
             else if (varname.Equals("Materiale"))
             {
-                zenlelixMateriale o = (zenlelixMateriale)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 227, "", true);
+                csiMateriale o = (csiMateriale)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 227, "", true);
                 if (!object.Equals(o, null)) return o.Codice;
                 return "";
             }
             else if (varname.Equals("Lavorazione"))
             {
-                zenlelixActivity o = (zenlelixActivity)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 310, "", true);
+                csiActivity o = (csiActivity)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 310, "", true);
                 if (!object.Equals(o, null)) return o.Codice;
                 return "";
             }
@@ -84,19 +84,19 @@ namespace selbeZa
         {
             if (varname.Equals("cOrd"))
             {
-                zenlelixAddetto o = getAddetto();
+                csiAddetto o = getAddetto();
                 if (!object.Equals(o, null)) return o.CostoOrd;
                 else return value;
             }
             else if (varname.Equals("CostoAtt"))
             {
-                zenlelixAttrezzatura o = getAttrezzatura();
+                csiAttrezzatura o = getAttrezzatura();
                 if (!object.Equals(o, null)) return o.Costo;
                 else return value;
             }
             else if (varname.Equals("CostoMat"))
             {
-                zenlelixMateriale o = getMateriale();
+                csiMateriale o = getMateriale();
                 if (!object.Equals(o, null)) return o.Costo;
                 else return value;
             }
@@ -113,16 +113,16 @@ namespace selbeZa
             return props.ToArray();
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = base.getCommands();
-            if (object.Equals(cmds, null)) cmds = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ac;
-            ac = new zenlelixActionCommand(component, this);
+            Dictionary<string, csiActionCommand> cmds = base.getCommands();
+            if (object.Equals(cmds, null)) cmds = new Dictionary<string, csiActionCommand>();
+            csiActionCommand ac;
+            ac = new csiActionCommand(component, this);
             ac.bSend2obj = true;
             ac.cmd = cmds.Count + 1;
             ac.icon = 85;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.title = "Registra";
             ac.bDataEditView = true;
             cmds.Add(ac.title, ac);
@@ -141,7 +141,7 @@ namespace selbeZa
                     {
                         // escludo i fine settimana
                         if ((d.DayOfWeek == DayOfWeek.Saturday) || (d.DayOfWeek == DayOfWeek.Sunday)) continue;
-                        zenlelixRegistrazioneAddettoCantiere ra = zenlelixRegistrazioneAddettoCantiere.add(component, d, Addetto, hOrd,cOrd,0,0,0);
+                        csiRegistrazioneAddettoCantiere ra = csiRegistrazioneAddettoCantiere.add(component, d, Addetto, hOrd,cOrd,0,0,0);
                         if (!object.Equals(ra,null)&&(!Lavorazione.Equals("")))
                             ra.Lavorazione = Lavorazione;
                     }
@@ -152,7 +152,7 @@ namespace selbeZa
                     {
                         // escludo i fine settimana
                         if ((d.DayOfWeek == DayOfWeek.Saturday) || (d.DayOfWeek == DayOfWeek.Sunday)) continue;
-                        zenlelixRegistrazioneAttrezzaturaCantiere ra = zenlelixRegistrazioneAttrezzaturaCantiere.add(component, d, Attrezzatura, QtaAtt, CostoAtt);
+                        csiRegistrazioneAttrezzaturaCantiere ra = csiRegistrazioneAttrezzaturaCantiere.add(component, d, Attrezzatura, QtaAtt, CostoAtt);
                         if (!object.Equals(ra, null) && (!Lavorazione.Equals("")))
                             ra.Lavorazione = Lavorazione;
                     }
@@ -164,7 +164,7 @@ namespace selbeZa
                     {
                         // escludo i fine settimana
                         if ((d.DayOfWeek == DayOfWeek.Saturday) || (d.DayOfWeek == DayOfWeek.Sunday)) continue;
-                        zenlelixRegistrazioneMaterialeCantiere ra = zenlelixRegistrazioneMaterialeCantiere.add(component, d, Materiale, QtaMat, CostoMat);
+                        csiRegistrazioneMaterialeCantiere ra = csiRegistrazioneMaterialeCantiere.add(component, d, Materiale, QtaMat, CostoMat);
                         if (!object.Equals(ra, null) && (!Lavorazione.Equals("")))
                             ra.Lavorazione = Lavorazione;
                     }
@@ -183,22 +183,22 @@ namespace selbeZa
         }
         #region helper
 
-        public zenlelixAddetto getAddetto()
+        public csiAddetto getAddetto()
         {
             if ((Addetto.Equals("")) || (Addetto.Equals("0"))) return null;
-            return (zenlelixAddetto)component.getObject(363, "Nominativo", Addetto);
+            return (csiAddetto)component.getObject(363, "Nominativo", Addetto);
         }
 
-        public zenlelixAttrezzatura getAttrezzatura()
+        public csiAttrezzatura getAttrezzatura()
         {
             if ((Attrezzatura.Equals("")) || (Attrezzatura.Equals("0"))) return null;
-            return (zenlelixAttrezzatura)component.getObject(318, "Codice", Attrezzatura);
+            return (csiAttrezzatura)component.getObject(318, "Codice", Attrezzatura);
         }
 
-        public zenlelixMateriale getMateriale()
+        public csiMateriale getMateriale()
         {
             if ((Materiale.Equals("")) || (Materiale.Equals("0"))) return null;
-            return (zenlelixMateriale)component.getObject(227, "Codice", Materiale);
+            return (csiMateriale)component.getObject(227, "Codice", Materiale);
         }
 
         #endregion
@@ -233,10 +233,10 @@ namespace selbeZa
         [DisplayName("Tipo di registrazione"), Description("Tipo"), Category(catRegistrazione), TypeConverter(typeof(objStringConverter)), Refresh(true, false, false)]
         public String Tipo { get { return getCheckString("Tipo",_ListofTipo[0]); } set { setVar("Tipo", value); } }
         
-        [Editor(typeof(zenlelixDateTimeEditor), typeof(UITypeEditor)), DisplayName("Inizio periodo"), Description("Data"), Category(catRegistrazione)]
+        [Editor(typeof(csiDateTimeEditor), typeof(UITypeEditor)), DisplayName("Inizio periodo"), Description("Data"), Category(catRegistrazione)]
         public DateTime DataIni { get { return getVarDateTime("DataIni"); } set { setVar("DataIni", value); } }
         
-        [Editor(typeof(zenlelixDateTimeEditor), typeof(UITypeEditor)), DisplayName("Fine periodo"), Description("Data"), Category(catRegistrazione)]
+        [Editor(typeof(csiDateTimeEditor), typeof(UITypeEditor)), DisplayName("Fine periodo"), Description("Data"), Category(catRegistrazione)]
         public DateTime DataEnd { get { return getVarDateTime("DataEnd"); } set { setVar("DataEnd", value); } }
 
 
@@ -254,7 +254,7 @@ namespace selbeZa
         [Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor)), Description("Attrezzatura"), Category(catAttrezzature)]
         public String Attrezzatura { get { return getVarS("Attrezzatura"); } set {String current= getVarS("Attrezzatura"); setVar("Attrezzatura", value); } }
         [DisplayName("Udm"), Description("Unità di misura"), Category(catAttrezzature)]
-        public String UdmAtt { get { zenlelixAttrezzatura att = getAttrezzatura(); if (!object.Equals(att, null)) return setVarS("UdmAtt", att.Udm); else return setVarS("UdmAtt",""); } }
+        public String UdmAtt { get { csiAttrezzatura att = getAttrezzatura(); if (!object.Equals(att, null)) return setVarS("UdmAtt", att.Udm); else return setVarS("UdmAtt",""); } }
         [DisplayName("Quantità"), Description("Quantità utilizzata"), Category(catAttrezzature)]
         public Double QtaAtt { get { return getVarD("QtaAtt"); } set { setVar("QtaAtt", value); } }
         [Editor(typeof(edsCalcObjectEditor), typeof(UITypeEditor)), DisplayName("Costo"), Description("Costo applicato per la quantità utilizzata"), Category(catAttrezzature)]
@@ -263,7 +263,7 @@ namespace selbeZa
         [Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor)), Description("Materiale"), Category(catMateriali)]
         public String Materiale { get { return getVarS("Materiale"); } set { String current= getVarS("Materiale"); setVar("Materiale", value); } }
         [DisplayName("Udm"), Description("Unità di misura"), Category(catMateriali)]
-        public String UdmMat { get { zenlelixMateriale mat = getMateriale(); 
+        public String UdmMat { get { csiMateriale mat = getMateriale(); 
             if (!object.Equals(mat, null)) return setVarS("UdmMat", mat.Udm); else return setVarS("UdmMat", ""); } }
         [DisplayName("Quantità"), Description("Quantità utilizzata"), Category(catMateriali)]
         public Double QtaMat { get { return getVarD("QtaMat"); } set { setVar("QtaMat", value); } }

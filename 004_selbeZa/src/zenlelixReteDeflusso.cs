@@ -8,15 +8,15 @@ namespace selbeZa
     /// <summary>
     /// Summary description for zenlelixReteDeflusso.
     /// </summary>
-    public class zenlelixReteDeflusso : zenlelixReteTrasporto
+    public class csiReteDeflusso : csiReteTrasporto
     {
         #region costruttori
-        public zenlelixReteDeflusso(zenlelixComponent component)
+        public csiReteDeflusso(csiComponent component)
             : base(component)
         {
         }
 
-        public zenlelixReteDeflusso(zenlelixComponent component, int index)
+        public csiReteDeflusso(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -33,7 +33,7 @@ namespace selbeZa
             base.init();
 
             // inizializza le liste statiche locali
-            zenlelixReteTrasporto._ListofTipo = DefNet._ListofTipo;
+            csiReteTrasporto._ListofTipo = DefNet._ListofTipo;
         }
 
         public override void setDefault()
@@ -57,7 +57,7 @@ namespace selbeZa
         /// Restituisce il codice identificativo della tipologia di oggetto
         /// </summary>
         /// <returns>codice</returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 5017;
         }
@@ -73,7 +73,7 @@ namespace selbeZa
         #endregion
 
         #region check object
-        public override List<zenlelixObjectMsgLink> check()
+        public override List<csiObjectMsgLink> check()
         {
             return null;
         }
@@ -94,25 +94,25 @@ namespace selbeZa
             {
                 modes.Add("Modello");
 
-                if (zenlelixTaskManager.isSS())
+                if (csiTaskManager.isSS())
                 {
                     if (this.getExt().Equals("def"))
                     {
                         modes.Add("Verifica idraulica");
                     }
                 }
-                else if (zenlelixTaskManager.isEI())
+                else if (csiTaskManager.isEI())
                 {
-                    if (zenlelixTaskManager.app.getFlag("BON.6"))
+                    if (csiTaskManager.app.getFlag("BON.6"))
                         modes.Add("Definizione profili");
 
-                    if (zenlelixTaskManager.app.getFlag("BON.2"))
+                    if (csiTaskManager.app.getFlag("BON.2"))
                         modes.Add("Verifica idraulica");
                     modes.Add("Analisi");
                     modes.Add("Progetto");
-                    if (zenlelixTaskManager.app.getFlag("ACQ.12"))
+                    if (csiTaskManager.app.getFlag("ACQ.12"))
                         modes.Add("GIS");
-                    if (zenlelixTaskManager.app.getFlag("ACQ.9") && zenlelixComponent.bAmbienteSimulazione)
+                    if (csiTaskManager.app.getFlag("ACQ.9") && csiComponent.bAmbienteSimulazione)
                         modes.Add("Simulazione");
                 }
             }
@@ -127,8 +127,8 @@ namespace selbeZa
         /// <returns></returns>
         public override object getWizardData()
         {
-            zenlelixWizardDataDefNet wiz = new zenlelixWizardDataDefNet(component);
-            wiz.Nome = component.getNextName(this.zenlelixType(), "");
+            csiWizardDataDefNet wiz = new csiWizardDataDefNet(component);
+            wiz.Nome = component.getNextName(this.csiType(), "");
             if (component.subComponents.Count == 1)
                 if (!Object.Equals(component.subComponents[0], null))
                     component.subComponents[0].initWizardData(wiz);
@@ -141,16 +141,16 @@ namespace selbeZa
         /// <param name="data"></param>
         public override void setWizardData(object data)
         {
-            zenlelixWizardDataDefNet wiz = (zenlelixWizardDataDefNet)data;
+            csiWizardDataDefNet wiz = (csiWizardDataDefNet)data;
              
-            zenlelixReteDeflusso reteTrasporto = (zenlelixReteDeflusso)component.getObject(5017, 1);
+            csiReteDeflusso reteTrasporto = (csiReteDeflusso)component.getObject(5017, 1);
             reteTrasporto.Nome = wiz.Nome;
             reteTrasporto.Tipo = wiz.Tipo;
 
             if (!Object.Equals(wiz.canale, null))
                 component.setDefaultObject(wiz.canale);
 
-            zenlelixLeggePioggia lpio = (zenlelixLeggePioggia)component.getObject(3122, 1);
+            csiLeggePioggia lpio = (csiLeggePioggia)component.getObject(3122, 1);
             if (!Object.Equals(lpio, null))
             {
                 lpio.Descrizione = LegPio._ListofTipoLeggePioggia[wiz.legpio];
@@ -231,7 +231,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="child">nome del figlio</param>
         /// <param name="mode">modalità di visualizzazione</param>
-        public override bool isEnabledChild(string child, zenlelixDrawMode mode)
+        public override bool isEnabledChild(string child, csiDrawMode mode)
         {
             if (!mode.viewmodeName.Equals("Modello") &&
                 !mode.viewmodeName.Equals("") && !mode.viewmodeName.Equals("Default"))
@@ -243,20 +243,20 @@ namespace selbeZa
         /// Restituisce la lista delle azioni di tipo menu associate all'oggetto
         /// </summary>
         /// <returns></returns>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> actionList = base.getCommands();
+            Dictionary<string, csiActionCommand> actionList = base.getCommands();
             if (Object.Equals(actionList, null))
-                actionList = new Dictionary<string, zenlelixActionCommand>();
+                actionList = new Dictionary<string, csiActionCommand>();
 
-            zenlelixActionCommand action;
+            csiActionCommand action;
             // menu associato al comando specifico
-            if (zenlelixActionCommand.CheckFlag(component, this, "profili", false))
+            if (csiActionCommand.CheckFlag(component, this, "profili", false))
             {
-                action = new zenlelixActionCommand(this.component, this);
+                action = new csiActionCommand(this.component, this);
                 action.cmd = (int)CommandType.INSERT_INTERACTIVE;
                 action.cmd_cad = (int)EditCommand.OBJ_CHAIN;
-                action.ot_type = this.zenlelixType();
+                action.ot_type = this.csiType();
                 action.objID = this.ID;
                 action.icon = (int)IconName.PointSelected;
                 action.action = actionList.Count + 1;
@@ -265,11 +265,11 @@ namespace selbeZa
                 actionList.Add(action.title, action);
             }
 
-            if ((zenlelixTaskManager.isSS() && this.getExt().Equals("def")) ||
-                (zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("BON.2")))
+            if ((csiTaskManager.isSS() && this.getExt().Equals("def")) ||
+                (csiTaskManager.isEI() && csiTaskManager.app.getFlag("BON.2")))
             {
                 // menu associato alla verifica idraulica
-                action = new zenlelixActionCommand(this.component, this);
+                action = new csiActionCommand(this.component, this);
                 action.cmd = (int)CommandType.CALCULATE;
                 action.ot_type = 3133;
                 action.objID = 1;
@@ -279,10 +279,10 @@ namespace selbeZa
                 action.bCADView = true;
                 actionList.Add(action.title, action);
             }
-            if (zenlelixTaskManager.isEI())
+            if (csiTaskManager.isEI())
             {
                 // menu associato alle analisi
-                action = new zenlelixActionCommand(this.component, this);
+                action = new csiActionCommand(this.component, this);
                 action.cmd = (int)CommandType.CALCULATE;
                 action.ot_type = 3197;
                 action.objID = 1;
@@ -294,7 +294,7 @@ namespace selbeZa
                 actionList.Add(action.title, action);
 
                 // menu associato al progetto
-                action = new zenlelixActionCommand(this.component, this);
+                action = new csiActionCommand(this.component, this);
                 action.cmd = (int)CommandType.CALCULATE;
                 action.ot_type = 3198;
                 action.objID = 1;
@@ -306,7 +306,7 @@ namespace selbeZa
                 actionList.Add(action.title, action);
 
                 // menu associato al computo
-                action = new zenlelixActionCommand(this.component, this);
+                action = new csiActionCommand(this.component, this);
                 action.cmd = (int)CommandType.CALCULATE;
                 action.ot_type = 3199;
                 action.objID = 1;
@@ -316,10 +316,10 @@ namespace selbeZa
                 action.bDataTreeView = false;
                 actionList.Add(action.title, action);
 
-                if (zenlelixTaskManager.app.getFlag("BON.9") && this.component.IsActiveAmbienteSimulazione())
+                if (csiTaskManager.app.getFlag("BON.9") && this.component.IsActiveAmbienteSimulazione())
                 {
                     // menu associato all'istanza simulazione
-                    action = new zenlelixActionCommand(this.component, this);
+                    action = new csiActionCommand(this.component, this);
                     action.cmd = (int)CommandType.CALCULATE;
                     action.ot_type = 3245;
                     action.objID = 1;
@@ -337,7 +337,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="title">titolo voce di menu</param>
         /// <param name="mode">modalità di visualizzazione</param>
-        public override bool isEnabledCommand(string title, zenlelixDrawMode mode)
+        public override bool isEnabledCommand(string title, csiDrawMode mode)
         {
             if (mode.viewmodeName.Equals("Modello")
                 || mode.viewmodeName.Equals("")
@@ -346,21 +346,21 @@ namespace selbeZa
                 if (title.Contains("Proprietà")) return true;
                 else if (title.Contains("Check")) return true;
                 else if (title.Contains("schema")) return true;
-                else if (title.Equals("Crea Profilo semplificato")) return zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("BON.6");
+                else if (title.Equals("Crea Profilo semplificato")) return csiTaskManager.isEI() && csiTaskManager.app.getFlag("BON.6");
             }
             else if (mode.viewmodeName.Equals("Definizione profili"))
             {
                 if (title.Contains("Proprietà")) return true;
                 else if (title.Contains("Check")) return true;
-                else if (title.Equals("Definisci Profilo") && component.getDataCount(127) > 0) return zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("BON.6");
+                else if (title.Equals("Definisci Profilo") && component.getDataCount(127) > 0) return csiTaskManager.isEI() && csiTaskManager.app.getFlag("BON.6");
             }
             else if (mode.viewmodeName.StartsWith("Verifica idraulica"))
             {
                 if (title.Contains("Proprietà")) return true;
                 else if (title.Contains("Check")) return true;
                 else if (title.Contains("Vertici")) return true;
-                else if (title.Contains("Calcolo")) return (zenlelixTaskManager.isSS() && this.getExt().Equals("def")) ||
-                                      (zenlelixTaskManager.isEI() && zenlelixTaskManager.app.getFlag("BON.2"));
+                else if (title.Contains("Calcolo")) return (csiTaskManager.isSS() && this.getExt().Equals("def")) ||
+                                      (csiTaskManager.isEI() && csiTaskManager.app.getFlag("BON.2"));
             }
             else if (mode.viewmodeName.StartsWith("Verifica statica"))
             {
@@ -387,7 +387,7 @@ namespace selbeZa
             return false;
         }
 
-        public override bool isEnabledViewMode(string title, zenlelixDrawMode mode)
+        public override bool isEnabledViewMode(string title, csiDrawMode mode)
         {
             return true;
         }
@@ -413,9 +413,9 @@ namespace selbeZa
             else if (cmd.Equals("Definisci Profilo"))
             {
                 // richiede il caricamento di un file dati
-                zenlelixProfilo profilo = zenlelixProfilo.add(this.component, 3, "", param3);
+                csiProfilo profilo = csiProfilo.add(this.component, 3, "", param3);
                 if (!Object.Equals(profilo, null))
-                    zenlelixActionCommand.ShowMessage(component, this, "Profilo <" + profilo.Nome + "> creato con successo");
+                    csiActionCommand.ShowMessage(component, this, "Profilo <" + profilo.Nome + "> creato con successo");
                 return true;
             }
             return base.ExecuteAction(sender, action, param1, param2, param3);
@@ -430,10 +430,10 @@ namespace selbeZa
         {
             if (this.LungCalcAutom || this.PendCalcAutom)
             {
-                zenlelixObject[] canaliR = component.getObjects(127);
-                foreach (zenlelixObject o in canaliR)
+                csiObject[] canaliR = component.getObjects(127);
+                foreach (csiObject o in canaliR)
                 {
-                    zenlelixCanale canale = o as zenlelixCanale;
+                    csiCanale canale = o as csiCanale;
                     if (this.LungCalcAutom)
                         canale.setVar("lunghezza_calc", canale.Lunghezza);
                     if (this.PendCalcAutom)
@@ -488,10 +488,10 @@ namespace selbeZa
         /// integrate per il disegno dei dati correlati
         /// </summary>
         /// <param name="mode">viste</param>
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixEMTrasporto.territorio = null;
-            zenlelixEMTrasporto.rif = null;
+            csiEMTrasporto.territorio = null;
+            csiEMTrasporto.rif = null;
             base.draw(mode);
         }
 		
@@ -501,12 +501,12 @@ namespace selbeZa
             string template = path + this.component.getModelExt().Substring(1) + @"\object.Template." + index.ToString() + ".docx";
 
             // assegna comunque al comando informazioni riguardanti il file corrente
-            zenlelixActionCommand acmd = new zenlelixActionCommand(component, this);
+            csiActionCommand acmd = new csiActionCommand(component, this);
             switch (index)
             {
                 case 1: // relazione di calcolo
                     if (!component.bCalculate)
-                        if (!zenlelixActionCommand.ShowQueryYesNo(component, this,
+                        if (!csiActionCommand.ShowQueryYesNo(component, this,
                             "La rete non è calcolata. Continuare?")) return "";
                     acmd.PrintProcess(title, printRelazioneCalcolo, template, mode);
                     break;
@@ -524,9 +524,9 @@ namespace selbeZa
         /// <returns>restituisce il percorso e il nome del file in uscita</returns>
         public string printRelazioneCalcolo(string template, int mode)
         {
-            if(zenlelixTaskManager.isEI())
+            if(csiTaskManager.isEI())
             {
-                zenlelixObject o = component.getObject(3197, 1);
+                csiObject o = component.getObject(3197, 1);
                 if (o != null)
                     o.recalc("@print");
             }
@@ -542,10 +542,10 @@ namespace selbeZa
             string dirpath = component.getOutputPath() + this.component.getModelExt().Substring(1) + @"\";
 
             // verifica se esiste la legge di pioggia
-            zenlelixObject def = component.getObject(3133, 1);
+            csiObject def = component.getObject(3133, 1);
             if (Object.Equals(def, null)) return "";
 
-            zenlelixLeggePioggia lpio = (zenlelixLeggePioggia)component.getObject(3122, 1);
+            csiLeggePioggia lpio = (csiLeggePioggia)component.getObject(3122, 1);
             if (Object.Equals(lpio, null)) return "";
             int iterLpio = ExtStrings.indexOf(lpio.Descrizione, LegPio._ListofTipoLeggePioggia);
 
@@ -559,7 +559,7 @@ namespace selbeZa
                 int iterCompart = ExtStrings.indexOf(lpio.Compartimento, LegPio._ListofCompartimenti) - 1;
                 if (iterCompart == -1)
                 {
-                    zenlelixActionCommand.ShowMessage(component, this,
+                    csiActionCommand.ShowMessage(component, this,
                         "Compartimento sconosciuto: " + lpio.Compartimento);
                     return "";
                 }
@@ -570,12 +570,12 @@ namespace selbeZa
             
             if (!File.Exists(lp_template))
             {
-                zenlelixActionCommand.ShowMessage(component, this, "Impossibile trovare il template: " + lp_template);
+                csiActionCommand.ShowMessage(component, this, "Impossibile trovare il template: " + lp_template);
                 return "";
             }
 
             component.printProcess = 15;
-            zenlelixPrintDocument doclp = new zenlelixPrintDocument(component, "LeggePioggia",
+            csiPrintDocument doclp = new csiPrintDocument(component, "LeggePioggia",
                 lpio.index);
             doclp.setFormatExt("docx");
             doclp.open(lp_template);
@@ -630,7 +630,7 @@ namespace selbeZa
                 if (File.Exists(test))
                 {
                     component.UpdateUtilizzoTipologie(s, "Canale");
-                    zenlelixPrintDocument doc = new zenlelixPrintDocument(component, "Tipologia", 1);
+                    csiPrintDocument doc = new csiPrintDocument(component, "Tipologia", 1);
                     doc.setFormatExt("docx");
                     doc.addFilter(208, "Utilizzata=true");
                     doc.open(test);
@@ -642,10 +642,10 @@ namespace selbeZa
             }
 
             component.printProcess = 20;
-            zenlelixPrintDocument docrd = new zenlelixPrintDocument(component, "ReteDeflusso", index);
-            docrd.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
+            csiPrintDocument docrd = new csiPrintDocument(component, "ReteDeflusso", index);
+            docrd.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
             if (mode == 1)
-                docrd.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+                docrd.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
 
             string output = this.component.getActiveFileName(3) + this.component.getActiveFileName(2) +
                 ".Relazione di calcolo." + docrd.formatExt;
@@ -704,20 +704,20 @@ namespace selbeZa
 
         public string printRelazioneLeggePioggia(string template, int mode)
         {
-            zenlelixLeggePioggia lpio = (zenlelixLeggePioggia)component.getObject(3122, 1);
+            csiLeggePioggia lpio = (csiLeggePioggia)component.getObject(3122, 1);
             if (Object.Equals(lpio, null))
                 return "";
 
-            zenlelixStazionePioggia stazione = (zenlelixStazionePioggia)component.getObject(
+            csiStazionePioggia stazione = (csiStazionePioggia)component.getObject(
                 5012, "Nome", lpio.Stazione);
             if (!Object.Equals(stazione, null))
                 component.setCurrentObject(5012, stazione.index);
 
-            zenlelixPrintDocument docrd = new zenlelixPrintDocument(component, "LeggePioggia", 1);
+            csiPrintDocument docrd = new csiPrintDocument(component, "LeggePioggia", 1);
             if (mode == 0)
-                docrd.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
+                docrd.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
             else
-                docrd.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+                docrd.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
 
             string output = this.component.getActiveFileName(3) + this.component.getActiveFileName(2) +
                 ".Relazione legge di pioggia." + docrd.formatExt;

@@ -7,15 +7,15 @@ namespace selbeZa
     /// <summary>
     /// Summary description for zenlelixReteStradale.
     /// </summary>
-    public class zenlelixReteStradale : zenlelixReteTrasporto
+    public class csiReteStradale : csiReteTrasporto
     {
         #region costruttori
-        public zenlelixReteStradale(zenlelixComponent component)
+        public csiReteStradale(csiComponent component)
             : base(component)
         {
         }
 
-        public zenlelixReteStradale(zenlelixComponent component, int index)
+        public csiReteStradale(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -26,7 +26,7 @@ namespace selbeZa
         /// <param name="component"></param>
         /// <param name="index"></param>
         /// <param name="bInit"></param>
-        public zenlelixReteStradale(zenlelixComponent component, int index, Boolean bInit)
+        public csiReteStradale(csiComponent component, int index, Boolean bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -42,7 +42,7 @@ namespace selbeZa
         {
             base.init();
             // inizializza le liste statiche locali
-            zenlelixReteTrasporto._ListofTipo = Strade._ListofTipoRete;
+            csiReteTrasporto._ListofTipo = Strade._ListofTipoRete;
         }
 
         public override void setDefault()
@@ -66,7 +66,7 @@ namespace selbeZa
         /// Restituisce il codice identificativo della tipologia di oggetto
         /// </summary>
         /// <returns>codice</returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3183;
         }
@@ -103,18 +103,18 @@ namespace selbeZa
         #endregion
 
         #region check object
-        public override List<zenlelixObjectMsgLink> check()
+        public override List<csiObjectMsgLink> check()
         {
             this.component.clearMessages();
             this.component.addMessage("CHECK NORMATIVA");
             this.component.addMessage("-check elementi di tracciato");
 
-            zenlelixObject[] stradali = this.component.getObjects(192);
+            csiObject[] stradali = this.component.getObjects(192);
             if (stradali != null)
             {
-                foreach (zenlelixObject o in stradali)
+                foreach (csiObject o in stradali)
                 {
-                    zenlelixStrada s = o as zenlelixStrada;
+                    csiStrada s = o as csiStrada;
                     this.component.addMessage("STRADA: " + s.Nome);
                     this.component.addMessage("Vp max: " + s.Vmax.ToString());
                     this.component.addMessage("Vp min: " + s.Vmin.ToString());
@@ -129,29 +129,29 @@ namespace selbeZa
                     this.component.addMessage("RStar: " + ExtConvert.ToString(rmi));
                     this.component.addMessage("R25: " + ExtConvert.ToString(r25));
 
-                    zenlelixObject[] elementari = this.component.getObjects(198, "Elemento", s.Nome);
+                    csiObject[] elementari = this.component.getObjects(198, "Elemento", s.Nome);
                     if (elementari != null)
                     {
-                        foreach (zenlelixObject oe in elementari)
+                        foreach (csiObject oe in elementari)
                         {
-                            zenlelixElementoTracciato e = oe as zenlelixElementoTracciato;
+                            csiElementoTracciato e = oe as csiElementoTracciato;
                             if (e.Tipo.Equals("rettifilo"))
                             {
                                 if (e.Lunghezza < lrmin)
-                                    this.component.addWarning(new zenlelixObjectMsgLink(
+                                    this.component.addWarning(new csiObjectMsgLink(
                                         "il rettifilo ha una lunghezza inferiore a quella minima: " +
-                                        ExtConvert.ToString(e.Lunghezza), e.zenlelixType(), e.ID));
+                                        ExtConvert.ToString(e.Lunghezza), e.csiType(), e.ID));
                                 if (e.Lunghezza > lrmax)
-                                    this.component.addWarning(new zenlelixObjectMsgLink(
+                                    this.component.addWarning(new csiObjectMsgLink(
                                         "il rettifilo ha una lunghezza superiore a quella massima: " +
-                                        ExtConvert.ToString(e.Lunghezza), e.zenlelixType(), e.ID));
+                                        ExtConvert.ToString(e.Lunghezza), e.csiType(), e.ID));
                             }
                             else if (e.Tipo.Equals("curva circolare"))
                             {
                                 if (e.Raggio < rmin)
-                                    this.component.addWarning(new zenlelixObjectMsgLink(
+                                    this.component.addWarning(new csiObjectMsgLink(
                                         "la curva circolare ha un raggio inferiore a quello minimo: " +
-                                        ExtConvert.ToString(e.Raggio), e.zenlelixType(), e.ID));
+                                        ExtConvert.ToString(e.Raggio), e.csiType(), e.ID));
                             }
                         }
                     }
@@ -184,16 +184,16 @@ namespace selbeZa
         /// Restituisce la lista delle azioni di tipo menu associate all'oggetto
         /// </summary>
         /// <returns></returns>
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> actionList = base.getCommands();
+            Dictionary<string, csiActionCommand> actionList = base.getCommands();
             if (Object.Equals(actionList, null))
-                actionList = new Dictionary<string, zenlelixActionCommand>();
+                actionList = new Dictionary<string, csiActionCommand>();
             // menu associato alle analisi
-            zenlelixActionCommand action = new zenlelixActionCommand(this.component, this);
+            csiActionCommand action = new csiActionCommand(this.component, this);
             action.cmd = actionList.Count + 1;
             action.bSend2obj = true;
-            action.ot_type = this.zenlelixType();
+            action.ot_type = this.csiType();
             action.objID = this.ID;
             action.icon = (int)IconName.Analysis;
             action.title = "Analizza tracciati";
@@ -220,8 +220,8 @@ namespace selbeZa
             string cmd = component.getCommandKey(getCommands(), action);
             if (cmd.StartsWith("Analizza tracciati"))
             {
-                zenlelixActionCommand acmd = new zenlelixActionCommand(component, sender);
-                acmd.CalculateProcess("Calcola", ((zenlelixRoadNet)this.component).AnalisiTracciati, 0);
+                csiActionCommand acmd = new csiActionCommand(component, sender);
+                acmd.CalculateProcess("Calcola", ((csiRoadNet)this.component).AnalisiTracciati, 0);
                 return true;
             }
             return base.ExecuteAction(sender, action, param1, param2, param3);
@@ -254,13 +254,13 @@ namespace selbeZa
         /// integrate per il disegno dei dati correlati
         /// </summary>
         /// <param name="mode">viste</param>
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             if (getViewModeLabel(mode).Equals("Definizione profili"))
             {
                 for (int i = 1; i <= component.getDataCount(5026); ++i)
                 {
-                    zenlelixProfilo p = (zenlelixProfilo)component.getObject(5026, i);
+                    csiProfilo p = (csiProfilo)component.getObject(5026, i);
                     if (!Object.Equals(p.Elementi, null) && p.Elementi.Length > 1)
                     {
                         // associa il layer

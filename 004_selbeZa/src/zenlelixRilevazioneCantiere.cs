@@ -6,20 +6,20 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class zenlelixRilevazioneCantiere : zenlelixObject
+    public class csiRilevazioneCantiere : csiObject
     {
-        public zenlelixRilevazioneCantiere(zenlelixComponent component)
+        public csiRilevazioneCantiere(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public zenlelixRilevazioneCantiere(zenlelixComponent component, int index)
+        public csiRilevazioneCantiere(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
 
-        public zenlelixRilevazioneCantiere(zenlelixComponent component, int index, bool bInit)
+        public csiRilevazioneCantiere(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -38,7 +38,7 @@ namespace selbeZa
         {
             return "RilevazioneCantiere";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 374;
         }
@@ -47,46 +47,46 @@ namespace selbeZa
             return 478;
         }
         #region override api
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = base.getCommands();
-            if (object.Equals(cmds, null)) cmds = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ac;
-            ac = new zenlelixActionCommand(component, this);
+            Dictionary<string, csiActionCommand> cmds = base.getCommands();
+            if (object.Equals(cmds, null)) cmds = new Dictionary<string, csiActionCommand>();
+            csiActionCommand ac;
+            ac = new csiActionCommand(component, this);
             ac.bSend2obj = true;
             ac.cmd = cmds.Count + 1;
             ac.icon = 452;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.title = "Dettaglio manodopera";
             ac.bDataEditView = true;
             ac.bDataListView = true;
             ac.bNoObjAction = true;
             cmds.Add(ac.title, ac);
-            ac = new zenlelixActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
             ac.bSend2obj = true;
             ac.cmd = cmds.Count + 1;
             ac.icon = 1181;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.title = "Dettaglio materiali";
             ac.bDataEditView = true;
             ac.bDataListView = true;
             ac.bNoObjAction = true;
             cmds.Add(ac.title, ac);
-            ac = new zenlelixActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
             ac.bSend2obj = true;
             ac.cmd = cmds.Count + 1;
             ac.icon = 1148;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.title = "Dettaglio attrezzature";
             ac.bDataEditView = true;
             ac.bDataListView = true;
             ac.bNoObjAction = true;
             cmds.Add(ac.title, ac);
-            ac = new zenlelixActionCommand(component, this);
+            ac = new csiActionCommand(component, this);
             ac.bSend2obj = true;
             ac.cmd = cmds.Count + 1;
             ac.icon = 1190;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.title = "Dettaglio lavori";
             ac.bDataEditView = true;
             ac.bDataListView = true;
@@ -100,28 +100,28 @@ namespace selbeZa
             String key = component.getCommandKey(getCommands(), action);
             if (key.Contains("manodopera"))
             {
-                zenlelixActionCommand.ShowListEditorMode(component, this, zenlelixType(), "Rilevazione addetti", 1);
+                csiActionCommand.ShowListEditorMode(component, this, csiType(), "Rilevazione addetti", 1);
                 return true;
             }
             else if (key.Contains("materiali"))
             {
-                zenlelixActionCommand.ShowListEditorMode(component, this, zenlelixType(), "Rilevazione materiali", 2);
+                csiActionCommand.ShowListEditorMode(component, this, csiType(), "Rilevazione materiali", 2);
                 return true;
             }
             else if (key.Contains("attrezzature"))
             {
-                zenlelixActionCommand.ShowListEditorMode(component, this, zenlelixType(), "Rilevazione attrezzature", 3);
+                csiActionCommand.ShowListEditorMode(component, this, csiType(), "Rilevazione attrezzature", 3);
                 return true;
             }
             else if (key.Contains("lavori"))
             {
-                zenlelixActionCommand.ShowListEditorMode(component, this, zenlelixType(), "Rilevazione lavori", 4);
+                csiActionCommand.ShowListEditorMode(component, this, csiType(), "Rilevazione lavori", 4);
                 return true;
             }
             else return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -135,9 +135,9 @@ namespace selbeZa
         }
         #endregion
         #region helper
-        public static zenlelixRilevazioneCantiere add(zenlelixComponent component, DateTime data, double h, double costoh, double costoMat, double costoAtt, double costoLav, double pagh, double pagMat, double pagAtt, double pagLav)
+        public static csiRilevazioneCantiere add(csiComponent component, DateTime data, double h, double costoh, double costoMat, double costoAtt, double costoLav, double pagh, double pagMat, double pagAtt, double pagLav)
         {
-            zenlelixRilevazioneCantiere oCs = new zenlelixRilevazioneCantiere(component,0);
+            csiRilevazioneCantiere oCs = new csiRilevazioneCantiere(component,0);
             oCs.createDataRow();
 
             oCs.setDefault();
@@ -158,7 +158,7 @@ namespace selbeZa
         }
         #endregion
         #region ShadowProperties
-        [Editor(typeof(zenlelixDateTimeEditor), typeof(UITypeEditor)), Description("Data"), Category("A) Generale")]
+        [Editor(typeof(csiDateTimeEditor), typeof(UITypeEditor)), Description("Data"), Category("A) Generale")]
         public DateTime Data { get { return getVarDateTime("Data"); } set { setVar("Data", value); } }
 
         [DisplayName("Ore lavorate"), Description("Numero di ore manodopera"), Category("A) Generale")]

@@ -12,15 +12,15 @@ using System;
 
 namespace selbeZa
 {
-    public class zenlelixRischiRF : zenlelixObject
+    public class csiRischiRF : csiObject
     {
-        public zenlelixRischiRF(zenlelixComponent component) : base(component) { }
-        public zenlelixRischiRF(zenlelixComponent component, int index) : base(component, index) { }
+        public csiRischiRF(csiComponent component) : base(component) { }
+        public csiRischiRF(csiComponent component, int index) : base(component, index) { }
         /// <summary>
         /// Only this constructor calls init, and only when bInit is true; the other two leave that
         /// step to the caller.
         /// </summary>
-        public zenlelixRischiRF(zenlelixComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiRischiRF(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         public override void init()
         {
@@ -32,7 +32,7 @@ namespace selbeZa
             base.setDefault();
             // Base defaults are applied first, and then the values of the object that the
             // component returns for this type number are copied over them.
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
 
         public override string objectName()
@@ -40,7 +40,7 @@ namespace selbeZa
             return "RischiRF";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 589;
         }
@@ -60,9 +60,9 @@ namespace selbeZa
         /// after the defaults so that they overwrite them. addNewObject runs last, so the component
         /// receives the object with every value already set.
         /// </summary>
-        public static zenlelixRischiRF add(zenlelixComponent component, string Rischio, string Descrizione, double Ra, double Rb, double Rc, double Rm, double Ru, double Rv, double Rw, double Rz)
+        public static csiRischiRF add(csiComponent component, string Rischio, string Descrizione, double Ra, double Rb, double Rc, double Rm, double Ru, double Rv, double Rw, double Rz)
         {
-            zenlelixRischiRF obj = new zenlelixRischiRF(component);
+            csiRischiRF obj = new csiRischiRF(component);
             obj.createDataRow();
             obj.setDefault();
             obj.Rischio = Rischio;

@@ -1,15 +1,14 @@
-using LibUtil;
 using System;
 using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class zenlelixRoadNet : zenlelixComponent
+    public class csiRoadNet : csiComponent
     {
-        private zenlelixTerritorio territorio = null;
-        private zenlelixReteStradale rete = null;
+        private csiTerritorio territorio = null;
+        private csiReteStradale rete = null;
 
-        public zenlelixRoadNet(string path)
+        public csiRoadNet(string path)
             : base(path, "")
         {
         }
@@ -18,10 +17,10 @@ namespace selbeZa
         {
             base.registerObjects();
 
-            registerObject(new zenlelixReteStradale(this));
-            registerObject(new zenlelixSezioneStradale(this));
-            registerObject(new zenlelixElementoSezioneStradale(this));
-            registerObject(new zenlelixStratoSezioneStradale(this));
+            registerObject(new csiReteStradale(this));
+            registerObject(new csiSezioneStradale(this));
+            registerObject(new csiElementoSezioneStradale(this));
+            registerObject(new csiStratoSezioneStradale(this));
 
             foreach (ISubComponent subComponent in subComponents)
             {
@@ -34,25 +33,25 @@ namespace selbeZa
 
             createDataSet();
 
-            warnings = new List<zenlelixObjectMsgLink>();
+            warnings = new List<csiObjectMsgLink>();
         }
 
-        public override zenlelixObject getObject(int ot_type, int index, bool bInit)
+        public override csiObject getObject(int ot_type, int index, bool bInit)
         {
-            zenlelixObject obj = null;
+            csiObject obj = null;
             switch (ot_type)
             {
-                case zenlelixCodeOT.OT_RN_RETESTRADALE:
-                    obj = new zenlelixReteStradale(this, index);
+                case csiCodeOT.OT_RN_RETESTRADALE:
+                    obj = new csiReteStradale(this, index);
                     break;
-                case zenlelixCodeOT.OT_GEO_SEZIONISTRADALI:
-                    obj = new zenlelixSezioneStradale(this, index);
+                case csiCodeOT.OT_GEO_SEZIONISTRADALI:
+                    obj = new csiSezioneStradale(this, index);
                     break;
-                case zenlelixCodeOT.OT_GEO_ELEMENTISEZIONESTRADALE:
-                    obj = new zenlelixElementoSezioneStradale(this, index);
+                case csiCodeOT.OT_GEO_ELEMENTISEZIONESTRADALE:
+                    obj = new csiElementoSezioneStradale(this, index);
                     break;
-                case zenlelixCodeOT.OT_GEO_STRATISEZIONESTRADALE:
-                    obj = new zenlelixStratoSezioneStradale(this, index);
+                case csiCodeOT.OT_GEO_STRATISEZIONESTRADALE:
+                    obj = new csiStratoSezioneStradale(this, index);
                     break;
                 default:
                     obj = base.getObject(ot_type, index, bInit);
@@ -74,7 +73,7 @@ namespace selbeZa
 
         public override int getCodeApp()
         {
-            return zenlelixApp.COD_RN;
+            return csiApp.COD_RN;
         }
 
         public override string getDriverName()
@@ -84,13 +83,13 @@ namespace selbeZa
 
         public override int getRootImage()
         {
-            return zenlelixResources.ICON_RN_ROOTINPUT;
+            return csiResources.ICON_RN_ROOTINPUT;
         }
 
 
         public override void ExecuteAction(object sender, int action, int param1, int param2, string param3)
         {
-            zenlelixActionCommand cmd = new zenlelixActionCommand(this, sender);
+            csiActionCommand cmd = new csiActionCommand(this, sender);
             Dictionary<string, string> prm = new Dictionary<string, string>();
             switch (action)
             {                
@@ -104,59 +103,59 @@ namespace selbeZa
         {
             base.Load(filename, bNew);
 
-            checkSingleObj(zenlelixCodeOT.OT_PROJECT);
-            checkSingleObj(zenlelixCodeOT.OT_GEO_TERRITORIO);
-            checkSingleObj(zenlelixCodeOT.OT_RN_RETESTRADALE);
-            checkSingleObj(zenlelixCodeOT.OT_GLOBALCONSTANT);
+            checkSingleObj(csiCodeOT.OT_PROJECT);
+            checkSingleObj(csiCodeOT.OT_GEO_TERRITORIO);
+            checkSingleObj(csiCodeOT.OT_RN_RETESTRADALE);
+            checkSingleObj(csiCodeOT.OT_GLOBALCONSTANT);
 
             foreach (ISubComponent subComponent in subComponents)
                 if (!object.Equals(subComponent, null))
                     subComponent.OnLoad(bNew);
 
-            setCurrentObject(zenlelixCodeOT.OT_PROJECT, 1);
-            setCurrentObject(zenlelixCodeOT.OT_GEO_TERRITORIO, 1);
-            setCurrentObject(zenlelixCodeOT.OT_RN_RETESTRADALE, 1);
+            setCurrentObject(csiCodeOT.OT_PROJECT, 1);
+            setCurrentObject(csiCodeOT.OT_GEO_TERRITORIO, 1);
+            setCurrentObject(csiCodeOT.OT_RN_RETESTRADALE, 1);
             setModified(false);
         }
 
         public override void initializeAccessSchema(string schemaName)
         {
             base.initializeAccessSchema(schemaName);
-            List<zenlelixObjectAccess> lst;
+            List<csiObjectAccess> lst;
             foreach (ISubComponent subComponent in subComponents)
                 if (!object.Equals(subComponent, null))
                     subComponent.initializeAccessSchema();
         }
 
-        public List<zenlelixObjectMsgLink> AnalisiTracciati( int mode) 
+        public List<csiObjectMsgLink> AnalisiTracciati( int mode) 
         {
-            if (object.Equals(rete, null)) rete = (zenlelixReteStradale)getObject(zenlelixCodeOT.OT_RN_RETESTRADALE, 1);
-            if (object.Equals(territorio, null)) territorio = (zenlelixTerritorio)getObject(zenlelixCodeOT.OT_GEO_TERRITORIO, 1);
+            if (object.Equals(rete, null)) rete = (csiReteStradale)getObject(csiCodeOT.OT_RN_RETESTRADALE, 1);
+            if (object.Equals(territorio, null)) territorio = (csiTerritorio)getObject(csiCodeOT.OT_GEO_TERRITORIO, 1);
 
             messages.Clear();
 
             addMessage(@"#### ANALISI DELLA RETE");
             
-            zenlelixObject[] assi = getObjects(zenlelixCodeOT.OT_RN_STRADA);
+            csiObject[] assi = getObjects(csiCodeOT.OT_RN_STRADA);
             if (!Utility.isNullOrEmpty(assi))
             {
                 addMessage("Numero di assi stradali: " + assi.Length.ToString());
                 addMessage("");                
                 for (int i = 1; i <= assi.Length; i++)
                 {
-                    zenlelixStrada ass = assi[i - 1] as zenlelixStrada;
+                    csiStrada ass = assi[i - 1] as csiStrada;
                     double lungTraccia = ass.getLunghezzaByTracciato();
                     addMessage("Assi stradale: " + (i).ToString());
                     addMessage("Lunghezza asse: " + ExtConvert.ToString(ass.getLunghezza(0)));
                     addMessage(lungTraccia > 0 ? "Lunghezza tracciato: " + ExtConvert.ToString(lungTraccia) : "L'asse non ha un tracciato definito");
                     addMessage("Vmin/Vmax: " + "[" + ExtConvert.ToString(ass.Vmin) + "," + ExtConvert.ToString(ass.Vmax) + "]");
-                    zenlelixObject[] eltracc = getObjects(zenlelixCodeOT.OT_RN_ELEMENTOTRACCIATO, "Elemento", ass.getLinkName());
+                    csiObject[] eltracc = getObjects(csiCodeOT.OT_RN_ELEMENTOTRACCIATO, "Elemento", ass.getLinkName());
                     if (!Utility.isNullOrEmpty(eltracc))
                     {
                         addMessage("* ELEMENTI DI TRACCIATO PLANIMETRICO: " + eltracc.Length.ToString());
                         for (int j = 1; j <= eltracc.Length; j++)
                         {
-                            zenlelixElementoTracciato el = eltracc[j-1] as zenlelixElementoTracciato;
+                            csiElementoTracciato el = eltracc[j-1] as csiElementoTracciato;
                             addMessage("** Elemento #" + j.ToString() + ": "+ el.Tipo);
                             if (el.Tipo.Equals("rettifilo"))
                             {
@@ -184,14 +183,14 @@ namespace selbeZa
                             }
                         }
                     }
-                    eltracc = getObjects(zenlelixCodeOT.OT_RN_ELEMENTOTRACCIATOALT, "Elemento", ass.getLinkName());
+                    eltracc = getObjects(csiCodeOT.OT_RN_ELEMENTOTRACCIATOALT, "Elemento", ass.getLinkName());
                     if (!Utility.isNullOrEmpty(eltracc))
                     {
                         addMessage("* ELEMENTI DI TRACCIATO ALTIMETRICO: " + eltracc.Length.ToString());
                         double Imax = Strade.getImax(ass.Tipo, ass.Ambito);
                         for (int j = 1; j <= eltracc.Length; j++)
                         {
-                            zenlelixElementoTracciatoAltimetrico el = eltracc[j - 1] as zenlelixElementoTracciatoAltimetrico;
+                            csiElementoTracciatoAltimetrico el = eltracc[j - 1] as csiElementoTracciatoAltimetrico;
                             addMessage("** Elemento #" + j.ToString() + ": " + el.Tipo);
                             if (el.Tipo.Equals("livelletta"))
                             {
@@ -216,14 +215,14 @@ namespace selbeZa
             return messages;
         }
 
-        public double[] calcStatisticheRete(zenlelixReteStradale rete)
+        public double[] calcStatisticheRete(csiReteStradale rete)
         {
             double[] arPercorrenza = new double[1];
 
             return arPercorrenza;
         }
 
-        public List<zenlelixObjectMsgLink> check()
+        public List<csiObjectMsgLink> check()
         {
             warnings.Clear();
             return warnings;

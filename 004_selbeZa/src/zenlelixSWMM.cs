@@ -1,12 +1,11 @@
-using LibUtil;
 using System;
 using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class zenlelixSWMM : zenlelixComponent
+    public class csiSWMM : csiComponent
     {
-        public zenlelixSWMM(string path)
+        public csiSWMM(string path)
             : base(path, "")
         {
         }
@@ -15,21 +14,21 @@ namespace selbeZa
         {
             base.registerObjects();
 
-            registerObject(new zenlelixSwmmProject(this));
-            registerObject(new zenlelixSwmmRainGage(this));
-            registerObject(new zenlelixSwmmSubcatchment(this));
-            registerObject(new zenlelixSwmmJunction(this));
-            registerObject(new zenlelixSwmmOutfall(this));
-            registerObject(new zenlelixSwmmDivider(this));
-            registerObject(new zenlelixSwmmStorageUnit(this));
-            registerObject(new zenlelixSwmmConduit(this));
-            registerObject(new zenlelixSwmmPump(this));
-            registerObject(new zenlelixSwmmOrifice(this));
-            registerObject(new zenlelixSwmmWeir(this));
-            registerObject(new zenlelixSwmmOutlet(this));
-            registerObject(new zenlelixSwmmOptions(this));
-            registerObject(new zenlelixSwmmTimePattern(this));
-            registerObject(new zenlelixSwmmTimeSeries(this));
+            registerObject(new csiSwmmProject(this));
+            registerObject(new csiSwmmRainGage(this));
+            registerObject(new csiSwmmSubcatchment(this));
+            registerObject(new csiSwmmJunction(this));
+            registerObject(new csiSwmmOutfall(this));
+            registerObject(new csiSwmmDivider(this));
+            registerObject(new csiSwmmStorageUnit(this));
+            registerObject(new csiSwmmConduit(this));
+            registerObject(new csiSwmmPump(this));
+            registerObject(new csiSwmmOrifice(this));
+            registerObject(new csiSwmmWeir(this));
+            registerObject(new csiSwmmOutlet(this));
+            registerObject(new csiSwmmOptions(this));
+            registerObject(new csiSwmmTimePattern(this));
+            registerObject(new csiSwmmTimeSeries(this));
 
             if (!object.Equals(wizardData, null))
                 wizardData = null;// rimuove la registrazione dell'oggetto widgetData
@@ -43,64 +42,64 @@ namespace selbeZa
                 }
             }
             createDataSet();
-            warnings = new List<zenlelixObjectMsgLink>();
+            warnings = new List<csiObjectMsgLink>();
         }
 
 
         public override int getRootImage()
         {
-            return zenlelixResources.ICON_SWM_ROOTINPUT;
+            return csiResources.ICON_SWM_ROOTINPUT;
         }
 
-        public override zenlelixObject getObject(int ot_type, int index, bool bInit)
+        public override csiObject getObject(int ot_type, int index, bool bInit)
         {
-            zenlelixObject obj = null;
+            csiObject obj = null;
             switch (ot_type)
             {
-                case zenlelixCodeOT.OT_SWMM_PROJECT:
-                    obj = new zenlelixSwmmProject(this, index);
+                case csiCodeOT.OT_SWMM_PROJECT:
+                    obj = new csiSwmmProject(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_RAINGAGE:
-                    obj = new zenlelixSwmmRainGage(this, index);
+                case csiCodeOT.OT_SWMM_RAINGAGE:
+                    obj = new csiSwmmRainGage(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_SUBCATCHMENT:
-                    obj = new zenlelixSwmmSubcatchment(this, index);
+                case csiCodeOT.OT_SWMM_SUBCATCHMENT:
+                    obj = new csiSwmmSubcatchment(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_JUNCTION:
-                    obj = new zenlelixSwmmJunction(this, index);
+                case csiCodeOT.OT_SWMM_JUNCTION:
+                    obj = new csiSwmmJunction(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_OUTFALL:
-                    obj = new zenlelixSwmmOutfall(this, index);
+                case csiCodeOT.OT_SWMM_OUTFALL:
+                    obj = new csiSwmmOutfall(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_DIVIDER:
-                    obj = new zenlelixSwmmDivider(this, index);
+                case csiCodeOT.OT_SWMM_DIVIDER:
+                    obj = new csiSwmmDivider(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_STORAGE_UNIT:
-                    obj = new zenlelixSwmmStorageUnit(this, index);
+                case csiCodeOT.OT_SWMM_STORAGE_UNIT:
+                    obj = new csiSwmmStorageUnit(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_CONDUIT:
-                    obj = new zenlelixSwmmConduit(this, index);
+                case csiCodeOT.OT_SWMM_CONDUIT:
+                    obj = new csiSwmmConduit(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_PUMP:
-                    obj = new zenlelixSwmmPump(this, index);
+                case csiCodeOT.OT_SWMM_PUMP:
+                    obj = new csiSwmmPump(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_ORIFICE:
-                    obj = new zenlelixSwmmOrifice(this, index);
+                case csiCodeOT.OT_SWMM_ORIFICE:
+                    obj = new csiSwmmOrifice(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_WEIR:
-                    obj = new zenlelixSwmmWeir(this, index);
+                case csiCodeOT.OT_SWMM_WEIR:
+                    obj = new csiSwmmWeir(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_OUTLET:
-                    obj = new zenlelixSwmmOutlet(this, index);
+                case csiCodeOT.OT_SWMM_OUTLET:
+                    obj = new csiSwmmOutlet(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_OPTIONS:
-                    obj = new zenlelixSwmmOptions(this, index);
+                case csiCodeOT.OT_SWMM_OPTIONS:
+                    obj = new csiSwmmOptions(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_TIMEPATTERNS:
-                    obj = new zenlelixSwmmTimePattern(this, index);
+                case csiCodeOT.OT_SWMM_TIMEPATTERNS:
+                    obj = new csiSwmmTimePattern(this, index);
                     break;
-                case zenlelixCodeOT.OT_SWMM_TIMESERIES:
-                    obj = new zenlelixSwmmTimeSeries(this, index);
+                case csiCodeOT.OT_SWMM_TIMESERIES:
+                    obj = new csiSwmmTimeSeries(this, index);
                     break;
                 default:
                     obj = base.getObject(ot_type, index, bInit);
@@ -122,7 +121,7 @@ namespace selbeZa
 
         public override int getCodeApp()
         {
-            return zenlelixApp.COD_SWM;
+            return csiApp.COD_SWM;
         }
 
         public override string getDriverName()
@@ -132,7 +131,7 @@ namespace selbeZa
 
         public override void ExecuteAction(object sender, int action, int param1, int param2, string param3)
         {
-            zenlelixActionCommand cmd = new zenlelixActionCommand(this, sender);
+            csiActionCommand cmd = new csiActionCommand(this, sender);
             Dictionary<string, string> prm = new Dictionary<string, string>();
             switch (action)
             {
@@ -146,18 +145,18 @@ namespace selbeZa
         {
             base.onLoad(bNew);
 
-            checkSingleObj(zenlelixCodeOT.OT_SWMM_PROJECT);
-            checkSingleObj(zenlelixCodeOT.OT_SWMM_OPTIONS);
+            checkSingleObj(csiCodeOT.OT_SWMM_PROJECT);
+            checkSingleObj(csiCodeOT.OT_SWMM_OPTIONS);
 
             setModified(false);
         }
-        public override zenlelixObject getMainObject()
+        public override csiObject getMainObject()
         {
-            return getObject(zenlelixCodeOT.OT_SWMM_PROJECT, 1);
+            return getObject(csiCodeOT.OT_SWMM_PROJECT, 1);
         }
-        public zenlelixSwmmProject getProject()
+        public csiSwmmProject getProject()
         {
-            return (zenlelixSwmmProject)getObject(zenlelixCodeOT.OT_SWMM_PROJECT, 1);
+            return (csiSwmmProject)getObject(csiCodeOT.OT_SWMM_PROJECT, 1);
         }
 
     }

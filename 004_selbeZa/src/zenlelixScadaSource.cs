@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixScadaSource : zenlelixObject
+    public class csiScadaSource : csiObject
     {
         public static string[] _ListofTipo = new string[] { "MQTT", "OPC" };
 
@@ -54,11 +54,11 @@ namespace selbeZa
             }
         }
 
-        public zenlelixScadaSource(zenlelixComponent component)
+        public csiScadaSource(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixScadaSource(zenlelixComponent component, int index)
+        public csiScadaSource(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -75,13 +75,13 @@ namespace selbeZa
 
         public override string objectName() { return "ScadaSource"; }
         public override string objectListName() { return "ScadaSources"; }
-        public override int zenlelixType() { return 614; }
+        public override int csiType() { return 614; }
         public override int getIcon(int mode) { return 463; }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             if ((mode == checkMode.insert) && (Nome.Equals("")))
-                return zenlelixCheck.getFalse("Nome non assegnato");
-            return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Nome non assegnato");
+            return csiCheck.getTrue();
         }
 
     }

@@ -5,13 +5,13 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-	public class zenlelixScaricatore : zenlelixBuildingElement
+	public class csiScaricatore : csiBuildingElement
     {
-        public static zenlelixTerritorio territorio = null;
+        public static csiTerritorio territorio = null;
         public static string[] _ListofQScar = new string[] { "Q nota", "%Q in arrivo", "kQn", "Qp-kQn" };
 
-        public zenlelixScaricatore(zenlelixComponent component) : base(component) { }
-        public zenlelixScaricatore(zenlelixComponent component, int index, bool bInit)
+        public csiScaricatore(csiComponent component) : base(component) { }
+        public csiScaricatore(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             init();
@@ -22,15 +22,15 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
             //settiamo il nome che ne faccia parte
-            Nome = component.getNextName(zenlelixType(), "S");
+            Nome = component.getNextName(csiType(), "S");
         }
         public override void init()
         {
             base.init();
             // se triviamo il territorio non abbiamo nessun riferimento !
-            if (territorio == null) territorio = (zenlelixTerritorio)component.getTerritorio();
+            if (territorio == null) territorio = (csiTerritorio)component.getTerritorio();
             updateLink();
             checkList();
         }
@@ -53,21 +53,21 @@ namespace selbeZa
         /// <summary>
 		/// tipo dell'oggetto
 		/// </summary>
-		public override int zenlelixType()
+		public override int csiType()
         {
             return 174;
         }
         /// <summary>
         /// ritorna il tipo del padre dell'oggetto
         /// </summary>
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 113;
         }
         /// <summary>
         /// parent relation
         /// </summary>
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "$ID", "1" };
         }
@@ -81,7 +81,7 @@ namespace selbeZa
         /// <summary>
         /// ritorna il tooltip da assegnare all'oggetto (contorno)
         /// </summary>
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string s = "Scaricatore " + Nome;
             if (!Disabilitato)
@@ -105,7 +105,7 @@ namespace selbeZa
             if (Link.Equals("")) s += "\r\n(isolato)";
             return s;
         }
-        public static string getLabelPosizione(zenlelixProduct e)
+        public static string getLabelPosizione(csiProduct e)
         {
             string s = "isolato";
             if (e.Link.Contains(";"))
@@ -114,7 +114,7 @@ namespace selbeZa
                 s = "confluenza di: ";
                 for (int i = 1; i <= LinkList.Length; i++)
                 {
-                    zenlelixObject o = zenlelixObjectLink.getZenlelixObject(e.component, LinkList[i - 1]);
+                    csiObject o = csiObjectLink.getCsiObject(e.component, LinkList[i - 1]);
                     if (!Object.Equals(o, null))
                     {
                         s += o.objectName() + " " + o.getVarS("Nome");
@@ -124,11 +124,11 @@ namespace selbeZa
             }
             else if (!e.Link.Equals(""))
             {
-                zenlelixObject o = zenlelixObjectLink.getZenlelixObject(e.component, e.Link);
+                csiObject o = csiObjectLink.getCsiObject(e.component, e.Link);
                 if (!Object.Equals(o, null))
                 {
                     s = o.objectName() + " " + o.getVarS("Nome");
-                    string posLink = zenlelixObjectLink.getPos(e.component, e.Link);
+                    string posLink = csiObjectLink.getPos(e.component, e.Link);
                     if (posLink.Equals("I")) s = "Estremo iniziale di " + s;
                     else if (posLink.Equals("E")) s = "Estremo finale di " + s;
                 }
@@ -138,7 +138,7 @@ namespace selbeZa
         /// <summary>
         /// modifica le proprietà della comanda richiesta
         /// </summary>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -147,18 +147,18 @@ namespace selbeZa
             }
             return ac;
         }
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmdlist = base.getCommands();
+            Dictionary<string, csiActionCommand> cmdlist = base.getCommands();
             if (Object.Equals(cmdlist, null))
-                cmdlist = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ac = new zenlelixActionCommand(component, this);
+                cmdlist = new Dictionary<string, csiActionCommand>();
+            csiActionCommand ac = new csiActionCommand(component, this);
             ac.bSend2obj = true;
             ac.cmd = cmdlist.Count + 1;
             ac.bCADView = true;
             ac.bDataEditView = true;
             ac.icon = 461;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.objID = ID;
             ac.title = "Aggiorna elementi collegati";
             ac.bRefreshView = false;
@@ -181,13 +181,13 @@ namespace selbeZa
         /// <summary>
         /// crea la rappresentazione grafica dell'oggetto
         /// </summary>
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
-            return zenlelixRappresentazionePunto.newGraphObject(this, req);
+            return csiRappresentazionePunto.newGraphObject(this, req);
         }
-        public override bool setLocation(zenlelixDrawMode mode, double X, double Y, double Z, ref zenlelixObject.zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double X, double Y, double Z, ref csiObject.csiNewObjectRequest req, int index)
         {
-            zenlelixRappresentazionePunto.setLocation(this, mode, X, Y, Z);
+            csiRappresentazionePunto.setLocation(this, mode, X, Y, Z);
             findElements();
             return true;
         }
@@ -213,7 +213,7 @@ namespace selbeZa
                 string[] LinkList = Link.Split(';');
                 for (int i = 1; i <= LinkList.Length; i++)
                 {
-                    zenlelixObject o = zenlelixObjectLink.getZenlelixObject(component, LinkList[i - 1]);
+                    csiObject o = csiObjectLink.getCsiObject(component, LinkList[i - 1]);
                     if (!Object.Equals(o, null))
                     {
                         if (!newLink.Equals("")) newLink += ";";
@@ -223,7 +223,7 @@ namespace selbeZa
                 Link = newLink;
             }
             else if (!Link.Equals("") &&
-                Object.Equals(zenlelixObjectLink.getZenlelixObject(component, Link), null))
+                Object.Equals(csiObjectLink.getCsiObject(component, Link), null))
                 Link = LinkPos = "";
         }
         /// <summary>
@@ -233,7 +233,7 @@ namespace selbeZa
         {
             Link = "";
             point3D pnt = getPoint(0);
-            zenlelixObject[] list = null;
+            csiObject[] list = null;
             if (getExt().Equals("fgn"))
                 list = component.getObjects(115);
             else if (getExt().Equals("def"))
@@ -241,14 +241,14 @@ namespace selbeZa
             if (list != null)
                 for (int i = 1; i <= list.Length; i++)
                 {
-                    zenlelixProduct e = (zenlelixProduct)list[i - 1];
+                    csiProduct e = (csiProduct)list[i - 1];
                     e.coords = e.loadCoords(0);
-                    if (e.coords[0].Equal2D(pnt, zenlelixEMTrasporto.tolleranzaXYselezione))
+                    if (e.coords[0].Equal2D(pnt, csiEMTrasporto.tolleranzaXYselezione))
                     {
                         if (Link.Equals("")) Link += e.getLink() + ".I";
                         else Link += ";" + e.getLink() + ".I";
                     }
-                    else if (e.coords[e.coords.Length - 1].Equal2D(pnt, zenlelixEMTrasporto.tolleranzaXYselezione))
+                    else if (e.coords[e.coords.Length - 1].Equal2D(pnt, csiEMTrasporto.tolleranzaXYselezione))
                     {
                         if (Link.Equals("")) Link += e.getLink() + ".E";
                         else Link += ";" + e.getLink() + ".E";
@@ -388,24 +388,24 @@ namespace selbeZa
 		/// <summary>
 		/// ritorna la forma in 2D dell'oggetto
 		/// </summary>
-		public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+		public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
 		{
-			return zenlelixRappresentazionePunto.getShape2D(this, mode, rif);
+			return csiRappresentazionePunto.getShape2D(this, mode, rif);
 		}
-		public override void draw(zenlelixDrawMode mode)
+		public override void draw(csiDrawMode mode)
 		{
 			// se non ha link o legame e non ne abbiamo letto l'oggetto madre non possiamo disegnarlo
 			if (! (Link.Equals("") || Link.Equals("0") || LinkPos.Equals("") || LinkPos.Equals("0"))
 				&& Object.Equals(mode.parent, null)) return;
 			//fuori da condizione in modo da imposttare chiavi!
-			if (mode.drawmode == 0) zenlelixRappresentazionePunto.draw2D(this, mode);
-			else if (mode.drawmode == 1) zenlelixRappresentazionePunto.draw3D(this, mode);
+			if (mode.drawmode == 0) csiRappresentazionePunto.draw2D(this, mode);
+			else if (mode.drawmode == 1) csiRappresentazionePunto.draw3D(this, mode);
 			// profilo - draw perfil
 			else if (mode.drawmode == 2)
 			{
-				mode.cadView.addLayer(objectName(), zenlelixColor.foreground, 0, true);
+				mode.cadView.addLayer(objectName(), csiColor.foreground, 0, true);
 				string oldLayer = mode.cadView.changeLayer(objectName());
-				zenlelixObject o = component.getDrawObject(mode.cadView);
+				csiObject o = component.getDrawObject(mode.cadView);
 				drawProfilo(mode, o.getChildRif(this));
 				mode.cadView.changeLayer(oldLayer);
 			}
@@ -413,12 +413,12 @@ namespace selbeZa
 		/// <summary>
 		/// disegna l'elemento in profilo
 		/// </summary>
-		public void drawProfilo(zenlelixDrawMode mode, zenlelixRifInfo rif)
+		public void drawProfilo(csiDrawMode mode, csiRifInfo rif)
 		{
 			double locY = 0; // in [m]
 			point3D locPoint = null;
 			string toolTip = getTooltip(mode);
-			zenlelixEMTrasporto forTrasp = null;
+			csiEMTrasporto forTrasp = null;
 			// nel caso in cui abbiamo disegnato ogni cosa 
 			// bisogna cercare dove poggia la plinto in caso di sviluppo in sezione
 			if (LinkPos.Equals(""))
@@ -429,11 +429,11 @@ namespace selbeZa
 				double zMax = -1E+9;
 				foreach (string sL in listLink)
 				{
-					zenlelixProduct o = (zenlelixProduct)zenlelixObjectLink.getZenlelixObject(component, sL);
+					csiProduct o = (csiProduct)csiObjectLink.getCsiObject(component, sL);
 					if (Object.Equals(o, null)) continue;
-					forTrasp = (zenlelixEMTrasporto)o;
+					forTrasp = (csiEMTrasporto)o;
 					o.coords = o.loadCoords(mode.drawmode);
-					string posLink = zenlelixObjectLink.getPos(component, sL);
+					string posLink = csiObjectLink.getPos(component, sL);
 					if (posLink.Equals("I"))
 					{
 						if (o.coords[0].z < zMin) zMin = o.coords[0].z;
@@ -468,8 +468,8 @@ namespace selbeZa
 			cls[2].x = x + L / 2; cls[2].y = yTF;
 			cls[3].x = x - L / 2; cls[3].y = yTF;
 			mode.cadView.setTooltip(toolTip);
-			mode.cadView.setLink(zenlelixType(), ID);
-			mode.cadView.polyline3DStart(zenlelixColor.black, "/", cls.Length);
+			mode.cadView.setLink(csiType(), ID);
+			mode.cadView.polyline3DStart(csiColor.black, "/", cls.Length);
 			foreach (point3D pt in cls)
 				mode.cadView.polyline3DAdd(pt.x, pt.y, pt.z);
 			mode.cadView.polyline3DEnd(true);

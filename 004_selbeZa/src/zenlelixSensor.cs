@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixSensor : zenlelixObject
+    public class csiSensor : csiObject
     {
         #region Proprietà dell'oggetto
         [Description("Nome del sensore")]
@@ -20,8 +20,8 @@ namespace selbeZa
         public string Segnale
         {
             get { 
-                if(!object.Equals(zenlelixRTManager._ListofSignals,null) && zenlelixRTManager._ListofSignals.Length>0)
-                    return getCheckString("Segnale",zenlelixRTManager._ListofSignals[0]); 
+                if(!object.Equals(csiRTManager._ListofSignals,null) && csiRTManager._ListofSignals.Length>0)
+                    return getCheckString("Segnale",csiRTManager._ListofSignals[0]); 
                 return "(non assegnato)";
             }
             set { setVar("Segnale", value); }
@@ -43,16 +43,16 @@ namespace selbeZa
             public override StandardValuesCollection GetStandardValues(System.ComponentModel.ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Segnale"))
-                    return new StandardValuesCollection(zenlelixRTManager._ListofSignals);
+                    return new StandardValuesCollection(csiRTManager._ListofSignals);
                 return null;
             }
         }
 
-        public zenlelixSensor(zenlelixComponent component)
+        public csiSensor(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixSensor(zenlelixComponent component, int index)
+        public csiSensor(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -65,18 +65,18 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            zenlelixRTManager._ListofSignals = component.fillStringList(zenlelixRTManager._ListofSignals, 375, "Nome", true);
+            csiRTManager._ListofSignals = component.fillStringList(csiRTManager._ListofSignals, 375, "Nome", true);
         }
 
         public override string objectName() { return "Sensor"; }
         public override string objectListName() { return "Sensors"; }
-        public override int zenlelixType() { return 376; }
+        public override int csiType() { return 376; }
         public override int getIcon(int mode) { return 463; }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             if ((mode == checkMode.insert) && (Nome.Equals("")))
-                return zenlelixCheck.getFalse("Nome non assegnato");
-            return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Nome non assegnato");
+            return csiCheck.getTrue();
         }
 
     }

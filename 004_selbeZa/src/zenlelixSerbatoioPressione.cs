@@ -10,7 +10,6 @@ using System;
 using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
-using selbeZa.Interfaces;
 using System.IO;
 
 namespace selbeZa
@@ -19,19 +18,19 @@ namespace selbeZa
     /// OGGETTO SERBATOIO CON PRESIONE
     /// gestico il serbatoio in pressione
     /// </summary>
-    public class zenlelixSerbatoioPressione : zenlelixElement
+    public class csiSerbatoioPressione : csiElement
     {
         public const string catGeometria = "G) Geometria";
 
         // GENERICI
-        public zenlelixSerbatoioPressione(zenlelixComponent component)
+        public csiSerbatoioPressione(csiComponent component)
             : base(component) { }
 
-        public zenlelixSerbatoioPressione(zenlelixComponent component, int index)
+        public csiSerbatoioPressione(csiComponent component, int index)
             : base(component, index) { }
 
         // SPECIFICI singolo oggetto
-        public zenlelixSerbatoioPressione(zenlelixComponent component, int index, bool bInit)
+        public csiSerbatoioPressione(csiComponent component, int index, bool bInit)
             : base(component, index) { this.init(); }
 
         // inizializza l'oggetto (utilizzato al posto del costruttore)
@@ -40,7 +39,7 @@ namespace selbeZa
             base.setDefault();
             // Default names are drawn from the component's sequence for this type with the prefix
             // "S".
-            Nome = component.getNextName(zenlelixType(), "S");
+            Nome = component.getNextName(csiType(), "S");
         }
 
         public override void init()
@@ -65,12 +64,12 @@ namespace selbeZa
             return (1263);
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return (590);
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string s = "Serbatoio " + Nome;
             s += "\r\n" + getTipologia().Descrizione;
@@ -79,9 +78,9 @@ namespace selbeZa
             return (s);
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == zenlelixActions.CSV_ADD_ROW)
+            if (ac.cmd == csiActions.CSV_ADD_ROW)
             {
                 // Only a row-add request in mode 0 gets its column list set; other commands pass
                 // through unchanged.
@@ -93,10 +92,10 @@ namespace selbeZa
         }
 
         // SPECIFICI FUNZIONE ADD
-        public static zenlelixSerbatoioPressione add(zenlelixComponent component,
+        public static csiSerbatoioPressione add(csiComponent component,
             String Nome, double x, double y, double z)
         {
-            zenlelixSerbatoioPressione el = new zenlelixSerbatoioPressione(component, 0);
+            csiSerbatoioPressione el = new csiSerbatoioPressione(component, 0);
             // The data row must exist before setDefault and the coordinate setters write into it.
             el.createDataRow();
             el.setDefault();
@@ -109,28 +108,28 @@ namespace selbeZa
         }
 
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixTipologia typ = this.getTipologia();
+            csiTipologia typ = this.getTipologia();
 
             // Without a typology there is nothing to draw, and callers such as draw check for
             // null.
             if (Object.Equals(typ, null)) return (null);
 
-            zenlelixShape2D s = typ.getShape2D(mode, null);
+            csiShape2D s = typ.getShape2D(mode, null);
 
             string tip = getTooltip(mode);
 
             string blockName = "serbatio.dwg";
 
-            s.setLink(zenlelixType(), this.ID);
+            s.setLink(csiType(), this.ID);
             s.setTooltip(tip);
 
             // The block size defaults to 1 by 1 and is set from the typology's 2D form only in 2D
             // CAD mode.
             double L = 1;
             double W = 1;
-            if (mode.drawmode == zenlelixDrawModes.CSV_2D_CAD)
+            if (mode.drawmode == csiDrawModes.CSV_2D_CAD)
             {
                 if (typ.Forma2D.Tipo.StartsWith("Circolare"))
                 {
@@ -163,13 +162,13 @@ namespace selbeZa
             return (s);
         }
 
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixTipologia tip = getTipologia();
-            zenlelixShape3D s = tip.getShape3D(mode, null);
+            csiTipologia tip = getTipologia();
+            csiShape3D s = tip.getShape3D(mode, null);
 
             s.setTooltip(this.getTooltip(mode));
-            s.setLink(zenlelixType(), this.ID);
+            s.setLink(csiType(), this.ID);
 
             double Z2 = 0;
 
@@ -182,28 +181,28 @@ namespace selbeZa
             return(s);
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject d = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(objectName(), zenlelixColor.foreground, 0, true);
+            csiObject d = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(objectName(), csiColor.foreground, 0, true);
             // The returned name is the previous layer, and it is restored at the end so later
             // drawing is not left on this object's layer.
             string ll = mode.cadView.changeLayer(objectName());
 
             // Modes other than 2D and 3D CAD draw nothing, but the layer is still added and then
             // restored.
-            if (mode.drawmode == zenlelixDrawModes.CSV_2D_CAD)
+            if (mode.drawmode == csiDrawModes.CSV_2D_CAD)
             {
-                zenlelixRifInfo rif = getRif(d);
-                zenlelixShape2D ss = getShape2D(mode, rif);
+                csiRifInfo rif = getRif(d);
+                csiShape2D ss = getShape2D(mode, rif);
 
                 if (!Object.Equals(ss, null))
                     ss.draw(mode.cadView);
             }
-            else if (mode.drawmode == zenlelixDrawModes.CSV_3D_CAD)
+            else if (mode.drawmode == csiDrawModes.CSV_3D_CAD)
             {
-                zenlelixRifInfo rif = getRif(d);
-                zenlelixShape3D ss = getShape3D(mode, rif);
+                csiRifInfo rif = getRif(d);
+                csiShape3D ss = getShape3D(mode, rif);
 
                 if (!Object.Equals(ss, null))
                     ss.drawSolid(mode.cadView);

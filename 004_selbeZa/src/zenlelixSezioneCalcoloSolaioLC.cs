@@ -2,20 +2,20 @@ using System;
 
 namespace selbeZa {
 	#region zenlelixSezioneCalcoloSolaioLC
-	public class zenlelixSezioneCalcoloSolaioLC : zenlelixObject {
+	public class csiSezioneCalcoloSolaioLC : csiObject {
 		public const string catGenerale = "A) Calcolo";
 		public const string catCalcolo = "C) Calcolo";
 		public const string catInviluppo = "I) Inviluppo";
 
 		#region costruttori
-		public zenlelixSezioneCalcoloSolaioLC(zenlelixComponent component)
+		public csiSezioneCalcoloSolaioLC(csiComponent component)
 			: base(component) {
 		}
-		public zenlelixSezioneCalcoloSolaioLC(zenlelixComponent component, int index)
+		public csiSezioneCalcoloSolaioLC(csiComponent component, int index)
 			: base(component, index) {
 			init();
 		}
-		public zenlelixSezioneCalcoloSolaioLC(zenlelixComponent component, int index, bool bInit)
+		public csiSezioneCalcoloSolaioLC(csiComponent component, int index, bool bInit)
 			: base(component, index) {
 			if (bInit) init();
 		}
@@ -32,30 +32,30 @@ namespace selbeZa {
 		public override string objectListName() {
 			return "SezioniCalcoloSolaiLC";
 		}
-		public override int zenlelixType() {
+		public override int csiType() {
 			return 440;
 		}
 		public override int getIcon(int mode) {
 			return 181;
 		}
-		public override int zenlelixParent() {
+		public override int csiParent() {
 			return 439;
 		}
-		public override string[] zenlelixParentRelation() {
+		public override string[] csiParentRelation() {
 			return new string[2] { "Sezione", "Nome" };
 		}
 		#region estrattori
-		public zenlelixSezioneSolaioLC getSezione() {
-			zenlelixSezioneSolaioLC cba1 = (zenlelixSezioneSolaioLC)component.getObject(439, "Nome", Sezione);
+		public csiSezioneSolaioLC getSezione() {
+			csiSezioneSolaioLC cba1 = (csiSezioneSolaioLC)component.getObject(439, "Nome", Sezione);
 			if (!object.Equals(cba1, null)) return cba1;
-			return (zenlelixSezioneSolaioLC)component.getCurrentObject2(439);
+			return (csiSezioneSolaioLC)component.getCurrentObject2(439);
 		}
 		#endregion
 		#region checkActionCommand
 
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
+		public override csiActionCommand checkActionCommand(csiActionCommand ac) {
 			if (ac.cmd == 1) {
-				zenlelixSezioneSolaioLC cba = getSezione();
+				csiSezioneSolaioLC cba = getSezione();
 				if (!object.Equals(cba, null)) {
 					if (cba.Combinazione == 4 || cba.Combinazione == 5) {
 						//Inviluppo SLU
@@ -81,15 +81,15 @@ namespace selbeZa {
 		}
 		#endregion
 
-		public override bool ExecuteAction(object zenlelixViewOptionObject) {
-			ViewOption viewOption = (ViewOption)zenlelixViewOptionObject;
-			zenlelixSezioneSolaioLC cba = getSezione();
+		public override bool ExecuteAction(object csiViewOptionObject) {
+			ViewOption viewOption = (ViewOption)csiViewOptionObject;
+			csiSezioneSolaioLC cba = getSezione();
 			if (!object.Equals(cba, null)) {
 				cba.calculate();
 				try {
 					cba.getRisultatiDiCalcolo(viewOption.comb, Convert.ToInt16(viewOption.Condizione));
 				} catch {
-					zenlelixActionCommand.ShowMessage(component, this, "Impossibile recuperare i risultati");
+					csiActionCommand.ShowMessage(component, this, "Impossibile recuperare i risultati");
 				}
 			}
 			return true;
@@ -234,17 +234,17 @@ namespace selbeZa {
 		}
 		#endregion
 
-		public override void draw(zenlelixDrawMode mode) {
-			zenlelixObject obj = component.getDrawObject(mode.cadView);
-			mode.cadView.addLayer(objectName(), zenlelixColor.foreground, 0, true);
+		public override void draw(csiDrawMode mode) {
+			csiObject obj = component.getDrawObject(mode.cadView);
+			mode.cadView.addLayer(objectName(), csiColor.foreground, 0, true);
 			string oldLayer = mode.cadView.changeLayer(objectName());
 			if (mode.drawmode == 0) {
-				mode.cadView.setLink(zenlelixType(), ID);
+				mode.cadView.setLink(csiType(), ID);
 				mode.cadView.setTooltip("X=" + Progressiva.ToString("0.##"));
 				mode.cadView.addCircle(Progressiva, 0.0, 1.0);
 			} else if (mode.drawmode == 2) {
 				if (mode.bShowChildreen) {
-					mode.cadView.setLink(zenlelixType(), ID);
+					mode.cadView.setLink(csiType(), ID);
 					mode.cadView.setTooltip("X=" + ExtStrings.ToString(Progressiva, 2) + "/" + ExtStrings.ToString(Ascissa, 2) + " M=" + ExtStrings.ToString(Momento, 2) + " T=" + ExtStrings.ToString(Taglio, 2));
 					mode.cadView.addCircle(Progressiva * 100, 0.0, 1.0);
 				}
@@ -254,30 +254,30 @@ namespace selbeZa {
 
 		#region ViewOption
 		public class ViewOption {
-			zenlelixComponent component = null;
-			public ViewOption(zenlelixComponent component) {
+			csiComponent component = null;
+			public ViewOption(csiComponent component) {
 				this.component = component;
-				string cmd = zenlelixParser.resolve(component, "Progetto.Normativa");
+				string cmd = csiParser.resolve(component, "Progetto.Normativa");
 
 				if (cmd.StartsWith("DM96")) {
-					zenlelixSezioneSolaio._ListofCombinazioni = new string[1];
-					zenlelixSezioneSolaio._ListofCombinazioni[0] = "Ultima";
+					csiSezioneSolaio._ListofCombinazioni = new string[1];
+					csiSezioneSolaio._ListofCombinazioni[0] = "Ultima";
 				} else {
-					zenlelixSezioneSolaio._ListofCombinazioni = new string[5];
-					zenlelixSezioneSolaio._ListofCombinazioni[0] = "Quasi permanente";
-					zenlelixSezioneSolaio._ListofCombinazioni[1] = "Frequente";
-					zenlelixSezioneSolaio._ListofCombinazioni[2] = "Rara";
-					zenlelixSezioneSolaio._ListofCombinazioni[3] = "Ultima";
-					zenlelixSezioneSolaio._ListofCombinazioni[4] = "Ultima sismica";
+					csiSezioneSolaio._ListofCombinazioni = new string[5];
+					csiSezioneSolaio._ListofCombinazioni[0] = "Quasi permanente";
+					csiSezioneSolaio._ListofCombinazioni[1] = "Frequente";
+					csiSezioneSolaio._ListofCombinazioni[2] = "Rara";
+					csiSezioneSolaio._ListofCombinazioni[3] = "Ultima";
+					csiSezioneSolaio._ListofCombinazioni[4] = "Ultima sismica";
 				}
 
 				int cond = 2;
-				zenlelixSezioneSolaio._ListofCondizioni = new string[cond + 1];
-				for (int i = 1; i <= zenlelixSezioneSolaio._ListofCondizioni.Length; i++)
-					zenlelixSezioneSolaio._ListofCondizioni[i - 1] = i.ToString();
+				csiSezioneSolaio._ListofCondizioni = new string[cond + 1];
+				for (int i = 1; i <= csiSezioneSolaio._ListofCondizioni.Length; i++)
+					csiSezioneSolaio._ListofCondizioni[i - 1] = i.ToString();
 
-				Combinazione = zenlelixSezioneSolaio._ListofCombinazioni[0];
-				Condizione = zenlelixSezioneSolaio._ListofCondizioni[0];
+				Combinazione = csiSezioneSolaio._ListofCombinazioni[0];
+				Condizione = csiSezioneSolaio._ListofCondizioni[0];
 			}
 
 			class objStringConverter : System.ComponentModel.StringConverter {
@@ -302,7 +302,7 @@ namespace selbeZa {
 			[System.ComponentModel.Browsable(false)]
 			public int comb {
 				get {
-					int i = ExtStrings.indexOf(Combinazione, zenlelixSezioneSolaio._ListofCombinazioni);
+					int i = ExtStrings.indexOf(Combinazione, csiSezioneSolaio._ListofCombinazioni);
 					if (i == 0) return 1;
 					return i;
 				}

@@ -8,16 +8,16 @@ using System.Windows.Forms;
 namespace selbeZa
 {
     //Classe del'oggetto Sezioni di calcolo
-    public class zenlelixSezioneCalcoloSolaioLegno : zenlelixObject
+    public class csiSezioneCalcoloSolaioLegno : csiObject
     {
         //Categorie di locazione delle proprietà del taglio
         public const string catGenerale   = "A) Calcolo";  
         public const string catCalcolo    = "C) Calcolo";
         public const string catInviluppo  = "I) Inviluppo";
 
-        public zenlelixSezioneCalcoloSolaioLegno(zenlelixComponent  component) : base(component) { }
-        public zenlelixSezioneCalcoloSolaioLegno(zenlelixComponent component, int index) : base(component, index) { init(); }
-        public zenlelixSezioneCalcoloSolaioLegno(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSezioneCalcoloSolaioLegno(csiComponent  component) : base(component) { }
+        public csiSezioneCalcoloSolaioLegno(csiComponent component, int index) : base(component, index) { init(); }
+        public csiSezioneCalcoloSolaioLegno(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -42,7 +42,7 @@ namespace selbeZa
             return "SezioniCalcoloSolaiLegno";
         }
         //Ritorna il tipo di oggetto
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 626;
         }
@@ -51,32 +51,32 @@ namespace selbeZa
             return 181;
         }
         //Ritorna il tipo di oggetto padre
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 579;
 
         }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             string[] relation = { "Sezione", "Nome" };
             return relation;
         }
-        public zenlelixSezioneSolaio getSezione()
+        public csiSezioneSolaio getSezione()
         {
-            zenlelixSezioneSolaio sezione = (zenlelixSezioneSolaio)component.getObject(579, "Nome", Sezione);
+            csiSezioneSolaio sezione = (csiSezioneSolaio)component.getObject(579, "Nome", Sezione);
             if (!Object.Equals(sezione, null)) return sezione;
-            sezione = (zenlelixSezioneSolaio)component.getCurrentObject2(579);
+            sezione = (csiSezioneSolaio)component.getCurrentObject2(579);
             if (!Object.Equals(sezione, null)) return sezione;
             return null;
         }
         //Ritorna dati di visualizzazione dell'oggetto
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             //Solo se richiesto dati di riepilogo
             if(ac.cmd == 1)
             {
                 //Recupero la sezione
-                zenlelixSezioneSolaio sezione = getSezione();
+                csiSezioneSolaio sezione = getSezione();
                 //Se la sezione è valida
                 if (!Object.Equals(sezione, null))
                 {
@@ -103,10 +103,10 @@ namespace selbeZa
             return ac;
         }
         //Esegue il calcolo della sezione
-        public override bool ExecuteAction(object zenlelixViewOptionObject)
+        public override bool ExecuteAction(object csiViewOptionObject)
         {
             //Recupero la sezione
-            zenlelixSezioneSolaio sezione = getSezione();
+            csiSezioneSolaio sezione = getSezione();
             //Se la sezione è valida
             if (!Object.Equals(sezione, null))
             {
@@ -117,7 +117,7 @@ namespace selbeZa
                 }
                 catch
                 {
-                    zenlelixActionCommand.ShowMessage(component, this, "Impossibile recuperare i risultati");
+                    csiActionCommand.ShowMessage(component, this, "Impossibile recuperare i risultati");
                 }
             }
             return true;
@@ -228,18 +228,18 @@ namespace selbeZa
         }
 
         //Disegna l'entità nel plan_elevation
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             //Recupero il punto definitivo
-            zenlelixObject drawPoint = component.getDrawObject(mode.cadView);
+            csiObject drawPoint = component.getDrawObject(mode.cadView);
             //Creo il layer base
-            mode.cadView.addLayer(this.getLayerName(mode), zenlelixColor.byLayer, 0, true);
+            mode.cadView.addLayer(this.getLayerName(mode), csiColor.byLayer, 0, true);
             //Seleziono il layer per il disegno del'elemento
             string currentLayer = mode.cadView.changeLayer(this.getLayerName(mode));
             //Se devo aggiungere un punto
             if (mode.drawmode == 0)
             {
-                mode.cadView.setLink(this.zenlelixType(), this.ID);
+                mode.cadView.setLink(this.csiType(), this.ID);
                 mode.cadView.setTooltip("X=" + this.Progressiva.ToString("0.##"));
                 mode.cadView.addCircle(this.Progressiva, 0, 1);
             }
@@ -251,7 +251,7 @@ namespace selbeZa
             {
                 if (mode.bShowChildreen)
                 {
-                    mode.cadView.setLink(this.zenlelixType(), this.ID);
+                    mode.cadView.setLink(this.csiType(), this.ID);
                     mode.cadView.setTooltip("X=" + ExtStrings.ToString(this.Progressiva, 2) + "/" + ExtStrings.ToString(this.Ascissa, 2) + " M=" + ExtStrings.ToString(this.Momento, 2) + " T=" + ExtStrings.ToString(this.Taglio, 2));
                     mode.cadView.addCircle(this.Progressiva * 100, 0, 1);
                 }

@@ -7,18 +7,18 @@ using System.Windows.Forms.Design;
 
 namespace selbeZa
 {
-    public class zenlelixSezioneTracciato : zenlelixAnnotation
+    public class csiSezioneTracciato : csiAnnotation
     {
         #region class data
         public point3D qto;
         public point3D pto;
         public static DataTable _data;
-        public static zenlelixProfilo profilo;
+        public static csiProfilo profilo;
         #endregion
 
         #region variabili
-        private zenlelixSezioneScavo _sezScavo;
-        private zenlelixObject elem = null;
+        private csiSezioneScavo _sezScavo;
+        private csiObject elem = null;
         private int v = 0;
         private int N = 2;
         private point3D[] mTerreno = null;
@@ -30,23 +30,23 @@ namespace selbeZa
         private double hCrt = 1.5;
         private double HCrt = 6;
         private double hCar = 0.25;
-        private zenlelixTerritorio territorio = null;
+        private csiTerritorio territorio = null;
         #endregion
 
         #region constructor
-        public zenlelixSezioneTracciato(zenlelixComponent component)
+        public csiSezioneTracciato(csiComponent component)
             : base(component)
         {
 
         }
 
-        public zenlelixSezioneTracciato(zenlelixComponent component, int index)
+        public csiSezioneTracciato(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
 
-        public zenlelixSezioneTracciato(zenlelixComponent component, int index, bool bInit)
+        public csiSezioneTracciato(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit)
@@ -71,7 +71,7 @@ namespace selbeZa
         {
             if (territorio != null)
                 return;
-            territorio = (zenlelixTerritorio)(component.getObject(113, 1));
+            territorio = (csiTerritorio)(component.getObject(113, 1));
         }
         #region implementazione zenlelixObject
         public override string objectName()
@@ -85,7 +85,7 @@ namespace selbeZa
             return "SezioniTracciato";
 
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 484;
         }
@@ -100,11 +100,11 @@ namespace selbeZa
             return "lineare";
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
-        public override string getTooltip(zenlelixDrawMode drawmode)
+        public override string getTooltip(csiDrawMode drawmode)
         {
             return "Sezione " + Nome + "(" + ExtConvert.ToString(Progressiva) + ")";
         }
@@ -124,7 +124,7 @@ namespace selbeZa
         {
             return true;
         }
-        public override string getLabelCoords(zenlelixDrawMode mode, double x, double y)
+        public override string getLabelCoords(csiDrawMode mode, double x, double y)
         {
             if (mode.drawmode == 3)
             {
@@ -142,7 +142,7 @@ namespace selbeZa
         {
             return true;
         }
-        public override zenlelixRifInfo getChildRif()
+        public override csiRifInfo getChildRif()
         {
             if (Scala == 0)
                 Scala = 200;
@@ -155,27 +155,27 @@ namespace selbeZa
             //		xm/100->cm*scala
             //		ym/100=(y*m*scala-fondamentale)/scala->cm
             //		zoom=1/scala*100
-            zenlelixRifInfo rifInfo = new zenlelixRifInfo(SezX(0), 0, 0, 1.0 / Scala * 100, 0);
+            csiRifInfo rifInfo = new csiRifInfo(SezX(0), 0, 0, 1.0 / Scala * 100, 0);
             //dipende dal tipo di progressiva
             checkTerritorio();
             elem = (this.getElemento());
-            if (elem.zenlelixType() == 192 || elem.zenlelixType() == 127 || elem.zenlelixType() == 124 || elem.zenlelixType() == 115)
+            if (elem.csiType() == 192 || elem.csiType() == 127 || elem.csiType() == 124 || elem.csiType() == 115)
             {
-                zenlelixEMTrasporto emt = (zenlelixEMTrasporto)elem;
+                csiEMTrasporto emt = (csiEMTrasporto)elem;
                 double q = emt.getQuotaProgetto(Progressiva);
                 rifInfo.y = SezY(q);
             }
 
-            if (elem.zenlelixType() == 192)
+            if (elem.csiType() == 192)
             {
-                zenlelixEMTrasporto els = (zenlelixEMTrasporto)elem;
+                csiEMTrasporto els = (csiEMTrasporto)elem;
                 els.coords = elem.loadCoords(0);
                 point3D p = new point3D(els.coords[0].x, els.coords[0].y, 0);
                 point3D pZ = new point3D(p.x, p.y, territorio.getZ(p.x, p.y, uSdM.m, false));
-                double q = zenlelixElementoTracciatoAltimetrico.getQuotaProgetto(component, els.Nome, Progressiva);
+                double q = csiElementoTracciatoAltimetrico.getQuotaProgetto(component, els.Nome, Progressiva);
                 rifInfo.y = SezY(q);
             }
-            else if (elem.zenlelixType() == 198)
+            else if (elem.csiType() == 198)
             {
                 rifInfo.y = SezY(0);
             }
@@ -183,9 +183,9 @@ namespace selbeZa
         }
         #endregion
         #region commands
-        public static zenlelixSezioneTracciato add(zenlelixComponent component, string Nome, string Link, string LinkPos, double Larghezza, int N, string SezioneTipo)
+        public static csiSezioneTracciato add(csiComponent component, string Nome, string Link, string LinkPos, double Larghezza, int N, string SezioneTipo)
         {
-            zenlelixSezioneTracciato sez = new zenlelixSezioneTracciato(component);
+            csiSezioneTracciato sez = new csiSezioneTracciato(component);
             sez.createDataRow();
             sez.setDefault();
             sez.Nome = component.getNextName(484, Nome + ".");
@@ -194,17 +194,17 @@ namespace selbeZa
             sez.LinkET = Link;
             sez.Larghezza = Larghezza;
             sez.SezioneTipo = SezioneTipo;
-            zenlelixEMTrasporto em = (zenlelixEMTrasporto)zenlelixObjectLink.getZenlelixObject(component, Link);
+            csiEMTrasporto em = (csiEMTrasporto)csiObjectLink.getCsiObject(component, Link);
             if (em != null)
-                sez.Progressiva = zenlelixRappresentazioneMultiLinea.getProg(em, Convert.ToInt16(LinkPos), true) / 100;
+                sez.Progressiva = csiRappresentazioneMultiLinea.getProg(em, Convert.ToInt16(LinkPos), true) / 100;
             sez.coords = sez.getModelloTerreno(Convert.ToInt32(LinkPos), N, Larghezza / 2);
             sez.saveCoords(0, sez.coords);
             component.addNewObject(sez);
             return sez;
         }
-        public static zenlelixSezioneTracciato add(zenlelixComponent component, string Nome, string Link, double prog, double Larghezza, int N, string SezioneTipo, string LinkET)
+        public static csiSezioneTracciato add(csiComponent component, string Nome, string Link, double prog, double Larghezza, int N, string SezioneTipo, string LinkET)
         {
-            zenlelixSezioneTracciato sez = new zenlelixSezioneTracciato(component);
+            csiSezioneTracciato sez = new csiSezioneTracciato(component);
             sez.createDataRow();
             sez.setDefault();
             sez.Nome = component.getNextName(484, Nome + ".");
@@ -227,7 +227,7 @@ namespace selbeZa
         /// Il checkActionCommand è la funzione generica di preparazione comandi
         /// </summary>
         /// <param name="ac">ActionCommmand da controllare e modificare</param>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -236,15 +236,15 @@ namespace selbeZa
             }
             return ac;
         }
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-	        Dictionary<string, zenlelixActionCommand> res = base.getCommands();
+	        Dictionary<string, csiActionCommand> res = base.getCommands();
 	        if (Object.Equals(res, null))
-		        res = new Dictionary<string, zenlelixActionCommand>();
-	        zenlelixActionCommand ac = null;
-	        ac = new zenlelixActionCommand(component, this);
+		        res = new Dictionary<string, csiActionCommand>();
+	        csiActionCommand ac = null;
+	        ac = new csiActionCommand(component, this);
 	        ac.cmd = 5;
-	        ac.ot_type = zenlelixType();
+	        ac.ot_type = csiType();
 	        ac.objID = ID;
 	        ac.title = "Disegna Sezione";
 	        ac.icon = 287;
@@ -256,21 +256,21 @@ namespace selbeZa
 	        res.Add(ac.title, ac);
 
 
-	        ac = new zenlelixActionCommand(component, this);
+	        ac = new csiActionCommand(component, this);
 	        ac.cmd = (int)(res.Count) + 1;
 	        ac.bDataEditView = true;
 	        ac.bSend2obj = true;
-	        ac.ot_type = zenlelixType();
+	        ac.ot_type = csiType();
 	        ac.objID = ID;
 	        ac.icon = 345;
 	        ac.title = "Tabella dati";
 	        res.Add(ac.title, ac);
 
-	        ac = new zenlelixActionCommand(component, this);
+	        ac = new csiActionCommand(component, this);
 	        ac.cmd = (int)(res.Count) + 1;
 	        ac.bDataEditView = true;
 	        ac.bSend2obj = true;
-	        ac.ot_type = zenlelixType();
+	        ac.ot_type = csiType();
 	        ac.objID = ID;
 	        ac.icon = 1078;
 	        ac.title = "Aggiorna altimetria";
@@ -278,12 +278,12 @@ namespace selbeZa
 	        res.Add(ac.title, ac);
 
 	        elem = this.getElemento();
-	        if (elem != null && elem.zenlelixType() == 192)
+	        if (elem != null && elem.csiType() == 192)
 	        {
-		        zenlelixEMTrasporto emt = (zenlelixEMTrasporto)elem;
+		        csiEMTrasporto emt = (csiEMTrasporto)elem;
 		        if (!Object.Equals(emt, null) && !Object.Equals(emt.getTipologiaScavo(), null))
 		        {
-                    ac = new zenlelixActionCommand(component, this);
+                    ac = new csiActionCommand(component, this);
                     ac.cmd = 30;
 			        ac.ot_type = 208;
 			        ac.objID = emt.getTipologiaScavo().ID;
@@ -295,10 +295,10 @@ namespace selbeZa
 			        res.Add(ac.title, ac);
 		        }
 	        }
-	        ac = new zenlelixActionCommand(component, this);
+	        ac = new csiActionCommand(component, this);
 	        ac.cmd = (int)(res.Count) + 1;
 	        ac.bSend2obj = true;
-	        ac.ot_type = zenlelixType();
+	        ac.ot_type = csiType();
 	        ac.objID = ID;
 	        ac.title = "Ricalcola aree";
 	        res.Add(ac.title, ac);
@@ -310,7 +310,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="title">Comando da controllare</param>
         /// <param name="mode">Modo di disegno correntemente attivo</param>
-        public override bool isEnabledCommand(string title, zenlelixDrawMode mode)
+        public override bool isEnabledCommand(string title, csiDrawMode mode)
         {
             if (mode.drawmode == 3)
             {
@@ -341,7 +341,7 @@ namespace selbeZa
 	        {
 		        _data = createData();
                 loadData(_data);
-		        if (zenlelixActionCommand.ShowDataSheet(component, this, "Dati sezione", _data, null))
+		        if (csiActionCommand.ShowDataSheet(component, this, "Dati sezione", _data, null))
 			        saveData(_data);
 		        return true;	
 	        }
@@ -360,37 +360,37 @@ namespace selbeZa
         }
         #endregion
         #region metodi particolari
-        public static zenlelixSezioneTracciato find(zenlelixComponent component, string linkElemento, double prog)
+        public static csiSezioneTracciato find(csiComponent component, string linkElemento, double prog)
         {
-	        zenlelixObject[] sectList = component.getObjects(484);
-	        foreach (zenlelixObject obj in sectList)
+	        csiObject[] sectList = component.getObjects(484);
+	        foreach (csiObject obj in sectList)
 	        {
 		        if (Math.Round(obj.getVarD("Progressiva"), 2) == Math.Round(prog, 2) && !obj.Link.Equals(""))
 		        {
-			        zenlelixObject objS = zenlelixObjectLink.getZenlelixObject(component, linkElemento);
-			        zenlelixObject l = zenlelixObjectLink.getZenlelixObject(component, obj.Link);
+			        csiObject objS = csiObjectLink.getCsiObject(component, linkElemento);
+			        csiObject l = csiObjectLink.getCsiObject(component, obj.Link);
 			        if (linkElemento.Equals(obj.Link))
-				        return (zenlelixSezioneTracciato)obj;
-			        else if (l.zenlelixType() == 198 && ((zenlelixElementoTracciato)l).Elemento.Equals(objS.getName()))
-				        return (zenlelixSezioneTracciato)obj;
+				        return (csiSezioneTracciato)obj;
+			        else if (l.csiType() == 198 && ((csiElementoTracciato)l).Elemento.Equals(objS.getName()))
+				        return (csiSezioneTracciato)obj;
 		        }
 	        }
 	        return null;
         }
-        public static zenlelixObject[] find(zenlelixComponent component, string linkElemento, double progIni, double progEnd)
+        public static csiObject[] find(csiComponent component, string linkElemento, double progIni, double progEnd)
         {
-	        List<zenlelixObject> res = new List<zenlelixObject>();
-	        zenlelixObject[] sectList = component.getObjects(484);
-	        foreach (zenlelixObject obj in sectList)
+	        List<csiObject> res = new List<csiObject>();
+	        csiObject[] sectList = component.getObjects(484);
+	        foreach (csiObject obj in sectList)
 	        {
 		        double prog = Math.Round(obj.getVarD("Progressiva"), 2);
 		        if (prog >= Math.Round(progIni, 2) && prog <= Math.Round(progEnd, 2) && !obj.Link.Equals(""))
 		        {
-			        zenlelixObject objS = zenlelixObjectLink.getZenlelixObject(component, linkElemento);
-			        zenlelixObject l = zenlelixObjectLink.getZenlelixObject(component, obj.Link);
+			        csiObject objS = csiObjectLink.getCsiObject(component, linkElemento);
+			        csiObject l = csiObjectLink.getCsiObject(component, obj.Link);
 			        if (linkElemento.Equals(obj.Link))
 				        res.Add(obj);
-			        else if (l.zenlelixType() == 198 && ((zenlelixElementoTracciato)l).Elemento.Equals(objS.getLinkName()))
+			        else if (l.csiType() == 198 && ((csiElementoTracciato)l).Elemento.Equals(objS.getLinkName()))
 				        res.Add(obj);
 		        }
 	        }
@@ -400,7 +400,7 @@ namespace selbeZa
         {
 	        if (varname.Equals("SezioneTipo"))
 	        {
-		        zenlelixSezioneStradale ss = (zenlelixSezioneStradale)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 588, "", true);
+		        csiSezioneStradale ss = (csiSezioneStradale)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 588, "", true);
 		        if (!Object.Equals(ss, null))
 			        return ss.Nome;
 		        else
@@ -507,10 +507,10 @@ namespace selbeZa
             saveCoords(0,coords);
         }
 
-        public zenlelixObject getElemento()
+        public csiObject getElemento()
         {
             if(elem==null)
-                elem = zenlelixObjectLink.getZenlelixObject(component, Link);
+                elem = csiObjectLink.getCsiObject(component, Link);
 	        return elem;
         }
         public void setLink(string Link, string LinkPos)
@@ -521,19 +521,19 @@ namespace selbeZa
 
         public void updateAltimetria()
         {
-	        zenlelixObject[] ol = component.getObjects(this.zenlelixType());
+	        csiObject[] ol = component.getObjects(this.csiType());
 	        if (ol != null)
 	        {
-		        foreach (zenlelixObject obj in ol)
+		        foreach (csiObject obj in ol)
 		        {
-			        zenlelixSezioneTracciato s = obj as zenlelixSezioneTracciato;
-			        zenlelixObject et = s.getElemento();
+			        csiSezioneTracciato s = obj as csiSezioneTracciato;
+			        csiObject et = s.getElemento();
 			        if (et != null)
 			        {
-				        if (et.zenlelixType() == 198)
+				        if (et.csiType() == 198)
 				        {
-					        zenlelixElementoTracciato ets = (zenlelixElementoTracciato)et;
-					        zenlelixEMTrasporto emt = ets.getElemento();
+					        csiElementoTracciato ets = (csiElementoTracciato)et;
+					        csiEMTrasporto emt = ets.getElemento();
 					        if (emt != null)
 						        obj.setVar("QuotaPrg", emt.getQuotaProgetto(s.Progressiva));
 				        }
@@ -544,18 +544,18 @@ namespace selbeZa
         }
         public point3D getPuntoAsse()
         {
-	        zenlelixObject obj = this.getElemento();
+	        csiObject obj = this.getElemento();
 	        if (obj == null)
 		        return null;
-	        else if (obj.zenlelixType() == 192 || obj.zenlelixType() == 127 || obj.zenlelixType() == 115)
+	        else if (obj.csiType() == 192 || obj.csiType() == 127 || obj.csiType() == 115)
 	        {
-		        zenlelixEMTrasporto emt = (zenlelixEMTrasporto)obj;
-                point3D p = zenlelixRappresentazioneMultiLinea.getPointByProg(emt, Progressiva, true);
+		        csiEMTrasporto emt = (csiEMTrasporto)obj;
+                point3D p = csiRappresentazioneMultiLinea.getPointByProg(emt, Progressiva, true);
                 return p;
 	        }
-	        else if (obj.zenlelixType() == 198)
+	        else if (obj.csiType() == 198)
 	        {
-		        zenlelixElementoTracciato et = (zenlelixElementoTracciato)obj;
+		        csiElementoTracciato et = (csiElementoTracciato)obj;
 		        point3D p = et.getPointByProg(Progressiva, true);
 		        return p;
 	        }
@@ -565,7 +565,7 @@ namespace selbeZa
         public point3D[] getModelloTerreno(int v, int N, double Lm)
         {
             if (territorio == null)
-                territorio = (zenlelixTerritorio)component.getTerritorio();
+                territorio = (csiTerritorio)component.getTerritorio();
             point3D[] res = new point3D[2 * N + 1];
             double passo = Lm / N;
             elem = getElemento();
@@ -600,18 +600,18 @@ namespace selbeZa
         public point3D[] getModelloTerreno(double prog, int N, double Lm)
         {
             if (territorio == null)
-                territorio = (zenlelixTerritorio)component.getTerritorio();
+                territorio = (csiTerritorio)component.getTerritorio();
             point3D[] res = new point3D[2 * N + 1];
             double passo = Lm / N;
             elem = getElemento();
-            if (elem.GetType().Name.Equals("zenlelixStrada") || elem.GetType().Name.Equals("zenlelixCanale") || elem.GetType().Name.Equals("zenlelixCollettoreScarico") || elem.GetType().Name.Equals("zenlelixCondotta"))
+            if (elem.GetType().Name.Equals("csiStrada") || elem.GetType().Name.Equals("csiCanale") || elem.GetType().Name.Equals("csiCollettoreScarico") || elem.GetType().Name.Equals("csiCondotta"))
             {
-                zenlelixEMTrasporto emt = (zenlelixEMTrasporto)elem;
+                csiEMTrasporto emt = (csiEMTrasporto)elem;
                 emt.coords = emt.loadCoords(0);
-                retta tangente = zenlelixRappresentazioneMultiLinea.getTangenteByProg(emt, prog, true);
+                retta tangente = csiRappresentazioneMultiLinea.getTangenteByProg(emt, prog, true);
                 if (tangente != null)
                 {
-                    point3D pAsse = zenlelixRappresentazioneMultiLinea.getPointByProg(emt, prog, true);
+                    point3D pAsse = csiRappresentazioneMultiLinea.getPointByProg(emt, prog, true);
                     s = new retta(false);
                     s.rettaPerp(pAsse.x, pAsse.y, tangente);
                     for (int i = 1; i <= 2 * N + 1; i++)
@@ -629,9 +629,9 @@ namespace selbeZa
                     }
                 }
             }
-            else if (elem.GetType().Name.Equals("zenlelixElementoTracciato"))
+            else if (elem.GetType().Name.Equals("csiElementoTracciato"))
             {
-                zenlelixElementoTracciato et = (zenlelixElementoTracciato)elem;
+                csiElementoTracciato et = (csiElementoTracciato)elem;
                 if (et.Tipo.Equals("rettifilo"))
                 {
                     r = new retta(et.xT1, et.yT1, et.xT2, et.yT2, true);
@@ -776,14 +776,14 @@ namespace selbeZa
             }
             return pTerreno;
         }
-        public override zenlelixObject getNext()
+        public override csiObject getNext()
         {
-            if (profilo != null && component.getDataCount(zenlelixType()) <= 1)
+            if (profilo != null && component.getDataCount(csiType()) <= 1)
             {
-                zenlelixProfilo.dataPic pic = profilo.getNextPic(Progressiva);
+                csiProfilo.dataPic pic = profilo.getNextPic(Progressiva);
                 if (pic != null)
                 {
-                    zenlelixSezioneTracciato sez = (zenlelixSezioneTracciato)component.getObject(484, 1);
+                    csiSezioneTracciato sez = (csiSezioneTracciato)component.getObject(484, 1);
                     if (!Object.Equals(sez, null))
                     {
                         sez.Progressiva = pic.Progressiva;
@@ -793,14 +793,14 @@ namespace selbeZa
             }
             return base.getNext();
         }
-        public override zenlelixObject getPrevious()
+        public override csiObject getPrevious()
         {
-            if (profilo != null && component.getDataCount(zenlelixType()) <= 1)
+            if (profilo != null && component.getDataCount(csiType()) <= 1)
             {
-                zenlelixProfilo.dataPic pic = profilo.getPreviousPic(Progressiva);
+                csiProfilo.dataPic pic = profilo.getPreviousPic(Progressiva);
                 if (pic != null)
                 {
-                    zenlelixSezioneTracciato sez = (zenlelixSezioneTracciato)component.getObject(484, 1);
+                    csiSezioneTracciato sez = (csiSezioneTracciato)component.getObject(484, 1);
                     if (!Object.Equals(sez, null))
                     {
                         sez.Progressiva = pic.Progressiva;
@@ -810,14 +810,14 @@ namespace selbeZa
             }
             return base.getPrevious();
         }
-        public override zenlelixObject getFirst()
+        public override csiObject getFirst()
         {
-            if (profilo != null && component.getDataCount(zenlelixType()) <= 1)
+            if (profilo != null && component.getDataCount(csiType()) <= 1)
             {
-                zenlelixProfilo.dataPic pic = profilo.getFirstPic(Progressiva);
+                csiProfilo.dataPic pic = profilo.getFirstPic(Progressiva);
                 if (pic != null)
                 {
-                    zenlelixSezioneTracciato sez = (zenlelixSezioneTracciato)component.getObject(484, 1);
+                    csiSezioneTracciato sez = (csiSezioneTracciato)component.getObject(484, 1);
                     if (!Object.Equals(sez, null))
                     {
                         sez.Progressiva = pic.Progressiva;
@@ -827,14 +827,14 @@ namespace selbeZa
             }
             return base.getFirst();
         }
-        public override zenlelixObject getLast()
+        public override csiObject getLast()
         {
-            if (profilo != null && component.getDataCount(zenlelixType()) <= 1)
+            if (profilo != null && component.getDataCount(csiType()) <= 1)
             {
-                zenlelixProfilo.dataPic pic = profilo.getLastPic(Progressiva);
+                csiProfilo.dataPic pic = profilo.getLastPic(Progressiva);
                 if (pic != null)
                 {
-                    zenlelixSezioneTracciato sez = (zenlelixSezioneTracciato)component.getObject(484, 1);
+                    csiSezioneTracciato sez = (csiSezioneTracciato)component.getObject(484, 1);
                     if (!Object.Equals(sez, null))
                     {
                         sez.Progressiva = pic.Progressiva;
@@ -846,10 +846,10 @@ namespace selbeZa
         }
         public void calcolaAree()
         {
-            zenlelixEMTrasporto emt = (zenlelixEMTrasporto)zenlelixObjectLink.getZenlelixObject(component, Link);
+            csiEMTrasporto emt = (csiEMTrasporto)csiObjectLink.getCsiObject(component, Link);
             if (emt != null)
             {
-                zenlelixSezioneStradale ss = (zenlelixSezioneStradale)component.getObject(588, "Nome", emt.getSezioneTipo());
+                csiSezioneStradale ss = (csiSezioneStradale)component.getObject(588, "Nome", emt.getSezioneTipo());
                 if (ss != null)
                 {
                     double quota = emt.getQuotaProgettoTracciato(Progressiva);
@@ -857,7 +857,7 @@ namespace selbeZa
                     point2D[] sagoma = ss.calcSagoma(quota, pTerreno);
                     if (sagoma != null && sagoma.Length != 0)
                     {
-                        double[] aree = zenlelixTrattoProfilo.calcAree(sagoma, pTerreno);
+                        double[] aree = csiTrattoProfilo.calcAree(sagoma, pTerreno);
                         setVar("AreaScavo", aree[0]);
                         setVar("AreaRiporto", aree[1]);
                     }
@@ -957,26 +957,26 @@ namespace selbeZa
         }
         #endregion
         #region draw
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject g = component.getDrawObject(mode.cadView);
+            csiObject g = component.getDrawObject(mode.cadView);
             string layerName = getLayerName(mode);
-            mode.cadView.addLayer(layerName, zenlelixColor.foreground, 0, true);
+            mode.cadView.addLayer(layerName, csiColor.foreground, 0, true);
             string oldLayer = mode.cadView.changeLayer(layerName);
 
-            territorio = (zenlelixTerritorio)(component.getObject(113, 1));
-            elem = zenlelixObjectLink.getZenlelixObject(component, Link);
+            territorio = (csiTerritorio)(component.getObject(113, 1));
+            elem = csiObjectLink.getCsiObject(component, Link);
             if (elem == null)
                 return;
             // disegno in pianta
-            if ((Progressiva >= 0) && (elem.zenlelixType() == 192 || elem.zenlelixType() == 127 || elem.zenlelixType() == 124 || elem.zenlelixType() == 115))
+            if ((Progressiva >= 0) && (elem.csiType() == 192 || elem.csiType() == 127 || elem.csiType() == 124 || elem.csiType() == 115))
             {
                 if (!LinkPos.Equals(""))
                     // la posizione è il vertice ed è 1-useed
                     v = Convert.ToInt16(LinkPos);
-                zenlelixEMTrasporto ets = (zenlelixEMTrasporto)elem;
+                csiEMTrasporto ets = (csiEMTrasporto)elem;
                 ets.coords = elem.loadCoords(mode.drawmode);
-                pto = zenlelixRappresentazioneMultiLinea.getPointByProg(ets, Progressiva, false);
+                pto = csiRappresentazioneMultiLinea.getPointByProg(ets, Progressiva, false);
                 qto = new point3D(pto.x, pto.y, territorio.getZ(pto.x, pto.y, uSdM.m, false));
                 pto.z = ets.getQuotaProgettoTracciato(Progressiva);
                 if (mode.drawmode == 0)
@@ -985,9 +985,9 @@ namespace selbeZa
                     drawSezione(mode);
             }
             // disegno sezioni elementi tracciato
-            else if (elem.zenlelixType() == 198)
+            else if (elem.csiType() == 198)
             {
-                zenlelixElementoTracciato et = (zenlelixElementoTracciato)elem;
+                csiElementoTracciato et = (csiElementoTracciato)elem;
                 // dovrebbe disegnare una sezione
                 pto = new point3D(getX(0), getY(0));
                 qto = new point3D(pto.x, pto.y, territorio.getZ(pto.x, pto.y, uSdM.m, false));
@@ -999,7 +999,7 @@ namespace selbeZa
                     {
                         mode.cadView.setTooltip(getTooltip(mode));
                         mode.cadView.setLink(getLink());
-                        mode.cadView.polyline3DStart(zenlelixColor.foreground, "", coords.Length);
+                        mode.cadView.polyline3DStart(csiColor.foreground, "", coords.Length);
                         foreach (point3D p in coords)
                             mode.cadView.polyline3DAdd(p.x, p.y, p.z);
                         mode.cadView.polyline3DEnd(false);
@@ -1017,10 +1017,10 @@ namespace selbeZa
             }
             mode.cadView.changeLayer(oldLayer);
         }
-        private void drawPianta(zenlelixDrawMode mode)
+        private void drawPianta(csiDrawMode mode)
         {
-            zenlelixColor ink = zenlelixColor.foreground;
-            zenlelixStile s = component.getStile(Stile);
+            csiColor ink = csiColor.foreground;
+            csiStile s = component.getStile(Stile);
             double h = 1.0;
             if (s != null)
             {
@@ -1039,11 +1039,11 @@ namespace selbeZa
                     mode.cadView.polyline3DAdd(p.x, p.y, p.z);
                 mode.cadView.polyline3DEnd(false);
                 mode.cadView.addText(coords[0].x, coords[0].y, Nome, h);
-                mode.cadView.setColor(zenlelixColor.foreground);
+                mode.cadView.setColor(csiColor.foreground);
             }
         }
 
-        private void drawSezione(zenlelixDrawMode mode)
+        private void drawSezione(csiDrawMode mode)
         {
             // drawTerreno che calcola anche larghezza
             if (Larghezza == 0)
@@ -1055,10 +1055,10 @@ namespace selbeZa
 	        calcolaAree();
 	        drawCartiglio(mode, SezL);
 	        drawProgetto(mode);
-	        if (!(elem.zenlelixType() == 192))
+	        if (!(elem.csiType() == 192))
 		        drawSezioneScavo(mode);
         }
-        public void drawTerreno(zenlelixDrawMode mode)
+        public void drawTerreno(csiDrawMode mode)
         {
             pTerreno = getProfiloTerreno(uSdM_L.m, uSdM_L.m);
             // se la polilinea è degenere restituisce null 
@@ -1066,15 +1066,15 @@ namespace selbeZa
             if (pTerreno == null)
                 return;
             IEdsCADView cv = mode.cadView;
-            cv.setColor(zenlelixColor.green);
-            cv.setLink(zenlelixType(), 1);
-            cv.polyline3DStart(zenlelixColor.green, "VUOTO", pTerreno.Length);
+            cv.setColor(csiColor.green);
+            cv.setLink(csiType(), 1);
+            cv.polyline3DStart(csiColor.green, "VUOTO", pTerreno.Length);
             for (int i = 1; i <= pTerreno.Length; i++)
                 cv.polyline3DAdd(SezX(pTerreno[i - 1].x), SezY(pTerreno[i - 1].y), 0);
             cv.polyline3DEnd(false);
 
             // disegno delle quote fisse
-            cv.setColor(zenlelixColor.foreground);
+            cv.setColor(csiColor.foreground);
             for (int i = 1; i <= pTerreno.Length; i++)
                 cv.addLine(SezX(pTerreno[i - 1].x), 0, SezX(pTerreno[i - 1].x), SezY(pTerreno[i - 1].y));
 
@@ -1097,15 +1097,15 @@ namespace selbeZa
                     cv.addText(SezX((pTerreno[i - 1].x + pTerreno[i].x) / 2), -hCrt * 1.5 - hCar, (pTerreno[i].x - pTerreno[i - 1].x).ToString("0.00"), hCar);
         }
 
-        public void drawCartiglio(zenlelixDrawMode mode, double SezL)
+        public void drawCartiglio(csiDrawMode mode, double SezL)
         {
             HCrt = 6;
             if (getExt().Equals("road"))
                 HCrt = 7.5;
             IEdsCADView cv = mode.cadView;
             // base del cartiglio con traslazione oriz/vert
-	        cv.setLink(zenlelixType(),1);
-            cv.addRectangle(zenlelixColor.foreground, "VUOTO", -SezX(SezL / 2) - LIniCrt, -HCrt, 2 * LIniCrt + SezX(SezL), HCrt, 0);
+	        cv.setLink(csiType(),1);
+            cv.addRectangle(csiColor.foreground, "VUOTO", -SezX(SezL / 2) - LIniCrt, -HCrt, 2 * LIniCrt + SezX(SezL), HCrt, 0);
             // prima fila orizzontale
             cv.addLine(-SezX(SezL / 2) - LIniCrt, -hCrt * 1, SezX(SezL / 2) + LIniCrt, -hCrt * 1);
             // seconda fila orizzontale
@@ -1143,24 +1143,24 @@ namespace selbeZa
             cv.addText(SezX(SezL / 2) + LIniCrt, hCar * 1 + hCar, "AREA RIPORTO: " + ExtConvert.ToString(AreaRiporto), hCar);
             cv.setTextJustify(HTextJustifyStyle.def, VTextJustifyStyle.def);
         }
-        public void drawProgetto(zenlelixDrawMode mode)
+        public void drawProgetto(csiDrawMode mode)
         {
             point3D[] res = null;
             double quota = 0;
-            if (elem.zenlelixType() == 192 || elem.zenlelixType() == 127 || elem.zenlelixType() == 124 || elem.zenlelixType() == 115)
+            if (elem.csiType() == 192 || elem.csiType() == 127 || elem.csiType() == 124 || elem.csiType() == 115)
             {
-		        zenlelixEMTrasporto ets = (zenlelixEMTrasporto) elem;
-                zenlelixRifInfo rifInfo = getChildRif();
+		        csiEMTrasporto ets = (csiEMTrasporto) elem;
+                csiRifInfo rifInfo = getChildRif();
 		        ets.sezioneTracciato = this;
                 res = ets.drawSezione(mode, rifInfo, Progressiva, ets.getQuotaProgettoTracciato(Progressiva), pTerreno);
             }
-            else if (elem.zenlelixType() == 198)
+            else if (elem.csiType() == 198)
             {
-                int i = zenlelixElementoTracciato.getElementoType(component);
-                zenlelixEMTrasporto j = (zenlelixEMTrasporto)component.getElementoByLinkName(new int[] { i }, ((zenlelixElementoTracciato)elem).Elemento);
+                int i = csiElementoTracciato.getElementoType(component);
+                csiEMTrasporto j = (csiEMTrasporto)component.getElementoByLinkName(new int[] { i }, ((csiElementoTracciato)elem).Elemento);
                 if (j != null)
                 {
-                    quota = zenlelixElementoTracciatoAltimetrico.getQuotaProgetto(component, ((zenlelixElementoTracciato)elem).Elemento, Progressiva);
+                    quota = csiElementoTracciatoAltimetrico.getQuotaProgetto(component, ((csiElementoTracciato)elem).Elemento, Progressiva);
                     res = j.drawSezione(mode, getChildRif(), Progressiva, quota, pTerreno);
                 }
             }
@@ -1179,17 +1179,17 @@ namespace selbeZa
                 cv.setRotation(0);
             }
         }
-        public void drawSezioneScavo(zenlelixDrawMode mode)
+        public void drawSezioneScavo(csiDrawMode mode)
         {
-            zenlelixEMTIInterrato emt = (zenlelixEMTIInterrato)elem;
+            csiEMTIInterrato emt = (csiEMTIInterrato)elem;
             if (_sezScavo == null && emt != null)
             {
-                int it = zenlelixRappresentazioneMultiLinea.getPreviousVertexByProg(emt, Progressiva, false);
-                if (it > 0 && it < zenlelixRappresentazioneMultiLinea.getNumVertex(emt))
+                int it = csiRappresentazioneMultiLinea.getPreviousVertexByProg(emt, Progressiva, false);
+                if (it > 0 && it < csiRappresentazioneMultiLinea.getNumVertex(emt))
                 {
                     int it2 = it + 1;
-                    double prog1 = zenlelixRappresentazioneMultiLinea.getProg(emt, it, false);
-                    double prog2 = zenlelixRappresentazioneMultiLinea.getProg(emt, it2, false);
+                    double prog1 = csiRappresentazioneMultiLinea.getProg(emt, it, false);
+                    double prog2 = csiRappresentazioneMultiLinea.getProg(emt, it2, false);
                     if (Math.Abs(Progressiva - prog1) < Math.Abs(Progressiva - prog2))
                         v = it;
                     else
@@ -1202,7 +1202,7 @@ namespace selbeZa
             {
                 if (Object.Equals(emt.TipologiaScavo, null))
                     return;
-                zenlelixTipologia T = emt.getTipologia();
+                csiTipologia T = emt.getTipologia();
                 // in metri
                 double qt = emt.getQuotaTerreno(Progressiva);
                 double qp = emt.getQuotaProgetto(Progressiva);
@@ -1235,7 +1235,7 @@ namespace selbeZa
                 double P = ((qt - fM) * 100);
                 if (P < -0.5)
                     return;
-                zenlelixTipo t = component.getTipo("Sezioni scavo", emt.TipologiaScavo);
+                csiTipo t = component.getTipo("Sezioni scavo", emt.TipologiaScavo);
                 if (t == null)
                     return;
                 double Bo = t.getParameter("Bo");
@@ -1325,15 +1325,15 @@ namespace selbeZa
                 x0 = (-Bo / 2);
                 y0 = ybb;
                 // fondo scavo z progetto al colmo
-                cv.setLink(emt.zenlelixType(), emt.ID);
+                cv.setLink(emt.csiType(), emt.ID);
                 cv.setTooltip("Fondo scavo a quota: " + y0.ToString("#.00"));
                 cv.addLine(SezX(x0), SezY(y0), SezX(x0 + Bo), SezY(y0));
                 // scarpata esterna
-                cv.setLink(emt.zenlelixType(), emt.ID);
+                cv.setLink(emt.csiType(), emt.ID);
                 cv.setTooltip("Tipo scavo: " + emt.TipologiaScavo);
                 cv.addLine(SezX(x0), SezY(y0), SezX(x0 - l), SezY(y0 + (Sc / 100)));
                 // scarpata interna
-                cv.setLink(emt.zenlelixType(), emt.ID);
+                cv.setLink(emt.csiType(), emt.ID);
                 cv.setTooltip("Tipo scavo: " + emt.TipologiaScavo);
                 cv.addLine(SezX(x0 + Bo), SezY(y0), SezX(x0 + Bo + l), SezY(y0 + (Sc / 100)));
             }

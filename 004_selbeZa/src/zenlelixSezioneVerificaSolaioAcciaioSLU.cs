@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace selbeZa
 {
-    public class zenlelixSezioneVerificaSolaioAcciaioSLU:zenlelixObject
+    public class csiSezioneVerificaSolaioAcciaioSLU:csiObject
     {
         const string catPosizione = "B) Posizione";
         const string catSezione = "C) Sezione";
@@ -15,15 +15,15 @@ namespace selbeZa
         const string catResistenza = "U) Resistenza";
         const string catVerifica = "V) Verifica";
 
-        public zenlelixSezioneVerificaSolaioAcciaioSLU(zenlelixComponent component):base(component)
+        public csiSezioneVerificaSolaioAcciaioSLU(csiComponent component):base(component)
         {
         }
 
-        public zenlelixSezioneVerificaSolaioAcciaioSLU(zenlelixComponent component, int index) : base(component, index)
+        public csiSezioneVerificaSolaioAcciaioSLU(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixSezioneVerificaSolaioAcciaioSLU(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSezioneVerificaSolaioAcciaioSLU(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -49,7 +49,7 @@ namespace selbeZa
         }
 
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 630;
         }
@@ -59,30 +59,30 @@ namespace selbeZa
             return 1103;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         { return 595; }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Sezione", "Nome" };
         }
 
-        public zenlelixSezioneSolaioAcciaio getSezione()
+        public csiSezioneSolaioAcciaio getSezione()
         {
-            zenlelixSezioneSolaioAcciaio sez = (zenlelixSezioneSolaioAcciaio)component.getObject(595, "Nome", Sezione);
+            csiSezioneSolaioAcciaio sez = (csiSezioneSolaioAcciaio)component.getObject(595, "Nome", Sezione);
             if (!object.Equals(sez, null)) return sez;
-            return (zenlelixSezioneSolaioAcciaio)component.getCurrentObject2(595);
+            return (csiSezioneSolaioAcciaio)component.getCurrentObject2(595);
         }
 
-        public zenlelixProgettoSolaioAcciaio getProgetto()
+        public csiProgettoSolaioAcciaio getProgetto()
         {
-            return (zenlelixProgettoSolaioAcciaio)component.getObject(3250, 1);
+            return (csiProgettoSolaioAcciaio)component.getObject(3250, 1);
         }
 
         public void fill(SolaioInAcciaio solaio, int t, double x)
         {
-            zenlelixSezioneSolaioAcciaio sezione = getSezione();
+            csiSezioneSolaioAcciaio sezione = getSezione();
             if (sezione == null) return;
-            zenlelixTipologia s = component.getTipologia(sezione.Profilato, false);
+            csiTipologia s = component.getTipologia(sezione.Profilato, false);
             if (s == null) return;
 
             double GamMo = sezione.getGammaMatSLU()[0];
@@ -112,28 +112,28 @@ namespace selbeZa
             }
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject obj = component.getDrawObject(mode.cadView);
+            csiObject obj = component.getDrawObject(mode.cadView);
 
-            mode.cadView.addLayer(getLayerName(mode), zenlelixColor.foreground, 0, true);
+            mode.cadView.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
             string layer = mode.cadView.changeLayer(getLayerName(mode));
 
-            if (mode.drawmode == zenlelixDrawMode.ViewMode.DEFINITION)
+            if (mode.drawmode == csiDrawMode.ViewMode.DEFINITION)
             {
-                mode.cadView.setLink(this.zenlelixType(), this.ID);
+                mode.cadView.setLink(this.csiType(), this.ID);
                 mode.cadView.setTooltip("X=" + x.ToString("0.##"));
                 mode.cadView.addCircle(x, 0, 1);
 
             }
-            else if (mode.drawmode == zenlelixDrawMode.ViewMode.CONTOUR)
+            else if (mode.drawmode == csiDrawMode.ViewMode.CONTOUR)
             {
             }
-            else if (mode.drawmode == zenlelixDrawMode.ViewMode.INSPECTION)
+            else if (mode.drawmode == csiDrawMode.ViewMode.INSPECTION)
             {
                 if (mode.bShowChildreen)
                 {
-                    mode.cadView.setLink(this.zenlelixType(), this.ID);
+                    mode.cadView.setLink(this.csiType(), this.ID);
 
                     mode.cadView.setTooltip("X=" + ExtStrings.ToString(x, 2) + " M=" + ExtStrings.ToString(M, 2) + " T=" + ExtStrings.ToString(T, 2));
 

@@ -2,22 +2,22 @@ using System;
 
 namespace selbeZa
 {
-    public class zenlelixSezioneVerificaSolaioLegno : zenlelixObject
+    public class csiSezioneVerificaSolaioLegno : csiObject
     {
         private const string catVerifica = "V) Verifica";
         private const string catVerificaTens = "V.1) Verifica alle punte di tensione";
         private const string catVerificaRes = "V.2) Verifica alla resistenza ultima";
         private const string catVerificaDef = "V.4) Verifica alla deformazione";
-        public zenlelixSezioneVerificaSolaioLegno(zenlelixComponent component) : base(component)
+        public csiSezioneVerificaSolaioLegno(csiComponent component) : base(component)
         {
 
         }
-        public zenlelixSezioneVerificaSolaioLegno(zenlelixComponent component, int index) : base(component, index)
+        public csiSezioneVerificaSolaioLegno(csiComponent component, int index) : base(component, index)
         {
             init();
         }
         // bInit viene utilizzato nel caso in cui i valori dell'oggetto provengano da file e non vogliamo alcun valore di default da init 
-        public zenlelixSezioneVerificaSolaioLegno(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSezioneVerificaSolaioLegno(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -40,37 +40,37 @@ namespace selbeZa
         {
             return "SezioniVerificaSolaiLegno";
         }
-        public override int zenlelixType()		// Identificativo del tipo di oggetto
+        public override int csiType()		// Identificativo del tipo di oggetto
         {
-            return zenlelixGlobal.zenlelixSezioneVerificaSolaioLegno;
+            return csiGlobal.csiSezioneVerificaSolaioLegno;
         }
         public override int getIcon(int mode)
         {
-            return (int)zenlelixIcons.iGREEN_COL;
+            return (int)csiIcons.iGREEN_COL;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
-            return zenlelixGlobal.zenlelixSezioneCementoArmato;
+            return csiGlobal.csiSezioneCementoArmato;
         }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Sezione", "Nome" };
         }
-        public zenlelixSezioneSolaioLegno getSezione()
+        public csiSezioneSolaioLegno getSezione()
         {
-            zenlelixSezioneSolaioLegno obj = (zenlelixSezioneSolaioLegno)component.getObject(zenlelixGlobal.zenlelixSezioneSolaioLegno, "Nome", Sezione);
+            csiSezioneSolaioLegno obj = (csiSezioneSolaioLegno)component.getObject(csiGlobal.csiSezioneSolaioLegno, "Nome", Sezione);
             if (!object.Equals(obj, null)) return obj;
-            return (zenlelixSezioneSolaioLegno)component.getCurrentObject2(zenlelixGlobal.zenlelixSezioneSolaioLegno);
+            return (csiSezioneSolaioLegno)component.getCurrentObject2(csiGlobal.csiSezioneSolaioLegno);
         }
 
         //Azione dalla lista, azioni da lista disponibili
         //=0 nessuna azione, =1 singola azione, =2 multiple
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)        // cmd=0 aggiungi cmd=1 verifica 
             {
-                zenlelixSezioneSolaioLegno sez = getSezione();
+                csiSezioneSolaioLegno sez = getSezione();
                 if (!object.Equals(sez, null))
                 {
                     if (ac.title.Contains("tensioni")) // Tensioni
@@ -439,14 +439,14 @@ namespace selbeZa
             }
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject obj = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(getLayerName(mode), zenlelixColor.byLayer, 0, true);
+            csiObject obj = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(getLayerName(mode), csiColor.byLayer, 0, true);
             string layer1 = mode.cadView.changeLayer(getLayerName(mode));
             if (mode.drawmode == 0)
             {
-                mode.cadView.setLink(zenlelixType(), ID);
+                mode.cadView.setLink(csiType(), ID);
                 mode.cadView.setTooltip("X=" + Progressiva.ToString("0.##"));
                 mode.cadView.addCircle(Progressiva, 0, 1);
             }
@@ -455,7 +455,7 @@ namespace selbeZa
             }
             else if (mode.drawmode == 2 && mode.bShowChildreen)
             {
-                mode.cadView.setLink(zenlelixType(), ID);
+                mode.cadView.setLink(csiType(), ID);
                 mode.cadView.setTooltip("X=" + ExtStrings.ToString(Progressiva, 2) + "/" + ExtStrings.ToString(Ascissa,2) +
                     " M=" + ExtStrings.ToString(M, 2) + " T=" + ExtStrings.ToString(T, 2));
                 mode.cadView.addCircle(Progressiva * 100, 0, 1);
@@ -463,9 +463,9 @@ namespace selbeZa
             mode.cadView.changeLayer(layer1);
         }
 
-        public override bool ExecuteAction(object zenlelixViewOptionObject)
+        public override bool ExecuteAction(object csiViewOptionObject)
         {
-            zenlelixSezioneSolaioLegno sez = getSezione();
+            csiSezioneSolaioLegno sez = getSezione();
             if (!object.Equals(sez, null))
             {
 
@@ -476,7 +476,7 @@ namespace selbeZa
                 }
                 catch
                 {
-                    zenlelixActionCommand.ShowMessage(component, this, "Impossibile recuperare i risultati");
+                    csiActionCommand.ShowMessage(component, this, "Impossibile recuperare i risultati");
                 }
             }
             return true;

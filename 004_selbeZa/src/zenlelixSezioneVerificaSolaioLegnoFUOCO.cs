@@ -2,7 +2,7 @@ using System;
 
 namespace selbeZa
 {
-    public class zenlelixSezioneVerificaSolaioLegnoFUOCO : zenlelixObject
+    public class csiSezioneVerificaSolaioLegnoFUOCO : csiObject
     {
         private const string catPosizione = "B) Posizione";
         private const string catSezione = "C) Sezione";
@@ -11,16 +11,16 @@ namespace selbeZa
         private const string catTensioniDeformazioni = "T) Tensioni e deformazioni";
         private const string catResistenza = "U) Resistenza";
         private const string catVerifica = "V) Verifica";
-        public zenlelixSezioneVerificaSolaioLegnoFUOCO(zenlelixComponent component) : base(component)
+        public csiSezioneVerificaSolaioLegnoFUOCO(csiComponent component) : base(component)
         {
 
         }
-        public zenlelixSezioneVerificaSolaioLegnoFUOCO(zenlelixComponent component, int index) : base(component, index)
+        public csiSezioneVerificaSolaioLegnoFUOCO(csiComponent component, int index) : base(component, index)
         {
             init();
         }
         // bInit viene utilizzato nel caso in cui i valori dell'oggetto provengano da file e non vogliamo alcun valore di default da init 
-        public zenlelixSezioneVerificaSolaioLegnoFUOCO(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSezioneVerificaSolaioLegnoFUOCO(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -43,38 +43,38 @@ namespace selbeZa
         {
             return "SezioniVerificaSolaiLegnoFUOCO";
         }
-        public override int zenlelixType()		// Identificativo del tipo di oggetto
+        public override int csiType()		// Identificativo del tipo di oggetto
         {
-            return zenlelixGlobal.zenlelixSezioneVerificaSolaioLegnoFUOCO;
+            return csiGlobal.csiSezioneVerificaSolaioLegnoFUOCO;
         }
         public override int getIcon(int mode)
         {
-            return (int)zenlelixIcons.iGREEN_COL;
+            return (int)csiIcons.iGREEN_COL;
         }
-        public override int zenlelixParent()
+        public override int csiParent()
         {
-            return zenlelixGlobal.zenlelixSezioneSolaioLegno;
+            return csiGlobal.csiSezioneSolaioLegno;
         }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Sezione", "Nome" };
         }
-        public zenlelixSezioneSolaioLegno getSezione()
+        public csiSezioneSolaioLegno getSezione()
         {
-            zenlelixSezioneSolaioLegno obj = (zenlelixSezioneSolaioLegno)component.getObject(zenlelixGlobal.zenlelixSezioneSolaioLegno, "Nome", Sezione);
+            csiSezioneSolaioLegno obj = (csiSezioneSolaioLegno)component.getObject(csiGlobal.csiSezioneSolaioLegno, "Nome", Sezione);
             if (!object.Equals(obj, null)) return obj;
-            return (zenlelixSezioneSolaioLegno)component.getCurrentObject2(zenlelixGlobal.zenlelixSezioneSolaioLegno);
+            return (csiSezioneSolaioLegno)component.getCurrentObject2(csiGlobal.csiSezioneSolaioLegno);
         }
-        public zenlelixProgettoSolaioLegno getProgetto()
+        public csiProgettoSolaioLegno getProgetto()
         {
-            return (zenlelixProgettoSolaioLegno)component.getObject(zenlelixGlobal.zenlelixProgettoSolaioLegno, 1);
+            return (csiProgettoSolaioLegno)component.getObject(csiGlobal.csiProgettoSolaioLegno, 1);
         }
 
         public void fill(SolaioInLegno solaio, int t, double x, double xr, double yr)
         {
             verStruct verEC0 = solaio.getVerificaFUOCO(t, x, xr, yr);
 
-            zenlelixSezioneSolaioLegno sez = getSezione();
+            csiSezioneSolaioLegno sez = getSezione();
             if (verEC0 != null && sez != null)
             {
                 setVar("Tratto", t);
@@ -265,14 +265,14 @@ namespace selbeZa
             }
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject obj = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(getLayerName(mode), zenlelixColor.foreground, 0, true);
+            csiObject obj = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
             string layer1 = mode.cadView.changeLayer(getLayerName(mode));
             if (mode.drawmode == 0)
             {
-                mode.cadView.setLink(zenlelixType(), ID);
+                mode.cadView.setLink(csiType(), ID);
                 mode.cadView.setTooltip("X=" + x.ToString("0.##"));
                 mode.cadView.addCircle(x, 0, 1);
             }
@@ -281,7 +281,7 @@ namespace selbeZa
             }
             else if (mode.drawmode == 2 && mode.bShowChildreen)
             {
-                mode.cadView.setLink(zenlelixType(), ID);
+                mode.cadView.setLink(csiType(), ID);
                 mode.cadView.setTooltip("X=" + ExtStrings.ToString(x,2) +
                     " M=" + ExtStrings.ToString(M, 2) + " T=" + ExtStrings.ToString(T, 2));
                 mode.cadView.addCircle(x * 100, 0, 1);

@@ -2,7 +2,7 @@ using System;
 
 namespace selbeZa
 {
-    public class zenlelixSezioneVerificaSolaioLegnoSLE : zenlelixObject
+    public class csiSezioneVerificaSolaioLegnoSLE : csiObject
     {
         private const string catPosizione = "B) Posizione";
         private const string catSezione = "C) Sezione";
@@ -10,16 +10,16 @@ namespace selbeZa
         private const string catVerificaTensioni = "V.1) Verifica alle punte tensionali";
         private const string catVerificaDeformazione = "V.3) Verifica alla deformazione";
 
-        public zenlelixSezioneVerificaSolaioLegnoSLE(zenlelixComponent component) : base(component)
+        public csiSezioneVerificaSolaioLegnoSLE(csiComponent component) : base(component)
         {
 
         }
-        public zenlelixSezioneVerificaSolaioLegnoSLE(zenlelixComponent component, int index) : base(component, index)
+        public csiSezioneVerificaSolaioLegnoSLE(csiComponent component, int index) : base(component, index)
         {
             init();
         }
         // bInit viene utilizzato nel caso in cui i valori dell'oggetto provengano da file e non vogliamo alcun valore di default da init 
-        public zenlelixSezioneVerificaSolaioLegnoSLE(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSezioneVerificaSolaioLegnoSLE(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -42,28 +42,28 @@ namespace selbeZa
         {
             return "SezioniVerificaSolaiLegnoSLE";
         }
-        public override int zenlelixType()		// Identificativo del tipo di oggetto
+        public override int csiType()		// Identificativo del tipo di oggetto
         {
-            return zenlelixGlobal.zenlelixSezioneVerificaSolaioLegnoSLE;
+            return csiGlobal.csiSezioneVerificaSolaioLegnoSLE;
         }
         public override int getIcon(int mode)
         {
-            return (int)zenlelixIcons.iGREEN_COL;
+            return (int)csiIcons.iGREEN_COL;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
-            return zenlelixGlobal.zenlelixSezioneCementoArmato;
+            return csiGlobal.csiSezioneCementoArmato;
         }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Sezione", "Nome" };
         }
-        public zenlelixSezioneSolaioLegno getSezione()
+        public csiSezioneSolaioLegno getSezione()
         {
-            zenlelixSezioneSolaioLegno obj = (zenlelixSezioneSolaioLegno)component.getObject(zenlelixGlobal.zenlelixSezioneSolaioLegno, "Nome", Sezione);
+            csiSezioneSolaioLegno obj = (csiSezioneSolaioLegno)component.getObject(csiGlobal.csiSezioneSolaioLegno, "Nome", Sezione);
             if (!object.Equals(obj, null)) return obj;
-            return (zenlelixSezioneSolaioLegno)component.getCurrentObject2(zenlelixGlobal.zenlelixSezioneSolaioLegno);
+            return (csiSezioneSolaioLegno)component.getCurrentObject2(csiGlobal.csiSezioneSolaioLegno);
         }
 
         public void fill(SolaioInLegno solaio, int t, double x)
@@ -279,14 +279,14 @@ namespace selbeZa
             }
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject obj = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(getLayerName(mode), zenlelixColor.foreground, 0, true);
+            csiObject obj = component.getDrawObject(mode.cadView);
+            mode.cadView.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
             string layer1 = mode.cadView.changeLayer(getLayerName(mode));
             if (mode.drawmode == 0)
             {
-                mode.cadView.setLink(zenlelixType(), ID);
+                mode.cadView.setLink(csiType(), ID);
                 mode.cadView.setTooltip("X=" + x.ToString("0.##"));
                 mode.cadView.addCircle(x, 0, 1);
             }

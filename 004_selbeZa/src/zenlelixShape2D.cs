@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace selbeZa
 {
-	public class zenlelixShape2D
+	public class csiShape2D
 	{
 		#region "classi comprese nella Figura 2D"
 		public class line2D
@@ -13,12 +13,12 @@ namespace selbeZa
 			public double x1, y1, x2, y2;
 			public PenStyle ps;
 			public bool bSfondo = false;
-			public zenlelixColor color = zenlelixColor.foreground;
+			public csiColor color = csiColor.foreground;
 			public string link = "";
 			public string layer = "";
 			
 			public line2D() { }
-			public line2D(double x1, double y1, double x2, double y2, PenStyle ps, string label, zenlelixColor color, string link, string layer)
+			public line2D(double x1, double y1, double x2, double y2, PenStyle ps, string label, csiColor color, string link, string layer)
 			{
 				this.x1 = x1;
 				this.y1 = y1;
@@ -52,15 +52,15 @@ namespace selbeZa
 			public string label;
 			public double x, y, r;
 			public PenStyle ps;
-			public zenlelixColor color = zenlelixColor.foreground;
+			public csiColor color = csiColor.foreground;
 			public string Hatch = "VUOTO";
-			public zenlelixColor fillColor = zenlelixColor.foreground;
+			public csiColor fillColor = csiColor.foreground;
 			public int fillTrasparency = 255;
 			public double sHatch = 1;
 			public double aHatch = 0;
 
 			public circle2D() { }
-			public circle2D(double x, double y, double r, PenStyle ps, string label, zenlelixColor color)
+			public circle2D(double x, double y, double r, PenStyle ps, string label, csiColor color)
 			{
 				this.x = x;
 				this.y = y;
@@ -76,13 +76,13 @@ namespace selbeZa
 			public string label;
 			public double x, y, r, ai, af;
 			public PenStyle ps;
-			public zenlelixColor color = zenlelixColor.foreground;
+			public csiColor color = csiColor.foreground;
 			public string Hatch = "VUOTO";
 			public double sHatch = 1;
 			public double aHatch = 0;
 
 			public arc2D() { }
-			public arc2D(double x, double y, double r, double ai, double af, PenStyle ps, string label, zenlelixColor color)
+			public arc2D(double x, double y, double r, double ai, double af, PenStyle ps, string label, csiColor color)
 			{
 				this.x = x;
 				this.y = y;
@@ -99,7 +99,7 @@ namespace selbeZa
 		{
 			public string label;
 			public double x, y, h, alfa;
-			public zenlelixColor color = zenlelixColor.foreground;
+			public csiColor color = csiColor.foreground;
 			public string layer = "";
 			
 			public text2D() { }
@@ -118,7 +118,7 @@ namespace selbeZa
 		{
 			public string label;
 			public double x, y, h, alfa;
-			public zenlelixColor color = zenlelixColor.foreground;
+			public csiColor color = csiColor.foreground;
 			public string layer = "";
 			public mtext2D() { }
 			public mtext2D(double x, double y, string label, double h, double alfa, string layer)
@@ -137,7 +137,7 @@ namespace selbeZa
 			public string label;
 			public double x, y, w, h, alfa;
 			public string hatchBlock;
-			public zenlelixColor color = zenlelixColor.foreground;
+			public csiColor color = csiColor.foreground;
 			public string layer = "";
 			
 			public rect2D() { }
@@ -179,12 +179,12 @@ namespace selbeZa
 			public string label;
 			public point2D[] points;
 			public string hatchBlock;
-			public zenlelixColor color = zenlelixColor.foreground;
+			public csiColor color = csiColor.foreground;
 			public bool bClose = true;
 			public string layer = "";
 
 			public pline2D() { }
-			public pline2D(point2D[] points, string hatchBlock, bool bClose, string label, zenlelixColor color, string layer)
+			public pline2D(point2D[] points, string hatchBlock, bool bClose, string label, csiColor color, string layer)
 			{
 				this.points = new point2D[points.Length];
 				for (int i = 1; i <= points.Length; i++)
@@ -196,7 +196,7 @@ namespace selbeZa
 				this.layer = layer;
 			}
 
-			public pline2D(point3D[] points, string hatchBlock, bool bClose, string label, zenlelixColor color, string layer)
+			public pline2D(point3D[] points, string hatchBlock, bool bClose, string label, csiColor color, string layer)
 			{
 				this.points = new point2D[points.Length];
 				for (int i = 1; i <= points.Length; i++)
@@ -214,7 +214,7 @@ namespace selbeZa
 			public string text;
 			public point2D[] points;
 			public string hatchBlock;
-			public zenlelixColor color = zenlelixColor.foreground;
+			public csiColor color = csiColor.foreground;
 			public bool bClose = true;
 			public string layer = "";
 			public double dimFreccia = 5;
@@ -241,13 +241,13 @@ namespace selbeZa
 		public bool bMultiBlock = false;
 		public string blockName = "";
 		public string fillmode = "";
-		public zenlelixColor fillcolor = zenlelixColor.foreground;
+		public csiColor fillcolor = csiColor.foreground;
 		public int fillTrasparency = 255;
 		public string layer = "";
 		public string hatchBlock = "";
 		public double hatchScale = 1;
 		public double hatchAngle = 0;
-		public zenlelixColor color = zenlelixColor.foreground;
+		public csiColor color = csiColor.foreground;
 		public bool bClose = true;
 		public bool bMultiline = true;
 		public int SplineFlag = 0;
@@ -259,7 +259,7 @@ namespace selbeZa
 		public double de=0;
 		public double angle = 0;
 		public Dictionary<string, string> Attributes;
-		public List<zenlelixShape2D> AuxiliaryBlocks;
+		public List<csiShape2D> AuxiliaryBlocks;
 		public List<line2D> Lines;
 		public List<circle2D> Circles;
 		public List<arc2D> Arcs;
@@ -270,25 +270,25 @@ namespace selbeZa
 		public List<misure2D> Misures;
 		public List<pline2D> Plines;
 		public PenStyle ps = PenStyle.solid;
-		private zenlelixRifInfo localRif;
-		private zenlelixRifInfo auxRif;
-		public zenlelixObject zenlelixObj;
+		private csiRifInfo localRif;
+		private csiRifInfo auxRif;
+		public csiObject csiObj;
 		private point3D[] boundary;
 
-		public zenlelixShape2D()
+		public csiShape2D()
 		{
 			setDefault();
 		}
-		public zenlelixShape2D(zenlelixObject zenlelixObj)
+		public csiShape2D(csiObject csiObj)
 		{
 			setDefault();
-			this.zenlelixObj = zenlelixObj;
+			this.csiObj = csiObj;
 		}
 
 		public void setDefault()
 		{
 			Attributes = new Dictionary<string, string>();
-			AuxiliaryBlocks = new List<zenlelixShape2D>();
+			AuxiliaryBlocks = new List<csiShape2D>();
 			Lines = new List<line2D>();
 			Circles = new List<circle2D>();
 			Arcs = new List<arc2D>();
@@ -298,8 +298,8 @@ namespace selbeZa
 			MTexts = new List<mtext2D>();
 			Leaders = new List<leader2D>();
 			Plines = new List<pline2D>();
-			localRif = new zenlelixRifInfo(0, 0, 0, 1, 0);
-			auxRif = new zenlelixRifInfo(0, 0, 0, 1, 0);
+			localRif = new csiRifInfo(0, 0, 0, 1, 0);
+			auxRif = new csiRifInfo(0, 0, 0, 1, 0);
 			boundary = null;
 		}
 
@@ -389,7 +389,7 @@ namespace selbeZa
             //ripristino stato proprietà cadView
 			cadView.setPenWidth(s0);
 			cadView.setPenStyle(sp1);
-			cadView.setFill(zenlelixColor.foreground,"",255);
+			cadView.setFill(csiColor.foreground,"",255);
 		}
 
 		public void drawAsMultiline(IEdsCADView cadView, bool bClose)
@@ -415,7 +415,7 @@ namespace selbeZa
 			//ripristino stato proprietà cadView
 			cadView.setPenWidth(s0);
 			cadView.setPenStyle(sp1);
-            cadView.setFill(zenlelixColor.foreground, "", 255);
+            cadView.setFill(csiColor.foreground, "", 255);
 		}
 
 		public void translate(double x, double y)
@@ -566,7 +566,7 @@ namespace selbeZa
 			this.points.Add(new point3D(pt));
 		}
 
-		public void setPolyline(string fillmode, zenlelixColor fillcolor, point3D[] points, bool bClose, double width, string layer)
+		public void setPolyline(string fillmode, csiColor fillcolor, point3D[] points, bool bClose, double width, string layer)
 		{
 			if (object.Equals(points, null))
 				return;
@@ -582,7 +582,7 @@ namespace selbeZa
 			this.layer = layer;
 		}
 
-		public void setMultiline(string fillmode, zenlelixColor fillcolor, point3D[] points, bool bClose, double width, string layer)
+		public void setMultiline(string fillmode, csiColor fillcolor, point3D[] points, bool bClose, double width, string layer)
 		{
 			if (object.Equals(points, null))
 				return;
@@ -598,7 +598,7 @@ namespace selbeZa
 			this.layer = layer;
 		}
 
-		public void setRectangle(string fillmode, zenlelixColor fillcolor, double B, double H, string layer)
+		public void setRectangle(string fillmode, csiColor fillcolor, double B, double H, string layer)
 		{
 			this.fillmode = fillmode;
 			this.fillcolor = fillcolor;
@@ -614,7 +614,7 @@ namespace selbeZa
 			this.layer = layer;
 		}
 
-		public void setRectangleByCenter(string fillmode, zenlelixColor fillcolor, double B, double H, string layer)
+		public void setRectangleByCenter(string fillmode, csiColor fillcolor, double B, double H, string layer)
 		{
 			this.fillmode = fillmode;
 			this.fillcolor = fillcolor;
@@ -630,7 +630,7 @@ namespace selbeZa
 			this.layer = layer;
 		}
 
-		public void setCircle(string fillmode, zenlelixColor fillcolor, double R)
+		public void setCircle(string fillmode, csiColor fillcolor, double R)
 		{
 			this.fillmode = fillmode;
 			this.fillcolor = fillcolor;
@@ -674,14 +674,14 @@ namespace selbeZa
 			localRif.alfa = alfa;
 		}
 
-		public zenlelixShape2D addAuxiliaryBlock(double x, double y, string blockName, double Lx, double Ly, double angle, string layer)
+		public csiShape2D addAuxiliaryBlock(double x, double y, string blockName, double Lx, double Ly, double angle, string layer)
 		{
 			return addAuxiliaryBlock(x, y, blockName, Lx, Ly, angle, layer, this.tooltip);
 		}
 
-		public zenlelixShape2D addAuxiliaryBlock(double x, double y, string blockName, double Lx, double Ly, double angle, string layer, string tooltip)
+		public csiShape2D addAuxiliaryBlock(double x, double y, string blockName, double Lx, double Ly, double angle, string layer, string tooltip)
 		{
-			zenlelixShape2D shape = new zenlelixShape2D();
+			csiShape2D shape = new csiShape2D();
 			shape.setBlock(blockName, Lx, Ly, angle, layer);
 			shape.layer = layer;
 			shape.translate(x, y);
@@ -694,13 +694,13 @@ namespace selbeZa
 		public void addAuxiliaryAttribute(string attributeName, string attributeValue)
 		{
 			if (AuxiliaryBlocks.Count == 0) return;
-			zenlelixShape2D shape = AuxiliaryBlocks[AuxiliaryBlocks.Count-1];
+			csiShape2D shape = AuxiliaryBlocks[AuxiliaryBlocks.Count-1];
 			shape.Attributes.Add(attributeName, attributeValue);
 		}
 
 		public void translateAuxiliaryBlock(double x, double y) {
 			if (AuxiliaryBlocks.Count == 0) return;
-			zenlelixShape2D shape = AuxiliaryBlocks[AuxiliaryBlocks.Count-1];
+			csiShape2D shape = AuxiliaryBlocks[AuxiliaryBlocks.Count-1];
 			if (shape.bBlock)
 			{
 				shape.X = x;
@@ -710,7 +710,7 @@ namespace selbeZa
 
 		public void rotateAuxiliaryBlock(double rotZ) {
 			if (AuxiliaryBlocks.Count == 0) return;
-			zenlelixShape2D shape = AuxiliaryBlocks[AuxiliaryBlocks.Count-1];
+			csiShape2D shape = AuxiliaryBlocks[AuxiliaryBlocks.Count-1];
 			if (shape.bBlock)
 				shape.angle = rotZ;
 		}
@@ -744,7 +744,7 @@ namespace selbeZa
 			return addLine(x1, y1, x2, y2, ps, label, layer, this.color);
 		}
 
-		public line2D addLine(double x1, double y1, double x2, double y2, PenStyle ps, string label, string layer, zenlelixColor color)
+		public line2D addLine(double x1, double y1, double x2, double y2, PenStyle ps, string label, string layer, csiColor color)
 		{
 			line2D ln = null;
 			if (this.auxRif.x != 0 || this.auxRif.y != 0 || this.auxRif.alfa != 0 || this.auxRif.sc != 1)
@@ -755,7 +755,7 @@ namespace selbeZa
 			return ln;
 		}
 
-		public circle2D addCircle(double x, double y, double r, PenStyle ps, string label, zenlelixColor color)
+		public circle2D addCircle(double x, double y, double r, PenStyle ps, string label, csiColor color)
 		{
 			circle2D cir = null;
 			if (this.auxRif.x != 0 || this.auxRif.y != 0 || this.auxRif.alfa != 0 || this.auxRif.sc != 1)
@@ -772,7 +772,7 @@ namespace selbeZa
 			return cir;
 		}
 
-		public arc2D addArc(double x, double y, double r, double ai, double af, PenStyle ps, string label, zenlelixColor color)
+		public arc2D addArc(double x, double y, double r, double ai, double af, PenStyle ps, string label, csiColor color)
 		{
 			arc2D arc = null;
 			if (this.auxRif.x != 0 || this.auxRif.y != 0 || this.auxRif.alfa != 0 || this.auxRif.sc != 1)
@@ -851,10 +851,10 @@ namespace selbeZa
 
 		public pline2D addPolyline(point2D[] points, string hatchBlock, bool bClose, string label, string layer)
 		{
-				return addPolyline(points, hatchBlock, bClose, label, layer, new zenlelixColor("nero"));
+				return addPolyline(points, hatchBlock, bClose, label, layer, new csiColor("nero"));
 		}
 
-		public pline2D addPolyline(point2D[] points, string hatchBlock, bool bClose, string label, string layer, zenlelixColor color)
+		public pline2D addPolyline(point2D[] points, string hatchBlock, bool bClose, string label, string layer, csiColor color)
 		{
 			pline2D pline;
 			if (this.auxRif.x != 0 || this.auxRif.y != 0 || this.auxRif.alfa != 0 || this.auxRif.sc != 1)
@@ -907,18 +907,18 @@ namespace selbeZa
 		private void checkFilterColor(IEdsCADView cadView)
 		{
 			if (!cadView.checkFilterColor()) return;
-			if (object.Equals(this.zenlelixObj, null))
+			if (object.Equals(this.csiObj, null))
 			{
 				this.color = cadView.getNotFilterColor();
 				return;
 			}
-			if (cadView.getFilterColorObject() != this.zenlelixObj.zenlelixType())
+			if (cadView.getFilterColorObject() != this.csiObj.csiType())
 			{
 				this.color = cadView.getNotFilterColor(); //Se l'oggetto è estraneo alla scheda attiva lo coloro default anziché come oggetto del colorFilter
 				return;
 			}
 			string parameter = cadView.getFilterColorParameter();
-			string pValue = this.zenlelixObj.getPropertyValue(parameter);
+			string pValue = this.csiObj.getPropertyValue(parameter);
 			double v = -1;
 			if (double.TryParse(pValue, out v))
 			{
@@ -936,7 +936,7 @@ namespace selbeZa
 		{
 			string cLayer = this.layer;
 			checkFilterColor(cadView);
-			zenlelixColor cc0 = cadView.getColor();
+			csiColor cc0 = cadView.getColor();
 			cadView.setColor(this.color);
 			cadView.setTooltip(this.tooltip);
 			cadView.setLink(this.ot_type, this.objID);
@@ -955,17 +955,17 @@ namespace selbeZa
 					drawAsMultiline(cadView, this.bClose);
 			}
 			cadView.setColor(cc0);
-			zenlelixRifInfo rifBlocco = new zenlelixRifInfo(0, 0, 0, 1, 0);
+			csiRifInfo rifBlocco = new csiRifInfo(0, 0, 0, 1, 0);
 			if (this.bBlock)
-				rifBlocco = new zenlelixRifInfo(this.X, this.Y, this.Z, 1, this.angle * Math.PI / 180);
+				rifBlocco = new csiRifInfo(this.X, this.Y, this.Z, 1, this.angle * Math.PI / 180);
 			else
 			{
 				if (points.Count > 0)
-					rifBlocco = new zenlelixRifInfo(this.points[0].x, this.points[0].y, this.points[0].z, 1, this.angle * Math.PI / 180);
+					rifBlocco = new csiRifInfo(this.points[0].x, this.points[0].y, this.points[0].z, 1, this.angle * Math.PI / 180);
 			}
 			if (this.AuxiliaryBlocks.Count > 0)
 			{
-				foreach (zenlelixShape2D b in this.AuxiliaryBlocks)
+				foreach (csiShape2D b in this.AuxiliaryBlocks)
 				{
 					b.setLocalRif(rifBlocco.x, rifBlocco.y, rifBlocco.alfa);
 					if(!b.layer.Equals(""))
@@ -977,7 +977,7 @@ namespace selbeZa
 				}
 			}
 			if (this.Plines.Count > 0) {
-				zenlelixColor color = zenlelixColor.black;
+				csiColor color = csiColor.black;
 				this.setLocalRif(rifBlocco.x, rifBlocco.y, rifBlocco.alfa);
 				foreach (pline2D pl in this.Plines)
 				{
@@ -988,7 +988,7 @@ namespace selbeZa
 					cadView.setLink(this.ot_type, this.objID);
 					if (!pl.layer.Equals(""))
 					{
-						cadView.addLayer(pl.layer, zenlelixColor.foreground,0,true);
+						cadView.addLayer(pl.layer, csiColor.foreground,0,true);
 						cLayer = cadView.changeLayer(pl.layer);
 					}
 					cadView.polyline3DStart(color, pl.hatchBlock, pl.points.Length);
@@ -1000,7 +1000,7 @@ namespace selbeZa
 					if (!object.Equals(pl.color, null)) {
 						cadView.setColor(cc0);
 					}
-                    cadView.setFill(zenlelixColor.black, "", 255);
+                    cadView.setFill(csiColor.black, "", 255);
                 }
 				this.setLocalRif(0, 0, 0);
 			}
@@ -1020,7 +1020,7 @@ namespace selbeZa
 						cadView.setLink(l.link);
 					if (!l.layer.Equals(""))
 					{
-						cadView.addLayer(l.layer, zenlelixColor.foreground, 0, true);
+						cadView.addLayer(l.layer, csiColor.foreground, 0, true);
 						cLayer = cadView.changeLayer(l.layer);
 					}
 					cadView.addLine(this.convX(l.x1, l.y1), this.convY(l.x1, l.y1), this.convX(l.x2, l.y2), this.convY(l.x2, l.y2));

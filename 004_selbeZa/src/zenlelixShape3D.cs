@@ -4,7 +4,7 @@ using System.Linq;
 
 namespace selbeZa
 {
-    public class zenlelixShape3D
+    public class csiShape3D
     {
 
 
@@ -13,9 +13,9 @@ namespace selbeZa
         List<pipe3D> pipes;
         List<solidoEstruso> solidiEstrusi;
         List<trasformShape> trasforms;
-        List<zenlelixShape3D> shapes;
+        List<csiShape3D> shapes;
         
-        public zenlelixColor color = zenlelixColor.foreground;
+        public csiColor color = csiColor.foreground;
         public string link;
         public string tooltip;
         public int ot_type;
@@ -24,17 +24,17 @@ namespace selbeZa
         public bool bShowEdge = true;
         public string layer = "";
 
-        zenlelixObject zenlelixObj;
+        csiObject csiObj;
 
 
-        public zenlelixShape3D()
+        public csiShape3D()
         {
             setDefault();
         }
-        public zenlelixShape3D(zenlelixObject zenlelixObj)
+        public csiShape3D(csiObject csiObj)
         {
             setDefault();
-            this.zenlelixObj = zenlelixObj;
+            this.csiObj = csiObj;
         }
         public void setDefault()
         {
@@ -44,7 +44,7 @@ namespace selbeZa
             solidiEstrusi = new List<solidoEstruso>();
             trasforms = new List<trasformShape>();
             
-            shapes = new List<zenlelixShape3D>();
+            shapes = new List<csiShape3D>();
 
             trasparency = 1;
         }
@@ -57,11 +57,11 @@ namespace selbeZa
         {
             points.Add(new point3D(x1, y1, z1));
         }
-        public void addFace(int p1, int p2, int p3, int p4, zenlelixColor color, bool bShowEdge)
+        public void addFace(int p1, int p2, int p3, int p4, csiColor color, bool bShowEdge)
         {
             faces.Add(new face3D(p1, p2, p3, p4, color, bShowEdge));
         }
-        public void addFace(int p1, int p2, int p3, int p4, zenlelixColor color)
+        public void addFace(int p1, int p2, int p3, int p4, csiColor color)
         {
             faces.Add(new face3D(p1, p2, p3, p4, color, bShowEdge));
         }
@@ -69,7 +69,7 @@ namespace selbeZa
         {
             addFace(p1,p2,p3,p4, color, bShowEdge);
         }
-        public void addShape(zenlelixShape3D shape)
+        public void addShape(csiShape3D shape)
         {
             shapes.Add(shape);
         }
@@ -390,20 +390,20 @@ namespace selbeZa
         void checkFilterColor(IEdsCADView cadView)
         {
             if (!cadView.checkFilterColor()) return;
-            if (Object.Equals(this.zenlelixObj, null))
+            if (Object.Equals(this.csiObj, null))
             {
                 color = cadView.getNotFilterColor();
             }
             else
             {
-                if (cadView.getFilterColorObject() != zenlelixObj.zenlelixType())
+                if (cadView.getFilterColorObject() != csiObj.csiType())
                 {
                     color = cadView.getNotFilterColor();
                 }
                 else
                 {
                     string par_name = cadView.getFilterColorParameter();
-                    string val = zenlelixObj.getPropertyValue(par_name);
+                    string val = csiObj.getPropertyValue(par_name);
                     double dval = 0;
                     if (double.TryParse(val, out dval))
                     {
@@ -420,9 +420,9 @@ namespace selbeZa
         {
             checkFilterColor(cadView);
 
-            zenlelixColor cc0 = cadView.getColor();
+            csiColor cc0 = cadView.getColor();
             cadView.setColor(color);
-            zenlelixColor cc = cadView.getColor();
+            csiColor cc = cadView.getColor();
 
                
             int[,] faceCoord = new int[faces.Count, 5];
@@ -463,7 +463,7 @@ namespace selbeZa
 
             cadView.setColor(cc0);
 
-            foreach (zenlelixShape3D sh in shapes) sh.drawSolid(cadView);
+            foreach (csiShape3D sh in shapes) sh.drawSolid(cadView);
 
         }
 
@@ -473,7 +473,7 @@ namespace selbeZa
         {
             public List<point3D> points;
             public double radius;
-            public zenlelixColor color = zenlelixColor.foreground;
+            public csiColor color = csiColor.foreground;
             public string layer = "";
 
             public pipe3D()
@@ -507,7 +507,7 @@ namespace selbeZa
         {
             public List<point3D> path;
             public List<point2D> sez;
-            public zenlelixColor color;
+            public csiColor color;
             public string layer = "";
 
             public solidoEstruso(point3D[] path, point2D[] sez)
@@ -526,10 +526,10 @@ namespace selbeZa
             public int p4;
             public List<point3D> points;
             public string fill;
-            public zenlelixColor color;
+            public csiColor color;
             public string hatchBlock = "";
             public double hatchScale = 1, hatchAngle = 0;
-            public zenlelixColor fillcolor = zenlelixColor.foreground;
+            public csiColor fillcolor = csiColor.foreground;
             public bool bEdgeVisible = true;
             public ViewMode position = ViewMode.view3D;
             public string layer = "";
@@ -557,7 +557,7 @@ namespace selbeZa
                 points.Add(new point3D(x4, y4, z4));
             }
 
-            public face3D(int p1, int p2, int p3, int p4, zenlelixColor color, bool bEdgeVisible)
+            public face3D(int p1, int p2, int p3, int p4, csiColor color, bool bEdgeVisible)
             {
                 this.p1 = p1;
                 this.p2 = p2;

@@ -4,7 +4,7 @@ using System.IO;
 
 namespace selbeZa
 {
-    public class zenlelixSignal : zenlelixObject
+    public class csiSignal : csiObject
     {
         public static string[] _ListofTipo = new string[] { "analogico", "digitale" };
 
@@ -82,11 +82,11 @@ namespace selbeZa
             }
         }
 
-        public zenlelixSignal(zenlelixComponent component)
+        public csiSignal(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixSignal(zenlelixComponent component, int index)
+        public csiSignal(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -103,13 +103,13 @@ namespace selbeZa
 
         public override string objectName() { return "Signal"; }
         public override string objectListName() { return "Signals"; }
-        public override int zenlelixType() { return 375; }
+        public override int csiType() { return 375; }
         public override int getIcon(int mode) { return 463; }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             if ((mode == checkMode.insert) && (Nome.Equals("")))
-                return zenlelixCheck.getFalse("Nome non assegnato");
-            return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Nome non assegnato");
+            return csiCheck.getTrue();
         }
         public override Boolean canLoadExternalData(int mode) { return true; }
         public override string getFilterImportData(int mode)
@@ -132,7 +132,7 @@ namespace selbeZa
                 string[] par = line.Split(new char[] { ',', ';' });
                 if (par.Length >= 2)
                 {
-                    zenlelixSignal sig = (zenlelixSignal)component.getObject(375, 0);
+                    csiSignal sig = (csiSignal)component.getObject(375, 0);
                     sig.createDataRow();
                     sig.setDefault();
                     sig.Nome = par[0].Trim();

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixSignalCurve : zenlelixElement
+    public class csiSignalCurve : csiElement
     {
         public static string[] _ListofSignal = null;
         #region Proprietà dell'oggetto
@@ -28,11 +28,11 @@ namespace selbeZa
                 return null;
             }
         }
-        public zenlelixSignalCurve(zenlelixComponent component)
+        public csiSignalCurve(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixSignalCurve(zenlelixComponent component, int index)
+        public csiSignalCurve(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -45,12 +45,12 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            zenlelixSignalCurve._ListofSignal = component.fillStringList(zenlelixSignalCurve._ListofSignal, 616, "Nome", true);
+            csiSignalCurve._ListofSignal = component.fillStringList(csiSignalCurve._ListofSignal, 616, "Nome", true);
         }
 
         public override string objectName() { return "SignalCurve"; }
         public override string objectListName() { return "SignalCurve"; }
-        public override int zenlelixType() { return 617; }
+        public override int csiType() { return 617; }
         public override int getIcon(int mode) { return 463; }
     }
 }

@@ -2,16 +2,16 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-	public class zenlelixSimulRec:zenlelixObject
+	public class csiSimulRec:csiObject
 	{
-		public zenlelixSimulRec(zenlelixComponent component):base(component,0)
+		public csiSimulRec(csiComponent component):base(component,0)
 		{
 		}
-		public zenlelixSimulRec(zenlelixComponent component,int index):base(component,index)
+		public csiSimulRec(csiComponent component,int index):base(component,index)
 		{
 			init();
 		}
-		public zenlelixSimulRec(zenlelixComponent component,int index,bool bInit):base(component,index)
+		public csiSimulRec(csiComponent component,int index,bool bInit):base(component,index)
 		{
 			if ( bInit )
 				init();
@@ -33,7 +33,7 @@ namespace selbeZa
 		{
 			return "Registrazioni";
 		}
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 178;
 		}
@@ -41,9 +41,9 @@ namespace selbeZa
 		{
 			return 264;
 		}
-		public override zenlelixCheck getCheck( zenlelixObject.checkMode mode )
+		public override csiCheck getCheck( csiObject.checkMode mode )
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
 		public override bool canLoadExternalData(int mode)
@@ -116,7 +116,7 @@ namespace selbeZa
 					}
 					if ( !ora.Equals("") && !Link.Equals("") && !var.Equals("") && !value.Equals("") )
 					{
-						zenlelixSimulRec obj = (zenlelixSimulRec)component.getObject(178, 0);
+						csiSimulRec obj = (csiSimulRec)component.getObject(178, 0);
 						obj.createDataRow();
 						obj.setDefault();
 						obj.data = data;
@@ -133,9 +133,9 @@ namespace selbeZa
 			return true;
 		}
 
-		public static zenlelixSimulRec add(zenlelixComponent component, System.DateTime _data, string _ora,string _link, string _var, string _value)
+		public static csiSimulRec add(csiComponent component, System.DateTime _data, string _ora,string _link, string _var, string _value)
 		{
-			zenlelixSimulRec obj = new zenlelixSimulRec(component);
+			csiSimulRec obj = new csiSimulRec(component);
 			obj.createDataRow();
 			obj.setDefault();
 			obj.data = _data;
@@ -147,7 +147,7 @@ namespace selbeZa
 			return obj;
 		}
 		
-		[Editor(typeof(selbeZa.zenlelixDateTimeEditor), typeof(System.Drawing.Design.UITypeEditor))]
+		[Editor(typeof(selbeZa.csiDateTimeEditor), typeof(System.Drawing.Design.UITypeEditor))]
 		public System.DateTime data
 		{
 			get { return getVarDateTime("data"); }

@@ -1,11 +1,11 @@
 namespace selbeZa
 {
-	public class zenlelixSimulRule:zenlelixObject
+	public class csiSimulRule:csiObject
 	{
-		public zenlelixSimulRule(zenlelixComponent component):base(component,0)
+		public csiSimulRule(csiComponent component):base(component,0)
 		{
 		}
-		public zenlelixSimulRule(zenlelixComponent component,int index):base(component,index)
+		public csiSimulRule(csiComponent component,int index):base(component,index)
 		{
 			init();
 		}
@@ -25,7 +25,7 @@ namespace selbeZa
 		{
 			return "Regole";
 		}
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 179;
 		}
@@ -33,9 +33,9 @@ namespace selbeZa
 		{
 			return 264;
 		}
-		public override zenlelixCheck getCheck( zenlelixObject.checkMode mode )
+		public override csiCheck getCheck( csiObject.checkMode mode )
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 		public override bool canLoadExternalData(int mode)
 		{

@@ -2,16 +2,16 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixSimulazione : zenlelixObject
+    public class csiSimulazione : csiObject
     {
-        public zenlelixSimulazione(zenlelixComponent component) : base(component, 0)
+        public csiSimulazione(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixSimulazione(zenlelixComponent component, int index) : base(component, index)
+        public csiSimulazione(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixSimulazione(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSimulazione(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit)
                 init();
@@ -29,7 +29,7 @@ namespace selbeZa
         {
             return "Simulazione";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 177;
         }
@@ -41,13 +41,13 @@ namespace selbeZa
         {
             return true;
         }
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
-        public static zenlelixSimulazione add(zenlelixComponent component, string OraInizio, string OraFine, string Passo)
+        public static csiSimulazione add(csiComponent component, string OraInizio, string OraFine, string Passo)
         {
-            zenlelixSimulazione obj = (zenlelixSimulazione)component.getObject(177, 0);
+            csiSimulazione obj = (csiSimulazione)component.getObject(177, 0);
             obj.createDataRow();
             obj.setDefault();
             obj.DataInizio = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 0, 0, 0);
@@ -58,19 +58,19 @@ namespace selbeZa
             component.addNewObject(obj);
             return obj;
         }
-        public override System.Collections.Generic.Dictionary<string, zenlelixActionCommand> getCommands()
+        public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
         {
-            System.Collections.Generic.Dictionary<string, zenlelixActionCommand> commands = new System.Collections.Generic.Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+            System.Collections.Generic.Dictionary<string, csiActionCommand> commands = new System.Collections.Generic.Dictionary<string, csiActionCommand>();
+            csiActionCommand cmd = new csiActionCommand(component, this);
             cmd.cmd = 1;
             cmd.ot_type = 179;
             cmd.title = "Regole";
             cmd.icon = 264;
             cmd.bDataEditView = true;
             commands.Add(cmd.title, cmd);
-            if (zenlelixActionCommand.CheckFlag(component, this, "Simulazione", false))
+            if (csiActionCommand.CheckFlag(component, this, "Simulazione", false))
             {
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.cmd = 1;
                 cmd.ot_type = 178;
                 cmd.title = "Registrazioni";
@@ -78,11 +78,11 @@ namespace selbeZa
                 cmd.bDataEditView = true;
                 commands.Add(cmd.title, cmd);
             }
-            if (zenlelixActionCommand.CheckFlag(component, this, "Simulazione", false))
+            if (csiActionCommand.CheckFlag(component, this, "Simulazione", false))
             {
-                cmd = new zenlelixActionCommand(component, this);
+                cmd = new csiActionCommand(component, this);
                 cmd.cmd = 0x45;
-                cmd.ot_type = zenlelixType();
+                cmd.ot_type = csiType();
                 cmd.objID = ID;
                 cmd.title = "Player";
                 cmd.icon = 304;
@@ -172,7 +172,7 @@ namespace selbeZa
             set { setVar("Titolo", value); }
         }
         [System.ComponentModel.DisplayName("Data di inizio")]
-        [Editor(typeof(selbeZa.zenlelixDateTimeEditor), typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor(typeof(selbeZa.csiDateTimeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [Category("A) Generale")]
         public System.DateTime DataInizio
         {
@@ -195,7 +195,7 @@ namespace selbeZa
             }
         }
         [DisplayName("Data di fine")]
-        [Editor(typeof(selbeZa.zenlelixDateTimeEditor), typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor(typeof(selbeZa.csiDateTimeEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [Category("A) Generale")]
         public System.DateTime DataFine
         {
@@ -249,7 +249,7 @@ namespace selbeZa
             set
             {
                 setVar("AmbienteSimulazione", value);
-                zenlelixActionCommand.setSimulation(component, this, value, false, true);
+                csiActionCommand.setSimulation(component, this, value, false, true);
             }
         }
 
@@ -287,31 +287,31 @@ namespace selbeZa
             string[] ss = { "CollettoreScarico.Q" };
             return ss;
         }
-        public override zenlelixChartData getChartData(zenlelixChartMode mode)
+        public override csiChartData getChartData(csiChartMode mode)
         {
-            zenlelixObject obj = component.getObject(115, 1);
+            csiObject obj = component.getObject(115, 1);
             if (Equals(obj, null))
                 return null;
             string var = "Qo";
-            zenlelixChartData chart = new zenlelixChartData();
-            zenlelixSeriesDataChart serie = null;
+            csiChartData chart = new csiChartData();
+            csiSeriesDataChart serie = null;
             chart.Title = "Q";
-            serie = new zenlelixSeriesDataChart("Q(t)", "t(sec)", "Q[mc/s]", zenlelixChartType.Line);
+            serie = new csiSeriesDataChart("Q(t)", "t(sec)", "Q[mc/s]", csiChartType.Line);
             string link = "";
-            zenlelixRefreshMode rm = new zenlelixRefreshMode(false, true, false);
-            zenlelixObject o = null;
+            csiRefreshMode rm = new csiRefreshMode(false, true, false);
+            csiObject o = null;
             double t = 0;
             double deltaT = ExtDateTime.getTotalSeconds(Passo);
             for (System.DateTime thisDay = getDataInizioSimul(); thisDay <= getDataFineSimul();
                 thisDay = thisDay.AddSeconds(deltaT), t += deltaT)
             {
-                zenlelixObject[] recs = component.getSimulRec(thisDay, thisDay.AddSeconds(deltaT), "[[", "", "");
-                foreach (zenlelixObject simrec in recs)
+                csiObject[] recs = component.getSimulRec(thisDay, thisDay.AddSeconds(deltaT), "[[", "", "");
+                foreach (csiObject simrec in recs)
                 {
                     if (!simrec.getVarS("link").Equals(link))
                     {
                         link = simrec.getVarS("link");
-                        o = zenlelixObjectLink.getZenlelixObjectByName(component, link);
+                        o = csiObjectLink.getCsiObjectByName(component, link);
                     }
 
                     if (!Equals(o, null))

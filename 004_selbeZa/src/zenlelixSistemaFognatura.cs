@@ -7,20 +7,20 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class zenlelixSistemaFognatura : zenlelixObject
+    public class csiSistemaFognatura : csiObject
     {
         /// <summary>
         /// Starts the element at index 0.
         /// </summary>
-        public zenlelixSistemaFognatura(zenlelixComponent component) : base(component, 0)
+        public csiSistemaFognatura(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixSistemaFognatura(zenlelixComponent component, int index) : base(component, index)
+        public csiSistemaFognatura(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public zenlelixSistemaFognatura(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSistemaFognatura(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
         
@@ -29,7 +29,7 @@ namespace selbeZa
         {
             { return ("SistemaFognatura"); }
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             { return 5054; }
         }
@@ -53,11 +53,11 @@ namespace selbeZa
         }
 
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
             // A fresh empty dictionary is built on every call, so a caller that adds entries
             // changes nothing for later calls.
-            Dictionary<string, zenlelixActionCommand> acts = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> acts = new Dictionary<string, csiActionCommand>();
             return acts;
         }
 

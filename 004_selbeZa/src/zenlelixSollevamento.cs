@@ -9,25 +9,25 @@ namespace selbeZa
    /// <summary>
    /// Sollevamento
     /// </summary>  
-   public class zenlelixSollevamento : zenlelixFacilityPart
+   public class csiSollevamento : csiFacilityPart
    {
         const string catImpianto = "I) Impianto";
 
-        public static zenlelixTerritorio territorio;
+        public static csiTerritorio territorio;
 
         #region "Costructor"
 
-        public zenlelixSollevamento(zenlelixComponent component) :
+        public csiSollevamento(csiComponent component) :
             base(component)
         {
         }
-        public zenlelixSollevamento(zenlelixComponent component, int index) :
+        public csiSollevamento(csiComponent component, int index) :
             base(component)
         {
             init();
         }
 
-        public zenlelixSollevamento(zenlelixComponent component, int index, bool bInit) :
+        public csiSollevamento(csiComponent component, int index, bool bInit) :
             base(component, index)
         {
             if (bInit) init();
@@ -36,15 +36,15 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(this.zenlelixType()));
-            Nome = component.getNextName(this.zenlelixType(), "S");
+            copyFrom(component.getObject(this.csiType()));
+            Nome = component.getNextName(this.csiType(), "S");
         }
 
         public override void init()
         {
             base.init();
-            zenlelixComponent c = component;
-            if (territorio == null) territorio = (zenlelixTerritorio)c.getTerritorio();
+            csiComponent c = component;
+            if (territorio == null) territorio = (csiTerritorio)c.getTerritorio();
             updateLink();
         }
 
@@ -62,17 +62,17 @@ namespace selbeZa
             return "Sollevamento";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 173;
         }
 
-       public override int zenlelixParent()
+       public override int csiParent()
         {
             return 113;
         }
 
-       public override string[] zenlelixParentRelation()
+       public override string[] csiParentRelation()
         {
             return new string[] { "$ID", "1" };
         }
@@ -94,7 +94,7 @@ namespace selbeZa
        #endregion
         #region "Funzioni statiche"
 
-        static public string getLabelPosizione(zenlelixProduct e)
+        static public string getLabelPosizione(csiProduct e)
         {
             string l = "isolato";
             if (e.Link.Contains(";"))
@@ -103,7 +103,7 @@ namespace selbeZa
                 l = "confluenza di: ";
                 for (int i = 1; i <= parent.Length; i++)
                 {
-                    zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(e.component, parent[i - 1]);
+                    csiObject obj = csiObjectLink.getCsiObject(e.component, parent[i - 1]);
                     if (!Object.Equals(obj, null))
                     {
                         l = l + obj.objectName() + " " + obj.getVarS("Nome");
@@ -114,11 +114,11 @@ namespace selbeZa
             else
                 if (!e.Link.Equals(""))
                 {
-                    zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(e.component, e.Link);
+                    csiObject obj = csiObjectLink.getCsiObject(e.component, e.Link);
                     if (!Object.Equals(obj, null))
                     {
                         l = obj.objectName() + " " + obj.getVarS("Nome");
-                        string p = zenlelixObjectLink.getPos(e.component, e.Link);
+                        string p = csiObjectLink.getPos(e.component, e.Link);
                         if (p.Equals("I")) l = "Estremo iniziale di " + l;
                         else
                             if (p.Equals("E")) l = "Estremo finale di " + l + "(?)";
@@ -138,7 +138,7 @@ namespace selbeZa
             return x.ToArray();
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tip = "Sollevamento " + Nome;
             if (!Disabilitato) tip = tip + "\r\nPompa: " + Pompa.Descrizione;
@@ -148,10 +148,10 @@ namespace selbeZa
         }
         #endregion
         #region "Functions"
-        static public zenlelixSollevamento add(zenlelixComponent component, string Nome,
+        static public csiSollevamento add(csiComponent component, string Nome,
           double x, double y, double z)
         {
-            zenlelixSollevamento p = new zenlelixSollevamento(component, 0);
+            csiSollevamento p = new csiSollevamento(component, 0);
             p.createDataRow();
             p.setDefault();
             if (!Nome.Equals("")) p.Nome = Nome;
@@ -161,44 +161,44 @@ namespace selbeZa
         }
         #endregion
         #region "Graph"
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
-            return zenlelixRappresentazionePunto.newGraphObject(this, req);
+            return csiRappresentazionePunto.newGraphObject(this, req);
         }
 
-        public override bool setLocation(zenlelixDrawMode mode,
-          double X, double Y, double Z, ref zenlelixObject.zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode,
+          double X, double Y, double Z, ref csiObject.csiNewObjectRequest req, int index)
         {
-            zenlelixRappresentazionePunto.setLocation(this, mode, X, Y, Z);
+            csiRappresentazionePunto.setLocation(this, mode, X, Y, Z);
 
             findElements();
 
             return true;
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            return zenlelixRappresentazionePunto.getShape2D(this, mode, rif);
+            return csiRappresentazionePunto.getShape2D(this, mode, rif);
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             if (!Link.Equals("") && !Link.Equals("0") &&
                 !LinkPos.Equals("") && !LinkPos.Equals("0") &&
                 Object.Equals(mode.parent, null)) return;
-            zenlelixObject rif = component.getDrawObject(mode.cadView);
+            csiObject rif = component.getDrawObject(mode.cadView);
             string layerName = getLayerName(mode);
-            mode.cadView.addLayer(layerName, zenlelixColor.foreground, 0, true);
+            mode.cadView.addLayer(layerName, csiColor.foreground, 0, true);
             string oldLayer = mode.cadView.changeLayer(layerName);
             component.drawReferences(mode, getLink());
             if (mode.drawmode == 0/*2D*/)
             {
-                zenlelixShape2D s2d = getShape2D(mode, null);
+                csiShape2D s2d = getShape2D(mode, null);
                 if (!Object.Equals(s2d, null))
                     s2d.draw(mode.cadView);
             }
             else
-                if (mode.drawmode == 1 /*3D*/) zenlelixRappresentazionePunto.draw3D(this, mode);
+                if (mode.drawmode == 1 /*3D*/) csiRappresentazionePunto.draw3D(this, mode);
             else
                 if (mode.drawmode == 2/*PROFILO*/)
             {
@@ -207,12 +207,12 @@ namespace selbeZa
             mode.cadView.changeLayer(oldLayer);
         }
 
-        public void drawProfilo(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public void drawProfilo(csiDrawMode mode, csiRifInfo rif)
         {
             double x = 0;
             point3D pto = null;
             string tip = getTooltip(mode);
-            zenlelixEMTrasporto par = null;
+            csiEMTrasporto par = null;
 
             if (LinkPos.Equals(""))
             {
@@ -221,14 +221,14 @@ namespace selbeZa
                 double zmin = +1E9, zmax = -1E9;
                 foreach (string s in parent)
                 {
-                    zenlelixProduct element = (zenlelixProduct)zenlelixObjectLink.getZenlelixObject(component, s);
+                    csiProduct element = (csiProduct)csiObjectLink.getCsiObject(component, s);
                     if (Object.Equals(element, null))
                     {
                         continue;
                     }
-                    par = (zenlelixEMTrasporto)element;
+                    par = (csiEMTrasporto)element;
                     element.coords = element.loadCoords(mode.drawmode);
-                    string pos = zenlelixObjectLink.getPos(component, s);
+                    string pos = csiObjectLink.getPos(component, s);
                     if (pos.Equals("I"))
                     {
                         if (par != null &&
@@ -250,7 +250,7 @@ namespace selbeZa
                 pto = new point3D(this.X, this.Y, zmax);
             }
 
-            zenlelixEMTrasporto parx = null;
+            csiEMTrasporto parx = null;
             var coordinate = new point3D[4];
             for (int k = 0; k < coordinate.Length; k++)
             { coordinate[k] = new point3D(0, 0, 0); }
@@ -278,20 +278,20 @@ namespace selbeZa
             coordinate[3].x = X - dx / 2;
             coordinate[3].y = Y1;
             mode.cadView.setTooltip(tip);
-            mode.cadView.setLink(this.zenlelixType(), ID);
-            mode.cadView.polyline3DStart(zenlelixColor.grey, "/", coordinate.Length);
+            mode.cadView.setLink(this.csiType(), ID);
+            mode.cadView.polyline3DStart(csiColor.grey, "/", coordinate.Length);
             foreach (point3D p in coordinate)
                 mode.cadView.polyline3DAdd(p.x, p.y, p.z);
             mode.cadView.polyline3DEnd(true);
         }
 
-        public static zenlelixSollevamento find(zenlelixComponent component, int ot_type, point3D pt, double prec)
+        public static csiSollevamento find(csiComponent component, int ot_type, point3D pt, double prec)
         {
-            zenlelixObject[] list = component.getObjects(ot_type);
+            csiObject[] list = component.getObjects(ot_type);
             if (!Object.Equals(list, null))
                 for (int i = 1; i <= list.Length; i++)
                 {
-                    zenlelixSollevamento Sollevamento = (zenlelixSollevamento)list[i - 1];
+                    csiSollevamento Sollevamento = (csiSollevamento)list[i - 1];
                     double d = Math.Sqrt(Math.Pow(Sollevamento.X - pt.x, 2) + Math.Pow(Sollevamento.Y - pt.y, 2));
                     if (d < prec) return Sollevamento;
                 }
@@ -301,7 +301,7 @@ namespace selbeZa
         #endregion
 
         #region action command
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1 /*visualizza dettaglio*/)
             {
@@ -311,18 +311,18 @@ namespace selbeZa
             return ac;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> l = base.getCommands();
-            if (Object.Equals(l, null)) l = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand ac;
-            ac = new zenlelixActionCommand(this.component, this);
+            Dictionary<string, csiActionCommand> l = base.getCommands();
+            if (Object.Equals(l, null)) l = new Dictionary<string, csiActionCommand>();
+            csiActionCommand ac;
+            ac = new csiActionCommand(this.component, this);
             ac.bSend2obj = true;
             ac.cmd = l.Count + 1;
             ac.bCADView = true;
             ac.bDataEditView = true;
             ac.icon = 461; //mago
-            ac.ot_type = this.zenlelixType();
+            ac.ot_type = this.csiType();
             ac.objID = this.ID;
             ac.title = "Aggiorna elementi collegati";
             ac.bRefreshView = false;
@@ -350,7 +350,7 @@ namespace selbeZa
                 string[] parent = Link.Split(';');
                 for (int i = 1; i <= parent.Length; i++)
                 {
-                    zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(component, parent[i - 1]);
+                    csiObject obj = csiObjectLink.getCsiObject(component, parent[i - 1]);
                     if (!Object.Equals(obj, null))
                     {
                         if (!Links.Equals("")) Links += ";";
@@ -360,7 +360,7 @@ namespace selbeZa
                 Link = Links;
             }
             //solo quando c'è un parent specifico
-            else if (!Link.Equals("") && Object.Equals(zenlelixObjectLink.getZenlelixObject(component, Link), null))
+            else if (!Link.Equals("") && Object.Equals(csiObjectLink.getCsiObject(component, Link), null))
             {
                 Link=LinkPos="";
             }
@@ -371,11 +371,11 @@ namespace selbeZa
             Link = "";
             int prec = 1;
             point3D inizio = new point3D(this.X, this.Y, this.Z);
-            zenlelixObject[] list = component.getObjects(115);
+            csiObject[] list = component.getObjects(115);
             if (!Object.Equals(list, null))
                 for (int i = 1; i <= list.Length; i++)
                 {
-                    zenlelixProduct Pluviale = (zenlelixProduct)list[i - 1];
+                    csiProduct Pluviale = (csiProduct)list[i - 1];
                     Pluviale.coords = Pluviale.loadCoords(0);
                     if (Pluviale.coords[0].Equal2D(inizio, prec))
                     {
@@ -449,20 +449,20 @@ namespace selbeZa
         [Category(catImpianto)]
         [Editor(typeof(edsSelectObjectEditor), typeof(UITypeEditor))]
         [TypeConverter(typeof(ExpandableObjectConverter))]
-        public zenlelixTipologia Pompa
+        public csiTipologia Pompa
         {
             get
             {
-                zenlelixTipologia l;
+                csiTipologia l;
                 string n = getVarS("Pompa");
                 if ((n.Equals("") || n.Equals("0")) ||
                   n.Equals("(non assegnato)"))
-                    l = (zenlelixTipologia)component.getObject(208);
+                    l = (csiTipologia)component.getObject(208);
                 else
                     l = component.getTipologia(n, true);
                 //imposta la categoria di default per le tipologie
-                zenlelixTypeObject to = component.getTypeObject(208);
-                to.defaultCategoriaTipologia = component.getTypeObject(this.zenlelixType()).defaultCategoriaTipologia;
+                csiTypeObject to = component.getTypeObject(208);
+                to.defaultCategoriaTipologia = component.getTypeObject(this.csiType()).defaultCategoriaTipologia;
                 return l;
             }
             set
@@ -479,20 +479,20 @@ namespace selbeZa
         [Category(catImpianto)]
         [Editor(typeof(edsSelectObjectEditor), typeof(UITypeEditor))]
         [TypeConverter(typeof(ExpandableObjectConverter))]
-        public zenlelixTipologia Mandata
+        public csiTipologia Mandata
         {
             get
             {
-                zenlelixTipologia l;
+                csiTipologia l;
                 string n = getVarS("Mandata");
                 if ((n.Equals("") || n.Equals("0")) ||
                   n.Equals("(non assegnato)"))
-                    l = (zenlelixTipologia)component.getObject(208);
+                    l = (csiTipologia)component.getObject(208);
                 else
                     l = component.getTipologia(n, true);
                 //imposta la categoria di default per le tipologie
-                zenlelixTypeObject to = component.getTypeObject(208);
-                to.defaultCategoriaTipologia = component.getTypeObject(this.zenlelixType()).defaultCategoriaTipologia;
+                csiTypeObject to = component.getTypeObject(208);
+                to.defaultCategoriaTipologia = component.getTypeObject(this.csiType()).defaultCategoriaTipologia;
                 return l;
             }
             set

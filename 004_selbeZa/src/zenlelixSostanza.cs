@@ -13,12 +13,12 @@ using System.Xml;//da4 118
 
 namespace selbeZa//da4 120
 {
-    public class zenlelixSostanza : zenlelixObject//da4 121
+    public class csiSostanza : csiObject//da4 121
     {
-        public zenlelixSostanza(zenlelixComponent component)//da4 122
+        public csiSostanza(csiComponent component)//da4 122
             : base(component, 0)//da4 123
         { }//da4 124
-        public zenlelixSostanza(zenlelixComponent component, int index)//da4 125
+        public csiSostanza(csiComponent component, int index)//da4 125
             : base(component, index)//da4 126
         { }//da4 127      
         public override string objectName()//da4 128
@@ -29,7 +29,7 @@ namespace selbeZa//da4 120
         {
             return "Sostanze";
         }
-        public override int zenlelixType()//da4 149
+        public override int csiType()//da4 149
         {
             // loadExternalData passes this same 237 to component.getObject to create imported
             // substances.
@@ -39,9 +39,9 @@ namespace selbeZa//da4 120
         {
             return 390;
         }
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)//da4 159
+        public override csiCheck getCheck(csiObject.checkMode mode)//da4 159
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         #region "DATI ESTERNI" //da4 190
         public override bool canLoadExternalData(int mode)//da4 191
@@ -94,7 +94,7 @@ namespace selbeZa//da4 120
                         {
                             // A null result skips the entry; a cast failure is caught by the empty
                             // catch, so the loop moves on to the next entry.
-                            zenlelixSostanza objNew = (zenlelixSostanza)component.getObject(237, 0);
+                            csiSostanza objNew = (csiSostanza)component.getObject(237, 0);
                             if (!Object.Equals(objNew, null))
                             {
                                 objNew.createDataRow();

@@ -6,7 +6,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixStile : zenlelixObject
+    public class csiStile : csiObject
     {
         private class objStringConverter : StringConverter
         {
@@ -37,17 +37,17 @@ namespace selbeZa
                 else if (context.PropertyDescriptor.Name.Equals("Vista3D"))
                     return new StandardValuesCollection(_ListofTipoVista3D);
                 else if (context.PropertyDescriptor.Name.Equals("BloccoSchema"))
-                    return new StandardValuesCollection(zenlelixComponent._ListofBlocks);
+                    return new StandardValuesCollection(csiComponent._ListofBlocks);
                 else if (context.PropertyDescriptor.Name.Equals("BloccoPianta"))
-                    return new StandardValuesCollection(zenlelixComponent._ListofBlocks);
+                    return new StandardValuesCollection(csiComponent._ListofBlocks);
                 else if (context.PropertyDescriptor.Name.Equals("BloccoSezione"))
-                    return new StandardValuesCollection(zenlelixComponent._ListofBlocks);
+                    return new StandardValuesCollection(csiComponent._ListofBlocks);
                 else if (context.PropertyDescriptor.Name.Equals("BloccoProfilo"))
-                    return new StandardValuesCollection(zenlelixComponent._ListofBlocks);
+                    return new StandardValuesCollection(csiComponent._ListofBlocks);
                 else if (context.PropertyDescriptor.Name.Equals("RiempimentoPianta"))
-                    return new StandardValuesCollection(zenlelixComponent._ListofTipoRetini);
+                    return new StandardValuesCollection(csiComponent._ListofTipoRetini);
                 else if (context.PropertyDescriptor.Name.Equals("RiempimentoUtentePianta"))
-                    return new StandardValuesCollection(zenlelixComponent._ListofUserRetini);
+                    return new StandardValuesCollection(csiComponent._ListofUserRetini);
                 else if (context.PropertyDescriptor.Name.Equals("TipoColoreLineaPianta"))
                     return new StandardValuesCollection(_ListofTipoColore);
                 else if (context.PropertyDescriptor.Name.Equals("TipoColoreBordoPianta"))
@@ -87,21 +87,21 @@ namespace selbeZa
         public static string[] _ListofElementiStile = new string[] { "(non assegnato)" };
         public static string[] _ListofForme3D = new string[] { "Cubo", "Cilindro", "Sfera" };
         public static string[] _ListofForme2D = new string[] { "(non assegnato)" };
-        public zenlelixStile(zenlelixComponent component) : base(component, 0)
+        public csiStile(csiComponent component) : base(component, 0)
         {
         }
-        public zenlelixStile(zenlelixComponent component, int index) : base(component, index)
+        public csiStile(csiComponent component, int index) : base(component, index)
         {
             init();
         }
-        public zenlelixStile(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiStile(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
         public override void init()
         {
@@ -116,7 +116,7 @@ namespace selbeZa
         public static Dictionary<string, TipoElemento> elementi;
         public static void initTypes()
         {
-            if (elementi == null) elementi = zenlelixComponent.loadTipologie();
+            if (elementi == null) elementi = csiComponent.loadTipologie();
         }
         #region overrides
         public override string ToString()
@@ -146,7 +146,7 @@ namespace selbeZa
             return "Stili";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
 
             return 258;
@@ -328,9 +328,9 @@ namespace selbeZa
         }
         #endregion
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            var sorgente = (zenlelixStile)zenlelixObj;
+            var sorgente = (csiStile)csiObj;
             Elemento = sorgente.Elemento;
             Nome = sorgente.Nome;
             Layer = sorgente.Layer;
@@ -357,38 +357,38 @@ namespace selbeZa
             setVar("Forma3D", sorgente.getVarS("Forma3D"));
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            if (mode.Equals(checkMode.insert) && component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-                return zenlelixCheck.getFalse("Nome già utilizzato");
+            if (mode.Equals(checkMode.insert) && component.getDataCount(csiType(), "Nome", Nome) > 0)
+                return csiCheck.getFalse("Nome già utilizzato");
             else if (Nome.Equals(""))
-                return zenlelixCheck.getFalse("Nome non assegnato");
-            return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Nome non assegnato");
+            return csiCheck.getTrue();
 
         }
 
         #region Virtual Commands
-        virtual public string checkOperation(zenlelixDrawMode mode, zenlelixPolylineOperation op)
+        virtual public string checkOperation(csiDrawMode mode, csiPolylineOperation op)
         {
             return "";
         }
         #endregion
         #endregion
 
-        static public zenlelixStile add(zenlelixComponent component, string Name, string Descrizione, string Elemento)
+        static public csiStile add(csiComponent component, string Name, string Descrizione, string Elemento)
         {
-            var o = new zenlelixStile(component);
+            var o = new csiStile(component);
             // load default 
             o.createDataRow();
             o.setDefault();
 
-            if (component.getObject(o.zenlelixType(), "Nome", Name) == null) o.Nome = Name;
+            if (component.getObject(o.csiType(), "Nome", Name) == null) o.Nome = Name;
             o.Elemento = Elemento;
 
             component.addNewObject(o);
             return o;
         }
-        public string getBloccoName(zenlelixDrawMode mode, string def)
+        public string getBloccoName(csiDrawMode mode, string def)
         {
             if (mode.drawmode == 0)
             {
@@ -402,7 +402,7 @@ namespace selbeZa
             }
             return def;
         }
-        public double getScalaBlocco(zenlelixDrawMode mode, double def)
+        public double getScalaBlocco(csiDrawMode mode, double def)
         {
             if (mode.drawmode == 0)
             {
@@ -418,7 +418,7 @@ namespace selbeZa
         }
         public void updateStile()
         {
-            if (!Nome.Equals("")) component.redrawStile(zenlelixComponent._ListofUpdateStile, Nome);
+            if (!Nome.Equals("")) component.redrawStile(csiComponent._ListofUpdateStile, Nome);
         }
         public void onChangeElemento()
         {
@@ -447,7 +447,7 @@ namespace selbeZa
                 try
                 {
                     if (Elemento.Equals("Territorio")) return "areale";
-                    zenlelixObject o = component.getZenlelixObjectByName(Elemento);
+                    csiObject o = component.getCsiObjectByName(Elemento);
                     if (o != null)
                         TipoElemento = o.getGeometryType(viewtype);
                 }
@@ -481,7 +481,7 @@ namespace selbeZa
                 if (elemento.forme2D != null)
                 {
                     _ListofForme2D = new List<string>(elemento.forme2D.Keys).ToArray();
-                    if (_ListofForme2D.Length != 0) setVar("Forma2D", zenlelixForma2D.get(_ListofForme2D[0]));
+                    if (_ListofForme2D.Length != 0) setVar("Forma2D", csiForma2D.get(_ListofForme2D[0]));
                 }
             }
         }
@@ -496,9 +496,9 @@ namespace selbeZa
 
 
         #region commands
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> ListofCommands = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> ListofCommands = new Dictionary<string, csiActionCommand>();
             return ListofCommands;
         }
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
@@ -506,7 +506,7 @@ namespace selbeZa
             var key = component.getCommandKey(getCommands(), action);
             return base.ExecuteAction(sender, action, param1, param2, param3);
         }
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -552,7 +552,7 @@ namespace selbeZa
 
         [Editor(typeof(edsColorEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DisplayName("Colore linea"), Category("F) Vista schema"), Description("Colore")]
-        public zenlelixColor ColoreLineaSchema { get { return new zenlelixColor(getVarS("ColoreLineaSchema")); } set { setVar("ColoreLineaSchema", value.ToString()); updateStile(); } }
+        public csiColor ColoreLineaSchema { get { return new csiColor(getVarS("ColoreLineaSchema")); } set { setVar("ColoreLineaSchema", value.ToString()); updateStile(); } }
         [Editor(typeof(edsColorEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DisplayName("Freccia"), Description("Disegna il verso"), Category("F) Vista schema")]
         [TypeConverter(typeof(edsBooleanConverter))]
@@ -568,7 +568,7 @@ namespace selbeZa
         public string VistaPianta { get { return getCheckString("VistaPianta", _ListofTipoVistaPianta[0]); } set { setVar("VistaPianta", value); try { updateStile(); } catch { } } }
         [Editor(typeof(edsColorEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DisplayName("Colore linea"), Category("B) Vista pianta"), Description("Colore")]
-        public zenlelixColor ColoreLineaPianta { get { return new zenlelixColor(getVarS("ColoreLineaPianta")); } set { setVar("ColoreLineaPianta", value.ToString()); updateStile(); } }
+        public csiColor ColoreLineaPianta { get { return new csiColor(getVarS("ColoreLineaPianta")); } set { setVar("ColoreLineaPianta", value.ToString()); updateStile(); } }
         [Editor(typeof(edsColorEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DisplayName("Freccia"), Description("Disegna il verso"), Category("B) Vista pianta")]
         [TypeConverter(typeof(edsBooleanConverter))]
@@ -594,16 +594,16 @@ namespace selbeZa
         [DisplayName("Riempimento"), Description("Tipo di riempimento"), Category("B) Vista pianta")]
         [TypeConverter(typeof(objStringConverter))]
         [Refresh(true, false, false)]
-        public string RiempimentoPianta { get { return getCheckString("RiempimentoPianta", zenlelixComponent._ListofTipoRetini[0]); } set { setVar("RiempimentoPianta", value); updateStile(); } }
+        public string RiempimentoPianta { get { return getCheckString("RiempimentoPianta", csiComponent._ListofTipoRetini[0]); } set { setVar("RiempimentoPianta", value); updateStile(); } }
         [Editor(typeof(edsColorEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DisplayName("Colore linea"), Category("B) Vista pianta"), Description("Colore")]
-        public zenlelixColor ColoreBordoPianta { get { return new zenlelixColor(getVarS("ColoreBordoPianta")); } set { setVar("ColoreBordoPianta", value.ToString()); updateStile(); } }
+        public csiColor ColoreBordoPianta { get { return new csiColor(getVarS("ColoreBordoPianta")); } set { setVar("ColoreBordoPianta", value.ToString()); updateStile(); } }
         [Editor(typeof(edsColorEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DisplayName("Colore riempimento"), Category("B) Vista pianta"), Description("Colore")]
-        public zenlelixColor ColoreRiempimentoPianta { get { return new zenlelixColor(getVarS("ColoreRiempimentoPianta")); } set { setVar("ColoreRiempimentoPianta", value.ToString()); updateStile(); } }
+        public csiColor ColoreRiempimentoPianta { get { return new csiColor(getVarS("ColoreRiempimentoPianta")); } set { setVar("ColoreRiempimentoPianta", value.ToString()); updateStile(); } }
         [DisplayName("Riempimento utente"), Description("Nome del riempimento utente"), Category("B) Vista pianta")]
         [TypeConverter(typeof(objStringConverter))]
-        public string RiempimentoUtentePianta { get { return getCheckString("RiempimentoUtentePianta", zenlelixComponent._ListofUserRetini[0]); } set { setVar("RiempimentoUtentePianta", value); updateStile(); } }
+        public string RiempimentoUtentePianta { get { return getCheckString("RiempimentoUtentePianta", csiComponent._ListofUserRetini[0]); } set { setVar("RiempimentoUtentePianta", value); updateStile(); } }
         [DisplayName("Scala"), Description("Scala riempimento"), Category("B) Vista pianta")]
         public double ScalaRiempimentoPianta { get { return getVarD("ScalaRiempimentoPianta"); } set { setVar("ScalaRiempimentoPianta", value); updateStile(); } }
         [DisplayName("Orientamento"), Description("Orientamento riempimento"), Category("B) Vista pianta")]
@@ -663,37 +663,37 @@ namespace selbeZa
         public string Vista3D { get { return getCheckString("Vista3D", _ListofTipoVista3D[0]); } set { setVar("Vista3D", value); } }
         [Editor(typeof(edsColorEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [DisplayName("Colore"), Category("E) Vista 3D"), Description("Colore")]
-        public zenlelixColor Colore3D { get { return new zenlelixColor(getVarS("Colore3D")); } set { setVar("Colore3D", value.ToString()); updateStile(); } }
+        public csiColor Colore3D { get { return new csiColor(getVarS("Colore3D")); } set { setVar("Colore3D", value.ToString()); updateStile(); } }
 
         [DisplayName("Forma 2D"), WDescription("Forma 2D"), Category("E) Vista 3D")]
         [Editor(typeof(edsForma2DEditor), typeof(UITypeEditor))]
-        public zenlelixForma2D Forma2D
+        public csiForma2D Forma2D
         {
             get
             {
-                var r = (zenlelixForma2D)component.getObject(264, 1);
+                var r = (csiForma2D)component.getObject(264, 1);
                 r.set(getVarS("Forma2D"));
                 return r;
             }
             set
             {
-                var r = (zenlelixForma2D)component.getObject(264, 2);
+                var r = (csiForma2D)component.getObject(264, 2);
                 setVar("Forma2D", r.get());
             }
         }
         [DisplayName("Forma 3D"), Description("Forma 3D"), Category("E) Vista 3D")]
         [Editor(typeof(edsForma3DEditor), typeof(UITypeEditor))]
-        public zenlelixForma3D Forma3D
+        public csiForma3D Forma3D
         {
             get
             {
-                var r = (zenlelixForma3D)component.getObject(265, 1);
+                var r = (csiForma3D)component.getObject(265, 1);
                 r.set(getVarS("Forma3D"));
                 return r;
             }
             set
             {
-                var r = (zenlelixForma3D)component.getObject(265, 2);
+                var r = (csiForma3D)component.getObject(265, 2);
                 setVar("Forma3D", r.get());
             }
         }

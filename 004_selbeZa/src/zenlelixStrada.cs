@@ -5,22 +5,22 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-	public class zenlelixStrada:zenlelixEMTrasporto
+	public class csiStrada:csiEMTrasporto
 	{		
 		private const string catProgetto = "P) Progetto";		
 		public static string[] _ListofAmbito;
 						
-		public zenlelixStrada(zenlelixComponent component):base(component)
+		public csiStrada(csiComponent component):base(component)
 		{
 		
 		}
 		
-		public zenlelixStrada(zenlelixComponent component, int index):base(component, index)
+		public csiStrada(csiComponent component, int index):base(component, index)
 		{
 			init();
 		}
 		
-		public zenlelixStrada(zenlelixComponent component, int index, bool bInit):base(component, index)
+		public csiStrada(csiComponent component, int index, bool bInit):base(component, index)
 		{
 			if (bInit) init();
 		}
@@ -35,9 +35,9 @@ namespace selbeZa
 		{
 			base.setDefault();
 			
-			copyFrom(component.getObject(zenlelixType()));
+			copyFrom(component.getObject(csiType()));
 			
-			Nome = component.getNextName(zenlelixType(), "");
+			Nome = component.getNextName(csiType(), "");
 						
 			if(SezioneTipo.Equals("")) SezioneTipo = "C1";
 			
@@ -54,7 +54,7 @@ namespace selbeZa
 			return "Strade";
 		}
 		
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 192;
 		}
@@ -64,7 +64,7 @@ namespace selbeZa
 			return 1082;
 		}
 		
-		public override string getTooltip(zenlelixDrawMode mode)
+		public override string getTooltip(csiDrawMode mode)
 		{
 			string excMessage = objectName() + "." + Nome;
 			excMessage += "\n" + SezioneTipo + " V=[" + ExtConvert.ToString(Vmin) + "-" + ExtConvert.ToString(Vmax) + "]";
@@ -81,7 +81,7 @@ namespace selbeZa
 		{
 			if (varname.Equals("SezioneTipo"))
 			{
-				zenlelixSezioneStradale csdt = (zenlelixSezioneStradale)zenlelixActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 588, "", true);
+				csiSezioneStradale csdt = (csiSezioneStradale)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 588, "", true);
 				if (csdt != null)
 					return csdt.Nome;
 				else
@@ -120,15 +120,15 @@ namespace selbeZa
 			setVar("Imax", Strade.getImax(Tipo, Ambito));
 		}
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmd = base.getCommands();
-            if (Object.Equals(cmd, null)) cmd = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> cmd = base.getCommands();
+            if (Object.Equals(cmd, null)) cmd = new Dictionary<string, csiActionCommand>();
 			
-			zenlelixActionCommand c = new zenlelixActionCommand(component, this);
+			csiActionCommand c = new csiActionCommand(component, this);
 			c.cmd = cmd.Count+1;
 			c.bSend2obj =  true;
-			c.ot_type = zenlelixType();
+			c.ot_type = csiType();
 	        c.objID = ID;
 			c.icon = 13;
 			c.title = "Elimina tracciato";
@@ -158,7 +158,7 @@ namespace selbeZa
 				return base.ExecuteAction(sender,action, param1, param2, param3);
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -168,7 +168,7 @@ namespace selbeZa
             return ac;
         }
 				
-		public override bool isEnabledCommand(string title, zenlelixDrawMode mode)
+		public override bool isEnabledCommand(string title, csiDrawMode mode)
 		{			
 			if (mode.drawmode == 3)
 			{
@@ -193,9 +193,9 @@ namespace selbeZa
 			return true;
 		}
 		
-		public override point3D[] drawSezione(zenlelixDrawMode mode, zenlelixRifInfo rif, double Prog, double Qp_asse, point2D[] terreno)
+		public override point3D[] drawSezione(csiDrawMode mode, csiRifInfo rif, double Prog, double Qp_asse, point2D[] terreno)
 		{
-			zenlelixSezioneStradale sz = (zenlelixSezioneStradale)component.getObject(588, "Nome", SezioneTipo);
+			csiSezioneStradale sz = (csiSezioneStradale)component.getObject(588, "Nome", SezioneTipo);
 			if (sz != null)
 			{
 				sz.Link = getLink();

@@ -6,7 +6,7 @@ using System.IO;
 
 namespace selbeZa
 {
-    public class zenlelixStrutturaRF:zenlelixObject
+    public class csiStrutturaRF:csiObject
     {
         public static string[] _ListofPosizione = new string[]
         {
@@ -50,9 +50,9 @@ namespace selbeZa
 
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
-                if (context.PropertyDescriptor.Name.Equals("CD")) return new StandardValuesCollection(zenlelixStrutturaRF._ListofPosizione);
-                else if (context.PropertyDescriptor.Name.Equals("Pb")) return new StandardValuesCollection(zenlelixStrutturaRF._ListofPb);
-                else if (context.PropertyDescriptor.Name.Equals("PEb")) return new StandardValuesCollection(zenlelixStrutturaRF._ListofPEb);
+                if (context.PropertyDescriptor.Name.Equals("CD")) return new StandardValuesCollection(csiStrutturaRF._ListofPosizione);
+                else if (context.PropertyDescriptor.Name.Equals("Pb")) return new StandardValuesCollection(csiStrutturaRF._ListofPb);
+                else if (context.PropertyDescriptor.Name.Equals("PEb")) return new StandardValuesCollection(csiStrutturaRF._ListofPEb);
                 return null;
             }
         }
@@ -66,13 +66,13 @@ namespace selbeZa
         public const string catRischioT = "D) Rischi tollerabili";
         public const string catRisultati = "R) Risultati";
 
-        public zenlelixStrutturaRF(zenlelixComponent component) : base(component)
+        public csiStrutturaRF(csiComponent component) : base(component)
         {
         }
-        public zenlelixStrutturaRF(zenlelixComponent component,int index) : base(component,index)
+        public csiStrutturaRF(csiComponent component,int index) : base(component,index)
         {
         }
-        public zenlelixStrutturaRF(zenlelixComponent component,int index,bool bInit) : base(component,index)
+        public csiStrutturaRF(csiComponent component,int index,bool bInit) : base(component,index)
         {
             if (bInit) init();
         }
@@ -89,7 +89,7 @@ namespace selbeZa
         {
             return("StrutturaRF");
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return(560);
         }
@@ -161,9 +161,9 @@ namespace selbeZa
             return (NG*calcAM()*0.000001);//è in kmq per NG (1/kmq*anno)
         }
 
-        public static void add(zenlelixComponent component,string[] parameters)
+        public static void add(csiComponent component,string[] parameters)
         {
-            zenlelixStrutturaRF ds=new zenlelixStrutturaRF(component);
+            csiStrutturaRF ds=new csiStrutturaRF(component);
             ds.createDataRow();
             ds.setDefault();
             try
@@ -197,7 +197,7 @@ namespace selbeZa
         /// <summary>
         ///  carica il file generato da LARS3 in versione 0.1
         /// </summary>
-        public static void importFromLARS3(zenlelixComponent component,string filename)
+        public static void importFromLARS3(csiComponent component,string filename)
         {
             component.clearData(560);
             component.clearData(561);
@@ -213,29 +213,29 @@ namespace selbeZa
                 parameters=s.Split(' ');
                 if (parameters.Length==17)
                 {
-                    zenlelixStrutturaRF.add(component,parameters);
+                    csiStrutturaRF.add(component,parameters);
                 }
                 else if (parameters.Length==15)
                 {
-                    zenlelixLineaRF.add(component,parameters);
+                    csiLineaRF.add(component,parameters);
                 }
                 else if (parameters.Length==11)
                 {
-                    zenlelixZonaEsternaRF.add(component,parameters);
+                    csiZonaEsternaRF.add(component,parameters);
                 }
                 else if (parameters.Length==27)
                 {
-                    zenlelixZonaInternaRF.add(component,parameters);
+                    csiZonaInternaRF.add(component,parameters);
                 }
                 else if (parameters.Length==14)
                 {
-                    zenlelixImpiantoInternoRF.add(component,parameters);
+                    csiImpiantoInternoRF.add(component,parameters);
                 }
             }
             sr.Close();
         }
 
-        public List<zenlelixObjectMsgLink> calculate(int mode)
+        public List<csiObjectMsgLink> calculate(int mode)
         {
             component.clearMessages();
             component.addMessage("Valutazione rischio fulminazione...");
@@ -243,27 +243,27 @@ namespace selbeZa
             component.executeProcess = 10;
             component.clearData(589);
 
-            zenlelixObject[] lobDs=component.getObjects(561);
-            zenlelixObject[] lobZe=component.getObjects(562);
-            zenlelixObject[] lobZi=component.getObjects(563);
-            zenlelixObject[] lobIni=component.getObjects(574);
+            csiObject[] lobDs=component.getObjects(561);
+            csiObject[] lobZe=component.getObjects(562);
+            csiObject[] lobZi=component.getObjects(563);
+            csiObject[] lobIni=component.getObjects(574);
 
-            zenlelixRischiRF rischiRF=null;
+            csiRischiRF rischiRF=null;
             double[] RSTOT = new double[4];
 
             double Ra, Rb, Rc, Rm, Ru, Rv, Rw, Rz;
             int nwar, nerr;
-            if (lobDs!=null) foreach(zenlelixObject o in lobDs) o.forcesUpdate();
-            if (lobIni != null) foreach (zenlelixObject o in lobIni) o.forcesUpdate();
+            if (lobDs!=null) foreach(csiObject o in lobDs) o.forcesUpdate();
+            if (lobIni != null) foreach (csiObject o in lobIni) o.forcesUpdate();
             for (int R=1;R<=4;R++)
             {
                 if (lobZe!=null)
                 {
-                    foreach(zenlelixObject o in lobZe)
+                    foreach(csiObject o in lobZe)
                     {
-                        zenlelixZonaEsternaRF ze=(zenlelixZonaEsternaRF)o;
+                        csiZonaEsternaRF ze=(csiZonaEsternaRF)o;
                         Ra=ze.calcRa(R);
-                        rischiRF=zenlelixRischiRF.add(component,"R"+R.ToString(),ze.Descrizione,Ra,0,0,0,0,0,0,0);
+                        rischiRF=csiRischiRF.add(component,"R"+R.ToString(),ze.Descrizione,Ra,0,0,0,0,0,0,0);
                         component.addMessage("Zona: "+ze.Descrizione+" R"+R.ToString()+": "+rischiRF.R.ToString("E"));
                         component.addMessage(" -Ra: "+Ra.ToString("E"));
                         RSTOT[R - 1] += rischiRF.R;
@@ -271,9 +271,9 @@ namespace selbeZa
                 }
                 if (lobZi!=null)
                 {
-                    foreach(zenlelixObject o in lobZi)
+                    foreach(csiObject o in lobZi)
                     {
-                        zenlelixZonaInternaRF zi=(zenlelixZonaInternaRF)o;
+                        csiZonaInternaRF zi=(csiZonaInternaRF)o;
                         zi.forcesUpdate();
                         Ra=zi.calcRa(R);
                         Rb=zi.calcRb(R);
@@ -283,7 +283,7 @@ namespace selbeZa
                         Rv=zi.calcRv(R);
                         Rw=zi.calcRw(R);
                         Rz=zi.calcRz(R);
-                        rischiRF=zenlelixRischiRF.add(component,"R"+R.ToString(),zi.Descrizione,Ra,Rb,Rc,Rm,Ru,Rv,Rw,Rz);
+                        rischiRF=csiRischiRF.add(component,"R"+R.ToString(),zi.Descrizione,Ra,Rb,Rc,Rm,Ru,Rv,Rw,Rz);
                         component.addMessage("Zona: " + zi.Descrizione + " R" + R.ToString() + ": " + rischiRF.R.ToString("E"));
                         component.addMessage(" -Ra: "+Ra.ToString("E"));
                         component.addMessage(" -Rb: "+Rb.ToString("E"));
@@ -352,8 +352,8 @@ namespace selbeZa
             //fine
             component.executeProcess=100;
             component.executeProcessLabel="";
-            nwar=component.getCountMessages(zenlelixObjectMsgLink.Tipo.warning);
-            nerr=component.getCountMessages(zenlelixObjectMsgLink.Tipo.error);
+            nwar=component.getCountMessages(csiObjectMsgLink.Tipo.warning);
+            nerr=component.getCountMessages(csiObjectMsgLink.Tipo.error);
             if ((nwar>0)||(nerr>0))
             {
                 component.addWarning("WARNING("+nwar.ToString()+") ERROR("+nerr.ToString()+"): sono presenti warning/errori");
@@ -365,11 +365,11 @@ namespace selbeZa
             return(component.messages);
         }
 
-        public override Dictionary<string,zenlelixActionCommand> getCommands()
+        public override Dictionary<string,csiActionCommand> getCommands()
         {
-            Dictionary<string,zenlelixActionCommand> cmds=new Dictionary<string,zenlelixActionCommand>();
-            zenlelixActionCommand cmd=null;
-            cmd=new zenlelixActionCommand(component,this);
+            Dictionary<string,csiActionCommand> cmds=new Dictionary<string,csiActionCommand>();
+            csiActionCommand cmd=null;
+            cmd=new csiActionCommand(component,this);
             cmd.cmd=6;
             cmd.ot_type=3131;
             cmd.objID=1;
@@ -377,16 +377,16 @@ namespace selbeZa
             cmd.icon=342;
             cmd.bDataEditView=true;
             cmds.Add(cmd.title,cmd);
-            cmd=new zenlelixActionCommand(component,this);
+            cmd=new csiActionCommand(component,this);
             cmd.bSend2obj=true;//esegue i comandi senza effettuare il test 
             cmd.cmd=cmds.Count+1;//pos comando 
-            cmd.ot_type=zenlelixType();//tipo di comando eseguito sull'oggetto 
+            cmd.ot_type=csiType();//tipo di comando eseguito sull'oggetto 
             cmd.objID=1;
             cmd.icon=1055;
             cmd.bDataEditView=true;
             cmd.title="Calcola";
             cmds.Add(cmd.title,cmd);
-            cmd=new zenlelixActionCommand(component,this);
+            cmd=new csiActionCommand(component,this);
             cmd.cmd=1;
             cmd.ot_type=589;
             cmd.title="Rischi";
@@ -397,7 +397,7 @@ namespace selbeZa
         }
 
         #region LangI
-        [Category(zenlelixStrutturaRF.catGenerale)]
+        [Category(csiStrutturaRF.catGenerale)]
         [Description("Descrizione")]
         [EditorAttribute(typeof(edsTextEditor), typeof(System.Drawing.Design.UITypeEditor))]
         [TypeConverter(typeof(edsMultilineStringConverter))]
@@ -406,7 +406,7 @@ namespace selbeZa
             get { return (getVarS("Descrizione")); }
             set { setVar("Descrizione", value); }
         }
-        [Category(zenlelixStrutturaRF.catGenerale)]
+        [Category(csiStrutturaRF.catGenerale)]
         [DisplayName("Versione italiana")]
         [Description("Versione italiana della norma")]
         [TypeConverter(typeof(edsBooleanConverter))]
@@ -415,7 +415,7 @@ namespace selbeZa
             get { return (getVarB("VersIta")); }
             set { setVar("VersIta", value); }
         }
-        [Category(zenlelixStrutturaRF.catGenerale)]
+        [Category(csiStrutturaRF.catGenerale)]
         [DisplayName("Densità di fulmini al suolo")]
         [Description("Densità di fulmini al suolo 1/kmq*anno")]
         public double NG
@@ -423,7 +423,7 @@ namespace selbeZa
             get { return (getVarD("NG")); }
             set { setVar("NG", value); }
         }
-        [Category(zenlelixStrutturaRF.catGenerale)]
+        [Category(csiStrutturaRF.catGenerale)]
         [DisplayName("Posizione")]
         [Description("Posizione della struttura")]
         [TypeConverter(typeof(objStringConverter))]
@@ -432,14 +432,14 @@ namespace selbeZa
             get { return (getCheckString("CD", _ListofPosizione[0])); }
             set { setVar("CD", value); setVar("cCD",getCD()); }
         }
-        [Category(zenlelixStrutturaRF.catStruttura)]
+        [Category(csiStrutturaRF.catStruttura)]
         [Browsable(false)]
         [TypeConverter(typeof(selneNorDoubleConverter))]
         public double cCD
         {
             get { return (getVarD("cCD")); }
         }
-        [Category(zenlelixStrutturaRF.catStruttura)]
+        [Category(csiStrutturaRF.catStruttura)]
         [DisplayName("Lunghezza")]
         [Description("Lunghezza della struttura")]
         public double L
@@ -447,7 +447,7 @@ namespace selbeZa
             get { return (getVarD("L")); }
             set { setVar("L", value); }
         }
-        [Category(zenlelixStrutturaRF.catStruttura)]
+        [Category(csiStrutturaRF.catStruttura)]
         [DisplayName("Larghezza")]
         [Description("Larghezza della struttura")]
         public double W
@@ -455,7 +455,7 @@ namespace selbeZa
             get { return (getVarD("W")); }
             set { setVar("W", value); }
         }
-        [Category(zenlelixStrutturaRF.catStruttura)]
+        [Category(csiStrutturaRF.catStruttura)]
         [DisplayName("Altezza")]
         [Description("Altezza della struttura")]
         public double H
@@ -463,7 +463,7 @@ namespace selbeZa
             get { return (getVarD("H")); }
             set { setVar("H", value); }
         }
-        [Category(zenlelixStrutturaRF.catStruttura)]
+        [Category(csiStrutturaRF.catStruttura)]
         [DisplayName("Altezza protusione")]
         [Description("Altezza protusione della struttura")]
         public double HP
@@ -471,7 +471,7 @@ namespace selbeZa
             get { return (getVarD("HP")); }
             set { setVar("HP", value); }
         }
-        [Category(zenlelixStrutturaRF.catStrutturaProtezione)]
+        [Category(csiStrutturaRF.catStrutturaProtezione)]
         [DisplayName("Protezione")]
         [Description("Impianti di protezione")]
         [TypeConverter(typeof(objStringConverter))]
@@ -480,14 +480,14 @@ namespace selbeZa
             get { return (getCheckString("Pb", _ListofPb[0])); }
             set { setVar("Pb", value); setVar("cPb", getPB()); }
         }
-        [Category(zenlelixStrutturaRF.catStrutturaProtezione)]
+        [Category(csiStrutturaRF.catStrutturaProtezione)]
         [Browsable(false)]
         [TypeConverter(typeof(selneNorDoubleConverter))]
         public double cPb
         {
             get { return (getVarD("cPb")); }
         }
-        [Category(zenlelixStrutturaRF.catStrutturaProtezione)]
+        [Category(csiStrutturaRF.catStrutturaProtezione)]
         [DisplayName("Collegamenti")]
         [Description("Collegamenti equipotenziali")]
         [TypeConverter(typeof(objStringConverter))]
@@ -496,14 +496,14 @@ namespace selbeZa
             get { return (getCheckString("PEb", _ListofPEb[0])); }
             set { setVar("PEb", value); setVar("cPEb",getPEB()); }
         }
-        [Category(zenlelixStrutturaRF.catStrutturaProtezione)]
+        [Category(csiStrutturaRF.catStrutturaProtezione)]
         [Browsable(false)]
         [TypeConverter(typeof(selneNorDoubleConverter))]
         public double cPEb
         {
             get { return (getVarD("cPEb")); }
         }
-        [Category(zenlelixStrutturaRF.catRischio)]
+        [Category(csiStrutturaRF.catRischio)]
         [DisplayName("LPS")]
         [Description("LPS o schermatura esterna")]
         public int Ks1
@@ -511,7 +511,7 @@ namespace selbeZa
             get { return (getVarI("Ks1")); }
             set { setVar("Ks1", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischio)]
+        [Category(csiStrutturaRF.catRischio)]
         [DisplayName("Numero di persone")]
         [Description("Totale persone nella struttura")]
         public int R1nt
@@ -519,7 +519,7 @@ namespace selbeZa
             get { return (getVarI("R1nt")); }
             set { setVar("R1nt", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischio)]
+        [Category(csiStrutturaRF.catRischio)]
         [DisplayName("% vittime")]
         [Description("Percentuale media di vittime da danni fisici nell'area circostante la struttura")]
         public int R1Lfe
@@ -527,7 +527,7 @@ namespace selbeZa
             get { return (getVarI("R1Lfe")); }
             set { setVar("R1Lfe", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischio)]
+        [Category(csiStrutturaRF.catRischio)]
         [DisplayName("Tempo di presenza")]
         [Description("Tempo di presenza di persone nell'area a rischio,circostante la struttura [h/anno]")]
         public int R1te
@@ -535,7 +535,7 @@ namespace selbeZa
             get { return (getVarI("R1te")); }
             set { setVar("R1te", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischio)]
+        [Category(csiStrutturaRF.catRischio)]
         [DisplayName("Utenti serviti")]
         [Description("Numero totale utenti serviti")]
         public int R2nt
@@ -543,7 +543,7 @@ namespace selbeZa
             get { return (getVarI("R2nt")); }
             set { setVar("R2nt", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischio)]
+        [Category(csiStrutturaRF.catRischio)]
         [DisplayName("Valore struttura")]
         [Description("Valore totale della struttura e del suo contenuto")]
         public int R3ct
@@ -551,7 +551,7 @@ namespace selbeZa
             get { return (getVarI("R3ct")); }
             set { setVar("R3ct", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischio)]
+        [Category(csiStrutturaRF.catRischio)]
         [DisplayName("Valore struttura e impianti")]
         [Description("Valore totale della struttura (animali,edificio,contenuto,impianti interni e attività svolte)")]
         public int R4ct
@@ -559,7 +559,7 @@ namespace selbeZa
             get { return (getVarI("R4ct")); }
             set { setVar("R4ct", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischio)]
+        [Category(csiStrutturaRF.catRischio)]
         [DisplayName("% valore economico danneggiato")]
         [Description("Perentuale media del valore economico dei beni danneggiati da danni fisici nell'area circostante la struttura")]
         public int R4Lfe
@@ -567,7 +567,7 @@ namespace selbeZa
             get { return (getVarI("R4Lfe")); }
             set { setVar("R4Lfe", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischio)]
+        [Category(csiStrutturaRF.catRischio)]
         [DisplayName("Valore beni esterni")]
         [Description("Valore totale dei beni nella zona a rischio esterna alla struttura")]
         public int R4ce
@@ -575,7 +575,7 @@ namespace selbeZa
             get { return (getVarI("R4ce")); }
             set { setVar("R4ce", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischioT)]
+        [Category(csiStrutturaRF.catRischioT)]
         [DisplayName("R1")]
         [Description("Valore tollerabile del rischio di perdita di vite umane (inclusi danni permanenti)")]
         public double R1t
@@ -583,7 +583,7 @@ namespace selbeZa
             get { return (getVarD("R1t")); }
             set { setVar("R1t", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischioT)]
+        [Category(csiStrutturaRF.catRischioT)]
         [DisplayName("R2")]
         [Description("Valore tollerabile del rischio di perdita di servizio pubblico")]
         public double R2t
@@ -591,7 +591,7 @@ namespace selbeZa
             get { return (getVarD("R2t")); }
             set { setVar("R2t", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischioT)]
+        [Category(csiStrutturaRF.catRischioT)]
         [DisplayName("R3")]
         [Description("Valore tollerabile del rischio di patrimonio culturale insostituibile")]
         public double R3t
@@ -599,7 +599,7 @@ namespace selbeZa
             get { return (getVarD("R3t")); }
             set { setVar("R3t", value); }
         }
-        [Category(zenlelixStrutturaRF.catRischioT)]
+        [Category(csiStrutturaRF.catRischioT)]
         [DisplayName("R4")]
         [Description("Valore tollerabile del rischio di perdita economica")]
         public double R4t
@@ -607,7 +607,7 @@ namespace selbeZa
             get { return (getVarD("R4t")); }
             set { setVar("R4t", value); }
         }
-        [Category(zenlelixStrutturaRF.catRisultati)]
+        [Category(csiStrutturaRF.catRisultati)]
         [DisplayName("Area diretta")]
         [Description("Area diretta di raccolta fulmini")]
         [TypeConverter(typeof(selneNorDoubleConverter))]
@@ -616,7 +616,7 @@ namespace selbeZa
         {
             get { return (setVarD("Ad",calcAD())); }
         }
-        [Category(zenlelixStrutturaRF.catRisultati)]
+        [Category(csiStrutturaRF.catRisultati)]
         [DisplayName("Area in prossimità")]
         [Description("Area di raccolta fulmini in prossimità della struttura")]
         [TypeConverter(typeof(selneNorDoubleConverter))]
@@ -625,7 +625,7 @@ namespace selbeZa
         {
             get { return (setVarD("Am",calcAM())); }
         }
-        [Category(zenlelixStrutturaRF.catRisultati)]
+        [Category(csiStrutturaRF.catRisultati)]
         [DisplayName("Frequenza fulminazione diretta")]
         [Description("Frequenza di fulminazione diretta della struttura")]
         [TypeConverter(typeof(selneNorDoubleConverter))]
@@ -634,7 +634,7 @@ namespace selbeZa
         {
             get {  return (setVarD("Nd",calcND())); }
         }
-        [Category(zenlelixStrutturaRF.catRisultati)]
+        [Category(csiStrutturaRF.catRisultati)]
         [DisplayName("Frequenza fulminazione indiretta")]
         [Description("Frequenza di fulminazione indiretta della struttura")]
         [TypeConverter(typeof(selneNorDoubleConverter))]
@@ -643,7 +643,7 @@ namespace selbeZa
         {
             get {  return (setVarD("Nm",calcNM())); }
         }
-        [Category(zenlelixStrutturaRF.catRisultati)]
+        [Category(csiStrutturaRF.catRisultati)]
         [DisplayName("Rischio R1")]
         [Description("Rischio di perdita di vite umane (inclusi danni permanenti)")]
         [TypeConverter(typeof(selneNorDoubleConverter))]
@@ -652,7 +652,7 @@ namespace selbeZa
         {
             get { return (getVarD("R1")); }
         }
-        [Category(zenlelixStrutturaRF.catRisultati)]
+        [Category(csiStrutturaRF.catRisultati)]
         [DisplayName("Rischio R2")]
         [Description("Rischio di perdita di servizio pubblico")]
         [TypeConverter(typeof(selneNorDoubleConverter))]
@@ -661,7 +661,7 @@ namespace selbeZa
         {
             get { return (getVarD("R2")); }
         }
-        [Category(zenlelixStrutturaRF.catRisultati)]
+        [Category(csiStrutturaRF.catRisultati)]
         [DisplayName("Rischio R3")]
         [Description("Rischio di patrimonio culturale insostituibile")]
         [TypeConverter(typeof(selneNorDoubleConverter))]
@@ -670,7 +670,7 @@ namespace selbeZa
         {
             get { return (getVarD("R3")); }
         }
-        [Category(zenlelixStrutturaRF.catRisultati)]
+        [Category(csiStrutturaRF.catRisultati)]
         [DisplayName("Rischio R4")]
         [Description("Rischio di perdita economica")]
         [TypeConverter(typeof(selneNorDoubleConverter))]
@@ -684,11 +684,11 @@ namespace selbeZa
         public override bool ExecuteAction(object sender,int action,int param1,int param2,string param3)
         {
             string c;
-            zenlelixActionCommand ca;
+            csiActionCommand ca;
             string obj_id=component.getCommandKey(getCommands(),action);
             if (obj_id.StartsWith("Importa"))
             {
-                c=zenlelixActionCommand.OpenFileDialog(component,this,"Seleziona File LARS","Project file|*.project","");
+                c=csiActionCommand.OpenFileDialog(component,this,"Seleziona File LARS","Project file|*.project","");
                 if (!c.Equals(""))
                 {
                     try
@@ -697,14 +697,14 @@ namespace selbeZa
                     }
                     catch(Exception E)
                     {
-                        zenlelixActionCommand.ShowMessage(component,this,"Errore di importazione: "+E.Message);
+                        csiActionCommand.ShowMessage(component,this,"Errore di importazione: "+E.Message);
                     }
                 }
                 return(true);
             }
             else if (obj_id.Equals("Calcola"))
             {
-                ca=new zenlelixActionCommand(component,sender);
+                ca=new csiActionCommand(component,sender);
                 ca.CalculateProcess("Calcola rischio",new executeProcess2DelegateI(calculate),0);
                 return(true);
             }

@@ -10,15 +10,15 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixSwmmConduit : zenlelixSwmmLink, IZenlelixPolyline
+    public class csiSwmmConduit : csiSwmmLink, ICsiPolyline
     {
-        public zenlelixSwmmConduit(zenlelixComponent component) : base(component) { }
-        public zenlelixSwmmConduit(zenlelixComponent component, int index) : base(component, index) { }
+        public csiSwmmConduit(csiComponent component) : base(component) { }
+        public csiSwmmConduit(csiComponent component, int index) : base(component, index) { }
 
         /// <summary>
         /// Only this constructor can run init, and only when bInit is true.
         /// </summary>
-        public zenlelixSwmmConduit(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiSwmmConduit(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -39,10 +39,10 @@ namespace selbeZa
         public override string objectName() { return "SwmmConduit"; }
         public override string objectListName() { return "SwmmConduits"; }
 
-        public override int zenlelixType() { return 1002; }
+        public override int csiType() { return 1002; }
         public override int getIcon(int mode) { return 1243; }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tooltip = "Conduit." + Name + " (" + Inlet + "-" + Outlet + ")";
             // The "0.##" format keeps at most two decimals and drops trailing zeros, so 12.345
@@ -52,10 +52,10 @@ namespace selbeZa
             return tooltip;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixSwmmConduit obj = (zenlelixSwmmConduit)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiSwmmConduit obj = (csiSwmmConduit)csiObj;
         }
 
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
@@ -65,9 +65,9 @@ namespace selbeZa
             return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
-        public static zenlelixSwmmConduit add(zenlelixComponent component, string Name, string Inlet, string Outlet, List<point3D> vertices)
+        public static csiSwmmConduit add(csiComponent component, string Name, string Inlet, string Outlet, List<point3D> vertices)
         {
-            zenlelixSwmmConduit conduit = new zenlelixSwmmConduit(component);
+            csiSwmmConduit conduit = new csiSwmmConduit(component);
             conduit.createDataRow();
             // Defaults are applied before the caller's values, so the name, nodes and coordinates
             // set below replace them.

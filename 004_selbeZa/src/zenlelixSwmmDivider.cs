@@ -2,15 +2,15 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixSwmmDivider : zenlelixSwmmNode
+    public class csiSwmmDivider : csiSwmmNode
     {
 
-        public zenlelixSwmmDivider(zenlelixComponent component)
+        public csiSwmmDivider(csiComponent component)
             : base(component)
         {
         }
 
-        public zenlelixSwmmDivider(zenlelixComponent component, int index)
+        public csiSwmmDivider(csiComponent component, int index)
             : base(component, index)
         {
             init();
@@ -36,22 +36,22 @@ namespace selbeZa
             return "SwmmDividers";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return zenlelixCodeOT.OT_SWMM_DIVIDER;
+            return csiCodeOT.OT_SWMM_DIVIDER;
         }
 
         public override int getIcon(int mode)
         {
             if (mode == 1)
-                return zenlelixResources.ICON_SWM_DIVIDER_NODE;
+                return csiResources.ICON_SWM_DIVIDER_NODE;
             else
-                return zenlelixResources.ICON_SWM_DIVIDER_NODE;
+                return csiResources.ICON_SWM_DIVIDER_NODE;
         }
 
-        public static zenlelixSwmmDivider add(zenlelixComponent component, string Name, double X, double Y, string Description, string Tag)
+        public static csiSwmmDivider add(csiComponent component, string Name, double X, double Y, string Description, string Tag)
         {
-            zenlelixSwmmDivider d = new zenlelixSwmmDivider(component);
+            csiSwmmDivider d = new csiSwmmDivider(component);
             d.createDataRow();
             d.setDefault();
             d.Name = Name;
@@ -63,7 +63,7 @@ namespace selbeZa
             return d;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string ret = "Divider." + Name;
             return ret;

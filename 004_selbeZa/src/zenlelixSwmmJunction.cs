@@ -2,20 +2,20 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixSwmmJunction : zenlelixSwmmNode
+    public class csiSwmmJunction : csiSwmmNode
     {
-        public zenlelixSwmmJunction(zenlelixComponent component)
+        public csiSwmmJunction(csiComponent component)
             : base(component)
         {
         }
 
-        public zenlelixSwmmJunction(zenlelixComponent component, int index)
+        public csiSwmmJunction(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
 
-        public zenlelixSwmmJunction(zenlelixComponent component, int index, bool bInit)
+        public csiSwmmJunction(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit)
@@ -44,29 +44,29 @@ namespace selbeZa
             return "SwmmJunctions";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return zenlelixCodeOT.OT_SWMM_JUNCTION;
+            return csiCodeOT.OT_SWMM_JUNCTION;
         }
 
         public override int getIcon(int mode)
         {
             if (mode == 1)
-                return zenlelixResources.ICON_SWM_JUNCTION_NODE;
+                return csiResources.ICON_SWM_JUNCTION_NODE;
             else
-                return zenlelixResources.ICON_SWM_JUNCTION_NODE;
+                return csiResources.ICON_SWM_JUNCTION_NODE;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string ret = "Junction." + Name;
             return ret;
         }
 
-        public static zenlelixSwmmJunction add(zenlelixComponent component, string Name, double X, double Y, string Description, 
+        public static csiSwmmJunction add(csiComponent component, string Name, double X, double Y, string Description, 
                         string Tag, double InvertEl, double MaxDepth, double InitialDepth, double SurchargeDepth, double PondedArea)
         {
-            zenlelixSwmmJunction d = new zenlelixSwmmJunction(component);
+            csiSwmmJunction d = new csiSwmmJunction(component);
             d.createDataRow();
             d.setDefault();
             d.Name = Name;

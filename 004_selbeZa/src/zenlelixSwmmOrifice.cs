@@ -8,13 +8,13 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class zenlelixSwmmOrifice : zenlelixSwmmLink, IZenlelixPolyline
+    public class csiSwmmOrifice : csiSwmmLink, ICsiPolyline
     {
-        public zenlelixSwmmOrifice(zenlelixComponent component) : base(component)
+        public csiSwmmOrifice(csiComponent component) : base(component)
         {
         }
 
-        public zenlelixSwmmOrifice(zenlelixComponent component, int index) : base(component, index)
+        public csiSwmmOrifice(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -38,7 +38,7 @@ namespace selbeZa
             return "SwmmOrifices";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 1011;
         }
@@ -57,13 +57,13 @@ namespace selbeZa
         /// <param name="Outlet">Ending node label in Inp file.</param>
         /// <param name="vertices">List of vertex coordinates.</param>
         /// <returns>New Orifice element.</returns>
-        public static zenlelixSwmmOrifice add(zenlelixComponent component, string Name, string Inlet, string Outlet,
+        public static csiSwmmOrifice add(csiComponent component, string Name, string Inlet, string Outlet,
             List<point3D> vertices)
         {
             // Defaults are applied before the caller's name and node labels, so they don't
             // overwrite those values. The element is handed to the component only after it is
             // fully filled.
-            zenlelixSwmmOrifice obj = new zenlelixSwmmOrifice(component);
+            csiSwmmOrifice obj = new csiSwmmOrifice(component);
             obj.createDataRow();
             obj.setDefault();
             obj.Name = Name;
@@ -76,19 +76,19 @@ namespace selbeZa
             return obj;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             // A Name of O1 gives Orifice.O1, and a null Name gives just Orifice.
             string s = "Orifice." + Name;
             return s;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
             // The explicit cast throws InvalidCastException when a non-null source is not an
             // orifice.
-            zenlelixSwmmOrifice obj = (zenlelixSwmmOrifice)zenlelixObj;
+            csiSwmmOrifice obj = (csiSwmmOrifice)csiObj;
         }
 
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)

@@ -8,13 +8,13 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class zenlelixSwmmOutlet : zenlelixSwmmLink, IZenlelixPolyline
+    public class csiSwmmOutlet : csiSwmmLink, ICsiPolyline
     {
-        public zenlelixSwmmOutlet(zenlelixComponent component) : base(component)
+        public csiSwmmOutlet(csiComponent component) : base(component)
         {
         }
 
-        public zenlelixSwmmOutlet(zenlelixComponent component, int index) : base(component, index)
+        public csiSwmmOutlet(csiComponent component, int index) : base(component, index)
         {
         }
 
@@ -38,7 +38,7 @@ namespace selbeZa
             return "SwmmOutlet";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 1013;
         }
@@ -57,13 +57,13 @@ namespace selbeZa
         /// <param name="Outlet">Ending node label in Inp file.</param>
         /// <param name="vertices">List of vertex coordinates.</param>
         /// <returns>New Outlet element.</returns>
-        public static zenlelixSwmmOutlet add(zenlelixComponent component, string Name, string Inlet, string Outlet,
+        public static csiSwmmOutlet add(csiComponent component, string Name, string Inlet, string Outlet,
             List<point3D> vertices)
         {
             // Order matters here: setDefault runs before Name, Inlet and Outlet are assigned, so
             // the caller's values survive. addNewObject comes last, so the component only receives
             // a completed element.
-            zenlelixSwmmOutlet obj = new zenlelixSwmmOutlet(component);
+            csiSwmmOutlet obj = new csiSwmmOutlet(component);
             obj.createDataRow();
             obj.setDefault();
             obj.Name = Name;
@@ -76,19 +76,19 @@ namespace selbeZa
             return obj;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             // A Name of OL1 yields Outlet.OL1, and a null Name yields Outlet.
             string s = "Outlet." + Name;
             return s;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
             // Copying from a non-null object of another type fails at this cast with
             // InvalidCastException.
-            zenlelixSwmmOutlet obj = (zenlelixSwmmOutlet)zenlelixObj;
+            csiSwmmOutlet obj = (csiSwmmOutlet)csiObj;
         }
 
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)

@@ -13,10 +13,10 @@ namespace selbeZa
     /// SWMM pump link class
     /// Pumps are directional links that move water from one node to another
     /// </summary>
-    public class zenlelixSwmmPump : zenlelixSwmmLink, IZenlelixPolyline, IZenlelixObject
+    public class csiSwmmPump : csiSwmmLink, ICsiPolyline, ICsiObject
     {
-        public zenlelixSwmmPump(zenlelixComponent component) : base(component) { }
-        public zenlelixSwmmPump(zenlelixComponent component, int index) : base(component, index) { }
+        public csiSwmmPump(csiComponent component) : base(component) { }
+        public csiSwmmPump(csiComponent component, int index) : base(component, index) { }
 
         public override void setDefault()
         {
@@ -30,15 +30,15 @@ namespace selbeZa
 
         public override string objectName() { return "SwmmPump"; }
         public override string objectListName() { return "SwmmPumps"; }
-        public override int zenlelixType() { return 1010; }
+        public override int csiType() { return 1010; }
         public override int getIcon(int mode) { return 1244; }
 
         /// <summary>
         /// Static method to create and add a new pump.
         /// </summary>
-        public static zenlelixSwmmPump add(zenlelixComponent component, string Name, string Inlet, string Outlet, List<point3D> vertices)
+        public static csiSwmmPump add(csiComponent component, string Name, string Inlet, string Outlet, List<point3D> vertices)
         {
-            zenlelixSwmmPump pump = new zenlelixSwmmPump(component);
+            csiSwmmPump pump = new csiSwmmPump(component);
             pump.createDataRow();
             pump.setDefault();
             pump.Name = Name;
@@ -57,7 +57,7 @@ namespace selbeZa
         /// Returns a string that is displayed whenever the mouse is brought to a stop
         /// over top of a spatial object in a design plan view.
         /// </summary>
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             // For a pump named P1 this gives "Pump.P1". A null name concatenates as empty, which
             // gives "Pump.".
@@ -68,10 +68,10 @@ namespace selbeZa
         /// <summary>
         /// Copies the values of a zenlelixSwmmPump object into this object
         /// </summary>
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixSwmmPump p = (zenlelixSwmmPump)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiSwmmPump p = (csiSwmmPump)csiObj;
         }
 
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)

@@ -9,12 +9,12 @@ using System.Windows.Forms;
 
 namespace selbeZa
 {
-    public class zenlelixSwmmWeir : zenlelixSwmmLink, IZenlelixPolyline, IZenlelixObject
+    public class csiSwmmWeir : csiSwmmLink, ICsiPolyline, ICsiObject
     {
         // class start
 
-        public zenlelixSwmmWeir(zenlelixComponent component ) : base(component) {}
-        public zenlelixSwmmWeir(zenlelixComponent component, int index) : base(component, index) {}
+        public csiSwmmWeir(csiComponent component ) : base(component) {}
+        public csiSwmmWeir(csiComponent component, int index) : base(component, index) {}
 
         // -----------------------------------------------------------------
         public override void setDefault()
@@ -38,7 +38,7 @@ namespace selbeZa
             return "SwmmWeir";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 1012;
         }
@@ -49,9 +49,9 @@ namespace selbeZa
         }
 
         // ---------------------------------------------------------------------------
-        public static zenlelixSwmmWeir add(zenlelixComponent component, string Name, string Inlet, string Outlet, List<point3D> vertices)
+        public static csiSwmmWeir add(csiComponent component, string Name, string Inlet, string Outlet, List<point3D> vertices)
         {
-            zenlelixSwmmWeir tmpWeir = new zenlelixSwmmWeir(component);
+            csiSwmmWeir tmpWeir = new csiSwmmWeir(component);
             tmpWeir.createDataRow();
             tmpWeir.setDefault();
 
@@ -70,7 +70,7 @@ namespace selbeZa
 
             return tmpWeir;
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             // For example, Name "W1" gives "Weir.W1", and a null Name gives "Weir.".
             string tooltip = "Weir." + this.Name;
@@ -78,13 +78,13 @@ namespace selbeZa
         } 
 
         // ---------------------------------------------------------------------------
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
 
             // The cast throws if the source is not a weir, and by then the base fields have
             // already been copied.
-            zenlelixSwmmWeir srcWeir = (zenlelixSwmmWeir)zenlelixObj;
+            csiSwmmWeir srcWeir = (csiSwmmWeir)csiObj;
         }
 
         // ------------------------------------------------------------------------------

@@ -6,14 +6,13 @@
  * it, and only then registers it with the component. The category constants group each
  * comparable's three properties in a property grid.
  */
-using zenlelixLib;
 using System.Drawing.Imaging;
 using System.ComponentModel;
 using System.Xml.Serialization;
 
 namespace selbeZa
 {
-    public class zenlelixTabellaMCA : zenlelixObject
+    public class csiTabellaMCA : csiObject
     {
         /// <summary>
         /// Each comparable's three properties share one category label. The letter and number
@@ -30,15 +29,15 @@ namespace selbeZa
         /// <summary>
         /// Always uses index 0. Unlike the bInit form, it never calls init.
         /// </summary>
-        public zenlelixTabellaMCA(zenlelixComponent component) : base(component, 0) { }
+        public csiTabellaMCA(csiComponent component) : base(component, 0) { }
 
-        public zenlelixTabellaMCA(zenlelixComponent component, int index) : base(component, index) { }
+        public csiTabellaMCA(csiComponent component, int index) : base(component, index) { }
 
         /// <summary>
         /// init runs only when bInit is true. Otherwise the object is left as the base constructor
         /// built it.
         /// </summary>
-        public zenlelixTabellaMCA(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiTabellaMCA(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -48,7 +47,7 @@ namespace selbeZa
             return "TabellaMCA";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3161;
         }
@@ -56,9 +55,9 @@ namespace selbeZa
         /// <summary>
         /// Returns the true check for every mode. No field of the row is inspected.
         /// </summary>
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         public override int getIcon(int mode)
@@ -71,9 +70,9 @@ namespace selbeZa
         /// component receives the object only after it is filled in. Codice becomes the feature
         /// name, and the index is always 0.
         /// </summary>
-        public static zenlelixTabellaMCA add(zenlelixComponent component, string Codice)
+        public static csiTabellaMCA add(csiComponent component, string Codice)
         {
-            var oTabellaMCA = new zenlelixTabellaMCA(component, 0);
+            var oTabellaMCA = new csiTabellaMCA(component, 0);
             oTabellaMCA.createDataRow();
             oTabellaMCA.setDefault();
             oTabellaMCA.Caratteristica = Codice;

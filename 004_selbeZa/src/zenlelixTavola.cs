@@ -4,11 +4,10 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.IO;
 using System.Data.Common;
-using zenlelixNetworkLibrary;
 
 namespace selbeZa
 {
-	public class zenlelixTavola: zenlelixObject
+	public class csiTavola: csiObject
 	{
 		private const string catGriglia="G) Griglia";
 
@@ -29,7 +28,7 @@ namespace selbeZa
 			public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 			{
 				if(context.PropertyDescriptor.Name.Equals("Scala"))
-					return new StandardValuesCollection(zenlelixTavola._ListofScala);
+					return new StandardValuesCollection(csiTavola._ListofScala);
 				return null;
 			}
 		}
@@ -85,21 +84,21 @@ namespace selbeZa
 				center=4
 		}
 
-		public List<zenlelixTavola.ColonnaTavola> Colonne;
+		public List<csiTavola.ColonnaTavola> Colonne;
 
 		public double hCar=20;
 
 		public List<string> blockNamesToInsert;
 
-		public zenlelixTavola(zenlelixComponent component):base(component){}
-		public zenlelixTavola(zenlelixComponent component, int index):base(component, index){init();}
-		public zenlelixTavola(zenlelixComponent component, int index, bool bInit):base(component, index){if(bInit)init();}
+		public csiTavola(csiComponent component):base(component){}
+		public csiTavola(csiComponent component, int index):base(component, index){init();}
+		public csiTavola(csiComponent component, int index, bool bInit):base(component, index){if(bInit)init();}
 
 		public override void setDefault()
 		{
 			base.setDefault();
-			copyFrom(component.getObject(zenlelixType()));
-			setVar("Nome", component.getNextName(zenlelixType(), "TAV"));
+			copyFrom(component.getObject(csiType()));
+			setVar("Nome", component.getNextName(csiType(), "TAV"));
 		}
 		public override void init()
 		{
@@ -112,15 +111,15 @@ namespace selbeZa
 		}
 		public override string objectName(){return "Tavola";}
 		public override string objectListName(){return "Tavole";}
-		public override int zenlelixType(){return 112;}
+		public override int csiType(){return 112;}
 		public override int getIcon(int mode){return 342;}
 
-		public override zenlelixCheck getCheck(checkMode mode)
+		public override csiCheck getCheck(checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
-		public override string getViewName(zenlelixDrawMode mode)
+		public override string getViewName(csiDrawMode mode)
 		{
 			if(mode.drawmode==0)
 			{
@@ -140,9 +139,9 @@ namespace selbeZa
 				return "";
 		}
 
-		public static zenlelixTavola add(zenlelixComponent component, string Name, string filename)
+		public static csiTavola add(csiComponent component, string Name, string filename)
 		{
-			zenlelixTavola tavola=new zenlelixTavola(component);
+			csiTavola tavola=new csiTavola(component);
 			tavola.createDataRow();
 			tavola.setDefault();
 			if (!Name.Equals(""))
@@ -153,12 +152,12 @@ namespace selbeZa
 		}
 		
 
-		public override Dictionary<string, zenlelixActionCommand> getCommands()
+		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, zenlelixActionCommand> commands=new Dictionary<string, zenlelixActionCommand>();
-			zenlelixActionCommand ac=new zenlelixActionCommand(component, this);
+			Dictionary<string, csiActionCommand> commands=new Dictionary<string, csiActionCommand>();
+			csiActionCommand ac=new csiActionCommand(component, this);
 			ac.cmd=6;
-			ac.ot_type=zenlelixType();
+			ac.ot_type=csiType();
 			ac.objID=ID;
 			ac.title="Proprietà";
 			ac.icon=14;
@@ -166,9 +165,9 @@ namespace selbeZa
 			ac.bDataListView=true;
 			commands.Add(ac.title, ac);
 
-			ac=new zenlelixActionCommand(component, this);
+			ac=new csiActionCommand(component, this);
 			ac.cmd=5;
-			ac.ot_type=zenlelixType();
+			ac.ot_type=csiType();
 			ac.objID=ID;
 			ac.title="Disegna";
 			ac.icon=1058;
@@ -176,7 +175,7 @@ namespace selbeZa
 			ac.bDataListView=true;
 			commands.Add(ac.title, ac);
 
-			ac=new zenlelixActionCommand(component, this); //CADmanager=54
+			ac=new csiActionCommand(component, this); //CADmanager=54
 			ac.cmd=54;
 			ac.ot_type=909;
 			ac.title="Viste";
@@ -185,13 +184,13 @@ namespace selbeZa
 			ac.bDataListView=true;
 			ac.bDataEditView=true;
 			ac.link=getLink();
-			zenlelixVista.parentLink=getLink();
+			csiVista.parentLink=getLink();
 			commands.Add(ac.title, ac);
 			
-			ac=new zenlelixActionCommand(component, this);
+			ac=new csiActionCommand(component, this);
 			ac.cmd=commands.Count+1;
 			ac.bSend2obj=true;
-			ac.ot_type=zenlelixType();
+			ac.ot_type=csiType();
 			ac.title="Importa da disegno";
 			ac.icon=1192;
 			ac.bDataListView=true;
@@ -207,10 +206,10 @@ namespace selbeZa
 			string k=component.getCommandKey(getCommands(), action);
 			if (k.Equals("Importa da disegno"))
 			{
-				string drawFile=zenlelixActionCommand.OpenFileDialog(component, this, "Seleziona un disegno", "Disegni dwg/dxf|*.dwg;*.dxf", "");
+				string drawFile=csiActionCommand.OpenFileDialog(component, this, "Seleziona un disegno", "Disegni dwg/dxf|*.dwg;*.dxf", "");
 				if (!drawFile.Equals(""))
 				{
-					zenlelixTavola.add(component, "", drawFile);
+					csiTavola.add(component, "", drawFile);
 				}
 				return true;
 			}
@@ -275,11 +274,11 @@ namespace selbeZa
 		}
 
 		#region CAD
-		public override void draw(zenlelixDrawMode mode)
+		public override void draw(csiDrawMode mode)
 		{
-			zenlelixObject[] links=component.getObjects(909, "Link='"+getLink()+"'");
+			csiObject[] links=component.getObjects(909, "Link='"+getLink()+"'");
 			if (links!=null)
-				foreach (zenlelixObject link in links)
+				foreach (csiObject link in links)
 					link.draw(mode);
 		}
 		#endregion
@@ -322,7 +321,7 @@ namespace selbeZa
 			get {return getVarS("Descrizione3");}
 		}
 
-		[Editor(typeof(zenlelixDateTimeEditor), typeof(UITypeEditor))]
+		[Editor(typeof(csiDateTimeEditor), typeof(UITypeEditor))]
 		[Description("Data")]
 		[Category("A) Generale")]
 		public DateTime Data

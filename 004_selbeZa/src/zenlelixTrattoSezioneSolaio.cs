@@ -5,9 +5,9 @@ namespace selbeZa
 	using System.ComponentModel.Design;
 	using System.ComponentModel;
 
-	public class zenlelixTrattoSezioneSolaio : zenlelixObject
+	public class csiTrattoSezioneSolaio : csiObject
 	{
-		public static int specialized_parent = zenlelixConst.ot_SolaioSez;
+		public static int specialized_parent = csiConst.ot_SolaioSez;
 		#region ------------------ PROPRETY
 
 		[Description("Sezione"), Category("A) Generale"), Position(1, -1)]
@@ -46,8 +46,8 @@ namespace selbeZa
 		[SdM(uSdM.m, uSdM.inch), Description("Luce"), Category("D) Calcolo"), Position(3)]
 		public double Luce
 		{
-			get { return getVarD(zenlelixTag.Luce); }
-			set { setVar(zenlelixTag.Luce, value); }
+			get { return getVarD(csiTag.Luce); }
+			set { setVar(csiTag.Luce, value); }
 		}
 
 		[SdM(uSdM.m, uSdM.inch), Description("Luce netta"), Category("D) Calcolo"), Position(3)]
@@ -59,35 +59,35 @@ namespace selbeZa
 			{
 				double luce = Luce;
 
-				zenlelixSezioneSolaio sez = getSezione();
+				csiSezioneSolaio sez = getSezione();
 
 				if (!Appoggio1.Equals("") && sez != null)
-					luce -= ((zenlelixProduct)component.getObject((int)sez.getTipoAppoggio(), zenlelixConst.Nome, Appoggio1)).getTipologia().Forma2D.getLunghezza(uSdM_L.m) / 2.0;
+					luce -= ((csiProduct)component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio1)).getTipologia().Forma2D.getLunghezza(uSdM_L.m) / 2.0;
 				if (!Appoggio2.Equals("") && sez != null)
-					luce -= ((zenlelixProduct)component.getObject((int)sez.getTipoAppoggio(), zenlelixConst.Nome, Appoggio2)).getTipologia().Forma2D.getLunghezza(uSdM_L.m) / 2.0;
+					luce -= ((csiProduct)component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio2)).getTipologia().Forma2D.getLunghezza(uSdM_L.m) / 2.0;
 
-				return setVarD(zenlelixTag.LuceNetta, luce);
+				return setVarD(csiTag.LuceNetta, luce);
 			}
 		}
 
 		[SdM(uSdM.m, uSdM.inch), Description("Altezza totale del solaio"), Category("D) Calcolo")]
 		public double H
 		{
-			get { return getVarD(zenlelixTag.H); }
-			set { setVar(zenlelixTag.H, value); }
+			get { return getVarD(csiTag.H); }
+			set { setVar(csiTag.H, value); }
 		}
 		[SdM(uSdM.m, uSdM.inch), Description("Larghezza del travetto"), Category("D) Calcolo")]
 		public double Lt
 		{
-			get { return getVarD(zenlelixTag.Lt); }
-			set { setVar(zenlelixTag.Lt, value); }
+			get { return getVarD(csiTag.Lt); }
+			set { setVar(csiTag.Lt, value); }
 		}
 
 		[SdM(uSdM.m, uSdM.inch), Description("Interasse del travetto"), Category("D) Calcolo")]
 		public double It
 		{
-			get { return getVarD(zenlelixTag.It); }
-			set { setVar(zenlelixTag.It, value); }
+			get { return getVarD(csiTag.It); }
+			set { setVar(csiTag.It, value); }
 		}
 
 		[SdM(uSdM.kNm, uSdM.kNm), Category("D) Calcolo"), Browsable(false)]public double G1
@@ -204,9 +204,9 @@ namespace selbeZa
 
 		#region --------------- RUNTIME	
 
-		public zenlelixTrattoSezioneSolaio(zenlelixComponent component)										: base(component) { }
-		public zenlelixTrattoSezioneSolaio(zenlelixComponent component, int index)							: base(component, index) { init(); }
-		public zenlelixTrattoSezioneSolaio(zenlelixComponent component, int index, bool bInit)				: base(component, index) {if (bInit)init(); }
+		public csiTrattoSezioneSolaio(csiComponent component)										: base(component) { }
+		public csiTrattoSezioneSolaio(csiComponent component, int index)							: base(component, index) { init(); }
+		public csiTrattoSezioneSolaio(csiComponent component, int index, bool bInit)				: base(component, index) {if (bInit)init(); }
 
 		public override void setDefault()
 		{
@@ -219,36 +219,36 @@ namespace selbeZa
 		}
 		public override String objectName() { return "TrattoSezioneSolaio"; }
 		public override String objectListName() { return "TrattiSezioneSolaio"; }
-		public override int zenlelixType()
+		public override int csiType()
 		{
-			return zenlelixConst.ot_SolaioSezTratto;
+			return csiConst.ot_SolaioSezTratto;
 		}
 		public override int getIcon(int mode)
 		{
-			return (int)zenlelixConst.ilSZTR;
+			return (int)csiConst.ilSZTR;
 		}
-		public override int zenlelixParent()
+		public override int csiParent()
 		{
 			if (getExt().Equals("sollgn"))
-				return zenlelixConst.ot_SolaioLongSez;
+				return csiConst.ot_SolaioLongSez;
 			else if (getExt().Equals("solacc"))
-				return zenlelixConst.ot_SolaioAccSez;
+				return csiConst.ot_SolaioAccSez;
 			else if (getExt().Equals("solca"))
-				return zenlelixConst.ot_SolaioSez;
+				return csiConst.ot_SolaioSez;
 			else
 			return 0;
 		}
-		public override string[] zenlelixParentRelation() { return new string[2] { cnt.Sezione, zenlelixConst.Nome }; }
-		public override zenlelixCheck getCheck(checkMode mode)
+		public override string[] csiParentRelation() { return new string[2] { cnt.Sezione, csiConst.Nome }; }
+		public override csiCheck getCheck(checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
-		public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+		public override csiActionCommand checkActionCommand(csiActionCommand ac)
 		{
 			if (ac.cmd == 1)		//info
 			{
-				zenlelixSezioneSolaio sez = getSezione() as zenlelixSezioneSolaio;
+				csiSezioneSolaio sez = getSezione() as csiSezioneSolaio;
 				if (!Object.Equals(sez, null))
 				{
 					if (sez.Combinazione == 1)
@@ -268,9 +268,9 @@ namespace selbeZa
 			return ac;
 		}
 
-		public override bool ExecuteAction(object zenlelixViewOptionObject)
+		public override bool ExecuteAction(object csiViewOptionObject)
 		{
-			zenlelixSezioneSolaio sez = getSezione() as zenlelixSezioneSolaio;
+			csiSezioneSolaio sez = getSezione() as csiSezioneSolaio;
 
 			if (!Object.Equals(sez, null))
 			{
@@ -283,23 +283,23 @@ namespace selbeZa
 
 		#endregion --------------- RUNTIME
 
-		public zenlelixSezioneSolaio getSezione()
+		public csiSezioneSolaio getSezione()
 		{
-			zenlelixSezioneSolaio sez = component.getObject(zenlelixParent(), zenlelixConst.Nome, Sezione) as zenlelixSezioneSolaio;
+			csiSezioneSolaio sez = component.getObject(csiParent(), csiConst.Nome, Sezione) as csiSezioneSolaio;
 			if (sez != null)
 				return sez;
-			return component.getCurrentObject2(zenlelixConst.ot_SolaioLCSez) as zenlelixSezioneSolaio;
+			return component.getCurrentObject2(csiConst.ot_SolaioLCSez) as csiSezioneSolaio;
 		}
-		public zenlelixCampoSolaio getCampoSolaio()
+		public csiCampoSolaio getCampoSolaio()
 		{
-			int parent = zenlelixConst.ot_CampoSolaio;
+			int parent = csiConst.ot_CampoSolaio;
 			if(getExt().Equals("sollgn"))
-				parent = zenlelixConst.ot_SolaioLongSez;
+				parent = csiConst.ot_SolaioLongSez;
 			if(getExt().Equals("solacc"))
-				parent = zenlelixConst.ot_SolaioAccSez;
+				parent = csiConst.ot_SolaioAccSez;
 			if(getExt().Equals("solca"))
-				parent = zenlelixConst.ot_SolaioSez;
-			return component.getObject(parent, zenlelixConst.Nome, CampoSolaio) as zenlelixCampoSolaio;
+				parent = csiConst.ot_SolaioSez;
+			return component.getObject(parent, csiConst.Nome, CampoSolaio) as csiCampoSolaio;
 		}
 	}
 }

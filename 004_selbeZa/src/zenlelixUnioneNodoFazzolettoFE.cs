@@ -12,7 +12,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixUnioneNodoFazzolettoFE : selviRenObject
+    public class csiUnioneNodoFazzolettoFE : selviRenObject
     {
         /// <summary>
         /// The letter prefixes fix the order of the groups, since a property grid sorts categories
@@ -29,9 +29,9 @@ namespace selbeZa
         /// Every constructor passes the component and an index to the base class; the
         /// single-argument form uses index 0.
         /// </summary>
-        public zenlelixUnioneNodoFazzolettoFE(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixUnioneNodoFazzolettoFE(zenlelixComponent component, int index) : base(component, index) { }
-        public zenlelixUnioneNodoFazzolettoFE(zenlelixComponent component, int index, bool bInit) : base(component, index) { }
+        public csiUnioneNodoFazzolettoFE(csiComponent component) : base(component, 0) { }
+        public csiUnioneNodoFazzolettoFE(csiComponent component, int index) : base(component, index) { }
+        public csiUnioneNodoFazzolettoFE(csiComponent component, int index, bool bInit) : base(component, index) { }
         public override void init()
         {
             base.init();
@@ -41,7 +41,7 @@ namespace selbeZa
             base.setDefault();
         }
         public override string objectName() { return "UnioneNodoFazzolettoFE"; }
-        public override int zenlelixType() { return 3306; }
+        public override int csiType() { return 3306; }
         public override int getIcon(int mode) { return 1259; }
 
         /// <summary>

@@ -4,13 +4,12 @@ using System.Xml;
 using System.Text;
 using System.ComponentModel;
 using System.Drawing.Design;
-using MetodoSCE.Settings;
 using System.Collections.Generic;
 
 
 namespace selbeZa
 {
-    public class zenlelixUnitaImmobiliare : zenlelixObject, IZenlelixViewObject
+    public class csiUnitaImmobiliare : csiObject, ICsiViewObject
     {
         private const string catCaratteristiche1 = "K1) Caratteristiche dirette";
         private const string catCaratteristiche2 = "K2) Caratteristiche indirette";
@@ -47,12 +46,12 @@ namespace selbeZa
         /// Metodo costruttore dell'oggetto Unità Immobiliare
         /// </summary>
         /// <param name="component"></param>
-        public zenlelixUnitaImmobiliare(zenlelixComponent component)
+        public csiUnitaImmobiliare(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public zenlelixUnitaImmobiliare(zenlelixComponent component, int index)
+        public csiUnitaImmobiliare(csiComponent component, int index)
             : base(component, index)
         {
             _ListofPiani = null;
@@ -60,7 +59,7 @@ namespace selbeZa
             init();
         }
 
-        public zenlelixUnitaImmobiliare(zenlelixComponent component, int index, bool bInit)
+        public csiUnitaImmobiliare(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             _ListofPiani = null;
@@ -77,8 +76,8 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            this.copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "");
+            this.copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "");
         }
 
         public override void init()
@@ -91,19 +90,19 @@ namespace selbeZa
             component.setDefault(this);
             if (getExt().Equals("stima"))
             {
-                if (AltezzaInterna.Equals("(non assegnato)")) AltezzaInterna = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Altezza", 1.00F);
-                if (PosizionePiano.Equals("(non assegnato)")) PosizionePiano = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "PosizionePiano", 1.00F);
-                if (Prospetto.Equals("(non assegnato)")) Prospetto = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Prospetto", 1.00F);
-                if (ClasseEnergetica.Equals("(non assegnato)")) ClasseEnergetica = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "ClasseEnergetica", 1.00F);
-                if (Orientamento.Equals("(non assegnato)")) Orientamento = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Orientamento", 1.00F);
-                if (Finiture.Equals("(non assegnato)")) Finiture = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Finiture", 1.00F);
-                if (Stato.Equals("(non assegnato)")) Stato = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Stato", 1.00F);
-                if (Estensione.Equals("(non assegnato)")) Estensione = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Estensione", 1.00F);
-                if (Luminosità.Equals("(non assegnato)")) Luminosità = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Luminosità", 1.00F);
-                if (Servizi.Equals("(non assegnato)")) Servizi = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Servizi", 1.00F);
-                if (Manutenzione.Equals("(non assegnato)")) Manutenzione = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Manutenzione", 1.00F);
-                if (Impianti.Equals("(non assegnato)")) Impianti = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Impianti", 1.00F);
-                if (Destinazione.Equals("(non assegnato)")) Destinazione = zenlelixCoefficienteUnitaStiImm.getCoeffLabel(component, "Destinazione", 1.00F);
+                if (AltezzaInterna.Equals("(non assegnato)")) AltezzaInterna = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Altezza", 1.00F);
+                if (PosizionePiano.Equals("(non assegnato)")) PosizionePiano = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "PosizionePiano", 1.00F);
+                if (Prospetto.Equals("(non assegnato)")) Prospetto = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Prospetto", 1.00F);
+                if (ClasseEnergetica.Equals("(non assegnato)")) ClasseEnergetica = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "ClasseEnergetica", 1.00F);
+                if (Orientamento.Equals("(non assegnato)")) Orientamento = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Orientamento", 1.00F);
+                if (Finiture.Equals("(non assegnato)")) Finiture = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Finiture", 1.00F);
+                if (Stato.Equals("(non assegnato)")) Stato = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Stato", 1.00F);
+                if (Estensione.Equals("(non assegnato)")) Estensione = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Estensione", 1.00F);
+                if (Luminosità.Equals("(non assegnato)")) Luminosità = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Luminosità", 1.00F);
+                if (Servizi.Equals("(non assegnato)")) Servizi = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Servizi", 1.00F);
+                if (Manutenzione.Equals("(non assegnato)")) Manutenzione = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Manutenzione", 1.00F);
+                if (Impianti.Equals("(non assegnato)")) Impianti = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Impianti", 1.00F);
+                if (Destinazione.Equals("(non assegnato)")) Destinazione = csiCoefficienteUnitaStiImm.getCoeffLabel(component, "Destinazione", 1.00F);
             }
         }
 
@@ -117,7 +116,7 @@ namespace selbeZa
             return "Unità Immobiliari";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 406;
         }
@@ -127,12 +126,12 @@ namespace selbeZa
             return 140;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 408;
         }
 
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             string[] str = { "Edificio", "Nome" };
             return str;
@@ -271,71 +270,71 @@ namespace selbeZa
             return false;
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixUnitaImmobiliare zenlelixObjTo = (zenlelixUnitaImmobiliare)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiUnitaImmobiliare csiObjTo = (csiUnitaImmobiliare)csiObj;
 
-            this.Descrizione = zenlelixObjTo.Descrizione;
-            this.Piano = zenlelixObjTo.Piano;
-            this.Interno = zenlelixObjTo.Interno;
-            this.Scala = zenlelixObjTo.Scala;
-            this.ClasseEnergetica = zenlelixObjTo.ClasseEnergetica;
-            this.Stato = zenlelixObjTo.Stato;
-            this.Finiture = zenlelixObjTo.Finiture;
-            this.Estensione = zenlelixObjTo.Estensione;
-            this.Luminosità = zenlelixObjTo.Luminosità;
-            this.Prospetto = zenlelixObjTo.Prospetto;
-            this.Orientamento = zenlelixObjTo.Orientamento;
-            this.AltezzaInterna = zenlelixObjTo.AltezzaInterna;
-            this.SupPrincipale = zenlelixObjTo.SupPrincipale;
-            this.SupSecondaria = zenlelixObjTo.SupSecondaria;
-            this.SupOrnamento = zenlelixObjTo.SupOrnamento;
-            this.SupServizio = zenlelixObjTo.SupServizio;
-            this.CoeffOrnamento = zenlelixObjTo.CoeffOrnamento;
-            this.CoeffServizio = zenlelixObjTo.CoeffServizio;
-            this.SupComm = zenlelixObjTo.SupComm;
-            this.Pu = zenlelixObjTo.Pu;
-            this.Prezzo = zenlelixObjTo.Prezzo;
-            this.Rn = zenlelixObjTo.Rn;
-            this.Conduttore = zenlelixObjTo.Conduttore;
-            this.Funzionalità = zenlelixObjTo.Funzionalità;
-            this.CoeffPiano = zenlelixObjTo.CoeffPiano;
-            this.CoeffDestinazione = zenlelixObjTo.CoeffDestinazione;
-            this.PosizionePiano = zenlelixObjTo.PosizionePiano;
-            this.Destinazione = zenlelixObjTo.Destinazione;
-            this.Proprietario = zenlelixObjTo.Proprietario;
-            this.Disabilitato = zenlelixObjTo.Disabilitato;
-            this.Manutenzione = zenlelixObjTo.Manutenzione;
-            this.Servizi = zenlelixObjTo.Servizi;
-            this.Impianti = zenlelixObjTo.Impianti;
-            this.Edificio = zenlelixObjTo.Edificio;
-            this.Tabelle = zenlelixObjTo.Tabelle;
-            setVar("Layout", zenlelixObjTo.Layout);
-            if (!zenlelixComponent.bLoading)
-                if (zenlelixObjTo.ID != 0)
-                    if (!zenlelixObjTo.Nome.Equals(""))
+            this.Descrizione = csiObjTo.Descrizione;
+            this.Piano = csiObjTo.Piano;
+            this.Interno = csiObjTo.Interno;
+            this.Scala = csiObjTo.Scala;
+            this.ClasseEnergetica = csiObjTo.ClasseEnergetica;
+            this.Stato = csiObjTo.Stato;
+            this.Finiture = csiObjTo.Finiture;
+            this.Estensione = csiObjTo.Estensione;
+            this.Luminosità = csiObjTo.Luminosità;
+            this.Prospetto = csiObjTo.Prospetto;
+            this.Orientamento = csiObjTo.Orientamento;
+            this.AltezzaInterna = csiObjTo.AltezzaInterna;
+            this.SupPrincipale = csiObjTo.SupPrincipale;
+            this.SupSecondaria = csiObjTo.SupSecondaria;
+            this.SupOrnamento = csiObjTo.SupOrnamento;
+            this.SupServizio = csiObjTo.SupServizio;
+            this.CoeffOrnamento = csiObjTo.CoeffOrnamento;
+            this.CoeffServizio = csiObjTo.CoeffServizio;
+            this.SupComm = csiObjTo.SupComm;
+            this.Pu = csiObjTo.Pu;
+            this.Prezzo = csiObjTo.Prezzo;
+            this.Rn = csiObjTo.Rn;
+            this.Conduttore = csiObjTo.Conduttore;
+            this.Funzionalità = csiObjTo.Funzionalità;
+            this.CoeffPiano = csiObjTo.CoeffPiano;
+            this.CoeffDestinazione = csiObjTo.CoeffDestinazione;
+            this.PosizionePiano = csiObjTo.PosizionePiano;
+            this.Destinazione = csiObjTo.Destinazione;
+            this.Proprietario = csiObjTo.Proprietario;
+            this.Disabilitato = csiObjTo.Disabilitato;
+            this.Manutenzione = csiObjTo.Manutenzione;
+            this.Servizi = csiObjTo.Servizi;
+            this.Impianti = csiObjTo.Impianti;
+            this.Edificio = csiObjTo.Edificio;
+            this.Tabelle = csiObjTo.Tabelle;
+            setVar("Layout", csiObjTo.Layout);
+            if (!csiComponent.bLoading)
+                if (csiObjTo.ID != 0)
+                    if (!csiObjTo.Nome.Equals(""))
                     {
                         string ret = "";
-                        ret = zenlelixActionCommand.getInputString(component, this, "Nome", zenlelixObjTo.Nome);
+                        ret = csiActionCommand.getInputString(component, this, "Nome", csiObjTo.Nome);
                         if (!ret.Equals(""))
                             this.Nome = ret;
 
-                        zenlelixObject[] vani = component.getObjects(407, "Unita", zenlelixObjTo.Nome);
+                        csiObject[] vani = component.getObjects(407, "Unita", csiObjTo.Nome);
                         if (vani != null)
                             if (vani.Length > 0)
                             {
-                                if (!zenlelixObjTo.Nome.Equals(""))
-                                    if (zenlelixActionCommand.ShowQueryYesNo(component, this, "Copiare anche i vani(" + vani.Length + ")?"))
-                                        foreach (zenlelixObject o in vani)
+                                if (!csiObjTo.Nome.Equals(""))
+                                    if (csiActionCommand.ShowQueryYesNo(component, this, "Copiare anche i vani(" + vani.Length + ")?"))
+                                        foreach (csiObject o in vani)
                                         {
-                                            zenlelixVano vb = o as zenlelixVano;
-                                            zenlelixVano vano = zenlelixVano.add(component, component.getNextName(407, ""),
+                                            csiVano vb = o as csiVano;
+                                            csiVano vano = csiVano.add(component, component.getNextName(407, ""),
                                                vb.Piano, vb.loadCoords(0), vb.Tipo, vb.Tipologia, this.Nome);
                                             if (vano != null)
                                             {
@@ -364,10 +363,10 @@ namespace selbeZa
                 "Volume",
                 "CoeffFunzionalità"});
                     
-                string metodo=zenlelixParser.resolve(this.component, "ProgettoStiImm.Metodo");
+                string metodo=csiParser.resolve(this.component, "ProgettoStiImm.Metodo");
                 if (!metodo.Contains("reddito"))
                     lst.AddRange(new string[] { "Rn" });
-                string n = zenlelixParser.resolve(this.component, "ProgettoStiImm.UnitàImmobiliare");
+                string n = csiParser.resolve(this.component, "ProgettoStiImm.UnitàImmobiliare");
                 if (this.Nome == n)
                     lst.AddRange(new string[] { "DataR" });
             }
@@ -419,7 +418,7 @@ namespace selbeZa
 
         public override void onAlternativeNewObject()
         {
-            zenlelixActionCommand.ShowWizard(component, this, zenlelixType(), 0);
+            csiActionCommand.ShowWizard(component, this, csiType(), 0);
         }
 
         public override bool canSaveExternalData(int mode)
@@ -442,12 +441,12 @@ namespace selbeZa
             String sep = ";";
             System.IO.StreamWriter file = new System.IO.StreamWriter(filename);
             file.WriteLine("#Nome" + sep + "Descrizione" + sep + "Piano" + sep + "Interno");
-            zenlelixObject[] o = component.getObjects(406);
+            csiObject[] o = component.getObjects(406);
             if (!Object.Equals(o, null))
             {
                 for (int i = 1; i <= o.Length; i++)
                 {
-                    zenlelixUnitaImmobiliare ui = (zenlelixUnitaImmobiliare)o[i - 1];
+                    csiUnitaImmobiliare ui = (csiUnitaImmobiliare)o[i - 1];
                     file.WriteLine(ui.Nome + sep + ui.Descrizione + sep + ui.getVarS("Piano") + sep + ui.Interno);
                 }
             }
@@ -476,7 +475,7 @@ namespace selbeZa
             if (!filename.EndsWith(".txt"))
                 return false;
 
-            zenlelixTerritorio t = (zenlelixTerritorio)component.getTerritorio();
+            csiTerritorio t = (csiTerritorio)component.getTerritorio();
             int nLines = 0;
 
             component.executeProcess = 0;
@@ -526,11 +525,11 @@ namespace selbeZa
             return strJson;
         }
 
-        public static zenlelixUnitaImmobiliare add(zenlelixComponent component,
+        public static csiUnitaImmobiliare add(csiComponent component,
             string Nome, string descrizione, string edificio,
             string scala, string piano, string interno)
         {
-            zenlelixUnitaImmobiliare p = (zenlelixUnitaImmobiliare)component.getObject(406, 0);
+            csiUnitaImmobiliare p = (csiUnitaImmobiliare)component.getObject(406, 0);
             p.createDataRow();
             p.setDefault();
             if (!Nome.Equals(""))
@@ -556,7 +555,7 @@ namespace selbeZa
         /// in base al tipo di progetto
         /// </summary>
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
                 if (ac.mode == 0)
@@ -569,21 +568,21 @@ namespace selbeZa
             return ac;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> _commands = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand actions;
+            Dictionary<string, csiActionCommand> _commands = new Dictionary<string, csiActionCommand>();
+            csiActionCommand actions;
 
-            actions = new zenlelixActionCommand(component, this);
+            actions = new csiActionCommand(component, this);
             actions.cmd = 6;
-            actions.ot_type = this.zenlelixType();
+            actions.ot_type = this.csiType();
             actions.objID = this.ID;
             actions.title = "Proprietà";
             actions.icon = 14;
             actions.bDataListView = true;
             _commands.Add(actions.title, actions);
 
-            actions = new zenlelixActionCommand(component, this);
+            actions = new csiActionCommand(component, this);
             actions.cmd = 1;
             actions.ot_type = 407;
             actions.filter = "Unita='" + escapeFilter(Nome) + "'";
@@ -595,10 +594,10 @@ namespace selbeZa
             actions.bDataTreeView = false;
             _commands.Add(actions.title, actions);
 
-            actions = new zenlelixActionCommand(component, this);
+            actions = new csiActionCommand(component, this);
             actions.cmd = _commands.Count + 1;
             actions.bSend2obj = true;
-            actions.ot_type = this.zenlelixType();
+            actions.ot_type = this.csiType();
             actions.objID = this.ID;
             actions.title = "Aggiorna vani e superfici";
             actions.icon = 1087;
@@ -631,8 +630,8 @@ namespace selbeZa
             }
             else if (key.Equals("Zona termica"))
             {
-                zenlelixZonaTermica zt;
-                zt = (zenlelixZonaTermica)component.getObject(508, 1);
+                csiZonaTermica zt;
+                zt = (csiZonaTermica)component.getObject(508, 1);
                 if (!Object.Equals(zt, null))
                 {
                     zt.Descrizione = Descrizione;
@@ -640,7 +639,7 @@ namespace selbeZa
                     zt.Vlordo = Volume;
                     zt.GG = 2190;
                     zt.eta = 1;
-                    zenlelixActionCommand.ShowDataEdit(component, this, zt.zenlelixType(), zt.ID);
+                    csiActionCommand.ShowDataEdit(component, this, zt.csiType(), zt.ID);
                 }
             }
 
@@ -650,16 +649,16 @@ namespace selbeZa
         /// <summary>
         /// Metodo che permette di aggiornare l'oggetto in base alla variazione di altri oggetti
         /// </summary>
-        public override List<zenlelixObjectEvent> getListener()
+        public override List<csiObjectEvent> getListener()
         {
-            List<zenlelixObjectEvent> evs = new List<zenlelixObjectEvent>();
-            evs.Add(new zenlelixObjectEvent(event_type.removeObject, this.zenlelixType(), 407));
-            evs.Add(new zenlelixObjectEvent(event_type.removeObject, this.zenlelixType(), 408));
-            evs.Add(new zenlelixObjectEvent(event_type.changeProperty, this.zenlelixType(), 408, "Nome"));
+            List<csiObjectEvent> evs = new List<csiObjectEvent>();
+            evs.Add(new csiObjectEvent(event_type.removeObject, this.csiType(), 407));
+            evs.Add(new csiObjectEvent(event_type.removeObject, this.csiType(), 408));
+            evs.Add(new csiObjectEvent(event_type.changeProperty, this.csiType(), 408, "Nome"));
             return evs;
         }
 
-        public override void onEvent(zenlelixObjectEvent objEvent)
+        public override void onEvent(csiObjectEvent objEvent)
         {
             if (objEvent.type == event_type.removeObject
                 && objEvent.ot_type_event == 407
@@ -673,7 +672,7 @@ namespace selbeZa
                 && objEvent.ot_type_event == 408 
                 && objEvent.name.Equals("Nome"))
             {
-                zenlelixObject obj = this.component.getObject(objEvent.ot_type_event, objEvent.IDChange);
+                csiObject obj = this.component.getObject(objEvent.ot_type_event, objEvent.IDChange);
                 if (obj!=null)
                     if (objEvent.oldValue.Equals(this.Edificio))
                         this.Edificio = "(non assegnato)";
@@ -702,7 +701,7 @@ namespace selbeZa
         public void setDefaultTabelle()
         {
             string sTabs = "";
-            zenlelixObject[] o = this.component.getObjects(3009);
+            csiObject[] o = this.component.getObjects(3009);
             if (o != null)
                 for (int i = 1; i <= o.Length; i++)
                     if (!o[i - 1].getVarB("Disabilitato"))
@@ -729,10 +728,10 @@ namespace selbeZa
             int nBagno = 0;
             bool bRipostiglio = false;
 
-            zenlelixObject[] vani = component.getObjects(407, "Unita", this.Nome);
+            csiObject[] vani = component.getObjects(407, "Unita", this.Nome);
 
             if (vani != null)
-                foreach (zenlelixObject vano in vani)
+                foreach (csiObject vano in vani)
                 {
                     string Tipo = vano.getVarS("Tipo");
                     if (Tipo.Equals("Soggiorno"))
@@ -802,18 +801,18 @@ namespace selbeZa
             }
         }
 
-        public override int copyElements(zenlelixObject dest, int ot_type)
+        public override int copyElements(csiObject dest, int ot_type)
         {
             int n = 0;
-            if (dest.zenlelixType() != this.zenlelixType()) return n;
+            if (dest.csiType() != this.csiType()) return n;
             if (ot_type != 407) return n;
-            zenlelixDataRow[] orows = component.getZenlelixDataRows(407, "Unita", this.Nome);
+            csiDataRow[] orows = component.getCsiDataRows(407, "Unita", this.Nome);
             if (Object.Equals(orows, null)) return n;
 
             string u = dest.getVarS("Nome");
             for (int i = 1; i <= orows.Length; i++)
             {
-                zenlelixVano v = new zenlelixVano(component);
+                csiVano v = new csiVano(component);
                 v.createDataRow();
                 v.setDefault();
                 v.Tipo = orows[i - 1].get("Tipo");
@@ -848,7 +847,7 @@ namespace selbeZa
             double s = 0;
             string Tipo = "";
 
-            zenlelixDataRow[] vani = component.getZenlelixDataRows(407, "Unita", this.Nome);
+            csiDataRow[] vani = component.getCsiDataRows(407, "Unita", this.Nome);
             if (Object.Equals(vani, null)) return 0;
 
             if (ts == TipoSuperficie.commerciale)
@@ -858,7 +857,7 @@ namespace selbeZa
             }
             if (ts == TipoSuperficie.principale)
             {
-                foreach (zenlelixDataRow v in vani)
+                foreach (csiDataRow v in vani)
                 {
                     Tipo = v.getS("Tipo");
                     if (Tipo.Equals("Camera") || Tipo.Equals("Cucina") ||
@@ -868,7 +867,7 @@ namespace selbeZa
                 }
             }
             else if (ts == TipoSuperficie.secondaria)
-                foreach (zenlelixDataRow v in vani)
+                foreach (csiDataRow v in vani)
                 {
                     Tipo = v.getS("Tipo");
                     if (Tipo.Equals("Bagno") || Tipo.Equals("Corridoio") ||
@@ -879,18 +878,18 @@ namespace selbeZa
                 }
             else if (ts == TipoSuperficie.ornamento)
             {
-                foreach (zenlelixDataRow v in vani)
+                foreach (csiDataRow v in vani)
                     if (v.getS("Tipo").Equals("Balcone") || v.getS("Tipo").Equals("Loggia") ||
                        v.getS("Tipo").Equals("Portico"))
                         s += v.getD("SupVano");
             }
             else if (ts == TipoSuperficie.servizio)
-                foreach (zenlelixDataRow v in vani)
+                foreach (csiDataRow v in vani)
                     if (v.getS("Tipo").Equals("Cantina"))
                         s += v.getD("SupVano");
             if (ts == TipoSuperficie.utile_lorda)
             {
-                foreach (zenlelixDataRow v in vani)
+                foreach (csiDataRow v in vani)
                 {
                     Tipo = v.getS("Tipo");
                     if (!v.getS("Tipo").Equals("Balcone") &&
@@ -904,7 +903,7 @@ namespace selbeZa
             {
                 if (SupUtileLorda > 0)
                 {
-                    foreach (zenlelixDataRow v in vani)
+                    foreach (csiDataRow v in vani)
                     {
                         Tipo = v.getS("Tipo");
                         if (!v.getS("Tipo").Equals("Balcone") &&
@@ -928,7 +927,7 @@ namespace selbeZa
             int n = 0;
             for (int j = 1; j <= component.getDataCount(400); j++)
             {
-                zenlelixPiano p = (zenlelixPiano)component.getObject(400, j);
+                csiPiano p = (csiPiano)component.getObject(400, j);
                 n += getNVani(p.Nome);
             }
             return n;
@@ -941,7 +940,7 @@ namespace selbeZa
 
         public bool isAscensore()
         {
-            zenlelixEdificio ed = (zenlelixEdificio)component.getObject(408, 1);
+            csiEdificio ed = (csiEdificio)component.getObject(408, 1);
             if (ed != null)
                 return ed.Ascensore;
             else
@@ -951,16 +950,16 @@ namespace selbeZa
         public double getVolumeVani()
         {
             double v = 0;
-            zenlelixDataRow[] o = component.getZenlelixDataRows(407, "Unita", this.Nome);
+            csiDataRow[] o = component.getCsiDataRows(407, "Unita", this.Nome);
             if (!Object.Equals(o, null))
-                foreach (zenlelixDataRow d in o)
+                foreach (csiDataRow d in o)
                     v += d.getD("VolumeVano");
             return v;
         }
 
         public double getQuotaPc()
         {
-            zenlelixPiano ip = (zenlelixPiano)component.getObject(400, "Nome", this.Piano);
+            csiPiano ip = (csiPiano)component.getObject(400, "Nome", this.Piano);
             if (!Object.Equals(ip, null))
                 return ip.quota_pc;
             return 0;
@@ -1110,7 +1109,7 @@ namespace selbeZa
             set { setVar("CoeffDestinazione", value); }
         }
 
-        [Description("Data di riscontro dei prezzi"), Category(catPrezzi), Editor(typeof(zenlelixDateTimeEditor), typeof(UITypeEditor))]
+        [Description("Data di riscontro dei prezzi"), Category(catPrezzi), Editor(typeof(csiDateTimeEditor), typeof(UITypeEditor))]
         [DisplayName("Data riscontro")]
         public DateTime DataR
         {
@@ -1365,7 +1364,7 @@ namespace selbeZa
                 swap.selections = new string[n];
                 for (int i = 1; i <= n; i++)
                 {
-                    zenlelixDataRow o = component.getZenlelixDataRow(114, i);
+                    csiDataRow o = component.getCsiDataRow(114, i);
                     swap.selections[i - 1] = "AreaEsterna." + o.getS("Nome");
                 }
 
@@ -1382,7 +1381,7 @@ namespace selbeZa
                         if (sv.Length == 2)
                             if (sv[0].Equals("AreaEsterna"))
                             {
-                                zenlelixAreaEsterna u = (zenlelixAreaEsterna)component.getObject(114,
+                                csiAreaEsterna u = (csiAreaEsterna)component.getObject(114,
                                     "Nome", sv[1]);
                                 osus[j - 1] = "AreaEsterna." + u.Nome;
                             }
@@ -1413,7 +1412,7 @@ namespace selbeZa
         }
         #endregion
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             double d = 0;
             if (mode.viewmode == 2)
@@ -1423,17 +1422,17 @@ namespace selbeZa
             for (int j = 1; j <= np; j++)
             {
 
-                zenlelixPiano p = (zenlelixPiano)component.getObject(400, j);
+                csiPiano p = (csiPiano)component.getObject(400, j);
                 int nv = getNVani(p.Nome);
                 if (nv == 0)
                     continue;
                 int tv = component.getDataCount(407);
                 for (int i = 1; i <= tv; i++)
                 {
-                    zenlelixVano v = (zenlelixVano)component.getObject(407, i);
+                    csiVano v = (csiVano)component.getObject(407, i);
                     if (v.Piano.Equals(p.Nome))
                         if (v.Unita.Equals(this.Nome))
-                            v.draw(new zenlelixDrawMode(mode.cadView, mode.drawmode, mode.bShowChildreen, mode.bShowContainer));
+                            v.draw(new csiDrawMode(mode.cadView, mode.drawmode, mode.bShowChildreen, mode.bShowContainer));
                 }
 
                 d += 1000;
@@ -1443,9 +1442,9 @@ namespace selbeZa
 
         public bool HasTipoVani(string[] tipi)
         {
-            zenlelixObject[] vs = component.getObjects(407, "Unita", this.Nome);
+            csiObject[] vs = component.getObjects(407, "Unita", this.Nome);
             if (vs != null)
-                foreach (zenlelixObject o in vs)
+                foreach (csiObject o in vs)
                     foreach (string t in tipi)
                         if (o.getVarS("Tipo").Equals(t)) return true;
             return false;
@@ -1549,7 +1548,7 @@ namespace selbeZa
             if (varname.Equals("Proprietario") ||
                 varname.Equals("Conduttore"))
             {
-                zenlelixAnagrafica o = (zenlelixAnagrafica)zenlelixActionCommand.SelectByListEditor(
+                csiAnagrafica o = (csiAnagrafica)csiActionCommand.SelectByListEditor(
                       component,this,"Seleziona da lista anagrafica", 100, "", true);
                 if (o != null)
                     return o.Nominativo;
@@ -1558,7 +1557,7 @@ namespace selbeZa
             }
             else if (varname.Equals("Piano"))
             {
-                zenlelixPiano p = (zenlelixPiano)zenlelixActionCommand.SelectByListEditor(
+                csiPiano p = (csiPiano)csiActionCommand.SelectByListEditor(
                     component,this,"Seleziona da lista", 400, "", true);
                 if (p != null)
                     return p.Nome;
@@ -1567,7 +1566,7 @@ namespace selbeZa
             }
             else if (varname.Equals("DatiCatastali"))
             {
-                zenlelixDatiCatastali dc = (zenlelixDatiCatastali)zenlelixActionCommand.SelectByListEditor(
+                csiDatiCatastali dc = (csiDatiCatastali)csiActionCommand.SelectByListEditor(
                    component,this,"Seleziona da lista", 222, "", true);
                 if (dc != null)
                     return dc.Comune + "." + dc.Foglio + "." + dc.Particella;

@@ -10,17 +10,16 @@ using System.Drawing.Imaging;
 using System.ComponentModel;
 using System.Xml.Serialization;
 
-using zenlelixLib;
 
 namespace selbeZa
 {
-    public class zenlelixUnitaStiImm : zenlelixObject
+    public class csiUnitaStiImm : csiObject
     {
-        public zenlelixUnitaStiImm(zenlelixComponent component) : base(component) { }
+        public csiUnitaStiImm(csiComponent component) : base(component) { }
 
-        public zenlelixUnitaStiImm(zenlelixComponent component, int index) : base(component, index) { }
+        public csiUnitaStiImm(csiComponent component, int index) : base(component, index) { }
 
-        public zenlelixUnitaStiImm(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiUnitaStiImm(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -35,7 +34,7 @@ namespace selbeZa
             return "Unita";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3048;
         }
@@ -45,7 +44,7 @@ namespace selbeZa
         /// joined with a dot, so building "A" and unit "Int3" give "A.Int3". An empty string keeps
         /// the unit name as it is. NomeEdificio must not be null, because Equals is called on it.
         /// </summary>
-        public void importFrom(string NomeEdificio, zenlelixDataRow r_unita)
+        public void importFrom(string NomeEdificio, csiDataRow r_unita)
         {
             Nome = r_unita.get("Nome");
             if (!NomeEdificio.Equals("")) Nome = NomeEdificio + "." + Nome;

@@ -6,24 +6,22 @@
  * the share value and the surfaces, volume and height used for it.
  */
 using Microsoft.VisualBasic;
-using Utility;
 using System.ComponentModel;
-using zenlelixObjectConverters;
 namespace selbeZa
 {
-	public class zenlelixUnitaTabMil : zenlelixObject
+	public class csiUnitaTabMil : csiObject
 	{
 		/// <summary>
 		/// Unlike the other constructors, this one uses the base constructor that takes only the
 		/// component.
 		/// </summary>
-		public zenlelixUnitaTabMil(zenlelixComponent component) : base(component)
+		public csiUnitaTabMil(csiComponent component) : base(component)
 		{
 		}
-		public zenlelixUnitaTabMil(zenlelixComponent component, int index) : base(component, index)
+		public csiUnitaTabMil(csiComponent component, int index) : base(component, index)
 		{
 		}
-		public zenlelixUnitaTabMil(zenlelixComponent component, int index, bool bInit) : base(component, index)
+		public csiUnitaTabMil(csiComponent component, int index, bool bInit) : base(component, index)
 		{
 		}
 
@@ -37,12 +35,12 @@ namespace selbeZa
 			return "Unita";
 		}
 
-		public override int zenlelixType()
+		public override int csiType()
 		{
 			return 3011;
 		}
 
-		public override int zenlelixParent()
+		public override int csiParent()
 		{
 			return 3009;
 		}
@@ -50,7 +48,7 @@ namespace selbeZa
 		/// <summary>
 		/// Tabella and Nome are the two variables that tie this row to its parent.
 		/// </summary>
-		public override string[] zenlelixParentRelation()
+		public override string[] csiParentRelation()
 		{
 			return new string[] {"Tabella", "Nome"};
 		}
@@ -58,7 +56,7 @@ namespace selbeZa
 		/// <summary>
 		/// Copies only Nome; the caller must set Tabella and the numeric values separately.
 		/// </summary>
-		public void importFrom(zenlelixUnitaImmobiliare unita)
+		public void importFrom(csiUnitaImmobiliare unita)
 		{
 			Nome = unita.Nome;
 		}

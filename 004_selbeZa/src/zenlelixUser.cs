@@ -3,13 +3,13 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class zenlelixUser
+    public class csiUser
     {
         public Boolean connect;
         public string Nominativo;
         public string username;
         public string password;
-        public zenlelixUser()
+        public csiUser()
         {
             this.Nominativo = "";
             this.username = "";
@@ -31,9 +31,9 @@ namespace selbeZa
 
     public class edsApp : ISubComponent
     {
-        private zenlelixComponent component;
+        private csiComponent component;
 
-        public edsApp(zenlelixComponent component)
+        public edsApp(csiComponent component)
         {
             this.component = component;
         }
@@ -57,12 +57,12 @@ namespace selbeZa
             return null;
         }
 
-        public string getExtendedProperty(zenlelixObject zenlelixObj, string propertyName, string parameters)
+        public string getExtendedProperty(csiObject csiObj, string propertyName, string parameters)
         {
             return null;
         }
 
-        public zenlelixObject getObject(int ot_type, int index, bool bInit)
+        public csiObject getObject(int ot_type, int index, bool bInit)
         {
             if (this.component != null)
             {
@@ -96,19 +96,19 @@ namespace selbeZa
             }
             catch
             {
-                zenlelixActionCommand.ShowMessage(this.component, this, "Impossibile convertire il file alla nuova versione");
+                csiActionCommand.ShowMessage(this.component, this, "Impossibile convertire il file alla nuova versione");
             }
         }
 
         public string printDocument(int index, string title, int mode)
         {
-            zenlelixApplicationInfo appInfo = zenlelixTaskManager.getDomainApplicationByExt(this.component.getModelExt());
+            csiApplicationInfo appInfo = csiTaskManager.getDomainApplicationByExt(this.component.getModelExt());
             if (appInfo != null && !appInfo.mainObject.Equals(""))
             {
-                int ot_type = this.component.getZenlelixTypeByName(appInfo.mainObject);
+                int ot_type = this.component.getCsiTypeByName(appInfo.mainObject);
                 if (ot_type > 0)
                 {
-                    zenlelixObject obj = this.component.getObjectAutomatic(ot_type, 1);
+                    csiObject obj = this.component.getObjectAutomatic(ot_type, 1);
                     if (obj != null)
                         return obj.printDocument(index, title, mode);
                 }
@@ -120,21 +120,21 @@ namespace selbeZa
         {            
         }
 
-        public void setComponent(zenlelixComponent component)
+        public void setComponent(csiComponent component)
         {
             this.component = component;
         }
 
-        public void setDefault(zenlelixObject zenlelixObj)
+        public void setDefault(csiObject csiObj)
         {
         }
 
-        public void updateCommands(zenlelixObject zenlelixObj, ref Dictionary<string, zenlelixActionCommand> commands)
+        public void updateCommands(csiObject csiObj, ref Dictionary<string, csiActionCommand> commands)
         {
         }
         public string getObjectName()
         {
-            return zenlelixTaskManager.app.code;
+            return csiTaskManager.app.code;
         }
         public override string ToString()
         {
@@ -143,7 +143,7 @@ namespace selbeZa
     }
 
 
-    public class zenlelixVersionInfo
+    public class csiVersionInfo
     {
         public int appCode = 0;
         public Boolean demo = false;
@@ -156,7 +156,7 @@ namespace selbeZa
         public int build = 0;
         public string version = "";
 
-        public zenlelixVersionInfo(int appCode, string version)
+        public csiVersionInfo(int appCode, string version)
         {
             this.appCode = appCode;
             this.version = version;
@@ -187,13 +187,13 @@ namespace selbeZa
         }
     }
 
-    public class zenlelixArchiveInfo
+    public class csiArchiveInfo
     {
         public string name;
         public string filename;
         public int mode;
 
-        public zenlelixArchiveInfo(string name, string filename, int mode)
+        public csiArchiveInfo(string name, string filename, int mode)
         {
             this.name = name;
             this.filename = filename;
@@ -201,7 +201,7 @@ namespace selbeZa
         }
     }
 
-    public class zenlelixProductInfo
+    public class csiProductInfo
     {
         public string name;
         public string url;
@@ -209,7 +209,7 @@ namespace selbeZa
         public string urlUpdate;
         public string urlHelp = "";
         public string urlTutorial = "";
-        public zenlelixProductInfo(string name, string url, string urlHelp, string urlTutorial, string limits, string urlUpdate)
+        public csiProductInfo(string name, string url, string urlHelp, string urlTutorial, string limits, string urlUpdate)
         {
             this.name = name;
             this.url = url;
@@ -241,46 +241,46 @@ namespace selbeZa
         }
     }
 
-    public class zenlelixDomainInfo
+    public class csiDomainInfo
     {
         public string name;
         public int code;
         public string driver;
         public string extension;
-        public List<zenlelixApplicationInfo> applications;
+        public List<csiApplicationInfo> applications;
 
-        public zenlelixDomainInfo(string name, int code, string driver, string extension)
+        public csiDomainInfo(string name, int code, string driver, string extension)
         {
             this.name = name;
             this.code = code;
             this.driver = driver;
             this.extension = extension;
-            this.applications = new List<zenlelixApplicationInfo>();
+            this.applications = new List<csiApplicationInfo>();
         }
     }
 
-    public class zenlelixApplicationInfo
+    public class csiApplicationInfo
     {
         public string title;
         public string modelName;
         public string code;
         public string name;
         public string mainObject = "";
-        public List<zenlelixConfigObject> configObjs;
-        public List<zenlelixActionObject> startupActions;
+        public List<csiConfigObject> configObjs;
+        public List<csiActionObject> startupActions;
 
-        public zenlelixApplicationInfo(string title, string modelName, string code, string name)
+        public csiApplicationInfo(string title, string modelName, string code, string name)
         {
             this.title = title;
             this.modelName = modelName;
             this.code = code;
             this.name = name;
-            this.configObjs = new List<zenlelixConfigObject>();
-            this.startupActions = new List<zenlelixActionObject>();
+            this.configObjs = new List<csiConfigObject>();
+            this.startupActions = new List<csiActionObject>();
         }
     }
 
-    public class zenlelixToolInfo
+    public class csiToolInfo
     {
         public string title;
         public string filename;
@@ -289,7 +289,7 @@ namespace selbeZa
         public Boolean password;
         public Boolean update;
 
-        public zenlelixToolInfo(string title, string filename, string open, string parameters, Boolean password, Boolean update)
+        public csiToolInfo(string title, string filename, string open, string parameters, Boolean password, Boolean update)
         {
             this.title = title;
             this.filename = filename;

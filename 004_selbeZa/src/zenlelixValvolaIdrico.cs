@@ -1,12 +1,12 @@
 namespace selbeZa {
-    public class zenlelixValvolaIdrico : zenlelixFlowController {
+    public class csiValvolaIdrico : csiFlowController {
 
-        public zenlelixValvolaIdrico(zenlelixComponent component) : base(component) {
+        public csiValvolaIdrico(csiComponent component) : base(component) {
         }
-        public zenlelixValvolaIdrico(zenlelixComponent component, int index) : base(component, index,false) {
+        public csiValvolaIdrico(csiComponent component, int index) : base(component, index,false) {
             init();
         }
-        public zenlelixValvolaIdrico(zenlelixComponent component, int index, bool bInit) : base(component, index,bInit) {
+        public csiValvolaIdrico(csiComponent component, int index, bool bInit) : base(component, index,bInit) {
             if (bInit) init();
         }
         //----------------------------------------------------------------------------------
@@ -22,7 +22,7 @@ namespace selbeZa {
             // Inizializza tutti i campi interni all'oggetto
             base.setDefault();
             // Il default di Nome è una stringa vuota
-            Nome=component.getNextName(zenlelixType(), "");
+            Nome=component.getNextName(csiType(), "");
         }
 
         public override string objectName() {
@@ -32,10 +32,10 @@ namespace selbeZa {
             return "ValvolaIdrici";
         }
 
-        public override int zenlelixType() {
-            return (int)e_ot_type.zenlelixValvolaIdrico;
+        public override int csiType() {
+            return (int)e_ot_type.csiValvolaIdrico;
         }
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac) {
+        public override csiActionCommand checkActionCommand(csiActionCommand ac) {
             switch (ac.cmd) {
                 case 1:
                     if (ac.mode == 0) {

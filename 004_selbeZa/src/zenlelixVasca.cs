@@ -1,37 +1,33 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using selneNor.Symbology;
-using selneNor.Instruments;
-using selneNor.Methods;
-using selneNor.Draw;
 
 namespace selbeZa {
-    public class zenlelixVasca : zenlelixBuildingElement {
+    public class csiVasca : csiBuildingElement {
         public const string catGeometria = "G) Geometria";
        
-        public zenlelixTerritorio territorio = null;
+        public csiTerritorio territorio = null;
         
-        public zenlelixVasca(zenlelixComponent component) : base(component) {
+        public csiVasca(csiComponent component) : base(component) {
         }
 
-        public zenlelixVasca(zenlelixComponent component, int index) : base(component, index) {
+        public csiVasca(csiComponent component, int index) : base(component, index) {
         }
         
-        public zenlelixVasca(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+        public csiVasca(csiComponent component, int index, bool bInit) : base(component, index) {
             init();
         }
 
         public override void setDefault() {
             base.setDefault();
-            copyFrom(component.getObject(this.zenlelixType()));
-            this.Nome = component.getNextName(this.zenlelixType(), "V");
+            copyFrom(component.getObject(this.csiType()));
+            this.Nome = component.getNextName(this.csiType(), "V");
         }
 
         public override void init() {
             base.init();
             if (territorio == null)
-                this.territorio = (zenlelixTerritorio)component.getTerritorio();
+                this.territorio = (csiTerritorio)component.getTerritorio();
         }
 
         public override string objectName() {
@@ -42,11 +38,11 @@ namespace selbeZa {
             return "Vasche";
         }
 
-        public override int zenlelixParent() {
+        public override int csiParent() {
             return 113;
         }
 
-        public override string[] zenlelixParentRelation() {
+        public override string[] csiParentRelation() {
             return new string [] {
                 "$ID",
                 "1"
@@ -58,7 +54,7 @@ namespace selbeZa {
             return 292;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tt = "Vasca " + Nome;
             tt += "\r\n" + getTipologia().Descrizione;
@@ -66,34 +62,34 @@ namespace selbeZa {
             return tt;
         }
 
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
             return this.territorio.getChildRif();
         }
 
-        public override zenlelixRifInfo getRif(double x, double y)
+        public override csiRifInfo getRif(double x, double y)
         {
             return this.territorio.getChildRif(x,y);
         }
 
-        public override bool newGraphObject(zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiNewObjectRequest req)
         {
-            return zenlelixRappresentazionePunto.newGraphObject(this, req);
+            return csiRappresentazionePunto.newGraphObject(this, req);
         }
 
-        public override bool setLocation(zenlelixDrawMode mode, double X, double Y, double Z, ref zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double X, double Y, double Z, ref csiNewObjectRequest req, int index)
         {
-            return zenlelixRappresentazionePunto.setLocation(this, mode, X, Y, Z);
+            return csiRappresentazionePunto.setLocation(this, mode, X, Y, Z);
         }
 
-        public static zenlelixVasca find(zenlelixComponent component, int ot_type, point3D pt, double prec)
+        public static csiVasca find(csiComponent component, int ot_type, point3D pt, double prec)
         {
-            zenlelixObject[] objs = component.getObjects(ot_type);
+            csiObject[] objs = component.getObjects(ot_type);
             if (objs == null)
                 return null;
             for (int i = 1; i <= objs.Length; i++)
             {
-                zenlelixVasca vasca = (zenlelixVasca)objs[i - 1];
+                csiVasca vasca = (csiVasca)objs[i - 1];
                 double d = Math.Sqrt(Math.Pow(vasca.X - pt.x,2) + Math.Pow(vasca.Y - pt.y,2));
                 if (d < prec)
                     return vasca;
@@ -180,29 +176,29 @@ namespace selbeZa {
             return getTipologia().getSuperficie() / 10000; //mq
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            return zenlelixRappresentazionePunto.getShape2D(this, mode, rif);
+            return csiRappresentazionePunto.getShape2D(this, mode, rif);
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
-            zenlelixObject drawObject = this.component.getDrawObject(mode.cadView);
+            csiObject drawObject = this.component.getDrawObject(mode.cadView);
             string sLayerName = getLayerName(mode);
-            mode.cadView.addLayer(sLayerName, zenlelixColor.foreground, 0, true);
+            mode.cadView.addLayer(sLayerName, csiColor.foreground, 0, true);
             string oldLayerName = mode.cadView.changeLayer(sLayerName);
 
             this.component.drawReferences(mode, this.getLink());
 
             if (mode.drawmode == 0)
             {
-                zenlelixShape2D bp = this.getShape2D(mode, null);
+                csiShape2D bp = this.getShape2D(mode, null);
                 if (!object.Equals(bp, null)) bp.draw(mode.cadView);
             }
             if (mode.drawmode == 1)
             {
-                zenlelixRifInfo rif = this.getRif(drawObject);
-                zenlelixShape3D bp = this.getShape3D(mode, rif);
+                csiRifInfo rif = this.getRif(drawObject);
+                csiShape3D bp = this.getShape3D(mode, rif);
                 // disegna
                 if (!object.Equals(bp, null)) bp.drawSolid(mode.cadView);
             }

@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace selbeZa
 {
-    public class zenlelixVerIdrPermanentePeloLibero : zenlelixObject
+    public class csiVerIdrPermanentePeloLibero : csiObject
     {
         public sezIdr sez = null;
 
@@ -17,8 +17,8 @@ namespace selbeZa
         public const string catVerifica = "D) Verifica";
         public const string catProfilo = "E) Profilo";
 
-        public zenlelixVerIdrPermanentePeloLibero(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixVerIdrPermanentePeloLibero(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public csiVerIdrPermanentePeloLibero(csiComponent component) : base(component, 0) { }
+        public csiVerIdrPermanentePeloLibero(csiComponent component, int index) : base(component, index) { init(); }
 		
         public override void setDefault() { base.setDefault(); }
 		public override void init() { base.init(); }
@@ -31,28 +31,28 @@ namespace selbeZa
                 return false;
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             if (mode == checkMode.insert)
             {
-                if (component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-                    return zenlelixCheck.getFalse("Nome già utilizzato");
+                if (component.getDataCount(csiType(), "Nome", Nome) > 0)
+                    return csiCheck.getFalse("Nome già utilizzato");
 
                 if (Nome.Equals(""))
-                    return zenlelixCheck.getFalse("Nome non assegnato");
+                    return csiCheck.getFalse("Nome non assegnato");
 
-                zenlelixCheck.getTrue();
+                csiCheck.getTrue();
             }
 
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> cmds = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand cmd;
+            Dictionary<string, csiActionCommand> cmds = new Dictionary<string, csiActionCommand>();
+            csiActionCommand cmd;
 
-            cmd = new zenlelixActionCommand(component, this);
+            cmd = new csiActionCommand(component, this);
             cmd.cmd = cmds.Count + 1;
             cmd.bSend2obj = true;
             cmd.ot_type = 3167;
@@ -73,7 +73,7 @@ namespace selbeZa
             else if (cmd.Equals("Risultati"))
             {
                 if (recalc("@profilo"))
-                    zenlelixActionCommand.ShowListEditor(component,this, 3167, cmd, true);
+                    csiActionCommand.ShowListEditor(component,this, 3167, cmd, true);
                 return true;
                 
             }
@@ -106,7 +106,7 @@ namespace selbeZa
                     component.clearData(3167);
                     foreach (PrfCor.DatiProfilo profilo in e.results)
                     {
-                        zenlelixPrfCorData.add(component, profilo.h, profilo.E, profilo.DE, profilo.J, profilo.Jm, profilo.DS, profilo.S, profilo.Spinta);
+                        csiPrfCorData.add(component, profilo.h, profilo.E, profilo.DE, profilo.J, profilo.Jm, profilo.DS, profilo.S, profilo.Spinta);
                     }
                 }
                 return true;

@@ -12,21 +12,21 @@ using System.Linq;
 
 namespace selbeZa
 {
-    public class zenlelixVerIdrUniformePeloLiberoBanc : zenlelixVerIdrUniformePeloLibero
+    public class csiVerIdrUniformePeloLiberoBanc : csiVerIdrUniformePeloLibero
     {
         /// <summary>
         /// Without an index argument the section is registered at index 0 of the base.
         /// </summary>
-        public zenlelixVerIdrUniformePeloLiberoBanc(zenlelixComponent component) : base(component, 0)
+        public csiVerIdrUniformePeloLiberoBanc(csiComponent component) : base(component, 0)
         {
 
         }
 
-        public zenlelixVerIdrUniformePeloLiberoBanc(zenlelixComponent component, int index) : base(component, index)
+        public csiVerIdrUniformePeloLiberoBanc(csiComponent component, int index) : base(component, index)
         {
 
         }
-        public zenlelixVerIdrUniformePeloLiberoBanc(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiVerIdrUniformePeloLiberoBanc(csiComponent component, int index, bool bInit) : base(component, index)
         {
 
         }
@@ -47,7 +47,7 @@ namespace selbeZa
         {
             return "VerIdrUniformePeloLiberoBanc";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 3264;
         }
@@ -63,7 +63,7 @@ namespace selbeZa
             hideProperties.AddRange(new String[] { "Htot" });
             return hideProperties.ToArray();
         }
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             // Only command 1 sets columns; for other commands, or for modes outside 0 to 2, the
             // incoming columns value is returned unchanged.
@@ -175,7 +175,7 @@ namespace selbeZa
                 // happens.
                 string ret = DefNet.checkScabrezza(Formula, value);
                 if(!ret.Equals(""))
-                    zenlelixActionCommand.ShowMessage(component, this, ret);
+                    csiActionCommand.ShowMessage(component, this, ret);
                 else
                     setVar("Ks", value);
             }
@@ -193,14 +193,14 @@ namespace selbeZa
                 // roughness values share one allowed range.
                 string ret = DefNet.checkScabrezza(Formula, value);
                 if (!ret.Equals(""))
-                    zenlelixActionCommand.ShowMessage(component, this, ret);
+                    csiActionCommand.ShowMessage(component, this, ret);
                 else
                     setVar("Kb", value);
             }
         }
         #endregion
         #region Draw
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             // Drawing is handled entirely by the base class; this override adds nothing for the
             // berm geometry.

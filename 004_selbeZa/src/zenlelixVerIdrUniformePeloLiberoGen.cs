@@ -22,19 +22,19 @@ namespace selbeZa
     /// <summary>
     /// VerIdrUniformePeloLiberoGen class definition
     /// </summary>
-    public partial class zenlelixVerIdrUniformePeloLiberoGen : zenlelixVerIdrUniformePeloLibero, IZenlelixPolyline, IZenlelixObject
+    public partial class csiVerIdrUniformePeloLiberoGen : csiVerIdrUniformePeloLibero, ICsiPolyline, ICsiObject
     {
         #region constructors
 
-        public zenlelixVerIdrUniformePeloLiberoGen(zenlelixComponent component) : base(component, 0)
+        public csiVerIdrUniformePeloLiberoGen(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixVerIdrUniformePeloLiberoGen(zenlelixComponent component, int index) : base(component, index)
+        public csiVerIdrUniformePeloLiberoGen(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public zenlelixVerIdrUniformePeloLiberoGen(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiVerIdrUniformePeloLiberoGen(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
@@ -85,9 +85,9 @@ namespace selbeZa
         /// return the type of the object
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)zenlelixTypes.VerIdrUniformePeloLiberoGen;
+            return (int)csiTypes.VerIdrUniformePeloLiberoGen;
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int getIcon(int mode)
         {
-            return (int)zenlelixIcons.TerChimMin;
+            return (int)csiIcons.TerChimMin;
         }
 
         /// <summary>
@@ -105,16 +105,16 @@ namespace selbeZa
         /// </summary>
         /// <param name="ac"></param>
         /// <returns></returns>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == (int)zenlelixActionCommand.Menu.List)
+            if (ac.cmd == (int)csiActionCommand.Menu.List)
             {
                 // Data and Results lists show the same three columns, and DataResults appends
                 // "Q,h" as a further entry.
-                if (ac.mode == (int)zenlelixActionCommand.List.Data ||
-                    ac.mode == (int)zenlelixActionCommand.List.Results)
+                if (ac.mode == (int)csiActionCommand.List.Data ||
+                    ac.mode == (int)csiActionCommand.List.Results)
                     ac.columns = "Nome;Pendenza;Qmax";
-                else if (ac.mode == (int)zenlelixActionCommand.List.DataResults)
+                else if (ac.mode == (int)csiActionCommand.List.DataResults)
                     ac.columns = "Nome;Pendenza;Qmax;Q,h";
             }
             return ac;
@@ -132,11 +132,11 @@ namespace selbeZa
         /// <param name="req">object request</param>
         /// <param name="index">index vertex</param>
         /// /// <returns></returns>
-        public override bool setLocation(zenlelixDrawMode mode, double[] X, double[] Y, double[] Z, ref zenlelixNewObjectRequest req, int index)
+        public override bool setLocation(csiDrawMode mode, double[] X, double[] Y, double[] Z, ref csiNewObjectRequest req, int index)
         {
             // Vertices are stored relative to the reference point: a drawn point (105, 52) with
             // rif at (100, 50) is saved as (5, 2, 0). Any Z input is dropped and replaced by 0.
-            zenlelixRifInfo rif = getRif();
+            csiRifInfo rif = getRif();
             coords = new point3D[X.Length];
             for (int i = 1; i <= X.Length; i++) coords[i - 1] = new point3D(X[i - 1] - rif.x, Y[i - 1] - rif.y, 0.0);
             // Persists the new array and replaces the cache. This method reports success in every
@@ -150,7 +150,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode">drawmode</param>
         /// <param name="index">vertex index</param>
-        public void setFirstPointVertex(zenlelixDrawMode mode, int index)
+        public void setFirstPointVertex(csiDrawMode mode, int index)
         {
         }
 
@@ -161,7 +161,7 @@ namespace selbeZa
         /// <param name="index">vertex index</param>
         /// <param name="dx">x coord</param>
         /// <param name="dy">y coord</param>
-        public void moveVertex(zenlelixDrawMode mode, int index, double dx, double dy)
+        public void moveVertex(csiDrawMode mode, int index, double dx, double dy)
         {
             // index is 1-based, so index 1 moves coords[0]. Only x and y of that vertex shift, the
             // result is saved back, and the linked view, if any, is redrawn.
@@ -187,7 +187,7 @@ namespace selbeZa
         /// <param name="y">y</param>
         /// <param name="bLocal">local</param>
         /// <returns>index</returns>
-        public int getNearestVertex(zenlelixDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
+        public int getNearestVertex(csiDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
         {
             return 0;
         }
@@ -198,7 +198,7 @@ namespace selbeZa
         /// <param name="mode">drawmode</param>
         /// <param name="op">operation selected</param>
         /// <returns></returns>
-        public string checkOperation(zenlelixDrawMode mode, zenlelixPolylineOperation op)
+        public string checkOperation(csiDrawMode mode, csiPolylineOperation op)
         {
             return "";
         }
@@ -290,7 +290,7 @@ namespace selbeZa
             // The section takes the formula type derived from Formula and the current K. The
             // outline is supplied in the next step.
             sez = new sezGen("Sez", DefNet.getTipoFormula(Formula), K);
-            zenlelixTipologia tip = component.getTipologia(Tipologia, true);
+            csiTipologia tip = component.getTipologia(Tipologia, true);
             // A tipologia with its own 2D outline takes precedence over this object's Punti. Both
             // branches pass the same 0.01 argument to setCoords.
             if (tip != null && tip.Forma2D.Punti != null)
@@ -304,7 +304,7 @@ namespace selbeZa
         /// </summary>
         public override void onChangeTipologia()
         {
-            zenlelixTipologia tip = component.getTipologia(Tipologia, true);
+            csiTipologia tip = component.getTipologia(Tipologia, true);
             if (!object.Equals(tip, null))
             {
             }
@@ -378,7 +378,7 @@ namespace selbeZa
                         // previous K is kept.
                         string ret = DefNet.checkScabrezza(Formula, value);
                         if (!ret.Equals(""))
-                            zenlelixActionCommand.ShowMessage(component, this, ret);
+                            csiActionCommand.ShowMessage(component, this, ret);
                         else setVar("K", value);
                     }
         }
@@ -387,7 +387,7 @@ namespace selbeZa
 
         #region Zenlelix Members
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             base.draw(mode);
         }

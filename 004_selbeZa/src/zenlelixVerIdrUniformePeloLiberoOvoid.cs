@@ -13,19 +13,19 @@ namespace selbeZa
     /// <summary>
     /// VerIdrUniformePeloLiberoOvoid class definition
     /// </summary>
-    public class zenlelixVerIdrUniformePeloLiberoOvoid : zenlelixVerIdrUniformePeloLiberoCirc
+    public class csiVerIdrUniformePeloLiberoOvoid : csiVerIdrUniformePeloLiberoCirc
     {
         #region constructors
 
-        public zenlelixVerIdrUniformePeloLiberoOvoid(zenlelixComponent component) : base(component, 0)
+        public csiVerIdrUniformePeloLiberoOvoid(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixVerIdrUniformePeloLiberoOvoid(zenlelixComponent component, int index) : base(component, index)
+        public csiVerIdrUniformePeloLiberoOvoid(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public zenlelixVerIdrUniformePeloLiberoOvoid(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiVerIdrUniformePeloLiberoOvoid(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
@@ -53,9 +53,9 @@ namespace selbeZa
         /// return the type of the object
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)zenlelixTypes.VerIdrUniformePeloLiberoOvoid;
+            return (int)csiTypes.VerIdrUniformePeloLiberoOvoid;
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int getIcon(int mode)
         {
-            return (int)zenlelixIcons.Condotto;
+            return (int)csiIcons.Condotto;
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace selbeZa
 
         #region Zenlelix Members
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             base.draw(mode);
         }

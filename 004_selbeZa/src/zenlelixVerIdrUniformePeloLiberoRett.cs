@@ -18,19 +18,19 @@ namespace selbeZa
     /// <summary>
     /// VerIdrUniformePeloLiberoRett class definition
     /// </summary>
-    public class zenlelixVerIdrUniformePeloLiberoRett : zenlelixVerIdrUniformePeloLibero
+    public class csiVerIdrUniformePeloLiberoRett : csiVerIdrUniformePeloLibero
     {
         #region constructors
 
-        public zenlelixVerIdrUniformePeloLiberoRett(zenlelixComponent component) : base(component, 0)
+        public csiVerIdrUniformePeloLiberoRett(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixVerIdrUniformePeloLiberoRett(zenlelixComponent component, int index) : base(component, index)
+        public csiVerIdrUniformePeloLiberoRett(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public zenlelixVerIdrUniformePeloLiberoRett(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiVerIdrUniformePeloLiberoRett(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
@@ -56,9 +56,9 @@ namespace selbeZa
         /// return the type of the object
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)zenlelixTypes.VerIdrUniformePeloLiberoRett;
+            return (int)csiTypes.VerIdrUniformePeloLiberoRett;
         }
 
         /// <summary>
@@ -68,7 +68,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int getIcon(int mode)
         {
-            return (int)zenlelixIcons.geoRett;
+            return (int)csiIcons.geoRett;
         }
 
         /// <summary>
@@ -76,15 +76,15 @@ namespace selbeZa
         /// </summary>
         /// <param name="ac"></param>
         /// <returns></returns>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == (int)zenlelixActionCommand.Menu.List)
+            if (ac.cmd == (int)csiActionCommand.Menu.List)
             {
                 // DataResults adds the "Q,h" entry to the columns shown for Data and Results.
-                if (ac.mode == (int)zenlelixActionCommand.List.Data ||
-                    ac.mode == (int)zenlelixActionCommand.List.Results)
+                if (ac.mode == (int)csiActionCommand.List.Data ||
+                    ac.mode == (int)csiActionCommand.List.Results)
                     ac.columns = "Nome;Base;Altezza;K;Pendenza;Qmax";
-                else if (ac.mode == (int)zenlelixActionCommand.List.DataResults)
+                else if (ac.mode == (int)csiActionCommand.List.DataResults)
                     ac.columns = "Nome;Base;Altezza;K;Pendenza;Qmax;Q,h";
             }
             return ac;
@@ -106,7 +106,7 @@ namespace selbeZa
         {
             // Acts only when the tipologia exists and has a 2D shape: Lunghezza becomes B and
             // Larghezza becomes H.
-            zenlelixTipologia tip = component.getTipologia(Tipologia, true);
+            csiTipologia tip = component.getTipologia(Tipologia, true);
             if (!object.Equals(tip, null))
                 if (tip.Forma2D != null)
                 {
@@ -191,7 +191,7 @@ namespace selbeZa
                  // shown and K stays unchanged.
                  string ret = DefNet.checkScabrezza(Formula, value);
                 if (!ret.Equals(""))
-                    zenlelixActionCommand.ShowMessage(component, this, ret);
+                    csiActionCommand.ShowMessage(component, this, ret);
                 else setVar("K", value);
             }
         }
@@ -200,7 +200,7 @@ namespace selbeZa
 
         #region Zenlelix Members
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             base.draw(mode);
         }

@@ -19,19 +19,19 @@ namespace selbeZa
     /// <summary>
     /// VerIdrUniformePeloLiberoScat class definition
     /// </summary>
-    public class zenlelixVerIdrUniformePeloLiberoScat : zenlelixVerIdrUniformePeloLiberoRett
+    public class csiVerIdrUniformePeloLiberoScat : csiVerIdrUniformePeloLiberoRett
     {
         #region constructors
 
-        public zenlelixVerIdrUniformePeloLiberoScat(zenlelixComponent component) : base(component, 0)
+        public csiVerIdrUniformePeloLiberoScat(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixVerIdrUniformePeloLiberoScat(zenlelixComponent component, int index) : base(component, index)
+        public csiVerIdrUniformePeloLiberoScat(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public zenlelixVerIdrUniformePeloLiberoScat(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiVerIdrUniformePeloLiberoScat(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
@@ -59,9 +59,9 @@ namespace selbeZa
         /// return the type of the object
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)zenlelixTypes.VerIdrUniformePeloLiberoScat;
+            return (int)csiTypes.VerIdrUniformePeloLiberoScat;
         }
 
         /// <summary>
@@ -71,7 +71,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int getIcon(int mode)
         {
-            return (int)zenlelixIcons.Scatolare;
+            return (int)csiIcons.Scatolare;
         }
 
         /// <summary>
@@ -79,16 +79,16 @@ namespace selbeZa
         /// </summary>
         /// <param name="ac"></param>
         /// <returns></returns>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == (int)zenlelixActionCommand.Menu.List)
+            if (ac.cmd == (int)csiActionCommand.Menu.List)
             {
                 // The Fondello column sits between Altezza and K, and DataResults again appends
                 // "Q,h".
-                if (ac.mode == (int)zenlelixActionCommand.List.Data ||
-                    ac.mode == (int)zenlelixActionCommand.List.Results)
+                if (ac.mode == (int)csiActionCommand.List.Data ||
+                    ac.mode == (int)csiActionCommand.List.Results)
                     ac.columns = "Nome;Base;Altezza;Fondello;K;Pendenza;Qmax";
-                else if (ac.mode == (int)zenlelixActionCommand.List.DataResults)
+                else if (ac.mode == (int)csiActionCommand.List.DataResults)
                     ac.columns = "Nome;Base;Altezza;Fondello;K;Pendenza;Qmax;Q,h";
             }
             return ac;
@@ -171,7 +171,7 @@ namespace selbeZa
                 // Only the TipoFondello property gets the list, and any other property using this
                 // converter receives null.
                 if (context.PropertyDescriptor.Name.Equals("TipoFondello"))
-                    return new TypeConverter.StandardValuesCollection((System.Collections.ICollection)zenlelixVerIdrUniformePeloLiberoScat._ListofTipoFondello);
+                    return new TypeConverter.StandardValuesCollection((System.Collections.ICollection)csiVerIdrUniformePeloLiberoScat._ListofTipoFondello);
                 return null;
             }
 
@@ -238,14 +238,14 @@ namespace selbeZa
                 // any other text is shown while Kf is kept.
                 string ret = DefNet.checkScabrezza(Formula, value);
                 if (!ret.Equals(""))
-                    zenlelixActionCommand.ShowMessage(component, this, ret);
+                    csiActionCommand.ShowMessage(component, this, ret);
                 else setVar("Kf", value);
             }
         }
         #endregion properties
 
         #region Zenlelix Members
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             base.draw(mode);
         }

@@ -15,19 +15,19 @@ namespace selbeZa
     /// <summary>
     /// VerIdrUniformePeloLiberoTrap class definition
     /// </summary>
-    public class zenlelixVerIdrUniformePeloLiberoTrap : zenlelixVerIdrUniformePeloLiberoRett
+    public class csiVerIdrUniformePeloLiberoTrap : csiVerIdrUniformePeloLiberoRett
     {
         #region constructors
 
-        public zenlelixVerIdrUniformePeloLiberoTrap(zenlelixComponent component) : base(component, 0)
+        public csiVerIdrUniformePeloLiberoTrap(csiComponent component) : base(component, 0)
         {
         }
 
-        public zenlelixVerIdrUniformePeloLiberoTrap(zenlelixComponent component, int index) : base(component, index)
+        public csiVerIdrUniformePeloLiberoTrap(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public zenlelixVerIdrUniformePeloLiberoTrap(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiVerIdrUniformePeloLiberoTrap(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
@@ -55,9 +55,9 @@ namespace selbeZa
         /// return the type of the object
         /// </summary>
         /// <returns></returns>
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)zenlelixTypes.VerIdrUniformePeloLiberoTrap;
+            return (int)csiTypes.VerIdrUniformePeloLiberoTrap;
         }
 
         /// <summary>
@@ -67,7 +67,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int getIcon(int mode)
         {
-            return (int)zenlelixIcons.geoTrap;
+            return (int)csiIcons.geoTrap;
         }
 
         /// <summary>
@@ -75,16 +75,16 @@ namespace selbeZa
         /// </summary>
         /// <param name="ac"></param>
         /// <returns></returns>
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == (int)zenlelixActionCommand.Menu.List)
+            if (ac.cmd == (int)csiActionCommand.Menu.List)
             {
                 // Scarpa is listed after Altezza, and DataResults appends "Q,h" as in the other
                 // shapes.
-                if (ac.mode == (int)zenlelixActionCommand.List.Data ||
-                    ac.mode == (int)zenlelixActionCommand.List.Results)
+                if (ac.mode == (int)csiActionCommand.List.Data ||
+                    ac.mode == (int)csiActionCommand.List.Results)
                     ac.columns = "Nome;Base;Altezza;Scarpa;K;Pendenza;Qmax";
-                else if (ac.mode == (int)zenlelixActionCommand.List.DataResults)
+                else if (ac.mode == (int)csiActionCommand.List.DataResults)
                     ac.columns = "Nome;Base;Altezza;Scarpa;K;Pendenza;Qmax;Q,h";
             }
             return ac;
@@ -108,7 +108,7 @@ namespace selbeZa
             // The base runs first, so B, H and K are copied before Scarpa. Each step is skipped
             // when there is no tipologia or no 2D shape.
             base.onChangeTipologia();
-            zenlelixTipologia tip = component.getTipologia(Tipologia, true);
+            csiTipologia tip = component.getTipologia(Tipologia, true);
             if (tip != null)
                 if (tip.Forma2D != null)
                     setVar("Scarpa", tip.Forma2D.getPendenza());
@@ -135,7 +135,7 @@ namespace selbeZa
         #endregion properties
 
         #region Zenlelix Members
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             base.draw(mode);
         }

@@ -4,18 +4,18 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class zenlelixVerificaInvarianzaLombardia : zenlelixObject
+    public class csiVerificaInvarianzaLombardia : csiObject
     {
         public static string[] _ListofLivelloCriticità = new string[] { "Area A - criticità alta", "Area B - criticità media", "Area C - criticità bassa" };
         public static string[] _ListofClasseIntervento = new string[] { "Classe 0 - Impermeabilizzazione potenziale qualsiasi", "Classe 1 - Impermeabilizzazione potenziale bassa", "Classe 2 - Impermeabilizzazione potenziale media", "Classe 3 - Impermeabilizzazione potenziale alta" };
         public static string[] _ListofProcedura = new string[] { "Requisiti minimi (art.12 c.1)", "Requisiti minimi (art.12 c.2)", "Metodo delle sole piogge (art.11 c.2d)", "Procedura dettagliata (art.11 c.2d)" };
         private const string catGenerale = "A) Generale";
 
-        public zenlelixVerificaInvarianzaLombardia(zenlelixComponent component) : base(component, 0) { }
+        public csiVerificaInvarianzaLombardia(csiComponent component) : base(component, 0) { }
 
-        public zenlelixVerificaInvarianzaLombardia(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public csiVerificaInvarianzaLombardia(csiComponent component, int index) : base(component, index) { init(); }
 
-        public zenlelixVerificaInvarianzaLombardia(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+        public csiVerificaInvarianzaLombardia(csiComponent component, int index, bool bInit) : base(component, index) {
             if (bInit) init();
         }
 
@@ -32,7 +32,7 @@ namespace selbeZa
 
         public override string objectName() { return "VerificaInvarianzaLombardia"; }
 
-        public override int zenlelixType() { return 607; }
+        public override int csiType() { return 607; }
 
         public override int getIcon(int mode) { return 1037; }
 
@@ -41,7 +41,7 @@ namespace selbeZa
         public override string printDocument(int index, string title, int mode)
         {
             string template = component.getOutputPath() + "invarianza\\object.Template." + index + ".docx";
-            zenlelixActionCommand cmd = new zenlelixActionCommand(component, this);
+            csiActionCommand cmd = new csiActionCommand(component, this);
             switch (index)
             {
                 case (4):
@@ -54,7 +54,7 @@ namespace selbeZa
         public string printAllegato(string template, int mode)
         {
             component.printProcess = 15;
-            zenlelixObject[] objects = new zenlelixObject[3];
+            csiObject[] objects = new csiObject[3];
 
             objects[0] = component.getObject(608, 1);
             objects[1] = component.getObject(609, 1);
@@ -62,11 +62,11 @@ namespace selbeZa
             if (!(objects[0] != null && objects[1] != null && objects[2] != null)) return "";
             try
             {
-                zenlelixPrintDocument doc = new zenlelixPrintDocument(component, objects[0].objectName(), 1);
+                csiPrintDocument doc = new csiPrintDocument(component, objects[0].objectName(), 1);
                 if (mode == 0)
-                    doc.setFormatExt(zenlelixConfig.getValue("Document.ViewFormat", "pdf"));
+                    doc.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
                 else
-                    doc.setFormatExt(zenlelixConfig.getValue("Document.EditFormat", "docx"));
+                    doc.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
                 doc.open(template);
                 doc.setProcess(30);
                 doc.testConditionalBlocks();
@@ -165,10 +165,10 @@ namespace selbeZa
         public void update()
         {
             double area = 0, areaphi = 0;
-            zenlelixObject[] objects = component.getObjects(530);
+            csiObject[] objects = component.getObjects(530);
             if (objects != null)
             {
-                foreach (zenlelixObject o in objects)
+                foreach (csiObject o in objects)
                 {
                     area += o.getVarD("Superficie");
                     areaphi += o.getVarD("Superficie") * o.getVarD("Phi");

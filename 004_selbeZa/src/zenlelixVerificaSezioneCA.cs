@@ -2,9 +2,9 @@ using Newtonsoft.Json;
 
 namespace selbeZa
 {
-    public class zenlelixVerificaSezioneCA : zenlelixVerifica
+    public class csiVerificaSezioneCA : csiVerifica
     {
-        public zenlelixVerificaSezioneCA(string status, bool bResult) : base(status, bResult) { }//costruttori per zenlelixVerifica
-        public zenlelixVerificaSezioneCA() : base("", false) { }
+        public csiVerificaSezioneCA(string status, bool bResult) : base(status, bResult) { }//costruttori per zenlelixVerifica
+        public csiVerificaSezioneCA() : base("", false) { }
     }
 }

@@ -4,15 +4,15 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixVoceAnalisiPrezzo : zenlelixObject
+    public class csiVoceAnalisiPrezzo : csiObject
     {
-        public zenlelixVoceAnalisiPrezzo(zenlelixComponent component) : base(component, 0) { }
-        public zenlelixVoceAnalisiPrezzo(zenlelixComponent component, int index) : base(component, index) { init(); }
+        public csiVoceAnalisiPrezzo(csiComponent component) : base(component, 0) { }
+        public csiVoceAnalisiPrezzo(csiComponent component, int index) : base(component, index) { init(); }
 
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
+            copyFrom(component.getObject(csiType()));
         }
 
         //----------------------------------------------
@@ -30,13 +30,13 @@ namespace selbeZa
 
         //----------------------------------------------
 
-        public override int zenlelixType() { return 133; }
-        public override int zenlelixParent() { return 132; }
-        public override string[] zenlelixParentRelation() { return new string[] { "Articolo", "Articolo" }; }
+        public override int csiType() { return 133; }
+        public override int csiParent() { return 132; }
+        public override string[] csiParentRelation() { return new string[] { "Articolo", "Articolo" }; }
 
         public override int getIcon(int mode) { return 264; }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode) { return zenlelixCheck.getTrue(); }
+        public override csiCheck getCheck(csiObject.checkMode mode) { return csiCheck.getTrue(); }
 
         public override int getArchivioMode(string key)
         {
@@ -44,9 +44,9 @@ namespace selbeZa
             else return 0;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixVoceAnalisiPrezzo obj = (zenlelixVoceAnalisiPrezzo)zenlelixObj;
+            csiVoceAnalisiPrezzo obj = (csiVoceAnalisiPrezzo)csiObj;
 
             Articolo = obj.Articolo;
             Quantità = obj.Quantità;
@@ -105,16 +105,16 @@ namespace selbeZa
         [DisplayName("Prezzo elementare")]
         [Description("Prezzo elementare")]
         [Category("A) Generale")]
-        public zenlelixPrezzoElementare PrezzoElementare
+        public csiPrezzoElementare PrezzoElementare
         {
             get
             {
-                zenlelixPrezzoElementare PE;
+                csiPrezzoElementare PE;
                 string value = getVarS("PrezzoElementare");
                 if (!value.Equals("") && !value.Equals("0") && !value.Equals("(non assegnato)"))
-                    PE = (zenlelixPrezzoElementare)component.getObject(131, "Descrizione", value);
+                    PE = (csiPrezzoElementare)component.getObject(131, "Descrizione", value);
                 else
-                    PE = (zenlelixPrezzoElementare)component.getObject(131, 1);
+                    PE = (csiPrezzoElementare)component.getObject(131, 1);
 
                 setVar("PrezzoElementare", PE.getName());
                 return PE;

@@ -12,14 +12,14 @@ namespace selbeZa
     /**
 	 * <summary>zenlelixVoceElencoPrezzi - classe per la gestione di una voce dell'elence prezzi</summary>
      */
-    public class zenlelixVoceElencoPrezzi : zenlelixObject
+    public class csiVoceElencoPrezzi : csiObject
 	{
 		public static string[] _ListofCategorie;
         /**
          * <summary>costruttore con un parametro</summary>
          * <param name="component">componente di riferimento</param>
          */
-        public zenlelixVoceElencoPrezzi(zenlelixComponent component) :
+        public csiVoceElencoPrezzi(csiComponent component) :
             base(component, 0)
         {
         }
@@ -28,7 +28,7 @@ namespace selbeZa
          * <param name="component">componente di riferimento</param>
          * <param name="index">indice di riferimento</param>
          */
-        public zenlelixVoceElencoPrezzi(zenlelixComponent component, int index) :
+        public csiVoceElencoPrezzi(csiComponent component, int index) :
             base(component, index)
         {
             init();
@@ -39,7 +39,7 @@ namespace selbeZa
          * <param name="index">indice di riferimento</param>
          * <param name="bInit">true per inizializzare i default</param>
          */
-        public zenlelixVoceElencoPrezzi(zenlelixComponent component, int index, bool bInit) :
+        public csiVoceElencoPrezzi(csiComponent component, int index, bool bInit) :
 			base(component, index)
 		{
             if (bInit)
@@ -52,7 +52,7 @@ namespace selbeZa
 		{
 			base.setDefault();
             Categoria = "(non assegnato)";
-            copyFrom((zenlelixVoceElencoPrezzi)component.getObject(zenlelixType()));
+            copyFrom((csiVoceElencoPrezzi)component.getObject(csiType()));
 		}
         /**
          * <summary>inizializzazione del componente</summary>
@@ -83,7 +83,7 @@ namespace selbeZa
          * <summary>tipo dell'oggetto</summary>
          * <returns>restituisce il tipo dell'oggetto</returns>
          */
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 101;
         }
@@ -91,7 +91,7 @@ namespace selbeZa
          * <summary>tipo del padre dell'oggetto</summary>
          * <returns>restituisce il tipo del padre dell'oggetto</returns>
          */
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 107;
         }
@@ -99,7 +99,7 @@ namespace selbeZa
 		 * <summary>relazione con il padre</summary>
 		 * <returns>restituisce la relazione con il padre</returns>
 		 */
-		public override string[] zenlelixParentRelation()
+		public override string[] csiParentRelation()
 		{
 			return new string[] { "Categoria", "Descrizione" };
 		}
@@ -150,9 +150,9 @@ namespace selbeZa
         {
             return "File CSV|*.csv;*.txt|File XPWE|*.xpwe";
         }
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixVoceElencoPrezzi vsrc = (zenlelixVoceElencoPrezzi)zenlelixObj;
+            csiVoceElencoPrezzi vsrc = (csiVoceElencoPrezzi)csiObj;
             Tariffa = vsrc.Tariffa;
             Articolo = vsrc.Articolo;
             Descrizione = vsrc.Descrizione;
@@ -164,13 +164,13 @@ namespace selbeZa
          * <summary>applica controllo per verificare se il dato è valido</summary>
          * <returns>restituisce zenlelixCheck</returns>
          */
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
 		{
-			if (mode == zenlelixObject.checkMode.insert && component.getDataCount(zenlelixType(), "Articolo", Articolo) > 0)
-				return zenlelixCheck.getFalse("Nome articolo già utilizzato");
+			if (mode == csiObject.checkMode.insert && component.getDataCount(csiType(), "Articolo", Articolo) > 0)
+				return csiCheck.getFalse("Nome articolo già utilizzato");
 			else if (Articolo.Equals(""))
-				return zenlelixCheck.getFalse("Articolo non assegnato");
-			return zenlelixCheck.getTrue();
+				return csiCheck.getFalse("Articolo non assegnato");
+			return csiCheck.getTrue();
         }
         /**
          * <summary>aggiunge voci standard all'elenco</summary>
@@ -178,20 +178,20 @@ namespace selbeZa
         public void makeStandard()
         {
             component.UpdateUtilizzoTipologie();
-            if (zenlelixTaskManager.isEI())
+            if (csiTaskManager.isEI())
             {
-                zenlelixCategoriaElencoPrezzi.add(component, "Tubazioni");
-                zenlelixCategoriaElencoPrezzi.add(component, "Pozzetti");
+                csiCategoriaElencoPrezzi.add(component, "Tubazioni");
+                csiCategoriaElencoPrezzi.add(component, "Pozzetti");
             }
-            zenlelixObject[] vect = component.getObjects(208);
+            csiObject[] vect = component.getObjects(208);
             if (vect != null)
             {
-                foreach (zenlelixObject elem in vect)
+                foreach (csiObject elem in vect)
                 {
-                    zenlelixTipologia tipologia = elem as zenlelixTipologia;
+                    csiTipologia tipologia = elem as csiTipologia;
                     if (tipologia.Utilizzata)
                     {
-                        zenlelixVoceElencoPrezzi vep = (zenlelixVoceElencoPrezzi)component.getObject(101, "Nome", tipologia.Nome);
+                        csiVoceElencoPrezzi vep = (csiVoceElencoPrezzi)component.getObject(101, "Nome", tipologia.Nome);
                         if (vep == null)
                         {
                             if (this.getExt().Equals("acq"))
@@ -210,27 +210,27 @@ namespace selbeZa
             }
             else
             {
-                zenlelixActionCommand.ShowMessage(component, this, "Non ci sono ancora tipologie utilizzate. Non è possibile creare il computo automatico");
+                csiActionCommand.ShowMessage(component, this, "Non ci sono ancora tipologie utilizzate. Non è possibile creare il computo automatico");
             }
         }
-        public static string getUdmEP(zenlelixComponent component, string voceEP)
+        public static string getUdmEP(csiComponent component, string voceEP)
         {
             if (voceEP.Equals("") || voceEP.Equals("0"))
                 return "";
-            zenlelixVoceElencoPrezzi ep = (zenlelixVoceElencoPrezzi)component.getObject(101, "Articolo", voceEP);
+            csiVoceElencoPrezzi ep = (csiVoceElencoPrezzi)component.getObject(101, "Articolo", voceEP);
             if (!Object.Equals(ep, null))
                 return ep.UnMisura;
             return "";
         }
-        public static zenlelixVoceElencoPrezzi getVoceEP(zenlelixComponent component, IComputable cmp)
+        public static csiVoceElencoPrezzi getVoceEP(csiComponent component, IComputable cmp)
         {
-            zenlelixTipologia tipo = ((zenlelixObject)cmp).getTipologia();
+            csiTipologia tipo = ((csiObject)cmp).getTipologia();
             if (Object.Equals(tipo, null))
                 return null;          
             string Articolo = tipo.getVarS("Articolo");
             if (Articolo.Equals("0") || Articolo.Equals(""))
                 return null;
-            zenlelixVoceElencoPrezzi vep = (zenlelixVoceElencoPrezzi)tipo.component.getObject(101, "Articolo", Articolo);
+            csiVoceElencoPrezzi vep = (csiVoceElencoPrezzi)tipo.component.getObject(101, "Articolo", Articolo);
             return vep;
         }
         /**
@@ -239,36 +239,36 @@ namespace selbeZa
          * <param name="t">tipologia di riferimento</param>
          * <returns>restituisce la voce di elenco prezzi associata</returns>
          */
-        public static zenlelixVoceElencoPrezzi getVoceEP(zenlelixComponent component, zenlelixTipologia t)
+        public static csiVoceElencoPrezzi getVoceEP(csiComponent component, csiTipologia t)
         {
             if (Object.Equals(t, null))
                 return null;
             string Articolo = t.getVarS("Articolo");
             if (Articolo.Equals("0") || Articolo.Equals(""))
                 return null;
-            zenlelixVoceElencoPrezzi vep = (zenlelixVoceElencoPrezzi)t.component.getObject(101, "Articolo", Articolo);
+            csiVoceElencoPrezzi vep = (csiVoceElencoPrezzi)t.component.getObject(101, "Articolo", Articolo);
             return vep;
         }
-        public static zenlelixVoceElencoPrezzi getVoceEP(zenlelixComponent component, string art)
+        public static csiVoceElencoPrezzi getVoceEP(csiComponent component, string art)
         {
             if (art.Equals("0") || art.Equals(""))
                 return null;
-            zenlelixVoceElencoPrezzi vep = (zenlelixVoceElencoPrezzi)component.getObject(101, "Articolo", art);
+            csiVoceElencoPrezzi vep = (csiVoceElencoPrezzi)component.getObject(101, "Articolo", art);
             return vep;
         }
-        public static string getDescrizioneEP(zenlelixComponent component, string voceEP)
+        public static string getDescrizioneEP(csiComponent component, string voceEP)
         {
             if (voceEP.Equals("") || voceEP.Equals("0"))
                 return "";
-            zenlelixVoceElencoPrezzi ep = (zenlelixVoceElencoPrezzi)component.getObject(101, "Articolo", voceEP);
+            csiVoceElencoPrezzi ep = (csiVoceElencoPrezzi)component.getObject(101, "Articolo", voceEP);
             if (!Object.Equals(ep, null))
                 return ep.Descrizione;
             return "";
         }
-        public static zenlelixVoceElencoPrezzi find(zenlelixComponent component, string Name)
+        public static csiVoceElencoPrezzi find(csiComponent component, string Name)
         {
-            zenlelixVoceElencoPrezzi analisi_ep = null;
-            analisi_ep = (zenlelixVoceElencoPrezzi)component.getObject(101, "Articolo", Name);
+            csiVoceElencoPrezzi analisi_ep = null;
+            analisi_ep = (csiVoceElencoPrezzi)component.getObject(101, "Articolo", Name);
             if (!Object.Equals(analisi_ep, null))
                 return analisi_ep;
 
@@ -278,16 +278,16 @@ namespace selbeZa
             }
             return null;
         }
-        public static void clear(zenlelixComponent component)
+        public static void clear(csiComponent component)
         {
             component.clearData(101);
         }
-        public static void checkExists(zenlelixComponent component, string Nome, string Descrizione, string udm, double prezzo)
+        public static void checkExists(csiComponent component, string Nome, string Descrizione, string udm, double prezzo)
         {
-            zenlelixVoceElencoPrezzi voce = (zenlelixVoceElencoPrezzi)component.getObject(101, "Articolo", Nome);
+            csiVoceElencoPrezzi voce = (csiVoceElencoPrezzi)component.getObject(101, "Articolo", Nome);
             if(Object.Equals(voce, null))
             {
-                voce = new zenlelixVoceElencoPrezzi(component);
+                voce = new csiVoceElencoPrezzi(component);
                 voce.createDataRow();
                 voce.setDefault();
                 voce.Articolo = Nome;
@@ -297,16 +297,16 @@ namespace selbeZa
                 component.addNewObject(voce);
             }
         }
-        public static zenlelixVoceElencoPrezzi add(zenlelixComponent component, string Nome, string Categoria, string Descrizione, string udm, double prezzo)
+        public static csiVoceElencoPrezzi add(csiComponent component, string Nome, string Categoria, string Descrizione, string udm, double prezzo)
         {
-            zenlelixVoceElencoPrezzi voce = (zenlelixVoceElencoPrezzi)component.getObject(101, "Articolo", Nome);
+            csiVoceElencoPrezzi voce = (csiVoceElencoPrezzi)component.getObject(101, "Articolo", Nome);
             if (Object.Equals(voce, null))
             {
-                voce = new zenlelixVoceElencoPrezzi(component);
+                voce = new csiVoceElencoPrezzi(component);
                 voce.createDataRow();
                 voce.setDefault();
                 voce.Articolo = Nome;
-                zenlelixCategoriaElencoPrezzi.add(component, Categoria);
+                csiCategoriaElencoPrezzi.add(component, Categoria);
                 voce.Categoria = Categoria;
                 voce.Descrizione = Descrizione;
                 voce.UnMisura = udm;
@@ -315,7 +315,7 @@ namespace selbeZa
             }
             else
             {
-                zenlelixCategoriaElencoPrezzi.add(component, Categoria);
+                csiCategoriaElencoPrezzi.add(component, Categoria);
                 voce.Categoria = Categoria;
                 voce.Descrizione = Descrizione;
                 voce.UnMisura = udm;
@@ -324,17 +324,17 @@ namespace selbeZa
             return voce;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> addActions = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand action;
+            Dictionary<string, csiActionCommand> addActions = new Dictionary<string, csiActionCommand>();
+            csiActionCommand action;
 
             if (this.getExt().Equals("anaprz"))
             {
-                action = new zenlelixActionCommand(component, this);
+                action = new csiActionCommand(component, this);
                 action.bSend2obj = true;
                 action.cmd = 1;
-                action.ot_type = this.zenlelixType();
+                action.ot_type = this.csiType();
                 action.objID = this.ID;
                 action.bDataEditView = true;
                 action.icon = 1055; //analisi prezzi
@@ -342,7 +342,7 @@ namespace selbeZa
                 addActions.Add(action.title, action);
             }
 
-            action = new zenlelixActionCommand(component, this);
+            action = new csiActionCommand(component, this);
             action.cmd = 1;
             action.ot_type = 107;
             action.title = "Categorie Prezzi";
@@ -352,12 +352,12 @@ namespace selbeZa
             action.icon = 1037;
             addActions.Add(action.title, action);
 
-            if (zenlelixTaskManager.isEI())
+            if (csiTaskManager.isEI())
             {
-                action = new zenlelixActionCommand(component, this);
+                action = new csiActionCommand(component, this);
                 action.bSend2obj = true;
                 action.cmd = addActions.Count + 1;
-                action.ot_type = this.zenlelixType();
+                action.ot_type = this.csiType();
                 action.objID = this.ID;
                 action.title = "Crea elenco da tipologie";
                 action.bNoObjAction = true;
@@ -374,7 +374,7 @@ namespace selbeZa
 
             if (actkey.Equals("Crea elenco da tipologie"))
             {
-                if (zenlelixActionCommand.ShowQueryYesNo(component, this, "Creo un elenco dalle tipologie utilizzate?"))
+                if (csiActionCommand.ShowQueryYesNo(component, this, "Creo un elenco dalle tipologie utilizzate?"))
                     makeStandard();
 
                 return true;
@@ -434,7 +434,7 @@ namespace selbeZa
                     {
                         try
                         {
-                            zenlelixVoceElencoPrezzi.add(component, vect[0], vect[1], vect[2], vect[3], component.convertToDouble(vect[4]));
+                            csiVoceElencoPrezzi.add(component, vect[0], vect[1], vect[2], vect[3], component.convertToDouble(vect[4]));
                         }
                         catch
                         {
@@ -443,7 +443,7 @@ namespace selbeZa
                     }
                     else if (vect.Length == 7)
                     {
-                        zenlelixVoceElencoPrezzi voce = (zenlelixVoceElencoPrezzi)component.getObject(101, 0);
+                        csiVoceElencoPrezzi voce = (csiVoceElencoPrezzi)component.getObject(101, 0);
                         voce.createDataRow();
                         voce.setDefault();
                         voce.Categoria = vect[0];
@@ -461,14 +461,14 @@ namespace selbeZa
         }
         public void saveCSV(string filename)
         {
-            zenlelixObject[] vect = component.getObjects(101);
+            csiObject[] vect = component.getObjects(101);
             if (vect != null && vect.Length > 0)
             {
                 StreamWriter writer = new StreamWriter(filename);
                 writer.WriteLine("#Categoria;Tariffa;Articolo;Descrizione;UnMisura;Prezzo");
-                foreach (zenlelixObject elem in vect)
+                foreach (csiObject elem in vect)
                 {
-                    zenlelixVoceElencoPrezzi el = elem as zenlelixVoceElencoPrezzi;
+                    csiVoceElencoPrezzi el = elem as csiVoceElencoPrezzi;
                     writer.WriteLine(el.Categoria + ";" + el.Tariffa + ";" + el.Articolo + ";" + el.Descrizione + ";" + el.UnMisura + ";" + ExtConvert.ToString(el.Prezzo));
                 }
                 writer.Close();
@@ -483,38 +483,38 @@ namespace selbeZa
 		            XmlNodeList nodes = doc.SelectNodes("PweDocumento/PweDatiGenerali/PweDGCapitoliCategorie/PweDGSuperCategorie/DGSuperCategorieItem");
             foreach (XmlNode node in nodes)
             {
-                zenlelixObject zenlelixObj = new zenlelixCategoriaElemento(component);
-                zenlelixObj.createDataRow();
+                csiObject csiObj = new csiCategoriaElemento(component);
+                csiObj.createDataRow();
                 foreach (XmlAttribute attribute in node.Attributes)
                 {
-                    int index = zenlelixObj.getPropertyIndex(attribute.Name);
+                    int index = csiObj.getPropertyIndex(attribute.Name);
                     if (index < 0)
                         continue;
-                    zenlelixObj.setVar(attribute.Name, attribute.Value);
+                    csiObj.setVar(attribute.Name, attribute.Value);
                 }
                 foreach (XmlNode childnode in node.ChildNodes)
                 {
-                    int index = zenlelixObj.getPropertyIndex(childnode.Name);
+                    int index = csiObj.getPropertyIndex(childnode.Name);
                     if (index < 0)
                         continue;
-                    zenlelixObj.setVar(childnode.Name, childnode.InnerText);
+                    csiObj.setVar(childnode.Name, childnode.InnerText);
                 }
-                component.addNewObject(zenlelixObj);
+                component.addNewObject(csiObj);
             }
 
             component.executeProcessLabel = "Caricamento articoli";
             nodes = doc.SelectNodes("PweDocumento/PweMisurazioni/PweElencoPrezzi/EPItem");
             foreach (XmlNode node in nodes)
             {
-                zenlelixObject zenlelixObj = new zenlelixVoceElencoPrezzi(component);
-                zenlelixObj.createDataRow();
-                zenlelixObj.setDefault();
+                csiObject csiObj = new csiVoceElencoPrezzi(component);
+                csiObj.createDataRow();
+                csiObj.setDefault();
                 foreach (XmlAttribute attribute in node.Attributes)
                 {
-                    int index = zenlelixObj.getPropertyIndex(attribute.Name);
+                    int index = csiObj.getPropertyIndex(attribute.Name);
                     if (index < 0)
                         continue;
-                    zenlelixObj.setVar(attribute.Name, attribute.Value);
+                    csiObj.setVar(attribute.Name, attribute.Value);
                 }
                 component.executeProcess =  Convert.ToInt32((n*1.0/nodes.Count) * 100);
                 component.executeProcessLabel = "Caricamento articoli " + n + "/" + nodes.Count;
@@ -533,14 +533,14 @@ namespace selbeZa
                     else if(varname.Equals("DesRidotta") && !childnode.InnerText.Equals(""))
                         varname = "Descrizione";
                     
-                    int index = zenlelixObj.getPropertyIndex(varname);
+                    int index = csiObj.getPropertyIndex(varname);
                     if (index < 0)
                         continue;
-                    zenlelixObj.setVar(varname, childnode.InnerText);
+                    csiObj.setVar(varname, childnode.InnerText);
                 }
-                if (zenlelixObj.getVar("Articolo").Equals(""))
-                    zenlelixObj.setVar("Articolo", zenlelixObj.getVar("Tariffa"));
-                component.addNewObject(zenlelixObj);
+                if (csiObj.getVar("Articolo").Equals(""))
+                    csiObj.setVar("Articolo", csiObj.getVar("Tariffa"));
+                component.addNewObject(csiObj);
                 n++;
             }
             return true;
@@ -630,7 +630,7 @@ namespace selbeZa
                 }
                 try
                 {
-                    zenlelixCategoriaElencoPrezzi.check(component, Categoria2);
+                    csiCategoriaElencoPrezzi.check(component, Categoria2);
                     if (Descrizione4.Equals("") && !Descrizione3.Equals(""))
                         Descrizione4 = Descrizione3;
                     if (Descrizione4.Equals("") && !Descrizione.Equals(""))
@@ -640,7 +640,7 @@ namespace selbeZa
                     if (Prezzo == 0 && Prezzo1 != 0)
                         Prezzo = Prezzo1;
 
-                    zenlelixVoceElencoPrezzi voceep = new zenlelixVoceElencoPrezzi(component, 0);
+                    csiVoceElencoPrezzi voceep = new csiVoceElencoPrezzi(component, 0);
                     if (!Object.Equals(voceep, null))
                     {
                         voceep.createDataRow();
@@ -693,25 +693,25 @@ namespace selbeZa
             XmlElement _elemMisurazioni = doc.CreateElement(string.Empty, "PweMisurazioni", string.Empty);
             _elemDocumento.AppendChild(_elemMisurazioni);
 
-            zenlelixObject[] _vociComputo = component.getObjects(102);
+            csiObject[] _vociComputo = component.getObjects(102);
             List<string> ElencoPrezzi = new List<string>();
             if (_vociComputo != null && _vociComputo.Length > 0)
             {
                 for (int i = 1; i <= _vociComputo.Length; i++)
                 {
-                    zenlelixVoceComputo _voce = _vociComputo[i - 1] as zenlelixVoceComputo;
+                    csiVoceComputo _voce = _vociComputo[i - 1] as csiVoceComputo;
                     if (!ElencoPrezzi.Exists(p => p.Equals(_voce.Articolo)))
                         ElencoPrezzi.Add(_voce.Articolo);
                 }
             }
             XmlElement _elemElencoPrezzi = doc.CreateElement(string.Empty, "PweElencoPrezzi", string.Empty);
-            zenlelixObject[] _vociEP = component.getObjects(101);
+            csiObject[] _vociEP = component.getObjects(101);
             _elemMisurazioni.AppendChild(_elemElencoPrezzi);
             if (_vociEP != null && _vociEP.Length > 0)
             {
                 for (int i = 1; i <= _vociEP.Length; i++)
                 {
-                    zenlelixVoceElencoPrezzi _voce = _vociEP[i - 1] as zenlelixVoceElencoPrezzi;
+                    csiVoceElencoPrezzi _voce = _vociEP[i - 1] as csiVoceElencoPrezzi;
                     if (!ElencoPrezzi.Exists(p => p.Equals(_voce.Articolo)))
                         continue;
                     XmlElement _elemEPItem = doc.CreateElement("EPItem");
@@ -760,7 +760,7 @@ namespace selbeZa
             public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Categoria"))
-                    return new TypeConverter.StandardValuesCollection(zenlelixVoceElencoPrezzi._ListofCategorie);
+                    return new TypeConverter.StandardValuesCollection(csiVoceElencoPrezzi._ListofCategorie);
                 else if (context.PropertyDescriptor.Name.Equals("UnMisura"))
                     return new TypeConverter.StandardValuesCollection(Prezzi._UnMisura);
                 return null;
@@ -775,8 +775,8 @@ namespace selbeZa
         {
             get
             {
-                if (zenlelixVoceElencoPrezzi._ListofCategorie != null && zenlelixVoceElencoPrezzi._ListofCategorie.Length > 0)
-                    return getCheckString("Categoria", zenlelixVoceElencoPrezzi._ListofCategorie[0]);
+                if (csiVoceElencoPrezzi._ListofCategorie != null && csiVoceElencoPrezzi._ListofCategorie.Length > 0)
+                    return getCheckString("Categoria", csiVoceElencoPrezzi._ListofCategorie[0]);
                 return "(non assegnato)";
             }
             set

@@ -4,7 +4,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class zenlelixVoceSommario : zenlelixObject
+    public class csiVoceSommario : csiObject
     {
         public static string[] _ListofArticoli = null;
         public static string[] _ListofTariffe = null;
@@ -26,7 +26,7 @@ namespace selbeZa
         {
             get {
                 string obj = getVarS("objLink");
-                if (!obj.Equals("")) return setVarS("AssociatoA", zenlelixObjectLink.getZenlelixObject(component, obj).ToString());
+                if (!obj.Equals("")) return setVarS("AssociatoA", csiObjectLink.getCsiObject(component, obj).ToString());
                 return setVarS("AssociatoA", "(non assegnato)");
             }
         }
@@ -115,19 +115,19 @@ namespace selbeZa
         }
         #endregion
 
-        private zenlelixVoceElencoPrezzi voceEP = null;
+        private csiVoceElencoPrezzi voceEP = null;
 
         // *************************** zenlelixVoceSommario **************************
-        public zenlelixVoceSommario(zenlelixComponent component)
+        public csiVoceSommario(csiComponent component)
             : base(component, 0)
         {
         }
-        public zenlelixVoceSommario(zenlelixComponent component, int index)
+        public csiVoceSommario(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
-        public zenlelixVoceSommario(zenlelixComponent component, int index, bool bInit)
+        public csiVoceSommario(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -135,13 +135,13 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(this.zenlelixType()));
-            Num = System.Convert.ToInt16(component.getNextName(this.zenlelixType(), "Num", ""));
+            copyFrom(component.getObject(this.csiType()));
+            Num = System.Convert.ToInt16(component.getNextName(this.csiType(), "Num", ""));
         }
         public override void init()
         {
             base.init();
-            if (Num == 0) Num = System.Convert.ToInt16(component.getNextName(this.zenlelixType(), "Num", ""));
+            if (Num == 0) Num = System.Convert.ToInt16(component.getNextName(this.csiType(), "Num", ""));
             System.Data.DataTable dt = component.getDataTable(101);
             // inizializza lista articoli
             _ListofArticoli = new string[dt.Rows.Count];
@@ -154,29 +154,29 @@ namespace selbeZa
                 }
             }
         }
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            zenlelixVoceSommario zenlelixObjC = (zenlelixVoceSommario)zenlelixObj;
-            objLink = zenlelixObjC.objLink;
-            Articolo = zenlelixObjC.Articolo;
-            Tariffa = zenlelixObjC.Tariffa;
-            Descrizione = zenlelixObjC.Descrizione;
-            UnMisura = zenlelixObjC.UnMisura;
-            Quantita = zenlelixObjC.Quantita;
-            Prezzo = zenlelixObjC.Prezzo;
+            csiVoceSommario csiObjC = (csiVoceSommario)csiObj;
+            objLink = csiObjC.objLink;
+            Articolo = csiObjC.Articolo;
+            Tariffa = csiObjC.Tariffa;
+            Descrizione = csiObjC.Descrizione;
+            UnMisura = csiObjC.UnMisura;
+            Quantita = csiObjC.Quantita;
+            Prezzo = csiObjC.Prezzo;
         }
 
         public override string objectName() { return "VoceSommario"; }
         public override string objectListName() { return "Sommario"; }
-        public override int zenlelixType() { return 122; }
+        public override int csiType() { return 122; }
         public override int getIcon(int mode) { return 264; }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
             if ((mode == checkMode.insert) && (Articolo.Equals("")))
-                return zenlelixCheck.getFalse("Articolo non assegnato");
+                return csiCheck.getFalse("Articolo non assegnato");
             else if ((mode == checkMode.insert) && (Tariffa.Equals("")))
-                return zenlelixCheck.getFalse("Tariffa non assegnata");
-            return zenlelixCheck.getTrue();
+                return csiCheck.getFalse("Tariffa non assegnata");
+            return csiCheck.getTrue();
         }
         public override string[] getHideProperties()
         {
@@ -186,23 +186,23 @@ namespace selbeZa
         }
         public string getDescrizioneArticolo()
         {
-            if (object.Equals(voceEP, null)) voceEP = (zenlelixVoceElencoPrezzi)component.getObject(101, "Articolo", Articolo);
+            if (object.Equals(voceEP, null)) voceEP = (csiVoceElencoPrezzi)component.getObject(101, "Articolo", Articolo);
             if (!object.Equals(voceEP, null)) return voceEP.Descrizione;
             return "";
         }
         public double getPrezzoArticolo()
         {
-            if (object.Equals(voceEP, null)) voceEP = (zenlelixVoceElencoPrezzi)component.getObject(101, "Articolo", Articolo);
+            if (object.Equals(voceEP, null)) voceEP = (csiVoceElencoPrezzi)component.getObject(101, "Articolo", Articolo);
             if (!object.Equals(voceEP, null)) return voceEP.Prezzo;
             return 0.0;
         }
         public string getCategoriaArticolo()
         {
-            if (object.Equals(voceEP, null)) voceEP = (zenlelixVoceElencoPrezzi)component.getObject(101, "Articolo", Articolo);
+            if (object.Equals(voceEP, null)) voceEP = (csiVoceElencoPrezzi)component.getObject(101, "Articolo", Articolo);
             if (!object.Equals(voceEP, null)) return voceEP.Categoria;
             return "";
         }
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -210,15 +210,15 @@ namespace selbeZa
             }
             return ac;
         }
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> l = new Dictionary<string, zenlelixActionCommand>();
-            zenlelixActionCommand cc = null;
+            Dictionary<string, csiActionCommand> l = new Dictionary<string, csiActionCommand>();
+            csiActionCommand cc = null;
 
-            cc = new zenlelixActionCommand(component, this);
+            cc = new csiActionCommand(component, this);
             cc.cmd = 1;
             cc.bRO = true;
-            cc.ot_type = zenlelixType();
+            cc.ot_type = csiType();
             cc.objID = ID;
             cc.mode = 1;
             cc.title = "Senza costi";
@@ -228,7 +228,7 @@ namespace selbeZa
             cc.bNoObjAction = true;
             l.Add(cc.title, cc);
 
-            cc = new zenlelixActionCommand(component, this);
+            cc = new csiActionCommand(component, this);
             cc.bSend2obj = true;
             cc.cmd = l.Count + 1;
             cc.title = "Visualizza associazione";
@@ -244,14 +244,14 @@ namespace selbeZa
             string key = component.getCommandKey(getCommands(), action);
             if (key.Equals("Visualizza associazione"))
             {
-                zenlelixObject obj = zenlelixObjectLink.getZenlelixObject(component, objLink);
-                if (!object.Equals(obj, null)) zenlelixActionCommand.ShowDataEdit(component, this, obj.zenlelixType(), obj.ID);
+                csiObject obj = csiObjectLink.getCsiObject(component, objLink);
+                if (!object.Equals(obj, null)) csiActionCommand.ShowDataEdit(component, this, obj.csiType(), obj.ID);
                 return true;
             }
             return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
-        public static void makeSommario(zenlelixComponent component, int mode)
+        public static void makeSommario(csiComponent component, int mode)
         {
             component.addCommentMessage("Creazione sommario");
             component.clearData(122);
@@ -261,18 +261,18 @@ namespace selbeZa
             {
                 double quantita = 0.0;
                 double nPezzi = 0.0;
-                zenlelixVoceElencoPrezzi vep = (zenlelixVoceElencoPrezzi)component.getObject(101, i);
-                zenlelixObject[] obj = component.getObjects(102, "Articolo", vep.Articolo);
+                csiVoceElencoPrezzi vep = (csiVoceElencoPrezzi)component.getObject(101, i);
+                csiObject[] obj = component.getObjects(102, "Articolo", vep.Articolo);
                 if (!object.Equals(obj, null))
                 {
                     for (int j = 1; j <= obj.Length; j++)
                     {
-                        zenlelixVoceComputo vcm = (zenlelixVoceComputo)obj[j - 1];
+                        csiVoceComputo vcm = (csiVoceComputo)obj[j - 1];
                         quantita += vcm.Quantita;
                     }
                 }
                 if (quantita == 0.0) continue;
-                zenlelixVoceSommario vs = new zenlelixVoceSommario(component);
+                csiVoceSommario vs = new csiVoceSommario(component);
                 vs.createDataRow();
                 vs.setDefault();
                 vs.Articolo = vep.Articolo;
@@ -292,18 +292,18 @@ namespace selbeZa
                 {
                     double quantita = 0.0;
                     double nPezzi = 0.0;
-                    zenlelixVoceElencoPrezzi vep = (zenlelixVoceElencoPrezzi)component.cmpTipologie.getObject(101, i);
-                    zenlelixObject[] obj = component.getObjects(102, "Articolo", vep.Articolo);
+                    csiVoceElencoPrezzi vep = (csiVoceElencoPrezzi)component.cmpTipologie.getObject(101, i);
+                    csiObject[] obj = component.getObjects(102, "Articolo", vep.Articolo);
                     if (!object.Equals(obj, null))
                     {
                         for (int j = 1; j <= obj.Length; j++)
                         {
-                            zenlelixVoceComputo vcm = (zenlelixVoceComputo)obj[j - 1];
+                            csiVoceComputo vcm = (csiVoceComputo)obj[j - 1];
                             quantita += vcm.Quantita;
                         }
                     }
                     if (quantita == 0.0) continue;
-                    zenlelixVoceSommario vs = new zenlelixVoceSommario(component);
+                    csiVoceSommario vs = new csiVoceSommario(component);
                     vs.createDataRow();
                     vs.setDefault();
                     vs.Articolo = vep.Articolo;

@@ -1,6 +1,5 @@
     using System;
 
-    using GIS;
 
 namespace selbeZa
 {
@@ -8,7 +7,7 @@ namespace selbeZa
     //===========================================
     // zenlelixWizardData
     //===========================================
-    public class zenlelixWizardDataSezioneSolaio
+    public class csiWizardDataSezioneSolaio
     {
         public double[] LuciCampate = null;
         public int NumCampate = 1;
@@ -18,11 +17,11 @@ namespace selbeZa
         public string tSolaio = "";
         public string tTrave = "";
 
-        public zenlelixWizardDataSezioneSolaio()
+        public csiWizardDataSezioneSolaio()
         { }
     }
 
-    public class zenlelixWizardDataImpianto : zenlelixObject
+    public class csiWizardDataImpianto : csiObject
     {
         public int mode = 0;
         public int NumPiani = 1;
@@ -47,13 +46,13 @@ namespace selbeZa
         public double Fosforo = 2;
         public double SST = 90;
 
-        public zenlelixWizardDataImpianto(zenlelixComponent component) :
+        public csiWizardDataImpianto(csiComponent component) :
             base(component)
         { }
 
     }
 
-    public class zenlelixWizardDataEdiMod : zenlelixObject
+    public class csiWizardDataEdiMod : csiObject
     {
         public string Tipo = "";
         public string Nome = "";
@@ -106,7 +105,7 @@ namespace selbeZa
         public Boolean bCondominio = false;
 
         //-------------------------------------
-        public zenlelixWizardDataEdiMod(zenlelixComponent component) :
+        public csiWizardDataEdiMod(csiComponent component) :
             base(component)
         { }
 
@@ -164,7 +163,7 @@ namespace selbeZa
         }
     }
 
-    public class zenlelixWizardDataTerrain : zenlelixObject
+    public class csiWizardDataTerrain : csiObject
     {
         public point3D[] coords;    // 0 in basso a sinistra, 1 in basso a destra, 2 in alto a destra, 3 in alto a sinistra
         public point2D[] geo;       // 0 in basso a sinistra, 1 in basso a destra, 2 in alto a destra, 3 in alto a sinistra
@@ -185,7 +184,7 @@ namespace selbeZa
         public double Zw = 0;
         public string terreno = "";
 
-        public zenlelixWizardDataTerrain(zenlelixComponent component) :
+        public csiWizardDataTerrain(csiComponent component) :
             base(component)
         {
             coords = new point3D[4];
@@ -240,9 +239,9 @@ namespace selbeZa
     // zenlelixWizardDataNet
     //===========================================
 
-    public class zenlelixWizardDataNet : zenlelixObject
+    public class csiWizardDataNet : csiObject
     {
-        public zenlelixWizardDataNet(zenlelixComponent component) :
+        public csiWizardDataNet(csiComponent component) :
             base(component)
         {
             Tipo = DefNet._ListofTipo[0];
@@ -269,7 +268,7 @@ namespace selbeZa
 
         public double L_elem = 100;
         public String Tipo_elem = "";
-        public zenlelixElement elem = null;
+        public csiElement elem = null;
 
         public Boolean bEdsImport = false;
         public Boolean bMakeElem = false;
@@ -284,9 +283,9 @@ namespace selbeZa
     // zenlelixWizardDataAcqNet
     //===========================================
 
-    public class zenlelixWizardDataAcqNet : zenlelixObject
+    public class csiWizardDataAcqNet : csiObject
     {
-        public zenlelixWizardDataAcqNet(zenlelixComponent component) :
+        public csiWizardDataAcqNet(csiComponent component) :
             base(component)
         { }
 
@@ -314,7 +313,7 @@ namespace selbeZa
 
         public double L_cond = 100;
         public String Tipo_cond = "condotta.tipo";
-        public zenlelixElement condotta = null;
+        public csiElement condotta = null;
 
         public Boolean bEdsImport = false;
         public Boolean bMakeCondotta = false;
@@ -329,9 +328,9 @@ namespace selbeZa
     // zenlelixWizardDataFgnNet
     //===========================================
 
-    public class zenlelixWizardDataFgnNet : zenlelixObject
+    public class csiWizardDataFgnNet : csiObject
     {
-        public zenlelixWizardDataFgnNet(zenlelixComponent component) :
+        public csiWizardDataFgnNet(csiComponent component) :
             base(component)
         { }
 
@@ -363,7 +362,7 @@ namespace selbeZa
         public double L_coll = 100;
         public double I_coll = 1;
         public String Tipo_coll = "collettore.tipo";
-        public zenlelixElement collettore = null;
+        public csiElement collettore = null;
 
         public string Metodo = "(non assegnato)";
         public Boolean bAmbienteSimulazione = false;
@@ -393,9 +392,9 @@ namespace selbeZa
     // zenlelixWizardDataDefNet
     //===========================================
 
-    public class zenlelixWizardDataDefNet : zenlelixObject
+    public class csiWizardDataDefNet : csiObject
     {
-        public zenlelixWizardDataDefNet(zenlelixComponent component) :
+        public csiWizardDataDefNet(csiComponent component) :
             base(component)
         { }
 
@@ -420,7 +419,7 @@ namespace selbeZa
         public double L_can = 100;
         public double I_can = 1;
         public String Tipo_can = "canale.tipo";
-        public zenlelixElement canale = null;
+        public csiElement canale = null;
 
         public int legpio = 0;
         public double legpio1_a = 62;
@@ -445,9 +444,9 @@ namespace selbeZa
     //===========================================
     // zenlelixWizardTipologia
     //===========================================
-    public class zenlelixWizardTipologia
+    public class csiWizardTipologia
     {
-        public zenlelixWizardTipologia(String title, String baseName, String[] props, String[] parameters, int icon)
+        public csiWizardTipologia(String title, String baseName, String[] props, String[] parameters, int icon)
         {
             this.title = title;
             this.baseName = baseName;
@@ -457,26 +456,26 @@ namespace selbeZa
         }
 
         //-------------------------------------------------------
-        public zenlelixTipologia create(zenlelixComponent component)
+        public csiTipologia create(csiComponent component)
         {
-            zenlelixTipologia tipologia = null;
+            csiTipologia tipologia = null;
 
-            zenlelixTipologia tipo = component.getTipologia(baseName, true);
+            csiTipologia tipo = component.getTipologia(baseName, true);
             if (tipo == null) return null;
 
             // richiesta dati
-            String name = zenlelixActionCommand.getInputString(component, this, "Nome", "", 250);
+            String name = csiActionCommand.getInputString(component, this, "Nome", "", 250);
             if (name.Equals("")) return null;
-            String description = zenlelixActionCommand.getInputString(component, this, "Descrizione", "", 250);
+            String description = csiActionCommand.getInputString(component, this, "Descrizione", "", 250);
             if (description.Equals("")) return null;
             //====================================================================
-            zenlelixCategoriaTipologia cat_base = (zenlelixCategoriaTipologia)component.cmpTipologie.getObject(226,
+            csiCategoriaTipologia cat_base = (csiCategoriaTipologia)component.cmpTipologie.getObject(226,
                 "Descrizione", tipo.Categoria);
 
-            zenlelixCategoriaTipologia cat = (zenlelixCategoriaTipologia)component.getObject(226,
+            csiCategoriaTipologia cat = (csiCategoriaTipologia)component.getObject(226,
                 "Descrizione", tipo.Categoria);
 
-            tipologia = new zenlelixTipologia(component);
+            tipologia = new csiTipologia(component);
             tipologia.createDataRow();
             tipologia.setDefault();
             tipologia.copyFrom(tipo);
@@ -493,12 +492,12 @@ namespace selbeZa
                     Type type = tipologia.getPropertyType(prop);
                     if (type.Name.Equals("String"))
                     {
-                        value = zenlelixActionCommand.getInputString(component, this, desc, value, 250);
+                        value = csiActionCommand.getInputString(component, this, desc, value, 250);
 
                     }
                     else if (type.Name.Equals("Double"))
                     {
-                        value = zenlelixActionCommand.getInputString(component, this, desc, value, 250);
+                        value = csiActionCommand.getInputString(component, this, desc, value, 250);
                     }
                     if (value.Equals("")) return null;
                     tipologia.setVarS(prop, value);
@@ -517,7 +516,7 @@ namespace selbeZa
 
                     if (parametro == null || parametro.Tipo.Equals("double"))
                     {
-                        value = zenlelixActionCommand.getInputString(component, this, desc, value, 250);
+                        value = csiActionCommand.getInputString(component, this, desc, value, 250);
 
                     }
                     else if (parametro.Tipo.Contains("string#"))
@@ -525,7 +524,7 @@ namespace selbeZa
                         string t = parametro.Tipo.Substring(7);
                         if (!t.Equals(""))
                         {
-                            zenlelixTipologia selTip = (zenlelixTipologia)zenlelixActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this,
+                            csiTipologia selTip = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this,
                                 "Seleziona " + desc, 208,
                                 "Categoria LIKE '" + t + "'", false, component.getCmpArchivio("tipologie"), false);
                             if (Equals(selTip, null)) return null;
@@ -535,7 +534,7 @@ namespace selbeZa
                     }
                     else if (parametro.Tipo.Equals("string"))
                     {
-                        value = zenlelixActionCommand.getInputString(component, this, desc, value, 250);
+                        value = csiActionCommand.getInputString(component, this, desc, value, 250);
                     }
                     if (value.Equals("")) return null;
                     tipologia.setParameter(par, value);
@@ -544,7 +543,7 @@ namespace selbeZa
             component.addNewObject(tipologia);
             if ((cat_base != null) && cat == null)
             {
-                cat = new zenlelixCategoriaTipologia(component);
+                cat = new csiCategoriaTipologia(component);
                 cat.createDataRow();
                 cat.setDefault();
                 component.addNewObject(cat);

@@ -5,7 +5,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-	public class zenlelixZonaEsternaRF : zenlelixObject
+	public class csiZonaEsternaRF : csiObject
     {
 		public override void init()
 		{
@@ -18,19 +18,19 @@ namespace selbeZa
 		{
 
 			base.setDefault();
-			this.copyFrom(this.component.getObject(this.zenlelixType()));  // copy standard settings
-			Num = Convert.ToInt32(component.getNextName(zenlelixType(), "Num", ""));
+			this.copyFrom(this.component.getObject(this.csiType()));  // copy standard settings
+			Num = Convert.ToInt32(component.getNextName(csiType(), "Num", ""));
 		}
 
 		public override string objectName()
 		{
 			return "ZonaEsternaRF";
 		}
-		public override int zenlelixType() { return 562; }
+		public override int csiType() { return 562; }
 
-		public override zenlelixCheck getCheck(checkMode mode)
+		public override csiCheck getCheck(checkMode mode)
 		{
-			return zenlelixCheck.getTrue();
+			return csiCheck.getTrue();
 		}
 
 		public override int getIcon(int mode)
@@ -42,9 +42,9 @@ namespace selbeZa
 		// Valori possibili per le variabili
 		public static string[] _ListofTipoPavimento = new string[] { "Terreno vegetale,cemento", "Marmo,ceramica", "Ghiaia,moquette,tappeti", "Asfalto,linoleum,legno" };
 
-		public static void add(zenlelixComponent component, string[] parameters)
+		public static void add(csiComponent component, string[] parameters)
 		{
-			zenlelixZonaEsternaRF zona = new zenlelixZonaEsternaRF (component);
+			csiZonaEsternaRF zona = new csiZonaEsternaRF (component);
 			zona.createDataRow ();
 			zona.setDefault ();
 			try {
@@ -63,9 +63,9 @@ namespace selbeZa
 			component.addNewObject (zona);
 		}
 
-		public zenlelixStrutturaRF getStruttura()
+		public csiStrutturaRF getStruttura()
 		{
-			return (zenlelixStrutturaRF)this.component.getObject(560, 1);
+			return (csiStrutturaRF)this.component.getObject(560, 1);
 		}
 
 		public double getPb()
@@ -242,17 +242,17 @@ namespace selbeZa
 
 		private double[] _Rt = new double[] { 0.01, 0.001, 0.0001, 0.00001 };
 
-		private zenlelixStrutturaRF _str = null;
+		private csiStrutturaRF _str = null;
 
-		public zenlelixZonaEsternaRF(zenlelixComponent component) : base(component)
+		public csiZonaEsternaRF(csiComponent component) : base(component)
 		{
 		}
 
-		public zenlelixZonaEsternaRF(zenlelixComponent component, int index) : base(component, index)
+		public csiZonaEsternaRF(csiComponent component, int index) : base(component, index)
 		{
 		}
 
-		public zenlelixZonaEsternaRF(zenlelixComponent component, int index, bool bInit) : base(component, index)
+		public csiZonaEsternaRF(csiComponent component, int index, bool bInit) : base(component, index)
 		{
 			if (bInit) this.init();
 		}

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 namespace selbeZa
 {
-    public class zenlelixZonaInternaRF : zenlelixObject
+    public class csiZonaInternaRF : csiObject
     {
         public const string catZona = "A) Zona";
         public const string catRischio1 = "R1) Rischio perdita di vite umane";
@@ -23,16 +23,16 @@ namespace selbeZa
         private double[] _R2Lf = { 0.1, 0.01 };
         private double[] _R4Lf = { 1, 0.5, 0.2, 0.1 };
         private double[] _R4Lo = { 0.1, 0.01, 0.001, 0.0001 };
-        private zenlelixStrutturaRF _str = null;
+        private csiStrutturaRF _str = null;
 
-        public zenlelixZonaInternaRF(zenlelixComponent component) : base(component)
+        public csiZonaInternaRF(csiComponent component) : base(component)
         {
 
         }
-        public zenlelixZonaInternaRF(zenlelixComponent component, int index) : base(component, index)
+        public csiZonaInternaRF(csiComponent component, int index) : base(component, index)
         {
         }
-        public zenlelixZonaInternaRF(zenlelixComponent component, int index, bool bInit) : base(component, index)
+        public csiZonaInternaRF(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit)
                 init();
@@ -45,33 +45,33 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Num = Convert.ToInt32(component.getNextName(zenlelixType(), "Num", ""));
+            copyFrom(component.getObject(csiType()));
+            Num = Convert.ToInt32(component.getNextName(csiType(), "Num", ""));
         }
         public override string objectName()
         {
             return "ZonaInternaRF";
         }
-        public override int zenlelixType()
+        public override int csiType()
         {
-            return (int)zenlelixElements.edsESMalg_RF_Zona;
+            return (int)csiElements.edsESMalg_RF_Zona;
         }
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
         public override int getIcon(int mode)
         {
             return (int)ebiIcons.bitmapIndex.ie_ZonaInterna;
         }
-        public static void add(zenlelixComponent component,string[] parameters)
+        public static void add(csiComponent component,string[] parameters)
         {
-            zenlelixZonaInternaRF zone = new zenlelixZonaInternaRF(component);
+            csiZonaInternaRF zone = new csiZonaInternaRF(component);
             zone.createDataRow();
             zone.setDefault();
             try
             {
-                zone.Num = component.getDataCount(zenlelixElements.edsESMalg_RF_Zona) + 1;
+                zone.Num = component.getDataCount(csiElements.edsESMalg_RF_Zona) + 1;
                 zone.RFE = Convert.ToBoolean(parameters[0]);
                 zone.ROL = Convert.ToBoolean(parameters[1]);
                 zone.RAL = Convert.ToBoolean(parameters[2]);
@@ -105,9 +105,9 @@ namespace selbeZa
             component.addNewObject(zone);
         }
 
-        public zenlelixStrutturaRF getStruttura()
+        public csiStrutturaRF getStruttura()
         {
-            return (zenlelixStrutturaRF)component.getObject(zenlelixElements.edsESMalg_RF_Struttura, 1);
+            return (csiStrutturaRF)component.getObject(csiElements.edsESMalg_RF_Struttura, 1);
         }
         private double[] getR1LfValues()
         {
@@ -418,12 +418,12 @@ namespace selbeZa
         {
             double rc = 0.0;
             double ND = getNd();
-            zenlelixObject[] impList = component.getObjects(zenlelixElements.edsESMalg_RF_Impianto);
+            csiObject[] impList = component.getObjects(csiElements.edsESMalg_RF_Impianto);
             if (impList != null)
             {
-                foreach (zenlelixObject source in impList)
+                foreach (csiObject source in impList)
                 {
-                    zenlelixImpiantoInternoRF imp2 = (zenlelixImpiantoInternoRF)(source);
+                    csiImpiantoInternoRF imp2 = (csiImpiantoInternoRF)(source);
                     if (!imp2.serveZona(Num))
                         continue;
                     double PC = imp2.calcPC();
@@ -441,12 +441,12 @@ namespace selbeZa
         {
             double rm = 0.0;
             double ND = getNd();
-            zenlelixObject[] impList = component.getObjects(zenlelixElements.edsESMalg_RF_Impianto);
+            csiObject[] impList = component.getObjects(csiElements.edsESMalg_RF_Impianto);
             if (impList != null)
             {
-                foreach (zenlelixObject source in impList)
+                foreach (csiObject source in impList)
                 {
-                    zenlelixImpiantoInternoRF imp2 = (zenlelixImpiantoInternoRF)(source);
+                    csiImpiantoInternoRF imp2 = (csiImpiantoInternoRF)(source);
                     if (!imp2.serveZona(Num))
                         continue;
                     double PM = imp2.calcPM();
@@ -463,16 +463,16 @@ namespace selbeZa
         public double calcRu(int R)
         {
             double ru = 0.0;
-            zenlelixObject[] impList = component.getObjects(zenlelixElements.edsESMalg_RF_Impianto);
+            csiObject[] impList = component.getObjects(csiElements.edsESMalg_RF_Impianto);
             if (impList != null)
             {
-                foreach (zenlelixObject source in impList)
+                foreach (csiObject source in impList)
                 {
-                    zenlelixImpiantoInternoRF imp2 = (zenlelixImpiantoInternoRF)(source);
+                    csiImpiantoInternoRF imp2 = (csiImpiantoInternoRF)(source);
                     if (!imp2.serveZona(Num))
                         continue;
                     double PU = imp2.calcPU();
-                    zenlelixLineaRF Linea = (zenlelixLineaRF)component.getObject(zenlelixElements.edsESMalg_RF_Linea, "Numero", imp2.Linea.ToString());
+                    csiLineaRF Linea = (csiLineaRF)component.getObject(csiElements.edsESMalg_RF_Linea, "Numero", imp2.Linea.ToString());
                     if (Linea != null)
                     {
                         double NL = Linea.NL;
@@ -489,16 +489,16 @@ namespace selbeZa
         public double calcRv(int R)
         {
             double rv = 0.0;
-            zenlelixObject[] impList = component.getObjects(zenlelixElements.edsESMalg_RF_Impianto);
+            csiObject[] impList = component.getObjects(csiElements.edsESMalg_RF_Impianto);
             if (impList != null)
             {
-                foreach (zenlelixObject source in impList)
+                foreach (csiObject source in impList)
                 {
-                    zenlelixImpiantoInternoRF imp2 = (zenlelixImpiantoInternoRF)(source);
+                    csiImpiantoInternoRF imp2 = (csiImpiantoInternoRF)(source);
                     if (!imp2.serveZona(Num))
                         continue;
                     double PV = imp2.calcPV();
-                    zenlelixLineaRF Linea = (zenlelixLineaRF)component.getObject(zenlelixElements.edsESMalg_RF_Linea, "Numero", imp2.Linea.ToString());
+                    csiLineaRF Linea = (csiLineaRF)component.getObject(csiElements.edsESMalg_RF_Linea, "Numero", imp2.Linea.ToString());
                     if (Linea != null)
                     {
                         double NL = Linea.NL;
@@ -519,16 +519,16 @@ namespace selbeZa
         public double calcRw(int R)
         {
             double rw = 0.0;
-            zenlelixObject[] impList = component.getObjects(zenlelixElements.edsESMalg_RF_Impianto);
+            csiObject[] impList = component.getObjects(csiElements.edsESMalg_RF_Impianto);
             if (impList != null)
             {
-                foreach (zenlelixObject source in impList)
+                foreach (csiObject source in impList)
                 {
-                    zenlelixImpiantoInternoRF imp2 = (zenlelixImpiantoInternoRF)(source);
+                    csiImpiantoInternoRF imp2 = (csiImpiantoInternoRF)(source);
                     if (!imp2.serveZona(Num))
                         continue;
                     double PW = imp2.calcPW();
-                    zenlelixLineaRF Linea = (zenlelixLineaRF)component.getObject(zenlelixElements.edsESMalg_RF_Linea, "Numero", imp2.Linea.ToString());
+                    csiLineaRF Linea = (csiLineaRF)component.getObject(csiElements.edsESMalg_RF_Linea, "Numero", imp2.Linea.ToString());
                     if (Linea != null)
                     {
                         double NL = Linea.NL;
@@ -547,16 +547,16 @@ namespace selbeZa
         public double calcRz(int R)
         {
             double rz = 0.0;
-            zenlelixObject[] impList = component.getObjects(zenlelixElements.edsESMalg_RF_Impianto);
+            csiObject[] impList = component.getObjects(csiElements.edsESMalg_RF_Impianto);
             if (impList != null)
             {
-                foreach (zenlelixObject source in impList)
+                foreach (csiObject source in impList)
                 {
-                    zenlelixImpiantoInternoRF imp2 = (zenlelixImpiantoInternoRF)(source);
+                    csiImpiantoInternoRF imp2 = (csiImpiantoInternoRF)(source);
                     if (!imp2.serveZona(Num))
                         continue;
                     double PZ = imp2.calcPZ();
-                    zenlelixLineaRF Linea = (zenlelixLineaRF)component.getObject(zenlelixElements.edsESMalg_RF_Linea, "Numero", imp2.Linea.ToString());
+                    csiLineaRF Linea = (csiLineaRF)component.getObject(csiElements.edsESMalg_RF_Linea, "Numero", imp2.Linea.ToString());
                     if (Linea != null)
                     {
                         double NL = Linea.NL;

@@ -3,11 +3,9 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Design; // necessario x editors
-using selneNor.Symbology;
-using selneNor.Instruments;
 
 namespace selbeZa {
-    public class zenlelixZonaTermica : zenlelixObject {
+    public class csiZonaTermica : csiObject {
 
         private const string catGenerale = "1) Generale";
         private const string catInvolucro = "2) Involucro";
@@ -16,14 +14,14 @@ namespace selbeZa {
         private const string catVerifica = "5) Verifica";
 
         //dichiarazione costruttori
-        public zenlelixZonaTermica(zenlelixComponent component) : base(component, 0) {
+        public csiZonaTermica(csiComponent component) : base(component, 0) {
         }
 
-        public zenlelixZonaTermica(zenlelixComponent component, int index) : base(component, index) {
+        public csiZonaTermica(csiComponent component, int index) : base(component, index) {
             this.init();
         }
 
-        public zenlelixZonaTermica(zenlelixComponent component, int index, bool bInit) : base(component, index) {
+        public csiZonaTermica(csiComponent component, int index, bool bInit) : base(component, index) {
             if (bInit) this.init();
         }
 
@@ -36,7 +34,7 @@ namespace selbeZa {
             return "ZonaTermica";
         }
 
-        public override int zenlelixType() {
+        public override int csiType() {
             return 508;
         }
 
@@ -45,14 +43,14 @@ namespace selbeZa {
             return 1065;
         }
 
-        public override zenlelixCheck getCheck(checkMode mode)
+        public override csiCheck getCheck(checkMode mode)
         {
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands() {
-            var cmds = new Dictionary<string, zenlelixActionCommand>();
-            var cmd = new zenlelixActionCommand(this.component, this);
+        public override Dictionary<string, csiActionCommand> getCommands() {
+            var cmds = new Dictionary<string, csiActionCommand>();
+            var cmd = new csiActionCommand(this.component, this);
             cmd.bSend2obj = true;
             cmd.cmd = cmds.Count + 1;
             cmd.icon = 1055;

@@ -1,32 +1,32 @@
 using System.Collections.Generic;
 
-namespace garreRel
+namespace selbeZa
 {
-    public class zenlelixHECRAS : selneNor.zenlelixComponent
+    public class csiHECRAS : selbeZa.csiComponent
     {
-        private selneNor.zenlelixTerritorio territorio = null;
+        private selbeZa.csiTerritorio territorio = null;
 
-        private selneNor.zenlelixHECRASProject project = null;
+        private selbeZa.csiHECRASProject project = null;
 
-        public zenlelixHECRAS(string path) : base(path, "")
+        public csiHECRAS(string path) : base(path, "")
         {
         }
 
         public override void registerObjects()
         {
-            registerObject(new selneNor.zenlelixHECRASProject(this));
+            registerObject(new selbeZa.csiHECRASProject(this));
 
-            registerObject(new selneNor.zenlelixHECRASRiver(this));
-            registerObject(new selneNor.zenlelixHECRASReach(this));
-            registerObject(new selneNor.zenlelixHecRasStation(this));
-            registerObject(new selneNor.zenlelixHecRasJunction(this));
+            registerObject(new selbeZa.csiHECRASRiver(this));
+            registerObject(new selbeZa.csiHECRASReach(this));
+            registerObject(new selbeZa.csiHecRasStation(this));
+            registerObject(new selbeZa.csiHecRasJunction(this));
 
-            registerObject(new selneNor.zenlelixHECRASOptions(this));
+            registerObject(new selbeZa.csiHECRASOptions(this));
 
             if (!object.Equals(wizardData, null))
                 wizardData = null;
 
-            foreach (selneNor.ISubComponent sc in subComponents)
+            foreach (selbeZa.ISubComponent sc in subComponents)
             {
                 if (!object.Equals(sc, null))
                 {
@@ -36,7 +36,7 @@ namespace garreRel
             }
 
             createDataSet();
-            warnings = new List<selneNor.zenlelixObjectMsgLink>();
+            warnings = new List<selbeZa.csiObjectMsgLink>();
         }
 
         public override int getRootImage()
@@ -44,28 +44,28 @@ namespace garreRel
             return 177;
         }
 
-        public override selneNor.zenlelixObject getObject(int ot_type, int index, bool bInit)
+        public override selbeZa.csiObject getObject(int ot_type, int index, bool bInit)
         {
-            selneNor.zenlelixObject obj = null;
+            selbeZa.csiObject obj = null;
             switch (ot_type)
             {
                 case 1203: //HECRASPRJ
-                    obj = new selneNor.zenlelixHECRASProject(this, index);
+                    obj = new selbeZa.csiHECRASProject(this, index);
                     break;
                 case 1204: //HECRASRIV
-                    obj = new selneNor.zenlelixHECRASRiver(this, index);
+                    obj = new selbeZa.csiHECRASRiver(this, index);
                     break;
                 case 1205: //HECRASREA
-                    obj = new selneNor.zenlelixHECRASReach(this, index);
+                    obj = new selbeZa.csiHECRASReach(this, index);
                     break;
                 case 1206: //HECRASST
-                    obj = new selneNor.zenlelixHecRasStation(this, index);
+                    obj = new selbeZa.csiHecRasStation(this, index);
                     break;
                 case 1201: //HECRASJUN
-                    obj = new selneNor.zenlelixHecRasJunction(this, index);
+                    obj = new selbeZa.csiHecRasJunction(this, index);
                     break;
                 case 1202: //HECRASOPT
-                    obj = new selneNor.zenlelixHECRASOptions(this, index);
+                    obj = new selbeZa.csiHECRASOptions(this, index);
                     break;
                 default:
                     obj = base.getObject(ot_type, index, bInit);
@@ -101,7 +101,7 @@ namespace garreRel
         public override void ExecuteAction(object sender, int action, int param1, int param2, string param3)
         {
             Dictionary<string, string> r;
-            selneNor.zenlelixActionCommand ac = new selneNor.zenlelixActionCommand(this, sender);
+            selbeZa.csiActionCommand ac = new selbeZa.csiActionCommand(this, sender);
             switch (action)
             {
             }
@@ -118,14 +118,14 @@ namespace garreRel
             setModified(false);
         }
 
-        public override selneNor.zenlelixObject getMainObject()
+        public override selbeZa.csiObject getMainObject()
         {
             return getObject(1203, 1);
         }
 
-        public selneNor.zenlelixHECRASProject getProject()
+        public selbeZa.csiHECRASProject getProject()
         {
-            return (selneNor.zenlelixHECRASProject)getObject(1203, 1);
+            return (selbeZa.csiHECRASProject)getObject(1203, 1);
         }
     }
 }

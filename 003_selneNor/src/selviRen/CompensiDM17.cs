@@ -1,9 +1,7 @@
 using System;
-using selneNor.core;
-using selneNor.core.ExtMath;
-using selneNor.zenlelixNetEngCore;
+using selbeZa.core;
 
-namespace selviRen
+namespace selbeZa
 {
   public class CompensiDM17
   {

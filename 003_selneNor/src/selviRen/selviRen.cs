@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using selneNor.core;
-using complex = selneNor.core.obbeLiaeter.ParametersList;
+using selbeZa.core;
 
-namespace selviRen {
+namespace selbeZa {
     public class ferroCA : point2D {
         public static double psFe = 7850.0;
         public double d = 16.0;
@@ -124,7 +123,7 @@ namespace selviRen {
         public double epsb_primo;
         public static double sigmaf, sigmaftmax, sigmafcmax;
         public double Aft = 0, Afc = 0, Afs = 0;
-        public double zenlelix, zenlelix_lim;
+        public double csi, csi_lim;
         public int ver_coeffmin;
         public static double sigmac, sigmacmin, sigmacmax;
         public static double Mx, My;
@@ -191,12 +190,12 @@ namespace selviRen {
 
             double h = Geth(); double ht = GetHTot();
             double pro = x / h;
-            zenlelix_lim = 0.0035 * Ea / (Ra_star + 0.0035 * Ea);
+            csi_lim = 0.0035 * Ea / (Ra_star + 0.0035 * Ea);
             if (pro < 0.0) dm = -1;
             else if (pro >= 0.0 && pro <= 0.1667) dm = 0;
             else if (pro > 0.1667 && pro <= 0.2593) dm = 1;
-            else if (pro > 0.2593 && pro <= zenlelix_lim) dm = 2;
-            else if (pro > zenlelix_lim && pro <= 1.0) dm = 3;
+            else if (pro > 0.2593 && pro <= csi_lim) dm = 2;
+            else if (pro > csi_lim && pro <= 1.0) dm = 3;
             else if (pro > 1.0 && pro <= (ht / h)) dm = 4;
             else if (pro > ht / h) dm = 5;
             return dm;

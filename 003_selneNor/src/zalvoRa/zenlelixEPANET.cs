@@ -1,14 +1,14 @@
 using System.Collections.Generic;
 
-namespace zalvoRa
+namespace selbeZa
 {
-    public class zenlelixEPANET : selneNor.zenlelixComponent
+    public class csiEPANET : selbeZa.csiComponent
     {
-        private selneNor.zenlelixTerritorio territorio = null;
+        private selbeZa.csiTerritorio territorio = null;
 
-        private selneNor.zenlelixEpanetProject project = null;
+        private selbeZa.csiEpanetProject project = null;
 
-        public zenlelixEPANET(string path) : base(path, "")
+        public csiEPANET(string path) : base(path, "")
         {
         }
 
@@ -16,29 +16,29 @@ namespace zalvoRa
         {
             base.registerObjects();
 
-            registerObject(new selneNor.zenlelixEpanetProject(this));
+            registerObject(new selbeZa.csiEpanetProject(this));
 
-            registerObject(new selneNor.zenlelixEpanetJunction(this));
-            registerObject(new selneNor.zenlelixEpanetReservoir(this));
-            registerObject(new selneNor.zenlelixEpanetTank(this));
+            registerObject(new selbeZa.csiEpanetJunction(this));
+            registerObject(new selbeZa.csiEpanetReservoir(this));
+            registerObject(new selbeZa.csiEpanetTank(this));
 
-            registerObject(new selneNor.zenlelixEpanetPipe(this));
+            registerObject(new selbeZa.csiEpanetPipe(this));
 
-            registerObject(new selneNor.zenlelixEpanetPump(this));
-            registerObject(new selneNor.zenlelixEpanetValve(this));
+            registerObject(new selbeZa.csiEpanetPump(this));
+            registerObject(new selbeZa.csiEpanetValve(this));
 
-            registerObject(new selneNor.zenlelixEpanetOptions(this));
+            registerObject(new selbeZa.csiEpanetOptions(this));
 
-            registerObject(new selneNor.zenlelixEpanetPattern(this));
-            registerObject(new selneNor.zenlelixEpanetControl(this));
-            registerObject(new selneNor.zenlelixEpanetCurve(this));
-            registerObject(new selneNor.zenlelixEpanetDemand(this));
-            registerObject(new selneNor.zenlelixEpanetQuality(this));
+            registerObject(new selbeZa.csiEpanetPattern(this));
+            registerObject(new selbeZa.csiEpanetControl(this));
+            registerObject(new selbeZa.csiEpanetCurve(this));
+            registerObject(new selbeZa.csiEpanetDemand(this));
+            registerObject(new selbeZa.csiEpanetQuality(this));
 
             if (!object.Equals(wizardData, null))
                 wizardData = null;
 
-            foreach (selneNor.ISubComponent sc in subComponents)
+            foreach (selbeZa.ISubComponent sc in subComponents)
             {
                 if (!object.Equals(sc, null))
                 {
@@ -48,7 +48,7 @@ namespace zalvoRa
             }
 
             createDataSet();
-            warnings = new List<selneNor.zenlelixObjectMsgLink>();
+            warnings = new List<selbeZa.csiObjectMsgLink>();
         }
 
         public override int getRootImage()
@@ -56,49 +56,49 @@ namespace zalvoRa
             return 177;
         }
 
-        public override selneNor.zenlelixObject getObject(int ot_type, int index, bool bInit)
+        public override selbeZa.csiObject getObject(int ot_type, int index, bool bInit)
         {
-            selneNor.zenlelixObject obj = null;
+            selbeZa.csiObject obj = null;
             switch (ot_type)
             {
                 case 1103: //EPANETPRJ
-                    obj = new selneNor.zenlelixEpanetProject(this, index);
+                    obj = new selbeZa.csiEpanetProject(this, index);
                     break;
                 case 1101: //EPANETJUN
-                    obj = new selneNor.zenlelixEpanetJunction(this, index);
+                    obj = new selbeZa.csiEpanetJunction(this, index);
                     break;
                 case 1104: //EPANETRES
-                    obj = new selneNor.zenlelixEpanetReservoir(this, index);
+                    obj = new selbeZa.csiEpanetReservoir(this, index);
                     break;
                 case 1105: //EPANETTAN
-                    obj = new selneNor.zenlelixEpanetTank(this, index);
+                    obj = new selbeZa.csiEpanetTank(this, index);
                     break;
                 case 1106: //EPANETPIP
-                    obj = new selneNor.zenlelixEpanetPipe(this, index);
+                    obj = new selbeZa.csiEpanetPipe(this, index);
                     break;
                 case 1107: //EPANETPUM
-                    obj = new selneNor.zenlelixEpanetPump(this, index);
+                    obj = new selbeZa.csiEpanetPump(this, index);
                     break;
                 case 1108: //EPANETVAL
-                    obj = new selneNor.zenlelixEpanetValve(this, index);
+                    obj = new selbeZa.csiEpanetValve(this, index);
                     break;
                 case 1102: //EPANPOPT
-                    obj = new selneNor.zenlelixEpanetOptions(this, index);
+                    obj = new selbeZa.csiEpanetOptions(this, index);
                     break;
                 case 1111://EPANETPATT
-                    obj = new selneNor.zenlelixEpanetPattern(this, index);
+                    obj = new selbeZa.csiEpanetPattern(this, index);
                     break;
                 case 1113://EPANETCONTR
-                    obj = new selneNor.zenlelixEpanetControl(this, index);
+                    obj = new selbeZa.csiEpanetControl(this, index);
                     break;
                 case 1112://EPANETCURV
-                    obj = new selneNor.zenlelixEpanetCurve(this, index);
+                    obj = new selbeZa.csiEpanetCurve(this, index);
                     break;
                 case 1109://EPANETDEM
-                    obj = new selneNor.zenlelixEpanetDemand(this, index);
+                    obj = new selbeZa.csiEpanetDemand(this, index);
                     break;
                 case 1110://EPANETQUAL
-                    obj = new selneNor.zenlelixEpanetQuality(this, index);
+                    obj = new selbeZa.csiEpanetQuality(this, index);
                     break;
                 default:
                     obj = base.getObject(ot_type, index, bInit);
@@ -134,7 +134,7 @@ namespace zalvoRa
         public override void ExecuteAction(object sender, int action, int param1, int param2, string param3)
         {
             Dictionary<string, string> r;
-            selneNor.zenlelixActionCommand ac = new selneNor.zenlelixActionCommand(this, sender);
+            selbeZa.csiActionCommand ac = new selbeZa.csiActionCommand(this, sender);
             switch (action)
             {
             }
@@ -150,14 +150,14 @@ namespace zalvoRa
 
             setModified(false);
         }
-        public override selneNor.zenlelixObject getMainObject()
+        public override selbeZa.csiObject getMainObject()
         {
             return getObject(1103, 1);
         }
 
-        public selneNor.zenlelixEpanetProject getProject()
+        public selbeZa.csiEpanetProject getProject()
         {
-            return (selneNor.zenlelixEpanetProject)getObject(1103, 1);
+            return (selbeZa.csiEpanetProject)getObject(1103, 1);
         }
     }
 }

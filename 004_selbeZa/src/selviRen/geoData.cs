@@ -2,7 +2,7 @@ using System;
 
 // Classe di acquisizione dei dati geografici
 
-namespace selviRen
+namespace selbeZa
 {
   /// <summary>
   /// Classe di acquisizione dei dati geografici

@@ -1,0 +1,3 @@
+namespace selbeZa.core { }
+namespace obbeLiaeter { }
+namespace selbeZa.Properties { }
