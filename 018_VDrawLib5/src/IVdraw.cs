@@ -171,8 +171,190 @@ namespace VDrawLib5
         [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(6112)]
         void ExecuteCommandEx([MarshalAs(UnmanagedType.BStr)] string fullcommandline);
+
+        [DispId(2)]
+        short PickSize { get; set; }
+
+        [DispId(3)]
+        short CrossSize { get; set; }
+
+        [DispId(4)]
+        short ScrollBar { get; set; }
+
+        [DispId(5)]
+        bool StatusBar { get; set; }
+
+        [DispId(6)]
+        string PropFileName { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(7)]
+        int hWndView { get; set; }
+
+        [DispId(9)]
+        VDrawI5.vdDocument ActiveDocument { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+
+        [DispId(11)]
+        VDrawI5.vdUtility Utility { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+
+        [DispId(10)]
+        VDrawI5.vdCommand CommandAction { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+
+        [DispId(12)]
+        bool EnableProgressBar { get; set; }
+
+        [DispId(14)]
+        bool StatusBarOptionGrid { get; set; }
+
+        [DispId(15)]
+        bool StatusBarOptionOrtho { get; set; }
+
+        [DispId(16)]
+        bool StatusBarOptionOsnap { get; set; }
+
+        [DispId(17)]
+        VDrawI5.VdConstMouse MousePointer { get; set; }
+
+        [DispId(19)]
+        stdole.StdPicture MouseIcon { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+
+        [DispId(20)]
+        bool UndoMode { get; set; }
+
+        [DispId(21)]
+        string LicVAL { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(22)]
+        short GripSize { get; set; }
+
+        [DispId(23)]
+        string GripColor { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(24)]
+        bool StatusBarOptionSnap { get; set; }
+
+        [DispId(25)]
+        string DwgCodePage { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(28)]
+        stdole.StdFont AltTTFFont { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+
+        [DispId(29)]
+        string VdrawRes { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(30)]
+        int ActionValidates { get; set; }
+
+        [DispId(31)]
+        VDrawI5.VdConstPenCaps PenCaps { get; set; }
+
+        [DispId(32)]
+        int CurveResolution { get; set; }
+
+        [DispId(34)]
+        bool EnableToolTips { get; set; }
+
+        [DispId(35)]
+        bool EnableURLs { get; set; }
+
+        [DispId(1300)]
+        string OSnapColor { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(1301)]
+        short OSnapSize { get; set; }
+
+        [DispId(4005)]
+        int IMGSaveSize { get; set; }
+
+        [DispId(4006)]
+        VDrawI5.VdConstUCSIcon ShowWCSAxis { get; set; }
+
+        [DispId(4007)]
+        string Version { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(4018)]
+        VDrawI5.vdRender Render { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+
+        [DispId(4097)]
+        object CursorPos { [return: MarshalAs(UnmanagedType.Struct)] get; [param: MarshalAs(UnmanagedType.Struct)] set; }
+
+        [DispId(4098)]
+        VDrawI5.vdActions Actions { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+
+        [DispId(4092)]
+        VDrawI5.vdRender ScreenRender { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+
+        [DispId(4095)]
+        VDrawI5.vdPalette palette { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+
+        [DispId(4119)]
+        string MouseIconFile { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(4036)]
+        int SBSTYLE { get; set; }
+
+        [DispId(4042)]
+        int BorderStyle { get; set; }
+
+        [DispId(5037)]
+        bool BackupOnSave { get; set; }
+
+        [DispId(5063)]
+        string RubberBandColor { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(5064)]
+        string CursorColor { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(5118)]
+        bool FreezeDrawEntityEvents { get; set; }
+
+        [DispId(6103)]
+        bool StatusBarPaper { get; set; }
+
+        [DispId(6102)]
+        bool StatusBarMenu { get; set; }
+
+        [DispId(6101)]
+        bool EnableAutoGripOn { get; set; }
+
+        [DispId(6100)]
+        VDrawLib5.FrameDisplay DisplayFrames { get; set; }
+
+        [DispId(6011)]
+        VDrawI5.vdDataObject ClipboardDataObject { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+
+        [DispId(6105)]
+        object Grid_SelectedObject { [return: MarshalAs(UnmanagedType.Struct)] get; [param: MarshalAs(UnmanagedType.Struct)] set; }
+
+        [DispId(6107)]
+        string Grid_Font { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(6108)]
+        bool Grid_ReadOnly { get; set; }
+
+        [DispId(6114)]
+        bool RulerIsVisible { get; set; }
+
+        [DispId(6115)]
+        bool RulerIsInMillimeters { get; set; }
+
+        [DispId(6116)]
+        bool RulerIsModelInPrinterPaper { get; set; }
+
+        [DispId(6117)]
+        string RulerBackColor { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+
+        [DispId(6118)]
+        bool DisableMouseStockEvents { get; set; }
+
+        [DispId(6120)]
+        object WrapperObject { [return: MarshalAs(UnmanagedType.Struct)] get; [param: MarshalAs(UnmanagedType.Struct)] set; }
     }
 
+    [ComImport, Guid("E0A2D8B1-70AB-43DF-9954-989511D09FE0")]
+    [CoClass(typeof(VDrawClass))]
+    public interface VDraw : _DVdraw, _DVdrawEvents_Event
+    {
+    }
     [ComImport, ClassInterface(ClassInterfaceType.None)]
     [ComSourceInterfaces("VDrawLib5._DVdrawEvents")]
     [Guid("50585480-E1F3-432A-A9D6-C694EDC9A12D")]
@@ -331,6 +513,195 @@ namespace VDrawLib5
         [MethodImplAttribute(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         [DispId(6112)]
         public virtual extern void ExecuteCommandEx([MarshalAs(UnmanagedType.BStr)] string fullcommandline);
+        [DispId(2)]
+        public virtual extern short PickSize { get; set; }
+        [DispId(3)]
+        public virtual extern short CrossSize { get; set; }
+        [DispId(4)]
+        public virtual extern short ScrollBar { get; set; }
+        [DispId(5)]
+        public virtual extern bool StatusBar { get; set; }
+        [DispId(6)]
+        public virtual extern string PropFileName { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(7)]
+        public virtual extern int hWndView { get; set; }
+        [DispId(9)]
+        public virtual extern VDrawI5.vdDocument ActiveDocument { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+        [DispId(11)]
+        public virtual extern VDrawI5.vdUtility Utility { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+        [DispId(10)]
+        public virtual extern VDrawI5.vdCommand CommandAction { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+        [DispId(12)]
+        public virtual extern bool EnableProgressBar { get; set; }
+        [DispId(14)]
+        public virtual extern bool StatusBarOptionGrid { get; set; }
+        [DispId(15)]
+        public virtual extern bool StatusBarOptionOrtho { get; set; }
+        [DispId(16)]
+        public virtual extern bool StatusBarOptionOsnap { get; set; }
+        [DispId(17)]
+        public virtual extern VDrawI5.VdConstMouse MousePointer { get; set; }
+        [DispId(19)]
+        public virtual extern stdole.StdPicture MouseIcon { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+        [DispId(20)]
+        public virtual extern bool UndoMode { get; set; }
+        [DispId(21)]
+        public virtual extern string LicVAL { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(22)]
+        public virtual extern short GripSize { get; set; }
+        [DispId(23)]
+        public virtual extern string GripColor { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(24)]
+        public virtual extern bool StatusBarOptionSnap { get; set; }
+        [DispId(25)]
+        public virtual extern string DwgCodePage { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(28)]
+        public virtual extern stdole.StdFont AltTTFFont { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+        [DispId(29)]
+        public virtual extern string VdrawRes { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(30)]
+        public virtual extern int ActionValidates { get; set; }
+        [DispId(31)]
+        public virtual extern VDrawI5.VdConstPenCaps PenCaps { get; set; }
+        [DispId(32)]
+        public virtual extern int CurveResolution { get; set; }
+        [DispId(34)]
+        public virtual extern bool EnableToolTips { get; set; }
+        [DispId(35)]
+        public virtual extern bool EnableURLs { get; set; }
+        [DispId(1300)]
+        public virtual extern string OSnapColor { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(1301)]
+        public virtual extern short OSnapSize { get; set; }
+        [DispId(4005)]
+        public virtual extern int IMGSaveSize { get; set; }
+        [DispId(4006)]
+        public virtual extern VDrawI5.VdConstUCSIcon ShowWCSAxis { get; set; }
+        [DispId(4007)]
+        public virtual extern string Version { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(4018)]
+        public virtual extern VDrawI5.vdRender Render { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+        [DispId(4097)]
+        public virtual extern object CursorPos { [return: MarshalAs(UnmanagedType.Struct)] get; [param: MarshalAs(UnmanagedType.Struct)] set; }
+        [DispId(4098)]
+        public virtual extern VDrawI5.vdActions Actions { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+        [DispId(4092)]
+        public virtual extern VDrawI5.vdRender ScreenRender { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+        [DispId(4095)]
+        public virtual extern VDrawI5.vdPalette palette { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+        [DispId(4119)]
+        public virtual extern string MouseIconFile { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(4036)]
+        public virtual extern int SBSTYLE { get; set; }
+        [DispId(4042)]
+        public virtual extern int BorderStyle { get; set; }
+        [DispId(5037)]
+        public virtual extern bool BackupOnSave { get; set; }
+        [DispId(5063)]
+        public virtual extern string RubberBandColor { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(5064)]
+        public virtual extern string CursorColor { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(5118)]
+        public virtual extern bool FreezeDrawEntityEvents { get; set; }
+        [DispId(6103)]
+        public virtual extern bool StatusBarPaper { get; set; }
+        [DispId(6102)]
+        public virtual extern bool StatusBarMenu { get; set; }
+        [DispId(6101)]
+        public virtual extern bool EnableAutoGripOn { get; set; }
+        [DispId(6100)]
+        public virtual extern VDrawLib5.FrameDisplay DisplayFrames { get; set; }
+        [DispId(6011)]
+        public virtual extern VDrawI5.vdDataObject ClipboardDataObject { [return: MarshalAs(UnmanagedType.Interface)] get; [param: MarshalAs(UnmanagedType.Interface)] set; }
+        [DispId(6105)]
+        public virtual extern object Grid_SelectedObject { [return: MarshalAs(UnmanagedType.Struct)] get; [param: MarshalAs(UnmanagedType.Struct)] set; }
+        [DispId(6107)]
+        public virtual extern string Grid_Font { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(6108)]
+        public virtual extern bool Grid_ReadOnly { get; set; }
+        [DispId(6114)]
+        public virtual extern bool RulerIsVisible { get; set; }
+        [DispId(6115)]
+        public virtual extern bool RulerIsInMillimeters { get; set; }
+        [DispId(6116)]
+        public virtual extern bool RulerIsModelInPrinterPaper { get; set; }
+        [DispId(6117)]
+        public virtual extern string RulerBackColor { [return: MarshalAs(UnmanagedType.BStr)] get; [param: MarshalAs(UnmanagedType.BStr)] set; }
+        [DispId(6118)]
+        public virtual extern bool DisableMouseStockEvents { get; set; }
+        [DispId(6120)]
+        public virtual extern object WrapperObject { [return: MarshalAs(UnmanagedType.Struct)] get; [param: MarshalAs(UnmanagedType.Struct)] set; }
+        public virtual extern event _DVdrawEvents_FilterReadOnlyPropertyEventHandler FilterReadOnlyProperty;
+        public virtual extern event _DVdrawEvents_SelectedGridItemChangedEventHandler SelectedGridItemChanged;
+        public virtual extern event _DVdrawEvents_SelectedObjectChangeEventHandler SelectedObjectChange;
+        public virtual extern event _DVdrawEvents_ActionMouseDownEventHandler ActionMouseDown;
+        public virtual extern event _DVdrawEvents_ActionKeyDownEventHandler ActionKeyDown;
+        public virtual extern event _DVdrawEvents_ActionKeyPressEventHandler ActionKeyPress;
+        public virtual extern event _DVdrawEvents_FigureMouseOverEventHandler FigureMouseOver;
+        public virtual extern event _DVdrawEvents_MouseWheelEventHandler MouseWheel;
+        public virtual extern event _DVdrawEvents_MoveGripPointsAtExEventHandler MoveGripPointsAtEx;
+        public virtual extern event _DVdrawEvents_NeedFileConvertEventHandler NeedFileConvert;
+        public virtual extern event _DVdrawEvents_NoFileFindEventHandler NoFileFind;
+        public virtual extern event _DVdrawEvents_OpenURLEventHandler OpenURL;
+        public virtual extern event _DVdrawEvents_ProgressBarPercentEventHandler ProgressBarPercent;
+        public virtual extern event _DVdrawEvents_ScreenPaintEventHandler ScreenPaint;
+        public virtual extern event _DVdrawEvents_ScrollViewEventHandler ScrollView;
+        public virtual extern event _DVdrawEvents_SizeWindowEventHandler SizeWindow;
+        public virtual extern event _DVdrawEvents_TimerEventHandler Timer;
+        public virtual extern event _DVdrawEvents_VDDragDropExEventHandler VDDragDropEx;
+        public virtual extern event _DVdrawEvents_VDDragEnterExEventHandler VDDragEnterEx;
+        public virtual extern event _DVdrawEvents_VDDragLeaveExEventHandler VDDragLeaveEx;
+        public virtual extern event _DVdrawEvents_VDDragOverExEventHandler VDDragOverEx;
+        public virtual extern event _DVdrawEvents_DblClickEventHandler DblClick;
+        public virtual extern event _DVdrawEvents_KeyDownEventHandler KeyDown;
+        public virtual extern event _DVdrawEvents_KeyPressEventHandler KeyPress;
+        public virtual extern event _DVdrawEvents_KeyUpEventHandler KeyUp;
+        public virtual extern event _DVdrawEvents_MouseDownEventHandler MouseDown;
+        public virtual extern event _DVdrawEvents_MouseMoveEventHandler MouseMove;
+        public virtual extern event _DVdrawEvents_MouseUpEventHandler MouseUp;
+        public virtual extern event _DVdrawEvents_MouseDownExEventHandler MouseDownEx;
+        public virtual extern event _DVdrawEvents_MouseMoveExEventHandler MouseMoveEx;
+        public virtual extern event _DVdrawEvents_MouseUpExEventHandler MouseUpEx;
+        public virtual extern event _DVdrawEvents_JobMouseDownEventHandler JobMouseDown;
+        public virtual extern event _DVdrawEvents_JobKeyDownEventHandler JobKeyDown;
+        public virtual extern event _DVdrawEvents_JobKeyPressEventHandler JobKeyPress;
+        public virtual extern event _DVdrawEvents_JobLoopEventHandler JobLoop;
+        public virtual extern event _DVdrawEvents_PropertyValueChangedEventHandler PropertyValueChanged;
+        public virtual extern event _DVdrawEvents_CommandIdEventHandler CommandId;
+        public virtual extern event _DVdrawEvents_CommandLineExecuteEventHandler CommandLineExecute;
+        public virtual extern event _DVdrawEvents_FilterVisibilityPropertyEventHandler FilterVisibilityProperty;
+        public virtual extern event _DVdrawEvents_AddEntityEventHandler AddEntity;
+        public virtual extern event _DVdrawEvents_AfterAddEntityEventHandler AfterAddEntity;
+        public virtual extern event _DVdrawEvents_AfterModifyEventHandler AfterModify;
+        public virtual extern event _DVdrawEvents_AfterOpenDocumentEventHandler AfterOpenDocument;
+        public virtual extern event _DVdrawEvents_BeforeModifyEventHandler BeforeModify;
+        public virtual extern event _DVdrawEvents_BeforeOpenDocumentEventHandler BeforeOpenDocument;
+        public virtual extern event _DVdrawEvents_ChangeCoordEventHandler ChangeCoord;
+        public virtual extern event _DVdrawEvents_CommandActionDrawEventHandler CommandActionDraw;
+        public virtual extern event _DVdrawEvents_CoordMouseMoveEventHandler CoordMouseMove;
+        public virtual extern event _DVdrawEvents_CreateControlEventHandler CreateControl;
+        public virtual extern event _DVdrawEvents_DefaultDimTxtEventHandler DefaultDimTxt;
+        public virtual extern event _DVdrawEvents_DrawEventHandler Draw;
+        public virtual extern event _DVdrawEvents_DrawAfterEventHandler DrawAfter;
+        public virtual extern event _DVdrawEvents_DrawAfterEntityEventHandler DrawAfterEntity;
+        public virtual extern event _DVdrawEvents_DrawBackgroundEventHandler DrawBackground;
+        public virtual extern event _DVdrawEvents_DrawGripsExEventHandler DrawGripsEx;
+        public virtual extern event _DVdrawEvents_DrawOsnapEventHandler DrawOsnap;
+        public virtual extern event _DVdrawEvents_DrawOverAllEventHandler DrawOverAll;
+        public virtual extern event _DVdrawEvents_EntityDrawEventHandler EntityDraw;
+        public virtual extern event _DVdrawEvents_EraseEntityEventHandler EraseEntity;
+        public virtual extern event _DVdrawEvents_FilterFigureEventHandler FilterFigure;
+        public virtual extern event _DVdrawEvents_FilterPointEventHandler FilterPoint;
+        public virtual extern event _DVdrawEvents_GetGripPointsEventHandler GetGripPoints;
+        public virtual extern event _DVdrawEvents_GetOpenFileFilterFormatEventHandler GetOpenFileFilterFormat;
+        public virtual extern event _DVdrawEvents_GetPasswordEventHandler GetPassword;
+        public virtual extern event _DVdrawEvents_GetSaveFileFilterFormatEventHandler GetSaveFileFilterFormat;
+        public virtual extern event _DVdrawEvents_IsValidOpenFormatEventHandler IsValidOpenFormat;
+        public virtual extern event _DVdrawEvents_JobEndEventHandler JobEnd;
+        public virtual extern event _DVdrawEvents_JobErrorEventHandler JobError;
+        public virtual extern event _DVdrawEvents_JobPromptEventHandler JobPrompt;
+        public virtual extern event _DVdrawEvents_JobStartEventHandler JobStart;
+        public virtual extern event _DVdrawEvents_LeftMouseButtonDownEventHandler LeftMouseButtonDown;
     }
 
     [Guid("311C755F-5984-4389-BE81-5D974846FE15")]

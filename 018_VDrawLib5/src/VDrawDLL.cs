@@ -149,4 +149,76 @@ using VDrawI5;
 
   [ComVisible(false)]
   public delegate void	_DVdrawEvents_VDDragOverExEventHandler([In, MarshalAs(UnmanagedType.Interface)] vdDataObject DataObject, [In] double Xpos, [In] double Ypos, [In] double ZPos, [In, Out, ComAliasName("VDrawI5.VdDropEffect")] ref VdDropEffect DropEffect, [In, Out] ref short Cancel);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_ActionKeyPressEventHandler([In, MarshalAs(UnmanagedType.BStr)] string JobName, [In] short KeyAscii, [In, Out] ref short Cancel);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_AfterModifyEventHandler([In, MarshalAs(UnmanagedType.Interface)] vdPrimary Figure, [In, MarshalAs(UnmanagedType.BStr)] string ModificationType);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_BeforeModifyEventHandler([In, MarshalAs(UnmanagedType.Interface)] vdPrimary Figure, [In, MarshalAs(UnmanagedType.BStr)] string ModificationType, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object newValue, [In, Out, MarshalAs(UnmanagedType.Struct)] ref object exValue, [In, Out] ref short Cancel);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_ChangeCoordEventHandler([In] short stype, [In] double x, [In] double y, [In] double z, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string NewString);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_CommandActionDrawEventHandler([In, MarshalAs(UnmanagedType.Interface)] vdRender Render, [In, MarshalAs(UnmanagedType.BStr)] string actionType, [In, MarshalAs(UnmanagedType.Interface)] vdxyz referencePoint, [In, MarshalAs(UnmanagedType.Interface)] vdxyz currentPoint, [In, Out] ref short Cancel);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_CommandLineExecuteEventHandler([In, MarshalAs(UnmanagedType.BStr)] string commandname, [In] bool isDefaultImplemented, [In, Out] ref bool success);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_DefaultDimTxtEventHandler([In] double Length, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string dimText);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_FilterReadOnlyPropertyEventHandler([In, MarshalAs(UnmanagedType.BStr)] string ComponentTypeName, [In, MarshalAs(UnmanagedType.BStr)] string propertyName, [In, Out] ref bool isreadonly);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_FilterVisibilityPropertyEventHandler([In, MarshalAs(UnmanagedType.BStr)] string ComponentTypeName, [In, MarshalAs(UnmanagedType.BStr)] string propertyName, [In, Out] ref bool isvisible);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_GetOpenFileFilterFormatEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileFilterFormats);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_GetPasswordEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string drawingName, [In, Out, MarshalAs(UnmanagedType.BStr)] ref string password, [In, Out] ref short Cancel);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_GetSaveFileFilterFormatEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileFilterFormats);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_IsValidOpenFormatEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileExtension, [In, Out] ref bool bvalid);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_JobEndEventHandler([In, MarshalAs(UnmanagedType.BStr)] string JobName);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_JobErrorEventHandler([In, MarshalAs(UnmanagedType.BStr)] string JobName);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_JobKeyPressEventHandler([In, MarshalAs(UnmanagedType.BStr)] string JobName, [In] short KeyAscii, [In, Out] ref short Cancel);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_JobLoopEventHandler([In, MarshalAs(UnmanagedType.BStr)] string JobName, [In, Out] ref short Cancel);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_JobPromptEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string promptText);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_JobStartEventHandler([In, MarshalAs(UnmanagedType.BStr)] string JobName, [In, Out] ref short Cancel);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_NeedFileConvertEventHandler([In] bool IsOpen, [In, MarshalAs(UnmanagedType.Interface)] vdDocument DocumentObject, [In, MarshalAs(UnmanagedType.BStr)] string FileName, [In, Out] ref bool success);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_NoFileFindEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string FileName, [In, Out] ref short retvalue);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_OpenURLEventHandler([In, Out, MarshalAs(UnmanagedType.BStr)] ref string URLname, [In, Out] ref short Cancel);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_PropertyValueChangedEventHandler([In, MarshalAs(UnmanagedType.BStr)] string propertyName, [In, MarshalAs(UnmanagedType.Struct)] ref object OldValue);
+
+  [ComVisible(false)]
+  public delegate void	_DVdrawEvents_SelectedGridItemChangedEventHandler([In, MarshalAs(UnmanagedType.BStr)] string oldComponentTypeName, [In, MarshalAs(UnmanagedType.BStr)] string oldPropertyName, [In, MarshalAs(UnmanagedType.BStr)] string newComponentTypeName, [In, MarshalAs(UnmanagedType.BStr)] string newPropertyName, [In, Out] ref bool Cancel);
 }

@@ -5148,6 +5148,78 @@ namespace VDrawLib5
 		}
 
 
+		event _DVdrawEvents_FilterReadOnlyPropertyEventHandler _DVdrawEvents_Event.FilterReadOnlyProperty { add { add_FilterReadOnlyProperty(value); } remove { remove_FilterReadOnlyProperty(value); } }
+		event _DVdrawEvents_SelectedGridItemChangedEventHandler _DVdrawEvents_Event.SelectedGridItemChanged { add { add_SelectedGridItemChanged(value); } remove { remove_SelectedGridItemChanged(value); } }
+		event _DVdrawEvents_SelectedObjectChangeEventHandler _DVdrawEvents_Event.SelectedObjectChange { add { add_SelectedObjectChange(value); } remove { remove_SelectedObjectChange(value); } }
+		event _DVdrawEvents_ActionMouseDownEventHandler _DVdrawEvents_Event.ActionMouseDown { add { add_ActionMouseDown(value); } remove { remove_ActionMouseDown(value); } }
+		event _DVdrawEvents_ActionKeyDownEventHandler _DVdrawEvents_Event.ActionKeyDown { add { add_ActionKeyDown(value); } remove { remove_ActionKeyDown(value); } }
+		event _DVdrawEvents_ActionKeyPressEventHandler _DVdrawEvents_Event.ActionKeyPress { add { add_ActionKeyPress(value); } remove { remove_ActionKeyPress(value); } }
+		event _DVdrawEvents_FigureMouseOverEventHandler _DVdrawEvents_Event.FigureMouseOver { add { add_FigureMouseOver(value); } remove { remove_FigureMouseOver(value); } }
+		event _DVdrawEvents_MouseWheelEventHandler _DVdrawEvents_Event.MouseWheel { add { add_MouseWheel(value); } remove { remove_MouseWheel(value); } }
+		event _DVdrawEvents_MoveGripPointsAtExEventHandler _DVdrawEvents_Event.MoveGripPointsAtEx { add { add_MoveGripPointsAtEx(value); } remove { remove_MoveGripPointsAtEx(value); } }
+		event _DVdrawEvents_NeedFileConvertEventHandler _DVdrawEvents_Event.NeedFileConvert { add { add_NeedFileConvert(value); } remove { remove_NeedFileConvert(value); } }
+		event _DVdrawEvents_NoFileFindEventHandler _DVdrawEvents_Event.NoFileFind { add { add_NoFileFind(value); } remove { remove_NoFileFind(value); } }
+		event _DVdrawEvents_OpenURLEventHandler _DVdrawEvents_Event.OpenURL { add { add_OpenURL(value); } remove { remove_OpenURL(value); } }
+		event _DVdrawEvents_ProgressBarPercentEventHandler _DVdrawEvents_Event.ProgressBarPercent { add { add_ProgressBarPercent(value); } remove { remove_ProgressBarPercent(value); } }
+		event _DVdrawEvents_ScreenPaintEventHandler _DVdrawEvents_Event.ScreenPaint { add { add_ScreenPaint(value); } remove { remove_ScreenPaint(value); } }
+		event _DVdrawEvents_ScrollViewEventHandler _DVdrawEvents_Event.ScrollView { add { add_ScrollView(value); } remove { remove_ScrollView(value); } }
+		event _DVdrawEvents_SizeWindowEventHandler _DVdrawEvents_Event.SizeWindow { add { add_SizeWindow(value); } remove { remove_SizeWindow(value); } }
+		event _DVdrawEvents_TimerEventHandler _DVdrawEvents_Event.Timer { add { add_Timer(value); } remove { remove_Timer(value); } }
+		event _DVdrawEvents_VDDragDropExEventHandler _DVdrawEvents_Event.VDDragDropEx { add { add_VDDragDropEx(value); } remove { remove_VDDragDropEx(value); } }
+		event _DVdrawEvents_VDDragEnterExEventHandler _DVdrawEvents_Event.VDDragEnterEx { add { add_VDDragEnterEx(value); } remove { remove_VDDragEnterEx(value); } }
+		event _DVdrawEvents_VDDragLeaveExEventHandler _DVdrawEvents_Event.VDDragLeaveEx { add { add_VDDragLeaveEx(value); } remove { remove_VDDragLeaveEx(value); } }
+		event _DVdrawEvents_VDDragOverExEventHandler _DVdrawEvents_Event.VDDragOverEx { add { add_VDDragOverEx(value); } remove { remove_VDDragOverEx(value); } }
+		event _DVdrawEvents_DblClickEventHandler _DVdrawEvents_Event.DblClick { add { add_DblClick(value); } remove { remove_DblClick(value); } }
+		event _DVdrawEvents_KeyDownEventHandler _DVdrawEvents_Event.KeyDown { add { add_KeyDown(value); } remove { remove_KeyDown(value); } }
+		event _DVdrawEvents_KeyPressEventHandler _DVdrawEvents_Event.KeyPress { add { add_KeyPress(value); } remove { remove_KeyPress(value); } }
+		event _DVdrawEvents_KeyUpEventHandler _DVdrawEvents_Event.KeyUp { add { add_KeyUp(value); } remove { remove_KeyUp(value); } }
+		event _DVdrawEvents_MouseDownEventHandler _DVdrawEvents_Event.MouseDown { add { add_MouseDown(value); } remove { remove_MouseDown(value); } }
+		event _DVdrawEvents_MouseMoveEventHandler _DVdrawEvents_Event.MouseMove { add { add_MouseMove(value); } remove { remove_MouseMove(value); } }
+		event _DVdrawEvents_MouseUpEventHandler _DVdrawEvents_Event.MouseUp { add { add_MouseUp(value); } remove { remove_MouseUp(value); } }
+		event _DVdrawEvents_MouseDownExEventHandler _DVdrawEvents_Event.MouseDownEx { add { add_MouseDownEx(value); } remove { remove_MouseDownEx(value); } }
+		event _DVdrawEvents_MouseMoveExEventHandler _DVdrawEvents_Event.MouseMoveEx { add { add_MouseMoveEx(value); } remove { remove_MouseMoveEx(value); } }
+		event _DVdrawEvents_MouseUpExEventHandler _DVdrawEvents_Event.MouseUpEx { add { add_MouseUpEx(value); } remove { remove_MouseUpEx(value); } }
+		event _DVdrawEvents_JobMouseDownEventHandler _DVdrawEvents_Event.JobMouseDown { add { add_JobMouseDown(value); } remove { remove_JobMouseDown(value); } }
+		event _DVdrawEvents_JobKeyDownEventHandler _DVdrawEvents_Event.JobKeyDown { add { add_JobKeyDown(value); } remove { remove_JobKeyDown(value); } }
+		event _DVdrawEvents_JobKeyPressEventHandler _DVdrawEvents_Event.JobKeyPress { add { add_JobKeyPress(value); } remove { remove_JobKeyPress(value); } }
+		event _DVdrawEvents_JobLoopEventHandler _DVdrawEvents_Event.JobLoop { add { add_JobLoop(value); } remove { remove_JobLoop(value); } }
+		event _DVdrawEvents_PropertyValueChangedEventHandler _DVdrawEvents_Event.PropertyValueChanged { add { add_PropertyValueChanged(value); } remove { remove_PropertyValueChanged(value); } }
+		event _DVdrawEvents_CommandIdEventHandler _DVdrawEvents_Event.CommandId { add { add_CommandId(value); } remove { remove_CommandId(value); } }
+		event _DVdrawEvents_CommandLineExecuteEventHandler _DVdrawEvents_Event.CommandLineExecute { add { add_CommandLineExecute(value); } remove { remove_CommandLineExecute(value); } }
+		event _DVdrawEvents_FilterVisibilityPropertyEventHandler _DVdrawEvents_Event.FilterVisibilityProperty { add { add_FilterVisibilityProperty(value); } remove { remove_FilterVisibilityProperty(value); } }
+		event _DVdrawEvents_AddEntityEventHandler _DVdrawEvents_Event.AddEntity { add { add_AddEntity(value); } remove { remove_AddEntity(value); } }
+		event _DVdrawEvents_AfterAddEntityEventHandler _DVdrawEvents_Event.AfterAddEntity { add { add_AfterAddEntity(value); } remove { remove_AfterAddEntity(value); } }
+		event _DVdrawEvents_AfterModifyEventHandler _DVdrawEvents_Event.AfterModify { add { add_AfterModify(value); } remove { remove_AfterModify(value); } }
+		event _DVdrawEvents_AfterOpenDocumentEventHandler _DVdrawEvents_Event.AfterOpenDocument { add { add_AfterOpenDocument(value); } remove { remove_AfterOpenDocument(value); } }
+		event _DVdrawEvents_BeforeModifyEventHandler _DVdrawEvents_Event.BeforeModify { add { add_BeforeModify(value); } remove { remove_BeforeModify(value); } }
+		event _DVdrawEvents_BeforeOpenDocumentEventHandler _DVdrawEvents_Event.BeforeOpenDocument { add { add_BeforeOpenDocument(value); } remove { remove_BeforeOpenDocument(value); } }
+		event _DVdrawEvents_ChangeCoordEventHandler _DVdrawEvents_Event.ChangeCoord { add { add_ChangeCoord(value); } remove { remove_ChangeCoord(value); } }
+		event _DVdrawEvents_CommandActionDrawEventHandler _DVdrawEvents_Event.CommandActionDraw { add { add_CommandActionDraw(value); } remove { remove_CommandActionDraw(value); } }
+		event _DVdrawEvents_CoordMouseMoveEventHandler _DVdrawEvents_Event.CoordMouseMove { add { add_CoordMouseMove(value); } remove { remove_CoordMouseMove(value); } }
+		event _DVdrawEvents_CreateControlEventHandler _DVdrawEvents_Event.CreateControl { add { add_CreateControl(value); } remove { remove_CreateControl(value); } }
+		event _DVdrawEvents_DefaultDimTxtEventHandler _DVdrawEvents_Event.DefaultDimTxt { add { add_DefaultDimTxt(value); } remove { remove_DefaultDimTxt(value); } }
+		event _DVdrawEvents_DrawEventHandler _DVdrawEvents_Event.Draw { add { add_Draw(value); } remove { remove_Draw(value); } }
+		event _DVdrawEvents_DrawAfterEventHandler _DVdrawEvents_Event.DrawAfter { add { add_DrawAfter(value); } remove { remove_DrawAfter(value); } }
+		event _DVdrawEvents_DrawAfterEntityEventHandler _DVdrawEvents_Event.DrawAfterEntity { add { add_DrawAfterEntity(value); } remove { remove_DrawAfterEntity(value); } }
+		event _DVdrawEvents_DrawBackgroundEventHandler _DVdrawEvents_Event.DrawBackground { add { add_DrawBackground(value); } remove { remove_DrawBackground(value); } }
+		event _DVdrawEvents_DrawGripsExEventHandler _DVdrawEvents_Event.DrawGripsEx { add { add_DrawGripsEx(value); } remove { remove_DrawGripsEx(value); } }
+		event _DVdrawEvents_DrawOsnapEventHandler _DVdrawEvents_Event.DrawOsnap { add { add_DrawOsnap(value); } remove { remove_DrawOsnap(value); } }
+		event _DVdrawEvents_DrawOverAllEventHandler _DVdrawEvents_Event.DrawOverAll { add { add_DrawOverAll(value); } remove { remove_DrawOverAll(value); } }
+		event _DVdrawEvents_EntityDrawEventHandler _DVdrawEvents_Event.EntityDraw { add { add_EntityDraw(value); } remove { remove_EntityDraw(value); } }
+		event _DVdrawEvents_EraseEntityEventHandler _DVdrawEvents_Event.EraseEntity { add { add_EraseEntity(value); } remove { remove_EraseEntity(value); } }
+		event _DVdrawEvents_FilterFigureEventHandler _DVdrawEvents_Event.FilterFigure { add { add_FilterFigure(value); } remove { remove_FilterFigure(value); } }
+		event _DVdrawEvents_FilterPointEventHandler _DVdrawEvents_Event.FilterPoint { add { add_FilterPoint(value); } remove { remove_FilterPoint(value); } }
+		event _DVdrawEvents_GetGripPointsEventHandler _DVdrawEvents_Event.GetGripPoints { add { add_GetGripPoints(value); } remove { remove_GetGripPoints(value); } }
+		event _DVdrawEvents_GetOpenFileFilterFormatEventHandler _DVdrawEvents_Event.GetOpenFileFilterFormat { add { add_GetOpenFileFilterFormat(value); } remove { remove_GetOpenFileFilterFormat(value); } }
+		event _DVdrawEvents_GetPasswordEventHandler _DVdrawEvents_Event.GetPassword { add { add_GetPassword(value); } remove { remove_GetPassword(value); } }
+		event _DVdrawEvents_GetSaveFileFilterFormatEventHandler _DVdrawEvents_Event.GetSaveFileFilterFormat { add { add_GetSaveFileFilterFormat(value); } remove { remove_GetSaveFileFilterFormat(value); } }
+		event _DVdrawEvents_IsValidOpenFormatEventHandler _DVdrawEvents_Event.IsValidOpenFormat { add { add_IsValidOpenFormat(value); } remove { remove_IsValidOpenFormat(value); } }
+		event _DVdrawEvents_JobEndEventHandler _DVdrawEvents_Event.JobEnd { add { add_JobEnd(value); } remove { remove_JobEnd(value); } }
+		event _DVdrawEvents_JobErrorEventHandler _DVdrawEvents_Event.JobError { add { add_JobError(value); } remove { remove_JobError(value); } }
+		event _DVdrawEvents_JobPromptEventHandler _DVdrawEvents_Event.JobPrompt { add { add_JobPrompt(value); } remove { remove_JobPrompt(value); } }
+		event _DVdrawEvents_JobStartEventHandler _DVdrawEvents_Event.JobStart { add { add_JobStart(value); } remove { remove_JobStart(value); } }
+		event _DVdrawEvents_LeftMouseButtonDownEventHandler _DVdrawEvents_Event.LeftMouseButtonDown { add { add_LeftMouseButtonDown(value); } remove { remove_LeftMouseButtonDown(value); } }
+
 		/// <summary>
 		/// Stores the event source as a connection point container; an object that does not
 		/// implement IConnectionPointContainer makes this cast throw InvalidCastException. No
@@ -5159,12 +5231,11 @@ namespace VDrawLib5
 		}
 
 		/// <summary>
-		/// Calls Finalize directly, then GC.SuppressFinalize keeps the garbage collector from
-		/// running the finalizer again for this object.
+		/// GC.SuppressFinalize keeps the garbage collector from running the finalizer for this
+		/// object.
 		/// </summary>
 		public void Dispose()
 		{
-			this.Finalize();
 			System.GC.SuppressFinalize(this);
 		}
 
