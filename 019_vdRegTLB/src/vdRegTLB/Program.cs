@@ -9,7 +9,7 @@ namespace vdRegTLB
   {
     private static string getApplicationDir()
     {
-      var uri = new Uri(Path.GetDirectoryName(typeof(Program).Assembly.GetName().CodeBase)+"\\");
+      var uri = new Uri(Path.GetDirectoryName(new Uri(typeof(Program).Assembly.GetName().CodeBase).LocalPath)+Path.DirectorySeparatorChar);
       return Path.GetFullPath(uri.LocalPath);
     }
 

@@ -506,9 +506,9 @@ namespace vdRegTLB
         return false;
       }
       Console.Out.WriteLine("DllRegisterServer " + filename);
-      OleInitialize(IntPtr.Zero);
       try
       {
+        OleInitialize(IntPtr.Zero);
         IntPtr MyHandle = LoadLibrary(filename);
         if (MyHandle == System.IntPtr.Zero)
         {
@@ -524,12 +524,12 @@ namespace vdRegTLB
           }
         }
         FreeLibrary(MyHandle);
+        OleUninitialize();
       }
       catch (Exception e)
       {
         Console.Out.WriteLine("RegisterServer Failed " + e.Message);
       }
-      OleUninitialize();
       return ret == 0;
     }
 
@@ -549,9 +549,9 @@ namespace vdRegTLB
         return false;
       }
       Console.Out.WriteLine("UnDllRegisterServer " + filename);
-      OleInitialize(IntPtr.Zero);
       try
       {
+        OleInitialize(IntPtr.Zero);
         IntPtr MyHandle = LoadLibrary(filename);
         if (MyHandle == System.IntPtr.Zero)
         {
@@ -567,13 +567,13 @@ namespace vdRegTLB
           }
         }
         FreeLibrary(MyHandle);
+        OleUninitialize();
       }
       catch (Exception e)
       {
         Console.Out.WriteLine("UnRegisterServer Failed " + e.Message);
       }
 
-      OleUninitialize();
       return ret == 0;
     }
 
