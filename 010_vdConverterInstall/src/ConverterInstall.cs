@@ -518,7 +518,7 @@ namespace vdConverterInstall
             /// <param name="StartWithProcessTitle">The title to be checked</param>
             public ProcessWindow(string[] ProcessNames, string StartWithProcessTitle)
             {
-                foreach (Process prc in Process.GetProcesses())
+                foreach (System.Diagnostics.Process prc in System.Diagnostics.Process.GetProcesses())
                 {
                     bool result = false;
 

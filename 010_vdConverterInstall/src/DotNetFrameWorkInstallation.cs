@@ -34,7 +34,7 @@ namespace vdConverterInstall
         {
             List<string> installed_versions = new List<string>();
             // Opens the registry key for the .NET Framework entry.
-            using (RegistryKey ndpKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, "").OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))
+            using (RegistryKey ndpKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Default).OpenSubKey(@"SOFTWARE\Microsoft\NET Framework Setup\NDP\"))
             {
                 foreach (string versionKeyName in ndpKey.GetSubKeyNames())
                 {
