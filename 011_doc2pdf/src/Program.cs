@@ -19,7 +19,7 @@ namespace doc2pdf
 
                 if (extension == ".doc" || extension == ".docx")
                 {
-                    object outputFileLocation = fileDirectory + "\\" + outputFileName;
+                    object outputFileLocation = Path.Combine(fileDirectory, outputFileName);
                     objWord2Pdf.InputLocation = FilePath;
                     objWord2Pdf.OutputLocation = outputFileLocation;
                     objWord2Pdf.Word2PdfCOnversion();
