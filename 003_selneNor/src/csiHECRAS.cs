@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.IO;
-using selneNor.core;
-using selviRen;
+using selbeZa.core;
+using selbeZa;
 
-namespace selneNor
+namespace selbeZa
 {
     public class csiHecRasJunction : csiObject
     {
@@ -25,13 +25,13 @@ namespace selneNor
         public override void setDefault()
         {
             base.setDefault();
-            Name = component.getNextName(new int[] { (int)selneNor.core.csiType.csiSewerJunction_river }, "Name");
+            Name = component.getNextName(new int[] { (int)selbeZa.core.csiType.csiSewerJunction_river }, "Name");
         }
 
         public override void init()
         {
             base.init();
-            map = (csiTerritorio)component.getObject((int)selneNor.core.csiType.csiTerritorio, 1);
+            map = (csiTerritorio)component.getObject((int)selbeZa.core.csiType.csiTerritorio, 1);
         }
 
         public override string objectName()
@@ -40,11 +40,11 @@ namespace selneNor
         }
         public override int csiType()
         {
-            return (int)selneNor.core.csiType.csiSewerJunction_river;
+            return (int)selbeZa.core.csiType.csiSewerJunction_river;
         }
         public override int csiParent()
         {
-            return (int)selneNor.core.csiType.csiTerritorio;
+            return (int)selbeZa.core.csiType.csiTerritorio;
         }
 
         public override string[] csiParentRelation()
@@ -88,7 +88,7 @@ namespace selneNor
             sd.setTooltip(getTooltip(mode));
             if (csiType() == 1101)
                 sd.addCircle(X * 100, Y * 100, 10, PenStyle.solid, getTooltip(mode), csiColor.fucsia);
-            else if (csiType() == (int)selneNor.core.csiType.csiSewerStorage)
+            else if (csiType() == (int)selbeZa.core.csiType.csiSewerStorage)
             {
                 double len = 15;
                 double h = 10;
@@ -310,6 +310,7 @@ namespace selneNor
     }
 
 
+#if DUPLICATE_OF_004
     public class csiHECRASOptions : csiObject
     {
         private const string catGeneral = "A) General";
@@ -352,7 +353,7 @@ namespace selneNor
         }
         public override int csiType()
         {
-            return (int)selneNor.core.csiType.csiHECRASOptions;
+            return (int)selbeZa.core.csiType.csiHECRASOptions;
         }
         public override int getIcon(int mode)
         {
@@ -384,7 +385,9 @@ namespace selneNor
             }
         }
     }
+#endif
 
+#if DUPLICATE_OF_004
     public class csiHECRASProject : csiObject
     {
         private string filenameRpt;
@@ -449,7 +452,7 @@ namespace selneNor
         }
         public override int csiType()
         {
-            return (int)selneNor.core.csiType.csiHECRASProject;
+            return (int)selbeZa.core.csiType.csiHECRASProject;
         }
 
         public override int getIcon(int mode)
@@ -462,19 +465,19 @@ namespace selneNor
             return true;
         }
 
-        public void fill(selviRen.HECRAS hecras)
+        public void fill(selbeZa.HECRAS hecras)
         {
-            component.clearData((int)selneNor.core.csiType.csiHECRASReach);
-            component.clearData((int)selneNor.core.csiType.csiHECRASNode);
-            component.clearData((int)selneNor.core.csiType.csiHECRASReservoir);
-            component.clearData((int)selneNor.core.csiType.csiSewerJunction_river);
+            component.clearData((int)selbeZa.core.csiType.csiHECRASReach);
+            component.clearData((int)selbeZa.core.csiType.csiHECRASNode);
+            component.clearData((int)selbeZa.core.csiType.csiHECRASReservoir);
+            component.clearData((int)selbeZa.core.csiType.csiSewerJunction_river);
 
             Title = hecras.project.title;
             foreach (HECRAS.Geom.River river in hecras.getCurGeom().rivers)
                 csiHECRASRiver.add(component, river.Name);
             foreach (HECRAS.Geom.Reach river in hecras.getCurGeom().reachs)
                 csiHECRASReach.add(component, river.Name, river.River, river.points);
-            foreach (selviRen.HECRAS.Junction j in hecras.junctions)
+            foreach (selbeZa.HECRAS.Junction j in hecras.junctions)
                 csiHecRasJunction.add(component, j.title, j.description);
         }
 
@@ -556,7 +559,7 @@ namespace selneNor
         {
             get
             {
-                return setVarI("Junctions", component.getDataCount((int)selneNor.core.csiType.csiSewerJunction));
+                return setVarI("Junctions", component.getDataCount((int)selbeZa.core.csiType.csiSewerJunction));
             }
             set
             {
@@ -571,7 +574,7 @@ namespace selneNor
         {
             get
             {
-                return setVarI("Reservoirs", component.getDataCount((int)selneNor.core.csiType.csiSewerStorage));
+                return setVarI("Reservoirs", component.getDataCount((int)selbeZa.core.csiType.csiSewerStorage));
             }
             set
             {
@@ -587,7 +590,7 @@ namespace selneNor
         {
             get
             {
-                return setVarI("Pipes", component.getDataCount((int)selneNor.core.csiType.csiSewerPipe));
+                return setVarI("Pipes", component.getDataCount((int)selbeZa.core.csiType.csiSewerPipe));
             }
             set
             {
@@ -643,4 +646,5 @@ namespace selneNor
             }
         }
     }
+#endif
 }

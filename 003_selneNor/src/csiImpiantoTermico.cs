@@ -1,16 +1,15 @@
-using selneNor.Functions;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using System.ComponentModel;
-using selneNor.Base47;
 using System.Diagnostics.Eventing.Reader;
 using System.Drawing.Imaging;
-using selneNor.core;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
+#if DUPLICATE_OF_004
     public class csiDiramazioneTermico : csiDiramazioneImpianto
     {
         public static string[] _ListofTipo =
@@ -35,7 +34,7 @@ namespace selneNor
             // Inizializzazione parametri da database
             base.init();
             // Aggiorna/verifica i vani
-            selneNor.csiEdificio.checkVani(component);
+            selbeZa.csiEdificio.checkVani(component);
         }
 
         public override void setDefault()
@@ -152,7 +151,7 @@ namespace selneNor
             setVar("T", 0);
         }
 
-        public override csiShape2D getShape2D(csiDrawMode mode, selneNor.core.csiRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, selbeZa.core.csiRifInfo rif)
         {
             var shape = base.getShape2D(mode, rif);
             if (!Origine.Equals("(non assegnato)") && !Recapito.Equals("(non assegnato)"))
@@ -160,21 +159,21 @@ namespace selneNor
                 if (Tipo.Equals(_ListofTipo[0])) // mandata/ritorno
                 {
                     // - Grigio
-                    var color = new selneNor.core.csiColor();
+                    var color = new selbeZa.core.csiColor();
                     color.setByName("Grigio");
                     shape.color = color;
                 }
                 else if (Tipo.Equals(_ListofTipo[1])) // mandata
                 {
                     // rosso
-                    var color = new selneNor.core.csiColor();
+                    var color = new selbeZa.core.csiColor();
                     color.setByName("Rosso");
                     shape.color = color;
                 }
                 else
                 {
                     // blu
-                    var color = new selneNor.core.csiColor();
+                    var color = new selbeZa.core.csiColor();
                     color.setByName("Blu");
                     shape.color = color;
                     shape.setPenStyle(PenStyle.dash);
@@ -184,7 +183,7 @@ namespace selneNor
             return shape;
         }
 
-        public override csiShape3D getShape3D(csiDrawMode mode, selneNor.core.csiRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, selbeZa.core.csiRifInfo rif)
         {
             var shape = base.getShape3D(mode, rif);
             if (!Origine.Equals("(non assegnato)") && !Recapito.Equals("(non assegnato)"))
@@ -192,21 +191,21 @@ namespace selneNor
                 if (Tipo.Equals(_ListofTipo[0])) // mandata/ritorno
                 {
                     // - Grigio
-                    var color = new selneNor.core.csiColor();
+                    var color = new selbeZa.core.csiColor();
                     color.setByName("Grigio");
                     shape.color = color;
                 }
                 else if (Tipo.Equals(_ListofTipo[1])) // mandata
                 {
                     // rosso
-                    var color = new selneNor.core.csiColor();
+                    var color = new selbeZa.core.csiColor();
                     color.setByName("Rosso");
                     shape.color = color;
                 }
                 else
                 {
                     // blu
-                    var color = new selneNor.core.csiColor();
+                    var color = new selbeZa.core.csiColor();
                     color.setByName("Blu");
                     shape.color = color;
                 }
@@ -427,7 +426,7 @@ namespace selneNor
         // Perdita localizzata: csi*ro*V^2/2g
         public double calc_csiLoc(double csi)
         {
-            var ro = selneNor.core.H2O.ro(T);
+            var ro = selbeZa.core.H2O.ro(T);
             return csi * ro * V * V / 19.62;
         }
 
@@ -570,7 +569,9 @@ namespace selneNor
         }
         #endregion
     }
+#endif
 
+#if DUPLICATE_OF_004
     public class csiCollettoreTermico : csiCollettoreImpianto
     {
 
@@ -800,6 +801,7 @@ namespace selneNor
         }
         #endregion
     }
+#endif
 
     public class csiCollettoreAcqua : csiCollettoreImpianto
     {

@@ -7,6 +7,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
+#if DUPLICATE_OF_004
     public class csiTrattoSezioneSolaioLC : csiTrattoSezioneSolaio
     {
         public csiTrattoSezioneSolaioLC(csiComponent component) : base(component)
@@ -173,6 +174,7 @@ namespace selbeZa
             return true;
         }
     }
+#endif
 
     /// <summary>
     /// contiene le opzioni di output per il viewer dei risultati di ogni sezione

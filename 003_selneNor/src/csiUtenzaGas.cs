@@ -62,6 +62,7 @@ using selbeZa.core;
 
 
 namespace selbeZa {
+#if DUPLICATE_OF_004
     public class csiUtenzaGas : csiFlowTerminal, ICsiNodoImpianto {
         private const string catACS = "C) ACS";
         private const string catElettrico = "E) Alimentazione";
@@ -200,6 +201,7 @@ namespace selbeZa {
         #endregion
         public static string _current = "";
     }
+#endif
     #region csiCollettoreImpianto
     public class csiCollettoreImpianto : csiFlowController, ICsiNodoImpianto {
         #region costruttori

@@ -1,15 +1,16 @@
 using System;
 using System.ComponentModel;
 using System.Drawing.Design;
-using selneNor.core;
+using selbeZa.core;
 using System.Drawing.Drawing2D;
 using System.Globalization;
 
 
-namespace  selneNor
+namespace  selbeZa
 {
 #region edsConvertor
 
+#if DUPLICATE_OF_004
 	public class edsMultilineStringConverter: StringConverter 
 	{
 
@@ -26,7 +27,9 @@ namespace  selneNor
 			return result;
 		}
 	}
+#endif
 
+#if DUPLICATE_OF_004
     /// <summary>
     /// Double converter showing at most 2 decimal digits.
     /// </summary>
@@ -44,6 +47,7 @@ namespace  selneNor
             return number;
         }
     }
+#endif
 
     public class edsDateConverter : DateTimeConverter
     {
@@ -61,15 +65,18 @@ namespace  selneNor
     #endregion
 
     #region swapData
+#if DUPLICATE_OF_004
     public class csiSwapData
     {
         public string title;
         public object[] selections;
     }
+#endif
     #endregion
 
 
     #region tipologie
+#if DUPLICATE_OF_004
     public class edsForma2DEditor : UITypeEditor
     {
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
@@ -92,7 +99,9 @@ namespace  selneNor
         }
 
     }
+#endif
 
+#if DUPLICATE_OF_004
     public class edsForma3DEditor : UITypeEditor
     {
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
@@ -114,5 +123,6 @@ namespace  selneNor
             return value;
         }
     }
+#endif
     #endregion
 }

@@ -1,12 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using selneNor.core;
-using selneNor.calc;
+using selbeZa.core;
 
-namespace selneNor
+namespace selbeZa
 {
-    public class zenlelixDiramazioneCarico : zenlelixDiramazioneImpianto
+    public class csiDiramazioneCarico : csiDiramazioneImpianto
     {
         public static string[] _ListofTipo = { "acqua fredda", "acqua calda" };
         class objStringConverter : System.ComponentModel.StringConverter
@@ -31,17 +30,17 @@ namespace selneNor
             }
         }
         
-        public zenlelixDiramazioneCarico(zenlelixComponent component)
+        public csiDiramazioneCarico(csiComponent component)
             : base(component)
         {
         }
-        public zenlelixDiramazioneCarico(zenlelixComponent component, int index)
+        public csiDiramazioneCarico(csiComponent component, int index)
             : base(component,index)
         {
             init();
 
         }
-        public zenlelixDiramazioneCarico(zenlelixComponent component,int index,bool bInit)
+        public csiDiramazioneCarico(csiComponent component,int index,bool bInit)
             : base(component,index)
         {
             if(bInit)
@@ -51,7 +50,7 @@ namespace selneNor
         public override void init()
         {
             base.init();
-            zenlelixEdificio.checkVani(component);
+            csiEdificio.checkVani(component);
 
 
         }
@@ -72,12 +71,12 @@ namespace selneNor
             return "Diramazioni di Carico";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 479;
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string str = "Diramazione " + Nome + "\r\n" + Tipologia + "\r\n" + Origine + "-->" + Recapito;
             if (mode.drawmode == 0)
@@ -97,11 +96,11 @@ namespace selneNor
 
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
 
-            zenlelixDiramazioneCarico elm = (zenlelixDiramazioneCarico)zenlelixObj;
+            csiDiramazioneCarico elm = (csiDiramazioneCarico)csiObj;
             Tipo = elm.Tipo;
 
         }
@@ -145,20 +144,20 @@ namespace selneNor
             double dmin = 1000000000;
             string nearestObj = null;
 
-            zenlelixPiano piano = getPiano();
-            zenlelixObject[] list = null;
+            csiPiano piano = getPiano();
+            csiObject[] list = null;
 
             list = component.getObjects(411);
             if (!object.Equals(list, null) && list.Length > 0)
             {
                 for (int i = 1; i <= list.Length; i++)
                 {
-                    zenlelixIdrosanitario obj = (zenlelixIdrosanitario)list[i - 1];
+                    csiIdrosanitario obj = (csiIdrosanitario)list[i - 1];
                     d = geometry.calcDist(x, y, obj.getXe(), obj.getYe());
                     if (d < dmin)
                     {
                         dmin = d;
-                        nearestObj = obj.getTooltip(new zenlelixDrawMode());
+                        nearestObj = obj.getTooltip(new csiDrawMode());
                     }
 
                 }
@@ -166,7 +165,7 @@ namespace selneNor
 
             for (int i = 1; i <= component.getDataCount(480); i++)
             {
-                zenlelixCollettoreAcqua obj = (zenlelixCollettoreAcqua)component.getObject(480, i, false);
+                csiCollettoreAcqua obj = (csiCollettoreAcqua)component.getObject(480, i, false);
                 d = geometry.calcDist(x, y, obj.getX(), obj.getY());
                 if (d < dmin)
                 {
@@ -179,7 +178,7 @@ namespace selneNor
             {
                 for (int i = 1; i <= component.getDataCount(543); i++)
                 {
-                    zenlelixRaccordoCarico obj = (zenlelixRaccordoCarico)component.getObject(543, i, false);
+                    csiRaccordoCarico obj = (csiRaccordoCarico)component.getObject(543, i, false);
                     d = geometry.calcDist(x, y, obj.getX(), obj.getY());
                     if (d < dmin)
                     {
@@ -193,7 +192,7 @@ namespace selneNor
 
             for (int i = 1; i <= component.getDataCount(542); i++)
             {
-                zenlelixGeneratoreCalore obj = (zenlelixGeneratoreCalore)component.getObject(542, i, false);
+                csiGeneratoreCalore obj = (csiGeneratoreCalore)component.getObject(542, i, false);
                 d = geometry.calcDist(x, y, obj.getXe(), obj.getYe());
                 if (d < dmin)
                 {
@@ -204,7 +203,7 @@ namespace selneNor
 
             for (int i = 1; i <= component.getDataCount(463); i++)
             {
-                zenlelixColonnaMontante obj = (zenlelixColonnaMontante)component.getObject(463, i, false);
+                csiColonnaMontante obj = (csiColonnaMontante)component.getObject(463, i, false);
                 d = geometry.calcDist(x, y, obj.getX(), obj.getY());
                 if (d < dmin)
                 {
@@ -221,11 +220,11 @@ namespace selneNor
         public override void checkOrigini()
         {
             string Piano = "";
-            zenlelixPiano piano = getPiano();
+            csiPiano piano = getPiano();
             if (piano != null)
                 Piano = piano.Nome;
 
-            zenlelixObject[] list = null;
+            csiObject[] list = null;
 
             List<string> coll = new List<string>();
             coll.Add("(non assegnato)");
@@ -233,40 +232,40 @@ namespace selneNor
             list = component.getObjects(463);
             if (list != null)
             {
-                foreach (zenlelixObject obj in list)
-                    coll.Add(((zenlelixProduct)obj).getLinkName());
+                foreach (csiObject obj in list)
+                    coll.Add(((csiProduct)obj).getLinkName());
             }
             list = component.getObjects(480);
             if (list != null)
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
-                    coll.Add(((zenlelixProduct)obj).getLinkName());
+                    coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
             list = component.getObjects(542);
             if (list != null)
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
-                    coll.Add(((zenlelixProduct)obj).getLinkName());
+                    coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
             list = component.getObjects(543);
             if (list != null)
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
-                    if (((IZenlelixElementoImpianto)obj).getNomePiano().Equals(Piano))
-                        coll.Add(((zenlelixProduct)obj).getLinkName());
+                    if (((ICsiElementoImpianto)obj).getNomePiano().Equals(Piano))
+                        coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
             list = component.getObjects(143);
             if (list != null)
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
-                    coll.Add(((zenlelixProduct)obj).getLinkName());
+                    coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
             _ListofOrigini = coll.ToArray();
@@ -275,57 +274,57 @@ namespace selneNor
         public override void checkRecapiti()
         {
             string Piano = "";
-            zenlelixPiano piano = getPiano();
+            csiPiano piano = getPiano();
             if (piano != null)
                 Piano = piano.Nome;
 
-            zenlelixObject[] list = null;
+            csiObject[] list = null;
             List<string> coll = new List<string>();
             coll.Add("(non assegnato)");
 
             list = component.getObjects(411);
             if (!object.Equals(list, null))
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
-                    if (((IZenlelixElementoImpianto)obj).getNomePiano().Equals(Piano))
-                        coll.Add(((zenlelixProduct)obj).getLinkName());
+                    if (((ICsiElementoImpianto)obj).getNomePiano().Equals(Piano))
+                        coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
             list = component.getObjects(480);
             if (!object.Equals(list, null))
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
 
-                    zenlelixCollettoreAcqua collettore = (zenlelixCollettoreAcqua)obj;
-                    if (((IZenlelixElementoImpianto)obj).getNomePiano().Equals(Piano))
-                        coll.Add(((zenlelixProduct)obj).getLinkName());
+                    csiCollettoreAcqua collettore = (csiCollettoreAcqua)obj;
+                    if (((ICsiElementoImpianto)obj).getNomePiano().Equals(Piano))
+                        coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
             list = component.getObjects(542);
             if (!object.Equals(list, null))
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
-                    if (((IZenlelixElementoImpianto)obj).getNomePiano().Equals(Piano))
-                        coll.Add(((zenlelixProduct)obj).getLinkName());
+                    if (((ICsiElementoImpianto)obj).getNomePiano().Equals(Piano))
+                        coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
 
             list = component.getObjects(543);
             if (!object.Equals(list, null))
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
-                    if (((IZenlelixElementoImpianto)obj).getNomePiano().Equals(Piano))
-                        coll.Add(((zenlelixProduct)obj).getLinkName());
+                    if (((ICsiElementoImpianto)obj).getNomePiano().Equals(Piano))
+                        coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
             _ListofRecapiti = coll.ToArray();
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -335,20 +334,20 @@ namespace selneNor
             return ac;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> dict = base.getCommands();
+            Dictionary<string, csiActionCommand> dict = base.getCommands();
             if (object.Equals(dict, null))
-                dict = new Dictionary<string, zenlelixActionCommand>();
+                dict = new Dictionary<string, csiActionCommand>();
 
-            zenlelixActionCommand ac;
+            csiActionCommand ac;
 
-            ac = new zenlelixActionCommand(component,this);
+            ac = new csiActionCommand(component,this);
             ac.bSend2obj = true;
             ac.cmd = dict.Count + 1;
             ac.bCADView = true;
             ac.icon = 1218;
-            ac.ot_type = zenlelixType();
+            ac.ot_type = csiType();
             ac.title = "Fredda/Calda";
             ac.bRefreshView = false;
             dict.Add(ac.title, ac);
@@ -371,21 +370,21 @@ namespace selneNor
             
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape2D shape = base.getShape2D(mode,rif);
+            csiShape2D shape = base.getShape2D(mode,rif);
 
             if (!Origine.Equals("(non assegnato)") && !Recapito.Equals("(non assegnato)"))
             {
                 if (Tipo.Equals(_ListofTipo[0]))
                 {
-                    zenlelixColor color = new zenlelixColor();
+                    csiColor color = new csiColor();
                     color.setByName("Blu");
                     shape.color = color;
                 }
                 else
                 {
-                    zenlelixColor color = new zenlelixColor();
+                    csiColor color = new csiColor();
                     color.setByName("Rosso");
                     shape.color = color;
                     shape.setPenStyle(PenStyle.dash);
@@ -396,21 +395,21 @@ namespace selneNor
             return shape;
         }
 
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode,zenlelixRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode,csiRifInfo rif)
         {
-            zenlelixShape3D shape = base.getShape3D(mode,rif);
+            csiShape3D shape = base.getShape3D(mode,rif);
 
             if (!Origine.Equals("(non assegnato)") && !Recapito.Equals("(non assegnato)"))
             {
                 if (Tipo.Equals(_ListofTipo[0]))
                 {
-                    zenlelixColor color = new zenlelixColor();
+                    csiColor color = new csiColor();
                     color.setByName("Blu");
                     shape.color = color;
                 }
                 else
                 {
-                    zenlelixColor color = new zenlelixColor();
+                    csiColor color = new csiColor();
                     color.setByName("Rosso");
                     shape.color = color;
 
@@ -420,12 +419,12 @@ namespace selneNor
             return shape;
         }
 
-        public override double getImpiantoProperty(string Name,int dir,IZenlelixElementoImpianto end)
+        public override double getImpiantoProperty(string Name,int dir,ICsiElementoImpianto end)
         {
             double data = 0;
             if(Name.Equals("UCf") && Tipo.Equals(_ListofTipo[0]))
             {
-                IZenlelixElementoImpianto recapito = getRecapito();
+                ICsiElementoImpianto recapito = getRecapito();
                 if (!object.Equals(recapito, null))
                 {
                     UC = recapito.getImpiantoProperty(Name, dir,end);
@@ -435,7 +434,7 @@ namespace selneNor
             }
             else if (Name.Equals("UCc") && Tipo.Equals(_ListofTipo[1]))
             {
-                IZenlelixElementoImpianto recapito = getRecapito();
+                ICsiElementoImpianto recapito = getRecapito();
                 if (!object.Equals(recapito, null))
                 {
                     UC = recapito.getImpiantoProperty(Name, dir,end);
@@ -449,21 +448,21 @@ namespace selneNor
                 if (Kcw == 0)
                     Kcw = 1;
 
-                double Jdyn = selviRen.libf_QBianche.calcJ(diametro / 1000, Kcw / 1000, Qo / 1000);
+                double Jdyn = selbeZa.libf_QBianche.calcJ(diametro / 1000, Kcw / 1000, Qo / 1000);
                 double DH = Jdyn * lunghezza_calc + DHLoc;
                 return DH;
             }
             return data;
         }
 
-        public override zenlelixImpianto getImpianto()
+        public override csiImpianto getImpianto()
         {
-            return (zenlelixImpianto)component.getObject(806, 1);
+            return (csiImpianto)component.getObject(806, 1);
         }
-        public override zenlelixVerifica getVerifica(int mode)
+        public override csiVerifica getVerifica(int mode)
         {
-            zenlelixVerificaIdraulica verf = new zenlelixVerificaIdraulica();
-            double VMax = zenlelixParser.resolveD(component, "ImpiantoIdrico.VmaxDir");
+            csiVerificaIdraulica verf = new csiVerificaIdraulica();
+            double VMax = csiParser.resolveD(component, "ImpiantoIdrico.VmaxDir");
 
             if (Qo == 0)
             {
@@ -543,19 +542,20 @@ namespace selneNor
     }
 
    
-    public class zenlelixDiramazioneScarico : zenlelixDiramazioneImpianto
+#if DUPLICATE_OF_004
+    public class csiDiramazioneScarico : csiDiramazioneImpianto
     {
-        public zenlelixDiramazioneScarico(zenlelixComponent component)
+        public csiDiramazioneScarico(csiComponent component)
             : base(component)
         {
         }
-        public zenlelixDiramazioneScarico(zenlelixComponent component, int index)
+        public csiDiramazioneScarico(csiComponent component, int index)
             : base(component,index)
         {
             init();
 
         }
-        public zenlelixDiramazioneScarico(zenlelixComponent component,int index, bool bInit)
+        public csiDiramazioneScarico(csiComponent component,int index, bool bInit)
             : base(component,index)
         {
             if (bInit)
@@ -565,7 +565,7 @@ namespace selneNor
         public override void init()
         {
             base.init();
-            zenlelixEdificio.checkVani(component);
+            csiEdificio.checkVani(component);
 
 
         }
@@ -587,41 +587,41 @@ namespace selneNor
             return "Diramazioni di Scarico";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 420;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
+            base.copyFrom(csiObj);
 
-            zenlelixDiramazioneScarico elm = (zenlelixDiramazioneScarico)zenlelixObj;
+            csiDiramazioneScarico elm = (csiDiramazioneScarico)csiObj;
 
 
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
             if (mode == checkMode.verify)
             {
-                if (Origine.Equals("")) return zenlelixCheck.getFalse("Non esiste l'origine della diramazione");
-                if (Recapito.Equals("")) return zenlelixCheck.getFalse("Non esiste il recapito della diramazione");
-                if (Origine.Equals(Recapito) ) return zenlelixCheck.getFalse("Origine e recapito della diramazione coincidono!");
-                if (diametro < selviRen.libf_QNere.getDminDiramazione(getSistema(), getVentilazioneDiramazioni())) return zenlelixCheck.getFalse("Diametro inferiore al minimo: " + diametro +"<" + selviRen.libf_QNere.getDminDiramazione(getSistema(), getVentilazioneDiramazioni()).ToString());
-                if (diametro > selviRen.libf_QNere.getDmaxDiramazione(getSistema(), getVentilazioneDiramazioni())) return zenlelixCheck.getFalse("Diametro superiore al massimo: " + diametro+">"+ selviRen.libf_QNere.getDmaxDiramazione(getSistema(), getVentilazioneDiramazioni()).ToString());
-                if (pendenza == 0) return zenlelixCheck.getFalse("Pendenza nulla");
-                return zenlelixCheck.getTrue();
+                if (Origine.Equals("")) return csiCheck.getFalse("Non esiste l'origine della diramazione");
+                if (Recapito.Equals("")) return csiCheck.getFalse("Non esiste il recapito della diramazione");
+                if (Origine.Equals(Recapito) ) return csiCheck.getFalse("Origine e recapito della diramazione coincidono!");
+                if (diametro < selbeZa.libf_QNere.getDminDiramazione(getSistema(), getVentilazioneDiramazioni())) return csiCheck.getFalse("Diametro inferiore al minimo: " + diametro +"<" + selbeZa.libf_QNere.getDminDiramazione(getSistema(), getVentilazioneDiramazioni()).ToString());
+                if (diametro > selbeZa.libf_QNere.getDmaxDiramazione(getSistema(), getVentilazioneDiramazioni())) return csiCheck.getFalse("Diametro superiore al massimo: " + diametro+">"+ selbeZa.libf_QNere.getDmaxDiramazione(getSistema(), getVentilazioneDiramazioni()).ToString());
+                if (pendenza == 0) return csiCheck.getFalse("Pendenza nulla");
+                return csiCheck.getTrue();
             }
             else
             {
-                if (mode == checkMode.insert && component.getDataCount(zenlelixType(), "Nome", Nome) > 0)
-                    return zenlelixCheck.getFalse("Nome già utilizzato");
-                if (Nome.Equals("")) return zenlelixCheck.getFalse("Nome non assegnato");
-                return zenlelixCheck.getTrue();
+                if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
+                    return csiCheck.getFalse("Nome già utilizzato");
+                if (Nome.Equals("")) return csiCheck.getFalse("Nome non assegnato");
+                return csiCheck.getTrue();
             }
         }
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string str = "Diramazione " + Nome + "\r\n" + Tipologia + "\r\n" + Origine + "-->" + Recapito;
             if (mode.drawmode == 0)
@@ -634,7 +634,7 @@ namespace selneNor
             return str;
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -669,16 +669,16 @@ namespace selneNor
 
         public override void checkOrigini()
         {
-            zenlelixObject[] list = null;
+            csiObject[] list = null;
             List<string> coll = new List<string>();
             coll.Add("(non assegnato)");
 
             list = component.getObjects(411);
             if (!object.Equals(list, null))
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
-                    zenlelixIdrosanitario pozzetto = (zenlelixIdrosanitario)obj;
+                    csiIdrosanitario pozzetto = (csiIdrosanitario)obj;
                     if ( pozzetto.getNomePiano().Equals(getNomePiano()))
                         coll.Add(pozzetto.getLinkName());
                 }
@@ -686,9 +686,9 @@ namespace selneNor
             list = component.getObjects(456);
             if (!object.Equals(list, null))
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
-                    zenlelixRaccordoScarico curva = (zenlelixRaccordoScarico)obj;
+                    csiRaccordoScarico curva = (csiRaccordoScarico)obj;
                     if ( curva.getNomePiano().Equals(getNomePiano()))
                         coll.Add(curva.getLinkName());
                 }
@@ -698,24 +698,24 @@ namespace selneNor
 
         public override void checkRecapiti()
         {
-            zenlelixObject[] list = null;
+            csiObject[] list = null;
             List<string> coll = new List<string>();
             coll.Add("(non assegnato)");
 
-            zenlelixPiano piano = getPiano();
+            csiPiano piano = getPiano();
 
             list = component.getObjects(418);
             if (!object.Equals(list, null))
             {
-                foreach (zenlelixObject obj in list)
-                    coll.Add(((zenlelixProduct)obj).getLinkName());
+                foreach (csiObject obj in list)
+                    coll.Add(((csiProduct)obj).getLinkName());
             }
             list = component.getObjects(456);
             if (!object.Equals(list, null))
             {
-                foreach (zenlelixObject obj in list)
+                foreach (csiObject obj in list)
                 {
-                    zenlelixRaccordoScarico curva = (zenlelixRaccordoScarico)obj;
+                    csiRaccordoScarico curva = (csiRaccordoScarico)obj;
                     if (curva.getNomePiano().Equals(getNomePiano()))
                     coll.Add(curva.getLinkName());
                 }
@@ -726,8 +726,8 @@ namespace selneNor
                 list = component.getObjects(116);
                 if (!object.Equals(list, null))
                 {
-                    foreach (zenlelixObject obj in list)
-                        coll.Add(((zenlelixProduct)obj).getLinkName());
+                    foreach (csiObject obj in list)
+                        coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
            _ListofRecapiti = coll.ToArray();
@@ -743,7 +743,7 @@ namespace selneNor
 
             for (int i = 1; i <= component.getDataCount(411); i++)
             {
-                zenlelixIdrosanitario obj = (zenlelixIdrosanitario)component.getObject(411, i, false);
+                csiIdrosanitario obj = (csiIdrosanitario)component.getObject(411, i, false);
 
                 d = geometry.calcDist(x, y, obj.getX(bLogic), obj.getY(bLogic));
                 if (d < dmin)
@@ -756,7 +756,7 @@ namespace selneNor
 
             for (int i = 1; i <= component.getDataCount(456); i++)
             {
-                zenlelixRaccordoScarico obj = (zenlelixRaccordoScarico)component.getObject(456, i, false);
+                csiRaccordoScarico obj = (csiRaccordoScarico)component.getObject(456, i, false);
                 {
                     d = geometry.calcDist(x, y, obj.getX(bLogic), obj.getY(bLogic));
                     if (d < dmin)
@@ -770,7 +770,7 @@ namespace selneNor
 
             for (int i = 1; i <= component.getDataCount(418); i++)
             {
-                zenlelixColonnaScarico obj = (zenlelixColonnaScarico)component.getObject(418, i, false);
+                csiColonnaScarico obj = (csiColonnaScarico)component.getObject(418, i, false);
                 d = geometry.calcDist(getX(bLogic)+x, getY(bLogic)+y, obj.getX(bLogic), obj.getY(bLogic));
                 if (d < dmin)
                 {
@@ -787,7 +787,7 @@ namespace selneNor
         {
             int sistema = 1;
 
-            string sistemaStr = zenlelixParser.resolve(component, "ImpiantoScaricoAcqueReflue.Sistema");
+            string sistemaStr = csiParser.resolve(component, "ImpiantoScaricoAcqueReflue.Sistema");
             if (sistemaStr.Equals("Sistema I"))
                 sistema = 1;
             else if (sistemaStr.Equals("Sistema II"))
@@ -802,20 +802,20 @@ namespace selneNor
         {
             bool bVent = false;
 
-            string ventStr = zenlelixParser.resolve(component, "ImpiantoScaricoAcqueReflue.VentilazioneDiramazioni");
+            string ventStr = csiParser.resolve(component, "ImpiantoScaricoAcqueReflue.VentilazioneDiramazioni");
             if (ventStr.Equals("con ventilazione"))
                 bVent = true;
 
             return bVent;
         }
 
-        public override zenlelixImpianto getImpianto()
+        public override csiImpianto getImpianto()
         {
-            return (zenlelixImpianto)component.getObject(805,1);
+            return (csiImpianto)component.getObject(805,1);
         }
-        public override zenlelixVerifica getVerifica(int mode)
+        public override csiVerifica getVerifica(int mode)
         {
-            zenlelixVerificaIdraulica verf = new zenlelixVerificaIdraulica();
+            csiVerificaIdraulica verf = new csiVerificaIdraulica();
             verf.Qp = Qo;
             verf.Qmax = Qmax;
             setVar("Qmax", verf.Qmax);
@@ -833,7 +833,7 @@ namespace selneNor
 
         public double calcQmax()
         {
-            double Qmax = selviRen.libf_QNere.calcQmaxDiramazioneSV(diametro, getSistema(), getVentilazioneDiramazioni());
+            double Qmax = selbeZa.libf_QNere.calcQmaxDiramazioneSV(diametro, getSistema(), getVentilazioneDiramazioni());
 
             return Qmax;
         }
@@ -865,17 +865,19 @@ namespace selneNor
         }
 
     }
+#endif
 
 
 
-    public class zenlelixDiramazioneVentilazioneSecondaria : zenlelixElement
+#if DUPLICATE_OF_004
+    public class csiDiramazioneVentilazioneSecondaria : csiElement
     {
-        public zenlelixDiramazioneVentilazioneSecondaria(zenlelixComponent component)
+        public csiDiramazioneVentilazioneSecondaria(csiComponent component)
             : base(component)
         {
 
         }
-        public zenlelixDiramazioneVentilazioneSecondaria(zenlelixComponent component,int index)
+        public csiDiramazioneVentilazioneSecondaria(csiComponent component,int index)
             : base(component,index)
         {
             init();
@@ -904,15 +906,15 @@ namespace selneNor
             return "Diramazioni di Ventilazioni Secondarie";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 421;
         }
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 400;
         }
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Piano","Nome"};
         }
@@ -931,9 +933,9 @@ namespace selneNor
                 return 1020;
             return 1020;
         }
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode,zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode,csiRifInfo rif)
         {
-            zenlelixShape3D.face3D f = new zenlelixShape3D.face3D();
+            csiShape3D.face3D f = new csiShape3D.face3D();
             f.fill = getBlockRef(-1);
 
             coords = loadCoords();
@@ -941,35 +943,35 @@ namespace selneNor
             {
                 f.points.Add(new point3D(coords[i - 1].x, coords[i - 1].y, 1));
             }
-            zenlelixShape2D sh = new zenlelixShape2D();
+            csiShape2D sh = new csiShape2D();
             sh.tooltip = "Tubazione " + Nome;
-            sh.ot_type = zenlelixType();
+            sh.ot_type = csiType();
             sh.objID = ID;
             return sh;
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             mode.cadView.setTooltip("Tubazione" + ID);
-            mode.cadView.setLink(zenlelixType(), index);
+            mode.cadView.setLink(csiType(), index);
             mode.cadView.addBlock3d(X, Y, 0, getBlockRef(0), 0.1, 0.1, 0, "",false);
             mode.cadView.changeLayer("0");
         }
 
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
             base.newGraphObject(req);
 
-            zenlelixActionCommand ac = new zenlelixActionCommand();
+            csiActionCommand ac = new csiActionCommand();
             ac.cmd = 16;
             ac.target = req.cadview;
-            ac.zenlelixObj = component.getObject(zenlelixType(), 0);
-            ac.zenlelixObj.createDataRow();
+            ac.csiObj = component.getObject(csiType(), 0);
+            ac.csiObj.createDataRow();
             
-            ac.zenlelixObj.setDefault();
-            ac.zenlelixObj.setVar("Nome", ac.zenlelixObj.getVarI("ID"));
-            ac.zenlelixObj.setVar("Piano", component.getObject(400, component.getCurrentObject(400)).getVarS("Nome"));
-            ac.ot_type = zenlelixType();
+            ac.csiObj.setDefault();
+            ac.csiObj.setVar("Nome", ac.csiObj.getVarI("ID"));
+            ac.csiObj.setVar("Piano", component.getObject(400, component.getCurrentObject(400)).getVarS("Nome"));
+            ac.ot_type = csiType();
             ac.component = component;
             if (!object.Equals(component.handleCommand(ac), null))
             {
@@ -1045,13 +1047,14 @@ namespace selneNor
             public override StandardValuesCollection GetStandardValues(System.ComponentModel.ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Piano"))
-                    return new StandardValuesCollection(zenlelixEdificio._ListofPiani);
+                    return new StandardValuesCollection(csiEdificio._ListofPiani);
                 else if (context.PropertyDescriptor.Name.Equals("Vano"))
-                    return new StandardValuesCollection(zenlelixEdificio._ListofVani);
+                    return new StandardValuesCollection(csiEdificio._ListofVani);
                 else
                     return null;
 
             }
         }
     }    
+#endif
 }

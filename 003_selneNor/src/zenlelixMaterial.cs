@@ -1,29 +1,30 @@
-using selneNor;
-using selneNor.core;
+using selbeZa;
+using selbeZa.core;
 using System;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Drawing.Design;
 
-namespace selneNor
+namespace selbeZa
 {
 
-    public class zenlelixDiramazioneGas : zenlelixDiramazioneImpianto
+#if DUPLICATE_OF_004
+    public class csiDiramazioneGas : csiDiramazioneImpianto
     {
         private const string catRaccordi = "C.2) Raccordi";
 
-        public zenlelixDiramazioneGas(zenlelixComponent component) :
+        public csiDiramazioneGas(csiComponent component) :
             base(component)
         {
         }
 
-        public zenlelixDiramazioneGas(zenlelixComponent component, int index) :
+        public csiDiramazioneGas(csiComponent component, int index) :
             base(component, index)
         {
             init();
         }
 
-        public zenlelixDiramazioneGas(zenlelixComponent component, int index, bool bInit) :
+        public csiDiramazioneGas(csiComponent component, int index, bool bInit) :
             base(component, index)
         {
             if (bInit) init();
@@ -48,7 +49,7 @@ namespace selneNor
             return "Diramazioni impianto gas";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 554;
         }
@@ -60,17 +61,17 @@ namespace selneNor
         }
 
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tooltip = "Diramazione " + Nome + "\r\n" + Tipologia + "\r\n" +
             Origine + "-->" + Recapito + "\r\nL=" + getLunghezza().ToString("0.##") + " cm";
             return tooltip;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixDiramazioneGas obj = (zenlelixDiramazioneGas)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiDiramazioneGas obj = (csiDiramazioneGas)csiObj;
         }
 
 
@@ -95,28 +96,28 @@ namespace selneNor
 
         public override void checkOrigini()
         {
-            zenlelixObject[] objNew = null;
+            csiObject[] objNew = null;
             List<string> lista_or = new List<string>();
             lista_or.Add("(non assegnato)");
 
             objNew = component.getObjects(143);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                     lista_or.Add(obj.getLinkName());
             }
 
             objNew = component.getObjects(553);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                     lista_or.Add(obj.getLinkName());
             }
 
             objNew = component.getObjects(555);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                     lista_or.Add(obj.getLinkName());
             }
 
@@ -125,35 +126,35 @@ namespace selneNor
 
         public override void checkRecapiti()
         {
-            zenlelixObject[] objNew = null;
+            csiObject[] objNew = null;
             List<string> lista_rec = new List<string>();
             lista_rec.Add("(non assegnato)");
 
             objNew = component.getObjects(542);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                     lista_rec.Add(obj.getLinkName());
             }
 
             objNew = component.getObjects(580);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                     lista_rec.Add(obj.getLinkName());
             }
 
             objNew = component.getObjects(555);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                     lista_rec.Add(obj.getLinkName());
             }
 
             objNew = component.getObjects(553);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                     lista_rec.Add(obj.getLinkName());
             }
 
@@ -167,10 +168,10 @@ namespace selneNor
             return l;
         }
 
-        public override Dictionary<string, zenlelixActionCommand> getCommands()
+        public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, zenlelixActionCommand> comandi = base.getCommands();
-            if (Equals(comandi, null)) comandi = new Dictionary<string, zenlelixActionCommand>();
+            Dictionary<string, csiActionCommand> comandi = base.getCommands();
+            if (Equals(comandi, null)) comandi = new Dictionary<string, csiActionCommand>();
             return comandi;
         }
 
@@ -180,12 +181,12 @@ namespace selneNor
             return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
-        public override double getImpiantoProperty(string Name, int dir, IZenlelixElementoImpianto end)
+        public override double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end)
         {
             double impProp = 0;
             if (Name.Equals("Qv"))
             {
-                IZenlelixElementoImpianto r = getRecapito();
+                ICsiElementoImpianto r = getRecapito();
                 if (!Equals(r, null))
                 {
                     Qv = r.getImpiantoProperty(Name, dir, end);
@@ -196,21 +197,21 @@ namespace selneNor
             {                
                 double Kcw = getTipologia().getParameter("Kcw");
                 if (Kcw == 0) Kcw = 1;
-                double jlin = selviRen.libf_QBianche.calcJ(diametro / 1000, Kcw / 1000, Qv / 1000);
+                double jlin = selbeZa.libf_QBianche.calcJ(diametro / 1000, Kcw / 1000, Qv / 1000);
                 double perdita = jlin * getLunghezza() / 100 + Leq;
                 return perdita;
             }
             return impProp;
         }
 
-        public override zenlelixImpianto getImpianto()
+        public override csiImpianto getImpianto()
         {
-            return (zenlelixImpianto)component.getObject(811, 1);
+            return (csiImpianto)component.getObject(811, 1);
         }
 
-        public override zenlelixVerifica getVerifica(int mode)
+        public override csiVerifica getVerifica(int mode)
         {
-            zenlelixVerificaIdraulica v = new zenlelixVerificaIdraulica();
+            csiVerificaIdraulica v = new csiVerificaIdraulica();
             setVar("Verifica", v.status);
             return v;
         }
@@ -219,11 +220,11 @@ namespace selneNor
         {
             if (varname.Equals("Leq"))
             {
-                double leq = curve90 * selviRen.ImpGasNet.getDHLoc_CH4((int)diametro_interno, "90") 
-                    + raccT * selviRen.ImpGasNet.getDHLoc_CH4((int)diametro_interno, "a T") 
-                    + raccCroce * selviRen.ImpGasNet.getDHLoc_CH4((int)diametro_interno, "croce") 
-                    + raccGomito * selviRen.ImpGasNet.getDHLoc_CH4((int)diametro_interno, "gomito") 
-                    + rubinetti * selviRen.ImpGasNet.getDHLoc_CH4((int)diametro_interno, "rubinetto");
+                double leq = curve90 * selbeZa.ImpGasNet.getDHLoc_CH4((int)diametro_interno, "90") 
+                    + raccT * selbeZa.ImpGasNet.getDHLoc_CH4((int)diametro_interno, "a T") 
+                    + raccCroce * selbeZa.ImpGasNet.getDHLoc_CH4((int)diametro_interno, "croce") 
+                    + raccGomito * selbeZa.ImpGasNet.getDHLoc_CH4((int)diametro_interno, "gomito") 
+                    + rubinetti * selbeZa.ImpGasNet.getDHLoc_CH4((int)diametro_interno, "rubinetto");
                 return leq;
             }
             return value;
@@ -339,7 +340,7 @@ namespace selneNor
         }
 
         [SdM(uSdM.m, uSdM.m)]
-        [Editor(typeof(pellelixCalcObjectEditor), typeof(UITypeEditor))]
+        [Editor(typeof(edsCalcObjectEditor), typeof(UITypeEditor))]
         [DisplayName("Lunghezza equivalente")]
         [Description("Lunghezza equivalente dei pezzi speciali")]
         [Category("D) Calcolo")]
@@ -385,22 +386,24 @@ namespace selneNor
         }
         
     }
+#endif
 
-    public class zenlelixRaccordoGas : zenlelixRaccordoImpianto
+#if DUPLICATE_OF_004
+    public class csiRaccordoGas : csiRaccordoImpianto
     {
 
-        public zenlelixRaccordoGas(zenlelixComponent component) :
+        public csiRaccordoGas(csiComponent component) :
             base(component)
         {
         }
 
-        public zenlelixRaccordoGas(zenlelixComponent component, int index) :
+        public csiRaccordoGas(csiComponent component, int index) :
             base(component, index)
         {
             init();
         }
 
-        public zenlelixRaccordoGas(zenlelixComponent component, int index, bool bInit) :
+        public csiRaccordoGas(csiComponent component, int index, bool bInit) :
             base(component, index)
         {
             if (bInit) init();
@@ -414,7 +417,7 @@ namespace selneNor
         public override void setDefault()
         {
             base.setDefault();
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
         }
 
         public override string objectName()
@@ -426,7 +429,7 @@ namespace selneNor
             return "RaccordiGas";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 555;
         }
@@ -447,21 +450,23 @@ namespace selneNor
         }
 
     }
+#endif
 
-    public class zenlelixValvolaGAS : zenlelixValvolaImpianto
+#if DUPLICATE_OF_004
+    public class csiValvolaGAS : csiValvolaImpianto
     {
-        public zenlelixValvolaGAS(zenlelixComponent component) :
+        public csiValvolaGAS(csiComponent component) :
             base(component)
         {
         }
 
-        public zenlelixValvolaGAS(zenlelixComponent component, int index) :
+        public csiValvolaGAS(csiComponent component, int index) :
             base(component, index, false)
         {
             init();
         }
 
-        public zenlelixValvolaGAS(zenlelixComponent component, int index, bool bInit) :
+        public csiValvolaGAS(csiComponent component, int index, bool bInit) :
             base(component, index, bInit)
         {
             if (bInit) init();
@@ -476,7 +481,7 @@ namespace selneNor
         public override void setDefault()
         {
             base.setDefault();
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
         }
 
         public override string objectName()
@@ -489,7 +494,7 @@ namespace selneNor
             return "ValvolaGas";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 197;
         }
@@ -498,7 +503,7 @@ namespace selneNor
         [Description("Coefficiente di perdita localizzata\r\nL'effettiva perdita verrà calcolata con la formula H=zenlelixLoc*V^2/2g")]
         [Category("D) Calcolo")]
         [TypeConverter(typeof(selneNorDoubleConverter))]
-        public double zenlelixLoc
+        public double csiLoc
         {
             get
             {
@@ -527,21 +532,22 @@ namespace selneNor
         }
 
     }
+#endif
 
-    public class zenlelixValvolaCarico : zenlelixValvolaImpianto
+    public class csiValvolaCarico : csiValvolaImpianto
     {
-        public zenlelixValvolaCarico(zenlelixComponent component) :
+        public csiValvolaCarico(csiComponent component) :
             base(component)
         {
         }
 
-        public zenlelixValvolaCarico(zenlelixComponent component, int index) :
+        public csiValvolaCarico(csiComponent component, int index) :
             base(component, index, false)
         {
             init();
         }
 
-        public zenlelixValvolaCarico(zenlelixComponent component, int index, bool bInit) :
+        public csiValvolaCarico(csiComponent component, int index, bool bInit) :
             base(component, index, bInit)
         {
             if (bInit) init();
@@ -556,7 +562,7 @@ namespace selneNor
         public override void setDefault()
         {
             base.setDefault();
-            Nome = component.getNextName(zenlelixType(), "");
+            Nome = component.getNextName(csiType(), "");
         }
 
         public override string objectName()
@@ -569,12 +575,12 @@ namespace selneNor
             return "ValvolaCarico";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 195;
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -584,25 +590,26 @@ namespace selneNor
         }
 
     }
-    public class zenlelixCanalePluviale :
-    zenlelixDistributionFlowElement, IZenlelixTrattoImpianto
+#if DUPLICATE_OF_004
+    public class csiCanalePluviale :
+    csiDistributionFlowElement, ICsiTrattoImpianto
     {
 
-        private zenlelixPiano piano = null;
+        private csiPiano piano = null;
 
-        public zenlelixCanalePluviale(zenlelixComponent component) :
+        public csiCanalePluviale(csiComponent component) :
             base(component)
         {
 
         }
 
-        public zenlelixCanalePluviale(zenlelixComponent component, int index) :
+        public csiCanalePluviale(csiComponent component, int index) :
             base(component, index)
         {
 
         }
 
-        public zenlelixCanalePluviale(zenlelixComponent component, int index, bool bInit) :
+        public csiCanalePluviale(csiComponent component, int index, bool bInit) :
             base(component, index)
         {
             if (bInit) init();
@@ -612,14 +619,14 @@ namespace selneNor
         {
             base.init();
             checkRecapiti();
-            zenlelixRappresentazioneLinea.init(this);
+            csiRappresentazioneLinea.init(this);
         }
 
         public override void setDefault()
         {
             base.setDefault();
-            copyFrom(component.getObject(zenlelixType()));
-            Nome = component.getNextName(zenlelixType(), "");
+            copyFrom(component.getObject(csiType()));
+            Nome = component.getNextName(csiType(), "");
         }
 
         public override string objectName()
@@ -632,26 +639,26 @@ namespace selneNor
             return "CanaliPluviale";
         }
 
-        public override int zenlelixType()
+        public override int csiType()
         {
             return 546;
         }
 
-        public override int zenlelixParent()
+        public override int csiParent()
         {
             return 400;
         }
 
-        public override string[] zenlelixParentRelation()
+        public override string[] csiParentRelation()
         {
             return new string[] { "Piano", "Nome" };
         }
 
-        public override zenlelixRifInfo getRif()
+        public override csiRifInfo getRif()
         {
-            if (Equals(piano, null)) piano = (zenlelixPiano)component.getObject(400, "Nome", Piano);
+            if (Equals(piano, null)) piano = (csiPiano)component.getObject(400, "Nome", Piano);
             if (!Equals(piano, null)) return piano.getChildRif();
-            return new zenlelixRifInfo(0, 0, 0, 1, 0);
+            return new csiRifInfo(0, 0, 0, 1, 0);
         }
 
         public override double[] getBlockInsert(int drawmode)
@@ -669,7 +676,7 @@ namespace selneNor
             return "lineare";
         }
 
-        public override string getTooltip(zenlelixDrawMode mode)
+        public override string getTooltip(csiDrawMode mode)
         {
             string tooltip = "";
             tooltip += "Canale " + Nome + "(" + pendenza.ToString("0.##") + "%)";
@@ -685,35 +692,35 @@ namespace selneNor
             return "Canale." + Nome;
         }
 
-        public override void copyFrom(zenlelixObject zenlelixObj)
+        public override void copyFrom(csiObject csiObj)
         {
-            base.copyFrom(zenlelixObj);
-            zenlelixCanalePluviale sp = (zenlelixCanalePluviale)zenlelixObj;
+            base.copyFrom(csiObj);
+            csiCanalePluviale sp = (csiCanalePluviale)csiObj;
             pendenza = sp.pendenza;
             Recapito = sp.Recapito;
             Piano = sp.Piano;
         }
 
-        public override zenlelixCheck getCheck(zenlelixObject.checkMode mode)
+        public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            zenlelixCheck check = base.getCheck(mode);
+            csiCheck check = base.getCheck(mode);
             if (!check.bResult) return check;
 
             if (mode == checkMode.verify && (Recapito.Equals("") || Recapito.Equals("(non assegnato)")))
-                return zenlelixCheck.getFalse("Recapito mancante");
-            if (mode == zenlelixObject.checkMode.verify && (W / T < 0 || W / T > 3))
-                return zenlelixCheck.getFalse("rapporto W/T fuori range [0;3] " + (W / T).ToString("#.##"));
-            if (mode == zenlelixObject.checkMode.verify && (S / T < 0 || S / T > 1))
-                return zenlelixCheck.getFalse("rapporto S/T fuori range [0;1] " + (S / T).ToString("#.##"));
-            if (mode == zenlelixObject.checkMode.verify && ((getLunghezza() * 10) / W < 50 || (getLunghezza() * 10) / W > 500))
-                return zenlelixCheck.getFalse("rapporto L/W fuori range [50;500] " + (getLunghezza() / W).ToString("#.##"));
-            if (mode == zenlelixObject.checkMode.verify && pendenza > 1)
-                return zenlelixCheck.getFalse("valore pendenza fuori normativa (max 1%)");
+                return csiCheck.getFalse("Recapito mancante");
+            if (mode == csiObject.checkMode.verify && (W / T < 0 || W / T > 3))
+                return csiCheck.getFalse("rapporto W/T fuori range [0;3] " + (W / T).ToString("#.##"));
+            if (mode == csiObject.checkMode.verify && (S / T < 0 || S / T > 1))
+                return csiCheck.getFalse("rapporto S/T fuori range [0;1] " + (S / T).ToString("#.##"));
+            if (mode == csiObject.checkMode.verify && ((getLunghezza() * 10) / W < 50 || (getLunghezza() * 10) / W > 500))
+                return csiCheck.getFalse("rapporto L/W fuori range [50;500] " + (getLunghezza() / W).ToString("#.##"));
+            if (mode == csiObject.checkMode.verify && pendenza > 1)
+                return csiCheck.getFalse("valore pendenza fuori normativa (max 1%)");
 
             if (mode != checkMode.delete && getLunghezza() == 0)
-                return zenlelixCheck.getFalse("La lunghezza dell'elemento è nulla");
+                return csiCheck.getFalse("La lunghezza dell'elemento è nulla");
 
-            return zenlelixCheck.getTrue();
+            return csiCheck.getTrue();
         }
 
         public bool viewCheckMode()
@@ -728,7 +735,7 @@ namespace selneNor
             return listaH.ToArray();
         }
 
-        public override zenlelixActionCommand checkActionCommand(zenlelixActionCommand ac)
+        public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
             {
@@ -737,18 +744,18 @@ namespace selneNor
             return ac;
         }
 
-        public virtual double getImpiantoProperty(string Name, int dir, IZenlelixElementoImpianto end)
+        public virtual double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end)
         {
             double impProp = 0;
             return impProp;
         }
 
-        public virtual IZenlelixElementoImpianto getImpiantoNext()
+        public virtual ICsiElementoImpianto getImpiantoNext()
         {
             return null;
         }
 
-        public virtual IZenlelixElementoImpianto getImpiantoPrevious()
+        public virtual ICsiElementoImpianto getImpiantoPrevious()
         {
             return null;
         }
@@ -764,7 +771,7 @@ namespace selneNor
         }
 
 
-        public void moveVertex(zenlelixDrawMode mode, int index, double dx, double dy)
+        public void moveVertex(csiDrawMode mode, int index, double dx, double dy)
         {
             if (index <= 1)
             {
@@ -788,21 +795,21 @@ namespace selneNor
 
         public void checkRecapiti()
         {
-            zenlelixObject[] objNew = null;
+            csiObject[] objNew = null;
             List<string> listaRecapiti = new List<string>();
             listaRecapiti.Add("(non assegnato)");
 
             objNew = component.getObjects(429);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                     listaRecapiti.Add(obj.getLinkName());
             }
 
             objNew = component.getObjects(546);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                 {
                     if (!obj.getLinkName().Equals(getLinkName()))
                         listaRecapiti.Add(obj.getLinkName());
@@ -812,43 +819,43 @@ namespace selneNor
             objNew = component.getObjects(547);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                     listaRecapiti.Add(obj.getLinkName());
             }
 
             objNew = component.getObjects(116);
             if (!Equals(objNew, null))
             {
-                foreach (zenlelixObject obj in objNew)
+                foreach (csiObject obj in objNew)
                     listaRecapiti.Add(obj.getLinkName());
             }
 
             _ListofRecapiti = listaRecapiti.ToArray();
         }
 
-        public override zenlelixShape2D getShape2D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            zenlelixShape2D s = new zenlelixShape2D(this);
+            csiShape2D s = new csiShape2D(this);
             s.setTooltip(getTooltip(mode));
-            s.setLink(zenlelixType(), ID);
-            s.color = zenlelixColor.foreground;
-            zenlelixStile stile = component.getStile(Stile);
+            s.setLink(csiType(), ID);
+            s.color = csiColor.foreground;
+            csiStile stile = component.getStile(Stile);
             if (stile != null) s.color = stile.ColoreLineaPianta;
             s.addLine(rif.x + getX(), rif.y + getY(), rif.x + getX2(), rif.y + getY2(), PenStyle.solid, getTooltip(mode), "");
 
             return s;
         }
 
-        public override zenlelixShape3D getShape3D(zenlelixDrawMode mode, zenlelixRifInfo rif)
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
             if (Equals(getTipologia(), null)) return null;
-            zenlelixTipologia t = (zenlelixTipologia)getTipologia().clone();
+            csiTipologia t = (csiTipologia)getTipologia().clone();
 
-            zenlelixShape3D s = t.getShape3D(mode, null);
+            csiShape3D s = t.getShape3D(mode, null);
             double alfaxy = 0;
             double alfaz = 0;
             s.setTooltip(getTooltip(mode));
-            s.setLink(zenlelixType(), ID);
+            s.setLink(csiType(), ID);
             //ruoto il solido in funzione degli assi spaziali
             s.rotateY(90 + alfaz);
             s.rotateX(90 + alfaxy);
@@ -857,29 +864,29 @@ namespace selneNor
             return s;
         }
 
-        public override void draw(zenlelixDrawMode mode)
+        public override void draw(csiDrawMode mode)
         {
             if (Disabilitato) return;
 
-            zenlelixObject objRif = component.getDrawObject(mode.cadView);
+            csiObject objRif = component.getDrawObject(mode.cadView);
 
-            mode.cadView.addLayer(getLayerName(mode), zenlelixColor.foreground, 0, true);
+            mode.cadView.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
             String prevLayerName = mode.cadView.changeLayer(objectName());
 
-            zenlelixRifInfo rif = null;
+            csiRifInfo rif = null;
             if (objRif.GetType().Name.Equals("zenlelixTerritorio") || objRif.GetType().Name.Equals("zenlelixEdificio")
                 || objRif.GetType().Name.Equals("zenlelixImpiantoScaricoAcqueMeteoriche"))
             {
-                zenlelixPiano p = zenlelixPiano.getLastPiano(component);
+                csiPiano p = csiPiano.getLastPiano(component);
                 rif = getRif(p);
-                rif.z = zenlelixPiano.getRifZCopertura(component, Piano);
+                rif.z = csiPiano.getRifZCopertura(component, Piano);
             }
             else
             {
                 rif = getRif(objRif);
                 if (objRif.GetType().Name.Equals("zenlelixPiano"))
                 {
-                    piano = (zenlelixPiano)component.getObject(400, "Nome", Piano);
+                    piano = (csiPiano)component.getObject(400, "Nome", Piano);
                     if (!Equals(piano, null))
                         rif.z += piano.quota_pc + piano.h;
                 }
@@ -888,49 +895,49 @@ namespace selneNor
             //usa la parametrica
             if (mode.drawmode == 0)
             {
-                zenlelixShape2D s2 = getShape2D(mode, rif);
+                csiShape2D s2 = getShape2D(mode, rif);
                 if (!Equals(s2, null)) s2.draw(mode.cadView);
             }
 
             // usa il solido
             if (mode.drawmode == 1)
             {
-                zenlelixShape3D s3 = getShape3D(mode, rif);
+                csiShape3D s3 = getShape3D(mode, rif);
                 if (!Equals(s3, null)) s3.drawSolid(mode.cadView);
             }
 
             mode.cadView.changeLayer(prevLayerName);
         }
 
-        public override bool newGraphObject(zenlelixObject.zenlelixNewObjectRequest req)
+        public override bool newGraphObject(csiObject.csiNewObjectRequest req)
         {
-            zenlelixObjectLink link = new zenlelixObjectLink(req.cadview.getZenlelixObject());
+            csiObjectLink link = new csiObjectLink(req.cadview.getCsiObject());
 
-            zenlelixObject objRif = link.getZenlelixObject(component);
+            csiObject objRif = link.getCsiObject(component);
 
-            zenlelixActionCommand ac = new zenlelixActionCommand();
+            csiActionCommand ac = new csiActionCommand();
             ac.cmd = 9;
             ac.target = req.cadview;
-            ac.zenlelixObj = component.getObject(zenlelixType(), 0);
-            ac.zenlelixObj.createDataRow();
-            ac.zenlelixObj.setDefault();
-            ac.zenlelixObj.setVar("Piano", objRif.getVarS("Nome"));
-            ac.ot_type = zenlelixType();
+            ac.csiObj = component.getObject(csiType(), 0);
+            ac.csiObj.createDataRow();
+            ac.csiObj.setDefault();
+            ac.csiObj.setVar("Piano", objRif.getVarS("Nome"));
+            ac.ot_type = csiType();
             ac.component = component;
             if (!Equals(component.handleCommand(ac), null)) return false;
 
             return true;
         }
 
-        public override bool setLocation(zenlelixDrawMode mode,
+        public override bool setLocation(csiDrawMode mode,
                     double X1, double Y1, double Z1, double X2, double Y2, double Z2)
         {
-            zenlelixObjectLink link = new zenlelixObjectLink(mode.cadView.getZenlelixObject());
+            csiObjectLink link = new csiObjectLink(mode.cadView.getCsiObject());
 
-            zenlelixObject objRif = link.getZenlelixObject(component);
+            csiObject objRif = link.getCsiObject(component);
             if (!Equals(objRif, null))
             {
-                zenlelixRappresentazioneLinea.init(this);
+                csiRappresentazioneLinea.init(this);
                 point3D p = objRif.getBasePoint();
 
                 setX(X1 - p.x);
@@ -943,15 +950,15 @@ namespace selneNor
             return false;
         }
 
-        public override List<zenlelixObjectEvent> getListener()
+        public override List<csiObjectEvent> getListener()
         {
-            List<zenlelixObjectEvent> listener = new List<zenlelixObjectEvent>();
-            listener.Add(new zenlelixObjectEvent(event_type.changeProperty, zenlelixType(), 429, "Nome"));
+            List<csiObjectEvent> listener = new List<csiObjectEvent>();
+            listener.Add(new csiObjectEvent(event_type.changeProperty, csiType(), 429, "Nome"));
 
             return listener;
         }
 
-        public override void onEvent(zenlelixObjectEvent objEvent)
+        public override void onEvent(csiObjectEvent objEvent)
         {
             int ot_type = objEvent.ot_type_event;
 
@@ -979,7 +986,7 @@ namespace selneNor
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
                 if (context.PropertyDescriptor.Name.Equals("Piano"))
-                    return new StandardValuesCollection(zenlelixEdificio._ListofPiani);
+                    return new StandardValuesCollection(csiEdificio._ListofPiani);
                 if (context.PropertyDescriptor.Name.Equals("Recapito"))
                     return new StandardValuesCollection(_ListofRecapiti);
 
@@ -1001,8 +1008,8 @@ namespace selneNor
         {
             get
             {
-                if (!Equals(zenlelixEdificio._ListofPiani, null) && zenlelixEdificio._ListofPiani.Length != 0)
-                    return getCheckString("Piano", zenlelixEdificio._ListofPiani[0]);
+                if (!Equals(csiEdificio._ListofPiani, null) && csiEdificio._ListofPiani.Length != 0)
+                    return getCheckString("Piano", csiEdificio._ListofPiani[0]);
                 return "";
             }
             set
@@ -1042,9 +1049,9 @@ namespace selneNor
             }
         }
 
-        public override zenlelixVerifica getVerifica(int mode)
+        public override csiVerifica getVerifica(int mode)
         {
-            zenlelixVerificaIdraulica v = new zenlelixVerificaIdraulica();
+            csiVerificaIdraulica v = new csiVerificaIdraulica();
             v.Qp = Qo;
             v.Qmax = calcQmax();
             v.bResult = (v.Qp) <= v.Qmax;
@@ -1060,12 +1067,12 @@ namespace selneNor
 
         public double calcQmax()
         {
-            zenlelixTipologia t = getTipologia();
+            csiTipologia t = getTipologia();
 
             if (t.Forma2D.Tipo.Equals("Polilinea"))
-                return selviRen.libf_QMeteoriche.calcQmaxGrondaTrap(W, T, S, getLunghezza(), pendenza);
+                return selbeZa.libf_QMeteoriche.calcQmaxGrondaTrap(W, T, S, getLunghezza(), pendenza);
             else if (t.Forma2D.Tipo.Equals("Semicircolare") || t.Forma2D.Tipo.StartsWith("Circolare"))
-                return selviRen.libf_QMeteoriche.calcQmaxGrondaCirc(W, T, S, getLunghezza(), pendenza);
+                return selbeZa.libf_QMeteoriche.calcQmaxGrondaCirc(W, T, S, getLunghezza(), pendenza);
 
             return 0;
         }
@@ -1074,7 +1081,7 @@ namespace selneNor
         {
             double Qu = 0;
 
-            double hp = zenlelixParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.hp");
+            double hp = csiParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.hp");
 
             Qu = hp / 3600 * getSupServita();
 
@@ -1087,19 +1094,19 @@ namespace selneNor
             int ot_type;
 
             ot_type = 431;
-            zenlelixMassettoPendenza masse;
+            csiMassettoPendenza masse;
             for (int i = 1; i <= component.getDataCount(ot_type); i++)
             {
-                masse = (zenlelixMassettoPendenza)component.getObject(ot_type, i);
+                masse = (csiMassettoPendenza)component.getObject(ot_type, i);
                 if (masse.Recapito.Equals(getLinkName()))
                     area += masse.getSuperficie() / 10000;
             }
 
             ot_type = 432;
-            zenlelixFaldaTetto falde;
+            csiFaldaTetto falde;
             for (int i = 1; i <= component.getDataCount(ot_type); i++)
             {
-                falde = (zenlelixFaldaTetto)component.getObject(ot_type, i);
+                falde = (csiFaldaTetto)component.getObject(ot_type, i);
                 if (falde.Recapito.Equals(getLinkName()))
                     area += falde.getSuperficie() / 10000;
             }
@@ -1107,7 +1114,7 @@ namespace selneNor
             ot_type = 546;
             for (int i = 1; i <= component.getDataCount(ot_type); i++)
             {
-                zenlelixCanalePluviale canale = (zenlelixCanalePluviale)component.getObject(ot_type, i);
+                csiCanalePluviale canale = (csiCanalePluviale)component.getObject(ot_type, i);
                 if (canale.Nome.Equals(Nome)) continue;
                 if (canale.Recapito.Equals(getLinkName()))
                     area += canale.getSupServita();
@@ -1124,7 +1131,7 @@ namespace selneNor
         {
             get
             {
-                zenlelixTipologia t = getTipologia();
+                csiTipologia t = getTipologia();
                 if (!Equals(t, null))
                     return setVarD("W", t.getParameter("GR_W"));
                 return setVarD("W", 0);
@@ -1139,7 +1146,7 @@ namespace selneNor
         {
             get
             {
-                zenlelixTipologia t = getTipologia();
+                csiTipologia t = getTipologia();
                 if (!Equals(t, null))
                     return setVarD("T", t.getParameter("GR_T"));
                 return setVarD("T", 0);
@@ -1154,7 +1161,7 @@ namespace selneNor
         {
             get
             {
-                zenlelixTipologia t = getTipologia();
+                csiTipologia t = getTipologia();
                 if (!Equals(t, null))
                     return setVarD("S", t.getParameter("GR_S"));
                 return setVarD("S", 0);
@@ -1218,4 +1225,5 @@ namespace selneNor
         }
 
     }
+#endif
 }
