@@ -55,12 +55,12 @@ namespace VectorDraw.Professional.Dialogs
         {
             SuspendLayout();
             Place(this, picPreview, "picPreview", null, 8, 8, 345, 560);
-            Place(this, groupBox5, "groupBox5", "Paper", 360, 8, 240, 50);
+            Place(this, groupBox5, "groupBox5", "Paper", 360, 145, 240, 50);
             Place(groupBox5, checkCustom, "checkCustom", "Custom", 6, 20, 70, 17);
-            Place(this, groupBox2, "groupBox2", "Orientation", 360, 62, 240, 40);
+            Place(this, groupBox2, "groupBox2", "Orientation", 360, 222, 240, 40);
             Place(groupBox2, radioPortrait, "radioPortrait", "Portrait", 6, 16, 70, 17);
             Place(groupBox2, radioLand, "radioLand", "Landscape", 90, 16, 80, 17);
-            Place(this, groupBox3, "groupBox3", "Print margins", 360, 106, 240, 135);
+            Place(this, groupBox3, "groupBox3", "Print margins", 360, 8, 240, 135);
             Place(groupBox3, radiomm, "radiomm", "mm", 6, 16, 45, 17);
             Place(groupBox3, radioinches, "radioinches", "inches", 60, 16, 60, 17);
             Place(groupBox3, label3, "label3", "Top:", 8, 43, 45, 17);
@@ -73,13 +73,13 @@ namespace VectorDraw.Professional.Dialogs
             Place(groupBox3, button1, "button1", "Center to paper", 113, 105, 113, 23);
             Place(this, labelCopies, "labelCopies", "Copies :", 379, 199, 46, 13);
             Place(this, textCopies, "textCopies", null, 430, 197, 50, 20);
-            Place(this, groupScale, "groupScale", "Scale", 360, 245, 240, 90);
+            Place(this, groupScale, "groupScale", "Scale", 360, 265, 240, 90);
             Place(groupScale, label1, "label1", "Printer units:", 6, 16, 90, 13);
             Place(groupScale, textPunits, "textPunits", null, 106, 13, 80, 20);
             Place(groupScale, label2, "label2", "Drawing units:", 6, 42, 90, 13);
             Place(groupScale, textDunits, "textDunits", null, 106, 39, 80, 20);
             Place(groupScale, checkFit, "checkFit", "Fit to paper", 6, 65, 127, 17);
-            Place(this, groupBox4, "groupBox4", "Preview options", 360, 340, 153, 33);
+            Place(this, groupBox4, "groupBox4", "Preview options", 360, 360, 153, 33);
             Place(groupBox4, radioPreview, "radioPreview", "Partial", 4, 12, 70, 17);
             Place(groupBox4, radioPreview1, "radioPreview1", "Full", 78, 12, 70, 17);
             Place(this, groupBox1, "groupBox1", "Display options", 361, 410, 239, 98);
