@@ -7,6 +7,11 @@ namespace selbeZa
 {
     public class csiApp
     {
+        /// <summary>
+        /// numeri di tipo degli oggetti dell'impianto interno (RF)
+        /// </summary>
+        public enum Types { cINT = 6066, cLIN = 561, cSTR = 560 }
+
         public string Name = "";
         public long config = 0;
         public long configEx = 0;

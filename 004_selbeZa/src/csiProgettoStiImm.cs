@@ -126,7 +126,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return csiTypes.csiProgettoStiImm;
+            return (int)csiTypes.csiProgettoStiImm;
         }
 
         public override bool isSingle()

@@ -58,7 +58,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return csiType(TypeOfObject.CalcQuadrilatero);
+            return TypeOfObject.CalcQuadrilatero;
         }
         public override int getIcon(int mode)
         {

@@ -52,7 +52,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (csiTypes.ID_Calorifero);
+            return (int)(csiTypes.ID_Calorifero);
         }
         #endregion
         #region CSIOBJECT

@@ -39,7 +39,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (csiTypes.ID_Tubazioni);
+            return (int)(csiTypes.ID_Tubazioni);
         }
         public override int csiParent()
         {

@@ -23,6 +23,12 @@ namespace selbeZa
     public class csiObject : ICsiObject, IObjectEditor, ICustomTypeDescriptor, IDisposable
     {
         /// <summary>
+        /// numeri di tipo usati per nome dalle classi derivate
+        /// </summary>
+        public const int otFerroCA = 119;
+        public enum csiTypeEnum { csiEpanetReaction = 6010 }
+
+        /// <summary>
         /// tipo di richiesto di creazione nuovo oggetto in vista per risolvere il posizionamento grafico associato (nel caso in cui più oggetti possono derivare dallo stesso oggetto base)
         /// </summary>
         public class csiNewObjectRequest

@@ -68,7 +68,7 @@ namespace selbeZa
         /// <returns>codice</returns>
         public override int csiType()
         {
-            return 3183;
+            return 3186;
         }
 
         /// <summary>

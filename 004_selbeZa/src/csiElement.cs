@@ -1,0 +1,119 @@
+/*
+ * Base of the model elements (building parts, plant parts, network parts): an object with a name,
+ * a list of construction coordinates and the measures (length, surface, volume) that the derived
+ * elements compute. Registered by the component as type 210 ("Elemento").
+ * The __OT_ constants are the type numbers that the derived elements use by name.
+ */
+using System;
+using System.ComponentModel;
+
+namespace selbeZa
+{
+    public class csiElement : csiObject
+    {
+        public const int __OT_PIANO = 400;
+        public const int __OT_POZZETTO_FOGNA = 116;
+        public const int __OT_FALDATETTO = 432;
+        public const int __OT_MASSETTOPENDENZA = 431;
+        public const int __OT_POZZETTIPLUVIALI = 6209;
+        public const int __OT_COLONNA_SCARICO = 6022;
+        public const int __OT_COLONNA_VENTILAZIONE = 6023;
+        public const int __OT_DIRAMAZIONE_SCARICO = 6027;
+        public const int __OT_RACCORDO_SCARICO = 456;
+        public const int __OT_IDROSANITARIO = 411;
+        public const int __OT_SCARICOPLUVIALE = 547;
+        public const int __OT_IMPIANTO = 800;
+
+        /// <summary>
+        /// coordinate di costruzione dell'elemento (caricate con loadCoords)
+        /// </summary>
+        public point3D[] coords;
+
+        public csiElement(csiComponent component) : base(component)
+        {
+        }
+
+        public csiElement(csiComponent component, int index) : base(component, index)
+        {
+        }
+
+        public override string objectName()
+        {
+            return "Elemento";
+        }
+
+        public override string objectListName()
+        {
+            return "Elementi";
+        }
+
+        public override int csiType()
+        {
+            return 210;
+        }
+
+        [Category("Generale")]
+        [Description("Nome")]
+        public virtual string Nome
+        {
+            get { return getVarS("Nome"); }
+            set { setVar("Nome", value); }
+        }
+
+        /// <summary>
+        /// lunghezza dell'elemento nella vista
+        /// </summary>
+        public virtual double getLunghezza(int drawmode)
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// superficie dell'elemento
+        /// </summary>
+        public virtual double getSuperficie()
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// volume dell'elemento
+        /// </summary>
+        public virtual double getVolume()
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// rotazione dell'elemento
+        /// </summary>
+        public virtual double getRotZ()
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// larghezza della geometria nella vista
+        /// </summary>
+        public virtual double getGeometryWidth(string viewtype)
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// modo di inserimento grafico
+        /// </summary>
+        public virtual string getInputMode()
+        {
+            return "";
+        }
+
+        /// <summary>
+        /// forme grafiche dell'elemento
+        /// </summary>
+        public virtual string getShapes()
+        {
+            return "";
+        }
+    }
+}
