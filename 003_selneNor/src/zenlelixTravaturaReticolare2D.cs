@@ -232,8 +232,8 @@ namespace selbeZa
                     Struct2D.tVincolo v = Struct2D.tVincolo.v000;
                     String Fn = nodo.TipoCarico;
                     if (nodo.TipoVincolo.Equals("Appoggio")) v = Struct2D.tVincolo.v011;
-                    else if (nodo.TipoVincolo.Equals("Carrello lungo X")) v = Struct2D.tVincolo.v001;
-                    else if (nodo.TipoVincolo.Equals("Carrello lungo Y")) v = Struct2D.tVincolo.v010;
+                    else if (nodo.TipoVincolo.Equals("Carrello blocca Y")) v = Struct2D.tVincolo.v001;
+                    else if (nodo.TipoVincolo.Equals("Carrello blocca X")) v = Struct2D.tVincolo.v010;
                     else if (nodo.TipoVincolo.Equals("Incastro")) v = Struct2D.tVincolo.v111;
               
                     calc.AddNodo(n, nodo.getX(), nodo.getY(), v);
