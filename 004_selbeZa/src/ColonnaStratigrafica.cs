@@ -28,7 +28,7 @@ namespace selbeZa
         /// <summary>
         /// tensione verticale efficace litostatica alla profondità z (dagli strati già inseriti)
         /// </summary>
-        private double getSigmaV(double z)
+        public double getSigmaV(double z)
         {
             double sv = 0;
             foreach (StratoTerreno st in strati)
