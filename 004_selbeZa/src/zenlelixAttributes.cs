@@ -51,6 +51,7 @@ namespace selbeZa {
         public int prop_pos;
         public int modlist_pos;
 
+        public PositionAttribute(int pos) : this(pos, pos) { }
         public PositionAttribute(int list_pos, int prop_pos) {
             this.list_pos = list_pos;
             this.prop_pos = prop_pos;
@@ -96,6 +97,7 @@ namespace selbeZa {
     {
         public bool bActive = false;
 
+        public JsonAttribute() : this(true) { }
         public JsonAttribute(bool bActive)
         {
             this.bActive = bActive;
@@ -108,6 +110,7 @@ namespace selbeZa {
     {
         public csiRefreshMode mode;
 
+        public RefreshAttribute(bool bExtension) : this(bExtension, false, false) { }
         public RefreshAttribute(bool bExtension, bool bDraw2D, bool bDraw3D) {
             mode = new csiRefreshMode(bExtension, bDraw2D, bDraw3D);
         }
@@ -141,6 +144,7 @@ namespace selbeZa {
     {
         public uSdM si;
         public uSdM sa;
+        public SdMAttribute(uSdM si) : this(si, si) { }
         public SdMAttribute(uSdM si, uSdM sa)
         {
             this.si = si;
