@@ -373,6 +373,66 @@ namespace selbeZa
             imax = getI(tbest) * (1 - Math.Exp(-tbest / K));
             return tbest;
         }
+        /// <summary>
+        /// portata [mc/s] del tratto secondo il metodo, dato il valore di tentativo Q
+        /// </summary>
+        private double portata(Tratto t, sezIdr s, double Q, double WoMonte, double tcMonte, ref double durata, ref double i)
+        {
+            double A = motoUniforme(t, s, Q);
+            double Wrete = WoMonte + (bCotecchia ? s.getSigma(s.getHTot()) : A) * t.lunghezza;
+            switch (metodo)
+            {
+                case Metodo.Invaso:
+                    {
+                        // coefficiente udometrico con il metodo dell'invaso: u = 2168 n (phi a)^(1/n) / w^(1/n-1)
+                        double w = (Wrete + t.SumWp) / (t.SumAc * 10000.0);
+                        if (w <= 0) w = 1e-6;
+                        double tt = durata > 0 ? durata : 1.0;
+                        double a = lp.getCoeffA(tt) / 1000.0;
+                        double n = lp.getCoeffN(tt);
+                        double u = 2168.0 * n * Math.Pow(t.AvgPhi * a, 1.0 / n) / Math.Pow(w, 1.0 / n - 1.0);
+                        Q = u * t.SumAc / 1000.0;
+                        i = Q * 360.0 / (t.AvgPhi * t.SumAc);
+                        durata = getDurata(i);
+                        t.tc = durata * 60;
+                    }
+                    break;
+                case Metodo.Iannelli:
+                    {
+                        double W = Wrete + t.SumWp;
+                        double K = Q > 0 ? W / Q / 3600.0 : 1.0;
+                        if (K <= 0) K = 1e-6;
+                        double imax;
+                        durata = durataCriticaInvaso(K, out imax);
+                        i = getI(durata);
+                        Q = t.AvgPhi * imax * t.SumAc / 360.0;
+                        t.tc = durata * 60;
+                    }
+                    break;
+                default:
+                    {
+                        double tp = t.V > 0 ? t.lunghezza / t.V / 3600.0 : 0;
+                        double tcr = tcMonte + tp;
+                        if (tcr <= 0) tcr = 1.0 / 60.0;
+                        durata = tcr;
+                        i = getI(tcr);
+                        if (metodo == Metodo.Corrivazione)
+                        {
+                            // piogge più brevi del tempo di corrivazione: contribuisce la frazione d/tc del bacino
+                            for (int k = 1; k < 100; k++)
+                            {
+                                double d = tcr * k / 100.0;
+                                double id = getI(d) * d / tcr;
+                                if (id > i) { i = id; durata = d; }
+                            }
+                        }
+                        Q = t.AvgPhi * i * t.SumAc / 360.0;
+                        t.tc = tcr * 60;
+                    }
+                    break;
+            }
+            return Q;
+        }
         public void Calculate()
         {
             err = new Errore();
@@ -407,68 +467,38 @@ namespace selbeZa
                     continue;
                 }
                 double Q = 0.001;
-                double Qold = -1;
                 int ite = 0;
                 double durata = 0;
                 double i = 0;
-                while (Math.Abs(Q - Qold) > precisione * Math.Max(Math.Abs(Q), 1e-9))
+                if (metodo == Metodo.Razionale || metodo == Metodo.Corrivazione)
                 {
-                    if (++ite > MAXITE) setError(Err.NonConverge, t.Nome, "Raggiunto il numero massimo di iterazioni (" + MAXITE.ToString() + ")");
-                    Qold = Q;
-                    double A = motoUniforme(t, s, Q);
-                    double Wrete = WoMonte + (bCotecchia ? s.getSigma(s.getHTot()) : A) * t.lunghezza;
-                    switch (metodo)
+                    // iterazione sulla velocità di percorrenza del tratto
+                    double Qold = -1;
+                    while (Math.Abs(Q - Qold) > precisione * Math.Max(Math.Abs(Q), 1e-9))
                     {
-                        case Metodo.Razionale:
-                        case Metodo.Corrivazione:
-                            {
-                                double tp = t.V > 0 ? t.lunghezza / t.V / 3600.0 : 0;
-                                double tcr = tcMonte + tp;
-                                if (tcr <= 0) tcr = 1.0 / 60.0;
-                                durata = tcr;
-                                i = getI(tcr);
-                                if (metodo == Metodo.Corrivazione)
-                                {
-                                    // piogge più brevi del tempo di corrivazione: contribuisce la frazione d/tc del bacino
-                                    for (int k = 1; k < 100; k++)
-                                    {
-                                        double d = tcr * k / 100.0;
-                                        double id = getI(d) * d / tcr;
-                                        if (id > i) { i = id; durata = d; }
-                                    }
-                                }
-                                Q = t.AvgPhi * i * t.SumAc / 360.0;
-                                t.tc = tcr * 60;
-                            }
-                            break;
-                        case Metodo.Invaso:
-                            {
-                                // coefficiente udometrico con il metodo dell'invaso: u = 2168 n (phi a)^(1/n) / w^(1/n-1)
-                                double w = (Wrete + t.SumWp) / (t.SumAc * 10000.0);
-                                if (w <= 0) w = 1e-6;
-                                double tt = durata > 0 ? durata : 1.0;
-                                double a = lp.getCoeffA(tt) / 1000.0;
-                                double n = lp.getCoeffN(tt);
-                                double u = 2168.0 * n * Math.Pow(t.AvgPhi * a, 1.0 / n) / Math.Pow(w, 1.0 / n - 1.0);
-                                Q = u * t.SumAc / 1000.0;
-                                i = Q * 360.0 / (t.AvgPhi * t.SumAc);
-                                durata = getDurata(i);
-                                t.tc = durata * 60;
-                            }
-                            break;
-                        case Metodo.Iannelli:
-                            {
-                                double W = Wrete + t.SumWp;
-                                double K = Q > 0 ? W / Q / 3600.0 : 1.0;
-                                if (K <= 0) K = 1e-6;
-                                double imax;
-                                durata = durataCriticaInvaso(K, out imax);
-                                i = getI(durata);
-                                Q = t.AvgPhi * imax * t.SumAc / 360.0;
-                                t.tc = durata * 60;
-                            }
-                            break;
+                        if (++ite > MAXITE) setError(Err.NonConverge, t.Nome, "Raggiunto il numero massimo di iterazioni (" + MAXITE.ToString() + ")");
+                        Qold = Q;
+                        Q = portata(t, s, Q, WoMonte, tcMonte, ref durata, ref i);
                     }
+                }
+                else
+                {
+                    // metodi d'invaso: la portata calcolata decresce con il volume invasato, che cresce con la portata;
+                    // la soluzione Q = Qcalc(Q) si cerca per bisezione tra 0 e la capacità del tratto
+                    if (t.pendenza <= 0) setError(Err.SezInsuffQmax, t.Nome, "Pendenza nulla o negativa");
+                    double Qmax = s.getQuMax(t.pendenza);
+                    if (Qmax <= 0) setError(Err.SezInsuffQmax, t.Nome, "Capacità idraulica nulla");
+                    double Qc = portata(t, s, Qmax, WoMonte, tcMonte, ref durata, ref i);
+                    if (Qc > Qmax) setError(Err.SezInsuffQPioggia, t.Nome, "Q=" + Qc.ToString("0.####") + " > Qmax=" + Qmax.ToString("0.####") + " mc/s");
+                    double lo = 0, hi = Qmax;
+                    while (hi - lo > precisione * hi)
+                    {
+                        if (++ite > MAXITE) setError(Err.NonConverge, t.Nome, "Raggiunto il numero massimo di iterazioni (" + MAXITE.ToString() + ")");
+                        Q = (lo + hi) / 2;
+                        if (portata(t, s, Q, WoMonte, tcMonte, ref durata, ref i) > Q) lo = Q; else hi = Q;
+                    }
+                    Q = (lo + hi) / 2;
+                    portata(t, s, Q, WoMonte, tcMonte, ref durata, ref i);
                 }
                 t.nIte = ite;
                 t.Q = Q;
