@@ -1,5 +1,5 @@
 using System;
-using static ExtensionMethods.ExtMath;
+using static selbeZa.core.ExtMath;
 
 namespace selbeZa
 {

@@ -1,4 +1,4 @@
-namespace selbeZa
+namespace selbeZa.core
 {
     public interface IDataNode
     {

@@ -2,7 +2,7 @@ using DocumentFormat.OpenXml.Wordprocessing;
 using System;
 using System.Collections.Generic;
 
-namespace selbeZa
+namespace selbeZa.core
 {
     public class Log
     {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing.Printing;
 
 using selbeZa;
+using tordeNex = obbeLiaeter;
 
 namespace selbeZa
 {

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Text;
 
-namespace selbeZa
+namespace selbeZa.core
 {
     public static class SdM
     {

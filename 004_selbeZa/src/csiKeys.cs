@@ -84,6 +84,7 @@ namespace selbeZa
     /// <summary>
     /// Elenco unità di misura
     /// </summary>
+    namespace core {
     public enum uSdM
     {
         undefined = 0,
@@ -183,6 +184,7 @@ namespace selbeZa
         amp = 94,
         mc_ha=95
     };
+    }
     /// <summary>
     /// ENERGIA
     /// </summary>
@@ -226,6 +228,7 @@ namespace selbeZa
     /// <summary>
     /// LUNGHEZZA
     /// </summary>
+    namespace core {
     public enum uSdM_L
     {
         mm = 0,
@@ -236,6 +239,7 @@ namespace selbeZa
         m = 5,
         km = 6,
         mi = 7,
+    }
     }
     /// <summary>
     /// SUPERFICIE

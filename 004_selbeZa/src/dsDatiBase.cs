@@ -332,7 +332,7 @@ namespace selbeZa
                     {
                         csiEMTrasporto t = (csiEMTrasporto)o;
                         point3D p = selbeZa.csiRappresentazioneMultiLinea.getPointByProg(t, t.Lunghezza * 100 / 2, false);
-                        double dist = selbeZa.geometry.calcDist(b, p);
+                        double dist = selbeZa.core.geometry.calcDist(b, p);
                         if (min == -1 || dist < min)
                         {
                             min = dist;

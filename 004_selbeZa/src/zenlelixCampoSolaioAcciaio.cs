@@ -37,7 +37,7 @@ namespace selbeZa
         // ritorna la luce SdM \ m
         public override double getLuce(uSdM_L u)
         {
-            csiGeometry.csiCoordList l = loadCoords(0);
+            point3D[] l = loadCoords(0);
             double[] d = geometry.calcDim(l);
             if (d != null) return d[0];
             else return 0;
@@ -171,7 +171,7 @@ namespace selbeZa
             mode.cadView.setLink(csiType(), ID);
 
             double pw = mode.cadView.getPenWidth();
-            mode.cadView.polyline3DStart((int)csiColor.byLayer, "VUOTO", 4);
+            mode.cadView.polyline3DStart(csiColor.byLayer, "VUOTO", 4);
             mode.cadView.polyline3DAdd(ri.x + getX(mode.drawmode) + 0.0, 0, 0);
             mode.cadView.polyline3DAdd(ri.x + getX(mode.drawmode) + l, 0, 0);
             mode.cadView.polyline3DAdd(ri.x + getX(mode.drawmode) + l, H, 0);

@@ -91,7 +91,7 @@ namespace selbeZa
 		
 		public override double getLuce(uSdM_L u)
 		{
-			double[] d = this.geometry.calcDim(this.loadCoords(0));
+			double[] d = geometry.calcDim(this.loadCoords(0));
 			if (d != null)
 			{
 				if (u == uSdM_L.m)

@@ -1,7 +1,7 @@
 using System;
 using System.Text;
 
-namespace selbeZa
+namespace selbeZa.core
 {
     public class csiColor
     {

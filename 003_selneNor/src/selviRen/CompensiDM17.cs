@@ -1,5 +1,6 @@
 using System;
 using selbeZa.core;
+using static selbeZa.core.ExtMath;
 
 namespace selbeZa
 {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using selbeZa.core;
+using complex = obbeLiaeter.ParametersList;
 
 namespace selbeZa {
     public class ferroCA : point2D {
