@@ -1,6 +1,4 @@
 // [Sdm(...)] e [SdMAttributeAttribute(...)] sono l'attributo SdM (unità di misura) scritto in altro modo: si risolvono in SdMAttribute
-global using SdmAttribute = selbeZa.SdMAttribute;
-global using SdMAttributeAttributeAttribute = selbeZa.SdMAttribute;
 
 using System;
 
