@@ -11,7 +11,7 @@ using System.Xml.Schema;
 
 namespace selbeZa
 {
-    public class Wordprocessor
+    public class csiOpenXml
     {
         public OpenSettings openSettings;
         public WordprocessingDocument wordprocessingDocument;
@@ -26,7 +26,7 @@ namespace selbeZa
         public int IdChunk = 0;
 
         private const string regexInclude = "{INCLUDE\\s[\\w|\\.|\\s]+}";
-        public Wordprocessor()
+        public csiOpenXml()
         {
             openSettings = new OpenSettings();
             openSettings.AutoSave = true;
