@@ -2,7 +2,6 @@ using System.Resources;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using selbeZa.Properties;
-using static Jayrock.Json.VariableFrame;
 using DocumentFormat.OpenXml.Wordprocessing;
 
 namespace selbeZa

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using static selbeZa.csiComponent;
-using static selbeZa.selbeZa;
 using System.Data.Common;
 
 #region csiCombinazioneMuroSostegno

@@ -119,7 +119,7 @@ namespace selbeZa
                 return getVarD("tau");
             }
         }
-        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), SelneNor.System.ComponentModel.Attributes.Decimal(4), Category(catRisultati), DisplayName("Xf"), Description("X finale")]
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), Category(catRisultati), DisplayName("Xf"), Description("X finale")]
         public double Xf
         {
             get
@@ -127,7 +127,7 @@ namespace selbeZa
                 return getVarD("Xf");
             }
         }
-        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), SelneNor.System.ComponentModel.Attributes.Decimal(4), Category(catRisultati), DisplayName("Yf"), Description("Y finale")]
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), Category(catRisultati), DisplayName("Yf"), Description("Y finale")]
         public double Yf
         {
             get
@@ -135,7 +135,7 @@ namespace selbeZa
                 return getVarD("Yf");
             }
         }
-        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), SelneNor.System.ComponentModel.Attributes.Decimal(4), Category(catRisultati), DisplayName("Xm"), Description("X centro")]
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), Category(catRisultati), DisplayName("Xm"), Description("X centro")]
         public double Xm
         {
             get
@@ -143,7 +143,7 @@ namespace selbeZa
                 return getVarD("Xm");
             }
         }
-        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), SelneNor.System.ComponentModel.Attributes.Decimal(4), Category(catRisultati), DisplayName("Ym"), Description("Y centro")]
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), Category(catRisultati), DisplayName("Ym"), Description("Y centro")]
         public double Ym
         {
             get
@@ -151,7 +151,7 @@ namespace selbeZa
                 return getVarD("Ym");
             }
         }
-        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), SelneNor.System.ComponentModel.Attributes.Decimal(4), Category(catRisultati), DisplayName("DR"), Description("DR")]
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), Category(catRisultati), DisplayName("DR"), Description("DR")]
         public double DR
         {
             get
@@ -159,7 +159,7 @@ namespace selbeZa
                 return getVarD("DR");
             }
         }
-        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), SelneNor.System.ComponentModel.Attributes.Decimal(4), Category(catRisultati), DisplayName("Tk"), Description("Tk")]
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), Category(catRisultati), DisplayName("Tk"), Description("Tk")]
         public double Tk
         {
             get
@@ -167,7 +167,7 @@ namespace selbeZa
                 return getVarD("Tk");
             }
         }
-        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), SelneNor.System.ComponentModel.Attributes.Decimal(4), Category(catRisultati), DisplayName("Tl"), Description("Tl")]
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), Category(catRisultati), DisplayName("Tl"), Description("Tl")]
         public double Tl
         {
             get
@@ -175,7 +175,7 @@ namespace selbeZa
                 return getVarD("Tl");
             }
         }
-        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), SelneNor.System.ComponentModel.Attributes.Decimal(4), Category(catRisultati), DisplayName("Sigma"), Description("Sigma")]
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), Category(catRisultati), DisplayName("Sigma"), Description("Sigma")]
         public double Sigma
         {
             get
@@ -183,7 +183,7 @@ namespace selbeZa
                 return getVarD("Sigma");
             }
         }
-        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), SelneNor.System.ComponentModel.Attributes.Decimal(4), Category(catRisultati), DisplayName("Ic"), Description("Ic")]
+        [SdM(uSdM.m, uSdM.m), TypeConverter(typeof(selneNorDoubleConverter)), Decimal(4), Category(catRisultati), DisplayName("Ic"), Description("Ic")]
         public double Ic
         {
             get

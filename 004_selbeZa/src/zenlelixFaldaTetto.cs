@@ -244,7 +244,7 @@ namespace selbeZa
         [DisplayName("Superficie")]
         [Description("Superficie")]
         [Category("C) Geometria")]
-        [TypeConverter(typeof(edsFormule.selneNorDoubleConverter))]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
         [Editor(typeof(edsCalcObjectEditor), typeof(UITypeEditor))]
         [SdM(uSdM.m, uSdM.ft)]
         public double superficie
