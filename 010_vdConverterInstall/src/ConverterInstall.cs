@@ -355,15 +355,17 @@ namespace vdConverterInstall
             if (fullexmessage != "")
             {
                 // ProcessWindow looks up the running setup window to own the dialog; if none is
-                // found its handle stays zero.
-                MessageBox.Show(new ProcessWindow(new string[] { "msiexec", "setup" }, "MiviTro"), fullexmessage, "MiviTro Installation Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                // found its handle stays zero and the dialog has no owner.
+                ProcessWindow owner = new ProcessWindow(new string[] { "msiexec", "setup" }, "MiviTro");
+                MessageBox.Show(owner.Handle != IntPtr.Zero ? owner : null, fullexmessage, "MiviTro Installation Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
             fullexmessage = exmessageToolBox;//information
             if (fullexmessage != "")
             {
                 fullexmessage += "\n\n\nYou can add them manually by right clicking on the VS toolbox, selecting 'Choose items..' and checking them in the .NET Framework Components Tab. See our documentation 'vdframed.pdf'.";
-                MessageBox.Show(new ProcessWindow(new string[] { "msiexec", "setup" }, "MiviTro"), fullexmessage, "MiviTro Installation Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                ProcessWindow owner = new ProcessWindow(new string[] { "msiexec", "setup" }, "MiviTro");
+                MessageBox.Show(owner.Handle != IntPtr.Zero ? owner : null, fullexmessage, "MiviTro Installation Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             #region Sample Update
             // The samples dialog is shown modally at the end of every install that has DEV,
@@ -521,10 +523,13 @@ namespace vdConverterInstall
                 foreach (System.Diagnostics.Process prc in System.Diagnostics.Process.GetProcesses())
                 {
                     bool result = false;
+                    // A process that exits after the listing has no name to read any more.
+                    string name;
+                    try { name = prc.ProcessName; } catch (InvalidOperationException) { continue; }
 
                     foreach (String pn in ProcessNames)
                     {
-                        if (prc.ProcessName.StartsWith(pn, StringComparison.InvariantCultureIgnoreCase))
+                        if (name.StartsWith(pn, StringComparison.InvariantCultureIgnoreCase))
                         {
                             result = true;
                             break;
