@@ -91,8 +91,8 @@ namespace selbeZa
             outfilename = System.IO.Path.GetTempPath() + Guid.NewGuid().ToString() + "." + formatExt;
             try
             {
-                System.IO.File.Copy(template, outfilename, true);
-                this.template = outfilename;
+                this.template = System.IO.Path.ChangeExtension(outfilename, "docx");
+                System.IO.File.Copy(template, this.template, true);
                 oxml = new csiOpenXml();
                 oxml.open(this.template);
                 updateIncludeTextPath(pathInclude);
@@ -114,6 +114,7 @@ namespace selbeZa
                 {
                     oxml.save();
                     oxml.close();
+                    csiOpenXml.convert(template, outfilename);
                 }
                 catch { }
             }
@@ -126,6 +127,7 @@ namespace selbeZa
 
         public void AppendDocument(Document insertdoc)
         {
+            oxml.insertDoc(insertdoc.filename);
         }
 
         public void setOutputFilename(string filename)
@@ -200,6 +202,7 @@ namespace selbeZa
         public void checkInclude()
         {
             Regex objNotNaturalPattern = new Regex(@"{INCLUDE\s[\w|\.]+}", RegexOptions.Singleline);
+            oxml.replaceInclude();
         }
 
         public void updateIncludeTextPath(string pathInclude)
@@ -217,6 +220,7 @@ namespace selbeZa
                 if (objectString[i - 1] == '\\') sc.Append("\\\\");
                 else sc.Append(objectString[i - 1]);
             }
+            oxml.setPathInclude(pathInclude.Equals("") ? objectString + "\\" : objectString);
         }
 
         public int funcGetType(string text)
@@ -269,6 +273,7 @@ namespace selbeZa
         {
             try
             {
+                oxml.insertDoc(path);
             }
             catch { }
         }
@@ -277,6 +282,7 @@ namespace selbeZa
         {
             try
             {
+                oxml.addParagraphInBody(text);
             }
             catch (Exception) {
 
@@ -325,6 +331,18 @@ namespace selbeZa
         {
         }
 
+        public void setSingolBorderTable(int R)
+        {
+        }
+
+        public void setSingolBorderTable(int R, int C)
+        {
+        }
+
+        public void setCenterAlignmentTable(int R, int C)
+        {
+        }
+
         public void setAlignmentTable(int R, object style)
         {
         }
@@ -337,6 +355,7 @@ namespace selbeZa
 
             public void testIFBlocks()
             {
+                oxml.replaceConditionInParagraph(new Regex(@"\{IF\s.+?\sTHEN\s[^\}]*\}"), parser.parse_conditionComplex);
             }
         #endregion
     }

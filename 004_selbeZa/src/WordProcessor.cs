@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.IO;
+using System.Diagnostics;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using DocumentFormat.OpenXml;
@@ -74,6 +75,30 @@ namespace selbeZa
         {
             wordprocessingDocument.Close();
         }
+        /// <summary>
+        /// scrive il documento salvato filepath (docx) in outfile; un formato diverso (pdf...) lo converte LibreOffice
+        /// </summary>
+        public static void convert(string filepath, string outfile)
+        {
+            if (outfile.Equals(filepath))
+                return;
+            string ext = Path.GetExtension(outfile).TrimStart('.');
+            string made = Path.ChangeExtension(filepath, ext);
+            if (!made.Equals(filepath))
+            {
+                ProcessStartInfo info = new ProcessStartInfo("libreoffice",
+                    "--headless --convert-to " + ext + " --outdir \"" + Path.GetDirectoryName(Path.GetFullPath(filepath)) + "\" \"" + filepath + "\"");
+                info.UseShellExecute = false;
+                using (Process process = Process.Start(info))
+                    process.WaitForExit();
+                File.Delete(filepath);
+            }
+            if (!made.Equals(outfile))
+            {
+                File.Copy(made, outfile, true);
+                File.Delete(made);
+            }
+        }
         public void addParagraphInBody(string txt)
         {
             //Add Paragraph to txt
@@ -93,7 +118,7 @@ namespace selbeZa
 
             AltChunk altChunk = new AltChunk();
             altChunk.Id = altchunk;
-            mainPart.Document.Body.Append(altChunk, mainPart.Document.Body.Elements<Paragraph>().Last());
+            mainPart.Document.Body.InsertAfter(altChunk, mainPart.Document.Body.Elements<Paragraph>().Last());
             mainPart.Document.Save();
         }
         AltChunk GetAltChunkFromFile(string filename, MainDocumentPart mainDocumentPart)
@@ -405,6 +430,7 @@ namespace selbeZa
                                         if(vet!=null && vet.Length==2)
                                         {
                                             infotable.objectname = vet[1];
+                                            infotable.list_ot_type = fgt(vet[1]);
                                             text = text.Replace(matches1[0].Value, "");
                                         }
                                     }

@@ -1324,7 +1324,7 @@ namespace selbeZa
             print.expandBlocks();
             print.expandImages();
             print.convertText();
-            print.close(true);
+            print.close();
             
             try
             { 
