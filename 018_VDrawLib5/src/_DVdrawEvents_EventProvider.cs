@@ -5148,6 +5148,7 @@ namespace VDrawLib5
 		}
 
 
+		// The events of _DVdrawEvents_Event, each handed to its add and remove method above.
 		event _DVdrawEvents_FilterReadOnlyPropertyEventHandler _DVdrawEvents_Event.FilterReadOnlyProperty { add { add_FilterReadOnlyProperty(value); } remove { remove_FilterReadOnlyProperty(value); } }
 		event _DVdrawEvents_SelectedGridItemChangedEventHandler _DVdrawEvents_Event.SelectedGridItemChanged { add { add_SelectedGridItemChanged(value); } remove { remove_SelectedGridItemChanged(value); } }
 		event _DVdrawEvents_SelectedObjectChangeEventHandler _DVdrawEvents_Event.SelectedObjectChange { add { add_SelectedObjectChange(value); } remove { remove_SelectedObjectChange(value); } }
