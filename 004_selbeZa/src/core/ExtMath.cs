@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace selbeZa.core
@@ -26,20 +27,24 @@ namespace selbeZa.core
         /// </summary>
         public class Interpolazione
         {
-            double[] rifs, values;
+            public List<double> rifs = new List<double>(), values = new List<double>();
+            // tabella a doppia entrata: valori [i,j] per rifs[i] e cols[j]
+            public double[] cols;
+            public double[,] table;
 
             public Interpolazione() { }
-            public Interpolazione(double[] rifs, double[] values) { this.rifs = rifs; this.values = values; }
+            public Interpolazione(double[] rifs, double[] values) { setRifs(rifs); setValues(values); }
+            public Interpolazione(double[] rifs, double[] cols, double[,] table) { setRifs(rifs); this.cols = cols; this.table = table; }
 
-            public void setRifs(double[] rifs) { this.rifs = rifs; }
-            public void setValues(double[] values) { this.values = values; }
+            public void setRifs(double[] rifs) { this.rifs = new List<double>(rifs); }
+            public void setValues(double[] values) { this.values = new List<double>(values); }
 
             /// <summary>
             /// interpolazione lineare; fuori tabella si usa il valore estremo
             /// </summary>
             public double interpolaLIN(double x)
             {
-                int n = Math.Min(rifs.Length, values.Length);
+                int n = Math.Min(rifs.Count, values.Count);
                 if (x <= rifs[0]) return values[0];
                 if (x >= rifs[n - 1]) return values[n - 1];
                 for (int i = 2; i <= n; i++)

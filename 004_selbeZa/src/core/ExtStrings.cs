@@ -10,7 +10,7 @@ namespace selbeZa.core
     /// </summary>
     public static class ExtStrings
     {
-        public static int indexOf(string s, string[] list)
+        public static int indexOf(this string s, string[] list)
         {
             return indexOf(s, list, true);
         }
