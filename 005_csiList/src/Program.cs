@@ -38,17 +38,15 @@ namespace csiList
         {
            if (mode == "SS")
             {
-                selbeZa.csiTaskManager.EdsDIR = "D:\\NorvalixRelease\\WeltetiaStudio";
                 selbeZa.csiTaskManager.app=  new selbeZa.appWeltetiaStudio();
                 selbeZa.csiTaskManager.app.code = "WeltetiaStudio";
-                selbeZa.csiTaskManager.loadDomains("D:\\NorvalixRelease\\WeltetiaStudio\\etc\\application.xml");
+                selbeZa.csiTaskManager.loadDomains("");
             }
             else if (mode == "EI")
             {
-                selbeZa.csiTaskManager.EdsDIR = "D:\\NorvalixRelease\\EvnoVoIdraulica";
                 selbeZa.csiTaskManager.app = new selbeZa.appWeltetiaStudio();
                 selbeZa.csiTaskManager.app.code = "EvnoVoIdraulica";
-                selbeZa.csiTaskManager.loadDomains("D:\\NorvalixRelease\\EvnoVoIdraulica\\etc\\application.xml");
+                selbeZa.csiTaskManager.loadDomains("");
             }
             selbeZa.csiTaskManager.app.config = 9223372036854775807;
         }
