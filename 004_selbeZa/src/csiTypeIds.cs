@@ -86,7 +86,7 @@ namespace selbeZa
         public const int csiEpanetCurve = 1112;
         public const int csiEpanetDemand = 1109;
         public const int csiEpanetJunction = 1101;
-        public const int csiEpanetOptions = 6107;
+        public const int csiEpanetOptions = 1102;
         public const int csiEpanetPattern = 1111;
         public const int csiEpanetPipe = 1106;
         public const int csiEpanetPump = 1107;
