@@ -247,7 +247,14 @@ namespace selbeZa
                 return;
             foreach (csiOpenXml.csiInfoTable info in infoTable)
             {
-                if (info.list_ot_type > 0) info.numR = component.getDataCount(info.list_ot_type, info.filter);
+                if (info.list_ot_type <= 0) continue;
+                string filter = info.filter;
+                foreach (Dictionary<int, string> f in new Dictionary<int, string>[] { Filters, baseFilters })
+                    if (f.ContainsKey(info.list_ot_type))
+                        filter = filter.Equals("") ? f[info.list_ot_type] : filter + " AND (" + f[info.list_ot_type] + ")";
+                csiObject[] objs = component.getObjectsFS(info.list_ot_type, filter, sort);
+                info.numR = objs == null ? 0 : objs.Length;
+                if (objs != null) info.indexes = Array.ConvertAll(objs, o => o.index);
             }
             //CORPO
             oxml.expandCsiTables(infoTable);
