@@ -1,7 +1,6 @@
 /*
- * Base of the model elements (building parts, plant parts, network parts): an object with a name,
- * a list of construction coordinates and the measures (length, surface, volume) that the derived
- * elements compute. Registered by the component as type 210 ("Elemento").
+ * Base of the model elements (building parts, plant parts, network parts): a csiProduct whose derived
+ * elements compute their own measures and graphic shapes. Registered by the component as type 210 ("Elemento").
  * The __OT_ constants are the type numbers that the derived elements use by name.
  */
 using System;
@@ -9,7 +8,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class csiElement : csiObject
+    public class csiElement : csiProduct
     {
         public const int __OT_PIANO = 400;
         public const int __OT_POZZETTO_FOGNA = 116;
@@ -23,11 +22,6 @@ namespace selbeZa
         public const int __OT_IDROSANITARIO = 411;
         public const int __OT_SCARICOPLUVIALE = 547;
         public const int __OT_IMPIANTO = 800;
-
-        /// <summary>
-        /// coordinate di costruzione dell'elemento (caricate con loadCoords)
-        /// </summary>
-        public point3D[] coords;
 
         public csiElement(csiComponent component) : base(component)
         {
@@ -50,46 +44,6 @@ namespace selbeZa
         public override int csiType()
         {
             return 210;
-        }
-
-        [Category("Generale")]
-        [Description("Nome")]
-        public virtual string Nome
-        {
-            get { return getVarS("Nome"); }
-            set { setVar("Nome", value); }
-        }
-
-        /// <summary>
-        /// lunghezza dell'elemento nella vista
-        /// </summary>
-        public virtual double getLunghezza(int drawmode)
-        {
-            return 0;
-        }
-
-        /// <summary>
-        /// superficie dell'elemento
-        /// </summary>
-        public virtual double getSuperficie()
-        {
-            return 0;
-        }
-
-        /// <summary>
-        /// volume dell'elemento
-        /// </summary>
-        public virtual double getVolume()
-        {
-            return 0;
-        }
-
-        /// <summary>
-        /// rotazione dell'elemento
-        /// </summary>
-        public virtual double getRotZ()
-        {
-            return 0;
         }
 
         /// <summary>

@@ -1,0 +1,356 @@
+/*
+ * Base of the objects placed in the model views (elements, spatial elements, annotations, plant parts):
+ * an object with a name, a level (Piano), a typology, a style and a position that the views read and
+ * move through getX/setX, getPoint/setPoint (real or logical/schema coordinates), plus the construction
+ * coordinates loaded with loadCoords. Registered by the component as type 211 ("Prodotto").
+ */
+using System;
+using System.ComponentModel;
+using System.Collections.Generic;
+
+namespace selbeZa
+{
+    public class csiProduct : csiObject
+    {
+        /// <summary>
+        /// lista degli stili (tipo 258) disponibili per l'elemento
+        /// </summary>
+        public static string[] _ListofStili = null;
+
+        /// <summary>
+        /// coordinate di costruzione dell'elemento (caricate con loadCoords)
+        /// </summary>
+        public point3D[] coords;
+
+        public csiProduct(csiComponent component) : base(component)
+        {
+        }
+
+        public csiProduct(csiComponent component, int index) : base(component, index)
+        {
+        }
+
+        public override string objectName()
+        {
+            return "Prodotto";
+        }
+
+        public override string objectListName()
+        {
+            return "Prodotti";
+        }
+
+        public override int csiType()
+        {
+            return 211;
+        }
+
+        #region proprietà
+        [Category("A) Generale")]
+        [Description("Nome")]
+        public virtual string Nome
+        {
+            get { return getVarS("Nome"); }
+            set { setVar("Nome", value); }
+        }
+
+        [Category("A) Generale")]
+        [Description("Descrizione")]
+        public virtual string Descrizione
+        {
+            get { return getVarS("Descrizione"); }
+            set { setVar("Descrizione", value); }
+        }
+
+        [Category("A) Generale")]
+        [Description("Tipologia dell'elemento")]
+        public virtual string Tipologia
+        {
+            get { return getVarS("Tipologia"); }
+            set { setVar("Tipologia", value); }
+        }
+
+        [Category("A) Generale")]
+        [Description("Tipo di elemento")]
+        public virtual string TipoElemento
+        {
+            get { return getVarS("TipoElemento"); }
+            set { setVar("TipoElemento", value); }
+        }
+
+        [Category("A) Generale")]
+        [Description("Funzione dell'elemento")]
+        public virtual string Funzione
+        {
+            get { return getVarS("Funzione"); }
+            set { setVar("Funzione", value); }
+        }
+
+        [Category("A) Generale")]
+        [Description("Etichette (separate da ,)")]
+        public virtual string Tags
+        {
+            get { return getVarS("Tags"); }
+            set { setVar("Tags", value); }
+        }
+
+        [Category("A) Generale")]
+        [Description("Elemento escluso dal calcolo")]
+        public virtual bool Disabilitato
+        {
+            get { return getVarB("Disabilitato"); }
+            set { setVar("Disabilitato", value); }
+        }
+
+        [Category("B) Posizione")]
+        [Description("Piano su cui è posizionato l'elemento")]
+        public virtual string Piano
+        {
+            get { return getVarS("Piano"); }
+            set { setVar("Piano", value); }
+        }
+
+        [Category("C) Visualizzazione")]
+        [Description("Stile di rappresentazione")]
+        public virtual string Stile
+        {
+            get { return getVarS("Stile"); }
+            set { setVar("Stile", value); }
+        }
+        #endregion
+
+        /// <summary>
+        /// stili disponibili per l'elemento
+        /// </summary>
+        public virtual string[] getStili()
+        {
+            return component.fillStringList(_ListofStili, 258, "Nome", "Elemento", objectName(), true);
+        }
+
+        /// <summary>
+        /// sottolivelli grafici dell'elemento (nomi dei layer aggiuntivi)
+        /// </summary>
+        public virtual string[] getSubLayers()
+        {
+            return new string[] { };
+        }
+
+        #region posizione
+        private static bool isLogic(int drawmode)
+        {
+            return drawmode == (int)csiDrawModeType.drawmode_schema;
+        }
+
+        public virtual double getZ(int drawmode)
+        {
+            if (isLogic(drawmode)) return getVarD("ZLog");
+            else return getVarD("Z");
+        }
+
+        public virtual double getX2(int drawmode)
+        {
+            if (isLogic(drawmode)) return getVarD("X2Log");
+            else return getVarD("X2");
+        }
+
+        public virtual double getY2(int drawmode)
+        {
+            if (isLogic(drawmode)) return getVarD("Y2Log");
+            else return getVarD("Y2");
+        }
+
+        public virtual void setX(int drawmode, double x)
+        {
+            setX(x, isLogic(drawmode));
+        }
+
+        public virtual void setY(int drawmode, double y)
+        {
+            setY(y, isLogic(drawmode));
+        }
+
+        public virtual void setZ(int drawmode, double z)
+        {
+            setZ(z, isLogic(drawmode));
+        }
+
+        public virtual void setX2(int drawmode, double x)
+        {
+            setVar(isLogic(drawmode) ? "X2Log" : "X2", x);
+        }
+
+        public virtual void setY2(int drawmode, double y)
+        {
+            setVar(isLogic(drawmode) ? "Y2Log" : "Y2", y);
+        }
+
+        public virtual point3D getPoint(int drawmode)
+        {
+            return getPoint(isLogic(drawmode));
+        }
+
+        public virtual void setPoint(int drawmode, point3D pt)
+        {
+            setPoint(pt, isLogic(drawmode));
+        }
+
+        public virtual double getX(bool bLogic)
+        {
+            return getVarD(bLogic ? "XLog" : "X");
+        }
+
+        public virtual double getY(bool bLogic)
+        {
+            return getVarD(bLogic ? "YLog" : "Y");
+        }
+
+        public virtual double getZ(bool bLogic)
+        {
+            return getVarD(bLogic ? "ZLog" : "Z");
+        }
+
+        public virtual point3D getPoint(bool bLogic)
+        {
+            return new point3D(getX(bLogic), getY(bLogic), getZ(bLogic));
+        }
+
+        public virtual void setX(double x, bool bLogic)
+        {
+            setVar(bLogic ? "XLog" : "X", x);
+        }
+
+        public virtual void setY(double y, bool bLogic)
+        {
+            setVar(bLogic ? "YLog" : "Y", y);
+        }
+
+        public virtual void setZ(double z, bool bLogic)
+        {
+            setVar(bLogic ? "ZLog" : "Z", z);
+        }
+
+        public virtual void setPoint(point3D pt, bool bLogic)
+        {
+            setX(pt.x, bLogic);
+            setY(pt.y, bLogic);
+            setZ(pt.z, bLogic);
+        }
+
+        /// <summary>
+        /// spostamento del punto base: sposta la posizione reale dell'elemento dello stesso vettore
+        /// </summary>
+        public virtual void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt)
+        {
+            bool bLogic = isLogic(mode.drawmode);
+            setX(getX(bLogic) + toPt.x - fromPt.x, bLogic);
+            setY(getY(bLogic) + toPt.y - fromPt.y, bLogic);
+        }
+
+        /// <summary>
+        /// true se l'elemento si ruota nella vista indicata
+        /// </summary>
+        public virtual bool isRotation(string viewtype)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// rotazione dell'elemento
+        /// </summary>
+        public virtual double getRotZ()
+        {
+            return getVarD("rotZ");
+        }
+        #endregion
+
+        #region misure
+        /// <summary>
+        /// lunghezza dell'elemento nella vista (somma dei lati delle coordinate di costruzione)
+        /// </summary>
+        public virtual double getLunghezza(int drawmode)
+        {
+            point3D[] pts = loadCoords(drawmode);
+            double l = 0;
+            if (pts != null)
+                for (int i = 1; i < pts.Length; i++)
+                    l += Math.Sqrt(Math.Pow(pts[i].x - pts[i - 1].x, 2) + Math.Pow(pts[i].y - pts[i - 1].y, 2));
+            return l;
+        }
+
+        /// <summary>
+        /// superficie dell'elemento
+        /// </summary>
+        public virtual double getSuperficie()
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// volume dell'elemento
+        /// </summary>
+        public virtual double getVolume()
+        {
+            return 0;
+        }
+        #endregion
+
+        #region verifiche e relazioni
+        /// <summary>
+        /// verifica dell'elemento (null se l'elemento non ne ha)
+        /// </summary>
+        public virtual csiVerifica getVerifica(int mode)
+        {
+            return null;
+        }
+
+        /// <summary>
+        /// true se l'elemento appartiene al piano
+        /// </summary>
+        public virtual bool isInPiano(csiPiano piano)
+        {
+            if (Object.Equals(piano, null)) return false;
+            return Piano.Equals(piano.Nome);
+        }
+
+        /// <summary>
+        /// true se l'elemento è compreso nella sezione
+        /// </summary>
+        public virtual bool checkSection(csiSection section)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// true se l'elemento va riportato nelle tavole
+        /// </summary>
+        public virtual bool includiInTavola()
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// aggiorna i collegamenti dell'elemento agli altri elementi
+        /// </summary>
+        public virtual void updateLink()
+        {
+        }
+
+        /// <summary>
+        /// aggiorna le quote dell'elemento dopo una modifica dei vertici
+        /// </summary>
+        public virtual void recalcQuote()
+        {
+        }
+
+        /// <summary>
+        /// l'elemento è stato diviso: prod è la parte nuova, che prende i dati dell'elemento
+        /// </summary>
+        public virtual void updateDivide(csiProduct prod)
+        {
+            prod.Tipologia = Tipologia;
+            prod.Piano = Piano;
+            prod.Stile = Stile;
+        }
+        #endregion
+    }
+}
