@@ -2,7 +2,7 @@
  * Base of the objects placed in the model views (elements, spatial elements, annotations, plant parts):
  * an object with a name, a level (Piano), a typology, a style and a position that the views read and
  * move through getX/setX, getPoint/setPoint (real or logical/schema coordinates), plus the construction
- * coordinates loaded with loadCoords. Registered by the component as type 211 ("Prodotto").
+ * coordinates loaded with loadCoords. Not registered as a type of its own: each derived class names its type.
  */
 using System;
 using System.ComponentModel;
@@ -28,21 +28,6 @@ namespace selbeZa
 
         public csiProduct(csiComponent component, int index) : base(component, index)
         {
-        }
-
-        public override string objectName()
-        {
-            return "Prodotto";
-        }
-
-        public override string objectListName()
-        {
-            return "Prodotti";
-        }
-
-        public override int csiType()
-        {
-            return 211;
         }
 
         #region proprietà
@@ -340,6 +325,20 @@ namespace selbeZa
         /// </summary>
         public virtual void recalcQuote()
         {
+        }
+
+        /// <summary>
+        /// quantità di computo dell'elemento secondo il criterio (espressione Qtà sulle sue variabili)
+        /// </summary>
+        public virtual double resolveCriterioComputo(csiCriterioComputo criterio)
+        {
+            double dQuantita = 0.0;
+            try
+            {
+                dQuantita = csiParser.resolveExpression(component, this, criterio.Qtà);
+            }
+            catch { }
+            return dQuantita;
         }
 
         /// <summary>
