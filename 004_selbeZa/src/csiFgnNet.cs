@@ -321,7 +321,7 @@ namespace selbeZa
             foreach (string n in recapiti)
             {
                 if (origini.Contains(n)) continue;
-                SWMM.Junction j = (SWMM.Junction)swmm.findNode(n);
+                SWMM.Junction j = swmm.findNode(n) as SWMM.Junction;
                 if (Object.Equals(j, null)) continue;
                 swmm.junctions.Remove(j);
                 swmm.addOutfallFree(n, j.Elev, false, j.Tag);
@@ -357,7 +357,8 @@ namespace selbeZa
             {
                 point3D[] pts = swmm.getLinkPolyline(c);
                 if (Object.Equals(pts, null)) continue;
-                csiObject collettore = getObject(115, 0);
+                csiCollettoreScarico collettore = new csiCollettoreScarico(this);
+                collettore.createDataRow();
                 collettore.setDefault();
                 collettore.setVar("Nome", c.Name);
                 collettore.saveCoords(0, pts);
