@@ -14,7 +14,7 @@ using System.Drawing.Drawing2D;
 namespace selbeZa
 {
 	//GESTIONE DI UNA COMPONENTE UNICA
-	public partial class csiComponent : IComponent
+	public partial class csiComponent : core.IComponent
 	{
 		public csiAnagrafica getAnagraficaByNominativo(string nominativo)
 		{

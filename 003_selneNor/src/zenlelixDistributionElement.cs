@@ -36,7 +36,7 @@ namespace selbeZa
         /// Always returns the empty string, whatever the element's state, so this value never tells
         /// elements apart.
         /// </summary>
-        public string getNomePiano()
+        public virtual string getNomePiano()
         {
             return "";
         }
