@@ -38,5 +38,35 @@ namespace selbeZa
         {
             return 0.0;
         }
+        /// <summary>
+        /// misura di rete dell'elemento (0: l'elemento non porta la misura)
+        /// </summary>
+        public virtual double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end)
+        {
+            return 0.0;
+        }
+        /// <summary>
+        /// elemento di rete a valle (null: nessuno)
+        /// </summary>
+        public virtual ICsiElementoImpianto getImpiantoNext()
+        {
+            return null;
+        }
+        /// <summary>
+        /// elemento di rete a monte (null: nessuno)
+        /// </summary>
+        public virtual ICsiElementoImpianto getImpiantoPrevious()
+        {
+            return null;
+        }
+        /// <summary>
+        /// crea/aggiorna i collegamenti grafici con gli elementi di origine e recapito: l'elemento base non ne ha
+        /// </summary>
+        public virtual void createConnessioni(csiDrawMode mode, bool bForce)
+        {
+        }
+        public virtual void updateConnessioni(csiDrawMode mode)
+        {
+        }
     }
 }

@@ -69,5 +69,68 @@ namespace selbeZa
         {
             return "";
         }
+
+        /// <summary>
+        /// tipo di geometria nella vista in pianta
+        /// </summary>
+        public virtual string getGeometryType()
+        {
+            return getGeometryType("pianta");
+        }
+
+        /// <summary>
+        /// true se l'elemento si disegna nella vista
+        /// </summary>
+        public virtual bool canDraw(csiDrawMode mode)
+        {
+            return true;
+        }
+
+        /// <summary>
+        /// true se l'elemento ha una modalità di disattivazione
+        /// </summary>
+        public virtual bool hasDisableMode()
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// dimensioni (colonne, righe) della serie di elementi disegnati
+        /// </summary>
+        public virtual int[] getArrayDim(int drawmode)
+        {
+            return new int[2] { 1, 1 };
+        }
+
+        /// <summary>
+        /// altezza di estrusione della geometria
+        /// </summary>
+        public virtual double getAltezzaEstrusione()
+        {
+            return 0;
+        }
+
+        /// <summary>
+        /// elementi inseriti nell'elemento
+        /// </summary>
+        public virtual csiObject[] getElementiInterni()
+        {
+            return new csiObject[0];
+        }
+
+        /// <summary>
+        /// disegna la sezione dell'elemento: l'elemento base non ne ha
+        /// </summary>
+        public virtual void drawSezione(csiDrawMode mode)
+        {
+        }
+
+        /// <summary>
+        /// parametri confrontati fra elemento e configurazione
+        /// </summary>
+        public virtual string[] getConfigurationParametersForCompare()
+        {
+            return new string[] { };
+        }
     }
 }

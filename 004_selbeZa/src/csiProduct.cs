@@ -221,6 +221,46 @@ namespace selbeZa
             setZ(pt.z, bLogic);
         }
 
+        public virtual point3D getPoint()
+        {
+            return getPoint(false);
+        }
+
+        public virtual double getX()
+        {
+            return getX(false);
+        }
+
+        public virtual double getY()
+        {
+            return getY(false);
+        }
+
+        public virtual double getZ()
+        {
+            return getZ(false);
+        }
+
+        public virtual void setPoint(point3D pt)
+        {
+            setPoint(pt, false);
+        }
+
+        public virtual void setX(double x)
+        {
+            setX(x, false);
+        }
+
+        public virtual void setY(double y)
+        {
+            setY(y, false);
+        }
+
+        public virtual void setZ(double z)
+        {
+            setZ(z, false);
+        }
+
         /// <summary>
         /// spostamento del punto base: sposta la posizione reale dell'elemento dello stesso vettore
         /// </summary>
