@@ -705,6 +705,7 @@ namespace selbeZa
                         XmlDocument xmlDocument = new XmlDocument();
                         xmlDocument.Load(filename);
                         setSyncronize(false);
+                        bLoading = true;
                         ReadXml(xmlDocument);
                         setSyncronize(true);
                     }
@@ -722,6 +723,7 @@ namespace selbeZa
                 }
             }
 
+            bLoading = false;
             FileName = filename;
 
             onLoad(bNew);

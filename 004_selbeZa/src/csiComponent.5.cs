@@ -8,9 +8,6 @@ namespace selbeZa
     //GESTIONE DEI DATI DEL COMPONENTE: tabelle, righe, conteggi, nomi e liste
     public partial class csiComponent : core.IComponent
     {
-        // Gestore dei comandi verso l'interfaccia (csiConsoleCommandManager.handleCommand o quello dell'host)
-        public delegate Dictionary<string, string> handleCommandFunction(csiActionCommand action);
-
         // modo di getActiveFileName: percorso del file
         public const int FILEPATH = 3;
 
@@ -25,6 +22,19 @@ namespace selbeZa
         public static string[] _ListofDimensionStyles;
         public static string[] _ListofFonts;
         public static string[] _ListofPolylines;
+
+        // modello in caricamento (Load): gli oggetti rimandano i ricalcoli
+        public static bool bLoading = false;
+        // ambiente di simulazione attivo
+        public static bool bAmbienteSimulazione = false;
+
+        // componente del territorio collegato al modello
+        public csiComponent cmpTerritorio;
+
+        public bool IsActiveAmbienteSimulazione()
+        {
+            return bAmbienteSimulazione;
+        }
 
         // crea il DataSet vuoto del componente
         protected void initData()
