@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Data.SqlClient;
 using System.Diagnostics.Eventing.Reader;
 using System.Drawing.Design;
@@ -29,6 +30,39 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
+        }
+        /// <summary>
+        /// tipi dell'elemento: ogni classe dell'impianto pone la sua lista in init
+        /// </summary>
+        public static string[] _ListofTipo = null;
+        /// <summary>
+        /// posizione logica (schema) dei figli: azzerata dall'impianto a ogni disegno
+        /// </summary>
+        public static double posLogX = 0.0;
+        public static double posLogY = 0.0;
+
+        [Description("Tipo")]
+        [TypeConverter(typeof(tipoStringConverter))]
+        public string Tipo
+        {
+            get { return getCheckString("Tipo", _ListofTipo); }
+            set { setVar("Tipo", value); }
+        }
+        private class tipoStringConverter : StringConverter
+        {
+            public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
+            {
+                return true;
+            }
+            public override bool GetStandardValuesExclusive(ITypeDescriptorContext context)
+            {
+                return true;
+            }
+            public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
+            {
+                if (context.PropertyDescriptor.Name.Equals("Tipo")) return new StandardValuesCollection(_ListofTipo);
+                return null;
+            }
         }
         public virtual double getXe()
         {

@@ -305,6 +305,15 @@ namespace selbeZa
 			}
 		}
 
+		[Description("Nome"),
+		 Category(catGenerale),
+		 Position(1, 1, 1)
+		 ] public string Nome
+		{
+			get { return getVarS("Nome"); }
+			set { if (checkPrimaryKey("Nome", value)) setVar("Nome", value); else showPrimaryKey("Nome"); }
+		}
+
 		[TypeConverterAttribute(typeof(edsMultilineStringConverter)),
 		 Editor(typeof(edsTextEditor), typeof(UITypeEditor)),
 		 Description("Descrizione dell'impianto"),

@@ -338,6 +338,14 @@ namespace selbeZa
         }
 
         /// <summary>
+        /// il piano (tipo 400) su cui è posizionato l'elemento (null: nessuno)
+        /// </summary>
+        public csiObject getObjPiano()
+        {
+            return component.getObject(400, "Nome", Piano);
+        }
+
+        /// <summary>
         /// true se l'elemento è compreso nella sezione
         /// </summary>
         public virtual bool checkSection(csiSection section)
