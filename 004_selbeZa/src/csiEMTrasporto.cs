@@ -82,6 +82,14 @@ namespace selbeZa
         {
             get { return getLunghezza(0); }
         }
+
+        [Category("D) Geometria")]
+        [Description("Pendenza [%]")]
+        public double pendenza
+        {
+            get { return getVarD("pendenza"); }
+            set { setVar("pendenza", value); }
+        }
         #endregion
 
         public point3D[] loadCoords()
