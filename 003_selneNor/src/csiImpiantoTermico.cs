@@ -902,7 +902,7 @@ namespace selbeZa
                 if (!Equals(objects, null))
                 {
                     foreach (var o in objects)
-                        UCf = UCf + ((ICsiTrattoImpianto)o).getImpiantoProperty(Name, dir, end);
+                        UCf = UCf + ((csiDistributionFlowElement)o).getImpiantoProperty(Name, dir, end);
                 }
                 return UCf;
             }
@@ -913,7 +913,7 @@ namespace selbeZa
                 if (!Equals(objects, null))
                 {
                     foreach (var o in objects)
-                        UCc = UCc + ((ICsiTrattoImpianto)o).getImpiantoProperty(Name, dir, end);
+                        UCc = UCc + ((csiDistributionFlowElement)o).getImpiantoProperty(Name, dir, end);
                 }
                 return UCc;
             }

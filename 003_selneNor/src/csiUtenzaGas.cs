@@ -339,7 +339,7 @@ namespace selbeZa {
         }
         #endregion
         public override void OnChangeBasePoint(csiDrawMode mode, selbeZa.core.point3D fromPt, selbeZa.core.point3D toPt) {
-            bool ret = csiDiramazioneImpianto.updateEstremi(component, mode, getTipoDiramazione(), this, fromPt, toPt);
+            bool ret = csiFlowSegment.updateEstremi(component, mode, getTipoDiramazione(), this, fromPt, toPt);
             if (ret) component.UpdateViews(this, new csiRefreshMode(true, true, true), false);
         }
         public void onChangeTipoPosizione() {

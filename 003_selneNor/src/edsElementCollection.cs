@@ -1070,7 +1070,7 @@ namespace selbeZa
 
 		public override void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt)
 		{
-			if (csiDiramazioneImpianto.updateEstremi(component, mode, getTipoDiramazione(), this, fromPt, toPt))
+			if (csiFlowSegment.updateEstremi(component, mode, getTipoDiramazione(), this, fromPt, toPt))
 				component.UpdateViews(this, new csiRefreshMode(true, true, true), false);
 		}
 

@@ -5,7 +5,7 @@ using selbeZa.core;
 
 namespace selbeZa
 {
-    public class csiDiramazioneCarico : csiDiramazioneImpianto
+    public class csiDiramazioneCarico : csiFlowSegment
     {
         public static string[] _ListofTipo = { "acqua fredda", "acqua calda" };
         class objStringConverter : System.ComponentModel.StringConverter

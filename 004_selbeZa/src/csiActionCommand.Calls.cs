@@ -509,6 +509,11 @@ namespace selbeZa
             this.filter = filter;
             ShowListEditor(title, ot_type, 0, false);
         }
+        public void ShowListEditor(string title, int ot_type, string filter, int objID, bool bRO)
+        {
+            this.filter = filter;
+            ShowListEditor(title, ot_type, objID, bRO);
+        }
         public void ShowListEditor(string title, int ot_type, int objID, bool bRO)
         {
             cmd = CSI_LIST_EDIT;

@@ -609,6 +609,17 @@ namespace selbeZa
         public const int core_Tratto = 6203;
     }
 
+    public static class enumAPIObject
+    {
+        public const int csiCollettoreAcqua = 480;
+        public const int csiDiramazioneAcqua = 479;
+    }
+
+    public static class enumActionCommand
+    {
+        public const int SelectWizard = csiActionCommand.CSI_LIST_EDIT;
+    }
+
     public static class enumCsiType
     {
         public const int Anagrafica = 100;
@@ -663,7 +674,7 @@ namespace selbeZa
 
     public static class matCsi
     {
-        public const int csiCombinazioneGEO = 6206;
+        public const int csiCombinazioneGEO = 140;
         public const int csiSondaggio = 175;
         public const int csiStratoTerreno = 134;
         public const int selviRenQlim = 3292;
