@@ -7,6 +7,10 @@ namespace selbeZa
 {
     public class csiCarico : csiObject
     {
+        public const int ot_Type = 136;
+        public const string catGenerale = "A) Generale";
+        public const string catPosizione = "B) Posizione";
+        public const string catCalcolo = "D) Calcolo";
         #region Property
         [Category(catGenerale), Description("Nome")]
         [Position(1, 1, 1)]

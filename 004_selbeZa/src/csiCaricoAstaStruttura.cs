@@ -7,6 +7,7 @@ namespace selbeZa
 {
     public class csiCaricoAstaStruttura : csiObject
     {
+        public const string catGenerale = "A) Generale";
         #region Property
         [Category(catGenerale), Description("Nome assegnato al carico")]
         public string Nome

@@ -15,6 +15,7 @@ namespace selbeZa
 {
     public class csiResistenzaFuocoSolaioLegno : csiObject
     {
+        public const int ot_Type = 3246;
         #region Categorie
         public const string catParametri = "A) Parametri";
         public const string catCalcolo = "D) Calcolo resistenza";

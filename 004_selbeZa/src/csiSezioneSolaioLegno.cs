@@ -15,6 +15,7 @@ namespace selbeZa
 		/// </summary>
 		public class csiSezioneSolaioLegno : csiSezioneSolaio
 		{
+			public const int ot_Type = (int)csiTypes.ot_SezioneSolaioLegno;
 			public const string catCalcoloTraviS = "D.1) Calcolo travi secondarie";
 			public const string catCalcoloAssito = "D.2) Calcolo assito";
 

@@ -6,6 +6,7 @@ namespace selbeZa
 {
     public class csiSezioneVerificaSolaioLegnoSLU : csiObject
     {
+        public const int ot_Type = 636;
         const string catPosizione = "B) Posizione";
         const string catSezione = "C) Sezione";
         const string catCarichi = "D) Carichi";

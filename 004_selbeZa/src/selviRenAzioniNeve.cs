@@ -11,6 +11,7 @@ namespace selbeZa
     /// </summary>
     public class selviRenAzioniNeve : csiObject
     {
+        public const int ot_Type = 3274;
         #region costanti della classe
         /// <summary>
         /// categoria neve

@@ -17,6 +17,7 @@ namespace selbeZa
 	/// </summary>
 	public class selviRenAzioniSisma: csiObject
 	{
+		public const int ot_Type = 3275;
 		/// <summary>
 		/// The A) to E) prefixes make the property grid, which sorts categories alphabetically,
 		/// show the groups in this order.

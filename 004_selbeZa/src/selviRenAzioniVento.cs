@@ -5,6 +5,7 @@ namespace selbeZa
 {
     public class selviRenAzioniVento : csiObject
     {
+        public const int ot_Type = 3273;
         private const string catVento = "A) Vento di riferimento";
         private const string catEdificio = "E) Vento su edificio";
         NTC18.Vento vento = null;

@@ -5,6 +5,7 @@ namespace selbeZa
 {
     public class csiCaricoElementare : csiObject
     {
+        public const int ot_Type = (int)csiEnums.ot_type.CARICO_ELEMENTARE;
         public static string LinkDefault = "G2";
         public csiCaricoElementare(csiComponent component) : base(component, 0)
         {

@@ -10,6 +10,7 @@ namespace selbeZa
     //Classe del'oggetto Sezioni di calcolo
     public class csiSezioneCalcoloSolaioLegno : csiObject
     {
+        public const int ot_Type = 626;
         //Categorie di locazione delle proprietà del taglio
         public const string catGenerale   = "A) Calcolo";  
         public const string catCalcolo    = "C) Calcolo";

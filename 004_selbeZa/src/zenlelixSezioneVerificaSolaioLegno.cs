@@ -4,6 +4,7 @@ namespace selbeZa
 {
     public class csiSezioneVerificaSolaioLegno : csiObject
     {
+        public const int ot_Type = csiGlobal.csiSezioneVerificaSolaioLegno;
         private const string catVerifica = "V) Verifica";
         private const string catVerificaTens = "V.1) Verifica alle punte di tensione";
         private const string catVerificaRes = "V.2) Verifica alla resistenza ultima";

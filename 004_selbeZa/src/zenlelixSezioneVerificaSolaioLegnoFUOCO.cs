@@ -4,6 +4,7 @@ namespace selbeZa
 {
     public class csiSezioneVerificaSolaioLegnoFUOCO : csiObject
     {
+        public const int ot_Type = csiGlobal.csiSezioneVerificaSolaioLegnoFUOCO;
         private const string catPosizione = "B) Posizione";
         private const string catSezione = "C) Sezione";
         private const string catCarichi = "D) Carichi";

@@ -7,6 +7,7 @@ namespace selbeZa
 
 	public class csiTrattoSezioneSolaio : csiObject
 	{
+		public const int ot_Type = csiConst.ot_SolaioSezTratto;
 		public static int specialized_parent = csiConst.ot_SolaioSez;
 		#region ------------------ PROPRETY
 
