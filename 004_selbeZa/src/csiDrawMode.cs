@@ -30,6 +30,54 @@ namespace selbeZa
         public IEdsView associateView = null;
         public bool bSimulate;
 
+        // modi di disegno (drawmode): 0 pianta, 1 3D, 2 prospetto, 3 sezione, 4 schema (vedi csiDrawModeType)
+        public const int plannerMode = 0;
+        public const int cameraMode = 1;
+        public const int sectorMode = 3;
+        public const int selectMode = 4;
+        public const int modeTerritorio = 0;
+        public const int modeLocalization = 1;
+        public const int modeObject = 2;
+        public const int _2D = 0;
+        public const int _3D = 1;
+        public const int _Forest = 4;
+        public const int _drPIANOSUPERIORE = 2;
+        public const int dlgDraw = 3;
+        public const int MODE_SCHEMA = 4;
+        // viste del solaio: 0 maschio, 2 femmina (schema, sezione, diagrammi)
+        public const int cadM_Maschio = 0;
+        public const int cadM_Femmina = 2;
+        public const int draw_2D = 2;
+
+        public static class csidrawDrawMode
+        {
+            public const int csiDrawModeInsert2D = 0;
+            public const int csiDrawModeInsert3D = 1;
+            public const int csiDrawModePreview = 4;
+        }
+
+        public static class modes
+        {
+            public const int normal = 0;
+        }
+
+        public static class ViewMode
+        {
+            public const int DEFINITION = 0;
+            public const int CONTOUR = 1;
+            public const int INSPECTION = 2;
+        }
+
+        public enum tipo { CADVIEW2D = 0, CADVIEW3D = 2 }
+
+        public enum _ENUMDrawMode { dmUniBim = 0, dm3D = 1, dmDistinta = 2 }
+
+        // coordinate logiche (XLog, YLog) nello schema
+        public bool isLogic()
+        {
+            return drawmode == csiDrawModeType.drawmode_schema;
+        }
+
         public csiDrawMode() { }
         public csiDrawMode(IEdsCADView cadView, int drawmode, bool bShowChildreen, bool bShowContainer )
         {            
@@ -135,4 +183,22 @@ namespace selbeZa
             return drawmode.ToString() + "." + viewmode.ToString();
         }
     }    
+
+    // tipi di disegno (csiDrawMode.drawmode) e nomi dei file di vista
+    public static class csiDrawModeType
+    {
+        public const int drawmode_design = 0;
+        public const int drawmode_3d = 1;
+        public const int drawmode_prf = 2;
+        public const int drawmode_sez = 3;
+        public const int drawmode_schema = 4;
+        public const int MODEL_SPACE = 0;
+        public const int SAVE_GEOMETRY = 1;
+    }
+
+    public static class csiDrawModes
+    {
+        public const int CSV_2D_CAD = 0;
+        public const int CSV_3D_CAD = 1;
+    }
 }
