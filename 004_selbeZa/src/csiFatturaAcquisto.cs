@@ -7,7 +7,6 @@ using System.IO;
 using selbeZa;
 using System.Collections.Generic;
 using System.ComponentModel.Design.Serialization;
-using static selbeZa.csiUtility;
 namespace selbeZa
 {
     public class csiFatturaAcquisto : csiObject

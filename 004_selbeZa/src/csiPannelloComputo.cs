@@ -172,8 +172,8 @@ namespace selbeZa
         /// </summary>
         public virtual void update()
         {
-            csiVoceCategoriaComputo.makeComputo(component);
-            csiVoceSommario.makeSommario(component);
+            csiVoceCategoriaComputo.makeComputo(component, 0);
+            csiVoceSommario.makeSommario(component, 0);
 
             double[] val = component.getStatisticData(csiConst.ot_VoceComputo, "Importo");
             if (!Object.Equals(val, null))
@@ -355,7 +355,7 @@ namespace selbeZa
             component.addCommentMessage("Generazione computo");
             // Clears before checking criteria, so existing items are gone even when the method
             // ends early for lack of criteria.
-            csiVoceComputo.clear(component);
+            csiVoceComputo.clear(component, false);
 
             csiObject[] criteri = component.getObjects(csiConst.ot_CriterioComputo);
             if (!Object.Equals(criteri, null) && criteri.Length > 0)
@@ -521,8 +521,8 @@ namespace selbeZa
             component.addCommentMessage("generate " + component.getDataCount(csiConst.ot_VoceComputo).ToString() + " voci");
             // Items are updated before the summary and category builds, which run afterwards.
             csiVoceComputo.update(component);
-            csiVoceSommario.makeSommario(component);
-            csiVoceCategoriaComputo.makeComputo(component);
+            csiVoceSommario.makeSommario(component, 0);
+            csiVoceCategoriaComputo.makeComputo(component, 0);
         }
 
         public void azzeraVoci()
@@ -638,7 +638,7 @@ namespace selbeZa
         /// </summary>
         public static void LoadXPWE(csiComponent component, string filename)
         {
-            component.csiDataSet.Clear();
+            component.getDataSet(0).Clear();
             int index;
             csiObject ob;
 
@@ -730,7 +730,7 @@ namespace selbeZa
         /// </summary>
         public static int exportComputo2Excel(csiComponent component, string filename, int mode)
         {
-            int ret = csiActionCommand.ShellCommand(component, component, component.getBinPath() + "Cmp2Xls.exe", "<HELPER_KEY> \"" + component.getActiveFileName() + "\" \"" + filename + "\"", false);
+            int ret = csiActionCommand.ShellCommand(component, component, component.getBinPath() + "Cmp2Xls.exe", "<HELPER_KEY> \"" + component.getActiveFileName(0) + "\" \"" + filename + "\"", false);
             return (ret);
         }
 
@@ -739,7 +739,7 @@ namespace selbeZa
         /// </summary>
         public static int exportComputo2Xpwe(csiComponent component, string filename, int mode)
         {
-            int ret = csiActionCommand.ShellCommand(component, component, component.getBinPath() + "Cmp2Xpwe.exe", "<HELPER_KEY> \"" + component.getActiveFileName() + "\" \"" + filename + "\"", false);
+            int ret = csiActionCommand.ShellCommand(component, component, component.getBinPath() + "Cmp2Xpwe.exe", "<HELPER_KEY> \"" + component.getActiveFileName(0) + "\" \"" + filename + "\"", false);
             return (ret);
         }
 
@@ -749,7 +749,7 @@ namespace selbeZa
         /// </summary>
         public static int importComputoFromXpwe(csiComponent component, string filename, int mode)
         {
-            int ret = csiActionCommand.ShellCommand(component, component, component.getBinPath() + "Xpwe2Cmp.exe", "<HELPER_KEY> \"" + component.getActiveFileName() + "\" \"" + filename + "\"", true);
+            int ret = csiActionCommand.ShellCommand(component, component, component.getBinPath() + "Xpwe2Cmp.exe", "<HELPER_KEY> \"" + component.getActiveFileName(0) + "\" \"" + filename + "\"", true);
             return (ret);
         }
         #endregion

@@ -81,9 +81,9 @@ namespace selbeZa
         {
             base.init();
             _ListofAnagrafica = this.component.fillStringList(_ListofAnagrafica, 100, "Nominativo",false);
-            _ListofUnita = this.component.fillStringList(_ListofUnita, csiTypes.csiUnitaImmobiliare, "Nome",true);
+            _ListofUnita = this.component.fillStringList(_ListofUnita, (int)csiTypes.csiUnitaImmobiliare, "Nome",true);
             this.territorio = (csiTerritorio)this.component.getObject(113, 1);
-            this.edificio = (csiEdificio)this.component.getObject(csiTypes.csiEdificio, 1);
+            this.edificio = (csiEdificio)this.component.getObject((int)csiTypes.csiEdificio, 1);
             if (this.component.getDataCount(3051) == 0)
             {
                 csiCoefficienteUnitaStiImm.checkCoeff(this.component);
@@ -214,7 +214,7 @@ namespace selbeZa
             {
                 cmd = new csiActionCommand(this.component, this);
                 cmd.cmd = 1;
-                cmd.ot_type = csiTypes.csiTabellaMCA;
+                cmd.ot_type = (int)csiTypes.csiTabellaMCA;
                 cmd.title = "Tabella MCA";
                 cmd.icon = csiIcons.editor;
                 cmd.bDataEditView = true;
@@ -226,7 +226,7 @@ namespace selbeZa
             {
                 cmd = new csiActionCommand(this.component, this);
                 cmd.cmd = 1;
-                cmd.ot_type = csiTypes.csiTabellaPDM;
+                cmd.ot_type = (int)csiTypes.csiTabellaPDM;
                 cmd.title = "Tabella PDM";
                 cmd.icon = csiIcons.editor;
                 cmd.bDataEditView = true;
@@ -299,7 +299,7 @@ namespace selbeZa
 
         public static double calcCoeffTerritorio(csiComponent component, csiDataRow r_ui)
         {
-            csiEdificio edi = (csiEdificio)component.getObject(csiTypes.csiEdificio, "Nome", r_ui.get("Edificio"));
+            csiEdificio edi = (csiEdificio)component.getObject((int)csiTypes.csiEdificio, "Nome", r_ui.get("Edificio"));
             if (edi != null) return calcCoeffTerritorio(component, edi);
             else return 0;
         }
@@ -318,7 +318,7 @@ namespace selbeZa
 
         public static double calcCoeffEdificio(csiComponent component, csiDataRow r_ui)
         {
-            csiEdificio edi = (csiEdificio)component.getObject(csiTypes.csiEdificio, "Nome", r_ui.get("Edificio"));
+            csiEdificio edi = (csiEdificio)component.getObject((int)csiTypes.csiEdificio, "Nome", r_ui.get("Edificio"));
             if (edi != null) return calcCoeffEdificio(component, edi);
             else return 0;
         }
@@ -480,7 +480,7 @@ namespace selbeZa
         [Description("Numero di unità immobiliari"), DisplayName("Numero di unità immobiliari"), Category("S) Statistiche")]
         public int NumUnita
         {
-            get { return this.component.getDataCount(csiTypes.csiUnitaImmobiliare); }
+            get { return this.component.getDataCount((int)csiTypes.csiUnitaImmobiliare); }
         }
 
         [Description("Numero di vani"), DisplayName("Numero di vani"), Category("S) Statistiche")]
@@ -494,7 +494,7 @@ namespace selbeZa
         {
             get
             {
-                double[] d = this.component.getStatisticData(csiTypes.csiUnitaImmobiliare, "PV");
+                double[] d = this.component.getStatisticData((int)csiTypes.csiUnitaImmobiliare, "PV");
                 return d[1];
             }
         }
@@ -504,7 +504,7 @@ namespace selbeZa
         {
             get
             {
-                double[] d = this.component.getStatisticData(csiTypes.csiUnitaImmobiliare, "SupComm");
+                double[] d = this.component.getStatisticData((int)csiTypes.csiUnitaImmobiliare, "SupComm");
                 return d[1];
             }
         }
@@ -554,7 +554,7 @@ namespace selbeZa
                             a.ShowMessage("Nessuna unità immobiliare selezionata! Impostarla nella scheda di Analisi");
                             return "";
                         }
-                        csiUnitaImmobiliare uib = (csiUnitaImmobiliare)component.getObject(csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
+                        csiUnitaImmobiliare uib = (csiUnitaImmobiliare)component.getObject((int)csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
                         if (uib == null) return "";
                         component.setCurrentObject(uib);
                         if (uib.Edificio.Equals("") || uib.Edificio.Equals("(non assegnato)"))
@@ -562,7 +562,7 @@ namespace selbeZa
                             a.ShowMessage("L'unità immobiliare non appartiene a nessun edificio!");
                             return "";
                         }
-                        csiEdificio edi = (csiEdificio)component.getObject(csiTypes.csiEdificio, "Nome", uib.Edificio);
+                        csiEdificio edi = (csiEdificio)component.getObject((int)csiTypes.csiEdificio, "Nome", uib.Edificio);
                         if (edi == null) return "";
                         component.setCurrentObject(edi);
                         if (this.Metodo.Contains("merito"))
@@ -638,7 +638,7 @@ namespace selbeZa
             doc.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
             if (!doc.open(template)) return false;
 
-            csiObject[] obj = this.component.getObjects(csiTypes.csiUnitaImmobiliare, "Disabilitato", "false");
+            csiObject[] obj = this.component.getObjects((int)csiTypes.csiUnitaImmobiliare, "Disabilitato", "false");
             if (!object.Equals(obj, null))
             {
                 foreach(csiObject o in obj)
@@ -668,10 +668,10 @@ namespace selbeZa
             if (mode == 1) doc.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
             if (!doc.open(template)) return "";
 
-            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject(csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
+            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject((int)csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
             if (object.Equals(uib, null)) return "Unità da valutare non assegnata";
 
-            int idx = this.component.getIndexObject(csiTypes.csiUnitaImmobiliare, uib.ID);
+            int idx = this.component.getIndexObject((int)csiTypes.csiUnitaImmobiliare, uib.ID);
             doc.open(template);
             doc.setCurrent("UnitàImmobiliare", idx);
             doc.testConditionalBlocks();
@@ -695,10 +695,10 @@ namespace selbeZa
 
             if (!doc.open(template)) return "";
 
-            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject(csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
+            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject((int)csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
             if (object.Equals(uib, null)) return "Unità da valutare non assegnata";
 
-            int idx = this.component.getIndexObject(csiTypes.csiUnitaImmobiliare, uib.ID);
+            int idx = this.component.getIndexObject((int)csiTypes.csiUnitaImmobiliare, uib.ID);
             doc.open(template);
             doc.setCurrent("UnitàImmobiliare", idx);
             doc.testConditionalBlocks();
@@ -745,10 +745,10 @@ namespace selbeZa
 
             if (!doc.open(template)) return "";
 
-            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject(csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
+            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject((int)csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
             if (object.Equals(uib, null)) return "Unità da valutare non assegnata";
 
-            int idx = this.component.getIndexObject(csiTypes.csiUnitaImmobiliare, uib.ID);
+            int idx = this.component.getIndexObject((int)csiTypes.csiUnitaImmobiliare, uib.ID);
             doc.open(template);
             doc.setCurrent("UnitàImmobiliare", idx);
             doc.testConditionalBlocks();
@@ -771,9 +771,9 @@ namespace selbeZa
             doc.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
             if (mode == 1) doc.setFormatExt(csiConfig.getValue("Document.EditFormat", "docx"));
 
-            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject(csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
+            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject((int)csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
             if (object.Equals(uib, null)) return "Unità da valutare non assegnata";
-            int idx = this.component.getIndexObject(csiTypes.csiUnitaImmobiliare, uib.ID);
+            int idx = this.component.getIndexObject((int)csiTypes.csiUnitaImmobiliare, uib.ID);
 
             if (!doc.open(template)) return "";
 
@@ -800,11 +800,11 @@ namespace selbeZa
             csiUnitaStiImm stimData = null;
             csiUnitaStiImm stiDataPtr = null;
             // Cerca dati unità da valutare
-            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject(csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
+            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject((int)csiTypes.csiUnitaImmobiliare, "Nome", this.UnitàImmobiliare);
             if (object.Equals(uib, null)) return false;
-            csiDataRow r_uib = this.component.getCsiDataRow(csiTypes.csiUnitaImmobiliare, "UnitaImmobiliare", "Nome", this.UnitàImmobiliare);
+            csiDataRow r_uib = this.component.getCsiDataRow((int)csiTypes.csiUnitaImmobiliare, "UnitaImmobiliare", "Nome", this.UnitàImmobiliare);
             // AC1
-            this.component.clearData(csiTypes.csiUnitaStimatePDM);
+            this.component.clearData((int)csiTypes.csiUnitaStimatePDM);
             int count = this.component.getDataCount(407);
             for (int i = 1; i <= count; i++)
             {
@@ -813,10 +813,10 @@ namespace selbeZa
                 this.calcCoeffVano(r_ui);
             }
             // AC2
-            count = this.component.getDataCount(csiTypes.csiUnitaImmobiliare);
+            count = this.component.getDataCount((int)csiTypes.csiUnitaImmobiliare);
             for (int i = 1; i <= count; i++)
             {
-                r_ui = this.component.getCsiDataRow(csiTypes.csiUnitaImmobiliare,i);
+                r_ui = this.component.getCsiDataRow((int)csiTypes.csiUnitaImmobiliare,i);
                 this.component.executeProcessLabel = "Calcolo coefficienti unità " + i.ToString() + "/" + count.ToString();
                 double coeffAlfa = calcCoeffTerritorio(this.component, r_ui);
                 double coeffBeta = calcCoeffEdificio(this.component, r_ui);
@@ -833,12 +833,12 @@ namespace selbeZa
             stiDataPtr = stimData;
             int n = 0;
             double sum_pu = 0;
-            count = this.component.getDataCount(csiTypes.csiUnitaImmobiliare);
+            count = this.component.getDataCount((int)csiTypes.csiUnitaImmobiliare);
             // Seleziona dati di mercato
             this.component.addMessage("Confrontro con unità interne allo stesso fabbricato del subject:");
             for (int i = 1; i <= count; i++)
             {
-                r_ui = this.component.getCsiDataRow(csiTypes.csiUnitaImmobiliare,i);
+                r_ui = this.component.getCsiDataRow((int)csiTypes.csiUnitaImmobiliare,i);
                 if (r_ui.get("Nome").Equals(this.UnitàImmobiliare)) continue; // salta l'autoconfronto
                 if (r_ui.getB("Disabilitato")) continue;
                 double Pu = r_ui.getD("Pu");
@@ -846,7 +846,7 @@ namespace selbeZa
                 if (Pu == 0) continue;  // Salta unita non valutate
                 if (coeffTot == 0)
                 {
-                    this.component.addWarning("Il CoeffTot di " + r_ui.get("Nome") + " è nullo: scartato", csiTypes.csiUnitaImmobiliare, r_ui.getI("ID"));
+                    this.component.addWarning("Il CoeffTot di " + r_ui.get("Nome") + " è nullo: scartato", (int)csiTypes.csiUnitaImmobiliare, r_ui.getI("ID"));
                     continue;
                 }
                 this.component.executeProcessLabel = "Confronto con immobili interni: " + i.ToString() + "/" + count.ToString();
@@ -884,7 +884,7 @@ namespace selbeZa
             StiImm stima = new StiImm();
             stima.data = this.Data;//importa la data di valutazione
 
-            csiObject[] objCar = this.component.getObjects(csiTypes.csiCaratteristicaMCA);
+            csiObject[] objCar = this.component.getObjects((int)csiTypes.csiCaratteristicaMCA);
             if (object.Equals(objCar, null)) return false;
             this.component.clearMessages();
             this.component.addMessage("S T I M A   C O N   I L   M E T O D O   M C A");
@@ -939,7 +939,7 @@ namespace selbeZa
                 return false;
             }
             //AC1 AC2 AC3 Immobile (UIB ed Edificio)
-            csiObject[] objUib = this.component.getObjects(csiTypes.csiUnitaImmobiliare);
+            csiObject[] objUib = this.component.getObjects((int)csiTypes.csiUnitaImmobiliare);
             if (object.Equals(objUib, null)) return false;
             this.component.addMessage("Confrontro con UNITA' IMMOBILIARI presenti negli edifici di progetto:");
             for (int i = 1; i <= objUib.Length; i++)
@@ -986,7 +986,7 @@ namespace selbeZa
                 uib_s.Prezzo = this.Valore;
             
             //R7
-            this.component.clearData(csiTypes.csiTabellaMCA);
+            this.component.clearData((int)csiTypes.csiTabellaMCA);
             csiTabellaMCA r_row = csiTabellaMCA.add(this.component, "INIT");
             for (int i = 1; i <= this.Nc; i++)
             {
@@ -1037,8 +1037,8 @@ namespace selbeZa
         public bool calculateIncomeApproach()
         {
             // AC4
-            this.component.clearData(csiTypes.csiUnitaStimatePDM);
-            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject(csiTypes.csiUnitaImmobiliare, "Nome",this.UnitàImmobiliare);
+            this.component.clearData((int)csiTypes.csiUnitaStimatePDM);
+            csiUnitaImmobiliare uib = (csiUnitaImmobiliare)this.component.getObject((int)csiTypes.csiUnitaImmobiliare, "Nome",this.UnitàImmobiliare);
             if (object.Equals(uib,null))
             {
                 this.component.addError("Unità immobiliare da stimare non definita o inesistente nella scheda stima");

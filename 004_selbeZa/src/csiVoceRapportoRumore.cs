@@ -7,6 +7,7 @@ namespace selbeZa
 {
     public class csiVoceRapportoRumore : csiObject
     {
+        public const string catGenerale = "A) Generale";
         #region Property
         [Category(catGenerale), Description("Lavorazione")]
         [Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor))]

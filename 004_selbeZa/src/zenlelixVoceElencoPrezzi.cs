@@ -630,7 +630,7 @@ namespace selbeZa
                 }
                 try
                 {
-                    csiCategoriaElencoPrezzi.check(component, Categoria2);
+                    csiCategoriaElencoPrezzi.add(component, Categoria2);
                     if (Descrizione4.Equals("") && !Descrizione3.Equals(""))
                         Descrizione4 = Descrizione3;
                     if (Descrizione4.Equals("") && !Descrizione.Equals(""))
