@@ -23,7 +23,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            filenameINP = System.IO.Path.ChangeExtension(component.getActiveFileName(), ".INP");
+            filenameINP = System.IO.Path.ChangeExtension(component.getActiveFileName(0), ".INP");
             csiComponent.bAmbienteSimulazione = AmbienteSimulazione;
 
         }
@@ -217,7 +217,7 @@ namespace selbeZa
             }
             else if (cmd.Contains("Salva"))
             {
-                string filename = component.getActiveFileName();
+                string filename = component.getActiveFileName(0);
                 filename = System.IO.Path.ChangeExtension(filename, ".INP");
                 if (!SaveAsSWMMInp(filename))
                     csiActionCommand.ShowMessage(component, this, "Impossibile salvare: " + filename);
@@ -237,7 +237,7 @@ namespace selbeZa
                         return true;
                     }
                 }
-                string filename = component.getActiveFileName();
+                string filename = component.getActiveFileName(0);
                 filename = System.IO.Path.ChangeExtension(filename, ".INP");
                 if (SaveAsSWMMInp(filename))
                     csiActionCommand.ShellCommand(component, this, epa, filename, false);

@@ -11,6 +11,7 @@ namespace selbeZa
         public const int _PROPERTIES = 0;
         public const int _SHOW = csiActionCommand.CSI_ACTION_EDIT_PARAMETERS_OBJECT;
         public const int Tree_Print = csiComponent.act_PrintDocument;
+        public const int CSI_ACTION_RECALC = 99;
     }
 
     public static class csiActions

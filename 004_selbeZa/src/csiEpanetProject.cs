@@ -232,7 +232,7 @@ namespace selbeZa
             }
             else if (cmd.Contains("Export"))
             {
-                string fileName = component.getActiveFileName();
+                string fileName = component.getActiveFileName(0);
                 fileName = Path.ChangeExtension(fileName, ".INP");
                 if (exportINP(fileName) == false)
                     csiActionCommand.ShowMessage(component, this, "Impossibile salvare: " + fileName);
@@ -640,7 +640,7 @@ namespace selbeZa
             datastart = datastart.AddMinutes(ExtDateTime.getMinutes(simulazione.OraInizio));
             DateTime data = DateTime.Now;
 
-            string filename = Path.ChangeExtension(component.getActiveFileName(), "simul");
+            string filename = Path.ChangeExtension(component.getActiveFileName(0), "simul");
 
           
 
@@ -751,7 +751,7 @@ namespace selbeZa
             component.executeProcessLabel = "Run...";
             component.clearMessages();
 
-            string fileName = component.getActiveFileName();
+            string fileName = component.getActiveFileName(0);
             string epanetsolver = component.edsPath + "\\EPANET\\epanet2d.exe";
             string filenameinp = Path.ChangeExtension(fileName, "inp");
             string filenamerpt = Path.ChangeExtension(fileName, "rpt");
@@ -800,7 +800,7 @@ namespace selbeZa
                 component.addCommentMessage("Errore nel recupero dei risultati");
                 if (File.Exists(filenamerpt))
                 {
-                    component.addMessage(new csiObjectMsgLink(component, "Visualizza il report", Path.ChangeExtension(component.getActiveFileName(), "rpt")));
+                    component.addMessage(new csiObjectMsgLink(component, "Visualizza il report", Path.ChangeExtension(component.getActiveFileName(0), "rpt")));
                 }
             }
             else
@@ -814,7 +814,7 @@ namespace selbeZa
                         component.executeProcess = 100;
                         component.addError("Errore EPANET: " + error.ToString());
                         if (File.Exists(filenamerpt))
-                            component.addMessage(new csiObjectMsgLink(component, "Visualizza il report", Path.ChangeExtension(component.getActiveFileName(), "rpt")));
+                            component.addMessage(new csiObjectMsgLink(component, "Visualizza il report", Path.ChangeExtension(component.getActiveFileName(0), "rpt")));
                         return component.messages;
                     }
                     component.addCommentMessage("Esecuzione di Epanet con successo");
@@ -824,7 +824,7 @@ namespace selbeZa
                     component.addCommentMessage("Recupero dei risultati");
                     component.executeProcess = 100;
                     retrieveResultsEPANET(epanet);
-                    component.addMessage(new csiObjectMsgLink(component, "Visualizza il report", Path.ChangeExtension(component.getActiveFileName(), "rpt")));
+                    component.addMessage(new csiObjectMsgLink(component, "Visualizza il report", Path.ChangeExtension(component.getActiveFileName(0), "rpt")));
                 }
                 catch (Exception ex)
                 {

@@ -1,4 +1,5 @@
 using System;
+using static System.Math;
 
 namespace selbeZa
 {
