@@ -105,6 +105,11 @@ namespace selbeZa
         public const int _CN_TIPI_BASE = 6111;
         public const int _CN_TIPOLOGIA = 6112;
         public const int _CN_VERIFICA_STATICA_TUBO = 3124;
+        // icone dei comandi
+        public const int _CN_ICON_RESET = 1087;
+        public const int _CN_ICON_VERIFICASTATICA = 264;
+        public const int _CN_ICON_VARIABLE = 1055;
+        public const int _CN_ICON_SAVE = 2;
     }
 
     public static class csiCodeOT
@@ -185,6 +190,13 @@ namespace selbeZa
         public const int OT_SWMM_OUTFALL = 1007;
         public const int OT_SWMM_STORAGE = 6134;
         public const int OT_TERRITORIO = 113;
+        // codici comando (csiActionCommand.cmd / cmd_cad) e icone
+        public const int CMD_OBJECT_NEW = 16;
+        public const int CMD_MODIFY_OBJECT = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
+        public const int CMD_EXE_ACTION = csiActionCommand.EXEC_METHOD;
+        public const int CMD_CAD_UPDATE_OBJECT = 6;
+        public const int CMD_CAD_LOCALIZE_OBJECT = 15;
+        public const int ICO_OBJECT_SWMMOUTFALL = 1240;
     }
 
     public static class csiConstants
@@ -197,6 +209,7 @@ namespace selbeZa
         public const int TIPO_impianto_idrico = 6065;
         public const int TIPO_montante_idrico = 6137;
         public const int TIPO_pozzetto_acquedotto = 143;
+        public const string VAR_lunghezza_calc = "lunghezza_calc";
     }
 
     public static class csiCsiType
@@ -662,6 +675,13 @@ namespace selbeZa
             public const int CalcCorrugato = 3290;
             public const int CalcDVLinea = 3291;
             public const int CalcFotovoltaico = 6020;
+        }
+
+        public static class icons
+        {
+            public const int menu_telvatia = 1020;
+            public const int menu_dv = 1020;
+            public const int inspector = 1020;
         }
     }
 
