@@ -1,0 +1,9 @@
+/*
+ * Marks the plant elements that are network nodes (manifolds, fittings, terminals, risers).
+ */
+namespace selbeZa
+{
+    public interface ICsiNodoImpianto
+    {
+    }
+}
