@@ -95,6 +95,30 @@ namespace selbeZa
             set { setVar("Piano", value); }
         }
 
+        [Category("B) Posizione")]
+        [Description("Coordinata X")]
+        public double X
+        {
+            get { return getVarD("X"); }
+            set { setVar("X", value); }
+        }
+
+        [Category("B) Posizione")]
+        [Description("Coordinata Y")]
+        public double Y
+        {
+            get { return getVarD("Y"); }
+            set { setVar("Y", value); }
+        }
+
+        [Category("B) Posizione")]
+        [Description("Quota Z")]
+        public double Z
+        {
+            get { return getVarD("Z"); }
+            set { setVar("Z", value); }
+        }
+
         [Category("C) Visualizzazione")]
         [Description("Stile di rappresentazione")]
         public virtual string Stile

@@ -140,11 +140,11 @@ namespace selbeZa
         }
         public virtual ICsiElementoImpianto getImpiantoNext()
         {
-            return (ICsiElementoImpianto)component.getObject(csiTypes.ID_DiramazioneRiscaldamento, "Origine", getLinkName());
+            return (ICsiElementoImpianto)component.getObject((int)csiTypes.ID_DiramazioneRiscaldamento, "Origine", getLinkName());
         }
         public virtual ICsiElementoImpianto getImpiantoPrevious()
         {
-            return (ICsiElementoImpianto)component.getObject(csiTypes.ID_DiramazioneRiscaldamento, "Recapito", getLinkName());
+            return (ICsiElementoImpianto)component.getObject((int)csiTypes.ID_DiramazioneRiscaldamento, "Recapito", getLinkName());
         }
         public double getImpiantoProperty(String Name, int dir, ICsiElementoImpianto end)
         {
@@ -161,7 +161,7 @@ namespace selbeZa
 
         public csiImpianto getImpianto()
         {
-            return ((csiImpianto)component.getObject(csiTypes.ID_Impianto, 1));
+            return ((csiImpianto)component.getObject((int)csiTypes.ID_Impianto, 1));
         }
         #endregion
         #region AZIONI NON PREVISTE
@@ -220,7 +220,7 @@ namespace selbeZa
             String res = component.getCommandKey(getCommands(), action);
             if (res.Equals("Dimensiona"))
             {
-                selviRenCalorifero rad = (selviRenCalorifero)component.getObject(csiTypes.ID_CalcolaCalorifero, 1);
+                selviRenCalorifero rad = (selviRenCalorifero)component.getObject((int)csiTypes.ID_CalcolaCalorifero, 1);
                 if (rad != null)
                 {
                     rad.Qamb = Qfab;
@@ -236,7 +236,7 @@ namespace selbeZa
             }
             else if (res.Equals("Carico termico"))
             {
-                selviRenCarichiTermici ct = (selviRenCarichiTermici)component.getObject(csiTypes.ID_CarichiTermici, 1);
+                selviRenCarichiTermici ct = (selviRenCarichiTermici)component.getObject((int)csiTypes.ID_CarichiTermici, 1);
                 if (ct != null)
                 {
                     csiActionCommand ac = new csiActionCommand(component, this);

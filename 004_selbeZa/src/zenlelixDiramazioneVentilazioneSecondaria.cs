@@ -21,7 +21,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            DataTable impianto = component.getDataTable(csiTypes.ID_Edificio);
+            DataTable impianto = component.getDataTable((int)csiTypes.ID_Edificio);
         }
         public override void setDefault()
         {
@@ -43,7 +43,7 @@ namespace selbeZa
         }
         public override int csiParent()
         {
-            return (csiTypes.ID_Edificio);
+            return (int)(csiTypes.ID_Edificio);
         }
         public override string[] csiParentRelation()
         {
@@ -113,7 +113,7 @@ namespace selbeZa
             ac.csiObj.setDefault();
 
             ac.csiObj.setVar("Nome", ac.csiObj.getVarI("ID"));
-            ac.csiObj.setVar("Piano", component.getObject(csiTypes.ID_Edificio, component.getCurrentObject(csiTypes.ID_Edificio)).getVarS("Nome"));
+            ac.csiObj.setVar("Piano", component.getObject((int)csiTypes.ID_Edificio, component.getCurrentObject((int)csiTypes.ID_Edificio)).getVarS("Nome"));
             ac.ot_type = csiType();
             ac.component = component;
 
