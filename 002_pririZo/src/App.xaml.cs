@@ -25,7 +25,7 @@ namespace pririZo
             else
             {
                 checkArgs(e.Args);
-                if (zenlelix.checkPlatform())
+                if (csi.checkPlatform())
                     start();
             } 
         }
@@ -60,7 +60,7 @@ namespace pririZo
             }
             else if (opType == "Fgn2Xls" && File.Exists(filenameIn))
             {
-                Fgn2Xls.component = zenlelixTaskManager.OpenZenlelixComponent(this, filenameIn, false, true);
+                Fgn2Xls.component = csiTaskManager.OpenCsiComponent(this, filenameIn, false, true);
                 if (Fgn2Xls.component != null)
                 {
                     Window dialog = new Fgn2Xls();
@@ -70,7 +70,7 @@ namespace pririZo
             }
             else if(opType == "Cmp2Xls" && File.Exists(filenameIn))
             {
-                Cmp2Xls.component = zenlelixTaskManager.OpenZenlelixComponent(this, filenameIn, false, true);
+                Cmp2Xls.component = csiTaskManager.OpenCsiComponent(this, filenameIn, false, true);
                 if (Cmp2Xls.component != null)
                 {
                     Window dialog = new Cmp2Xls();
@@ -84,7 +84,7 @@ namespace pririZo
             }
             else if (opType == "Acq2Xls")
             {
-                Acq2Xls.component = zenlelixTaskManager.OpenZenlelixComponent(this, filenameIn, false, true);
+                Acq2Xls.component = csiTaskManager.OpenCsiComponent(this, filenameIn, false, true);
                 if (Acq2Xls.component != null)
                 {
                     Window dialog = new Acq2Xls();
@@ -93,7 +93,7 @@ namespace pririZo
             }
             else if (opType == "Xls2Acq")
             {
-                Xls2Acq.component = zenlelixTaskManager.OpenZenlelixComponent(this, filenameOut, false, true);
+                Xls2Acq.component = csiTaskManager.OpenCsiComponent(this, filenameOut, false, true);
                 if (Xls2Acq.component != null)
                 {
                     Window dialog = new Xls2Acq();

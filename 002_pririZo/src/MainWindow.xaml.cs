@@ -5,10 +5,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using selbeZa;
-using selbeZa.Acquedotto;
-using selbeZa.Fognatura;
-using selbeZa.XlsExport;
-using selbeZa.XlsImport;
 
 namespace pririZo
 {

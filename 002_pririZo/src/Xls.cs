@@ -10,7 +10,7 @@ namespace pririZo
 {
     public class Xls
     {
-        public static void exportFgn(selbeZa.zenlelixComponent component, string filenameOut, string[] options)
+        public static void exportFgn(selbeZa.csiComponent component, string filenameOut, string[] options)
         {
             SpreadsheetDocument doc = Excel.CreateWorkbook(filenameOut);
 
@@ -54,7 +54,7 @@ namespace pririZo
             if (exp_Territorio)
             {
                 Excel.AddWorksheet(doc, "Territorio");
-                zenlelixTerritorio t = (zenlelixTerritorio)component.getTerritorio();
+                csiTerritorio t = (csiTerritorio)component.getTerritorio();
                 if (t != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -73,7 +73,7 @@ namespace pririZo
             if (exp_Fognatura)
             {
                 Excel.AddWorksheet(doc, "Fognatura");
-                zenlelixFognatura fgn = (zenlelixFognatura)component.getMainObject();
+                csiFognatura fgn = (csiFognatura)component.getMainObject();
                 if (fgn != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -90,7 +90,7 @@ namespace pririZo
             if (exp_LeggiPioggia)
             {
                 Excel.AddWorksheet(doc, "Legge di Pioggia");
-                zenlelixLeggePioggia lp = (zenlelixLeggePioggia)component.getObject(3122, 1);
+                csiLeggePioggia lp = (csiLeggePioggia)component.getObject(3122, 1);
                 if (lp != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -130,7 +130,7 @@ namespace pririZo
             if (exp_Punti)
             {
                 Excel.AddWorksheet(doc, "Punti");
-                zenlelixObject[] punti = component.getObjects(523, false);
+                csiObject[] punti = component.getObjects(523, false);
                 if (punti != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -140,7 +140,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 4, 1, @"Z", false, true);
                     for (uint i = 1; i <= punti.Length; i++)
                     {
-                        var punto_i = punti[i - 1] as zenlelixPuntoTopografico;
+                        var punto_i = punti[i - 1] as csiPuntoTopografico;
                         Excel.SetCellValue(doc, worksheet, 1, i + 1, punto_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 1, punto_i.getX(), 0, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 1, punto_i.getY(), 0, true);
@@ -152,7 +152,7 @@ namespace pririZo
             if (exp_Pozzetti)
             {
                 Excel.AddWorksheet(doc, "Pozzetti");
-                zenlelixObject[] pozzetti = component.getObjects(116, false);
+                csiObject[] pozzetti = component.getObjects(116, false);
                 if (pozzetti != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -163,7 +163,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 5, 1, @"Salto", false, true);
                     for (uint i = 1; i <= pozzetti.Length; i++)
                     {
-                        var pozzetto_i = pozzetti[i - 1] as zenlelixPozzettoFogna;
+                        var pozzetto_i = pozzetti[i - 1] as csiPozzettoFogna;
                         Excel.SetCellValue(doc, worksheet, 1, i + 1, pozzetto_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 1, pozzetto_i.getX(), 0, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 1, pozzetto_i.getY(), 0, true);
@@ -177,7 +177,7 @@ namespace pririZo
             if (exp_Collettori)
             {
                 Excel.AddWorksheet(doc, "Collettori");
-                zenlelixObject[] collettori = component.getObjects(115, false);
+                csiObject[] collettori = component.getObjects(115, false);
                 if (collettori != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -191,7 +191,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 8, 1, @"V[m/s]", false, true);
                     for (uint i = 1; i <= collettori.Length; i++)
                     {
-                        var collettore_i = collettori[i - 1] as zenlelixCollettoreScarico;
+                        var collettore_i = collettori[i - 1] as csiCollettoreScarico;
                         Excel.SetCellValue(doc, worksheet, 1, i + 1, collettore_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 1, collettore_i.Tipologia, false, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 1, collettore_i.pendenza, 0, true);
@@ -215,7 +215,7 @@ namespace pririZo
             if (exp_TabellaPioggia)
             {
                 Excel.AddWorksheet(doc, "TabellaPioggia");
-                zenlelixObject[] collettori = component.getObjects(115, false);
+                csiObject[] collettori = component.getObjects(115, false);
                 if (collettori != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -236,7 +236,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 9, 2, @"[mc/s]", false, true);
                     for (uint i = 1; i <= collettori.Length; i++)
                     {
-                        var collettore_i = collettori[i - 1] as zenlelixCollettoreScarico;
+                        var collettore_i = collettori[i - 1] as csiCollettoreScarico;
                         Excel.SetCellValue(doc, worksheet, 1, i + 2, collettore_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 2, collettore_i.Tipologia, false, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 2, collettore_i.SumAc, 0, true);
@@ -261,7 +261,7 @@ namespace pririZo
             if (exp_VerificaPortateMassime)
             {
                 Excel.AddWorksheet(doc, "VerificaPortateMassime");
-                zenlelixObject[] collettori = component.getObjects(115, false);
+                csiObject[] collettori = component.getObjects(115, false);
                 if (collettori != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -277,7 +277,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 6, 2, @"[m/s]", false, true);
                     for (uint i = 1; i <= collettori.Length; i++)
                     {
-                        var collettore_i = collettori[i - 1] as zenlelixCollettoreScarico;
+                        var collettore_i = collettori[i - 1] as csiCollettoreScarico;
                         Excel.SetCellValue(doc, worksheet, 1, i + 2, collettore_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 2, collettore_i.Tipologia, false, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 2, collettore_i.Qo, 0, true);
@@ -297,7 +297,7 @@ namespace pririZo
             if (exp_VerificaPortateNere)
             {
                 Excel.AddWorksheet(doc, "VerificaPortateNere");
-                zenlelixObject[] collettori = component.getObjects(115, false);
+                csiObject[] collettori = component.getObjects(115, false);
                 if (collettori != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -313,7 +313,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 6, 2, @"[m/s]", false, true);
                     for (uint i = 1; i <= collettori.Length; i++)
                     {
-                        var collettore_i = collettori[i - 1] as zenlelixCollettoreScarico;
+                        var collettore_i = collettori[i - 1] as csiCollettoreScarico;
                         Excel.SetCellValue(doc, worksheet, 1, i + 2, collettore_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 2, collettore_i.Tipologia, false, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 2, collettore_i.Qnt, 0, true);
@@ -333,7 +333,7 @@ namespace pririZo
             if (exp_VerificaPortateNerePunta)
             {
                 Excel.AddWorksheet(doc, "VerificaPortateNerePunta");
-                zenlelixObject[] collettori = component.getObjects(115, false);
+                csiObject[] collettori = component.getObjects(115, false);
                 if (collettori != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -347,7 +347,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 5, 2, @"[m/s]", false, true);
                     for (uint i = 1; i <= collettori.Length; i++)
                     {
-                        var collettore_i = collettori[i - 1] as zenlelixCollettoreScarico;
+                        var collettore_i = collettori[i - 1] as csiCollettoreScarico;
                         Excel.SetCellValue(doc, worksheet, 1, i + 2, collettore_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 2, collettore_i.Tipologia, false, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 2, collettore_i.Qntp, 0, true);
@@ -415,7 +415,7 @@ namespace pririZo
 
         }
 
-        public static void exportAcq(selbeZa.zenlelixComponent component, string filenameOut, string[] options)
+        public static void exportAcq(selbeZa.csiComponent component, string filenameOut, string[] options)
         {
             SpreadsheetDocument doc = Excel.CreateWorkbook(filenameOut);
 
@@ -435,7 +435,7 @@ namespace pririZo
                 if (option.StartsWith("Punti")) exp_Punti = true;
                 if (option.StartsWith("Pozzetti")) exp_Pozzetti = true;
                 if (option.StartsWith("Condotte")) exp_Collettori = true;
-                if (option.StartsWith("Verifiche")) exp_Verifiche = true;
+                if (option.StartsWith("Verifica")) exp_Verifiche = true;
             }
 
             Excel.AddBasicStyles(doc);
@@ -443,7 +443,7 @@ namespace pririZo
             if (exp_Territorio)
             {
                 Excel.AddWorksheet(doc, "Territorio");
-                zenlelixTerritorio t = (zenlelixTerritorio)component.getTerritorio();
+                csiTerritorio t = (csiTerritorio)component.getTerritorio();
                 if (t != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -462,7 +462,7 @@ namespace pririZo
             if (exp_Acquedotto)
             {
                 Excel.AddWorksheet(doc, "Acquedotto");
-                zenlelixFognatura fgn = (zenlelixFognatura)component.getMainObject();
+                csiAcquedotto fgn = (csiAcquedotto)component.getMainObject();
                 if (fgn != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -501,7 +501,7 @@ namespace pririZo
             if (exp_Punti)
             {
                 Excel.AddWorksheet(doc, "Punti");
-                zenlelixObject[] punti = component.getObjects(523, false);
+                csiObject[] punti = component.getObjects(523, false);
                 if (punti != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -511,7 +511,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 4, 1, @"Z", false, true);
                     for (uint i = 1; i <= punti.Length; i++)
                     {
-                        var punto_i = punti[i - 1] as zenlelixPuntoTopografico;
+                        var punto_i = punti[i - 1] as csiPuntoTopografico;
                         Excel.SetCellValue(doc, worksheet, 1, i + 1, punto_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 1, punto_i.getX(), 0, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 1, punto_i.getY(), 0, true);
@@ -523,7 +523,7 @@ namespace pririZo
             if (exp_Pozzetti)
             {
                 Excel.AddWorksheet(doc, "Pozzetti");
-                zenlelixObject[] pozzetti = component.getObjects(116, false);
+                csiObject[] pozzetti = component.getObjects(143, false);
                 if (pozzetti != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -534,12 +534,12 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 5, 1, @"Salto", false, true);
                     for (uint i = 1; i <= pozzetti.Length; i++)
                     {
-                        var pozzetto_i = pozzetti[i - 1] as zenlelixPozzettoFogna;
+                        var pozzetto_i = pozzetti[i - 1] as csiPozzettoAcquedotto;
                         Excel.SetCellValue(doc, worksheet, 1, i + 1, pozzetto_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 1, pozzetto_i.getX(), 0, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 1, pozzetto_i.getY(), 0, true);
                         Excel.SetCellValue(doc, worksheet, 4, i + 1, pozzetto_i.Funzione, false, true);
-                        Excel.SetCellValue(doc, worksheet, 5, i + 1, pozzetto_i.Salto, 0, true);
+                        Excel.SetCellValue(doc, worksheet, 5, i + 1, pozzetto_i.getVarD("Salto"), 0, true);
                     }
                 }
 
@@ -548,7 +548,7 @@ namespace pririZo
             if (exp_Collettori)
             {
                 Excel.AddWorksheet(doc, "Condotte");
-                zenlelixObject[] collettori = component.getObjects(115, false);
+                csiObject[] collettori = component.getObjects(124, false);
                 if (collettori != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -562,7 +562,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 8, 1, @"V[m/s]", false, true);
                     for (uint i = 1; i <= collettori.Length; i++)
                     {
-                        var collettore_i = collettori[i - 1] as zenlelixCollettoreScarico;
+                        var collettore_i = collettori[i - 1] as csiCondotta;
                         Excel.SetCellValue(doc, worksheet, 1, i + 1, collettore_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 1, collettore_i.Tipologia, false, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 1, collettore_i.pendenza, 0, true);
@@ -586,7 +586,7 @@ namespace pririZo
             if (exp_Verifiche)
             {
                 Excel.AddWorksheet(doc, "VerificaPortateMassime");
-                zenlelixObject[] collettori = component.getObjects(115, false);
+                csiObject[] collettori = component.getObjects(115, false);
                 if (collettori != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -602,7 +602,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 6, 2, @"[m/s]", false, true);
                     for (uint i = 1; i <= collettori.Length; i++)
                     {
-                        var collettore_i = collettori[i - 1] as zenlelixCollettoreScarico;
+                        var collettore_i = collettori[i - 1] as csiCollettoreScarico;
                         Excel.SetCellValue(doc, worksheet, 1, i + 2, collettore_i.Nome, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 2, collettore_i.Tipologia, false, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 2, collettore_i.Qo, 0, true);
@@ -649,7 +649,7 @@ namespace pririZo
 
         }
 
-        public static void exportCmp(selbeZa.zenlelixComponent component, string filenameOut, string[] options)
+        public static void exportCmp(selbeZa.csiComponent component, string filenameOut, string[] options)
         {
             SpreadsheetDocument doc = Excel.CreateWorkbook(filenameOut);
             bool exp_ElencoPrezzi = false;
@@ -670,7 +670,7 @@ namespace pririZo
             if (exp_ElencoPrezzi)
             {
                 Excel.AddWorksheet(doc, "ElencoPrezzi");
-                zenlelixObject[] elencoPrezzi = component.getObjects(101, false);
+                csiObject[] elencoPrezzi = component.getObjects(101, false);
                 if (elencoPrezzi != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -680,7 +680,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 4, 1, @"Prezzo", false, true);
                     for (uint i = 1; i <= elencoPrezzi.Length; i++)
                     {
-                        var ep_i = elencoPrezzi[i - 1] as zenlelixVoceElencoPrezzi;
+                        var ep_i = elencoPrezzi[i - 1] as csiVoceElencoPrezzi;
                         Excel.SetCellValue(doc, worksheet, 1, i + 1, ep_i.Articolo, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 1, ep_i.Descrizione, false, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 1, ep_i.UnMisura, false, true);
@@ -696,7 +696,7 @@ namespace pririZo
             if (exp_Computo)
             {
                 Excel.AddWorksheet(doc, "Computo");
-                zenlelixObject[] computo = component.getObjects(102, false);
+                csiObject[] computo = component.getObjects(102, false);
                 if (computo != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -709,7 +709,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 7, 1, @"Importo", false, true);
                     for (uint i = 1; i <= computo.Length; i++)
                     {
-                        var c_i = computo[i - 1] as zenlelixVoceComputo;
+                        var c_i = computo[i - 1] as csiVoceComputo;
                         Excel.SetCellValue(doc, worksheet, 1, i + 1, c_i.Num, 0, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 1, c_i.Articolo, false, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 1, c_i.Descrizione, false, true);
@@ -731,7 +731,7 @@ namespace pririZo
             if (exp_Sommario)
             {
                 Excel.AddWorksheet(doc, "Sommario");
-                zenlelixObject[] sommario = component.getObjects(122, false);
+                csiObject[] sommario = component.getObjects(122, false);
                 if (sommario != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -744,7 +744,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 7, 1, @"Importo", false, true);
                     for (uint i = 1; i <= sommario.Length; i++)
                     {
-                        var s_i = sommario[i - 1] as zenlelixVoceSommario;
+                        var s_i = sommario[i - 1] as csiVoceSommario;
                         Excel.SetCellValue(doc, worksheet, 1, i + 1, s_i.Num, 0, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 1, s_i.Articolo, false, true);
                         Excel.SetCellValue(doc, worksheet, 3, i + 1, s_i.Descrizione, false, true);
@@ -766,7 +766,7 @@ namespace pririZo
             if (exp_Capitoli)
             {
                 Excel.AddWorksheet(doc, "Capitoli");
-                zenlelixObject[] capitoli = component.getObjects(189, false);
+                csiObject[] capitoli = component.getObjects(189, false);
                 if (capitoli != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -774,7 +774,7 @@ namespace pririZo
                     Excel.SetCellValue(doc, worksheet, 2, 1, @"Importo", false, true);
                     for (uint i = 1; i <= capitoli.Length; i++)
                     {
-                        var c_i = capitoli[i - 1] as zenlelixVoceCategoriaComputo;
+                        var c_i = capitoli[i - 1] as csiVoceCategoriaComputo;
                         Excel.SetCellValue(doc, worksheet, 1, i + 1, c_i.Categoria, false, true);
                         Excel.SetCellValue(doc, worksheet, 2, i + 1, c_i.Importo, 0, true);
                     }
@@ -805,7 +805,7 @@ namespace pririZo
             return sheets;
         }
 
-        public static void importFgn(selbeZa.zenlelixComponent component, string filenameIn, Dictionary<string, string> sheets)
+        public static void importFgn(selbeZa.csiComponent component, string filenameIn, Dictionary<string, string> sheets)
         {
             using (SpreadsheetDocument document = SpreadsheetDocument.Open(filenameIn, false))
             {
@@ -825,7 +825,7 @@ namespace pririZo
             }
         }
 
-        public static void importAcq(selbeZa.zenlelixComponent component, string filenameIn, string[] options)
+        public static void importAcq(selbeZa.csiComponent component, string filenameIn, string[] options)
         {
             using (SpreadsheetDocument document = SpreadsheetDocument.Open(filenameIn, false))
             {
@@ -884,7 +884,7 @@ namespace pririZo
         }
         #region ImportHelper
 
-        private static void readTerritorio(selbeZa.zenlelixComponent component, WorksheetPart wp)
+        private static void readTerritorio(selbeZa.csiComponent component, WorksheetPart wp)
         {
             double Xo = Excel.getSheetD(wp, "B1", 0f);
             double Yo = Excel.getSheetD(wp, "B2", 0f);
@@ -892,7 +892,7 @@ namespace pririZo
             double H = Excel.getSheetD(wp, "B4", 1000);
         }
 
-        private static void readFognatura(selbeZa.zenlelixComponent component, WorksheetPart wp)
+        private static void readFognatura(selbeZa.csiComponent component, WorksheetPart wp)
         {
             string nom = Excel.getSheetS(wp, "B1", "1");
             string tip = Excel.getSheetS(wp, "B2", "mista");
@@ -901,7 +901,7 @@ namespace pririZo
             double ckmin = Excel.getSheetD(wp, "B5", 0.1);
         }
 
-        private static void readAcquedotto(selbeZa.zenlelixComponent component, WorksheetPart wp)
+        private static void readAcquedotto(selbeZa.csiComponent component, WorksheetPart wp)
         {
             string nom = Excel.getSheetS(wp, "B1", "1");
             string tip = Excel.getSheetS(wp, "B2", "mista");
@@ -910,12 +910,12 @@ namespace pririZo
             double ckmin = Excel.getSheetD(wp, "B5", 0.1);
         }
 
-        private static void readPunti(selbeZa.zenlelixComponent component, WorksheetPart wp)
+        private static void readPunti(selbeZa.csiComponent component, WorksheetPart wp)
         {
             //Clear dei punti
             component.clearData(523); //Punti topografici
 
-            zenlelixObject obj;
+            csiObject obj;
 
             for (int r = 2; r <= 1000; r++)
             {
@@ -925,7 +925,7 @@ namespace pririZo
                 double Y = Excel.getSheetD(wp, "C" + r.ToString(), 0.0);
                 double Z = Excel.getSheetD(wp, "D" + r.ToString(), 0.0);
 
-                obj = zenlelixPuntoTopografico.add(component, nome, new point3D(X, Y, Z));
+                obj = csiPuntoTopografico.add(component, nome, new point3D(X, Y, Z));
                 if (obj != null)
                 {
                     obj.setVar("Stile", "PuntoTopografico");
@@ -933,11 +933,11 @@ namespace pririZo
             }
         }
 
-        private static void readPozzettiAcquedotto(selbeZa.zenlelixComponent component, WorksheetPart wp)
+        private static void readPozzettiAcquedotto(selbeZa.csiComponent component, WorksheetPart wp)
         {
             //Clear dei pozzetti acquedotto
             component.clearData(143); //Pozzetto acquedotto
-            zenlelixPozzettoAcquedotto pozzetto;
+            csiPozzettoAcquedotto pozzetto;
             double X;
             double Y;
 
@@ -948,13 +948,13 @@ namespace pririZo
                 string puntoTopografico = Excel.getSheetS(wp, "B" + r.ToString(), "");
 
                 //Cerco il punto topografico
-                zenlelixPuntoTopografico pt = (zenlelixPuntoTopografico)component.getObject(523, "Nome", puntoTopografico);
+                csiPuntoTopografico pt = (csiPuntoTopografico)component.getObject(523, "Nome", puntoTopografico);
                 if (pt != null)
                 {
                     X = pt.getX();
                     Y = pt.getY();
 
-                    pozzetto = zenlelixPozzettoAcquedotto.add(component, new point3D(X, Y), "", "");
+                    pozzetto = csiPozzettoAcquedotto.add(component, new point3D(X, Y), "", "");
                     if (pozzetto != null)
                     {
                         pozzetto.Nome = nome;
@@ -964,9 +964,9 @@ namespace pririZo
             }
         }
 
-        private static void readCondotte(selbeZa.zenlelixComponent component, WorksheetPart wp)
+        private static void readCondotte(selbeZa.csiComponent component, WorksheetPart wp)
         {
-            zenlelixObject obj = null;
+            csiObject obj = null;
 
             //Clear delle condotte
             component.clearData(124);
@@ -980,9 +980,9 @@ namespace pririZo
                 string vert = Excel.getSheetS(wp, "D" + r.ToString(), "");
 
                 List<point3D> punti = new List<point3D>();
-                zenlelixPuntoTopografico pt;
+                csiPuntoTopografico pt;
 
-                pt = (zenlelixPuntoTopografico)component.getObject(523, "Nome", sta);
+                pt = (csiPuntoTopografico)component.getObject(523, "Nome", sta);
                 if (pt != null) punti.Add(new point3D(pt.getX(), pt.getY()));
 
                 if (!vert.Equals(""))
@@ -992,15 +992,15 @@ namespace pririZo
                     {
                         foreach (string v in vertici)
                         {
-                            pt = (zenlelixPuntoTopografico)component.getObject(523, "Nome", v);
+                            pt = (csiPuntoTopografico)component.getObject(523, "Nome", v);
                             if (pt != null) punti.Add(new point3D(pt.getX(), pt.getY()));
                         }
                     }
                 }
-                pt = (zenlelixPuntoTopografico)component.getObject(523, "Nome", end);
+                pt = (csiPuntoTopografico)component.getObject(523, "Nome", end);
                 if (pt != null) punti.Add(new point3D(pt.getX(), pt.getY()));
 
-                if (punti.Count >= 2) obj = zenlelixCondotta.add(component, nome, punti.ToArray());
+                if (punti.Count >= 2) obj = csiCondotta.add(component, nome, punti.ToArray());
                 if (obj != null)
                 {
                     obj.setVar("Stile", "Condotta");

@@ -9,7 +9,7 @@ namespace pririZo
 {
     public partial class Fgn2Xls : Window
     {
-        public static zenlelixComponent component;
+        public static csiComponent component;
 
         public IList<CheckboxData> Checkboxes { get; set; } = new List<CheckboxData>();
         private string filenameOut = "";
