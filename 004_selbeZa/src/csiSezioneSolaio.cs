@@ -366,10 +366,10 @@ namespace selbeZa
             int myCount = component.getDataCount((int)csiTypes.ot_Carico, csiStrings.Link, getLink());
             if (myCount == 0)
             {
-                csiCarico.add(component, strConstStrings.ForzaSbalzoSx, strTipoCarico.Q, strDirCarico.Fy, getLink(), strCaricoVariabileSbalzo.VAR, strCaricoVariabileSbalzo.SbalzoSx);
-                csiCarico.add(component, strConstStrings.MomentoSbalzoSx, strTipoCarico.Q, strDirCarico.Mz, getLink(), strCaricoVariabileSbalzo.VAR, strCaricoVariabileSbalzo.SbalzoSx);
-                csiCarico.add(component, "ForzaSbalzoDx", strTipoCarico.Q, strDirCarico.Fy, getLink(), strCaricoVariabileSbalzo.VAR, strCaricoVariabileSbalzo.SbalzoDx);
-                csiCarico.add(component, strConstStrings.MomentoSbalzoDx, strTipoCarico.Q, strDirCarico.Mz, getLink(), strCaricoVariabileSbalzo.VAR, strCaricoVariabileSbalzo.SbalzoDx);
+                csiCarico.add(component, strConstStrings.ForzaSbalzoSx, strTipoCarico.Q, strDirCarico.Fy, getLink(), strCaricoVariabileSbalzo.VAR, strCaricoVariabileSbalzo.SbalzoSx, 0);
+                csiCarico.add(component, strConstStrings.MomentoSbalzoSx, strTipoCarico.Q, strDirCarico.Mz, getLink(), strCaricoVariabileSbalzo.VAR, strCaricoVariabileSbalzo.SbalzoSx, 0);
+                csiCarico.add(component, "ForzaSbalzoDx", strTipoCarico.Q, strDirCarico.Fy, getLink(), strCaricoVariabileSbalzo.VAR, strCaricoVariabileSbalzo.SbalzoDx, 0);
+                csiCarico.add(component, strConstStrings.MomentoSbalzoDx, strTipoCarico.Q, strDirCarico.Mz, getLink(), strCaricoVariabileSbalzo.VAR, strCaricoVariabileSbalzo.SbalzoDx, 0);
             }
         }
 
