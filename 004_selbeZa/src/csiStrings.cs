@@ -83,35 +83,4 @@ namespace selbeZa
         public const string SbalzoSx = "SbalzoSx";
         public const string SbalzoDx = "SbalzoDx";
     }
-
-    /// <summary>
-    /// Codici dei comandi, delle icone, dei modi di disegno e di vista usati dalle sezioni di solaio.
-    /// </summary>
-    public static class enumActionCommands
-    {
-        public static class CONST_CMD
-        {
-            public const int SET_DRAWMODE = 5;
-            public const int VIEW_DATA = 6;
-            public const int SHOW_CHILDREN = 39;
-        }
-
-        public static class CONST_ICONS
-        {
-            public const int PROPERTIES = 14;
-            public const int DRAW = 1058;
-        }
-
-        public static class CONST_DRAW
-        {
-            public const int DRAW_PLAN = 0;
-            public const int DRAW_PROSPECTIVE = 1;
-            public const int DRAW_ELEVATION = 2;
-        }
-
-        public static class CONST_VIEW
-        {
-            public const int VIEWFLOOR = 1;
-        }
-    }
 }
