@@ -33,7 +33,7 @@ namespace selbeZa
         public const int csiLeggePioggia = 3122;
         public const int csiMassimiAnnualiPioggia = 6049;
         public const int csiProbabilitaPioggia = 5034;
-        public const int csiStazionePluviometrica = 6104;
+        public const int csiStazionePluviometrica = 5012;
     }
 
     public static class OTypes
@@ -371,7 +371,7 @@ namespace selbeZa
         public const int AreaColante = 530;
         public const int CalcoloReteDeflusso = 6153;
         public const int Canale = 127;
-        public const int ComputoReteDeflusso = 6154;
+        public const int ComputoReteDeflusso = 3199;
         public const int DatoEventoPioggia = 5041;
         public const int EMTFLUIDO = 6007;
         public const int ElementoRete = 6155;
@@ -398,7 +398,7 @@ namespace selbeZa
         public const int StazionePioggia = 5012;
         public const int SwmmOptions = 1005;
         public const int Tipologia = 208;
-        public const int VerificaReteDeflusso = 6162;
+        public const int VerificaReteDeflusso = 3197;
         public const int csiMD_AfflussoDeflusso = 612;
         public const int csiMD_Condition = 6008;
         public const int csiMD_ConditionRec = 6009;
