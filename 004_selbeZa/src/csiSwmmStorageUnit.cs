@@ -10,6 +10,7 @@ namespace selbeZa
 {
 	public class csiSwmmStorageUnit : csiSwmmNode
 	{
+		private const string catGenerale = catGeneral;
 		#region Constructors
 		public csiSwmmStorageUnit(csiComponent component) : base(component) { }
 
