@@ -6,7 +6,6 @@ namespace selbeZa
     public enum enum_TipoImpianto
     {
         FANGHIATTIVI = 0,
-        FANGHIATTIVI_SEMPLIFICATO = 1,
         FANGHIATTIVI_AP = 2,
         CONTATTOSTABILIZZAZIONE = 3,
         FILTRIPERCOLATORI = 4,
