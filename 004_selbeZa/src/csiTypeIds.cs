@@ -20,10 +20,11 @@ namespace selbeZa
     public static class GEO
     {
         public const int areaEsterna = 114;
+        public const int defaultCommand = 0;
         public const int tabCalcoloMillesimi = 6055;
         public const int tabDefMillesimi = 6101;
-        public const int tabMillesimiUnità = 6102;
-        public const int tabMillesimiVano = 6103;
+        public const int tabMillesimiUnità = 3011;
+        public const int tabMillesimiVano = 3010;
         public const int unitaImmobiliare = 406;
         public const int vano = 407;
     }

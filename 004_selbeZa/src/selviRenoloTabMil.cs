@@ -42,6 +42,24 @@ namespace selbeZa
 
         public static string[] _ListofUtilizzazioneAreaEsterna;
 
+        // tipi oggetto del calcolo millesimale
+        const int tabAnagrafica = (int)csiTypes.CSI_ANAGRAFICA;
+        const int gruppo = OT_MODELLOGENERALE;
+        const int edificio = (int)csiTypes.ID_Edificio;
+        const int tabEdifici = edificio;
+        const int unitaImmobiliare = GEO.unitaImmobiliare;
+        const int tabUnitaImmobiliari = unitaImmobiliare;
+        const int vano = GEO.vano;
+        const int tabVani = vano;
+        const int areaEsterna = GEO.areaEsterna;
+        const int tabAreaEsterna = areaEsterna;
+        const int tabDefMillesimi = GEO.tabDefMillesimi;
+        const int tabMillesimiVano = GEO.tabMillesimiVano;
+        const int tabMillesimiUnità = GEO.tabMillesimiUnità;
+        const int tabCoeffUnitaMillesimi = 3007;
+        const int tabCoeffVanoMillesimi = 3008;
+        const int tabCoeffAreaEsternaMillesimi = 3078;
+
         #region costruttori ###################################################
         public selviRenoloTabMil(csiComponent component)
             : base(component, 0)
@@ -118,7 +136,7 @@ namespace selbeZa
         {
             if (varname.Equals("Tecnico"))
             {
-                csiAnagrafica p = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", Anagrafica.tabAnagrafica, "", true);
+                csiAnagrafica p = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", tabAnagrafica, "", true);
                 if (!object.Equals(p, null))
                     return p.Nominativo;
                 else return "";
