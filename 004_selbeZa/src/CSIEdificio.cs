@@ -14,6 +14,7 @@ namespace selbeZa
     public class csiEdificio : csiFacilityPart, ICsiPolyline
     {
         #region Campi privati
+        public const int __OT_PIANO = 400;
         public const string catGenerale = "A) Generale";
         public const string catPosizione = "B) Posizione";
         public const string catGeometria = "C) Geometria";
@@ -712,7 +713,7 @@ namespace selbeZa
             // Ritorna la Quota zo
             if (object.Equals(coords, null))
                 return 0;
-            double[] dim = geometry.calcGeometriaPoligono(coords);
+            double[] dim = geometry.calcGeometriaPoligono(Array.ConvertAll(coords, p => p.x), Array.ConvertAll(coords, p => p.y));
             if (object.Equals(dim, null))
                 return 0;
             return territorio.getZ(dim[1], dim[2], uSdM.m, false);

@@ -104,6 +104,12 @@ namespace selbeZa
         [Category("C) Geometria")]
         public double kconcV { get => getVarD("kconcV"); set { setVar("kconcV", value); } }
 
+        [SdM(uSdM.cm, uSdM.cm)]
+        [DisplayName("Lunghezza di calcolo")]
+        [Description("Lunghezza di calcolo")]
+        [Category("C) Geometria")]
+        public double Lc { get => getVarD("Lc"); set { setVar("Lc", value); } }
+
         [SdM(uSdM.m, uSdM.m)]
         [DisplayName("Dislivello")]
         [Description("Dislivello di calcolo")]

@@ -256,6 +256,8 @@ namespace selbeZa
         [Description("Valore della accidentalità lungo il canale")]
         [Category(catGeometria)]
         public Double kconcV { get { return getVarD("kconcV"); } set { setVar("kconcV", value); } }
+        [SdM(uSdM.cm, uSdM.cm), DisplayName("Lunghezza di calcolo"), Description("Lunghezza di calcolo"), Category(catGeometria)]
+        public double Lc { get { return getVarD("Lc"); } set { setVar("Lc", value); } }
         [DisplayName("Temperatura media")]
         [Description("Temperatura")]
         [Category(catFumi)]

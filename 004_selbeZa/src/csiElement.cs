@@ -22,6 +22,10 @@ namespace selbeZa
         public const int __OT_IDROSANITARIO = 411;
         public const int __OT_SCARICOPLUVIALE = 547;
         public const int __OT_IMPIANTO = 800;
+        public const int __OT_ONLY_GRAPH = 0;
+        public const int __IT_COLONNASCARICO = 1024;
+        public const int __IT_COLONNA_VENTILAZIONE = 1024;
+        public const int __IT_SCARICOPLUVIALE = 1068;
 
         public csiElement(csiComponent component) : base(component)
         {

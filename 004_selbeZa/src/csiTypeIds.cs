@@ -634,6 +634,25 @@ namespace selbeZa
         public const int SelectWizard = csiActionCommand.CSI_LIST_EDIT;
     }
 
+    public static class OggettoType
+    {
+        public const int OT_CondottoImpiantoFumi = 585;
+        public const int OT_Edificio = 408;
+        public const int OT_Tipologia = 208;
+    }
+
+    public static class Icons
+    {
+        public const int IM_CondottoImpiantoFumi = 1211;
+        public const int IM_Tipologie = 1057;
+    }
+
+    public static class actionView
+    {
+        public const int ACT_DATA = csiActionCommand.CSI_LIST_EDIT;
+        public const int ACT_APPLICATION = csiActionCommand.CSI_ACTION_EDIT_PARAMETERS_OBJECT;
+    }
+
     public static class enumCsiType
     {
         public const int Anagrafica = 100;
