@@ -225,7 +225,7 @@ namespace selbeZa
             if (impianto.Grigliatura && impianto.oGrigliatura != null)
             {
                 impianto.oGrigliatura.recalc("@calc");
-                addMessage("#### COMPARTO GRIGLIATURA", impianto.oGrigliatura);
+                addMessage("#### COMPARTO GRIGLIATURA", impianto.oGrigliatura.csiType(), impianto.oGrigliatura.ID);
                 addMessage("Adduzione tubazione [mm]: " + ExtConvert.ToString(impianto.oGrigliatura.D) + " pendenza [m/m]: " + ExtConvert.ToString(impianto.oGrigliatura.Pendenza));
                 addMessage("Verifica Qmax: " + impianto.oGrigliatura.Verifica1);
                 addMessage("Verifica Vmax: " + impianto.oGrigliatura.Verifica2);
@@ -240,7 +240,7 @@ namespace selbeZa
             if (impianto.Dissabbiatura && impianto.oDissabiatura != null)
             {
                 impianto.oDissabiatura.recalc("@calc");
-                addMessage("#### COMPARTO DISSABBIATURA", impianto.oDissabiatura);
+                addMessage("#### COMPARTO DISSABBIATURA", impianto.oDissabiatura.csiType(), impianto.oDissabiatura.ID);
                 addMessage("Adduzione tubazione [mm]: " + ExtConvert.ToString(impianto.oDissabiatura.D) + " pendenza [m/m]: " + ExtConvert.ToString(impianto.oDissabiatura.Pendenza));
                 addMessage("Volume di sedimentazione [mc]: " + ExtConvert.ToString(impianto.oDissabiatura.Vol));
                 addMessage("LxBxH =>" + ExtConvert.ToString(impianto.oDissabiatura.Lung) + "x" + ExtConvert.ToString(impianto.oDissabiatura.Larg) + "x" + ExtConvert.ToString(impianto.oDissabiatura.Alt));
@@ -254,14 +254,14 @@ namespace selbeZa
             }
             if (impianto.Sollevamento && impianto.oSollevamento != null)
             {
-                addMessage("#### STAZIONE DI SOLLEVAMENTO", impianto.oSollevamento);
+                addMessage("#### STAZIONE DI SOLLEVAMENTO", impianto.oSollevamento.csiType(), impianto.oSollevamento.ID);
                 Etot += impianto.oSollevamento.Etot; // Etot kWh/anno
                 Stot += impianto.oSollevamento.Lung * impianto.oSollevamento.Larg;
             }
             if (impianto.SedimentazionePrimaria && impianto.oSedimentazione1 != null)
             {
                 impianto.oSedimentazione1.recalc("@calc");
-                addMessage("#### SEDIMENTAZIONE PRIMARIA", impianto.oSedimentazione1);
+                addMessage("#### SEDIMENTAZIONE PRIMARIA", impianto.oSedimentazione1.csiType(), impianto.oSedimentazione1.ID);
                 addMessage("Volume di sedimentazione [mc]: " + ExtConvert.ToString(impianto.oSedimentazione1.Vol));
                 addMessage("Numero di vasche: " + ExtConvert.ToString(impianto.oSedimentazione1.nVasche) + ": LxBxH =>" + ExtConvert.ToString(impianto.oSedimentazione1.Lung) + "x" + ExtConvert.ToString(impianto.oSedimentazione1.Larg) + "x" + ExtConvert.ToString(impianto.oSedimentazione1.Alt));
                 addMessage("Verifica carico idraulico superficiale: " + impianto.oSedimentazione1.Verifica1);
@@ -277,7 +277,7 @@ namespace selbeZa
             if (impianto.Ossidazione && impianto.oOssidazione != null)
             {
                 impianto.oOssidazione.recalc("@calc");
-                addMessage("#### OSSIDAZIONE", impianto.oOssidazione);
+                addMessage("#### OSSIDAZIONE", impianto.oOssidazione.csiType(), impianto.oOssidazione.ID);
                 addMessage("Tipologia di aerazione: " + impianto.oOssidazione.TipoAerazione);
                 addMessage("Portata BOD5: " + impianto.oOssidazione.QBOD5.ToString());
                 addMessage("Volume vasca [mc]: " + ExtConvert.ToString(impianto.oOssidazione.Volume));
@@ -292,7 +292,7 @@ namespace selbeZa
             if (impianto.SedimentazioneSecondaria && impianto.oSedimentazione2 != null)
             {
                 impianto.oSedimentazione2.recalc("@calc");
-                addMessage("#### SEDIMENTAZIONE SECONDARIA", impianto.oSedimentazione2);
+                addMessage("#### SEDIMENTAZIONE SECONDARIA", impianto.oSedimentazione2.csiType(), impianto.oSedimentazione2.ID);
                 addMessage("Volume di sedimentazione [mc]: " + ExtConvert.ToString(impianto.oSedimentazione2.Vol));
                 addMessage("Numero di vasche: 1: LxBxH =>" + ExtConvert.ToString(impianto.oSedimentazione2.Lung) + "x" + ExtConvert.ToString(impianto.oSedimentazione2.Larg) + "x" + ExtConvert.ToString(impianto.oSedimentazione2.Alt));
                 addMessage("Verifica carico idraulico superficiale: " + impianto.oSedimentazione2.Verifica1);
@@ -308,7 +308,7 @@ namespace selbeZa
             if (impianto.Clorazione && impianto.oClorazione != null)
             {
                 impianto.oClorazione.recalc("@calc");
-                addMessage("#### CLORAZIONE", impianto.oClorazione);
+                addMessage("#### CLORAZIONE", impianto.oClorazione.csiType(), impianto.oClorazione.ID);
                 addMessage("Dosaggio ipoclorito [mg/l]: " + ExtConvert.ToString(impianto.oClorazione.dosaggio));
                 addMessage("Concentrazione della soluzione ipoclorito [%]: " + ExtConvert.ToString(impianto.oClorazione.concentrazione) + " diluita al " + ExtConvert.ToString(impianto.oClorazione.diluizione));
                 addMessage("Periodo di stoccaggio ipoclorito [gg]: " + ExtConvert.ToString(impianto.oClorazione.Tstoc));
@@ -356,7 +356,7 @@ namespace selbeZa
             if (impianto.DigestioneAnaerobica && impianto.oDigestioneAnaerobica != null)
             {
                 impianto.oDigestioneAnaerobica.recalc("@calc");
-                addMessage("#### DIGESTIONE ANAEROBICA", impianto.oDigestioneAnaerobica);
+                addMessage("#### DIGESTIONE ANAEROBICA", impianto.oDigestioneAnaerobica.csiType(), impianto.oDigestioneAnaerobica.ID);
                 addMessage("Fango di supero [kg SST/giorno]: " + impianto.oDigestioneAnaerobica.Qfs.ToString());
                 addMessage("Concentrazione del fango [%]: " + impianto.oDigestioneAnaerobica.Cfs.ToString());
                 addMessage("Volume del fango giornaliero [mc/giorno]: " + impianto.oDigestioneAnaerobica.Vfs.ToString());

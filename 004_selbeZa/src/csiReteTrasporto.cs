@@ -22,6 +22,44 @@ namespace selbeZa
         {
         }
 
+        [System.ComponentModel.Category("A) Generale")]
+        [System.ComponentModel.Description("Tipo di rete")]
+        public string Tipo
+        {
+            get { return getCheckString("Tipo", _ListofTipo.Length > 0 ? _ListofTipo[0] : ""); }
+            set { setVar("Tipo", value); }
+        }
+
+        [System.ComponentModel.Category("A) Generale")]
+        [System.ComponentModel.Description("Comune della rete")]
+        public string Comune
+        {
+            get { return getVarS("Comune"); }
+            set { setVar("Comune", value); }
+        }
+
+        /// <summary>
+        /// lunghezze di calcolo degli elementi prese dalla planimetria (opzione comune a tutti gli elementi)
+        /// </summary>
+        [System.ComponentModel.Category("M) Modellazione")]
+        [System.ComponentModel.DisplayName("Lunghezze automatiche")]
+        public bool LungCalcAutom
+        {
+            get { return getVarB("LungCalcAutom"); }
+            set { setVar("LungCalcAutom", value); csiEMTrasporto.bLengthAutom = value; }
+        }
+
+        /// <summary>
+        /// pendenze di calcolo degli elementi prese dalle quote dei vertici (opzione comune a tutti gli elementi)
+        /// </summary>
+        [System.ComponentModel.Category("M) Modellazione")]
+        [System.ComponentModel.DisplayName("Pendenze automatiche")]
+        public bool PendCalcAutom
+        {
+            get { return getVarB("PendCalcAutom"); }
+            set { setVar("PendCalcAutom", value); csiEMTrasporto.bPendAutom = value; }
+        }
+
         /// <summary>
         /// controllo degli elementi della rete: la rete base non ha regole proprie
         /// </summary>
