@@ -5,7 +5,7 @@ using Mapsui.Providers;
 using Mapsui.UI.Wpf;
 using System;
 using System.Collections.Generic;
-using point3D = selbeZa.point3D;
+using point3D = selbeZa.core.point3D;
 
 namespace csiMap3
 {

@@ -15,6 +15,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Point = Mapsui.Geometries.Point;
+using Polygon = Mapsui.Geometries.Polygon;
 
 namespace csiMap3 {
 	/// <summary>
