@@ -24,6 +24,7 @@ namespace selbeZa
         /// <param name="treeViewName">l'opzionale nome del tree da utilizzare</param>
         public void LoadXMLIni(string FileName, string treeViewName, string ext )
         {
+            xmlIniFileName = FileName; xmlIniTreeViewName = treeViewName; xmlIniExt = ext;
 
             char[] splitter = { ';' };
             string Name = "", Description = "", Domain="";

@@ -12,6 +12,10 @@ namespace selbeZa
         /// </summary>
         public enum Types { cINT = 6066, cLIN = 561, cSTR = 560 }
 
+        // codici applicazione dei moduli (getCodeApp)
+        public const int COD_SWM = 90;
+        public const int COD_RN = 95;
+
         public string Name = "";
         public long config = 0;
         public long configEx = 0;

@@ -78,7 +78,7 @@ namespace selbeZa
         #region Property
         public int getNumAddetti()
         {
-            string[] s = component.queryAssociazioni("Addetto", "Includi in", getAssociationName());
+            csiObject[] s = component.queryAssociazioni("Addetto", "Includi in", getAssociationName());
             return s.Length;
         }
         #endregion

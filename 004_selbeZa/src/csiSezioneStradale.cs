@@ -195,7 +195,7 @@ namespace selbeZa
         public point2D[] calcSagoma(Double Qp, point2D[] terreno)
         {
             List<point2D> points = new List<point2D>();
-            csiStrada drw = (csiStrada)csiObject.csiObjectLink.getCsiObject(component, Link);
+            csiStrada drw = (csiStrada)csiObjectLink.getCsiObject(component, Link);
             if (drw == null) return null;
 
             csiObject[] csiObjArray = component.getObjectsFS(csiDB.DB.ot_SezioneEMT_El, "Link='" + getLink() + "'", "pos");
@@ -265,7 +265,7 @@ namespace selbeZa
         {
             List<point2D> points = new List<point2D>();
             IEdsCADView cad = mode.cadView;
-            csiStrada drw = (csiStrada)csiObject.csiObjectLink.getCsiObject(component, Link);
+            csiStrada drw = (csiStrada)csiObjectLink.getCsiObject(component, Link);
             if (terreno != null)
             {
                 for (int i = 1; i <= terreno.Length; i++)

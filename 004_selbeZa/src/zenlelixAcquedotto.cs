@@ -454,7 +454,7 @@ namespace selbeZa
             else if (sCommand.Equals("Definisci Profilo"))
             {
                 csiObject objprofilo = csiProfilo.add(component, 2, "", param3);
-                if (!object.Equals(objprofilo, null)) csiActionCommand.ShowMessage(component, this, "Profilo <" + objprofilo.Nome + "> creato con successo");
+                if (!object.Equals(objprofilo, null)) csiActionCommand.ShowMessage(component, this, "Profilo <" + objprofilo.getName() + "> creato con successo");
                 return true;
             }
             else if (sCommand.Equals("Esporta per profili"))

@@ -26,6 +26,13 @@ namespace selbeZa
         /// numeri di tipo usati per nome dalle classi derivate
         /// </summary>
         public const int otFerroCA = 119;
+        public const int OT_ELEMENT = 210;
+        public const int OT_MODELLOGENERALE = csiObjectType.ePianta;
+        /// <summary>
+        /// nomi di proprietà usati dalle classi derivate
+        /// </summary>
+        public const string __PROP_ID = "ID";
+        public const string __PROP_QUOTAPC = "quota_pc";
         public enum csiTypeEnum { csiEpanetReaction = 6010 }
 
         /// <summary>
