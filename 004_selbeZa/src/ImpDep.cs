@@ -20,7 +20,7 @@ namespace selbeZa
         }
 
         public static string[] _ListofTipoFognatura = { "mista", "separata" };
-        public static string[] _ListofTipoImpianto = { "fanghi attivi classico", "fanghi attivi semplificato", "fanghi attivi ad aerazione prolungata", "fanghi attivi a contatto e stabilizzazione", "filtri percolatori" };
+        public static string[] _ListofTipoImpianto = { "fanghi attivi classico", "fanghi attivi semplificato", "fanghi attivi ad aerazione prolungata", "fanghi attivi a contatto e stabilizzazione", "filtri percolatori", "fanghi attivi nitro-denitro", "fanghi attivi denitro-nitro", "fanghi attivi denitro-nitro ad aerazione prolungata" };
 
         public class Dati
         {

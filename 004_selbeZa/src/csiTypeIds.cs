@@ -684,7 +684,7 @@ namespace selbeZa
         public const int DEPSTABILIZZAZIONECHIMICA = 280;
         public const int DEPSTRIPPAGGIOAZOTO = 288;
         public const int IMPIANTODEPURAZIONE = 5037;
-        public const int NORMATIVA = 6205;
+        public const int NORMATIVA = 823;
         public const int POZZETTOFOGNA = 116;
     }
 

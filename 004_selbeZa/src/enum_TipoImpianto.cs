@@ -1,11 +1,14 @@
+/*
+ * Indexes and codes that the treatment-plant files (csiImpiantoDepurazione, csiDepMod) use by name:
+ * the plant types of ImpDep._ListofTipoImpianto, the sewer types of ImpDep._ListofTipoFognatura,
+ * the coordinate level of the units and the command codes of the plant's commands.
+ */
 namespace selbeZa
 {
-    /// <summary>
-    /// tipi di impianto di depurazione: posizione nella lista ImpDep._ListofTipoImpianto
-    /// </summary>
     public enum enum_TipoImpianto
     {
         FANGHIATTIVI = 0,
+        FANGHIATTIVI_SEMPLIFICATO = 1,
         FANGHIATTIVI_AP = 2,
         CONTATTOSTABILIZZAZIONE = 3,
         FILTRIPERCOLATORI = 4,
@@ -14,11 +17,21 @@ namespace selbeZa
         DENITRONITRO_APOST = 7
     }
 
-    /// <summary>
-    /// modo di disegno in cui si posizionano i comparti dell'impianto (coordinate reali di pianta)
-    /// </summary>
+    public enum enum_TipoFognatura
+    {
+        MISTA = 0,
+        SEPARATA = 1
+    }
+
     public enum enum_HeadLevel
     {
-        INIZIO = csiDrawModeType.drawmode_design
+        INIZIO = 0
+    }
+
+    public static class ActionCode
+    {
+        public const int ACTION_VAR = csiActionCommand.CSI_ACTION_EDIT_OBJECT;   // modifica dell'oggetto (Normativa)
+        public const int ACTION_DRAW = csiActionCommand.DRAW;
+        public const int ACTION_END = 99;                                         // dati modificati
     }
 }
