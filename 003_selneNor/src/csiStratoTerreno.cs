@@ -67,7 +67,7 @@ namespace selbeZa
 		
 	    public override int getIcon(int mode)
 	    {
-		    return icons.STRATORIGIDO;
+		    return base.getIcon(mode);
 		}
 		
 		public override object getDefaultClass(string tipo)
@@ -99,7 +99,7 @@ namespace selbeZa
 		{
 			if (varname.Equals("Terreno"))
 	        {
-		        csiTipo t=(csiTipo) csiActionCommand.SelectByListEditor(component.cmpTipologie, this, "Seleziona",cmdMsg.ZONE_SELECTBYLIST,"Categoria='Terreni'",true);
+		        csiTipo t=(csiTipo) csiActionCommand.SelectByListEditor(component.cmpTipologie, this, "Seleziona",262,"Categoria='Terreni'",true);
                 if (t!=null)
                 	return t.getVarS("Nome");
                 return "";

@@ -65,7 +65,7 @@ namespace selbeZa
             verifica.setDefault();
             verifica.setVar("Asta", asta.Nome);
             verifica.setVar("Tipologia",tip.Nome);
-            verifica.setVar("L", asta.getLunghezza());
+            verifica.setVar("L", asta.getLunghezza(0));
             verifica.setVar("q", ((asta.getQy() *Math.Cos(asta.getRotZ()*Math.PI/180))));
             verifica.setVar("Ned", -asta.N1);
             verifica.setVar("M", verifica.q * Math.Pow(verifica.L,2)/8);

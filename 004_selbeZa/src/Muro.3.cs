@@ -192,7 +192,7 @@ namespace selbeZa
             }
             else if (combMuro.analisi == TipoAnalisi.sismica_positiva)
             {
-                if (combMuro.verifica == TipoVerifica.SLU_geo || combMuro.verifica == TipoVerifica.portanza || combMuro.verifica == TipoVerifica.SLU_str)
+                if (combMuro.verifica == TipoVerifica.scorrimento || combMuro.verifica == TipoVerifica.portanza || combMuro.verifica == TipoVerifica.SLU_str)
                 {
                     Kh = (double)combMuro.opzioniSismiche.get("Kh_SLV", 0.0);
                     Kv = (double)combMuro.opzioniSismiche.get("Kv_SLV", 0.0);
@@ -215,7 +215,7 @@ namespace selbeZa
             }
             else if (combMuro.analisi == TipoAnalisi.sismica_negativa)
             {
-                if (combMuro.verifica == TipoVerifica.SLU_geo || combMuro.verifica == TipoVerifica.portanza || combMuro.verifica == TipoVerifica.SLU_str)
+                if (combMuro.verifica == TipoVerifica.scorrimento || combMuro.verifica == TipoVerifica.portanza || combMuro.verifica == TipoVerifica.SLU_str)
                 {
                     Kh = (double)combMuro.opzioniSismiche.get("Kh_SLV", 0.0);
                     Kv = -(double)combMuro.opzioniSismiche.get("Kv_SLV", 0.0);

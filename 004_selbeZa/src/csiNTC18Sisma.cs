@@ -129,7 +129,7 @@ namespace selbeZa
         {
             switch (action)
             {
-                case (int)EventoEDS._OnPropertyChanged: //proprietà modificata
+                case csiAction.CSI_ACTION_RECALC: //proprietà modificata
                     if (param3.StartsWith("ag_g") || param3.StartsWith("ag") || param3.StartsWith("Fo") || param3.Equals("Suolo") || param3.Equals("Topografia"))
                     {
                         update();

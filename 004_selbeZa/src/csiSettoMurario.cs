@@ -45,9 +45,9 @@ namespace selbeZa
         }
 		public override csiActionCommand checkActionCommand(csiActionCommand ac)
 		{
-			if (ac.cmd == cmdCsi.LISTING_TREE) 
+			if (ac.cmd == 1) 
 			{
-				if (ac.mode == LMWI.MODELINFORMATION)
+				if (ac.mode == 0)
 					ac.columns = "Nome;Muro;L;H;K;De;Du;t;Lp;A;Q;P;GG;N;tod;fd;sigma;Vt;Vpf;Vu;Mu;E;G";
 			}
 			return ac;

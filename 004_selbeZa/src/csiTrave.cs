@@ -239,7 +239,7 @@ namespace selbeZa
             if (object.Equals(req.objParent, null))
                 req.objParent = component.getDrawObject(req.cadview);
             csiActionCommand actcmd = new csiActionCommand();
-            actcmd.cmd = _cmd.insert;
+            actcmd.cmd = csiActionCommand.cmd_addObject;
             actcmd.target = req.cadview;
             actcmd.csiObj = this.component.getObject(this.csiType(), 0);
             actcmd.csiObj.createDataRow();

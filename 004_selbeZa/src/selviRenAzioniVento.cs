@@ -34,7 +34,7 @@ namespace selbeZa
 
         public override int getIcon(int mode)
         {
-            return (int)cSi.ressource_value.icon_vento;
+            return 1144;
         }
 
         public override bool isSingle()

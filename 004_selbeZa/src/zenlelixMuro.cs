@@ -785,9 +785,9 @@ namespace selbeZa
             cadview.addLine(L, 0, L, H2);
             cadview.addLine(L, H2, 0, H);
             cadview.addLine(0, H, 0, 0);
-            cadview.misureH(0, 0, -0.5, L);
-            cadview.misureV(0, 0, -0.5, H);
-            if (H2 != H) cadview.misureV(L, 0, 0.5, H2);
+            cadview.misureH(0, 0, -0.5, new double[] { L });
+            cadview.misureV(0, 0, -0.5, new double[] { H });
+            if (H2 != H) cadview.misureV(L, 0, 0.5, new double[] { H2 });
             cadview.setPenStyle(PenStyle.dash);
             cadview.setTooltip("Fascia di piano: " + hf.ToString("0.##") + " m");
             cadview.addLine(0, H - hf, L, H - hf);

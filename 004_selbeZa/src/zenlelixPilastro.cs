@@ -103,7 +103,7 @@ namespace selbeZa
         public override void draw(csiDrawMode mode)
         {
             csiObject p = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(objectName(), csiColor.foreground, (int)LineWeight.weight_0, true);
+            mode.cadView.addLayer(objectName(), csiColor.foreground, 0, true);
             string oldlay = mode.cadView.changeLayer(objectName());
             if (mode.drawmode == 0)
             {
