@@ -189,8 +189,8 @@ namespace selbeZa
         }
         public override StringBuilder childrenToJson(StringBuilder strJson)
         {
-            strJson = component.childrenToJson(strJson, "Pozzetti", 143);
-            strJson = component.childrenToJson(strJson, "Condotte", 124);
+            strJson = component.childrenToJson(strJson, "Pozzetti", 143, "", "");
+            strJson = component.childrenToJson(strJson, "Condotte", 124, "", "");
             return strJson;
         }
         public override int getBIMManagerType() { return 296; }
