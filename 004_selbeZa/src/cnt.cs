@@ -10,6 +10,7 @@ namespace selbeZa
         public const string Appoggio = "Appoggio";
         public const string Nome = "Nome";
         public const string L = "L";
+        public const string b = "b";
         public const string Luce = "Luce";
         public const string Q = "Q";
         public const string M1 = "M1";
