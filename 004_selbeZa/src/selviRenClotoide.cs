@@ -221,7 +221,7 @@ namespace selbeZa
             }
             else if (key.StartsWith("Disegna"))
             {
-                csi.Interop.csiElementoTracciato elem = (csi.Interop.csiElementoTracciato)component.getObject(198, "ID", "1");
+                csiElementoTracciato elem = (csiElementoTracciato)component.getObject(198, "ID", "1");
                 if (elem != null)
                 {
                     elem.Tipo = "Clotoide";

@@ -62,7 +62,7 @@ namespace selbeZa
         }
         public override int getIcon(int mode)
         {
-            return csiIcon.get(csiIconName.ico_tnew);
+            return (int)csiIconName.ico_tnew;
         }
 
         public override System.Collections.Generic.Dictionary<string, csiActionCommand> getCommands()
@@ -77,7 +77,7 @@ namespace selbeZa
                     csiActionCommand cmd = new csiActionCommand(component, this);
                     cmd.bSend2obj = true;
                     cmd.cmd = lstCmd.Count + 1;
-                    cmd.icon = csiIcon.get(csiIconName.ico_draw);
+                    cmd.icon = (int)csiIcon.draw;
                     cmd.ot_type = csiType();
                     cmd.title = "Disegna";
                     cmd.bDataEditView = true;

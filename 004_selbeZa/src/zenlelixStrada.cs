@@ -158,6 +158,28 @@ namespace selbeZa
 				return base.ExecuteAction(sender,action, param1, param2, param3);
         }
 
+        /// <summary>
+        /// elimina gli elementi di tracciato planimetrico e altimetrico dell'asse
+        /// </summary>
+        public void removeTracciato(IEdsCADView cad)
+        {
+            component.removeObjects((int)csiObjectType.ElementoTracciato, "Elemento", getLinkName());
+            component.removeObjects(247, "Elemento", getLinkName()); // csiElementoTracciatoAltimetrico
+        }
+
+        /// <summary>
+        /// lunghezza dell'asse sommando gli elementi del tracciato planimetrico (0 se non ha tracciato)
+        /// </summary>
+        public double getLunghezzaByTracciato()
+        {
+            double l = 0;
+            csiObject[] elems = component.getObjects((int)csiObjectType.ElementoTracciato, "Elemento", getLinkName());
+            if (elems != null)
+                foreach (csiObject o in elems)
+                    l += ((csiElementoTracciato)o).Lunghezza;
+            return l;
+        }
+
         public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
             if (ac.cmd == 1)
