@@ -63,6 +63,8 @@ namespace selbeZa
             base.copyFrom(csiObj);
             if (!(csiObj is csiSondaggio)) return;
             csiSondaggio el = (csiSondaggio)csiObj;
+            X = el.X;
+            Y = el.Y;
             Falda = el.Falda;
             Zw = el.Zw;
         }
@@ -84,6 +86,22 @@ namespace selbeZa
         {
             get { return getVarS("Descrizione"); }
             set { setVar("Descrizione", value); }
+        }
+
+        [SdM(uSdM.m, uSdM.ft)]
+        [Category("A) Generale"), Description("Coordinata X del sondaggio")]
+        public double X
+        {
+            get { return getVarD("X"); }
+            set { setVar("X", value); }
+        }
+
+        [SdM(uSdM.m, uSdM.ft)]
+        [Category("A) Generale"), Description("Coordinata Y del sondaggio")]
+        public double Y
+        {
+            get { return getVarD("Y"); }
+            set { setVar("Y", value); }
         }
 
         [Category("B) Falda"), DisplayName("Presenza falda"), Description("Falda presente nel sondaggio")]

@@ -100,11 +100,11 @@ namespace selbeZa
 
     public static class constants
     {
-        public const int _CN_CONDOTTA_MANDATA = 6108;
-        public const int _CN_EMTI_INTERRATO = 6109;
+        public const int _CN_CONDOTTA_MANDATA = 124;
+        public const int _CN_EMTI_INTERRATO = 146;
         public const int _CN_OPZIONI_VERIFICA_STATICA = 6110;
-        public const int _CN_TIPI_BASE = 6111;
-        public const int _CN_TIPOLOGIA = 6112;
+        public const int _CN_TIPI_BASE = 262;
+        public const int _CN_TIPOLOGIA = 208;
         public const int _CN_VERIFICA_STATICA_TUBO = 3124;
         // icone dei comandi
         public const int _CN_ICON_RESET = 1087;

@@ -917,7 +917,7 @@ namespace selbeZa
 		/// <summary>Restituisce l'icona dell'oggetto</summary>
 		public override int getIcon( int mode )
 		{
-			return CSI_ICON_VERIFICASTATICA;
+			return (int)constants._CN_ICON_VERIFICASTATICA;
 		}
 			
 		#region csiObject
@@ -1069,7 +1069,7 @@ namespace selbeZa
 			// Keys starting with "Terreno" use the types archive; every other key has no archive.
 			if( key.StartsWith( "Terreno" ) )
 				return component.dbmTipologie;
-			else return (int)csiArchivioModes.archivioObjNONE;
+			else return 0;
 		}
 		#endregion
 		#region csiActionCommand
@@ -1132,7 +1132,7 @@ namespace selbeZa
 			if(!csiConfig.getValue("View2D.Disable",false))
 			{
 				ac = new csiActionCommand( component, this );
-				ac.cmd = (int)CommandModes.dlgModeComponentsAdd;
+				ac.cmd = csiActionCommand.DRAW;
 				ac.ot_type = csiType();
 				ac.objID = ID;
 				ac.title = "Disegna";
@@ -1171,9 +1171,9 @@ namespace selbeZa
 			
 			// Targets options record 1 of type _CN_OPZIONI_VERIFICA_STATICA, not this object.
 			ac = new csiActionCommand( component, this );
-			ac.cmd = (int)CommandModes.dlgModeComponentsHilight;
+			ac.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
 			ac.bDataEditView = true;
-			ac.icon = CSI_ICON_OPZIONI;
+			ac.icon = enumActionCommands.CONST_ICONS.PROPERTIES;
 			ac.ot_type = (int)constants._CN_OPZIONI_VERIFICA_STATICA;
 			ac.objID = 1;
 			ac.title = "Opzioni";
@@ -1185,7 +1185,7 @@ namespace selbeZa
 		public override csiActionCommand checkActionCommand( csiActionCommand ac )
 		{
 			// In the table view with no mode set, only these five columns are shown.
-			if( ac.cmd == (int)CommandModes.dlgModeComponentsEdit )
+			if( ac.cmd == csiActionCommand.CSI_LIST_EDIT )
 			{
 				if( ac.mode == csiActionCommand.commandNOOP )	
 					ac.columns = "Nome;TipoCondotta;Materiale;diametro;Verifica";
@@ -1335,7 +1335,7 @@ namespace selbeZa
 					Hr = oCondotta.getRicoprimentoMinimo();
 				else
 				{
-					oCondotta.coords = oCondotta.loadCoords( (int)DrawModes.exeDisegno );
+					oCondotta.coords = oCondotta.loadCoords( 0 );
 					Hr = oCondotta.coords[vertice-1].z;
 					Nome = oCondotta.Nome+"."+vertice;
 				}
@@ -1365,7 +1365,7 @@ namespace selbeZa
 				// Soil is looked up at the first coordinate, or at the linked vertex when there is
 				// one. A null stratum leaves the soil fields unchanged.
 				point3D p = new point3D( oCondotta.coords[0].x, oCondotta.coords[0].y, oCondotta.coords[0].z );
-				if( getVertice() != 0 ) p = oCondotta.getVertex( getVertice() ); 
+				if( getVertice() != 0 ) p = oCondotta.coords[ getVertice() - 1 ]; 
 				StratoTerreno strato = 	((csiTerritorio)component.getTerritorio()).getStratoTerreno(p.x, p.y, p.z);
 				if( Equals( strato ,null ) == false )
 				{
@@ -1817,7 +1817,7 @@ namespace selbeZa
 			setVar("CoeffEla", Math.Round(CondInt.RIG,2));
 
 			// All views are told that the object changed, so the new class and stiffness show up.
-			component.UpdateViews(CS2MessageConst.csiMsg_OBJECT_CHANGED);
+			component.UpdateViews(2);
 		}
 		#endregion;
 		
