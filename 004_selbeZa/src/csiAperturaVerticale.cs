@@ -525,7 +525,7 @@ namespace selbeZa
             if (varname.Equals("TipologiaProfilato"))
             {
                 csiTipologia tip = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona da lista",
-                                                                selbeZa.Select.csiSelectMode.byListEditor, "Categoria LIKE 'Materiali.Profilati.%'", true,
+                                                                208, "Categoria LIKE 'Materiali.Profilati.%'", true,
                                                                 component.getCmpArchivio("tipologie"), false);
                 if (!object.Equals(tip, null))
                     return tip.Nome;
@@ -536,7 +536,7 @@ namespace selbeZa
             if (varname.Equals("TipologiaAcciaio"))
             {
                 csiTipologia tip = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona da lista",
-                                                                selbeZa.Select.csiSelectMode.byListEditor, "Categoria='Materiali.Acciai'", true,
+                                                                208, "Categoria='Materiali.Acciai'", true,
                                                                 component.getCmpArchivio("tipologie"), false);
                 if (!object.Equals(tip, null))
                     return tip.Nome;
