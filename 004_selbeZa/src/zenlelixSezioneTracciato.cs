@@ -871,6 +871,12 @@ namespace selbeZa
             get { return getVarS("LinkProfilo"); }
         }
         [Browsable(false)]
+        public string LinkPos
+        {
+            get { return getVarS("LinkPos"); }
+            set { setVar("LinkPos", value); }
+        }
+        [Browsable(false)]
         public string LinkET
         {
             get { return getVarS("LinkET"); }
