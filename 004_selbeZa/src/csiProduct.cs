@@ -286,6 +286,14 @@ namespace selbeZa
         }
 
         /// <summary>
+        /// fattore fra le coordinate X,Y dell'elemento e le unità del disegno (le coordinate sono già in unità di disegno)
+        /// </summary>
+        public virtual double _xyCm()
+        {
+            return 1;
+        }
+
+        /// <summary>
         /// spostamento del punto base: sposta la posizione reale dell'elemento dello stesso vettore
         /// </summary>
         public virtual void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt)
