@@ -121,8 +121,8 @@ namespace selbeZa
         public const int OT_GEO_TERRITORIO = 113;
         public const int OT_GLOBALCONSTANT = 6118;
         public const int OT_PROJECT = 6119;
-        public const int OT_RN_ELEMENTOTRACCIATO = 6003;
-        public const int OT_RN_ELEMENTOTRACCIATOALT = 6120;
+        public const int OT_RN_ELEMENTOTRACCIATO = 198;
+        public const int OT_RN_ELEMENTOTRACCIATOALT = 247;
         public const int OT_RN_RETESTRADALE = 3186;
         public const int OT_RN_STRADA = 192;
         public const int OT_SWMM_CONDUIT = 1002;
@@ -376,7 +376,7 @@ namespace selbeZa
         public const int DatoEventoPioggia = 5041;
         public const int EMTFLUIDO = 6007;
         public const int ElementoRete = 6155;
-        public const int ElementoTracciato = 6003;
+        public const int ElementoTracciato = 198;
         public const int ElementoTrasporto = 6156;
         public const int HecRasJunction = 6157;
         public const int HecRasPlan = 1208;
