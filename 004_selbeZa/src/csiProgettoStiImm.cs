@@ -649,7 +649,7 @@ namespace selbeZa
                     if (tpl.Equals("")) continue;
 
                     string outFile = o.printTemplate(tpl,1);
-                    doc.AppendDocument(outFile);
+                    doc.appendDocument(outFile);
                     doc.appendText(" ");
                 }
             }
