@@ -359,6 +359,11 @@ namespace selbeZa
             throw new NotSupportedException();
         }
 
+        public double getProg(int v, bool b3D)
+        {
+            throw new NotSupportedException();
+        }
+
         #endregion
 
         #region Properties
