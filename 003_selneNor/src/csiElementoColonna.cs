@@ -45,7 +45,7 @@ namespace selbeZa
 		
 		public void setQuotaSuperiore(double z) {
 			List<point3D> pl = new List<point3D>();
-			coords = loadCoords();
+			coords = loadCoords(0);
 			for (int k=1; k <= coords.Length; k++) {
 				if (coords[k-1].z <= z) {
 					pl.Add(coords[k-1]);
@@ -56,12 +56,12 @@ namespace selbeZa
 				}
 			}
 			
-			if (pl.Count >= 2) saveCoords(pl.ToArray());
+			if (pl.Count >= 2) saveCoords(0, pl.ToArray());
 		}
 		
 		public double getQuotaSuperiore() {
 			double z = -1000;
-			coords = loadCoords();
+			coords = loadCoords(0);
 			foreach (point3D p in coords)
 				if (p.z > z) z = p.z;
 			
@@ -106,7 +106,7 @@ namespace selbeZa
         }
 		public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
 		{
-			coords = loadCoords();
+			coords = loadCoords(0);
 			if (object.Equals(coords, null)) return null;
 			csiTipologia t = getTipologia();
 			if (object.Equals(t, null)) return null;
@@ -138,7 +138,7 @@ namespace selbeZa
 				if (!object.Equals(sh, null)) sh.draw(mode.cadView);
 			}
 			else if (mode.drawmode == csiDrawMode.cameraMode) {
-				coords = loadCoords();
+				coords = loadCoords(0);
 				if (!object.Equals(coords, null)) {
 					for (int i = 1; i < coords.Length; i++)
 					{
@@ -155,7 +155,7 @@ namespace selbeZa
 					csiPiano piano = null;
 					if (parent.csiType() == (int)csiBatchIDs.Piano) piano = (csiPiano)parent;
 					else edificio = (csiEdificio)parent;
-					coords = loadCoords();
+					coords = loadCoords(0);
 					if (!object.Equals(coords, null)) {
 						if (coords.Length >= 2) {
 							List<point3D> cPoints = new List<point3D>();
@@ -212,7 +212,7 @@ namespace selbeZa
 			}
 			coords[plist.Length] = new point3D(X - rif.x, Y - rif.y, piano.quota_pc + piano.h);
 			
-			saveCoords(coords);
+			saveCoords(0, coords);
 			return true;
 		}
 		public override void moveLocation(csiDrawMode mode, double dx, double dy)
@@ -223,6 +223,6 @@ namespace selbeZa
 		[SdM(uSdM.cm, uSdM.inch)]
 		[System.ComponentModel.Description("Lunghezza"), System.ComponentModel.Category("C) Geometria")]
 		[System.ComponentModel.TypeConverter(typeof(selneNorDoubleConverter))]
-		public double Lunghezza { get { double l = getVarD("Lunghezza"); l = getLunghezza(); return setVarD("Lunghezza", l); } set { setVar("Lunghezza", value); } }
+		public double Lunghezza { get { double l = getVarD("Lunghezza"); l = getLunghezza(0); return setVarD("Lunghezza", l); } set { setVar("Lunghezza", value); } }
 	}
 }

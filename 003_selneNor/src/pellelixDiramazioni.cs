@@ -80,7 +80,7 @@ namespace selbeZa
         {
             string str = "Diramazione " + Nome + "\r\n" + Tipologia + "\r\n" + Origine + "-->" + Recapito;
             if (mode.drawmode == 0)
-                str += "\r\nL=" + getLunghezza().ToString("0.##") + " m";
+                str += "\r\nL=" + getLunghezza(mode.drawmode).ToString("0.##") + " m";
             else if (mode.drawmode == 4)
                 str += "\r\nL=" + lunghezza_calc.ToString("0.##") + " m";
             if (Tipo.Equals(_ListofTipo[0]))
@@ -89,7 +89,7 @@ namespace selbeZa
                 str += "\r\nUCc=" + UC + " -> Qo=" + Qo.ToString("0.##") + " l/s";
 
             double DH = Math.Abs(getImpiantoProperty("DH",0,null));
-            double Y = Math.Round(DH*1000/getLunghezza(),0);
+            double Y = Math.Round(DH*1000/getLunghezza(mode.drawmode),0);
             str += "\r\nV=" + V.ToString("0.##") + " m/s DH=" + DH.ToString("0.##") + " mmca/m=" + Y.ToString("0");
             
             return str;

@@ -628,6 +628,48 @@ namespace selbeZa
             // In caso contrario viene ritornata la causa per cui non è possibile eseguire l'operazione
             return "";
         }
+        public void setFirstPointVertex(csiDrawMode mode, int index)
+        {
+            csiRappresentazioneArea.setFirstPointVertex(this, mode, index);
+        }
+        public void moveVertex(csiDrawMode mode, int index, double dx, double dy)
+        {
+            csiRappresentazioneArea.moveVertex(this, mode, index, dx, dy);
+        }
+        public void removeVertex(int index)
+        {
+            csiRappresentazioneArea.removeVertex(this, index);
+        }
+        public point3D getVertex(int index)
+        {
+            return csiRappresentazioneArea.getVertex(this, index);
+        }
+        public void insertVertex(csiDrawMode mode, int index, double x, double y)
+        {
+            new csiRappresentazioneArea(this).insertVertex(mode, index, x, y);
+        }
+        public void insertVertexRelative(csiDrawMode mode, int index, double dx, double dy)
+        {
+            new csiRappresentazioneArea(this).insertVertexRelative(mode, index, dx, dy);
+        }
+        public void invertVertex()
+        {
+            getRappresentazione().invertVertex(null);
+        }
+        public int getNearestVertex(csiDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
+        {
+            return getRappresentazione().getNearestVertex(mode, coords, x, y, bLocal);
+        }
+        public double getProg(int v, bool b3D)
+        {
+            return getRappresentazione().getProg(v, b3D);
+        }
+        csiRappresentazioneArea getRappresentazione()
+        {
+            csiRappresentazioneArea area = new csiRappresentazioneArea(this);
+            area.coords = loadCoords(0);
+            return area;
+        }
 
         //Dimensioni
         public double[] getDim()

@@ -282,6 +282,17 @@ namespace selbeZa
             set { setVar("Tipo", value);  onChangeTipo(); }
         }
 
+        /// <summary>
+        /// restituisce o imposta la posizione nell'oggetto su cui è posizionato
+        /// </summary>
+        [Category("B) Posizione")]
+        [Description("Posizione nell'elemento proprietario")]
+        [DisplayName("Link posizione")]
+        public string LinkPos
+        {
+            get { return getVarS("LinkPos"); }
+            set { setVar("LinkPos", value); }
+        }
         [SdM(uSdM.m, uSdM.m)]
         [Description("Quota del terreno")]
         [Category("B) Posizione")]

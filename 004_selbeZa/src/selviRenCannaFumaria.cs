@@ -203,7 +203,7 @@ namespace selbeZa
 			// name falls through to the end of the method.
 			if (varname.StartsWith("Tipologia"))
 			{
-				csi_Pipe.Montaggio.csiTipologia t = null;
+				csiTipologia t = null;
 				// attiva il dialogo per la selezione dalla lista delle tipologie
 				if (!object.Equals(component.cmpTipologie, null))
 					t = (csiTipologia)csiActionCommand.SelectByListEditor(component.cmpTipologie, this, "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.cannefumarie%'", true);

@@ -282,7 +282,7 @@ namespace selbeZa
         {
             if (varname.Equals("superficie"))
             {
-                this.coords = loadCoords();
+                this.coords = loadCoords(0);
                 if ((coords != null) && (coords.Length >= 3)) return csiRappresentazioneArea.getSuperficie(coords);
             }
             return (value);
@@ -300,12 +300,12 @@ namespace selbeZa
 
         public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            if (mode.drawmode == (int)drawmode.finishingout)
+            if (mode.drawmode == csiDrawModeType.drawmode_design)
             {
                 csiShape2D s2D= csiRappresentazioneArea.getShape2D(this, mode, rif);
                 if ((!this.Recapito.Equals(""))&&(!this.Recapito.Equals("(non assegnato)")))
                 {
-                    point3D p0 = csiRappresentazioneArea.getBaricentro(loadCoords());
+                    point3D p0 = csiRappresentazioneArea.getBaricentro(loadCoords(0));
                     ICsiElementoImpianto rc = this.getRecapito(1);
                     if ((p0 != null) && (rc!=null))
                     {
@@ -429,7 +429,7 @@ namespace selbeZa
         {
             if (base.setLocation(mode, X, Y, Z, ref req, index))
             {
-                if (mode.drawmode==(int)drawmode.finishingout)
+                if (mode.drawmode==csiDrawModeType.drawmode_design)
                     this.superficie= calc(this,"superficie",0);
                 return (true);
             }
