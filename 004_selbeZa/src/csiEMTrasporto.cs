@@ -42,6 +42,10 @@ namespace selbeZa
         /// </summary>
         public static string[] _ListofOrigini = new string[] { };
         public static string[] _ListofRecapiti = new string[] { };
+        /// <summary>
+        /// sezione del tracciato che sta disegnando l'elemento (drawSezione)
+        /// </summary>
+        public csiSezioneTracciato sezioneTracciato = null;
 
         public csiEMTrasporto(csiComponent component) : base(component)
         {
