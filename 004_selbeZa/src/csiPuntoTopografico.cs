@@ -41,27 +41,6 @@ namespace selbeZa
             return Nome;
         }
 
-        [Category("B) Posizione"), Description("Est (m)")]
-        public double X
-        {
-            get { return getVarD("X"); }
-            set { setVar("X", value); }
-        }
-
-        [Category("B) Posizione"), Description("Nord (m)")]
-        public double Y
-        {
-            get { return getVarD("Y"); }
-            set { setVar("Y", value); }
-        }
-
-        [Category("B) Posizione"), Description("Quota (m)")]
-        public double Z
-        {
-            get { return getVarD("Z"); }
-            set { setVar("Z", value); }
-        }
-
         /// <summary>
         /// punto con il nome indicato (null se non esiste)
         /// </summary>
