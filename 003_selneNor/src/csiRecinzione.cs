@@ -82,14 +82,14 @@ namespace selbeZa
                 coords = new core.point3D[X.Length];
                 for (int ii = 1; ii <= X.Length; ++ii)
                     coords[ii - 1] = new core.point3D(X[ii - 1] - rif.x, Y[ii - 1] - rif.y, Z[ii - 1] - rif.z);
-                saveCoords(coords);
+                saveCoords(0, coords);
             }
             else
             {
                 coords = new core.point3D[X.Length];
                 for (int ii = 1; ii <= X.Length; ++ii)
                     coords[ii - 1] = new core.point3D(X[ii - 1] - rif.x, Y[ii - 1] - rif.y, 0.00);
-                saveCoords(coords);
+                saveCoords(0, coords);
             }
             return true;
         }
@@ -134,7 +134,7 @@ namespace selbeZa
 
         public override void draw(csiDrawMode mode)
         {
-            coords = loadCoords();
+            coords = loadCoords(0);
             if (Equals(coords, null))
                 return;
 

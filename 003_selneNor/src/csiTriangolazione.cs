@@ -58,7 +58,7 @@ namespace selbeZa
                     for (int i = 1; i <= polygons.Length; i++)
                     {
                         csiPoligonaleTopografica poly = (csiPoligonaleTopografica)polygons[i - 1];
-                        poly.coords = poly.loadCoords();
+                        poly.coords = poly.loadCoords(0);
                         linksToCreate += poly.coords.Length;
 
                         if (poly.Chiusa)

@@ -91,7 +91,7 @@ namespace selbeZa
 				csiElement csiElem = (csiElement) getParent();
 				if (csiElem != null)
 				{
-					point3D[] pts = (point3D[])csiElem.loadCoords();
+					point3D[] pts = (point3D[])csiElem.loadCoords(0);
 					int index = Convert.ToInt16(LinkPos);
 
 					setRotZ(csiRappresentazioneMultiLinea.getRotZVertex(csiElem, index, 0));
@@ -226,7 +226,7 @@ namespace selbeZa
 				csiElement csiElem = (csiElement) csiObjectLink.getCsiObject(component, Link);
 				if (!object.Equals(csiElem, null))
 				{
-					point3D[] pts = csiElem.loadCoords();
+					point3D[] pts = csiElem.loadCoords(0);
 					int index = Convert.ToInt16(LinkPos);
 					if (index > 1)
 					{
@@ -249,7 +249,7 @@ namespace selbeZa
 				csiElement csiElem = (csiElement) csiObjectLink.getCsiObject(component, Link);
 				if (!object.Equals(csiElem, null))
 				{
-					point3D[] pts = csiElem.loadCoords();
+					point3D[] pts = csiElem.loadCoords(0);
 					int index = Convert.ToInt16(LinkPos);
 					if (index < pts.Length)
 					{
@@ -803,7 +803,7 @@ namespace selbeZa
 				csiElement csiElem = (csiElement)csiObjectLink.getCsiObject(component, Link);
 				if (!object.Equals(csiElem, null))
 				{
-					point3D[] pts = csiElem.loadCoords();
+					point3D[] pts = csiElem.loadCoords(0);
 					int index = Convert.ToInt16(LinkPos);
 					if (index > 1)
 					{
@@ -826,7 +826,7 @@ namespace selbeZa
 				csiElement csiElem = (csiElement)csiObjectLink.getCsiObject(component, Link);
 				if (!object.Equals(csiElem, null))
 				{
-					point3D[] pts = csiElem.loadCoords();
+					point3D[] pts = csiElem.loadCoords(0);
 					int index = Convert.ToInt16(LinkPos);
 					if (index < pts.Length)
 					{

@@ -312,7 +312,7 @@ namespace selbeZa
             {
                 for (int i = 1; i <= objs.Length; i++)
                 {
-                    point3D[] points = objs[i - 1].loadCoords();
+                    point3D[] points = objs[i - 1].loadCoords(0);
                     if (points != null && points.Length > 0)
                     {
                         for (int j = 1; j <= points.Length; j++)
@@ -325,7 +325,7 @@ namespace selbeZa
                                 points[j - 1].y += Y;
                             }
                         }
-                        objs[i - 1].saveCoords(points);
+                        objs[i - 1].saveCoords(0, points);
                     }
                 }
             }

@@ -107,7 +107,7 @@ namespace selbeZa
                         item.x -= pt0.x;
                         item.y -= pt0.y;
                     }
-                    ter.saveCoords(limitiTer);
+                    ter.saveCoords(0, limitiTer);
                 }
             tcomponent.Save();
 
