@@ -256,7 +256,7 @@ namespace selbeZa
         /// <param name="mode">viste</param>
         public override void draw(csiDrawMode mode)
         {
-            if (getViewModeLabel(mode).Equals("Definizione profili"))
+            if (mode.viewmodeName.Equals("Definizione profili"))
             {
                 for (int i = 1; i <= component.getDataCount(5026); ++i)
                 {
