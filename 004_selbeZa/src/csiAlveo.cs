@@ -125,7 +125,7 @@ namespace selbeZa
             string ToolTip = objectName() + " " + Nome + "\n";
             ToolTip = objectName() + " " + Nome + " \n";
 
-            if (mode.drawmode <= containerMode.edit)
+            if (mode.drawmode <= 1)
             {
                 if (!mode.viewmodeName.Equals("Verifica idraulica"))
                 {
@@ -143,11 +143,11 @@ namespace selbeZa
                         "mc/s V=" + V.ToString("0.##") + "m/s Franco=" + Franco.ToString("0.##") + " m\r\n";
                 }
             }
-            else if (mode.drawmode == containerMode.delete)
+            else if (mode.drawmode == 2)
             {
                 ToolTip = ToolTip + Tipologia + "\r\nL=" + Lunghezza.ToString("0.##") + "m P=" + pendenza.ToString() + "%";
             }
-            else if (mode.drawmode == containerMode.view)
+            else if (mode.drawmode == 3)
             {
                 csiTipologia tipologia = getTipologia();
                 ToolTip = ToolTip + Tipologia + "\r\nL=" + Lunghezza.ToString("0.##") + "m P=" + pendenza.ToString() + "%";

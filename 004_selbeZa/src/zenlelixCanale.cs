@@ -1126,6 +1126,31 @@ public class csiCanale : csiEMTFluido
         return true;
     }
 
+    // vertice i-esimo (base 1) dell'asse del canale
+    public point3D getVertex(int i)
+    {
+        return csiRappresentazioneMultiLinea.getVertex(this, i);
+    }
+
+    // linea di sezione ortogonale al tratto i (vertici i, i+1 di coords) nel punto a frazione t del tratto:
+    // n punti da -semilarghezza a +semilarghezza rispetto all'asse
+    public point3D[] getSection(int i, double t, double semilarghezza, int n)
+    {
+        point3D A = coords[i - 1], B = coords[i];
+        double dx = B.x - A.x, dy = B.y - A.y;
+        double L = Math.Sqrt(dx * dx + dy * dy);
+        if (L <= 0 || n < 2) return null;
+        double nx = -dy / L, ny = dx / L;
+        double x0 = A.x + t * dx, y0 = A.y + t * dy, z0 = A.z + t * (B.z - A.z);
+        point3D[] pts = new point3D[n];
+        for (int k = 0; k < n; k++)
+        {
+            double s = -semilarghezza + 2.0 * semilarghezza * k / (n - 1);
+            pts[k] = new point3D(x0 + s * nx, y0 + s * ny, z0);
+        }
+        return pts;
+    }
+
     private class objStringConverter : StringConverter
     {
         public override bool GetStandardValuesSupported(ITypeDescriptorContext context)

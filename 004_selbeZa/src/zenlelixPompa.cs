@@ -330,6 +330,15 @@ namespace selbeZa
 
         #region " PROPRIETA "
 
+        [Browsable(false),
+         Description("Posizione nell'elemento proprietario"),
+         Category("B) Posizione")]
+        public string LinkPos
+        {
+            get { return getVarS("LinkPos"); }
+            set { setVar("LinkPos", value); }
+        }
+
         /// <summary>
         /// PORTATA NEL PUNTO DI FUNZIONAMENTO
         /// </summary>

@@ -33,6 +33,44 @@ namespace selbeZa
 			set { if ( checkH(value) ) setVar("H",value); }
 		}
 
+		[SdMAttribute(uSdM.m,uSdM.ft), DisplayName("Quota terreno"), Description("Quota del terreno"), Category("B) Posizione"), TypeConverter(typeof(selneNorDoubleConverter))]
+		public double qt
+		{
+			get { return getVarD("qt"); }
+		}
+
+		[Browsable(false), Description("Posizione nell'elemento proprietario"), Category("B) Posizione")]
+		public string LinkPos
+		{
+			get { return getVarS("LinkPos"); }
+			set { setVar("LinkPos",value); }
+		}
+
+		[Description("Posizione"), Category("B) Posizione")]
+		public string Posizione
+		{
+			get { return setVarS("Posizione",csiScaricatore.getLabelPosizione(this)); }
+		}
+
+		// collega il pozzetto alle condotte (124) che hanno un estremo nel suo punto
+		public void findElements()
+		{
+			Link = "";
+			point3D point = getPoint(0);
+			csiObject [] condotte = component.getObjects(124);
+			if ( condotte != null )
+				for ( int i=1; i<=condotte.Length; i++ )
+				{
+					csiProduct c = (csiProduct)condotte[i-1];
+					c.coords = c.loadCoords(0);
+					if ( c.coords == null || c.coords.Length == 0 ) continue;
+					if ( c.coords[0].Equal2D(point,csiEMTrasporto.tolleranzaXYselezione) )
+						Link += ( Link.Equals("") ? "" : ";" ) + c.getLink() + ".I";
+					else if ( c.coords[c.coords.Length-1].Equal2D(point,csiEMTrasporto.tolleranzaXYselezione) )
+						Link += ( Link.Equals("") ? "" : ";" ) + c.getLink() + ".E";
+				}
+		}
+
 		[SdMAttribute(uSdM.mca,uSdM.mca), FilterColor( true ), DisplayName("Pressione sul terreno"), Description("Pressione sul terreno"), Category("D) Calcolo"), TypeConverter(typeof(selneNorDoubleConverter))]
 		public double Pt
 		{
@@ -180,7 +218,7 @@ namespace selbeZa
 			if ( getExt().Equals("acq") && component.IsActiveAmbienteSimulazione() )
 			{
 				csiActionCommand ac = new csiActionCommand(component,this);
-				ac.cmd = ATTRIB_SHOWCHARTCMD;
+				ac.cmd = csiActionCommand.CSI_ACTION_SIMUL_GRAPH;
 				ac.ot_type = csiType();
 				ac.objID = ID;
 				ac.title = "Grafici";

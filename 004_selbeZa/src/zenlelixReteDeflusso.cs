@@ -254,8 +254,8 @@ namespace selbeZa
             if (csiActionCommand.CheckFlag(component, this, "profili", false))
             {
                 action = new csiActionCommand(this.component, this);
-                action.cmd = (int)CommandType.INSERT_INTERACTIVE;
-                action.cmd_cad = (int)EditCommand.OBJ_CHAIN;
+                action.cmd = csiActionCommand.EXEC_METHOD;
+                action.cmd_cad = 11;
                 action.ot_type = this.csiType();
                 action.objID = this.ID;
                 action.icon = (int)IconName.PointSelected;
@@ -270,7 +270,7 @@ namespace selbeZa
             {
                 // menu associato alla verifica idraulica
                 action = new csiActionCommand(this.component, this);
-                action.cmd = (int)CommandType.CALCULATE;
+                action.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
                 action.ot_type = 3133;
                 action.objID = 1;
                 action.icon = (int)IconName.Calculate;
@@ -283,7 +283,7 @@ namespace selbeZa
             {
                 // menu associato alle analisi
                 action = new csiActionCommand(this.component, this);
-                action.cmd = (int)CommandType.CALCULATE;
+                action.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
                 action.ot_type = 3197;
                 action.objID = 1;
                 action.icon = (int)IconName.Analysis;
@@ -295,7 +295,7 @@ namespace selbeZa
 
                 // menu associato al progetto
                 action = new csiActionCommand(this.component, this);
-                action.cmd = (int)CommandType.CALCULATE;
+                action.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
                 action.ot_type = 3198;
                 action.objID = 1;
                 action.icon = (int)IconName.Project;
@@ -307,7 +307,7 @@ namespace selbeZa
 
                 // menu associato al computo
                 action = new csiActionCommand(this.component, this);
-                action.cmd = (int)CommandType.CALCULATE;
+                action.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
                 action.ot_type = 3199;
                 action.objID = 1;
                 action.icon = (int)IconName.Book;
@@ -320,7 +320,7 @@ namespace selbeZa
                 {
                     // menu associato all'istanza simulazione
                     action = new csiActionCommand(this.component, this);
-                    action.cmd = (int)CommandType.CALCULATE;
+                    action.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
                     action.ot_type = 3245;
                     action.objID = 1;
                     action.icon = (int)IconName.UserCheck;
