@@ -753,6 +753,11 @@ namespace selbeZa
 			return quota;
 		}
 
+		public point3D getImpiantoPoint(int drawmode)
+		{
+			return getPoint(drawmode);
+		}
+
 		public virtual ICsiElementoImpianto getImpiantoNext()
 		{
 			return (ICsiElementoImpianto)component.getObject(getTipoDiramazione(), "Origine", getLinkName());

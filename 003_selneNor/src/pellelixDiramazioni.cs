@@ -138,13 +138,13 @@ namespace selbeZa
             return list;
         }
 
-        public override string getNearestElemento(bool bLogic, int dir, double x, double y, double prec)
+        public override string getNearestElemento(int drawmode, int dir, double x, double y, double prec)
         {
             double d;
             double dmin = 1000000000;
             string nearestObj = null;
 
-            csiPiano piano = getPiano();
+            csiPiano piano = getObjPiano() as csiPiano;
             csiObject[] list = null;
 
             list = component.getObjects(411);
@@ -220,7 +220,7 @@ namespace selbeZa
         public override void checkOrigini()
         {
             string Piano = "";
-            csiPiano piano = getPiano();
+            csiPiano piano = getObjPiano() as csiPiano;
             if (piano != null)
                 Piano = piano.Nome;
 
@@ -274,7 +274,7 @@ namespace selbeZa
         public override void checkRecapiti()
         {
             string Piano = "";
-            csiPiano piano = getPiano();
+            csiPiano piano = getObjPiano() as csiPiano;
             if (piano != null)
                 Piano = piano.Nome;
 
@@ -455,7 +455,7 @@ namespace selbeZa
             return data;
         }
 
-        public override csiImpianto getImpianto()
+        public override csiObject getImpianto()
         {
             return (csiImpianto)component.getObject(806, 1);
         }

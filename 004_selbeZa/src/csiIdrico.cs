@@ -182,6 +182,10 @@ namespace selbeZa
             else if (Tipo.StartsWith("Lavatrice")) return "Lavatrice";
             else return Tipo;
         }
+        public point3D getImpiantoPoint(int drawmode)
+        {
+            return getPoint(drawmode);
+        }
         public override ICsiElementoImpianto getImpiantoNext()
         {
             return (ICsiElementoImpianto)component.getObject(420, "Origine", getLinkName());

@@ -429,9 +429,9 @@ namespace selbeZa
 						for(int n=1; n<=o.Length; n++) {
 							csiDiramazioneIdrico d = (csiDiramazioneIdrico)o[n-1];
 							if(d.Tipo.Equals("acqua fredda"))
-								d.UC = d.getImpiantoProperty("UCf", 0);
+								d.UC = d.getImpiantoProperty("UCf", 0, null);
 							else if(d.Tipo.Equals("acqua calda"))
-								d.UC = d.getImpiantoProperty("UCc", 0);
+								d.UC = d.getImpiantoProperty("UCc", 0, null);
 							m.UC += d.UC;
 							component.executeProcessLabel = "Calcolo Q montanti " + i.ToString() + "/" + montanti.Length.ToString();
 						}
@@ -458,11 +458,11 @@ namespace selbeZa
 								return false;
 							}
 							if(d.Tipo.Equals("acqua fredda")) {
-								d.UC = d.getImpiantoProperty("UCf", 0);
+								d.UC = d.getImpiantoProperty("UCf", 0, null);
 								c.UCf += d.UC;
 							}
 							else if(d.Tipo.Equals("acqua calda")) {
-								d.UC = d.getImpiantoProperty("UCc", 0);
+								d.UC = d.getImpiantoProperty("UCc", 0, null);
 								c.UCc += d.UC;
 							}
 							component.executeProcessLabel = "Calcolo Q collettori " + i.ToString() + "/" + collettori.Length.ToString();
@@ -485,7 +485,7 @@ namespace selbeZa
 						for(int n=1; n<=o.Length; n++) {
 							csiDiramazioneIdrico d = (csiDiramazioneIdrico)o[n-1];
 							if(d.Tipo.Equals("acqua calda"))
-								d.UC = d.getImpiantoProperty("UCc", 0);
+								d.UC = d.getImpiantoProperty("UCc", 0, null);
 							g.UC += d.UC;
 							component.executeProcessLabel = "Calcolo Q generatori " + i.ToString() + "/" + generatori.Length.ToString();
 						}
@@ -689,8 +689,8 @@ namespace selbeZa
 			int n = component.getDataCount(csiConstants.TIPO_idrosanitario);
 			for(int i=1; i<=n; i++) {
 				csiIdrosanitario s = (csiIdrosanitario)component.getObject(csiConstants.TIPO_idrosanitario, i, true);
-				s.Pf = s.getImpiantoProperty("Pf", 0);
-				s.Pc = s.getImpiantoProperty("Pc", 0);
+				s.Pf = s.getImpiantoProperty("Pf", 0, null);
+				s.Pc = s.getImpiantoProperty("Pc", 0, null);
 				csiVerifica verifica = s.getVerifica(0);
 				component.executeProcessLabel = "Verifica pressioni alle utenze: " + i.ToString() + "/" + n.ToString();
 				if(!Object.Equals(verifica, null))
