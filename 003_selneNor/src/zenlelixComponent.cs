@@ -1068,6 +1068,12 @@ namespace selbeZa
 
         public csiObject[] getSimulRec(DateTime from, DateTime to, string link, string var)
         {
+            return getSimulRec(from, to, "[]", link, var);
+        }
+
+        // bounds: intervallo [from,to] ("[]"), [from,to[ ("[[") , ]from,to] ("]]"), ]from,to[ ("][")
+        public csiObject[] getSimulRec(DateTime from, DateTime to, string bounds, string link, string var)
+        {
             List<csiObject> objs = new List<csiObject>();
 
             csiObject[] recs = null;
@@ -1089,7 +1095,7 @@ namespace selbeZa
                     int recMinutes = Convert.ToInt16(recOra[1]);
                     recDate = recDate.AddHours(recHours);
                     recDate = recDate.AddMinutes(recMinutes);
-                    if (recDate >= from && recDate <= to)
+                    if ((bounds[0] == '[' ? recDate >= from : recDate > from) && (bounds[1] == ']' ? recDate <= to : recDate < to))
                         objs.Add(rec);
                 }
             }

@@ -775,5 +775,8 @@ namespace selbeZa.core
         public const int csiSwmmRainGage = 1003;
         public const int csiSwmmTimePattern = 1014;
         public const int csiSwmmTimeSeries = 1015;
+        public const int csiSewerJunction_river = selbeZa.csiObjectType.HecRasJunction;
+        public const int csiSewerStorage = 1009;
+        public const int csiTerritorio = 113;
     }
 }

@@ -360,7 +360,7 @@ namespace selbeZa
                 aCmd.CalculateProcess(
                    "Run",
                    new executeProcess2DelegateI(run),
-                   bodyThreadMode.frm_CALCULATION); // type of thread
+                   0); // type of thread
                 csiActionCommand.ShowInternalTextEditor(
                     component,
                     this,
