@@ -176,7 +176,7 @@ namespace selbeZa
 											csiTipologia tip = dat.getTipologia();
 											if(tip != null)
 											{
-												if(tip.Nome.Equals(tipologia.Nome)) rigo = ((IComputable)dat).addRigoComputo(voce,criterio);
+												if(tip.Nome.Equals(tipologia.Nome)) rigo = ((IComputable)dat).addRigoComputo(this, voce, criterio);
 											}
 										}
 								}
@@ -200,7 +200,7 @@ namespace selbeZa
                                         if (voce != null)
                                         {
                                             voce.Automatica = true;
-                                            rigo = ((IComputable)dat).addRigoComputo(voce, criterio);
+                                            rigo = ((IComputable)dat).addRigoComputo(this, voce, criterio);
                                         }
                                     }
                                 }
@@ -222,7 +222,7 @@ namespace selbeZa
 									foreach(csiObject dat in objs)
                                         if (!dat.isDisabilitato())
                                         {
-                                            rigo = ((IComputable)dat).addRigoComputo(voce, criterio);
+                                            rigo = ((IComputable)dat).addRigoComputo(this, voce, criterio);
                                         }
 										else
 											addCommentMessage("Elemento <" + dat.getName() + "> disabilitato");
