@@ -390,7 +390,7 @@ namespace selbeZa
                 if (tip != null)
                 {
                     csiActionCommand ac = new csiActionCommand(tip.component, sender);
-                    ac.ot_type = csiTypes.CSI_OT_TIPOLOGIA;
+                    ac.ot_type = (int)csiTypes.CSI_OT_TIPOLOGIA;
                     ac.objID = tip.ID;
                 }
             }

@@ -151,7 +151,7 @@ namespace selbeZa
 
                     if (action.ot_type > 0)
                     {
-                        if (action.ot_type == csiTypes.CSI_OT_LINK_ARC)
+                        if (action.ot_type == (int)csiTypes.CSI_OT_LINK_ARC)
                         {
                             csiObject obj2 = null;
                             if (action.objID > 0) obj2 = action.component.getObject(action.ot_type, "ID", action.objID.ToString());
