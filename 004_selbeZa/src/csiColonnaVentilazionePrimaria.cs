@@ -90,7 +90,7 @@ namespace selbeZa
         {
             csiShape3D.face3D f = new csiShape3D.face3D();
             f.fill = getBlockRef(0);
-            f.setRectangleXY(X, Y, 0, B, H, rotZ);
+            f.setRectangleXY(X, Y, 0, B, H, getRotZ());
             csiShape2D s = new csiShape2D();
             s.tooltip = "Colonna di scarico " + Nome;
             s.ot_type = csiType();

@@ -58,7 +58,7 @@ namespace selbeZa
         #region Utility
         public int getTipoDiramazione()
         {
-            return (int)selbeZa.csiObj._TipoDiramazione;
+            return (int)csiComponent.csiType.DiramazioneAntincendio;
         }
 
         #endregion

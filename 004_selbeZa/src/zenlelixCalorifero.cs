@@ -266,7 +266,7 @@ namespace selbeZa
         #region FUNZIONI Di VISUALIZZAZIONE GRAFICA
         public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            csiStile stile = component.getStile(getVarS("Stile"), this.objectName());
+            csiStile stile = component.getStile(getVarS("Stile"));
             csiTipologia tipo = component.getTipologia(this.Tipologia, false);
             csiShape2D shape = new csiShape2D(this);
 
@@ -275,7 +275,7 @@ namespace selbeZa
                 const double lung_base = 0.1; //larghezza in metri per radiatore/convettore
                 double larg = lung_base, lung = 1;
                 string fill = "-";
-                if (rotZ != 0) fill = "|";
+                if (getRotZ() != 0) fill = "|";
                 fill = "SOLIDO";
                 csiColor color = csiColor.foreground;
 

@@ -149,10 +149,10 @@ namespace selbeZa
             if (Path.GetExtension(blockName).Equals(""))
             {
                 s.setBlock(component.getBlocksPath() + blockName + @"\" + blockName
-                    + ".xy." + (typ.Forma2D != null ? typ.Forma2D.ToString() : "") + ".dwg", L, W);
+                    + ".xy." + (typ.Forma2D != null ? typ.Forma2D.ToString() : "") + ".dwg", L, W, 0, "");
             }
             else
-                s.setBlock(component.getBlocksPath() + blockName, L, W);
+                s.setBlock(component.getBlocksPath() + blockName, L, W, 0, "");
 
             // The drawing offset rif is added after scaling the element's X and Y by _xyCm().
             s.translate(rif.x + X * _xyCm(), rif.y + Y * _xyCm());
