@@ -146,7 +146,7 @@ namespace selbeZa
         
         public csiModel addModello(csiComponent cmp)
         {
-            string filename = cmp.getActiveFileName(csiComponent.FILEPATH.FULLPATH);
+            string filename = cmp.getActiveFileName(0);
             csiModel newModel = (csiModel)component.getObject((int)(csiObjectType.ePianta));
             newModel.createDataRow();
             newModel.setDefault();
@@ -178,7 +178,7 @@ namespace selbeZa
             String filename = "";
             String sFile = this.Riferimento.Replace("%INSTALLDIR%", this.component.edsPath);             
             if (System.IO.Path.IsPathRooted(sFile)) return sFile;
-            filename = this.component.getActiveFileName(csiComponent.FILEPATH.DIRECTORY) + sFile;
+            filename = this.component.getActiveFileName(modelFileName.path) + sFile;
             return filename;
         }
 
