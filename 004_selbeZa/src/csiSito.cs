@@ -71,7 +71,7 @@ namespace selbeZa {
         public override String find(object sender, String varname, String value) {
             if (varname.Equals("Comune")) {
                 csiActionCommand ac = new csiActionCommand(this.component, this);
-                ac.SelectByListEditor("Seleziona da lista comuni", 108, "", true);
+                csiActionCommand.SelectByListEditor(this.component, this, "Seleziona da lista comuni", 108, "", true);
                 csiComune cs = (csiComune)component.getObject(108, component.getCurrentObject(108));
                 // If no town is current, nothing is changed and an empty string is returned. If an
                 // object is found, its Nome "X" makes Descrizione "Comune di X".
