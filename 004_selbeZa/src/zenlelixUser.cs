@@ -69,7 +69,7 @@ namespace selbeZa
                 if (bInit)
                     return this.component.getObjectAutomatic(ot_type, index);
                 else
-                    return this.component.getObjectAutomatic(ot_type, index, bInit);
+                    return this.component.getObjectAutomatic(ot_type, index);
             }
             else
                 return null;
