@@ -221,7 +221,7 @@ namespace selbeZa
             for (int i = 1; i <= component.getDataCount(__OT_COLONNA_SCARICO); i++)
             {
                 csiColonnaScarico o = (csiColonnaScarico)component.getObject(__OT_COLONNA_SCARICO, i, false);
-                if (drawmode != csiDrawObject.__MODE_SCHEMA)
+                if (drawmode != csiDrawMode.MODE_SCHEMA)
                     d = geometry.calcDist(getX(drawmode) + x, getY(drawmode) + y, o.getX(drawmode), o.getY(drawmode));
                 else
                 {

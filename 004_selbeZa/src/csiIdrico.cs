@@ -527,7 +527,7 @@ namespace selbeZa
                 csiRifInfo rif = getRif(dwgObj);
                 if (rif != null)
                 {
-                    double x = csiRappresentazioneMultiLinea.getProgByPoint(mode.parent, mode, getX(0), getY(0), true);
+                    double x = csiRappresentazioneMultiLinea.getProgByPoint((csiProduct)mode.parent, mode, getX(0), getY(0), true);
                     if (x >= 0)
                     {
                         double y = Z;

@@ -262,7 +262,7 @@ namespace selbeZa
 
             shape.setLink(csiType(), ID);
             shape.setTooltip(tool);
-            shape.setBlock(getFolderBlock(mode, block), scale, scale, 0, "");
+            shape.setBlock(component.getBlocksPath() + block, scale, scale, 0, "");
             if (getRotZ() != 0) shape.rotate(component.getAlfaTXT(getRotZ()));
             shape.translate(getX(mode.drawmode), getY(mode.drawmode));
             //nel caso -- disegnare raggio di copertura
