@@ -20,7 +20,7 @@ namespace selbeZa
     /// Classe che identifica un oggetto di archivio del Viewer
     /// Rappresenta il modello a dati concettuale a cui si riferiscono le viste del plugin
     /// </summary>
-    public class csiObject : ICsiObject, IObjectEditor, ICustomTypeDescriptor, IDisposable
+    public class csiObject : ICsiObject, IObject, IObjectEditor, ICustomTypeDescriptor, IDisposable
     {
         /// <summary>
         /// numeri di tipo usati per nome dalle classi derivate
