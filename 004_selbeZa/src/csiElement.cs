@@ -51,14 +51,6 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// larghezza della geometria nella vista
-        /// </summary>
-        public virtual double getGeometryWidth(string viewtype)
-        {
-            return 0;
-        }
-
-        /// <summary>
         /// modo di inserimento grafico
         /// </summary>
         public virtual string getInputMode()

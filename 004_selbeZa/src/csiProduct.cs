@@ -322,6 +322,14 @@ namespace selbeZa
 
         #region misure
         /// <summary>
+        /// larghezza della geometria nella vista
+        /// </summary>
+        public virtual double getGeometryWidth(string viewtype)
+        {
+            return 0;
+        }
+
+        /// <summary>
         /// lunghezza dell'elemento nella vista (somma dei lati delle coordinate di costruzione)
         /// </summary>
         public virtual double getLunghezza(int drawmode)

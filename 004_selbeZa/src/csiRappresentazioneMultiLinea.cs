@@ -299,7 +299,7 @@ namespace selbeZa
 
             shape.setTooltip(elem.getTooltip(mode));
             shape.setLink(elem.csiType(), elem.ID);
-            csiStile stl = elem.component.getStile(elem.Stile, elem.objectName());
+            csiStile stl = elem.component.getStile(elem.Stile);
             csiTipologia tipo = null;
             if (!elem.Tipologia.Equals("") && !elem.Tipologia.Equals(""))
                 tipo = elem.component.getTipologia(elem.Tipologia, false);

@@ -158,7 +158,7 @@ namespace selbeZa
         /// <returns></returns>
         public static csiShape2D getShape2D(csiProduct elem, csiDrawMode mode, csiRifInfo rif)
         {
-            csiStile stl = elem.component.getStile(elem.getVarS("Stile"), elem.objectName());
+            csiStile stl = elem.component.getStile(elem.getVarS("Stile"));
             string blockFile = defaultBlock;
             double blockScale = 1;
             if (stl != null)

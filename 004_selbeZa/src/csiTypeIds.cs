@@ -370,7 +370,7 @@ namespace selbeZa
     public static class csiObjectType
     {
         public const int AreaColante = 530;
-        public const int CalcoloReteDeflusso = 6153;
+        public const int CalcoloReteDeflusso = 3133;
         public const int Canale = 127;
         public const int ComputoReteDeflusso = 3199;
         public const int DatoEventoPioggia = 5041;
@@ -778,5 +778,6 @@ namespace selbeZa.core
         public const int csiSewerJunction_river = selbeZa.csiObjectType.HecRasJunction;
         public const int csiSewerStorage = 1009;
         public const int csiTerritorio = 113;
+        public const int profilo = selbeZa.csiObjectType.Profilo;
     }
 }
