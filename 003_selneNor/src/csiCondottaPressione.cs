@@ -110,7 +110,7 @@ namespace selbeZa
 
             for (int i = 2; i <= coords.Length; i++)
             {
-                double ProgPt = csiRappresentazioneMultiLinea.getProg(this, i);
+                double ProgPt = csiRappresentazioneMultiLinea.getProg(this, i, false);
                 double xPte = coords[i - 1].x;
                 double yPte = coords[i - 1].y;
                 double zPte = csiEMTrasporto.territorio.getZ(xPte, yPte, uSdM.m); //quota terreno estremo attuale
@@ -124,7 +124,7 @@ namespace selbeZa
                 double t2 = csiEMTrasporto.territorio.getZ(coords[i - 1].x, coords[i - 1].y, uSdM.m); // quota terreno attuale
                 double g1 = t1 - coords[i - 2].z;// quota idraulica primo terreno prec
                 double g2 = t2 - coords[i - 1].z;// quota idraulica terreno attuale
-                double LL = csiRappresentazioneMultiLinea.getProg(this, i) / -csiRappresentazioneMultiLinea.getProg(this, i- 1) ;
+                double LL = csiRappresentazioneMultiLinea.getProg(this, i, false) / -csiRappresentazioneMultiLinea.getProg(this, i- 1, false) ;
                 double dh = (g2 - g1) / LL;
             }
 
@@ -266,7 +266,7 @@ namespace selbeZa
             if (Qo != 0d)
                 direction = Qo / Math.Abs(Qo);
 
-            double prog = csiRappresentazioneMultiLinea.getProg(this, v);
+            double prog = csiRappresentazioneMultiLinea.getProg(this, v, false);
             double zPt = csiEMTrasporto.territorio.getZ(coords[v - 1].x, coords[v - 1].y, uSdM.m);
             double tPIno = HIni - prog / Lunghezza * DH * direction;
 
@@ -476,16 +476,16 @@ namespace selbeZa
             cadView.setTooltip("Piezometrica " + this.getTooltip(mode));
             cadView.setLink(this.csiType(), this.ID);
 
-            if (!object.Equals(profiloViewOptions, null))
+            if (!object.Equals(pvo, null))
             {
-                cadView.setColor(profiloViewOptions.colPz);
-                cadView.setPenStyle(profiloViewOptions.psPz);
+                cadView.setColor(pvo.colPz);
+                cadView.setPenStyle(pvo.psPz);
             }
 
             cadView.polyline3DStart(csiColor.foreground, "VUOTO", coords.Length);
             for (int i = 1; i <= coords.Length; i++)
             {
-                double prog = csiRappresentazioneMultiLinea.getProg(this, i);
+                double prog = csiRappresentazioneMultiLinea.getProg(this, i, false);
                 double Dz = HEnd- HIni;
                 double hp = HIni + Dz * prog / L;
                 if (rif.alfa == 180d)

@@ -25,6 +25,7 @@ namespace selbeZa
             registerObject(new csiAnalisiReteAcquedotto(this));
             registerObject(new csiComputoReteAcquedotto(this));
             registerObject(new csiGeneraAcquedotto(this));
+            registerObject(new selviRenoloReteAcquedotto(this));
             registerObject(new valdaTroManagerReteAcquedotto(this));
 
             if (!Object.Equals(wizardData, null)) wizardData = null;
@@ -59,6 +60,7 @@ namespace selbeZa
                 case 3170: o = new csiAnalisiReteAcquedotto(this, index, bInit); break;
                 case 3172: o = new csiComputoReteAcquedotto(this, index); break;
                 case 3123: o = new csiGeneraAcquedotto(this, index); break;
+                case 3132: o = new selviRenoloReteAcquedotto(this, index); break;
                 case 296: o = new valdaTroManagerReteAcquedotto(this, index); break;
                 default: o = base.getObject(ot_type, index, bInit); break;
             }
@@ -106,6 +108,7 @@ namespace selbeZa
             checkSingleObj(5020);
             checkSingleObj(3170);
             checkSingleObj(3172);
+            checkSingleObj(3132);
             setCurrentObject(5020, 1);
             setModified(false);
         }

@@ -31,6 +31,7 @@ namespace selbeZa
             registerObject(new csiSwmmOptions(this));
             registerObject(new csiGeneraFognatura(this));
             registerObject(new csiGeneraPozzetti(this));
+            registerObject(new selviRenoloReteFognatura(this));
             registerObject(new valdaTroManagerReteFognatura(this));
 
             if (!Object.Equals(wizardData, null)) wizardData = null;
@@ -66,6 +67,7 @@ namespace selbeZa
                 case 1005: o = new csiSwmmOptions(this, index, bInit); break;
                 case 3120: o = new csiGeneraFognatura(this, index); break;
                 case 3175: o = new csiGeneraPozzetti(this, index); break;
+                case 3134: o = new selviRenoloReteFognatura(this, index); break;
                 case 6018: o = new valdaTroManagerReteFognatura(this, index); break;
                 default: o = base.getObject(ot_type, index, bInit); break;
             }
@@ -112,6 +114,7 @@ namespace selbeZa
             checkSingleObj(3173);
             checkSingleObj(6015);
             checkSingleObj(1005);
+            checkSingleObj(3134);
             setCurrentObject(5000, 1);
             setModified(false);
         }

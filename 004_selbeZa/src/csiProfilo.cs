@@ -29,6 +29,8 @@ namespace selbeZa
             /// disegna le linee piezometriche, riferite alla quota FondPressioni
             /// </summary>
             public bool bPiezometriche = false;
+            public csiColor colPz = csiColor.foreground;
+            public PenStyle psPz = PenStyle.solid;
             public double FondPressioni = 0;
         }
 
