@@ -100,7 +100,7 @@ namespace selbeZa
 
         public override csiShape2D getShape2D(csiDrawMode mode, core.csiRifInfo rif)
         {
-            coords = loadCoords();
+            coords = loadCoords(0);
             if (Equals(coords, null))
                 return null;
 
