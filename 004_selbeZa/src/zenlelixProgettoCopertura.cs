@@ -9,6 +9,8 @@ using System.Data.Common;
 
 namespace selbeZa {
     public class csiProgettoCopertura {
+        // floor of the roof whose "Progetta copertura" command was built last (set by csiCopertura)
+        public static string _Piano = "";
 
         public static void generaMassetti(csiComponent component, csiPiano piano, point3D[] coords, int numX, int numY) {
             if(piano == null) return;
