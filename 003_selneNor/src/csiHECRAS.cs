@@ -25,7 +25,7 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            Name = component.getNextName(new int[] { (int)selbeZa.core.csiType.csiSewerJunction_river }, "Name");
+            Name = component.getNextName(new int[] { (int)selbeZa.core.csiType.csiSewerJunction_river }, "Name", "");
         }
 
         public override void init()

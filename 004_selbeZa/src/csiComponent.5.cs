@@ -178,6 +178,15 @@ namespace selbeZa
             return prefix + i.ToString();
         }
 
+        //primo nome libero tra più tipi che condividono i nomi (es. nodi di una rete)
+        public string getNextName(int[] ot_types, string propName, string prefix)
+        {
+            int i = 1;
+            foreach (int ot_type in ot_types) i += getDataCount(ot_type);
+            while (Array.Exists(ot_types, t => getDataCount(t, propName, prefix + i.ToString()) > 0)) i++;
+            return prefix + i.ToString();
+        }
+
         //LISTE DI VALORI PER LE COMBOBOX
         public string[] fillStringList(string[] list, int ot_type, string propName, bool bNotAssigned)
         {

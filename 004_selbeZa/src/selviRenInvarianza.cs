@@ -13,7 +13,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Design;
 using System.Web.UI.Design;
-using System.Windows.Controls;
 
 namespace selbeZa
 {

@@ -567,7 +567,7 @@ namespace selbeZa
 
 		public override csiActionCommand checkActionCommand(csiActionCommand ac)
 		{
-			if (ac.cmd == (int)eiActionCommand.visualizza)
+			if (ac.cmd == 1)
 			{
 				if (getExt().Equals("inv"))
 				{
@@ -732,6 +732,52 @@ namespace selbeZa
 		public void setFirstPointVertex(csiDrawMode mode, int index)
 		{
 			csiRappresentazioneArea.setFirstPointVertex(this, mode, index);
+		}
+		public void moveVertex(csiDrawMode mode, int index, double dx, double dy)
+		{
+			csiRappresentazioneArea.moveVertex(this, mode, index, dx, dy);
+		}
+		public void removeVertex(int index)
+		{
+			csiRappresentazioneArea.removeVertex(this, index);
+		}
+		public point3D getVertex(int index)
+		{
+			return csiRappresentazioneArea.getVertex(this, index);
+		}
+		public void insertVertex(csiDrawMode mode, int index, double x, double y)
+		{
+			new csiRappresentazioneArea(this).insertVertex(mode, index, x, y);
+		}
+		public void insertVertexRelative(csiDrawMode mode, int index, double dx, double dy)
+		{
+			new csiRappresentazioneArea(this).insertVertexRelative(mode, index, dx, dy);
+		}
+		public void invertVertex()
+		{
+			getRappresentazione().invertVertex(null);
+		}
+		public int getNearestVertex(csiDrawMode mode, point3D[] coords, double x, double y, bool bLocal)
+		{
+			return getRappresentazione().getNearestVertex(mode, coords, x, y, bLocal);
+		}
+		public double getProg(int v, bool b3D)
+		{
+			return getRappresentazione().getProg(v, b3D);
+		}
+		public double getLunghezza(bool b3D)
+		{
+			return getRappresentazione().getLunghezza(null, b3D);
+		}
+		public string checkOperation(csiDrawMode mode, csiPolylineOperation op)
+		{
+			return getRappresentazione().checkOperation(mode, op);
+		}
+		csiRappresentazioneArea getRappresentazione()
+		{
+			csiRappresentazioneArea area = new csiRappresentazioneArea(this);
+			area.coords = loadCoords(0);
+			return area;
 		}
 		#endregion
 

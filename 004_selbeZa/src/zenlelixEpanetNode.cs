@@ -132,7 +132,7 @@ namespace selbeZa
 
         public override void draw(csiDrawMode mode) {
             csiObject obj = component.getDrawObject(mode.cadView);
-            mode.cadView.addLayer(getLayerName(mode), csiColor.foreground, csiLayerStatus.Active, true);
+            mode.cadView.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
             string cur_layer = mode.cadView.changeLayer(getLayerName(mode));
             component.drawReferences(mode, getLink());
             if (mode.drawmode == 0) {

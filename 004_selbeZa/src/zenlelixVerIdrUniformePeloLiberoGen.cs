@@ -178,6 +178,54 @@ namespace selbeZa
             }
         }
 
+        public void removeVertex(int index)
+        {
+            List<point3D> l = new List<point3D>(loadCoords(0));
+            if (index < 1 || index > l.Count) return;
+            l.RemoveAt(index - 1);
+            saveCoords(0, l.ToArray());
+        }
+
+        public point3D getVertex(int index)
+        {
+            coords = loadCoords(0);
+            if (coords == null || index < 1 || index > coords.Length) return null;
+            return coords[index - 1];
+        }
+
+        public void insertVertex(csiDrawMode mode, int index, double x, double y)
+        {
+            List<point3D> l = new List<point3D>(loadCoords(mode.drawmode));
+            l.Insert(Math.Min(Math.Max(index, 0), l.Count), new point3D(x, y, 0.0));
+            saveCoords(mode.drawmode, l.ToArray());
+        }
+
+        public void insertVertexRelative(csiDrawMode mode, int index, double dx, double dy)
+        {
+            point3D p = getVertex(index);
+            if (p != null) insertVertex(mode, index, p.x + dx, p.y + dy);
+        }
+
+        public void invertVertex()
+        {
+            List<point3D> l = new List<point3D>(loadCoords(0));
+            l.Reverse();
+            saveCoords(0, l.ToArray());
+        }
+
+        // progressiva del vertice v (base 1) lungo la poligonale
+        public double getProg(int v, bool b3D)
+        {
+            coords = loadCoords(0);
+            double prog = 0;
+            for (int i = 2; i <= v && i <= coords.Length; i++)
+            {
+                double dx = coords[i - 1].x - coords[i - 2].x, dy = coords[i - 1].y - coords[i - 2].y, dz = b3D ? coords[i - 1].z - coords[i - 2].z : 0;
+                prog += Math.Sqrt(dx * dx + dy * dy + dz * dz);
+            }
+            return prog;
+        }
+
         /// <summary>
         /// get the vertex nearest x,y point
         /// </summary>
