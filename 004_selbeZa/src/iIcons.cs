@@ -1,0 +1,11 @@
+/*
+ * Icon numbers of the steady gradually varied flow checks (the literals of their 003 twins).
+ */
+namespace selbeZa
+{
+    public static class iIcons
+    {
+        public const int sezCollCirc = 76;
+        public const int sezRet = 1051;
+    }
+}
