@@ -201,7 +201,7 @@ namespace selbeZa
             foreach (csiObject o in strati)
             {
                 double s = o.getVarD("s"), hf = o.getVarD("hf");
-                if (depth >= s && depth <= s + hf)
+                if (depth >= hf && depth <= hf + s)
                 {
                     StratoTerreno st = new StratoTerreno(o.getVarS("Terreno"), s, hf, o.getVarD("gamma"), o.getVarD("fi") * Math.PI / 180.0,
                         o.getVarD("delta") * Math.PI / 180.0, o.getVarD("c"), 0, 0);
