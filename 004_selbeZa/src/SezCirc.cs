@@ -143,6 +143,11 @@ namespace selbeZa
                 kpp = coeff_formula[0];
                 J = scabrezza_pr * Math.Pow(D, coeff_formula[1]) * sess;
             }
+            else if (formula_pr == TipoFormulaPR.HW)        // Hazen-Williams: scabrezza_pr = C
+            {
+                kpp = 1.852;
+                J = 10.67 / (Math.Pow(scabrezza_pr, 1.852) * Math.Pow(D, 4.87)) * sess;
+            }
 
             A = J;
             return A * Math.Pow(Math.Abs(Q), kpp);

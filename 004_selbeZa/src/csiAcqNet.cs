@@ -222,7 +222,7 @@ namespace selbeZa
             string formula = csiParser.resolve(this, "CalcoloReteAcquedotto.Formula");
             addMessage("#PARAMETRI DELLA RETE");
             addMessage("Formula di resistenza: " + formula);
-            sezIdr.TipoFormulaPR tipoFormula = sezIdr.getFormulaPR(formula);
+            sezIdr.TipoFormulaPR tipoFormula = AcqNet.getTipoFormula(formula);
 
             csiObject[] pozzetti = getObjects(143);
             csiObject[] condotte = getObjects(124);

@@ -17,6 +17,15 @@ namespace Core.Tests
         }
 
         [Fact]
+        public void PressurePipeHazenWilliamsHeadLoss()
+        {
+            // E8/D2 with formula "Hazen-Williams": J = 10.67 Q^1.852 / (C^1.852 D^4.87)
+            // hand: D=0.2 m, C=130, Q=0.03 m3/s -> J = 0.00497 m/m
+            sezCirc sez = new sezCirc("C", 0.2, sezIdr.TipoFormulaPR.HW, 130);
+            Assert.Equal(0.00497, sez.getJ(0.03), 5);
+        }
+
+        [Fact]
         public void RainLawFittedFromAnnualMaxima()
         {
             // E1, as zenlelixLeggePioggia.calcola: Stazione.addAnno(...), Calculate(K1..K5), read Kt
