@@ -713,6 +713,14 @@ namespace selbeZa
 						}
 				}
 		}
+		// as above, telling the listeners (IDChange) which object changed
+		public void OnChangeProperty(int ot_type_event, int IDChange, string propertyName, string oldValue, string newValue)
+		{
+			foreach(csiObjectEvent csiE in EventListener)
+				if(csiE.ot_type_event == ot_type_event && csiE.name.Equals(propertyName))
+					csiE.IDChange = IDChange;
+			OnChangeProperty(ot_type_event, propertyName, oldValue, newValue);
+		}
 		public void OnRemovingObject(int ot_type_event, csiObject toRemove)
 		{
 			if(bListener) //don't fire any event if don't want to..

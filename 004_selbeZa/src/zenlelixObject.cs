@@ -3415,7 +3415,7 @@ namespace selbeZa
         public void showRange(string propertyName)
         {
             csiActionCommand b = new csiActionCommand(component, this);
-            b.ShowMessage("Range non valido: " + getRangeAttribute(propertyName), this.objectName() + "." + propertyName);
+            b.ShowMessage("Range non valido: " + getRangeAttribute(propertyName) + " (" + this.objectName() + "." + propertyName + ")");
         }
 
 
