@@ -1080,7 +1080,7 @@ namespace selbeZa
                     component.handleCommand(aComm);
                     return true;
                 case 2:
-                    ISubComponent appGare = component.getApp("Gare");
+                    ISubComponent appGare = component.getSubComp("Gare");
                     if (!object.Equals(appGare, null)) appGare.printDocument(2, "Visualizza matrici", 0);
                     break;
             }
