@@ -467,6 +467,15 @@ namespace selbeZa
 			get { return getVarS("NomePos"); }
 			set { setVar("NomePos", value); }
 		}
+
+		[System.ComponentModel.DisplayName("Link posizione")]
+		[System.ComponentModel.Description("Posizione nell'elemento proprietario")]
+		[System.ComponentModel.Category("B) Posizione")]
+		public string LinkPos
+		{
+			get { return getVarS("LinkPos"); }
+			set { setVar("LinkPos", value); }
+		}
 		#endregion
 
 		#region Section membri dati

@@ -126,8 +126,8 @@ namespace selbeZa
 			// earlier segment's start. A prog outside every segment returns null.
 			for (int i = 1; i < csiRappresentazioneMultiLinea.getNumVertex(this); i++)
 			{
-				double p1 = csiRappresentazioneMultiLinea.getProg(this, i);
-				double p2 = csiRappresentazioneMultiLinea.getProg(this, i + 1);
+				double p1 = csiRappresentazioneMultiLinea.getProg(this, i, false);
+				double p2 = csiRappresentazioneMultiLinea.getProg(this, i + 1, false);
 				if (prog >= p1 && prog <= p2)
 					return getSezioneScavo(i);
 			}
@@ -280,7 +280,7 @@ namespace selbeZa
 						{
 							xy.x = coords[indexV - 1].x;
 							xy.y = coords[indexV - 1].y;
-							prog = csiRappresentazioneMultiLinea.getProg(this, indexV);
+							prog = csiRappresentazioneMultiLinea.getProg(this, indexV, false);
 						}
 					}
 				}

@@ -46,6 +46,10 @@ namespace selbeZa
         /// sezione del tracciato che sta disegnando l'elemento (drawSezione)
         /// </summary>
         public csiSezioneTracciato sezioneTracciato = null;
+        /// <summary>
+        /// elemento di un impianto (condotta antincendio...)
+        /// </summary>
+        public bool bImpianti = false;
 
         public csiEMTrasporto(csiComponent component) : base(component)
         {
@@ -236,6 +240,14 @@ namespace selbeZa
         public virtual List<int> getTipoElementiInterni()
         {
             return new List<int>();
+        }
+
+        /// <summary>
+        /// prepara la lista degli elementi (tipo 210) inseriti lungo l'elemento (collegati con Link)
+        /// </summary>
+        public virtual void makeElementiInterni()
+        {
+            component.makeElements(null, getTipoElementiInterni().ToArray(), "Link = '" + getLink() + "'", true);
         }
 
         /// <summary>

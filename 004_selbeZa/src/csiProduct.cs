@@ -22,6 +22,16 @@ namespace selbeZa
         /// </summary>
         public point3D[] coords;
 
+        /// <summary>
+        /// tipologia letta all'inizio del disegno (getTipologia)
+        /// </summary>
+        protected csiTipologia _tipologia;
+
+        /// <summary>
+        /// layer su cui si stanno disegnando le forme dell'elemento
+        /// </summary>
+        protected string _curLayer = "";
+
         public csiProduct(csiComponent component) : base(component)
         {
         }
@@ -119,6 +129,54 @@ namespace selbeZa
             set { setVar("Z", value); }
         }
 
+        [Category("B) Posizione")]
+        [Description("Coordinata X del secondo estremo")]
+        public double X2
+        {
+            get { return getVarD("X2"); }
+            set { setVar("X2", value); }
+        }
+
+        [Category("B) Posizione")]
+        [Description("Coordinata Y del secondo estremo")]
+        public double Y2
+        {
+            get { return getVarD("Y2"); }
+            set { setVar("Y2", value); }
+        }
+
+        [Category("B) Posizione")]
+        [Description("Coordinata X nello schema")]
+        public double XLog
+        {
+            get { return getVarD("XLog"); }
+            set { setVar("XLog", value); }
+        }
+
+        [Category("B) Posizione")]
+        [Description("Coordinata Y nello schema")]
+        public double YLog
+        {
+            get { return getVarD("YLog"); }
+            set { setVar("YLog", value); }
+        }
+
+        [Category("B) Posizione")]
+        [Description("Quota Z nello schema")]
+        public double ZLog
+        {
+            get { return getVarD("ZLog"); }
+            set { setVar("ZLog", value); }
+        }
+
+        [Category("B) Posizione")]
+        [Description("Rotazione (gradi)")]
+        public double rotZ
+        {
+            get { return getVarD("rotZ"); }
+            set { setVar("rotZ", value); }
+        }
+
         [Category("C) Visualizzazione")]
         [Description("Stile di rappresentazione")]
         public virtual string Stile
@@ -142,6 +200,33 @@ namespace selbeZa
         public virtual string[] getSubLayers()
         {
             return new string[] { };
+        }
+
+        /// <summary>
+        /// nome del sottolivello grafico dell'elemento ("" = il layer dell'elemento)
+        /// </summary>
+        public virtual string getSubLayer(string name)
+        {
+            string layer = component.getPrefixLayer() + objectName();
+            return name.Equals("") ? layer : layer + "." + name;
+        }
+
+        /// <summary>
+        /// parametro numerico della tipologia dell'elemento (0 senza tipologia)
+        /// </summary>
+        public double getParamDTipologia(string key)
+        {
+            csiTipologia t = getTipologia();
+            return Object.Equals(t, null) ? 0 : t.getParameter(key);
+        }
+
+        /// <summary>
+        /// parametro testuale della tipologia dell'elemento ("" senza tipologia)
+        /// </summary>
+        public string getParamSTipologia(string key)
+        {
+            csiTipologia t = getTipologia();
+            return Object.Equals(t, null) ? "" : t.getParameterS(key);
         }
 
         #region posizione
@@ -317,6 +402,11 @@ namespace selbeZa
         public virtual double getRotZ()
         {
             return getVarD("rotZ");
+        }
+
+        public virtual void setRotZ(double rotZ)
+        {
+            setVar("rotZ", rotZ);
         }
         #endregion
 

@@ -194,6 +194,14 @@ namespace selbeZa
         }
 
         [Category("C) Costi")]
+        [Description("Articolo dell'elenco prezzi")]
+        public string Articolo
+        {
+            get { return getVarS("Articolo"); }
+            set { setVar("Articolo", value); }
+        }
+
+        [Category("C) Costi")]
         [Description("Costo unitario")]
         public double Costo
         {
@@ -230,6 +238,29 @@ namespace selbeZa
                 if (Object.Equals(o, null)) return false;
                 return component.getDataCount(o.csiType(), "Tipologia", Nome) > 0;
             }
+        }
+        #endregion
+
+        #region misure
+        /// <summary>
+        /// area della sezione (cm²)
+        /// </summary>
+        public double getSuperficie()
+        {
+            return Superficie * 10000;
+        }
+
+        /// <summary>
+        /// volume (cm³) della forma 3D, o della sezione estrusa se la tipologia non ha forma 3D
+        /// </summary>
+        public double getVolume()
+        {
+            csiForma3D f = Forma3D;
+            if (Object.Equals(f, null)) return getSuperficie() * Lunghezza_estrusione * 100;
+            double r = f.getRaggio(uSdM_L.cm);
+            if (f.Tipo.Equals("Cilindro")) return Math.PI * r * r * f.getAltezza(uSdM_L.cm);
+            if (f.Tipo.Equals("Sfera")) return 4.0 / 3.0 * Math.PI * r * r * r;
+            return f.getLunghezza(uSdM_L.cm) * f.getLarghezza(uSdM_L.cm) * f.getAltezza(uSdM_L.cm);
         }
         #endregion
 
@@ -284,6 +315,23 @@ namespace selbeZa
         public double getParameter(string key)
         {
             return ExtConvert.ToDouble(getParameterS(key));
+        }
+
+        /// <summary>
+        /// valore numerico in posizione index (da 1) del parametro a più valori "v1#v2#..." (0 se assente)
+        /// </summary>
+        public double getParameterD(string key, int index)
+        {
+            string[] vals = getParameterS(key).Split('#');
+            return index >= 1 && index <= vals.Length ? ExtConvert.ToDouble(vals[index - 1]) : 0;
+        }
+
+        /// <summary>
+        /// valore intero del parametro (0 se assente o non numerico)
+        /// </summary>
+        public int getParameterI(string key)
+        {
+            return (int)getParameter(key);
         }
 
         public void setParameter(string key, string value)

@@ -108,6 +108,9 @@ namespace selbeZa
         [Category("M) Millesimi"), Description("Coefficiente globale")]
         public double CoeffGlobale { get { return getVarD("CoeffGlobale"); } set { setVar("CoeffGlobale", value); } }
 
+        [Category("M) Millesimi"), Description("Superficie del vano (m²)")]
+        public double SupVano { get { return getVarD("SupVano"); } set { setVar("SupVano", value); } }
+
         [Category("M) Millesimi"), Description("Superficie virtuale (m²)")]
         public double SupVirtuale { get { return getVarD("SupVirtuale"); } set { setVar("SupVirtuale", value); } }
 
@@ -175,6 +178,14 @@ namespace selbeZa
                 p += Math.Sqrt(Math.Pow(b.x - a.x, 2) + Math.Pow(b.y - a.y, 2));
             }
             return p;
+        }
+
+        /// <summary>
+        /// progressiva del vertice v lungo il contorno
+        /// </summary>
+        public double getProg(int v, bool b3D)
+        {
+            return csiRappresentazioneMultiLinea.getProg(this, v, b3D);
         }
 
         /// <summary>

@@ -625,6 +625,15 @@ namespace selbeZa
         }
                      
         [Category("B) Posizione")]
+        [System.ComponentModel.Description("Posizione nell'elemento proprietario")]
+        [DisplayName("Link posizione")]
+        public string LinkPos
+        {
+            get { return getVarS("LinkPos"); }
+            set { setVar("LinkPos", value); }
+        }
+
+        [Category("B) Posizione")]
         [System.ComponentModel.Description("Posizione")]
         public string Posizione
 		{
