@@ -9,6 +9,11 @@ namespace selbeZa
         public SolaioInLegno(bool bLog): base(bLog)
         {
         }
+        protected override double getModuloElastico(int t)
+        {
+            if (tratti[t - 1].E > 0) return tratti[t - 1].E;
+            return Legno != null ? Legno.get("E0mean", 11000) : 11000;
+        }
         public sezStruct getSez(int t, double x)
         {
             return new sezStructRett("R",tratti[t-1].Lt*100,tratti[t-1].H*100);

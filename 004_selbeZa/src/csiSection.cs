@@ -28,6 +28,16 @@ namespace selbeZa
         }
 
         /// <summary>
+        /// elementi sezionati, nel loro ordine lungo la sezione
+        /// </summary>
+        [Browsable(false)]
+        public csiObjectInSelection[] Elementi
+        {
+            get { return getElements(); }
+            set { saveElements(value); }
+        }
+
+        /// <summary>
         /// tipi di elemento che la sezione accetta (vuota: tutti)
         /// </summary>
         public virtual List<int> getFilter()

@@ -10,6 +10,7 @@ namespace selbeZa
         private const double cAfminFe = 5.0264e-5;
         public bool bOpt_AfCompr = false;
         public int iOpt_AmbFess = 0;
+        public int iOpt_ArmFess = 0;
         public bool bOpt_SLUTaglio = false;
         public ParametersList Cls;
         public ParametersList Acciaio;
@@ -23,6 +24,9 @@ namespace selbeZa
         public double Glater = 800;
         public double Lanc = 15;
         double fctm;
+        public double Gcls = 2.5;
+        public double Tauco = 10;
+        public double Tauc1 = 5.33;
 
         public double csup = 3;
         public double cinf = 3;
@@ -55,6 +59,12 @@ namespace selbeZa
 
         public SolaioLC(bool bLog) : base(bLog)
         {
+        }
+
+        protected override double getModuloElastico(int t)
+        {
+            if (tratti[t - 1].E > 0 || Cls == null) return base.getModuloElastico(t);
+            return Cls.get("Ecm", 30000);
         }
 
         public double[] getFasciaAppoggioSx(int t)
@@ -1033,7 +1043,7 @@ namespace selbeZa
             return DmFeSup;
         }
 
-        public double getMrInf(int t, double x)
+        public override double getMrInf(int t, double x)
         {
             sezStructCA s = getSezCA(t ,x);
             s.Aft = getAfInf(t,x);
@@ -1044,7 +1054,7 @@ namespace selbeZa
             verStructCA v = verStructCA.createVerSLU(s, uSdM.tm, 1, 0);
             return v.getMlim(uSdM.tm) * fOutMomenti;
         }
-        public double getMrSup(int t, double x)
+        public override double getMrSup(int t, double x)
         {
             sezStructCA s = getSezCA(t, x);
             s.Aft = getAfSup(t, x);
