@@ -51,6 +51,12 @@ namespace selbeZa
 			return true;
 		}
 
+		// the system groups the models: it is not drawn in the sheets
+		public bool includiInTavola()
+		{
+			return false;
+		}
+
         public override string[] getHideProperties()
         {
             List<string> colProp = new List<string>();
