@@ -1,7 +1,7 @@
 namespace selbeZa
 {
     /// <summary>
-    /// icons of the host's image list by number (I<n> is icon n), as the objects give them for getIcon and their commands
+    /// icons of the host's image list by number (I19 is icon 19), as the objects give them for getIcon and their commands
     /// </summary>
     public static class edsFormResources
     {
