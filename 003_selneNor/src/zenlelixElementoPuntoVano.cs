@@ -340,7 +340,7 @@ namespace selbeZa
             else
             if (_tipologia.Forma2D.Tipo.Equals("Polilinea"))
             {
-                point3D[] points = _tipologia.loadCoords();
+                point3D[] points = _tipologia.loadCoords(0);
                 if (object.Equals(points, null))
                     return null;
                 shape3D.makePolylineXY(points, getL(), false, false, false);
@@ -348,7 +348,7 @@ namespace selbeZa
             else
             if (_tipologia.Forma2D.Tipo.Equals("Poligono"))
             {
-                point3D[] points = _tipologia.loadCoords();
+                point3D[] points = _tipologia.loadCoords(0);
                 if (object.Equals(points, null))
                     return null;
                 shape3D.makePolylineXY(points, getL(), false, false, false);
