@@ -56,7 +56,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            _ListofPiani = component.fillStringList(_ListofPiani, (int)csiTypes.ot_Piano, csiStrings.Nome);
+            _ListofPiani = component.fillStringList(_ListofPiani, (int)csiTypes.ot_Piano, csiStrings.Nome, false);
             checkProgetto();
             checkMateriali();
             checkOpzioniSL();
@@ -67,7 +67,7 @@ namespace selbeZa
                 _ListofCombinazioni = Solaio._ListofCombinazioniTA;
             if (ID != 0)
                 checkCarichi();
-            _ListofMateriali = component.fillStringList(_ListofMateriali, (int)csiTypes.ot_ListinoMateriali, csiStrings.Nome);
+            _ListofMateriali = component.fillStringList(_ListofMateriali, (int)csiTypes.ot_ListinoMateriali, csiStrings.Nome, false);
         }
 
         public override string getName()

@@ -454,6 +454,8 @@ namespace selbeZa
             progetto.setVar("gammaQ", gammaQslu);
         }
         private double gammaG1slu = 1.3d, gammaG2slu = 1.5d, gammaQslu = 1.5d;
+        // numeri delle combinazioni (Combinazione, setCombinazione)
+        public const int cSLE_C_Permanente = 1, cSLE_C_Frequente = 2, cSLE_C_Rara = 3, cSLU_C_Ultima = 4, cSLU_C_UltimaSismica = 5;
         public override Solaio createSolaio()
         {
             return new SolaioInAcciaio(true);

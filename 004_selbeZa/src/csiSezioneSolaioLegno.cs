@@ -1167,7 +1167,7 @@ namespace selbeZa
 			/// </summary>
 			public override void generaTratti()
 			{
-				component.clearData(csiSezioneSolaioCalcolo.staticType(), "Sezione", Nome);
+				component.clearData(462, "Sezione", Nome);
 				string nomeAppoggio;
 				csiObject obj;
 				int i;
