@@ -319,7 +319,7 @@ namespace selbeZa
 					// 100, so a point at 2.5 is drawn at 250. Its tooltip adds Ascissa, M and T.
 					if (mode.bShowChildreen){
 						mode.cadView.setLink(this.csiType(),this.ID);
-						mode.cadView.setTooltip("X="+this.Progressiva.ToString(2) +"/"+this.Ascissa.ToString(2) + " M=" + this.M.ToString(2) + " T=" + this.T.ToString(2));
+						mode.cadView.setTooltip("X="+ExtStrings.ToString(this.Progressiva, 2) +"/"+ExtStrings.ToString(this.Ascissa, 2) + " M=" + ExtStrings.ToString(this.M, 2) + " T=" + ExtStrings.ToString(this.T, 2));
 						mode.cadView.addCircle(this.Progressiva*100,0,1);
 					}
 					break;

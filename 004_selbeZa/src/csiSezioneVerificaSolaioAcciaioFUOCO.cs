@@ -227,7 +227,7 @@ namespace selbeZa
 				case 2:
 					if (mode.bShowChildreen){
 						mode.cadView.setLink(this.csiType(),this.ID);
-						mode.cadView.setTooltip("X="+this.x.ToString(2) + " M=" + this.M.ToString(2) + " T=" + this.T.ToString(2));
+						mode.cadView.setTooltip("X="+ExtStrings.ToString(this.x, 2) + " M=" + ExtStrings.ToString(this.M, 2) + " T=" + ExtStrings.ToString(this.T, 2));
 						mode.cadView.addCircle(this.x*100,0,1);
 					}
 					break;

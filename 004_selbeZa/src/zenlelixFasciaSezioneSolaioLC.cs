@@ -190,13 +190,13 @@ namespace selbeZa
 			mode.cadView.addLayer(objectName(), csiColor.byLayer,0,true);
 			string oldlayer = mode.cadView.changeLayer(objectName());
 
-			if (mode.drawmode == (int)gEnum.DRAWMODE.STANDARD)	//STANDARD
+			if (mode.drawmode == 0)	//STANDARD
 			{
 			}
-			else if (mode.drawmode == (int)gEnum.DRAWMODE.MODIFY)
+			else if (mode.drawmode == 1)
 			{
 			}
-			else if (mode.drawmode == (int)gEnum.DRAWMODE.PIPA)
+			else if (mode.drawmode == 2)
 			{
 				if (mode.bShowChildreen)
 				{
