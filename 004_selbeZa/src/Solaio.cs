@@ -851,7 +851,7 @@ namespace selbeZa
             for (double x = 0; x <= L + 1e-9; x += L / 50)
             {
                 double vx = inviluppo(t, Math.Min(x, L), tCombinazione.ultima, bMax, bTaglio);
-                if (Math.Abs(vx) > Math.Abs(v)) v = vx;
+                if (x == 0 || (bTaglio && Math.Abs(vx) > Math.Abs(v)) || (!bTaglio && bMax && vx > v) || (!bTaglio && !bMax && vx < v)) v = vx;
             }
             return v;
         }
