@@ -108,9 +108,9 @@ namespace selbeZa
                         csiObjectAccess lvAccess = lvChild[i - 1];
                         // Conventional mode checks bDrawShow and architect mode checks
                         // bDraw3DShow; any other mode skips no entry.
-                        if (!lvAccess.bDrawShow && mode.drawmode == DRAWMODE.CONVENTIONAL)
+                        if (!lvAccess.bDrawShow && mode.drawmode == csiDrawModeType.drawmode_design)
                             continue;
-                        else if (!lvAccess.bDraw3DShow && mode.drawmode == DRAWMODE.ARCHITECT)
+                        else if (!lvAccess.bDraw3DShow && mode.drawmode == csiDrawModeType.drawmode_3d)
                             continue;
                         for (int j = 1; j <= component.getDataCount(lvAccess.ot_type); j++)
                         {

@@ -17,6 +17,13 @@ namespace selbeZa
         }
     }
 
+    public static class CSIOBJECT
+    {
+        public const int COPERTURA = 6230;
+        public const int GPROTEZIONE = 6232;
+        public const int PROGETTO = 6231;
+    }
+
     public static class GEO
     {
         public const int areaEsterna = 114;
