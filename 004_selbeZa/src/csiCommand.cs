@@ -5,7 +5,8 @@ namespace selbeZa
     /// </summary>
     public enum csiCommand
     {
-        adding = csiActionCommand.CSI_LIST_EDIT
+        adding = csiActionCommand.CSI_LIST_EDIT,
+        cmd_Output = 0
     }
 
     public enum csiAddingCommand
