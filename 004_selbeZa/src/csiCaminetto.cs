@@ -117,7 +117,7 @@ namespace selbeZa
                 ac.cmd = csiAction._SHOW;
                 ac.ot_type = (int)csiObj._Tipologia;
                 ac.objID = tp.ID;
-                ac.icon = csiIcon._ICO_MODELLO + csiClon._ICO_CAMINETTO;
+                ac.icon = (int)csiIcon._ICO_MODELLO + (int)csiClon._ICO_CAMINETTO;
                 ac.bDataEditView = true;
                 ac.bCADView = true;
                 ac.title = "Parametri tipologia";

@@ -6,6 +6,8 @@ namespace selbeZa
     public enum csiClon
     {
         _ICO_Diramazione = 1217,
-        _ICO_Caminetto = 1089
+        _ICO_Caminetto = 1089,
+        // icona dei parametri tipologia del caminetto nelle icone del modello (1024 + 33 = 1057)
+        _ICO_CAMINETTO = 33
     }
 }

@@ -212,6 +212,58 @@ namespace selbeZa
 			return sezScavo;
 		}
 		//--------------------------------------------------------------------
+		/// <summary>
+		/// salti dei pozzetti (tipo 116, "Salto" in m) collegati al tubo (Link, LinkPos "v"+vertice o vertice):
+		/// quello al vertice v, o con bFinoAlVertice la somma dei salti dal primo vertice a v
+		/// </summary>
+		public virtual double getNumSalti(int v, bool bFinoAlVertice)
+		{
+			double salti = 0;
+			csiObject[] pozzetti = component.getObjects(116, "Link", getLink());
+			if (Object.Equals(pozzetti, null))
+				return 0;
+			foreach (csiObject p in pozzetti)
+			{
+				string pos = p.getVarS("LinkPos");
+				if (pos.StartsWith("v"))
+					pos = pos.Substring(1);
+				int iv;
+				if (!int.TryParse(pos, out iv))
+					continue;
+				if (iv == v || (bFinoAlVertice && iv >= 1 && iv < v))
+					salti += p.getVarD("Salto");
+			}
+			return salti;
+		}
+		//--------------------------------------------------------------------
+		/// <summary>
+		/// altezza massima della falda sulla generatrice del tubo: ai vertici, ricoprimento (z) meno la profondita' Zw
+		/// della falda del sondaggio (tipo 175) piu' vicino; 0 senza falda
+		/// </summary>
+		public virtual double getHwMax()
+		{
+			double hw = 0;
+			csiObject[] sondaggi = component.getObjects(175);
+			if (Object.Equals(sondaggi, null) || sondaggi.Length == 0)
+				return 0;
+			coords = loadCoords(0);
+			if (Object.Equals(coords, null))
+				return 0;
+			foreach (point3D pt in coords)
+			{
+				csiObject best = null;
+				double dmin = double.MaxValue;
+				foreach (csiObject o in sondaggi)
+				{
+					double d = Math.Pow(o.getVarD("X") - pt.x, 2) + Math.Pow(o.getVarD("Y") - pt.y, 2);
+					if (d < dmin) { dmin = d; best = o; }
+				}
+				if (best.getVarB("Falda") && pt.z - best.getVarD("Zw") > hw)
+					hw = pt.z - best.getVarD("Zw");
+			}
+			return hw;
+		}
+		//--------------------------------------------------------------------
 		public override Dictionary<string, csiActionCommand> getCommands()
 		{
 			Dictionary<string, csiActionCommand> retKey = base.getCommands();

@@ -51,6 +51,22 @@ namespace selbeZa
         }
 
         /// <summary>
+        /// punto in pianta entro prec dalla posizione indicata (null se non esiste)
+        /// </summary>
+        public static csiPuntoTopografico find(csiComponent component, point3D pt, double prec)
+        {
+            csiObject[] punti = component.getObjects(CSI_TYPE);
+            if (punti == null) return null;
+            foreach (csiObject o in punti)
+            {
+                csiPuntoTopografico p = (csiPuntoTopografico)o;
+                if (Math.Sqrt(Math.Pow(p.X - pt.x, 2) + Math.Pow(p.Y - pt.y, 2)) <= prec)
+                    return p;
+            }
+            return null;
+        }
+
+        /// <summary>
         /// aggiunge un punto nella posizione indicata; senza nome prende il successivo libero
         /// </summary>
         public static csiPuntoTopografico add(csiComponent component, string nome, point3D pt)

@@ -82,6 +82,12 @@ namespace selbeZa
         //---------------------------------------------------------------------------------
         public double Q;
         public double Qlim;
+
+        // azione del comando di verifica statica degli oggetti (csiActionCommand.action), dopo le azioni delle verifiche idrauliche (selviRenAction)
+        public enum enAction
+        {
+            eaVerificaStatica = 1003
+        }
     } // endregion
     #endregion zenlelixVerificaStatica
 }

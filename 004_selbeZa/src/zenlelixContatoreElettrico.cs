@@ -134,7 +134,7 @@ namespace selbeZa
         /// </summary>
         public override void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt)
         {
-            if (updateEstremi(component, mode, csiSpecService.Types.DiramazioneElettrico, this, fromPt, toPt))
+            if (csiFlowSegment.updateEstremi(component, mode, csiSpecService.Types.DiramazioneElettrico, this, fromPt, toPt))
                 component.UpdateViews(this, new csiRefreshMode(true, true, true), false);
         }
     }
