@@ -1,10 +1,18 @@
 namespace selbeZa
 {
-    public enum csiIcon
+    public static class csiIcon
     {
-        draw = 1058,
-        calc = 1055,
+        public const int draw = 1058;
+        public const int calc = 1055;
         // base delle icone del modello (4 * 256, le icone 1024..1279)
-        _ICO_MODELLO = 4 * 256
+        public const int _ICO_MODELLO = 4 * 256;
+
+        // icone dei comandi del progetto di solaio in legno (valori del gemello 003)
+        public enum Icon
+        {
+            obj_PROGETTO_SOLAIO_LEGNO = 1037,
+            toolTABELLA = 1037,
+            toolEDIT = 1291
+        }
     }
 }
