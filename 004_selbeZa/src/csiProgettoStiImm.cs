@@ -246,6 +246,15 @@ namespace selbeZa
                 k.Add(cmd.title, cmd);
             }
 
+            // calcolo prezzi secondo sistema di stima impostato
+            cmd = new csiActionCommand(this.component, this);
+            cmd.cmd = k.Count + 1;
+            cmd.bSend2obj = true;
+            cmd.title = "Calcola prezzi";
+            cmd.icon = 1037;
+            cmd.bDataEditView = true;
+            k.Add(cmd.title, cmd);
+
             return k;
         }
 

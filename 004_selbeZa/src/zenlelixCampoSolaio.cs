@@ -169,6 +169,17 @@ namespace selbeZa
             cmd.icon = 118;
             dict.Add(cmd.title, cmd);
 
+            cmd = new csiActionCommand(component, this);
+            cmd.bSend2obj = true;
+            cmd.cmd = dict.Count + 1;
+            cmd.ot_type = csiType();
+            cmd.objID = ID;
+            cmd.bCADView = true;
+            cmd.title = "Cambia orditura";
+            cmd.icon = 1118;
+            cmd.bRefreshView = false;
+            dict.Add(cmd.title, cmd);
+
             return dict;
         }
 

@@ -183,6 +183,22 @@ namespace selbeZa
 			//Recupera eventuali comandi del genitore
 			Dictionary<string,csiActionCommand> cmds = base.getCommands();
 			if(cmds==null)cmds = new Dictionary<string,csiActionCommand>();
+
+			csiActionCommand c;
+
+			c = new csiActionCommand(component, this);
+			c.cmd = cmds.Count + 1;
+			c.bSend2obj = true;
+			c.title = "Assegna carichi";
+			c.bRefreshView = false;
+			cmds.Add(c.title, c);
+
+			c = new csiActionCommand(component, this);
+			c.cmd = cmds.Count + 1;
+			c.bSend2obj = true;
+			c.title = "Dimensiona caloriferi";
+			c.bRefreshView = false;
+			cmds.Add(c.title, c);
 			return cmds;
 		}
 		public override bool ExecuteAction(object sender,int action, int param1, int param2, string param3)

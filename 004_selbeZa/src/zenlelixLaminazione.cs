@@ -656,6 +656,14 @@ namespace selbeZa
         public override Dictionary<string, csiActionCommand> getCommands()
         {
             Dictionary<string, csiActionCommand > vCommands = base.getCommands();
+            csiActionCommand w_command = new csiActionCommand(component, this);
+            w_command.bSend2obj = true;
+            w_command.cmd = vCommands.Count + 1;
+            w_command.ot_type = csiType();
+            w_command.title = "Assegna valori terreno";
+            w_command.icon = (int)CSIIcons.OT.ICON_LAMINAZIONE_ARER_VERDE_PERMEABILE;
+            w_command.bDataEditView = true;
+            vCommands.Add(w_command.title, w_command);
 
             return vCommands;
         }

@@ -605,6 +605,17 @@ namespace selbeZa
             actions.bDataTreeView = false;
             _commands.Add(actions.title, actions);
 
+            //Zone Termiche
+            actions = new csiActionCommand(component, this);
+            actions.cmd = _commands.Count + 1;
+            actions.bSend2obj = true;
+            actions.ot_type = 508;
+            actions.objID = 1;
+            actions.title = "Zona termica";
+            actions.bDataEditView = true;
+            actions.icon = 1065;
+            _commands.Add(actions.title, actions);
+
             return _commands;
         }
 
