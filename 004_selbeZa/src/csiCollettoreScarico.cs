@@ -80,6 +80,138 @@ namespace selbeZa
         }
         #endregion
 
+        #region dati portata di pioggia
+        [Category("D) Dati portata di pioggia"), Description("Area colante")]
+        public double Ac
+        {
+            get { return getVarD("Ac"); }
+            set { setVar("Ac", value); }
+        }
+
+        [Category("D) Dati portata di pioggia"), Description("Coefficiente di afflusso")]
+        public double Phi
+        {
+            get { return getVarD("Phi"); }
+            set { setVar("Phi", value); }
+        }
+
+        [Category("D) Dati portata di pioggia"), Description("Volume piccoli invasi (mc/ha)")]
+        public double Wp
+        {
+            get { return getVarD("Wp"); }
+            set { setVar("Wp", value); }
+        }
+
+        [Category("D) Dati portata di pioggia"), Description("Tempo di ruscellamento (min)")]
+        public int tr
+        {
+            get { return getVarI("tr"); }
+            set { setVar("tr", value); }
+        }
+
+        [Category("D) Dati portata di pioggia"), Description("Portata nera (l/s)")]
+        public double Qn
+        {
+            get { return getVarD("Qn"); }
+            set { setVar("Qn", value); }
+        }
+        #endregion
+
+        #region tabella pioggia
+        [Category("V) Verifica"), Description("Area colante totale (ha)")]
+        public double SumAc
+        {
+            get { return getVarD("SumAc"); }
+            set { setVar("SumAc", value); }
+        }
+
+        [Category("V) Verifica"), Description("Coefficiente di afflusso medio")]
+        public double AvgPhi
+        {
+            get { return getVarD("AvgPhi"); }
+            set { setVar("AvgPhi", value); }
+        }
+
+        [Category("V) Verifica"), Description("Coefficiente udometrico (l/s/ha)")]
+        public double u
+        {
+            get { return getVarD("u"); }
+            set { setVar("u", value); }
+        }
+
+        [Category("V) Verifica"), Description("Intensità di pioggia (mm/h)")]
+        public double intensità
+        {
+            get { return getVarD("intensità"); }
+            set { setVar("intensità", value); }
+        }
+
+        [Category("V) Verifica"), Description("Portata di pioggia del tratto")]
+        public double Qpt
+        {
+            get { return getVarD("Qpt"); }
+            set { setVar("Qpt", value); }
+        }
+        #endregion
+
+        #region verifiche
+        [Category("V) Verifica"), Description("Altezza di riempimento (cm)")]
+        public double h
+        {
+            get { return getVarD("h"); }
+            set { setVar("h", value); }
+        }
+
+        [Category("V) Verifica"), Description("Grado di riempimento")]
+        public double Gr
+        {
+            get { return getVarD("Gr"); }
+            set { setVar("Gr", value); }
+        }
+
+        [Category("V) Verifica"), Description("Velocità (m/s)")]
+        public double V
+        {
+            get { return getVarD("V"); }
+            set { setVar("V", value); }
+        }
+
+        [Category("V) Verifica"), Description("Portata nera totale")]
+        public double Qnt
+        {
+            get { return getVarD("Qnt"); }
+            set { setVar("Qnt", value); }
+        }
+
+        [Category("V) Verifica"), Description("Velocità con la portata nera (m/s)")]
+        public double Vmin
+        {
+            get { return getVarD("Vmin"); }
+            set { setVar("Vmin", value); }
+        }
+
+        [Category("V) Verifica"), Description("Portata nera di punta")]
+        public double Qntp
+        {
+            get { return getVarD("Qntp"); }
+            set { setVar("Qntp", value); }
+        }
+
+        [Category("V) Verifica"), Description("Altezza di riempimento con la portata nera di punta (cm)")]
+        public double hnp
+        {
+            get { return getVarD("hnp"); }
+            set { setVar("hnp", value); }
+        }
+
+        [Category("V) Verifica"), Description("Velocità con la portata nera di punta (m/s)")]
+        public double Vnp
+        {
+            get { return getVarD("Vnp"); }
+            set { setVar("Vnp", value); }
+        }
+        #endregion
+
         /// <summary>
         /// portata massima (l/s) al grado di riempimento coeffRiemp
         /// </summary>

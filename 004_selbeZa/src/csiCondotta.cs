@@ -47,6 +47,27 @@ namespace selbeZa
             set { setVar("UCc", value); }
         }
 
+        [Category("V) Verifica"), Description("Portata nera (l/s)")]
+        public double Qn
+        {
+            get { return getVarD("Qn"); }
+            set { setVar("Qn", value); }
+        }
+
+        [Category("V) Verifica"), Description("Area colante")]
+        public double Ac
+        {
+            get { return getVarD("Ac"); }
+            set { setVar("Ac", value); }
+        }
+
+        [Category("V) Verifica"), Description("Coefficiente di afflusso")]
+        public double Phi
+        {
+            get { return getVarD("Phi"); }
+            set { setVar("Phi", value); }
+        }
+
         /// <summary>
         /// collega l'elemento alla condotta al vertice indicato (da 1) e lo posiziona sul vertice
         /// </summary>

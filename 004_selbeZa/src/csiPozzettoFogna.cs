@@ -63,6 +63,13 @@ namespace selbeZa
             set { setVar("Qinc", value); }
         }
 
+        [Category("V) Verifica"), Description("Salto di fondo nel pozzetto (m)")]
+        public double Salto
+        {
+            get { return getVarD("Salto"); }
+            set { setVar("Salto", value); }
+        }
+
         /// <summary>
         /// aggiunge un pozzetto nel punto pt, collegato al vertice linkPos dell'elemento link
         /// </summary>
