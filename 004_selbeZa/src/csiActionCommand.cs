@@ -296,12 +296,14 @@ namespace selbeZa
         #endregion
 
         /// <summary>
-        /// consegna la richiesta al gestore del component e ne restituisce i risultati (null se non c'è gestore o risposta)
+        /// consegna la richiesta al gestore del component (senza component: al gestore dell'applicazione, csiTaskManager.handleCommand)
+        /// e ne restituisce i risultati (null se non c'è gestore o risposta)
         /// </summary>
         public Dictionary<string, string> send()
         {
-            if (Object.Equals(component, null) || Object.Equals(component.handleCommand, null)) return null;
-            return component.handleCommand(this);
+            csiComponent.handleCommandFunction handler = Object.Equals(component, null) ? csiTaskManager.handleCommand : component.handleCommand;
+            if (Object.Equals(handler, null)) return null;
+            return handler(this);
         }
 
         /// <summary>

@@ -484,6 +484,14 @@ namespace selbeZa
         }
 
         /// <summary>
+        /// eventi ascoltati: le classi derivate aggiungono i propri alla lista della base
+        /// </summary>
+        public override List<csiObjectEvent> getListener()
+        {
+            return new List<csiObjectEvent>();
+        }
+
+        /// <summary>
         /// true se l'elemento va riportato nelle tavole
         /// </summary>
         public virtual bool includiInTavola()

@@ -37,13 +37,13 @@ namespace selbeZa.core
         }
 
         /// <summary>
-        /// primo elemento della lista contenuto in s
+        /// primo elemento della lista che contiene s
         /// </summary>
         public static int indexOfContain(string s, string[] list)
         {
             if (s == null || list == null) return 0;
             for (int i = 1; i <= list.Length; i++)
-                if (!string.IsNullOrEmpty(list[i - 1]) && s.Contains(list[i - 1]))
+                if (!string.IsNullOrEmpty(list[i - 1]) && list[i - 1].Contains(s))
                     return i;
             return 0;
         }
