@@ -464,6 +464,13 @@ namespace selbeZa {
 
             registerObject(new csiElement(this));
             registerObject(new csiCategoriaElemento(this));
+            registerObject(new csiUnitaMisura(this));
+            registerObject(new csiUmidita(this));
+            registerObject(new csiTemperatura(this));
+            registerObject(new csiVento(this));
+            registerObject(new csiUnitaTemporale(this));
+            registerObject(new csiValuta(this));
+            registerObject(new csiStileRendering(this));
             registerObject(new csiImpostazioniElemento(this));
             registerObject(new csiDocReference(this));
             registerObject(new csiReference(this), "Riferimenti", "Riferimento");
@@ -605,6 +612,27 @@ namespace selbeZa {
                     break;
                 case 105:
                     obj = new csiCategoriaElemento(this, index);
+                    break;
+                case (int)ot_cost.ot_unit:
+                    obj = new csiUnitaMisura(this, index);
+                    break;
+                case (int)ot_cost.ot_umidita:
+                    obj = new csiUmidita(this, index);
+                    break;
+                case (int)ot_cost.ot_temperatura:
+                    obj = new csiTemperatura(this, index);
+                    break;
+                case (int)ot_cost.ot_vento:
+                    obj = new csiVento(this, index);
+                    break;
+                case (int)ot_cost.ot_unita_temporale:
+                    obj = new csiUnitaTemporale(this, index);
+                    break;
+                case (int)ot_cost.ot_currency:
+                    obj = new csiValuta(this, index);
+                    break;
+                case (int)ot_cost.ot_stile_rendering:
+                    obj = new csiStileRendering(this, index);
                     break;
                 case 163:
                     obj = new csiTipoAssociazione(this, index);
