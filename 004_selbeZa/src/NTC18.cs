@@ -515,7 +515,7 @@ namespace selbeZa
                         if (a_s <= 200) qsk = gamma_c; else qsk = 1.35 * (1 + Math.Pow(a_s / 602, 2));
                         break;
                     case 3:
-                        if (a_s <= 200) qsk = gamma_c; else qsk = 0.85 * (1 + Math.Pow(a_s / 481, 2));
+                        if (a_s <= 200) qsk = 1.00; else qsk = 0.85 * (1 + Math.Pow(a_s / 481, 2));
                         break;
                     case 4:
                         if (a_s <= 200) qsk = 0.6; else qsk = 0.51 * (1 + Math.Pow(a_s / 481, 2));
