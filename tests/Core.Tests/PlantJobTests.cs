@@ -122,5 +122,31 @@ namespace Core.Tests
             Assert.Equal(36000, b.Qh, 6);
             Assert.Equal(1440, b.Volume, 6);
         }
+
+        [Fact]
+        public void RoomDesignHeatLoss()
+        {
+            // G2, selviRenCarichiTermici.recalc through ZonaTermica: Q = sum S*U*(Ti-Te), Ti = 20, Te = 0
+            // walls 100 m2 * 0.5 * 20 = 1000 W, windows 10 m2 * 2.0 * 20 = 400 W: Qti = 1400 W, 14 W/m2 on 100 m2
+            csiComponent c = Component();
+            selviRenCarichiTermici t = Add(c, new selviRenCarichiTermici(c));
+            t.Superficie = 100; t.Volume = 300; t.Ti = 20; t.Te = 0;
+            t.ParetiPerimetrali = 100; t.UParetiPerimetrali = 0.5; t.Finestre = 10; t.UFinestre = 2;
+            t.ExecuteAction(null, 99, 0, 0, "");
+            Assert.Equal(1400, t.getVarD("Qti"), 6);
+            Assert.Equal(14, t.getVarD("Qtis"), 6);
+        }
+
+        [Fact]
+        public void BoosterTankVolume()
+        {
+            // G6, selviRenAutoclave.recalc: V = 30*Q*60/Sh*(Pmax+10)/(Pmax-Pmin)
+            // Q = 2 l/s, 20 starts/h, 30-40 m: V = 30*2*60/20*50/10 = 900 l
+            csiComponent c = Component();
+            selviRenAutoclave a = Add(c, new selviRenAutoclave(c));
+            a.Q = 2; a.Sh = 20; a.Pmin = 30; a.Pmax = 40;
+            a.ExecuteAction(null, 99, 0, 0, "");
+            Assert.Equal(900, a.Volume, 6);
+        }
     }
 }
