@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Linq;
+using selbeZa;
+using Xunit;
+
+namespace Core.Tests
+{
+    // family D: networks, analysis and simulation, through the components and their objects as the program joins them
+    public class NetworkJobTests
+    {
+        static csiComponent Fgn()
+        {
+            Start.Program(new appEvnoVoIdraulica());
+            csiComponent c = Start.Open(Start.Copy("examples/rete.fgn"));
+            Assert.True(c != null, string.Join("|", Start.Messages()));
+            return c;
+        }
+
+        // water model: ACQ.1 is a licence feature the default config does not enable (the gate stays);
+        // the test begins behind it, with the steps OpenCsiComponent takes once the domain is enabled
+        static csiComponent Acq()
+        {
+            csiApp app = Start.Program(new appEvnoVoIdraulica());
+            string file = Start.Copy("examples/rete.acq");
+            csiComponent c = csiTaskManager.createDomainByFile(csiComponent.getTypeCsiFile(file), true, "");
+            c.FileName = file;
+            c.handleCommand = Start.Record;
+            c.subComponents.Add(new edsApp(c));
+            c.registerObjects();
+            c.app = app;
+            try { c.Load(file, false); } catch (Exception) { } // as OpenCsiComponent: the data stays read
+            return c;
+        }
+
+        static string[] Texts(csiComponent c)
+        {
+            return c.messages.Select(m => m.msg).ToArray();
+        }
+
+        static void Command(csiObject o, string title)
+        {
+            int action = o.getCommands()[title].cmd;
+            o.ExecuteAction(null, action, 0, 0, "");
+        }
+
+        [Fact]
+        public void SewerCheckFindsTheCollectorWithoutOutlet()
+        {
+            // D1: Fognatura "Check rete" -> csiFgnNet action 2001 -> check(): C1 has no Recapito
+            csiComponent c = Fgn();
+            Command(c.getMainObject(), "Check rete");
+            string[] m = Texts(c);
+            Assert.Contains("CollettoreScarico.C1: recapito non assegnato", m);
+            Assert.Contains("ATTENZIONE CI SONO PROBLEMI DI MODELLO", m);
+        }
+
+        [Fact]
+        public void SewerStatistics()
+        {
+            // D14: calcStatisticheRete on rete.fgn: 2 manholes, 1 drop manhole of 0.5 m, 1 collector, Ac 5000, phi 0.6, Qmax 0.12
+            double[] a = Fgn().calcStatisticheRete(false);
+            Assert.Equal(2, a[4]);
+            Assert.Equal(1, a[5]);
+            Assert.Equal(0.5, a[10]);
+            Assert.Equal(1, a[6]);
+            Assert.Equal(5000, a[1]);
+            Assert.Equal(0.6, a[9], 6);
+            Assert.Equal(0.12, a[13], 6);
+        }
+
+        [Fact]
+        public void WaterCheckAndCalculationNeedAnIntakeManhole()
+        {
+            // D2: Acquedotto "Check" -> action 2001; "Calcolo" -> 2002 hands calculate to the host's process runner,
+            // which a headless host runs itself: rete.acq has no intake (presa) manhole
+            csiComponent c = Acq();
+            c.ExecuteAction(c.getMainObject(), 2001, 0, 0, "Check rete");   // what Acquedotto's "Check" does (the command itself is not published)
+            Assert.Contains("Non sono presenti pozzetti di presa", Texts(c));
+            ((csiAcqNet)c).calculate(0);
+            Assert.Contains("Non sono presenti pozzetti di presa!", Texts(c));
+        }
+
+        [Fact]
+        public void SwmmProjectImportsRunsAndStoresTheSimulation()
+        {
+            // D6: .swmm (test mode): importINP(examples/rete.inp) fills the model, run(0) writes the .inp, runs SWMM\swmm5.exe
+            // (a stand-in: results all zero), reads the .out back and writes the .simul
+            Start.Program(new appEvnoVoIdraulica(), true);
+            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.swmm"));
+            Assert.True(c != null, string.Join("|", Start.Messages()));
+            csiTaskManager.test = false;
+            csiSwmmProject p = (csiSwmmProject)c.getObject(csiCodeOT.OT_SWMM_PROJECT, 1);
+            p.importINP(Path.Combine(Start.Root, "examples", "rete.inp"));
+            Assert.Equal(2, p.Conduits);
+            p.run(0);
+            Assert.Contains("Execute SWMM successfull", Texts(c));
+            string simul = File.ReadAllText(Path.ChangeExtension(c.getActiveFileName(0), "simul"));
+            Assert.Contains("#Numero links: 2", simul);
+            Assert.Contains("#Numero di periodi di simulazione: 4", simul);
+        }
+    }
+}
