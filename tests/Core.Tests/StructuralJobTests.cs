@@ -12,13 +12,15 @@ namespace Core.Tests
             csiComponent c = calc.component;
             c.registerObject(calc);
             c.createDataSet();
-            return c.checkSingleObj(calc.csiType());
+            c.checkSingleObj(calc.csiType());
+            return c.getObjectAutomatic(calc.csiType(), 1);   // the stored object, read back as the component builds it
         }
 
         static csiComponent Library()
         {
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "calcolo.geocalc");   // as OpenCsiComponent names it
             c.registerObjects();
             return c;
         }
