@@ -1,0 +1,126 @@
+using System;
+using System.IO;
+using System.Linq;
+using selbeZa;
+using Xunit;
+
+namespace Core.Tests
+{
+    // family C: import/export converters, through the components and their objects as the program joins them
+    public class ConverterJobTests
+    {
+        static csiComponent Fgn(string model)
+        {
+            Start.Program(new appEvnoVoIdraulica());
+            return Start.Open(Start.Copy(model));
+        }
+
+        // a model of a domain the program opens only in its test mode (EvnoVo Idraulica: getDomainTest)
+        static csiComponent TestModel(string model)
+        {
+            Start.Program(new appEvnoVoIdraulica(), true);
+            csiComponent c = Start.Open(Start.Copy(model));
+            csiTaskManager.test = false;
+            return c;
+        }
+
+        static string Dir(csiComponent c)
+        {
+            return Path.GetDirectoryName(c.getActiveFileName(0));
+        }
+
+        [Fact]
+        public void TextListExportAndImportThroughConvertIni()
+        {
+            // C1: Canale.saveExternalData(.txt) -> csiConvertTxt.Export with [Export.Canale.txt] of modules\EvnoVoIdraulica\etc\convert.ini;
+            // loadExternalData(.txt) -> Import: a ';' line and a NEW/END block each add one channel (2 + 2 = 4)
+            csiComponent c = Fgn("examples/esempio.fgn");
+            int ot = c.getCsiTypeByName("Canale");
+            csiObject canale = c.getObjects(ot)[0];
+            string txt = Path.Combine(Dir(c), "canali.txt");
+            Assert.True(canale.saveExternalData(txt, ""));
+            string[] lines = File.ReadAllLines(txt);
+            Assert.Equal(new[] { "#Nome;Descrizione", "C1;Canale di gronda", "C2;Canale di scarico" }, lines.Skip(1).ToArray());
+            File.WriteAllLines(txt, new[] { "#Nome;Descrizione", "C3;Fosso", "NEW", "Nome=C4", "END" });
+            Assert.True(canale.loadExternalData(txt));
+            Assert.Equal(new[] { "C1", "C2", "C3", "C4" }, c.getObjects(ot).Select(o => o.getVarS("Nome")).ToArray());
+            Assert.Equal("Fosso", c.getObjects(ot)[2].getVarS("Descrizione"));
+        }
+
+        [Fact]
+        public void ComputoToExcelRunsCmp2XlsWithTheHelperKey()
+        {
+            // C4 + L11: exportComputo2Excel starts bin\Cmp2Xls.exe with the key, the model file and the target (no wait):
+            // the workbook gets its sheets; 004's csiPannelloComputo passes the placeholder, which the tool refuses (no file)
+            Environment.SetEnvironmentVariable("MONO_PATH", Path.Combine(Start.Root, "bin")); // Mono: the tool's libraries beside it
+            csiComponent c = Fgn("examples/rete.fgn");
+            string refused = Path.Combine(Dir(c), "refused.xlsx");
+            string xlsx = Path.Combine(Dir(c), "computo.xlsx");
+            csiPannelloComputo.exportComputo2Excel(c, refused, 0);
+            Assert.Equal(1, c.exportComputo2Excel(xlsx, 0));
+            for (int i = 0; i < 600 && !File.Exists(xlsx); i++) System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(2000);
+            using (var zip = System.IO.Packaging.Package.Open(xlsx, FileMode.Open, FileAccess.Read))
+                Assert.True(zip.PartExists(new Uri("/xl/workbook.xml", UriKind.Relative)));
+            Assert.False(File.Exists(refused));
+        }
+
+        [Fact]
+        public void XpweReaderAddsPricesAndItems()
+        {
+            // C5: LoadXPWE reads PweElencoPrezzi/EPItem and PweVociComputo/VCItem; names matching a property are set
+            // (attributes first, then child elements), other names are skipped
+            csiComponent c = Fgn("examples/esempio.fgn");
+            string xpwe = Path.Combine(Dir(c), "computo.xpwe");
+            File.WriteAllText(xpwe, "<PweDocumento><PweMisurazioni>" +
+                "<PweElencoPrezzi><EPItem Articolo=\"A.01\"><Descrizione>Scavo</Descrizione><Prezzo>12.5</Prezzo><Ignoto>x</Ignoto></EPItem></PweElencoPrezzi>" +
+                "<PweVociComputo><VCItem><Articolo>A.01</Articolo><Quantita>40</Quantita></VCItem></PweVociComputo>" +
+                "</PweMisurazioni></PweDocumento>");
+            c.LoadXPWE(xpwe);
+            csiObject ep = c.getObjects(101).Single();
+            Assert.Equal("A.01", ep.getVarS("Articolo"));
+            Assert.Equal(12.5, ep.getVarD("Prezzo"));
+            csiObject vc = c.getObjects(c.getCsiTypeByName("VoceComputo")).Single();
+            Assert.Equal(40, vc.getVarD("Quantita"));
+        }
+
+        [Fact]
+        public void EpanetInpImportedAndWrittenBack()
+        {
+            // C10: importINP fills junctions, reservoir and pipes (LPS: SI lengths as read); exportINP writes them back
+            csiComponent c = TestModel("modules/WeltetiaStudio/models/default.epanet");
+            csiEpanetProject p = (csiEpanetProject)c.getObject(comp.csiEpanet, 1);
+            string inp = Path.Combine(Dir(c), "rete.inp");
+            File.WriteAllLines(inp, new[] {
+                "[TITLE]", "prova", "[JUNCTIONS]", "J1 10 1", "J2 5 2", "[RESERVOIRS]", "R1 50",
+                "[PIPES]", "P1 R1 J1 1000 200 100 0 Open", "P2 J1 J2 500 150 100 0 Open",
+                "[COORDINATES]", "R1 0 0", "J1 100 0", "J2 200 0", "[OPTIONS]", "Units LPS", "[END]" });
+            p.importINP(inp);
+            Assert.Equal(2, p.Junctions);
+            csiEpanetJunction j1 = (csiEpanetJunction)c.getObject(comp.csiEpanetJunction, "Name", "J1");
+            Assert.Equal(10, j1.Elevation);
+            string back = Path.Combine(Dir(c), "back.inp");
+            Assert.True(p.exportINP(back));
+            string[] lines = File.ReadAllLines(back);
+            Assert.Contains(lines, l => l.StartsWith("J2") && l.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)[1] == "5");
+            Assert.Contains(lines, l => l.StartsWith("P2"));
+        }
+
+        [Fact]
+        public void HecRasProjectImportedAndWrittenBack()
+        {
+            // C12: importPRJ reads the .prj header and the geometry file it names, fill() adds rivers and reaches;
+            // exportPRJ writes a project from makeModelHECRAS, which is empty in the code (title not carried over)
+            csiComponent c = TestModel("modules/WeltetiaStudio/models/default.hecras");
+            csiHECRASProject p = (csiHECRASProject)c.getObjects(c.getCsiTypeByName("HECRASProject")).Single();
+            string prj = Path.Combine(Dir(c), "fiume.prj");
+            File.WriteAllLines(prj, new[] { "Proj Title=Fiume", "Current Plan=p01", "Geom File=g01", "Flow File=f01", "Plan File=p01", "" });
+            File.WriteAllLines(Path.ChangeExtension(prj, "g01"), new[] { "Geom Title=Geo", "Program Version=5.03", "" });
+            p.importPRJ(prj);
+            Assert.Equal("Fiume", p.Title);
+            string back = Path.Combine(Dir(c), "back.prj");
+            Assert.True(p.exportPRJ(back));
+            Assert.Equal("Proj Title=", File.ReadAllLines(back)[0]);
+        }
+    }
+}
