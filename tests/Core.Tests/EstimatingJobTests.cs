@@ -67,6 +67,23 @@ namespace Core.Tests
         }
 
         [Fact]
+        public void ClearingTheItemsEmptiesTheSummaryOnlyAfterYes()
+        {
+            // I3 "Azzera voci": the program asks first; without a yes nothing changes, after the user's yes
+            // the item's quantity is 0 and the rebuilt summary has no item
+            csiComponent c = Rete();
+            csiPannelloComputo p = Add(c, new csiComputoReteFognatura(c));
+            csiVoceComputo v = (csiVoceComputo)c.getObject(csiConst.ot_VoceComputo, 1);
+            Run(p, "Azzera voci");
+            Assert.Equal(50, v.Quantita, 6);
+            c.handleCommand = a => a.cmd == csiActionCommand.CSI_POPUP_QUERY
+                ? new System.Collections.Generic.Dictionary<string, string> { { "Query", "1" } } : Start.Record(a);
+            Run(p, "Azzera voci");
+            Assert.Equal(0, v.Quantita, 6);
+            Assert.Equal(0, c.getDataCount(csiConst.ot_VoceSommario));
+        }
+
+        [Fact]
         public void ProfessionalFeeObjectForDesignPhase()
         {
             // I14 through the calculator object: 1,000,000 of residential works (E.06, G = 0.95), QbII01 (Q = 0.23)
