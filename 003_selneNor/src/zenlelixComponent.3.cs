@@ -1061,6 +1061,7 @@ namespace selbeZa
         {
             _ListofPolylines = null;
             DataTable dt = getDataTable(903);
+            if (Equals(dt, null)) { _ListofPolylines = new string[] { "(non assegnato)" }; return; } // lista entità del disegno: solo con l'host CAD
             _ListofPolylines = new string[dt.Rows.Count + 1];
             _ListofPolylines[0] = "(non assegnato)";
             for (int i = 1; i <= dt.Rows.Count; i++)

@@ -184,6 +184,22 @@ namespace selbeZa
             get { return getVarS("Stile"); }
             set { setVar("Stile", value); }
         }
+
+        [Category("B) Posizione")]
+        [Description("Coordinate dei vertici (x;y;z;x;y;z...)")]
+        public virtual string Coordinate
+        {
+            get { return getVarS("Coordinate"); }
+            set { setVar("Coordinate", value); }
+        }
+
+        [Category("B) Posizione")]
+        [Description("Coordinate dei vertici nello schema (x;y;z;x;y;z...)")]
+        public virtual string CoordinateLog
+        {
+            get { return getVarS("CoordinateLog"); }
+            set { setVar("CoordinateLog", value); }
+        }
         #endregion
 
         /// <summary>
@@ -233,6 +249,44 @@ namespace selbeZa
         private static bool isLogic(int drawmode)
         {
             return drawmode == (int)csiDrawModeType.drawmode_schema;
+        }
+
+        /// <summary>
+        /// carica le coordinate dei vertici: vista reale da "Coordinate", vista schema da "CoordinateLog"
+        /// </summary>
+        public override point3D[] loadCoords(int drawmode)
+        {
+            string svertici = getVarS(isLogic(drawmode) ? "CoordinateLog" : "Coordinate");
+            if (Equals(svertici, null) || svertici.Equals("")) return null;
+            string[] xyz = svertici.Split(';');
+            if (xyz.Length < 6) return null;
+            coords = new point3D[xyz.Length / 3];
+            for (int i = 1, j = 1; i + 1 < xyz.Length; i += 3, j++)
+            {
+                double x = Convert.ToDouble(xyz[i - 1], component.csiCulture);
+                double y = Convert.ToDouble(xyz[i], component.csiCulture);
+                double z = Convert.ToDouble(xyz[i + 1], component.csiCulture);
+                coords[j - 1] = new point3D(Math.Round(x, 6), Math.Round(y, 6), Math.Round(z, 6));
+            }
+            return coords;
+        }
+
+        /// <summary>
+        /// salva le coordinate dei vertici nella variabile della vista ("Coordinate" o "CoordinateLog")
+        /// </summary>
+        public override void saveCoords(int drawmode, point3D[] coords)
+        {
+            if (Equals(coords, null)) return;
+            string svertici = "";
+            for (int i = 1; i <= coords.Length; i++)
+            {
+                if (i > 1) svertici += ";";
+                svertici += coords[i - 1].x.ToString(component.csiCulture) + ";"
+                    + coords[i - 1].y.ToString(component.csiCulture) + ";"
+                    + coords[i - 1].z.ToString(component.csiCulture);
+            }
+            setVar(isLogic(drawmode) ? "CoordinateLog" : "Coordinate", svertici);
+            this.coords = coords;
         }
 
         public virtual double getZ(int drawmode)

@@ -508,7 +508,7 @@ namespace selbeZa
         CSI_OT_TIPOLOGIA = 208,
         CSI_REFERENZA = 6178,
         CurveTab = 267,
-        ID_CalcolaCalorifero = 6179,
+        ID_CalcolaCalorifero = 3287,
         ID_Calorifero = 535,
         ID_CarichiTermici = 3286,
         ID_DiramazioneRiscaldamento = 6180,
