@@ -334,7 +334,7 @@ namespace selbeZa {
         }
 
         public virtual string getModulesPath() {
-            return edsPath + "\\Modules\\";
+            return edsPath + "\\modules\\";
         }
 
         public virtual string getModulePath() {

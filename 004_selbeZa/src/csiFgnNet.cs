@@ -29,6 +29,7 @@ namespace selbeZa
             registerObject(new csiComputoReteFognatura(this));
             registerObject(new csiSimulazioneReteFognatura(this));
             registerObject(new csiSwmmOptions(this));
+            registerObject(new csiSwmmRainGage(this));
             registerObject(new csiGeneraFognatura(this));
             registerObject(new csiGeneraPozzetti(this));
             registerObject(new selviRenoloReteFognatura(this));
@@ -65,6 +66,7 @@ namespace selbeZa
                 case 3173: o = new csiComputoReteFognatura(this, index, bInit); break;
                 case 6015: o = new csiSimulazioneReteFognatura(this, index); break;
                 case 1005: o = new csiSwmmOptions(this, index, bInit); break;
+                case 1003: o = new csiSwmmRainGage(this, index); break;
                 case 3120: o = new csiGeneraFognatura(this, index); break;
                 case 3175: o = new csiGeneraPozzetti(this, index); break;
                 case 3134: o = new selviRenoloReteFognatura(this, index); break;
@@ -112,6 +114,7 @@ namespace selbeZa
             checkSingleObj(3122);
             checkSingleObj(3168);
             checkSingleObj(3173);
+            checkSingleObj(1003);
             checkSingleObj(6015);
             checkSingleObj(1005);
             checkSingleObj(3134);

@@ -840,7 +840,7 @@ namespace selbeZa
                     cmpComp.handleCommand = handleCommand;
                 else
                     cmpComp.handleCommand = csiConsoleCommandManager.handleCommand;
-                cmpComp.subComponents.Add(new edsApp(cmpComp));
+                cmpComp.subComponents.Add(app.appClass = new edsApp(cmpComp));
                 //registro gli oggetti predefiniti
                 if (pconfigs != null)
                 {
@@ -946,7 +946,7 @@ namespace selbeZa
                     if (cfg.ot_type > 0 && cfg.bCheckSingle)
                         cmpComp.checkSingleObj(cfg.ot_type);
             }
-            String commonFileName = EdsDIR + "\\modules\\" + cmpComp.app.code + "\\etc\\tree.xml";
+            String commonFileName = EdsDIR + "\\modules\\" + (isMonoApplication() ? getMonoApplicationCode() : cmpComp.app.code) + "\\etc\\tree.xml";
             //struttura generale dell'albero
             try
             {
