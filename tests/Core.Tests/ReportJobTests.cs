@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using selbeZa;
 using Xunit;
 
@@ -93,6 +95,47 @@ namespace Core.Tests
                 string html = System.Text.Encoding.UTF8.GetString(ms.ToArray());
                 Assert.Contains("<title>PozzettoFogna:F2</title>", html);
             }
+        }
+
+        // the host's CAD view is not here: a view that records the entities an object sends (test code only)
+        class RecordingView : RealProxy
+        {
+            public readonly List<string> Calls = new List<string>();
+            public RecordingView() : base(typeof(IEdsCADView)) { }
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                Calls.Add(call.MethodName + "(" + string.Join(";", call.InArgs.Select(a => a is double ? ((double)a).ToString("0.###", System.Globalization.CultureInfo.InvariantCulture) : a)) + ")");
+                System.Type t = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+                return new ReturnMessage(t.IsValueType && t != typeof(void) ? System.Activator.CreateInstance(t) : null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void ObjectDrawsItsEntitiesOnTheCadView()
+        {
+            // K1: draw(csiDrawMode) of the circular-section uniform flow check, D = 1 m half full (h = 0.5):
+            // the free surface is the chord through the centre, from (-0.5, 0) to (0.5, 0); the data texts start at HTot + 0.1 = 1.1
+            Start.Program(new appWeltetiaStudio());
+            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c.FileName = Path.Combine(Path.GetTempPath(), "sezione.veridr");
+            c.handleCommand = Start.Record;
+            c.registerObjects();
+            csiVerIdrUniformePeloLiberoCirc v = new csiVerIdrUniformePeloLiberoCirc(c);
+            c.registerObject(v);
+            c.createDataSet();
+            v.createDataRow();
+            v.setDefault();
+            Assert.True(c.addNewObject(v));
+            v.D = 1;
+            v.setVar("h", 0.5);
+            v.ExecuteAction(null, 99, 0, 0, "h");
+            RecordingView view = new RecordingView();
+            v.draw(new csiDrawMode { cadView = (IEdsCADView)view.GetTransparentProxy() });
+            Assert.Contains("addLine(-0.5;0;0.5;0)", view.Calls);
+            Assert.Contains("addText(0;1.1;Nome: " + v.Nome + ";0.02)", view.Calls);
+            Assert.Contains("addText(0;1.02;h[m]= 0.50;0.02)", view.Calls);
+            Assert.Single(view.Calls.Where(s => s.StartsWith("addPolyline(")));
         }
     }
 }
