@@ -86,7 +86,6 @@ namespace Core.Tests
         {
             // J6: exportHTMLDataEdit finds the object by name and writes its page
             csiComponent c = Fgn();
-            StringWriter sw0 = new StringWriter();
             using (MemoryStream ms = new MemoryStream())
             {
                 StreamWriter sw = new StreamWriter(ms);
