@@ -70,6 +70,13 @@ namespace selbeZa
             set { setVar("Salto", value); }
         }
 
+        [Browsable(false), Category("B) Posizione"), Description("Posizione nell'elemento proprietario")]
+        public string LinkPos
+        {
+            get { return getVarS("LinkPos"); }
+            set { setVar("LinkPos", value); }
+        }
+
         /// <summary>
         /// aggiunge un pozzetto nel punto pt, collegato al vertice linkPos dell'elemento link
         /// </summary>
