@@ -14,6 +14,8 @@ namespace selbeZa
 
         public override void registerObjects()
         {
+            base.registerObjects();
+
             registerObject(new selbeZa.csiHECRASProject(this));
 
             registerObject(new selbeZa.csiHECRASRiver(this));
