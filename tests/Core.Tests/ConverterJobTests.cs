@@ -32,19 +32,19 @@ namespace Core.Tests
         [Fact]
         public void TextListExportAndImportThroughConvertIni()
         {
-            // C1: Canale.saveExternalData(.txt) -> csiConvertTxt.Export with [Export.Canale.txt] of modules\EvnoVoIdraulica\etc\convert.ini;
-            // loadExternalData(.txt) -> Import: a ';' line and a NEW/END block each add one channel (2 + 2 = 4)
-            csiComponent c = Fgn("examples/esempio.fgn");
-            int ot = c.getCsiTypeByName("Canale");
-            csiObject canale = c.getObjects(ot)[0];
-            string txt = Path.Combine(Dir(c), "canali.txt");
-            Assert.True(canale.saveExternalData(txt, ""));
-            string[] lines = File.ReadAllLines(txt);
-            Assert.Equal(new[] { "#Nome;Descrizione", "C1;Canale di gronda", "C2;Canale di scarico" }, lines.Skip(1).ToArray());
-            File.WriteAllLines(txt, new[] { "#Nome;Descrizione", "C3;Fosso", "NEW", "Nome=C4", "END" });
-            Assert.True(canale.loadExternalData(txt));
-            Assert.Equal(new[] { "C1", "C2", "C3", "C4" }, c.getObjects(ot).Select(o => o.getVarS("Nome")).ToArray());
-            Assert.Equal("Fosso", c.getObjects(ot)[2].getVarS("Descrizione"));
+            // C1: PuntoTopografico.saveExternalData(.txt) -> csiConvertTxt.Export with [Export.PuntoTopografico.txt] of
+            // modules\WeltetiaStudio\etc\convert.ini; loadExternalData(.txt) -> Import: a ';' line (numbers set as Double)
+            // and a NEW/END block each add one point (2 + 2 = 4)
+            csiComponent c = Fgn("examples/rete.fgn");
+            int ot = c.getCsiTypeByName("PuntoTopografico");
+            csiObject punto = c.getObjects(ot)[0];
+            string txt = Path.Combine(Dir(c), "punti.txt");
+            Assert.True(punto.saveExternalData(txt, ""));
+            Assert.Equal(new[] { "#Nome;X;Y;Z", "P1;0;0;10", "P2;50;0;9.5" }, File.ReadAllLines(txt).Skip(1).ToArray());
+            File.WriteAllLines(txt, new[] { "#Nome;X;Y;Z", "P3;10;20;8.5", "NEW", "Nome=P4", "END" });
+            Assert.True(punto.loadExternalData(txt));
+            Assert.Equal(new[] { "P1", "P2", "P3", "P4" }, c.getObjects(ot).Select(o => o.getVarS("Nome")).ToArray());
+            Assert.Equal(8.5, c.getObjects(ot)[2].getVarD("Z"));
         }
 
         [Fact]
