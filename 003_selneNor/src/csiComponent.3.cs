@@ -865,6 +865,8 @@ namespace selbeZa {
         public void registerObject(string typename, bool bCheckSingle) {
             try {
                 Type type = System.Type.GetType("selbeZa.csi" + typename);
+                if (type == null && typename.StartsWith("Calc"))   // calculators: csiCalc* spelt selviRen*
+                    type = System.Type.GetType("selbeZa.selviRen" + typename.Substring(4));
                 if (type != null) {
                     object o = Activator.CreateInstance(type, new object[] { this });
                     if (o != null)
