@@ -675,10 +675,10 @@ namespace selbeZa
             if (data.ContainsKey("Description")) project.description = data["Description"][0];
             if (data.ContainsKey("Geom File")) {
                 string geomfile = data["Geom File"][0];
-                getCurGeom().file = geomfile;
+                addGeometry(geomfile);
             }
-            if (data.ContainsKey("Flow File")) getCurFlow().file = data["Flow File"][0];
-            if (data.ContainsKey("Plan File")) getCurPlan().file = data["Plan File"][0];
+            if (data.ContainsKey("Flow File")) addSteadyFlow(data["Flow File"][0], "Steady flow");
+            if (data.ContainsKey("Plan File")) addPlan(data["Plan File"][0], "", "", _ListofTypeFlow[0], "", "");
         }
 
     }

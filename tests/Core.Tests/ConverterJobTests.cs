@@ -107,20 +107,23 @@ namespace Core.Tests
         }
 
         [Fact]
-        public void HecRasProjectImportedAndWrittenBack()
+        public void HecRasProjectImported()
         {
-            // C12: importPRJ reads the .prj header and the geometry file it names, fill() adds rivers and reaches;
-            // exportPRJ writes a project from makeModelHECRAS, which is empty in the code (title not carried over)
+            // C12: importPRJ reads the .prj header (title, the files it names) and the geometry file (.g01): fill() adds
+            // the title, one river per river name and the reach with its Reach XY points (exportPRJ writes makeModelHECRAS,
+            // which is empty in the code: not tested)
             csiComponent c = TestModel("modules/WeltetiaStudio/models/default.hecras");
             csiHECRASProject p = (csiHECRASProject)c.getObjects(c.getCsiTypeByName("HECRASProject")).Single();
             string prj = Path.Combine(Dir(c), "fiume.prj");
-            File.WriteAllLines(prj, new[] { "Proj Title=Fiume", "Current Plan=p01", "Geom File=g01", "Flow File=f01", "Plan File=p01", "" });
-            File.WriteAllLines(Path.ChangeExtension(prj, "g01"), new[] { "Geom Title=Geo", "Program Version=5.03", "" });
+            File.WriteAllLines(prj, new[] { "Proj Title=Fiume", "Current Plan=p01", "SI Units", "Geom File=g01", "Flow File=f01", "Plan File=p01", "" });
+            File.WriteAllLines(Path.ChangeExtension(prj, "g01"), new[] { "Geom Title=Geo", "Program Version=5.03", "",
+                "River Reach=Serchio,Alto", "Reach XY= 2 ", "0 0 100 0", "" });
             p.importPRJ(prj);
             Assert.Equal("Fiume", p.Title);
-            string back = Path.Combine(Dir(c), "back.prj");
-            Assert.True(p.exportPRJ(back));
-            Assert.Equal("Proj Title=", File.ReadAllLines(back)[0]);
+            Assert.Equal("Serchio", c.getObjects(c.getCsiTypeByName("HECRASRiver")).Single().getVarS("Name"));
+            csiHECRASReach reach = (csiHECRASReach)c.getObjects(c.getCsiTypeByName("HECRASReach")).Single();
+            Assert.Equal("Alto", reach.Name);
+            Assert.Equal(100, reach.loadCoords(0)[1].x);
         }
     }
 }
