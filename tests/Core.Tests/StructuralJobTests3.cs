@@ -73,5 +73,51 @@ namespace Core.Tests
             Assert.Equal(1.07, t.L3, 6);
             Assert.Equal(6.26, t.Lmin, 6);
         }
+
+        [Fact]
+        public void DefaultGeotechnicalCombinationsReplaceTheList()
+        {
+            // F25: "Genera combinazioni di default" on the combinations list of a geocalc file clears the list and writes
+            // the one NTC 2018 combination of a calculator file: SLU A1+M1+R3 (G1 1.3, G2 1.5, Q 1.5; walls R 1.4, sliding 1.1)
+            csiComponent c = Open("geocalc");
+            Combination(c);
+            csiCombinazioneCaricoGEO k = (csiCombinazioneCaricoGEO)c.getObject(140);
+            Assert.True(k.ExecuteAction(null, k.getCommands()["Genera combinazioni di default"].cmd, 0, 0, ""));
+            csiObject[] l = c.getObjects(140);
+            Assert.Single(l);
+            k = (csiCombinazioneCaricoGEO)l[0];
+            Assert.Equal("SLU A1+M1+R3 statica", k.Descrizione);
+            Assert.Equal(1.3, k.G1_sfav, 6);
+            Assert.Equal(1.5, k.Q_sfav, 6);
+            Assert.Equal(1.4, k.QlimMuro, 6);
+        }
+
+        [Fact]
+        public void BoltedGussetJointChecks()
+        {
+            // F19: the gusset calculator (no calculator file registers it: added to a library file as a project registers it)
+            // N = 100 kN, T = 50 kN on 4 bolts M16 8.8: R = sqrt(25000^2+12500^2) = 27951 N; FvRd = 0.5*800*201.06/1.25 = 64340 N
+            // plate 10 mm, holes 17 mm, ftk 360: FvRd = 360*17*10/1.25 = 48960 N; welds 2 x 80 x 10 at 15 deg:
+            // to = (100000 sin15 + 50000 cos15)/1600 = 46.36 MPa, tp = (100000 cos15 + 50000 sin15)/1600 = 68.46 MPa, beta1 fyk = 306
+            Start.Program(new appWeltetiaStudio());
+            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c.registerObjects();
+            c.registerObject(new csiUnioneNodoFazzolettoFE(c));
+            c.createDataSet();
+            csiUnioneNodoFazzolettoFE u = (csiUnioneNodoFazzolettoFE)c.checkSingleObj(3306);
+            u.ftb_bull = 800; u.Num_bull = 4; u.diametro_bull = 16;
+            u.ftk_piastra = 360; u.spess_piastra = 10; u.dfori_piastra = 17;
+            u.fyk_sald = 360; u.alfa_sald = 15; u.spess_sald = 10; u.len_sald = 80;
+            u.N = 100; u.T = 50; u.M = 0;
+            u.ExecuteAction(null, 99, 0, 0, "N");
+            Assert.Equal(27950.85, u.FvEd_bull, 2);
+            Assert.Equal(64339.82, u.FvRd_bull, 2);
+            Assert.Equal(48960, u.FvRd_piastra, 6);
+            Assert.Equal("OK", u.Ver_piastra);
+            Assert.Equal(46.361, u.to_sald, 3);
+            Assert.Equal(68.458, u.tp_sald, 3);
+            Assert.Equal(306, u.FvRd1_sald, 6);
+            Assert.Equal("OK", u.Ver_sald);
+        }
     }
 }
