@@ -120,5 +120,61 @@ namespace Core.Tests
             Assert.Equal(410.06, s.Mu, 1);
             Assert.Equal(1.37, s.Ks, 2);
         }
+
+        static T Add<T>(csiComponent c, T proto) where T : csiObject
+        {
+            // as the component adds a new object: clone of the registered object, new row, defaults
+            csiObject o = c.getObject(proto.csiType()).clone();
+            o.createDataRow();
+            o.setDefault();
+            Assert.True(c.addNewObject(o));
+            return (T)o;
+        }
+
+        static void Soil(csiComponent c, double s, double gamma, double fi, double coh)
+        {
+            // a borehole "S1" with one layer from the ground level (soil-wall friction 2/3 phi), and the A1+M1+R3 combination (NTC 2018 bored piles: base 1.35, shaft 1.15)
+            Add(c, new csiSondaggio(c)).Nome = "S1";
+            csiStratoTerreno st = Add(c, new csiStratoTerreno(c));
+            st.Sondaggio = "S1"; st.hf = 0; st.s = s; st.gamma = gamma; st.fi = fi; st.c = coh; st.delta = 2 * fi / 3;
+            csiCombinazioneCaricoGEO k = Add(c, new csiCombinazioneCaricoGEO(c));
+            k.Descrizione = "A1+M1+R3"; k.QbPaliTriv = 1.35; k.QlcPaliTriv = 1.15;
+        }
+
+        [Fact]
+        public void BoredPileBaseCapacityInClay()
+        {
+            // F12: clay (phi 0, c 50 kPa, 19 kN/m3) down to the pile tip, D = 600 mm, L = 10 m: Nc = 9, Nq = 1
+            // Qb,lim = pi*0.6^2/4*(19*10*1 + 9*50) = 0.282743*640 = 180.956 kN; Rck = 180.956/1.7 = 106.44; Rd = 106.44/1.35 = 78.84 kN
+            csiComponent c = Open("geocalc");
+            Soil(c, 10, 19, 0, 50);
+            selviRenPortanzaPalo p = Calc<selviRenPortanzaPalo>(c, 3279);
+            p.D = 600; p.L = 10; p.Terreno = "S1"; p.Combinazione = "A1+M1+R3";
+            p.ExecuteAction(null, 99, 0, 0, "L");
+            Assert.Equal(1, p.getVarD("Nq"), 6);
+            Assert.Equal(180.96, p.getVarD("Qblim"), 2);
+            Assert.Equal(78.84, p.getVarD("Rd_punta"), 2);
+        }
+
+        [Fact]
+        public void CantileverWallThrustAndSliding()
+        {
+            // F10: sand (phi 30, delta 20, 18 kN/m3), vertical back, level ground, static, A1+M1 factors 1; stem 3 x 0.3 m,
+            // footing 0.5 m thick, heel 1.5, toe 0.5: Coulomb ka = sin(120)^2/(sin(70)*(1+sqrt(sin(50)*sin(30)/sin(70)))^2) = 0.29731
+            // S = 0.5*ka*18*3.5^2 = 32.779: H = S*cos20 = 30.802, V = S*sin20 = 11.211; wall 22.5+2.3*0.5*25 = 51.25, soil 1.5*3*18 = 81
+            // N = 51.25+81+11.211 = 143.461; sliding Rd = N*tan20 = 52.216: k = 52.216/30.802 = 1.695
+            csiComponent c = Open("geocalc");
+            Soil(c, 20, 18, 30, 0);
+            csiTipo.add(c, "C20_25", "C20/25", "Calcestruzzi", "fck=20;fctk=1.5;gamma=25;sigma_amm_c=6");
+            csiTipo.add(c, "B450C", "B450C", "Acciai.ca", "fyk=450;sigma_amm_f=255");
+            selviRenMuroCA m = Calc<selviRenMuroCA>(c, 3281);
+            m.H = 3; m.sp_muro = 0.3; m.Hfond = 0.5; m.Lmonte = 1.5; m.Lvalle = 0.5;
+            m.TerrenoMonte = "S1"; m.Combinazione = "A1+M1+R3"; m.Verifica = "scorrimento"; m.Analisi = "statica";
+            m.ExecuteAction(null, 99, 0, 0, "H");
+            Assert.Equal(0.29731, m.getVarD("ka"), 5);
+            Assert.Equal(30.802, m.getVarD("SpintaT_H"), 3);
+            Assert.Equal(143.461, m.getVarD("Snv"), 3);
+            Assert.Equal(1.695, m.getVarD("k"), 3);
+        }
     }
 }
