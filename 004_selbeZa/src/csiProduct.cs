@@ -228,6 +228,14 @@ namespace selbeZa
         }
 
         /// <summary>
+        /// tipologia dell'elemento per nome (dal modello o dall'archivio)
+        /// </summary>
+        public override csiTipologia getTipologia()
+        {
+            return component.getTipologia(Tipologia, true);
+        }
+
+        /// <summary>
         /// parametro numerico della tipologia dell'elemento (0 senza tipologia)
         /// </summary>
         public double getParamDTipologia(string key)

@@ -24,6 +24,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Componente Contenitore</param>
         public csiForma2D(csiComponent component, string parameters) : base(component, 0) {
+            createDataRow();
             set(parameters);
         }
         /// <summary>

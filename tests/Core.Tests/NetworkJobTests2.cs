@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using System.Linq;
+using selbeZa;
+using selbeZa.core;
+using Xunit;
+
+namespace Core.Tests
+{
+    // family D (second part): networks, analysis and simulation, through the components and their objects
+    public class NetworkJobTests2
+    {
+        // a new model of a domain the default config does not enable (ACQ.1, ...): the gate stays, the test begins behind it
+        // with the steps OpenCsiComponent takes before loading
+        static csiComponent New(string relFile)
+        {
+            csiApp app = Start.Program(new appEvnoVoIdraulica());
+            string file = Start.Copy(relFile);   // its type read from the file; the model is not loaded
+            csiComponent c = csiTaskManager.createDomainByFile(csiComponent.getTypeCsiFile(file), true, "");
+            c.FileName = file;
+            c.handleCommand = Start.Record;
+            c.subComponents.Add(new edsApp(c));
+            c.registerObjects();
+            c.app = app;
+            return c;
+        }
+
+        static string[] Texts(csiComponent c)
+        {
+            return c.messages.Select(m => m.msg).ToArray();
+        }
+
+        static csiCondotta Pipe(csiComponent c, string nome, string da, string a, point3D p1, point3D p2)
+        {
+            // as the pipe generator adds a pipe (csiGeneraAcquedotto.makeTratto)
+            csiCondotta t = new csiCondotta(c);
+            t.createDataRow();
+            t.setDefault();
+            t.setVar("Tipologia", "PE110");
+            t.saveCoords(0, new[] { p1, p2 });
+            t.Nome = nome;
+            t.setVar("Origine", "PozzettoAcquedotto." + da);
+            t.setVar("Recapito", "PozzettoAcquedotto." + a);
+            c.addNewObject(t);
+            return t;
+        }
+
+        [Fact]
+        public void WaterNetworkCalculationWithPipeLengthsFromCoordinates()
+        {
+            // csiAcqNet.calculate: intake P0 (H = 100 m) -> T1 (100 m) -> P1 (draws 2 l/s) -> T2 (50 m) -> P2 (draws 1 l/s)
+            // pipe PE110: D = 110 - 2*10 = 90 mm, Gauckler-Strickler Ks = 90: r = 10.294/Ks^2/D^5.33 = 476.42 s2/m6 per m
+            // tree network: Q1 = 3 l/s, Q2 = 1 l/s; DH1 = 476.42 * 0.003^2 * 100 = 0.4288 m, DH2 = 476.42 * 0.001^2 * 50 = 0.0238 m
+            // H1 = 99.5712, H2 = 99.5474; V1 = 0.003/(pi 0.09^2/4) = 0.4716 m/s
+            csiComponent c = New("examples/rete.acq");
+            csiTipologia tip = new csiTipologia(c);
+            tip.createDataRow();
+            tip.setDefault();
+            tip.Nome = "PE110";
+            tip.setVar("Forma2D", "Circolare cava;0.11;10");
+            tip.setVar("Parametri", "Kgs=90");
+            c.addNewObject(tip);
+            selviRenoloReteAcquedotto opz = (selviRenoloReteAcquedotto)c.getObject(3132, 0);   // the network's calculation settings
+            opz.createDataRow();
+            opz.setDefault();
+            opz.Formula = "Gauckler-Strickler";
+            c.addNewObject(opz);
+            csiPozzettoAcquedotto.add(c, "P0", 0, 0, 90, "presa", 100, 0);
+            csiPozzettoAcquedotto.add(c, "P1", 100, 0, 90, "erogazione", 0, 2);
+            csiPozzettoAcquedotto.add(c, "P2", 100, 50, 90, "erogazione", 0, 1);
+            csiCondotta t1 = Pipe(c, "T1", "P0", "P1", new point3D(0, 0, 0), new point3D(100, 0, 0));
+            csiCondotta t2 = Pipe(c, "T2", "P1", "P2", new point3D(100, 0, 0), new point3D(100, 50, 0));
+
+            ((csiAcqNet)c).calculate(0);
+            Assert.Contains("Calcolo effettuato con successo", Texts(c));
+            Assert.Equal(100, t1.Lunghezza, 6);
+            Assert.Equal(3, t1.Qo, 6);
+            Assert.Equal(1, t2.Qo, 6);
+            Assert.Equal(0.4716, t1.V, 4);
+            Assert.Equal(0.4288, t1.getVarD("DH"), 4);
+            Assert.Equal(0.0238, t2.getVarD("DH"), 4);
+            Assert.Equal(99.5474, c.getObject(143, 3).getVarD("H"), 4);
+        }
+    }
+}
