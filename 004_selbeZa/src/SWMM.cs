@@ -240,7 +240,7 @@ namespace selbeZa
         public int Nperiods = 0;
         public int reportStep = 0;
         public string[] subcIDs = new string[0];
-        private string[] nodeIDs = new string[0];
+        public string[] nodeIDs = new string[0];
         public string[] linksIDs = new string[0];
         public Dictionary<string, string> subcNames = new Dictionary<string, string>();
         public Dictionary<string, string> nodeNames = new Dictionary<string, string>();

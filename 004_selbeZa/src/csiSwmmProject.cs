@@ -580,7 +580,7 @@ namespace selbeZa
                 }
                 for (int n = 1; n <= swmm.NnodeResults; n++)
                 {
-                    string ID1 = swmm.subcIDs[n - 1];
+                    string ID1 = swmm.nodeIDs[n - 1];
                     swmm.nodeNames.TryGetValue(ID1, out ID);
                     if (ID.Equals("")) continue;
                     double inflow = swmm.nodesResultData[period - 1, n - 1, 0];

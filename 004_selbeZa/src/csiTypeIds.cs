@@ -243,7 +243,7 @@ namespace selbeZa
         public static class ObjTypes
         {
             public const int csiCurveTab = 267;
-            public const int csiEpanetWaterResults = 6139;
+            public const int csiEpanetWaterResults = 178;
             public const int csiSimulazione = 177;
             public const int csiSwmmConduit = 1002;
             public const int csiSwmmDivider = 1008;

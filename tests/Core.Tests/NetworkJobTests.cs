@@ -84,8 +84,9 @@ namespace Core.Tests
         [Fact]
         public void SwmmProjectImportsRunsAndStoresTheSimulation()
         {
-            // D6: .swmm (test mode): importINP(examples/rete.inp) fills the model, run(0) writes the .inp, runs SWMM\swmm5.exe
-            // (a stand-in: results all zero), reads the .out back and writes the .simul
+            // D6: .swmm (test mode): importINP(examples/rete.inp) fills the model (fill carries only units and infiltration of
+            // the options: the analysis period is set as a user does), run(0) writes the .inp, runs SWMM\swmm5.exe (a stand-in:
+            // results all zero), reads the .out back and writes the .simul: 00:00-01:00 by 00:15 = 4 periods, period 4 at 00:45
             Start.Program(new appEvnoVoIdraulica(), true);
             csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.swmm"));
             Assert.True(c != null, string.Join("|", Start.Messages()));
@@ -93,11 +94,16 @@ namespace Core.Tests
             csiSwmmProject p = (csiSwmmProject)c.getObject(csiCodeOT.OT_SWMM_PROJECT, 1);
             p.importINP(Path.Combine(Start.Root, "examples", "rete.inp"));
             Assert.Equal(2, p.Conduits);
+            csiSwmmOptions o = (csiSwmmOptions)c.getObject(csiDataStore.ObjTypes.csiSwmmOptions, 1);
+            o.StartAnalysisTime = "00:00:00";
+            o.EndAnalysisTime = "01:00:00";
             p.run(0);
             Assert.Contains("Execute SWMM successfull", Texts(c));
+            Assert.DoesNotContain(Texts(c), m => m.StartsWith("Error"));   // the .simul loaded into the records (178)
             string simul = File.ReadAllText(Path.ChangeExtension(c.getActiveFileName(0), "simul"));
             Assert.Contains("#Numero links: 2", simul);
             Assert.Contains("#Numero di periodi di simulazione: 4", simul);
+            Assert.Contains("-00:45:00;SwmmConduit.C2;Qo=0", simul);
         }
     }
 }
