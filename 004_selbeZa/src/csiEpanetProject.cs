@@ -185,7 +185,7 @@ namespace selbeZa
 
             action = new csiActionCommand(component, this);
             action.cmd = 1;
-            action.ot_type = comp.csiEmTrasportoData;
+            action.ot_type = (int)csiDataStore.ObjTypes.csiEpanetWaterResults;
             action.title = "Registrazioni";
             action.icon = ico.csvimp;
             action.bDataEditView = true;
@@ -724,9 +724,9 @@ namespace selbeZa
 
             tw.Close();
 
-            component.clearData(comp.csiEmTrasportoData);
+            component.clearData((int)csiDataStore.ObjTypes.csiEpanetWaterResults);
 
-            csiObject ressim = component.getObject(comp.csiEmTrasportoData);
+            csiObject ressim = component.getObject((int)csiDataStore.ObjTypes.csiEpanetWaterResults);
             if (ressim != null) ressim.loadExternalData(filename);
         }
 
