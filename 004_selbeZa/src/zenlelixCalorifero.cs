@@ -482,6 +482,19 @@ namespace selbeZa
             }
         }
 
+        [Category("B) Posizione")]
+        [Description("Vano")]
+        [RefKey(2, "Vano.Nome")]
+        public string Vano
+        {
+            get
+            {
+                if (!Equals(csiEdificio._ListofVani, null)) return getCheckString("Vano", csiEdificio._ListofVani[0]);
+                else return getVarS("Vano");
+            }
+            set { setVar("Vano", value); }
+        }
+
         [Description("Numero di elementi")]
         [Category("P) Progetto")]
         [Refresh(true, true, true)]

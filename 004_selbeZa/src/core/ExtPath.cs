@@ -6,13 +6,13 @@ namespace selbeZa.core
     public static class ExtPath
     {
         /// <summary>
-        /// aggiunge name alla cartella path (con un solo separatore)
+        /// aggiunge name al nome del file path, prima dell'estensione (object.Template.1.docx + "a" = object.Template.1a.docx)
         /// </summary>
         public static string AppendTo(string path, string name)
         {
-            if (string.IsNullOrEmpty(path)) return name;
-            if (path.EndsWith("\\") || path.EndsWith("/")) return path + name;
-            return path + "\\" + name;
+            int dot = path.LastIndexOf('.');
+            if (dot <= Math.Max(path.LastIndexOf('\\'), path.LastIndexOf('/'))) return path + name;
+            return path.Insert(dot, name);
         }
 
         /// <summary>
@@ -21,7 +21,8 @@ namespace selbeZa.core
         public static string RelativePath(string dir, string file)
         {
             if (string.IsNullOrEmpty(dir)) return file;
-            Uri from = new Uri(AppendTo(Path.GetFullPath(dir), ""));
+            string d = Path.GetFullPath(dir);
+            Uri from = new Uri(d.EndsWith("\\") || d.EndsWith("/") ? d : d + "\\");
             Uri to = new Uri(Path.GetFullPath(file));
             if (from.Scheme != to.Scheme) return file;
             return Uri.UnescapeDataString(from.MakeRelativeUri(to).ToString()).Replace('/', '\\');
