@@ -323,7 +323,7 @@ namespace selbeZa
                 cmpDomain = new csiComponent(EdsDIR, tArchivio);
             else
             {
-                Type t = Type.GetType("selbeZa.csi" + module.ToString(), false);
+                Type t = Type.GetType("selbeZa.csi" + (module == csiModules.MultiModel ? "MultiComponent" : module.ToString()), false);
                 if (!Equals(t, null))
                     cmpDomain = (csiComponent)Activator.CreateInstance(t, EdsDIR);
             }

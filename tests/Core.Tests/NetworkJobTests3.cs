@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using selbeZa;
+using selbeZa.core;
 using Xunit;
 
 namespace Core.Tests
@@ -34,6 +35,36 @@ namespace Core.Tests
             Assert.Contains("#Numero di periodi di simulazione: 3", simul);
             Assert.Contains(";ActualDemand=2", simul);
             Assert.Equal(3 * (4 * 3 + 7 * 2), c.getDataCount(178));   // 3 periods x (4 values of 3 nodes + 7 of 2 pipes)
+        }
+
+        [Fact]
+        public void TreatmentPlantSizesThePrimarySettling()
+        {
+            // D13: .depura (test mode only): the plant type set (data changed: recalc("Tipo")) switches the units on and sizes them,
+            // csiDepMod.calculate reports them. 1000 ab x 200 l/(ab d) x phi 0.8 / 24 = Qn 6.667 mc/h; primary settling in 2 tanks at
+            // 0.4 m/h: S = 6.667 / (2 x 0.4) = 8.333 mq each, L = B = 2.887 m, H = (6.667 / 2) / 8.333 = 0.4 m, V = 3.333 mc
+            Start.Program(new appEvnoVoIdraulica(), true);
+            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.depura"), true);
+            Assert.True(c != null, string.Join("|", Start.Messages()));
+            csiImpiantoDepurazione imp = (csiImpiantoDepurazione)c.getObject(5037, 1);
+            imp.recalc("Tipo");
+            ((csiDepMod)c).calculate(0);
+            Assert.Equal(6.6667, imp.Qn, 4);
+            Assert.Equal(8.3333, imp.oSedimentazione1.Sup, 4);
+            Assert.Equal(2.8868, imp.oSedimentazione1.Lung, 4);
+            Assert.Equal(0.4, imp.oSedimentazione1.Alt, 6);
+            Assert.Contains("#### SEDIMENTAZIONE PRIMARIA", Texts(c));
+            Assert.Contains("Volume di sedimentazione [mc]: 3.33333333333333", Texts(c));
+        }
+
+        [Fact]
+        public void MultiModelDomainIsCreatedFromItsFile()
+        {
+            // D12: .condo ("Millesimi 3D", not in the default config: the gate stays, the test begins behind it):
+            // createDomain(91 MultiModel, the driver name) must give the multi-model component (class csiMultiComponent)
+            Start.Program(new appEvnoVoIdraulica());
+            string file = Start.Copy("modules/WeltetiaStudio/models/default.condo");
+            Assert.IsType<csiMultiComponent>(csiTaskManager.createDomainByFile(csiComponent.getTypeCsiFile(file), true, ""));
         }
     }
 }
