@@ -76,7 +76,7 @@ namespace selbeZa
 
             StratoTerreno baseStrato = (StratoTerreno)terreno.strati[terreno.strati.Count - 1];
 
-            if (L > (baseStrato.hf + baseStrato.s)) throw new Exception("Numero di strati insufficiente");
+            if (L > baseStrato.hf) throw new Exception("Numero di strati insufficiente");
 
             if (baseStrato.hf > L)
             {

@@ -448,7 +448,7 @@ namespace selbeZa
             for(int i=1; i<=srArr.Length; i++)
             {
                 csiStratoTerreno sr = (csiStratoTerreno)srArr[i - 1];
-                StratoTerreno st = new StratoTerreno("strato " + i.ToString(), sr.s, sr.hf, sr.gamma, sr.fi, sr.delta, sr.c, sr.ca, 0);
+                StratoTerreno st = new StratoTerreno("strato " + i.ToString(), sr.s, sr.hf + sr.s, sr.gamma, sr.fi, sr.delta, sr.c, sr.ca, 0);
                 terreno.addStrato(st);
             }
             Pali.terreno = terreno;

@@ -1,0 +1,110 @@
+using selbeZa;
+using Xunit;
+
+namespace Core.Tests
+{
+    // family F (F9, F11, F15-F18, F20-F23): materials, floors, walls and pipes, on the files the host opens (.strucalc, .geocalc:
+    // library domains registering their calculators; the strucalc reads the shared types archive, seeded from etc\ at start)
+    public class StructuralJobTests4
+    {
+        static csiComponent Open(string ext)
+        {
+            Start.Program(new appWeltetiaStudio());
+            csiTaskManager.UpdateSharedLibraries();
+            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default." + ext));
+            Assert.NotNull(c);
+            return c;
+        }
+
+        static T Add<T>(csiComponent c, T proto) where T : csiObject
+        {
+            // as the component adds a new object: clone of the registered object, new row, defaults
+            csiObject o = c.getObject(proto.csiType()).clone();
+            o.createDataRow();
+            o.setDefault();
+            Assert.True(c.addNewObject(o));
+            return (T)o;
+        }
+
+        [Fact]
+        public void ConcreteClassStrengthFromTheTypesArchive()
+        {
+            // F9: the picker of the concrete record lists the concrete classes of the shared types archive; the user picks
+            // the first (C25/30, ID 1): the class name comes back and Rck is the class's Rck
+            csiComponent c = Open("strucalc");
+            selviRenestruzzo k = (selviRenestruzzo)c.getObject(911, 1);
+            csiComponent a = c.getCmpArchivio("tipologie");
+            string filter = null;
+            a.handleCommand = delegate (csiActionCommand ac)
+            {
+                filter = ac.filter;
+                return new System.Collections.Generic.Dictionary<string, string> { { "ID", "1" } };
+            };
+            try
+            {
+                Assert.Equal("C25/30", k.find(k, "Calcestruzzo", ""));
+            }
+            finally
+            {
+                a.handleCommand = Start.Record;
+            }
+            Assert.Equal("Categoria='Calcestruzzi'", filter);
+            Assert.Equal("30", k.Rck);
+        }
+
+        [Fact]
+        public void TimberFloorMainBeamActions()
+        {
+            // F15: span 4 m, main beams 12x16 cm at 60 cm, simply supported; self weight G1 = 3.2*0.12*0.16/0.6 = 0.1024 kN/m2
+            // Q = 1.1*0.1024 + 1.1*1.7 + 1.5*2 = 4.98264 kN/m2, q = 0.6*Q = 2.98958 kN/m; M = qL^2/8 = 5.97917 kNm, T = qL/2 = 5.97917 kN
+            selviRenSolaioLegno s = (selviRenSolaioLegno)Open("strucalc").getObject(3305, 1);
+            s.Luce = 4; s.Base_TP = 12; s.Altezza_TP = 16; s.iTP = 60; s.G2 = 1.7; s.Q1k = 2; s.Vincolo = "Appoggio";
+            s.ExecuteAction(null, 99, 0, 0, "Luce");
+            Assert.Equal(0.1024, s.G1, 6);
+            Assert.Equal(2.98958, s.qp, 5);
+            Assert.Equal(5.97917, s.Mpm, 5);
+            Assert.Equal(5.97917, s.Tp, 5);
+        }
+
+        [Fact]
+        public void SteelFloorBeamFromTheProfileAndSteelArchive()
+        {
+            // F16: IPE 200 (Wpl 220.6 cm3, Avz 14 cm2, 22.4 kg/m) in S275 from the shared archive, span 5 m, beams at 1 m, simply supported
+            // Q = 1.3*0.2 + 1.5*1.7 + 1.5*2 = 5.81 kN/m: Msd = 5.81*25/8 = 18.156 kNm, Mrd = 220.6*275/1.05/1000 = 57.776 kNm
+            // Vsd = 5.81*5/2 = 14.525 kN, Vrd = 1400*275/(1.05*sqrt3)/1000 = 211.695 kN
+            selviRenSolaioAcciaio s = (selviRenSolaioAcciaio)Open("strucalc").getObject(3314, 1);
+            s.Profilato = "IPE 200"; s.Acciaio = "S275";
+            s.Luce = 5; s.Interasse = 1; s.G1 = 0.2; s.G2 = 1.7; s.Q1k = 2; s.Vincolo = "Appoggio";
+            s.ExecuteAction(null, 99, 0, 0, "Luce");
+            Assert.Equal(22.4, s.Massa, 6);
+            Assert.Equal(275, s.fyk, 6);
+            Assert.Equal(18.156, s.getVarD("Msd"), 3);
+            Assert.Equal(57.776, s.getVarD("Mrd"), 3);
+            Assert.Equal(211.695, s.getVarD("Vrd"), 3);
+            Assert.Equal("Verifica soddisfatta", s.getVarS("VerificaSLU"));
+        }
+
+        [Fact]
+        public void PileInTwoLayersTakesTheSoilDownToTheTip()
+        {
+            // F12 (layer depths): borehole S1, clay 18 kN/m3 from 0 to 4 m (adhesion 20 kPa), clay 19 kN/m3 c 50 kPa from 4 to 14 m
+            // (adhesion 40 kPa); D = 600 mm, L = 10 m: at the tip sigma_v = 18*4 + 19*6 = 186, Qb = pi*0.6^2/4*(186 + 9*50) = 179.82 kN
+            // shaft (adhesion only) Ql = pi*0.6*(20*4 + 40*6) = 603.19 kN
+            csiComponent c = Open("geocalc");
+            Add(c, new csiSondaggio(c)).Nome = "S1";
+            double[,] layers = { { 0, 4, 18, 30, 20 }, { 4, 10, 19, 50, 40 } };   // hf (top), s, gamma, c, ca
+            for (int i = 0; i < 2; i++)
+            {
+                csiStratoTerreno st = Add(c, new csiStratoTerreno(c));
+                st.Sondaggio = "S1"; st.hf = layers[i, 0]; st.s = layers[i, 1]; st.gamma = layers[i, 2]; st.fi = 0; st.c = layers[i, 3]; st.ca = layers[i, 4];
+            }
+            csiCombinazioneCaricoGEO k = Add(c, new csiCombinazioneCaricoGEO(c));
+            k.Descrizione = "A1+M1+R3"; k.QbPaliTriv = 1.35; k.QlcPaliTriv = 1.15;
+            selviRenPortanzaPalo p = (selviRenPortanzaPalo)c.getObject(3279, 1);
+            p.D = 600; p.L = 10; p.Terreno = "S1"; p.Combinazione = "A1+M1+R3";
+            p.ExecuteAction(null, 99, 0, 0, "L");
+            Assert.Equal(179.82, p.getVarD("Qblim"), 2);
+            Assert.Equal(603.19, p.getVarD("Qllim"), 2);
+        }
+    }
+}
