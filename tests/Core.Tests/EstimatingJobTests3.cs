@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.Linq;
+using selbeZa;
+using Xunit;
+
+namespace Core.Tests
+{
+    // family I (third part): tenders, accounting, invoicing, site records, POS, valuation, thousandths, activities, configurations.
+    // The objects live in library files (code 0) whose types the component has no case for: the component is made with the
+    // steps OpenCsiComponent takes once a domain is enabled, edsApp included (it builds those types).
+    public class EstimatingJobTests3
+    {
+        static csiComponent Component()
+        {
+            csiApp app = Start.Program(new appWeltetiaStudio());
+            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c.handleCommand = Host;
+            c.subComponents.Add(new edsApp(c));
+            c.registerObjects();
+            c.app = app;
+            return c;
+        }
+
+        // the host: runs the processes the program hands it and answers yes
+        static Dictionary<string, string> Host(csiActionCommand a)
+        {
+            Start.Requests.Add(a);
+            if (a.cmd == csiActionCommand.CSRI_ACTION_CALCULATE_PROCESS) { a.ep2I(a.param1); return new Dictionary<string, string>(); }
+            if (a.cmd == csiActionCommand.CSI_POPUP_QUERY) return new Dictionary<string, string> { { "Query", "1" } };
+            return csiConsoleCommandManager.handleCommand(a);
+        }
+
+        // as the component adds a new object: clone of the registered object, new row, defaults
+        static T Add<T>(csiComponent c, T proto) where T : csiObject
+        {
+            if (c.getCsiTypeByName(proto.objectName()) <= 0)
+            {
+                c.registerObject(proto);
+                c.createDataSet();
+            }
+            csiObject o = c.getObject(proto.csiType()).clone();
+            o.createDataRow();
+            o.setDefault();
+            Assert.True(c.addNewObject(o));
+            return (T)o;
+        }
+
+        static bool Run(csiObject o, string command)
+        {
+            return o.ExecuteAction(null, o.getCommands()[command].cmd, 0, 0, "");
+        }
+
+        [Fact]
+        public void TenderMostAdvantageousOfferScores()
+        {
+            // I6 "@calc", most advantageous offer, discretionary coefficients: tech 70 (E1 40 + E2 30), time 10, price 20, k = 0
+            // A: 80,000 in 80 days, coefficients E1 0.8, E2 0.5; B: 90,000 in 90 days, E1 0.4, E2 1.0; base 100,000 in 100 days
+            // tech (max E1 0.8, E2 1.0): A 0.8/0.8*40 + 0.5*30 = 55, B 0.4/0.8*40 + 1.0*30 = 50
+            // time (BA-Ti)/(BA-Tmin): A 1, B 0.5; price Pb*Pmin/Pi: A 20, B 20*80/90 = 17.78 -> totals A 76, B 68.28
+            csiComponent c = Component();
+            csiGara g = Add(c, new csiGara(c));
+            g.Criterio = csiGara._ListofCriteri[1];
+            g.AssegnaCoefficienti = csiGara._ListofCriterioCoefficienti[1];
+            g.OffertaTecnica = 70; g.OffertaTempo = 10; g.OffertaEconomica = 20; g.k = 0;
+            g.ImportoGara = 100000; g.Durata = 100;
+            g.FormulaPrezzo = csiGara._ListofFormulePrezzo[3];
+            g.FormulaTempo = csiGara._ListofFormuleTempo[0];
+            Add(c, new csiCommissarioGara(c)).setVar("Nominativo", "Rossi");
+            foreach (var e in new[] { ("E1", 40.0), ("E2", 30.0) })
+            {
+                csiElementoOffertaTecnica el = Add(c, new csiElementoOffertaTecnica(c));
+                el.Descrizione = e.Item1; el.Punti = e.Item2;
+            }
+            var parts = new[] { ("A", 80000.0, 80, 0.8, 0.5), ("B", 90000.0, 90, 0.4, 1.0) };
+            foreach (var p in parts)
+            {
+                csiPartecipanteGara pg = Add(c, new csiPartecipanteGara(c));
+                pg.Nominativo = p.Item1; pg.OffertaEconomica = p.Item2; pg.Durata = p.Item3;
+                foreach (var s in new[] { ("E1", p.Item4), ("E2", p.Item5) })
+                {
+                    csiPunteggioOffertaTecnica pt = Add(c, new csiPunteggioOffertaTecnica(c));
+                    pt.Commissario = "Rossi"; pt.Partecipante = p.Item1; pt.ElementoTecnico = s.Item1; pt.Punteggio = s.Item2;
+                }
+            }
+            c.registerObject(new csiPunteggioElementoOffertaTecnica(c));     // the file's types: the scores per element it writes
+            c.createDataSet();
+            g.recalc("@calc");
+            csiPartecipanteGara a = (csiPartecipanteGara)c.getObject(332, "Nominativo", "A");
+            csiPartecipanteGara b = (csiPartecipanteGara)c.getObject(332, "Nominativo", "B");
+            Assert.Equal(55, a.PunteggioOffertaTecnica, 6);
+            Assert.Equal(50, b.PunteggioOffertaTecnica, 6);
+            Assert.Equal(76, a.PunteggioTotale, 6);
+            Assert.Equal(50 + 0.5 + 20 * 80.0 / 90, b.PunteggioTotale, 6);
+            Assert.Equal(15, c.getObjects(379).Cast<csiPunteggioElementoOffertaTecnica>().Single(p => p.getVarS("Partecipante") == "A" && p.ElementoTecnico == "E2").Punteggio, 6);
+        }
+    }
+}
