@@ -24,6 +24,7 @@ namespace selbeZa
         /// <param name="parameters"></param>
         public csiForma3D(csiComponent component, string parameters) : base(component, 0)
         {
+            createDataRow();
             set(parameters);
         }
         /// <summary>

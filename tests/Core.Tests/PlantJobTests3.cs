@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using System.Linq;
+using selbeZa;
+using selbeZa.core;
+using Xunit;
+
+namespace Core.Tests
+{
+    // family G (third part): the plants on a component created behind the modules' licence gate (.thermo, .idrosan, ... stay
+    // behind their flags) with the steps OpenCsiComponent takes once a domain is enabled, edsApp included (it builds the types
+    // the component has no case for); the test is the host: it runs the processes the program hands it and answers yes.
+    public class PlantJobTests3
+    {
+        static csiComponent Component()
+        {
+            csiApp app = Start.Program(new appWeltetiaStudio());
+            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c.handleCommand = Host;
+            c.subComponents.Add(new edsApp(c));
+            c.registerObjects();
+            c.app = app;
+            return c;
+        }
+
+        static Dictionary<string, string> Host(csiActionCommand a)
+        {
+            Start.Requests.Add(a);
+            if (a.cmd == csiActionCommand.CSRI_ACTION_CALCULATE_PROCESS) { a.ep2I(a.param1); return new Dictionary<string, string>(); }
+            if (a.cmd == csiActionCommand.CSI_POPUP_QUERY) return new Dictionary<string, string> { { "Query", "1" } };
+            return csiConsoleCommandManager.handleCommand(a);
+        }
+
+        static T Add<T>(csiComponent c, T proto) where T : csiObject
+        {
+            // as the component adds a new object: clone of the registered object, new row, defaults
+            c.registerObject(proto);
+            c.createDataSet();
+            csiObject o = c.getObject(proto.csiType()).clone();
+            o.createDataRow();
+            o.setDefault();
+            Assert.True(c.addNewObject(o));
+            return (T)o;
+        }
+
+        static bool Run(csiObject o, string command)
+        {
+            return o.ExecuteAction(null, o.getCommands()[command].cmd, 0, 0, "");
+        }
+
+        static point3D[] Rect(double x, double y) { return new[] { new point3D(0, 0, 0), new point3D(x, 0, 0), new point3D(x, y, 0), new point3D(0, y, 0) }; }
+
+        [Fact]
+        public void HeatingPlantAssignsLoadsAndSizesRadiators()
+        {
+            // G1: floor P1 h = 3 m, room V1 4 x 5 m: V = 60 m3; QwSpec 30 W/m3 -> "Assegna carichi": Qtermico = 1800 W
+            // "Dimensiona caloriferi" (yes: share the room load): 2 radiators -> Qfab = 900 W each;
+            // typology RAD Q50 = 120 W per element (80 x 100 x 600 mm): Qnom = 120*E >= 900 -> E = 8 (960 W)
+            csiComponent c = Component();
+            csiTipologia rad = new csiTipologia(c);
+            rad.createDataRow();
+            rad.setDefault();
+            rad.Nome = "RAD";
+            rad.setVar("Categoria", "Materiali.caloriferi");
+            rad.setVar("Parametri", "Q50=120;n=1.3");
+            rad.setVar("Forma3D", "Cubo;0.08;0.1;0.6");
+            c.addNewObject(rad);
+            c.registerObject(new csiPiano(c));
+            c.registerObject(new csiVano(c));
+            c.createDataSet();
+            csiPiano.add(c, "P1", Rect(4, 5), 0, 3, 0);
+            csiVano v = csiVano.add(c, "V1", "P1", Rect(4, 5), "", "", "");
+            Add(c, new csiImpiantoTermico(c)).QwSpec = 30;
+            csiObject it = c.getObject(csiFactory.TIPO_IMPIANTOTERMICO, 1);   // as the host takes it
+            csiCalorifero r1 = Add(c, new csiCalorifero(c)), r2 = Add(c, new csiCalorifero(c));
+            foreach (csiCalorifero r in new[] { r1, r2 }) { r.Vano = "V1"; r.Tipologia = "RAD"; }
+
+            Assert.True(Run(it, "Assegna carichi"));
+            Assert.Equal(1800, v.Qtermico, 6);
+            Assert.True(Run(it, "Dimensiona caloriferi"));
+            Assert.Equal(900, r1.Qfab, 6);
+            Assert.Equal(8, r1.Elementi);
+            Assert.Equal(8, r2.Elementi);
+            Assert.Equal(960, r2.Qnom, 6);
+
+            // radiator "Dimensiona": the radiator calculator takes the radiator's load and typology, the user's data change
+            // recalculates it: Tm = (70+60)/2 = 65, DT = 45; Qe = 120*(45/50)^1.3 = 104.63 W; E = trunc(900/104.63)+1 = 9;
+            // element width B = 0.1 m of the typology's shape = 100 mm: Lt = 100*9 = 900 mm
+            selviRenCalorifero calc = Add(c, new selviRenCalorifero(c));
+            Assert.True(Run(r1, "Dimensiona"));
+            Assert.Equal(900, calc.Qamb, 6);
+            calc.ExecuteAction(null, 99, 0, 0, "Qamb");
+            Assert.Equal(105, calc.Qe, 6);
+            Assert.Equal(9, calc.Elementi);
+            Assert.Equal(900, calc.Lt, 6);
+        }
+    }
+}
