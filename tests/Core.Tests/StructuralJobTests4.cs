@@ -106,5 +106,28 @@ namespace Core.Tests
             Assert.Equal(179.82, p.getVarD("Qblim"), 2);
             Assert.Equal(603.19, p.getVarD("Qllim"), 2);
         }
+
+        [Fact]
+        public void BuriedFlexiblePipeSpangler()
+        {
+            // F21: a flexible pipe check added to a calculator file: De 500 mm, wall 20 mm, 25 kN/m3; trench 1 m with vertical
+            // walls, cover 2 m, soil 18 kN/m3 phi 30 (Ka = tan^2 30 = 1/3), no water. b = 1 <= 2De and Hr >= 1.5b: narrow trench,
+            // Cd = (1-e^(-2Ka(Hr/b)tan30))/(2Ka tan30) = 1.39489: Qst = Cd*18*1*0.5 = 12.554 kN/m
+            // d = 0.48, s = 0.02: Gc = 25*pi*0.48*0.02 = 0.75398, Gw = 9.8*pi*0.46^2/4 = 1.62866; H0 = 18*2*0.5*Ka = 6, Ht = 18*0.5^2*Ka/2 = 0.75
+            csiComponent c = Open("hydrocalc");
+            csiVerificaStaticaTubo v = Add(c, new csiVerificaStaticaTubo(c));
+            v.TipoCondotta = "Condotta a pelo libero";
+            v.ComportamentoStatico = "Condotta flessibile";
+            v.MetodoCalcolo = "Metodo di Spangler";
+            v.diametro = 500; v.spessore = 20; v.ModuloE = 3000; v.psTubazione = 25;
+            v.Et = 5; v.phi = 30; v.ps = 18; v.Hr = 2; v.Bo = 1; v.beta = 0; v.Hw = 0; v.AmpiezzaAppoggio = "120°";
+            Assert.True(v.recalc("Hr"));
+            Assert.Equal(12.554, v.Qst, 3);
+            Assert.Equal(0.75398, v.Gc, 5);
+            Assert.Equal(1.62866, v.Gw, 5);
+            Assert.Equal(6, v.H0, 6);
+            Assert.Equal(0.75, v.Ht, 6);
+            Assert.Equal("assente", v.Falda);
+        }
     }
 }
