@@ -664,8 +664,8 @@ namespace selbeZa
     {
         public const int Anagrafica = 100;
         public const int Conto = 128;
-        public const int FatturaAcquisto = 6004;
-        public const int Fornitore = 6204;
+        public const int FatturaAcquisto = 305;
+        public const int Fornitore = 398;
         public const int VocePrimaNota = 314;
     }
 

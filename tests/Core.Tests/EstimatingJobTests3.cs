@@ -10,10 +10,12 @@ namespace Core.Tests
     // steps OpenCsiComponent takes once a domain is enabled, edsApp included (it builds those types).
     public class EstimatingJobTests3
     {
-        static csiComponent Component()
+        static csiComponent Component(string ext = "")
         {
             csiApp app = Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "model" + ext);
+            Selected = null;
             c.handleCommand = Host;
             c.subComponents.Add(new edsApp(c));
             c.registerObjects();
@@ -27,7 +29,19 @@ namespace Core.Tests
             Start.Requests.Add(a);
             if (a.cmd == csiActionCommand.CSRI_ACTION_CALCULATE_PROCESS) { a.ep2I(a.param1); return new Dictionary<string, string>(); }
             if (a.cmd == csiActionCommand.CSI_POPUP_QUERY) return new Dictionary<string, string> { { "Query", "1" } };
+            if (a.cmd == csiActionCommand.CSI_ACTION_SELECT_OBJECTS && Selected != null) return new Dictionary<string, string> { { "ID", Selected.ID.ToString() } };
             return csiConsoleCommandManager.handleCommand(a);
+        }
+
+        // what the user picks from a list
+        static csiObject Selected;
+
+        // the types the file holds, as the component registers them
+        static void Register(csiComponent c, params csiObject[] protos)
+        {
+            foreach (csiObject o in protos)
+                c.registerObject(o);
+            c.createDataSet();
         }
 
         // as the component adds a new object: clone of the registered object, new row, defaults
@@ -92,6 +106,55 @@ namespace Core.Tests
             Assert.Equal(76, a.PunteggioTotale, 6);
             Assert.Equal(50 + 0.5 + 20 * 80.0 / 90, b.PunteggioTotale, 6);
             Assert.Equal(15, c.getObjects(379).Cast<csiPunteggioElementoOffertaTecnica>().Single(p => p.getVarS("Partecipante") == "A" && p.ElementoTecnico == "E2").Punteggio, 6);
+        }
+    
+        [Fact]
+        public void PurchaseInvoiceRegisteredAndPaid()
+        {
+            // I8 "1N->registra & paga": invoice 12 of supplier F01, 1000 + VAT 220 on COSTI; paid from BANCA (picked from the list)
+            // prima nota: COSTI dare 1000, IVA ACQUISTI dare 220, FORNITORI.F01 avere 1220; BANCA avere 1220, FORNITORI.F01 dare 1220
+            // paid = dare on the supplier's account for this invoice = 1220, balance 0
+            csiComponent c = Component(".studio");
+            Register(c, new csiConto(c), new csiVocePrimaNota(c), new csiFornitore(c));
+            csiConto.add(c, "COSTI", "Costi", "DARE", "");
+            Selected = csiConto.add(c, "BANCA", "Banca", "AVERE", "");
+            csiFornitore f = Add(c, new csiFornitore(c));
+            f.Codice = "F01";
+            csiFatturaAcquisto fa = Add(c, new csiFatturaAcquisto(c));
+            fa.Numero = "12"; fa.Fornitore = "F01"; fa.Conto = "COSTI";
+            fa.Imponibile = 1000; fa.ImpIVA = 220; fa.Totale = 1220;
+            Run(fa, "1N->registra & paga");
+            Assert.Equal("in prima nota", fa.Stato);
+            Assert.Equal(5, c.getDataCount(314));
+            Assert.Equal("FORNITORI.F01", csiConto.find(c, f.getLinkName()).Nome);
+            Assert.Equal(1220, fa.Pagato, 6);
+            Assert.Equal(0, fa.Saldo, 6);
+        }
+
+        [Fact]
+        public void AccountsBalancesRefreshedForTheReport()
+        {
+            // I7 printDocument (studio file: account types 128, 343) refreshes the balances before the report goes to print:
+            // entries CLIENTI.C01 dare 500, CLIENTI.C02 dare 300 and avere 100, BANCA avere 200
+            // CLIENTI (parent, rolls up its sub-accounts): dare 800, avere 100, saldo 700; CLIENTI.C02 saldo 200; BANCA (avere) 200
+            csiComponent c = Component(".studio");
+            Register(c, new csiConto(c), new csiVocePrimaNota(c));
+            csiConto cl = csiConto.add(c, "CLIENTI", "Clienti", "DARE", "");
+            csiConto c2 = csiConto.add(c, "CLIENTI.C02", "C02", "DARE", "");
+            csiConto banca = csiConto.add(c, "BANCA", "Banca", "AVERE", "");
+            csiConto.add(c, "CLIENTI.C01", "C01", "DARE", "");
+            System.DateTime d = System.DateTime.Today;
+            csiVocePrimaNota.add(c, d, "fattura 1", "CLIENTI.C01", "", 500, 0, "");
+            csiVocePrimaNota.add(c, d, "fattura 2", "CLIENTI.C02", "", 300, 0, "");
+            csiVocePrimaNota.add(c, d, "incasso", "", "CLIENTI.C02", 0, 100, "");
+            csiVocePrimaNota.add(c, d, "spese", "", "BANCA", 0, 200, "");
+            csiContabilita k = Add(c, new csiContabilita(c));
+            k.printDocument(4, "Stato incassi/pagamenti", 0);
+            Assert.Equal(800, cl.DARE, 6);
+            Assert.Equal(700, cl.Saldo, 6);
+            Assert.Equal(200, c2.Saldo, 6);
+            Assert.Equal(200, banca.Saldo, 6);
+            Assert.EndsWith(@"studio\object.Template.4.docx", Start.Requests.Last(a => a.cmd == csiActionCommand.CSRI_ACTION_PRINT_PROCESS).filename);
         }
     }
 }
