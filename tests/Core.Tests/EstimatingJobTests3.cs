@@ -156,5 +156,25 @@ namespace Core.Tests
             Assert.Equal(200, banca.Saldo, 6);
             Assert.EndsWith(@"studio\object.Template.4.docx", Start.Requests.Last(a => a.cmd == csiActionCommand.CSRI_ACTION_PRINT_PROCESS).filename);
         }
+    
+        [Fact]
+        public void ActivityCostsSumTheLinkedCostItems()
+        {
+            // I17 "Costi" on activity A1 opens the cost list for it: new cost items take the activity's link
+            // items: 16 h x 1 resource x 30 = 480 (16 h); 100 + 2 x 50 = 200 -> cost 680, duration 16 h / 8 = 2 days
+            csiComponent c = Component(".studio");
+            Register(c, new csiActivityCost(c));
+            csiActivity a = Add(c, new csiActivity(c));
+            a.setVar("Codice", "A1");
+            Run(a, "Costi");
+            Assert.Equal(396, Start.Requests.Last().ot_type);
+            csiActivityCost k1 = Add(c, new csiActivityCost(c));
+            k1.Ore = 16; k1.Risorse = 1; k1.Tariffa = 30;
+            csiActivityCost k2 = Add(c, new csiActivityCost(c));
+            k2.Costo = 100; k2.Qta = 2; k2.Prezzo = 50;
+            Assert.Equal(680, k1.Importo + k2.Importo, 6);   // as the list shows them
+            Assert.Equal(680, a.calc(null, "Costo", 0), 6);
+            Assert.Equal(2, a.calc(null, "Durata", 0), 6);
+        }
     }
 }
