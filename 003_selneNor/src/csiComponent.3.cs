@@ -867,6 +867,8 @@ namespace selbeZa {
                 Type type = System.Type.GetType("selbeZa.csi" + typename);
                 if (type == null && typename.StartsWith("Calc"))   // calculators: csiCalc* spelt selviRen*
                     type = System.Type.GetType("selbeZa.selviRen" + typename.Substring(4));
+                if (type == null && typename.StartsWith("Param"))   // csiParam* spelt obbeLia*
+                    type = System.Type.GetType("selbeZa.obbeLia" + typename.Substring(5));
                 if (type != null) {
                     object o = Activator.CreateInstance(type, new object[] { this });
                     if (o != null)

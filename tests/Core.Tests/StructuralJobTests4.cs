@@ -129,5 +129,49 @@ namespace Core.Tests
             Assert.Equal(0.75, v.Ht, 6);
             Assert.Equal("assente", v.Falda);
         }
+
+        [Fact]
+        public void RetainingWallProjectSlidingCheck()
+        {
+            // F11: a .muro project stays behind its licence flag ("Muri di sostegno", off in the default config, no test mode):
+            // the objects of the muro domain are registered as OpenCsiComponent registers them, on a library component named .muro
+            Start.Program(new appWeltetiaStudio());
+            Assert.Null(Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.strucalc").Replace(".strucalc", ".muro")));
+            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "progetto.muro");
+            c.handleCommand = Start.Record;
+            c.subComponents.Add(new edsApp(c));
+            foreach (csiConfigObject cfg in csiTaskManager.getDomainApplicationConfigObjs(0, "muro", 1))
+                c.registerObject(cfg.typename, false);
+            c.registerObjects();
+            c.createDataSet();
+            foreach (csiConfigObject cfg in csiTaskManager.getDomainApplicationConfigObjs(0, "muro", 1))
+                if (cfg.bCheckSingle)
+                    c.checkSingleObj(c.getCsiTypeByName(cfg.typename));
+            // the wall of F10 (stem 3 x 0.3 m, footing 0.5 m, heel 1.5, toe 0.5; sand phi 30, delta 20, 18 kN/m3), default combinations,
+            // reinforcement generated: "Statica2" (sliding, SLU_A1_M1_R3: G1 1.3 unfavourable, 1.0 favourable, gamma_R 1.1)
+            // ka = 0.29731, H = 1.3*30.802 = 40.043, N = 51.25 + 81 + 11.211 = 143.461: k = 143.461*tan20/1.1/40.043 = 1.1855
+            csiCombinazioneCaricoGEO g = (csiCombinazioneCaricoGEO)c.getObject(140);
+            g.ExecuteAction(null, g.getCommands()["Genera combinazioni di default"].cmd, 0, 0, "");
+            csiTipo.add(c, "C25/30", "C25/30", "Calcestruzzi", "Rck=30;fck=25;fctk=1.8;Ecm=31476;ps=25;fctm=2.56");
+            csiTipo.add(c, "B450C", "B450C", "Acciai.ca", "fyk=450;Es=210000");
+            csiOpzioniMateriali op = (csiOpzioniMateriali)c.getObject(3147, 1);
+            op.Calcestruzzo = "C25/30"; op.Acciaio = "B450C";
+            Add(c, new csiSondaggio(c)).Nome = "S1";
+            csiStratoTerreno st = Add(c, new csiStratoTerreno(c));
+            st.Sondaggio = "S1"; st.hf = 0; st.s = 20; st.gamma = 18; st.fi = 30; st.c = 0; st.delta = 20;
+            csiMuroSostegno m = (csiMuroSostegno)c.getObject(458, 1);
+            m.TerrenoMonte = "S1";
+            m.HParam = 3; m.LsParam = 0.3; m.HeValle = 0.5; m.HiValle = 0.5; m.LValle = 0.5; m.HeMonte = 0.5; m.HiMonte = 0.5; m.LMonte = 1.5;
+            csiProgettoMuroSostegno p = (csiProgettoMuroSostegno)c.getObject(3077, 1);
+            p.ExecuteAction(null, p.getCommands()["Genera combinazioni risultanti"].cmd, 0, 0, "");
+            p.ExecuteAction(null, p.getCommands()["Genera armature"].cmd, 0, 0, "");
+            Assert.True(p.calculate());   // "Calcola" hands calculate to the host's process runner
+            csiCombinazioneMuroSostegno k = (csiCombinazioneMuroSostegno)c.getObject(501, "Nome", "Statica2");
+            Assert.Equal(0.29731, k.getVarD("ka"), 5);
+            Assert.Equal(40.043, k.getVarD("SpintaT_H"), 3);
+            Assert.Equal(143.461, k.getVarD("Snv"), 3);
+            Assert.Equal(1.1855, k.getVarD("k"), 4);
+        }
     }
 }
