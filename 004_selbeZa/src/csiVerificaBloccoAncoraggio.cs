@@ -458,10 +458,13 @@ namespace selbeZa
                 // predispone i coefficienti parziali
                 SL.setGammaA(combGEO.G1_fav, combGEO.G1_sfav, 1, 1, 1, 1);
                 SL.setGammaR(combGEO.TauBlk, combGEO.RibBlk, combGEO.QlimBlk);
+                double Lpiano = Lmax - ((Lmax - Lmin) * hs / hi);
+                setVarD("Lint", Lpiano);
                 // calcola il volume del blocco
                 double vBlocco = getVolumeBlocco(0);
                 // altezza del blocco
                 double h_blk = getHBlocco();
+                setVarD("r", H - h_blk);
                 // calcola il peso del blocco
                 double weight = getPesoCls();
                 // calcola la spinta idrostatica
@@ -477,7 +480,6 @@ namespace selbeZa
                 double GammaTubo = 10; // kN/mc
                 double area = Math.PI * Math.Pow(diametro / 1000, 2) / 4;
                 double Gt = Pt + (GammaTubo * area);
-                double Lpiano = Lmax - ((Lmax - Lmin) * hs / hi);
 
                 double _Wtot = _g1 + ((Gt) * ((Lpiano + Lmin) / 2));
                 double _mStab = calcMStab(false);
@@ -489,7 +491,6 @@ namespace selbeZa
                 // tensione nel terreno
                 double _t_terreno = _Wtot / _Area / 1000;
                 // salva i dati nella classe
-                setVarD("Lint", Lpiano);
                 setVarD("gamma_cls", weight);
                 setVarD("Area", _Area);
                 setVarD("R", _spinta);
@@ -499,7 +500,6 @@ namespace selbeZa
                 setVarD("Mstab", _mStab);
                 setVarD("Qlim", _qlim);
                 setVarD("sigma_cls", _sigma);
-                setVarD("r", H - h_blk);
                 setVarD("Volume", vBlocco);
                 setVarD("G", _g1);
                 setVarD("sigmat_max", _t_terreno);

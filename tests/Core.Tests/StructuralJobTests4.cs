@@ -173,5 +173,34 @@ namespace Core.Tests
             Assert.Equal(143.461, k.getVarD("Snv"), 3);
             Assert.Equal(1.1855, k.getVarD("k"), 4);
         }
+
+        [Fact]
+        public void ThrustBlockWeightAndPassiveThrust()
+        {
+            // F20: thrust-block files (.blanc) stay behind their licence flag ("Blocchi di ancoraggio"): a block check and its GEO
+            // combination on a library component named .blanc, registered as a project registers them;
+            // end cap on a 300 mm pipe, block 2 x 2 m in plan (hi 1, hs 0.5), 0.5 m below and 0.5 m above the pipe, 2 m deep;
+            // no concrete chosen: 22 kN/m3. Volume = 2*1*0.5 + 2*0.5*(0.5+0.3) = 1.8 m3, G = 39.6 kN; r = 2 - 1.3 = 0.7 m,
+            // passive thrust 0.5*18*(2^2-0.7^2)*2*3 = 189.54 kN; on the ground Wtot = 39.6 + (1 + 10*pi*0.3^2/4)*2 = 43.0137 kN
+            Start.Program(new appWeltetiaStudio());
+            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "blocchi.blanc");
+            c.subComponents.Add(new edsApp(c));
+            c.registerObjects();
+            c.registerObject(new csiCombinazioneCaricoGEO(c));
+            c.registerObject(new csiVerificaBloccoAncoraggio(c));
+            c.createDataSet();
+            csiCombinazioneCaricoGEO k = Add(c, new csiCombinazioneCaricoGEO(c));
+            k.G1_fav = 1; k.G1_sfav = 1.3; k.TauBlk = 1.1; k.RibBlk = 1.15; k.QlimBlk = 1.4;
+            csiVerificaBloccoAncoraggio b = Add(c, new csiVerificaBloccoAncoraggio(c));
+            b.TipoPosizione = "estremità"; b.diametro = 300; b.Pc = 10; b.Pt = 1;
+            b.Lmax = 2; b.Lmin = 2; b.hs = 0.5; b.hi = 1; b.Ss = 0.5; b.Si = 0.5; b.H = 2;
+            b.gamma_t = 18; b.phi = 30; b.coesione = 0; b.Kp = 3; b.fa = 0.5;
+            b.ExecuteAction(null, 99, 0, 0, "H");
+            Assert.Equal(1.8, b.Volume, 6);
+            Assert.Equal(39.6, b.G, 6);
+            Assert.Equal(189.54, b.Sp, 6);
+            Assert.Equal(43.0137, b.Wtot, 4);
+        }
     }
 }
