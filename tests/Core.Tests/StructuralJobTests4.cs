@@ -202,5 +202,46 @@ namespace Core.Tests
             Assert.Equal(189.54, b.Sp, 6);
             Assert.Equal(43.0137, b.Wtot, 4);
         }
+
+        [Fact]
+        public void SteelRoofTrussMemberForces()
+        {
+            // F18: roof-truss files (.capriata) stay behind their licence flag ("Capriate in acciaio"): the truss objects on a library
+            // component named .capriata, registered as the plane-structure family registers them. Nodes 1 (0,0) pinned, 2 (4,0) roller,
+            // 3 (2,2) loaded with Fy = -10 kN; bars IPE 200 1-2, 1-3, 2-3: reactions 5 kN, diagonals N = -5/sin45 = -7.071 kN
+            // (compression), tie N = 7.071*cos45 = 5 kN
+            Start.Program(new appWeltetiaStudio());
+            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "capriata.capriata");
+            c.subComponents.Add(new edsApp(c));
+            c.registerObjects();
+            csiStruttura2D.registerObjects(c);
+            c.registerObject(new csiCapriataAcciaio2D(c));
+            c.createDataSet();
+            csiTipologia ipe = Add(c, new csiTipologia(c));
+            ipe.Nome = "IPE 200"; ipe.Parametri = "A=28.5;Iy=1943;riy=8.26"; ipe.setVar("Forma2D", "Rettangolare piena;0.2;0.1");
+            csiCaricoNodoStruttura f = Add(c, new csiCaricoNodoStruttura(c));
+            f.Nome = "F1"; f.Fx = 0; f.Fy = -10;
+            double[,] xy = { { 0, 0 }, { 4, 0 }, { 2, 2 } };
+            string[] vincolo = { "Appoggio", "Carrello blocca Y", "" };
+            for (int i = 0; i < 3; i++)
+            {
+                csiNodoStruttura n = Add(c, new csiNodoStruttura(c));
+                n.setVar("Nome", (i + 1).ToString()); n.setVar("X", xy[i, 0]); n.setVar("Y", xy[i, 1]);
+                n.TipoVincolo = vincolo[i]; n.TipoCarico = i == 2 ? "F1" : "";
+            }
+            string[,] aste = { { "1", "2" }, { "1", "3" }, { "2", "3" } };
+            for (int i = 0; i < 3; i++)
+            {
+                csiAstaStruttura a = Add(c, new csiAstaStruttura(c));
+                a.setVar("Nome", (i + 1).ToString()); a.Nodo1 = aste[i, 0]; a.Nodo2 = aste[i, 1]; a.Tipologia = "IPE 200";
+            }
+            csiCapriataAcciaio2D t = (csiCapriataAcciaio2D)c.checkSingleObj(3240);
+            t.calculate(0);
+            Assert.Equal(5, c.getObject(3235, "Nome", "1").getVarD("N1"), 6);
+            Assert.Equal(-7.07107, c.getObject(3235, "Nome", "2").getVarD("N1"), 5);
+            Assert.Equal(-7.07107, c.getObject(3235, "Nome", "3").getVarD("N2"), 5);
+            Assert.Equal(3, c.getDataCount(3248));   // a member check for each bar
+        }
     }
 }
