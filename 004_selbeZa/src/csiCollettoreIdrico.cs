@@ -11,7 +11,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class csiCollettoreIdrico : csiFlowController
+    public class csiCollettoreIdrico : csiFlowController, ICsiElementoImpianto
     {
 
         public csiCollettoreIdrico(csiComponent component) : base(component) { }
@@ -168,6 +168,11 @@ namespace selbeZa
         public int getTipoDiramazione()
         {
             return (int)edsCsiType.DiramazioneIdrico;
+        }
+
+        public point3D getImpiantoPoint(int drawmode)
+        {
+            return getPoint(drawmode);
         }
 
         public override double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end)

@@ -214,7 +214,7 @@ namespace selbeZa
         public const int TIPO_diramazione_idrico = 479;
         public const int TIPO_generatore = 6136;
         public const int TIPO_idrosanitario = 411;
-        public const int TIPO_impianto_idrico = 6065;
+        public const int TIPO_impianto_idrico = 806;
         public const int TIPO_montante_idrico = 6137;
         public const int TIPO_pozzetto_acquedotto = 143;
         public const string VAR_lunghezza_calc = "lunghezza_calc";
@@ -593,7 +593,7 @@ namespace selbeZa
         public const int csiDiramazioneIdrico = 479;
         public const int csiGeneratoreCalore = 542;
         public const int csiIdrosanitario = 411;
-        public const int csiImpiantoIdrico = 6065;
+        public const int csiImpiantoIdrico = 806;
         public const int csiPiano = 400;
         public const int csiPozzettoAcquedotto = 143;
         public const int csiRaccordoIdrico = 6069;

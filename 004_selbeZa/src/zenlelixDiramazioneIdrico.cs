@@ -3,6 +3,7 @@ using System;
 namespace selbeZa {
 
     public class csiDiramazioneIdrico : csiFlowSegment {
+        public static new string[] _ListofTipo = { "acqua fredda", "acqua calda" };
         public csiDiramazioneIdrico(csiComponent component) : base(component) {
         }
         public csiDiramazioneIdrico(csiComponent component, int index) : base(component, index) {

@@ -93,5 +93,35 @@ namespace Core.Tests
             Assert.Equal(9, calc.Elementi);
             Assert.Equal(900, calc.Lt, 6);
         }
+    
+        [Fact]
+        public void WaterSupplyPlantBranchDemand()
+        {
+            // G7 "Verifica" -> calculate: collector C1 feeds a washbasin (UCf 1) and a WC (UCf 3) through cold-water branches;
+            // UC of a branch = UC of the fixture it feeds, C1 UCf = 1 + 3 = 4; Q = UC/10 up to the 6 UC peak: 0.1 and 0.3 l/s;
+            // branches of 16 mm (MS16), under VmaxDir 1.5 m/s: V = 0.0003/(pi*0.016^2/4) = 1.492 m/s
+            csiComponent c = Component();
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casa.idrosan");
+            csiTipologia pipe = new csiTipologia(c);
+            pipe.createDataRow();
+            pipe.setDefault();
+            pipe.Nome = "MS16";
+            pipe.setVar("Forma2D", "Circolare piena;0.016");
+            c.addNewObject(pipe);
+            Add(c, new csiImpiantoIdrico(c));
+            csiCollettoreIdrico col = Add(c, new csiCollettoreIdrico(c));
+            col.Nome = "C1";
+            csiIdrosanitario lav = Add(c, new csiIdrosanitario(c)), wc = Add(c, new csiIdrosanitario(c));
+            lav.Tipo = "Lavabo"; lav.UCf = 1; wc.UCf = 3;
+            csiDiramazioneIdrico d1 = Add(c, new csiDiramazioneIdrico(c)), d2 = Add(c, new csiDiramazioneIdrico(c));
+            foreach (csiDiramazioneIdrico d in new[] { d1, d2 }) { d.Tipo = "acqua fredda"; d.Origine = col.getLinkName(); d.Tipologia = "MS16"; }
+            d1.Recapito = lav.getLinkName(); d2.Recapito = wc.getLinkName();
+            Assert.True(Run(c.getObject(csiConstants.TIPO_impianto_idrico, 1), "Verifica"));
+            // no riser, heater or manhole feeds the collector: no supply head, the fixtures' check finds 0 m < Pmin 5 m
+            Assert.Contains("Warning: WC.S2 P.fredda insufficiente (0) ", c.messages.Select(m => m.msg));
+            Assert.Equal(4, c.getObject(col.csiType(), 1).getVarD("UCf"), 6);
+            Assert.Equal(0.3, d2.Qo, 6);
+            Assert.Equal(1.492, d2.getVarD("V"), 3);
+        }
     }
 }
