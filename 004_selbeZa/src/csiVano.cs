@@ -118,7 +118,7 @@ namespace selbeZa
         public double SupRadiante { get { return getVarD("SupRadiante"); } set { setVar("SupRadiante", value); } }
 
         [Category("M) Millesimi"), Description("Volume (m³)")]
-        public double Volume { get { return getVarD("Volume"); } set { setVar("Volume", value); } }
+        public double VolumeVano { get { return getVarD("VolumeVano"); } set { setVar("VolumeVano", value); } }
 
         [Category("M) Millesimi"), Description("Millesimi")]
         public double Millesimi { get { return getVarD("Millesimi"); } set { setVar("Millesimi", value); } }

@@ -123,5 +123,26 @@ namespace Core.Tests
             Assert.Equal(0.3, d2.Qo, 6);
             Assert.Equal(1.492, d2.getVarD("V"), 3);
         }
+    
+        [Fact]
+        public void DwellingUnitGivesItsRoomsVolumeToTheThermalZone()
+        {
+            // G17: unit U1 with a bedroom (16 m2, 43.2 m3) and a bathroom (6 m2, 16.2 m3) on floor P1;
+            // "Zona termica" hands the zone the unit's volume 43.2 + 16.2 = 59.4 m3 and the degree days 2190
+            csiComponent c = Component();
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casa.edi");
+            c.registerObject(new csiPiano(c));
+            c.registerObject(new csiVano(c));
+            c.createDataSet();
+            csiPiano.add(c, "P1", null, 0, 2.7, 0);
+            csiUnitaImmobiliare u = Add(c, new csiUnitaImmobiliare(c));
+            u.Nome = "U1";
+            csiVano.add(c, "V1", "P1", null, "Camera", "", "U1").VolumeVano = 43.2;
+            csiVano.add(c, "V2", "P1", null, "Bagno", "", "U1").VolumeVano = 16.2;
+            csiZonaTermica z = Add(c, new csiZonaTermica(c));
+            Run(u, "Zona termica");
+            Assert.Equal(59.4, z.Vlordo, 6);
+            Assert.Equal(2190, z.GG, 6);
+        }
     }
 }
