@@ -476,7 +476,7 @@ namespace selbeZa
     {
         public const int NTCSISMA = 3114;
         public const int SETTOAPERTURA = 566;
-        public const int SETTOMURARIO = 6040;
+        public const int SETTOMURARIO = 3084;
     }
 
     public static class csiTypeCode

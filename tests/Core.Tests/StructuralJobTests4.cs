@@ -243,5 +243,52 @@ namespace Core.Tests
             Assert.Equal(-7.07107, c.getObject(3235, "Nome", "3").getVarD("N2"), 5);
             Assert.Equal(3, c.getDataCount(3248));   // a member check for each bar
         }
+
+        [Fact]
+        public void OpeningInABearingWallStiffness()
+        {
+            // F23: openings projects (.apevani) stay behind their licence flag ("Apertura vani"): the project, walls and openings
+            // on a library component named .apevani, registered as the project registers them. Masonry E 1500, G 500, 30 cm thick,
+            // CM = FC = 1: existing wall 5 m x 3 m, one pier: K = G A E L^2/(H^3 G + 1.2 H E L^2) (cm, E/10, G/10)*100
+            // = 50*15000*150*500^2/(300^3*50 + 1.2*300*150*500^2)*100 = 189393.9; project wall with a 1 m opening at 2 m
+            // (spandrel 1 m): two piers 2 m x 2 m, each 50*6000*150*200^2/(200^3*50 + 1.2*200*150*200^2)*100 = 97826.1
+            // Kp = 195652.2, stiffness change (Kp - Ke)/Ke = +3.30 %
+            Start.Program(new appWeltetiaStudio());
+            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vani.apevani");
+            c.subComponents.Add(new edsApp(c));
+            c.registerObjects();
+            c.registerObject(new csiProgettoAperturaVani(c));
+            c.registerObject(new csiMuro(c));
+            c.registerObject(new csiAperturaMuro(c));
+            c.registerObject(new csiSettoMurario(c));
+            c.registerObject(new csiSettoApertura(c));
+            c.createDataSet();
+            csiTipologia t = Add(c, new csiTipologia(c));
+            t.Nome = "Muratura"; t.Parametri = "tau0=0.1;fm=3;E=1500;G=500;ps=18"; t.setVar("Forma3D", "Cubo;1;0.3;3");
+            t = Add(c, new csiTipologia(c));
+            t.Nome = "Vano"; t.setVar("Forma3D", "Cubo;0.3;1;2");
+            string[] muri = { "ESISTENTE", "PROGETTO" };
+            foreach (string nome in muri)
+            {
+                csiMuro m = Add(c, new csiMuro(c));
+                m.setVar("Nome", nome); m.Tipologia = "Muratura"; m.H = 3; m.hf = 1;
+                m.saveCoords(0, new selbeZa.core.point3D[] { new selbeZa.core.point3D(0, 0, 0), new selbeZa.core.point3D(5, 0, 0) });
+                if (nome.Equals("PROGETTO"))
+                {
+                    csiAperturaMuro a = Add(c, new csiAperturaMuro(c));
+                    a.Tipologia = "Vano"; a.setVar("Posizione", m.getLinkName()); a.setVar("X", 2d);
+                }
+            }
+            c.checkSingleObj(3219);
+            csiProgettoAperturaVani p = (csiProgettoAperturaVani)c.getObject(3219, 1);
+            p.MuroEsistente = "ESISTENTE"; p.MuroProgetto = "PROGETTO"; p.FC = 1; p.CM1 = 1; p.CM2 = 1;
+            p.calculate(0);
+            Assert.Equal(1, p.getVarI("nSettiMurariEsistente"));
+            Assert.Equal(2, p.getVarI("nSettiMurariProgetto"));
+            Assert.Equal(189393.94, p.Ke, 2);
+            Assert.Equal(195652.17, p.Kp, 2);
+            Assert.Equal(3.304, p.percK, 3);
+        }
     }
 }
