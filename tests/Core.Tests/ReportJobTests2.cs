@@ -1,9 +1,12 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
 using selbeZa;
+using selbeZa.core;
 using Xunit;
 
 namespace Core.Tests
@@ -93,6 +96,56 @@ namespace Core.Tests
             c.ExecuteAction(null, csiComponent.act_NewGraphObject, csiFactory.TIPO_CALORIFERO, 0, "");
             Assert.DoesNotContain(Start.Requests, a => a.cmd == 8);
             Assert.Equal(new[] { "Impossibile inserire un nuovo elemento: Calorifero" }, Start.Messages());
+        }
+    
+        // the host's CAD view is not here: a view that records the entities an object sends (test code only)
+        class RecordingView : RealProxy
+        {
+            public readonly List<IMethodCallMessage> Calls = new List<IMethodCallMessage>();
+            readonly string link;   // the object the view shows
+            public RecordingView(string link) : base(typeof(IEdsCADView)) { this.link = link; }
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                Calls.Add(call);
+                System.Type t = ((System.Reflection.MethodInfo)call.MethodBase).ReturnType;
+                object ret = call.MethodName == "getCsiObject" ? link : t == typeof(string) ? "" : t.IsValueType && t != typeof(void) ? System.Activator.CreateInstance(t) : null;
+                return new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void RadiatorDrawnAsItsStyleBoxIn3D()
+        {
+            // K5: a point element drawn in 3D with a style whose 3D view is a "Cubo" 0.8 x 0.1 x 0.6 m: one polyface of
+            // 8 vertices (0..0.8 along x) and 6 faces, moved by the view to the radiator's place (2, 3) on floor P1
+            csiComponent c = Thermo();
+            c.registerObject(new csiPiano(c));
+            c.registerObject(new csiForma3D(c));
+            c.registerObject(new csiStile(c));
+            c.createDataSet();
+            Add(c, new csiForma3D(c));
+            csiStile st = Add(c, new csiStile(c));
+            st.Nome = "Calorifero"; st.Vista3D = "Forma3D"; st.setVar("Forma3D", "Cubo;0.8;0.1;0.6");
+            csiTipologia rad = new csiTipologia(c);
+            rad.createDataRow();
+            rad.setDefault();
+            rad.Nome = "RAD";
+            c.addNewObject(rad);
+            csiCalorifero r = Add(c, new csiCalorifero(c));
+            r.Tipologia = "RAD"; r.Stile = "Calorifero";
+            csiDrawMode mode = new csiDrawMode { drawmode = 1 };
+            r.setX(1, 2); r.setY(1, 3);
+            csiPiano p1 = csiPiano.add(c, "P1");
+            RecordingView view = new RecordingView(p1.getLink());
+            mode.cadView = (IEdsCADView)view.GetTransparentProxy();
+            csiRappresentazionePunto.draw3D(r, mode);
+            IMethodCallMessage face = view.Calls.Single(m => m.MethodName == "add3DPolyface");
+            point3D[] pts = (point3D[])face.InArgs[0];
+            Assert.Equal(8, pts.Length);
+            Assert.Equal(6, ((int[,])face.InArgs[1]).GetLength(0));
+            Assert.Equal(new[] { 0.0, 0.8 }, new[] { pts[0].x, pts[1].x });
+            Assert.Equal(new[] { "TRANSLATE=2;3;0" }, (string[])face.InArgs[2]);
         }
     }
 }
