@@ -613,7 +613,7 @@ namespace selbeZa
         public const int ApparecchioGas = 6201;
         public const int Caldaia = 6202;
         public const int CollettoreIdrico = 6021;
-        public const int DiramazioneGas = 6026;
+        public const int DiramazioneGas = 554;
         public const int DiramazioneIdrico = 479;
         public const int ImpiantoGas = 811;
         public const int RaccordoGas = 6038;

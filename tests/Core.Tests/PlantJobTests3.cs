@@ -144,5 +144,44 @@ namespace Core.Tests
             Assert.Equal(59.4, z.Vlordo, 6);
             Assert.Equal(2190, z.GG, 6);
         }
+    
+        [Fact]
+        public void GasPlantReportsAPipeThatFeedsNoUser()
+        {
+            // G10 "Verifica" -> calculate on the model: the gas data come from the plant's gas type (methane), delivery C1 (20 mbar)
+            // -> pipe T1 10 m -> joint J1 and no user downstream: the network carries no flow and T1 is reported disconnected
+            // (a branch from J1 to a user cannot be joined: the branch's origin list holds boilers, valves and fittings, the
+            // calculation takes risers, joints and fittings)
+            csiComponent c = Component();
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casa.gasflux");
+            c.registerObject(new csiTipo(c));
+            c.createDataSet();
+            csiTipo gas = new csiTipo(c);
+            gas.createDataRow();
+            gas.setDefault();
+            gas.setVar("Nome", "Metano");
+            gas.setVar("Categoria", "Gas");
+            gas.setVar("Parametri", "ro=0.6;Hs=38162;Hi=34400;nic=1.65E-5");
+            c.addNewObject(gas);
+            csiTipologia pipe = new csiTipologia(c);
+            pipe.createDataRow();
+            pipe.setDefault();
+            pipe.Nome = "G20";
+            pipe.setVar("Forma2D", "Circolare piena;0.02");
+            c.addNewObject(pipe);
+            Add(c, new csiImpiantoGas(c)).Gas = "Metano";
+            csiConsegnaGas c1 = Add(c, new csiConsegnaGas(c));
+            c1.Nome = "C1"; c1.H = 20; c1.setPoint(0, new point3D(0, 0, 0));
+            csiPozzettoGas j1 = Add(c, new csiPozzettoGas(c));
+            j1.Nome = "J1"; j1.setPoint(0, new point3D(10, 0, 0));
+            csiCondottaGas t1 = Add(c, new csiCondottaGas(c));
+            t1.Nome = "T1"; t1.Origine = c1.getLinkName(); t1.Recapito = j1.getLinkName(); t1.Tipologia = "G20"; t1.lunghezza_calc = 10;
+            Assert.True(Run(c.getObject(811, 1), "Verifica"));
+            string[] m = c.messages.Select(x => x.msg).ToArray();
+            Assert.Contains("Densità: 0.6", m);
+            Assert.Contains("Potere calorifico superiore: 38162", m);
+            Assert.Contains("1 linee di gas", m);
+            Assert.Contains("Attenzione CondottaGas.T1 ha una portata nulla => il tratto è scollegato", m);
+        }
     }
 }
