@@ -228,6 +228,14 @@ namespace selbeZa
         }
 
         /// <summary>
+        /// controllo di base dell'elemento: superato (le classi derivate aggiungono i propri controlli al suo esito)
+        /// </summary>
+        public override csiCheck getCheck(csiObject.checkMode mode)
+        {
+            return csiCheck.getTrue();
+        }
+
+        /// <summary>
         /// tipologia dell'elemento per nome (dal modello o dall'archivio)
         /// </summary>
         public override csiTipologia getTipologia()
