@@ -53,7 +53,7 @@ namespace selbeZa
                 csiDataTable table = new csiDataTable(this, item.Key);
                 foreach (PropertyInfo prop in item.Value.getProperties())
                 {
-                    if (prop.GetIndexParameters().Length > 0 || table.Columns.Contains(prop.Name)) continue;
+                    if (prop.GetIndexParameters().Length > 0 || (table.Columns.Contains(prop.Name) && table.Columns[prop.Name].ColumnName == prop.Name)) continue;
                     Type tipo = prop.PropertyType;
                     if (tipo != typeof(double) && tipo != typeof(int) && tipo != typeof(bool) && tipo != typeof(DateTime))
                         tipo = typeof(string);

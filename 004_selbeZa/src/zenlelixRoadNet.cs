@@ -132,7 +132,7 @@ namespace selbeZa
             if (object.Equals(rete, null)) rete = (csiReteStradale)getObject(csiCodeOT.OT_RN_RETESTRADALE, 1);
             if (object.Equals(territorio, null)) territorio = (csiTerritorio)getObject(csiCodeOT.OT_GEO_TERRITORIO, 1);
 
-            messages.Clear();
+            clearMessages();
 
             addMessage(@"#### ANALISI DELLA RETE");
             

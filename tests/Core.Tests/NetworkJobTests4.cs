@@ -83,5 +83,122 @@ namespace Core.Tests
             Assert.Equal(0.37565, k.h, 3);
             Assert.Equal(0.66551, k.getVarD("V"), 3);
         }
+
+        static csiComponent Library()
+        {
+            Start.Program(new appWeltetiaStudio());
+            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.hydrocalc"));
+            Assert.NotNull(c);
+            return c;
+        }
+
+        // as the component adds a new object of a registered type: clone of the registered object, new row, defaults
+        static T Add<T>(csiComponent c, T proto) where T : csiObject
+        {
+            c.registerObject(proto);
+            c.createDataSet();
+            csiObject o = c.getObject(proto.csiType()).clone();
+            o.createDataRow();
+            o.setDefault();
+            Assert.True(c.addNewObject(o));
+            return (T)o;
+        }
+
+        static bool Run(csiObject o, string command)
+        {
+            return o.ExecuteAction(null, o.getCommands()[command].cmd, 0, 0, "");
+        }
+
+        [Fact]
+        public void WaterSurfaceProfileFirstStepFromTheDownstreamDepth()
+        {
+            // D5 "Risultati" (PrfCor, gradually varied flow): rectangular B 2 m, Gauckler-Strickler Ks 50, slope 0.1 %,
+            // Q 2 mc/s, L 100 m, ho 1.5 m: hu = 1.003 > hc = 0.467 (mild) and ho > hu -> profile from downstream, dh = -0.01;
+            // E = h + Q^2/(2g A^2): E(1.5) = 1.522653, E(1.49) = 1.512958; J = Q^2/(Ks^2 A^2 R^(4/3)): 0.00035130, 0.00035730
+            // DS = (E(1.49) - E(1.5)) / (i - Jm) = -0.0096949 / (0.001 - 0.0003543) = -15.0146 -> S = 100 - 15.0146 = 84.9854
+            csiComponent c = Library();
+            c.registerObject(new csiPrfCorData(c));
+            csiVerIdrPermanentePeloLiberoRett o = Add(c, new csiVerIdrPermanentePeloLiberoRett(c));
+            o.Formula = "Gauckler-Strickler";
+            o.B = 2; o.H = 3; o.K = 50; o.Pendenza = 0.1; o.Q = 2; o.L = 100; o.ho = 1.5;
+            Assert.True(Run(o, "Risultati"));
+            csiObject r1 = c.getObject(3167, 1), r2 = c.getObject(3167, 2);
+            Assert.Equal(1.5, r1.getVarD("h"), 6);
+            Assert.Equal(1.522653, r1.getVarD("H"), 6);
+            Assert.Equal(100, r1.getVarD("S"), 6);
+            Assert.Equal(1.49, r2.getVarD("h"), 6);
+            Assert.Equal(-15.0146, r2.getVarD("DS"), 4);
+            Assert.Equal(84.9854, r2.getVarD("S"), 4);
+        }
+
+        static csiComponent Fgn()
+        {
+            Start.Program(new appEvnoVoIdraulica());
+            csiComponent c = Start.Open(Start.Copy("examples/rete.fgn"));
+            Assert.True(c != null, string.Join("|", Start.Messages()));
+            return c;
+        }
+
+        [Fact]
+        public void SimulationPlayerStepsThroughTheRecordings()
+        {
+            // D9 player step (simulateNext) on rete.fgn: 00:00-01:00 by 00:15, recordings of collector C1's Qo at 00:00 (1)
+            // and 00:30 (3), linked by the collector's key (ID 1): from 00:00 the first step plays [00:00, 00:15] -> Qo = 1,
+            // the second [00:15, 00:30] -> Qo = 3
+            csiComponent c = Fgn();
+            csiSimulazione sim = csiSimulazione.add(c, "00:00", "01:00", "00:15");
+            DateTime day = sim.DataInizio;
+            csiSimulRec.add(c, day, "00:00", "CollettoreScarico.1", "Qo", "1");
+            csiSimulRec.add(c, day, "00:30", "CollettoreScarico.1", "Qo", "3");
+            csiObject c1 = c.getObject(115, "Nome", "C1");
+            sim.DataCorrente = sim.getDataInizioSimul();
+            c.simulateNext(false);
+            Assert.Equal(1, c1.getVarD("Qo"));
+            c.simulateNext(false);
+            Assert.Equal(3, c1.getVarD("Qo"));
+            Assert.Equal(day.AddMinutes(30), sim.DataCorrente);
+        }
+
+        [Fact]
+        public void RealTimeHubPollsUntilStopped()
+        {
+            // D10 "Start": polling every second, each tick adds the polling interval to the elapsed time (Durata);
+            // "Stop" ends the hub run and the timer: Durata back to 0 and no more ticks
+            csiComponent c = Fgn();
+            csiRTManager rt = Add(c, new csiRTManager(c));
+            rt.Polling = 1;
+            Assert.True(Run(rt, "Start"));
+            Assert.True(c.bEvHubRun);
+            for (int i = 0; i < 50 && rt.Durata == 0; i++) System.Threading.Thread.Sleep(100);
+            Assert.Equal(1, rt.Durata);
+            Assert.True(Run(rt, "Stop"));
+            Assert.False(c.bEvHubRun);
+            System.Threading.Thread.Sleep(1500);
+            Assert.Equal(0, rt.Durata);
+        }
+
+        [Fact]
+        public void RoadAnalysisChecksStraightLengthAndGrade()
+        {
+            // D11 AnalisiTracciati on a road model (test mode): axis S1, Vmin 60, Vmax 100 km/h, type A: straight of 40 m
+            // against LRmin(60) = 50 (table 3.4.7) and LRmax = 22 * 100 = 2200; grade 7 % against Imax(A, extra-urban) = 5
+            Start.Program(new appWeltetiaStudio(), true);
+            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.road"));
+            csiTaskManager.test = false;
+            csiStrada s = (csiStrada)c.getObject(csiCodeOT.OT_RN_STRADA, 0);
+            s.createDataRow();
+            s.setDefault();
+            s.Nome = "S1";
+            s.Vmin = 60;
+            s.Vmax = 100;
+            c.addNewObject(s);
+            csiElementoTracciato.add(c, s.getLinkName(), "rettifilo", 0, 40, 0, null);
+            csiElementoTracciatoAltimetrico.add(c, s.getLinkName(), "livelletta", 0, 40, 100, 7, 0);
+            string[] m = ((csiRoadNet)c).AnalisiTracciati(0).Select(x => x.msg).ToArray();
+            Assert.Contains("Numero di assi stradali: 1", m);
+            Assert.Contains("Lunghezza tracciato: 40", m);
+            Assert.Contains("La lunghezza è inferiore al valore minimo: 50", m);
+            Assert.Contains("La pendenza è superiore al valore massimo: 5", m);
+        }
     }
 }
