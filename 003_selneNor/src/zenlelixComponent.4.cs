@@ -452,7 +452,22 @@ namespace selbeZa
         }
         public virtual bool importFromLandXML(string filename)
         {
-            return false;
+            // i punti (CgPoints) diventano punti topografici; superfici e reti non hanno un oggetto del modello
+            LandXML data = new LandXML();
+            data.read(filename, true, false, false);
+            foreach (LandXML.CgPoint p in data.points)
+            {
+                csiObject punto = getObject(csiPuntoTopografico.CSI_TYPE, 0);
+                if (punto == null) return false;
+                punto.createDataRow();
+                punto.setDefault();
+                punto.setVar("Nome", p.name);
+                punto.setVar("X", p.x);
+                punto.setVar("Y", p.y);
+                punto.setVar("Z", p.z);
+                addNewObject(punto);
+            }
+            return data.points.Count > 0;
         }
         public virtual int getSimulationType()
         {

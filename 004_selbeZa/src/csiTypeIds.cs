@@ -397,7 +397,7 @@ namespace selbeZa
         public const int ProbabilitaPioggia = 5034;
         public const int Profilo = 5026;
         public const int ProgettoReteDeflusso = 3198;
-        public const int Punto = 6161;
+        public const int Punto = 523;
         public const int ReteDeflusso = 5017;
         public const int Scaricatore = 174;
         public const int SimulazioneReteDeflusso = 3245;

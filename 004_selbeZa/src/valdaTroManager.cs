@@ -323,11 +323,11 @@ namespace selbeZa
 
       List<string> sList = new List<string>();
       sList.Add("(non assegnato)");
-      sList.AddRange(data.getSurfaces());
+      if (data.getSurfaces() != null) sList.AddRange(data.getSurfaces());
       _ListofSuperfici = sList.ToArray();
       sList.Clear();
       sList.Add("(non assegnato)");
-      sList.AddRange(data.getNetworks());
+      if (data.getNetworks() != null) sList.AddRange(data.getNetworks());
       _ListofReti = sList.ToArray();
       }
 
