@@ -77,5 +77,19 @@ namespace selbeZa
             get { return getVarD("CostoStr"); }
             set { setVar("CostoStr", value); }
         }
+
+        [Category("B) Costi"), Description("Costi rilevati nel periodo delle rilevazioni di cantiere")]
+        public double Costi
+        {
+            get { return getVarD("Costi"); }
+            set { setVar("Costi", value); }
+        }
+
+        [Category("B) Costi"), Description("Pagamenti rilevati nel periodo delle rilevazioni di cantiere")]
+        public double Pagamenti
+        {
+            get { return getVarD("Pagamenti"); }
+            set { setVar("Pagamenti", value); }
+        }
     }
 }

@@ -862,7 +862,7 @@ namespace selbeZa
 			int csiElemType = component.getCsiTypeByName(TipoElemento);
 			if (csiElemType > 0)
 			{
-				IConfigurableElement elem = (IConfigurableElement)component.getObject(csiElemType);
+				IConfigurableElement elem = component.getObject(csiElemType) as IConfigurableElement;
 				if (elem != null)
 				{
 					string[] elemprops = elem.getConfigurationParametersForCompare();

@@ -126,6 +126,9 @@ namespace selbeZa
         [Category("M) Millesimi"), Description("Tabella millesimale")]
         public string Tabella { get { return getVarS("Tabella"); } set { setVar("Tabella", value); } }
 
+        [Category("M) Millesimi"), Description("Tabelle millesimali del vano (oltre a quelle dell'unità)")]
+        public string Tabelle { get { return getVarS("Tabelle"); } set { setVar("Tabelle", value); } }
+
         [Category("T) Impianto termico"), Description("Condizionamento del vano")]
         public string Condizionamento { get { return getVarS("Condizionamento"); } set { setVar("Condizionamento", value); } }
 
