@@ -137,5 +137,69 @@ namespace Core.Tests
             Assert.Equal(2.77795, d.getVarD("V"), 4);
             Assert.Equal(50, d.getVarD("Gr"), 6);
         }
+        [Fact]
+        public void GraduallyVariedFlowRectangularProfile()
+        {
+            // E7 rectangular B = 2 m, Gauckler-Strickler K = 70, slope 0.1 %, Q = 2 m3/s: critical depth (Q^2/(g B^2))^(1/3)
+            // = (4/(9.81*4))^(1/3) = 0.46714 m; normal depth from 70 * 2h (2h/(2+2h))^(2/3) 0.001^0.5 = 2: hu = 0.78221 m (> hc)
+            // "Risultati" from ho = 1 m: the profile starts at E = 1 + (2/(2*1))^2/(2*9.81) = 1.05097 m
+            csiComponent c = Component();
+            c.registerObject(new csiPrfCorData(c));
+            csiVerIdrPermanentePeloLiberoRett o = Add(c, new csiVerIdrPermanentePeloLiberoRett(c));
+            o.B = 2; o.H = 2; o.Formula = "Gauckler-Strickler"; o.K = 70; o.Pendenza = 0.1; o.Q = 2; o.ho = 1; o.L = 1000;
+            Assert.True(Changed(o, "Q"));
+            Assert.Equal(0.467, o.hc, 3);   // found by bisection
+            Assert.Equal(0.782, o.hu, 3);
+            Assert.Equal("ALVEO A DEBOLE PENDENZA", o.Alveo);
+            Assert.True(Run(o, "Risultati"));
+            Assert.True(c.getDataCount(3167) > 1);
+            Assert.Equal(1.05097, c.getObject(3167, 1).getVarD("H"), 4);   // the row's energy head (its h shares the field)
+        }
+
+        [Fact]
+        public void PressurePipeHeadLoss()
+        {
+            // E8 Gauckler-Strickler Ks = 100, D = 0.2 m, Q = 20 l/s, L = 1000 m:
+            // J = 10.294 / Ks^2 / D^5.33 * Q^2 = 10.294e-4 / 0.2^5.33 * 0.02^2 = 0.0021885; DH = J L = 2.1885 m
+            csiComponent c = Component();
+            csiVerIdrPermanentePressioneCirc o = Add(c, new csiVerIdrPermanentePressioneCirc(c));
+            o.Formula = "Gauckler-Strickler"; o.K = 100; o.D = 0.2; o.Q = 20; o.L = 1000;
+            Assert.True(Changed(o, "Q"));
+            Assert.Equal(0.0021885, o.J, 7);
+            Assert.Equal(2.1885, o.DH, 4);
+        }
+
+        [Fact]
+        public void GratedInletEfficiency()
+        {
+            // E10 grate 0.3 x 0.3 m (width l and length L share one field of the data row) on a 0.6 m gutter:
+            // E0 = 1 - (1 - 0.3/0.6)^(8/3) = 84.251 %; along the current v = 1 m/s < vo = 2.54*0.3^0.51 -> R1 = 1;
+            // R2 = 1/(1 + 0.083*1^1.8/(1*0.3^2.3)) = 0.43040; E = R1 E0 + R2 (1 - E0) = 91.029 %; Qc = 20 * 0.91029 = 18.206 l/s
+            csiComponent c = Component();
+            selviRenCaditoiaGriglia o = Add(c, new selviRenCaditoiaGriglia(c));
+            o.l = 0.3; o.b = 0.6; o.L = 0.3; o.J = 1; o.v = 1; o.Q = 20;
+            Assert.True(Changed(o, "Q"));
+            Assert.Equal(84.251, o.getVarD("E0"), 3);
+            Assert.Equal(91.029, o.E, 3);
+            Assert.Equal(18.206, o.Qc, 3);
+        }
+
+        [Fact]
+        public void SewageLiftStationCycle()
+        {
+            // E11 1000 inhabitants * 250 l/d, Kp = 2, Kr = 0.8: Qp = 250*1000*2*0.8/86400 = 4.63 l/s, pumps Q = 1.5 Qp = 6.945 l/s
+            // wet volume Vu = 1 m3: filling 1000/4.63 = 216 s ("4 min"), emptying 1000/(6.945-4.63) = 432 s ("7 min"),
+            // starts 3600/648 = 5.56 per hour; rising main D = 100 mm: V = 0.006945/(pi 0.1^2/4) = 0.88 m/s
+            csiComponent c = Component();
+            selviRenSollevamentoFogna o = Add(c, new selviRenSollevamentoFogna(c));
+            o.Dotazione = 250; o.Abitanti = 1000; o.Kp = 2; o.Kr = 0.8; o.Vu = 1; o.D = 100;
+            Assert.True(Changed(o, "Abitanti"));
+            Assert.Equal(4.63, o.Qp, 6);
+            Assert.Equal(6.945, o.Q, 6);
+            Assert.Equal("4 min", o.Tr);
+            Assert.Equal("7 min", o.Ts);
+            Assert.Equal(5.56, o.Attacchi, 6);
+            Assert.Equal(0.88, o.V, 6);
+        }
     }
 }
