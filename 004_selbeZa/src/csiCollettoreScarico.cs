@@ -210,6 +210,18 @@ namespace selbeZa
             get { return getVarD("Vnp"); }
             set { setVar("Vnp", value); }
         }
+
+        [Category("V) Verifica"), Description("Portata massima")]
+        public double Qmax
+        {
+            get { return getVarD("Qmax"); }
+        }
+
+        [Category("V) Verifica"), Description("Esito della verifica")]
+        public string Verifica
+        {
+            get { return getVarS("Verifica"); }
+        }
         #endregion
 
         /// <summary>

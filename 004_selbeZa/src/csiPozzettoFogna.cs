@@ -63,6 +63,12 @@ namespace selbeZa
             set { setVar("Qinc", value); }
         }
 
+        [Category("V) Verifica"), Description("Superficie servita (mq)")]
+        public double SupServita
+        {
+            get { return getVarD("SupServita"); }
+        }
+
         [Category("V) Verifica"), Description("Salto di fondo nel pozzetto (m)")]
         public double Salto
         {

@@ -419,9 +419,9 @@ namespace selbeZa
         public const int oFaldaTetto = 432;
         public const int oImpiantoMeteorico = 6030;
         public const int oLeggePioggia = 3122;
-        public const int oMassetto = 6163;
+        public const int oMassetto = 431;
         public const int oPiano = 400;
-        public const int oPluvialeSchema = 6164;
+        public const int oPluvialeSchema = 429;
         public const int oPozzettoFogna = 116;
         public const int oScaricoPluviale = 547;
         public const int oVascaAccumulo = 575;
@@ -575,12 +575,12 @@ namespace selbeZa
 
     public static class eTypeObject
     {
-        public const int esob_area_pendenza = 6195;
+        public const int esob_area_pendenza = 431;
         public const int esob_canale_pluviale = 546;
-        public const int esob_falda_inclinata = 6196;
+        public const int esob_falda_inclinata = 432;
         public const int esob_pluviale = 429;
         public const int esob_positione_discesa_FC = 6197;
-        public const int esob_pozzetto_sifonato_ispezionabile = 6198;
+        public const int esob_pozzetto_sifonato_ispezionabile = 116;
         public const int esob_punto_fognature = 6199;
         public const int esob_raccordo_meteoriche = 592;
         public const int esob_scarico_pluviale = 547;
@@ -616,7 +616,7 @@ namespace selbeZa
         public const int DiramazioneGas = 554;
         public const int DiramazioneIdrico = 479;
         public const int ImpiantoGas = 811;
-        public const int RaccordoGas = 6038;
+        public const int RaccordoGas = 555;
         public const int SerbatoioGas = 6039;
         public const int UtenzaGas = 580;
         public const int ValvolaGas = 6043;
