@@ -40,6 +40,12 @@ namespace selbeZa
         {
         }
 
+        /// <summary>i collegamenti "Tipo.Nome" (getAssociationName) trovano l'oggetto per nome</summary>
+        public override string getPropKeyName()
+        {
+            return "Nome";
+        }
+
         #region proprietà
         [Category("A) Generale")]
         [Description("Nome")]
