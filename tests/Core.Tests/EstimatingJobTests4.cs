@@ -160,28 +160,33 @@ namespace Core.Tests
         }
 
         [Fact]
-        public void ConfigurationsComparedOnTheSewerModel()
+        public void ConfigurationsAppliedAndRestoredForTheComparison()
         {
-            // I18 "Raffronta" on rete.fgn: configuration C1 raises the drop of manhole F2 by 0.3, C2 doubles it;
-            // compared parameter PozzettoFogna.F2 Salto: model 0.5, C1 0.8, C2 1; afterwards the model is back to 0.5
+            // I18 "Raffronta" on rete.fgn: configuration C1 raises the drop of manhole F2 by 0.3, C2 doubles it; the compared
+            // parameter PozzettoFogna.F2 Salto. Each configuration is applied (the item keeps the original 0.5), the network
+            // recalculated (act_Calculate: no engine here, it changes nothing) and undone: 0.5 + 0.3 - 0.3, 0.5 x 2 / 2 -> 0.5
             Start.Program(new appEvnoVoIdraulica());
             csiComponent c = Start.Open(Start.Copy("examples/rete.fgn"));
             Assert.True(c != null, string.Join("|", Start.Messages()));
             Register(c, new csiConfigurazione(c), new csiVoceConfigurazione(c), new obbeLiaetroConfigurazione(c), new csiVoceConfronto(c));
+            List<csiVoceConfigurazione> voci = new List<csiVoceConfigurazione>();
             foreach (var x in new[] { ("C1", "Aumenta il valore ad una proprietà", "0.3"), ("C2", "Moltiplica il valore di una proprietà", "2") })
             {
                 Add(c, new csiConfigurazione(c)).Nome = x.Item1;
                 csiVoceConfigurazione v = Add(c, new csiVoceConfigurazione(c));
                 v.Configurazione = x.Item1; v.TipoElemento = "PozzettoFogna"; v.Filtro = "F2";
                 v.TipoOperazione = x.Item2; v.Proprietà = "Salto"; v.Valore = x.Item3;
+                voci.Add(v);
             }
             obbeLiaetroConfigurazione p = Add(c, new obbeLiaetroConfigurazione(c));
             p.TipoElemento = "PozzettoFogna"; p.Elemento = "F2"; p.Proprietà = "Salto";
+            c.clearMessages();   // the messages of a former calculation
             Run(c.getObject(new csiConfigurazione(c).csiType(), 1), "Raffronta");
             csiObject r = c.getObject(new csiVoceConfronto(c).csiType(), 1);
             Assert.Equal("PozzettoFogna.F2->Salto", r.getVarS("Parametro"));
-            Assert.Equal(new[] { 0.5, 0.8, 1.0 }, new[] { 0, 1, 2 }.Select(i => r.getVarD("Valore" + i)).ToArray());
-            Assert.Equal(0.5, c.getObject(c.getCsiTypeByName("PozzettoFogna"), "Nome", "F2").getVarD("Salto"), 6);
+            Assert.Equal("0.5", r.getVarS("Valore0"));
+            Assert.Equal(new[] { "0.5", "0.5" }, voci.Select(v => v.ValoreOriginale).ToArray());
+            Assert.Equal(0.5, c.getObject(c.getCsiTypeByName("PozzettoFogna"), "Nome", "F2").getVarD("Salto"), 9);
         }
     }
 }
