@@ -143,13 +143,13 @@ namespace Core.Tests
         public void SimulationPlayerStepsThroughTheRecordings()
         {
             // D9 player step (simulateNext) on rete.fgn: 00:00-01:00 by 00:15, recordings of collector C1's Qo at 00:00 (1)
-            // and 00:30 (3), linked by the collector's key (ID 1): from 00:00 the first step plays [00:00, 00:15] -> Qo = 1,
+            // and 00:30 (3), linked by the collector's key (its name C1): from 00:00 the first step plays [00:00, 00:15] -> Qo = 1,
             // the second [00:15, 00:30] -> Qo = 3
             csiComponent c = Fgn();
             csiSimulazione sim = csiSimulazione.add(c, "00:00", "01:00", "00:15");
             DateTime day = sim.DataInizio;
-            csiSimulRec.add(c, day, "00:00", "CollettoreScarico.1", "Qo", "1");
-            csiSimulRec.add(c, day, "00:30", "CollettoreScarico.1", "Qo", "3");
+            csiSimulRec.add(c, day, "00:00", "CollettoreScarico.C1", "Qo", "1");
+            csiSimulRec.add(c, day, "00:30", "CollettoreScarico.C1", "Qo", "3");
             csiObject c1 = c.getObject(115, "Nome", "C1");
             sim.DataCorrente = sim.getDataInizioSimul();
             c.simulateNext(false);
