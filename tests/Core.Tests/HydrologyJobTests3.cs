@@ -1,0 +1,147 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using selbeZa;
+using selbeZa.core;
+using Xunit;
+
+namespace Core.Tests
+{
+    // family E (third part): statistical estimation, inflow/outflow graphs, pressure main and pump curve through their objects
+    public class HydrologyJobTests3
+    {
+        static csiComponent Hydrocalc()
+        {
+            Start.Program(new appWeltetiaStudio());
+            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.hydrocalc"));
+            Assert.NotNull(c);
+            return c;
+        }
+
+        static T Add<T>(csiComponent c, T proto) where T : csiObject
+        {
+            // as the component adds a new object: clone of the registered object, new row, defaults
+            c.registerObject(proto);
+            c.createDataSet();
+            csiObject o = c.getObject(proto.csiType()).clone();
+            o.createDataRow();
+            o.setDefault();
+            Assert.True(c.addNewObject(o));
+            return (T)o;
+        }
+
+        // a new water network model (ACQ.1 is not in the default config): the gate stays, the test begins behind it with the
+        // steps OpenCsiComponent takes before loading
+        static csiComponent Water()
+        {
+            csiApp app = Start.Program(new appEvnoVoIdraulica());
+            string file = Start.Copy("examples/rete.acq");
+            csiComponent c = csiTaskManager.createDomainByFile(csiComponent.getTypeCsiFile(file), true, "");
+            c.FileName = file;
+            c.handleCommand = Start.Record;
+            c.subComponents.Add(new edsApp(c));
+            c.registerObjects();
+            c.app = app;
+            return c;
+        }
+
+        static csiTipologia Typology(csiComponent c, string nome, string categoria, string parametri)
+        {
+            csiTipologia tip = new csiTipologia(c);
+            tip.createDataRow();
+            tip.setDefault();
+            tip.Nome = nome;
+            tip.setVar("Categoria", categoria);
+            tip.setVar("Forma2D", "Circolare cava;0.11;10");
+            tip.setVar("Parametri", parametri);
+            c.addNewObject(tip);
+            return tip;
+        }
+
+        [Fact]
+        public void CharacteristicValueStudentFromMeasures()
+        {
+            // E13 "Misure" (the host's data sheet gives 10, 12, 14), then data changed: mean 12, s = sqrt((4+0+4)/2) = 2,
+            // COV = 2/12 = 0.16667; Student, population, n = 3: t = -2.353 -> Vk = 12 - 2.353*2 = 7.294
+            csiComponent c = Hydrocalc();
+            csiStimaParametriKStat o = Add(c, new csiStimaParametriKStat(c));
+            c.handleCommand = a =>
+            {
+                if (a.cmd != csiActionCommand.CSI_ACTION_SHOW_DATA_SHEET) return Start.Record(a);
+                DataTable t = (DataTable)a.value;
+                foreach (double v in new[] { 10.0, 12, 14 }) t.Rows.Add(v.ToString());
+                return new Dictionary<string, string>();
+            };
+            o.FD = "distribuzione di student";
+            Assert.True(o.ExecuteAction(null, o.getCommands()["Misure"].cmd, 0, 0, ""));
+            Assert.Equal(3, o.N);
+            Assert.True(o.ExecuteAction(null, 99, 0, 0, "FD"));
+            Assert.Equal(12, o.Media, 6);
+            Assert.Equal(0.166667, o.COV, 6);
+            Assert.Equal(7.294, o.Vk, 6);
+        }
+
+        [Fact]
+        public void InflowOutflowGraphsFollowTheSteps()
+        {
+            // E15 "Grafici" on two steps of 60 s: the flow chart (second of i/Q/V) shows Qin and Qout per step, the volume
+            // chart Vin and Vout
+            csiComponent c = Hydrocalc();
+            c.registerObject(new csiAfflussoDeflusso(c));
+            c.createDataSet();
+            csiAfflussoDeflusso.bPioggia = true; csiAfflussoDeflusso.bInfiltrazione = false;
+            csiAfflussoDeflusso.add(c, 60, 20, 10, 0, 0.5, 0.1, 30, 6, 30, 6);
+            csiAfflussoDeflusso a = csiAfflussoDeflusso.add(c, 120, 40, 30, 0, 1.5, 0.3, 90, 18, 120, 24);
+            Assert.Equal(new[] { "i", "Q", "V" }, a.getChartList());
+            csiChartData q = a.getChartData(new csiChartMode { mode = 2 });
+            Assert.Equal("Portate", q.Title);
+            Assert.Equal(new[] { 0.5, 1.5 }, q.Series[0].Points.ConvertAll(p => p.y).ToArray());
+            Assert.Equal(new[] { 0.1, 0.3 }, q.Series[1].Points.ConvertAll(p => p.y).ToArray());
+            csiChartData v = a.getChartData(new csiChartMode { mode = 3 });
+            Assert.Equal(new[] { 6.0, 18 }, v.Series[1].Points.ConvertAll(p => p.y).ToArray());
+        }
+
+        [Fact]
+        public void PressureMainRoughnessFromTypologyByFormula()
+        {
+            // E16 recalc("Formula"): the pipe's K is the typology's parameter of the network's formula:
+            // Hazen-Williams -> Khw = 140; Gauckler-Strickler -> Kgs = 90
+            csiComponent c = Water();
+            Typology(c, "PE110", "Materiali.Tubazioni", "Kcw=0.1;Kgs=90;Khw=140");
+            selviRenoloReteAcquedotto opz = (selviRenoloReteAcquedotto)c.getObject(3132, 0);
+            opz.createDataRow();
+            opz.setDefault();
+            opz.Formula = "Hazen-Williams";
+            c.addNewObject(opz);
+            csiCondotta t = new csiCondotta(c);
+            t.createDataRow();
+            t.setDefault();
+            t.setVar("Tipologia", "PE110");
+            c.addNewObject(t);
+            Assert.True(t.recalc("Formula"));
+            Assert.Equal(140, t.getVarD("K"), 6);
+            opz.Formula = "Gauckler-Strickler";
+            Assert.Equal(90, t.K, 6);
+        }
+
+        [Fact]
+        public void PumpCurveThroughThreePoints()
+        {
+            // E17 "Curva pompa" chart from the typology's curve (0,50) (10,40) (20,10): n = ln(10/40)/ln(10/20) = 2,
+            // k = (50-40)/10^2 = 0.1 -> H = 50 - 0.1 Q^2; ten samples from 0 to 18 l/s: H(4) = 48.4, H(18) = 17.6
+            csiComponent c = Water();
+            Typology(c, "P1", "Materiali.Pompe", "CurvaPompa=0#50,10#40,20#10");
+            c.registerObject(new csiPompa(c));   // an internal element of the pipes (getTipoElementiInterni 148)
+            c.createDataSet();
+            csiPompa p = csiPompa.add(c, "P", "", "1");
+            p.setVar("Tipologia", "P1");
+            Assert.True(p.getCommands().ContainsKey("Curva pompa"));
+            csiChartData cd = p.getChartData(new csiChartMode { mode = 1 });
+            List<csiPointDataChart> pts = cd.Series[0].Points;
+            Assert.Equal(10, pts.Count);
+            Assert.Equal(18, pts[9].x, 9);
+            Assert.Equal(48.4, pts[2].y, 9);
+            Assert.Equal(17.6, pts[9].y, 9);
+        }
+    }
+}
