@@ -30,12 +30,12 @@ namespace Core.Tests
             return (T)o;
         }
 
-        // a new water network model (ACQ.1 is not in the default config): the gate stays, the test begins behind it with the
-        // steps OpenCsiComponent takes before loading
-        static csiComponent Water()
+        // a new network model (water ACQ.1, drainage: not in the default config): the gate stays, the test begins behind it
+        // with the steps OpenCsiComponent takes before loading
+        static csiComponent New(string relFile)
         {
             csiApp app = Start.Program(new appEvnoVoIdraulica());
-            string file = Start.Copy("examples/rete.acq");
+            string file = Start.Copy(relFile);
             csiComponent c = csiTaskManager.createDomainByFile(csiComponent.getTypeCsiFile(file), true, "");
             c.FileName = file;
             c.handleCommand = Start.Record;
@@ -45,14 +45,14 @@ namespace Core.Tests
             return c;
         }
 
-        static csiTipologia Typology(csiComponent c, string nome, string categoria, string parametri)
+        static csiTipologia Typology(csiComponent c, string nome, string categoria, string parametri, string forma = "Circolare cava;0.11;10")
         {
             csiTipologia tip = new csiTipologia(c);
             tip.createDataRow();
             tip.setDefault();
             tip.Nome = nome;
             tip.setVar("Categoria", categoria);
-            tip.setVar("Forma2D", "Circolare cava;0.11;10");
+            tip.setVar("Forma2D", forma);
             tip.setVar("Parametri", parametri);
             c.addNewObject(tip);
             return tip;
@@ -82,6 +82,34 @@ namespace Core.Tests
         }
 
         [Fact]
+        public void ChannelRatingCurve()
+        {
+            // E14 "Scala di Deflusso" of an open rectangular channel 2 x 1 m, Gauckler-Strickler Ks = 50, slope 0.1 %, one point
+            // each 0.01 m of depth: h = 0.2: A = 0.4, R = 0.4/2.4 -> Q = 50*0.4*(1/6)^(2/3)*0.001^0.5 = 0.19154 -> 0.19;
+            // h = 0.5: A = 1, R = 1/3 -> Q = 50*(1/3)^(2/3)*0.001^0.5 = 0.76013 -> 0.76 mc/s
+            csiComponent c = New("modules/WeltetiaStudio/models/default.def");
+            selviRenoloReteDeflusso opz = (selviRenoloReteDeflusso)c.getObject(csiObjectType.CalcoloReteDeflusso, 0);
+            opz.createDataRow();
+            opz.setDefault();
+            opz.setVar("Formula", "Gauckler-Strickler");
+            c.addNewObject(opz);
+            Typology(c, "R2x1", "Manufatti.canali", "Kgs=50", "Rettangolare aperta;2;1");
+            csiCanale k = new csiCanale(c);
+            k.createDataRow();
+            k.setDefault();
+            k.setVar("Tipologia", "R2x1");
+            k.saveCoords(0, new[] { new point3D(0, 0, 10), new point3D(500, 0, 9.5) });
+            k.pendenza = 0.1;
+            c.addNewObject(k);
+            Assert.Equal(csiActions.CSV_SETGRAPH, k.getCommands()["Scala di Deflusso"].cmd);
+            List<csiPointDataChart> pts = k.getChartData(new csiChartMode { mode = 1 }).Series[0].Points;
+            Assert.Equal(0.2, pts[19].y, 9);
+            Assert.Equal(0.19, pts[19].x, 9);
+            Assert.Equal(0.5, pts[49].y, 9);
+            Assert.Equal(0.76, pts[49].x, 9);
+        }
+
+        [Fact]
         public void InflowOutflowGraphsFollowTheSteps()
         {
             // E15 "Grafici" on two steps of 60 s: the flow chart (second of i/Q/V) shows Qin and Qout per step, the volume
@@ -106,7 +134,7 @@ namespace Core.Tests
         {
             // E16 recalc("Formula"): the pipe's K is the typology's parameter of the network's formula:
             // Hazen-Williams -> Khw = 140; Gauckler-Strickler -> Kgs = 90
-            csiComponent c = Water();
+            csiComponent c = New("examples/rete.acq");
             Typology(c, "PE110", "Materiali.Tubazioni", "Kcw=0.1;Kgs=90;Khw=140");
             selviRenoloReteAcquedotto opz = (selviRenoloReteAcquedotto)c.getObject(3132, 0);
             opz.createDataRow();
@@ -129,7 +157,7 @@ namespace Core.Tests
         {
             // E17 "Curva pompa" chart from the typology's curve (0,50) (10,40) (20,10): n = ln(10/40)/ln(10/20) = 2,
             // k = (50-40)/10^2 = 0.1 -> H = 50 - 0.1 Q^2; ten samples from 0 to 18 l/s: H(4) = 48.4, H(18) = 17.6
-            csiComponent c = Water();
+            csiComponent c = New("examples/rete.acq");
             Typology(c, "P1", "Materiali.Pompe", "CurvaPompa=0#50,10#40,20#10");
             c.registerObject(new csiPompa(c));   // an internal element of the pipes (getTipoElementiInterni 148)
             c.createDataSet();
