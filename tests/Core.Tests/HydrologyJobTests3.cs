@@ -93,6 +93,11 @@ namespace Core.Tests
             opz.setDefault();
             opz.setVar("Formula", "Gauckler-Strickler");
             c.addNewObject(opz);
+            csiReteDeflusso rete = (csiReteDeflusso)c.getObject(csiObjectType.ReteDeflusso, 0);
+            rete.createDataRow();
+            rete.setDefault();
+            c.addNewObject(rete);
+            rete.PendCalcAutom = true;   // the network's setting: slopes of calculation from the channels' own slopes
             Typology(c, "R2x1", "Manufatti.canali", "Kgs=50", "Rettangolare aperta;2;1");
             csiCanale k = new csiCanale(c);
             k.createDataRow();
@@ -117,7 +122,8 @@ namespace Core.Tests
             csiComponent c = Hydrocalc();
             c.registerObject(new csiAfflussoDeflusso(c));
             c.createDataSet();
-            csiAfflussoDeflusso.bPioggia = true; csiAfflussoDeflusso.bInfiltrazione = false;
+            // the views a calculator sets before writing its steps (rain, no infiltration, no storage)
+            csiAfflussoDeflusso.bPioggia = true; csiAfflussoDeflusso.bInfiltrazione = false; csiAfflussoDeflusso.bVolume = false;
             csiAfflussoDeflusso.add(c, 60, 20, 10, 0, 0.5, 0.1, 30, 6, 30, 6);
             csiAfflussoDeflusso a = csiAfflussoDeflusso.add(c, 120, 40, 30, 0, 1.5, 0.3, 90, 18, 120, 24);
             Assert.Equal(new[] { "i", "Q", "V" }, a.getChartList());
