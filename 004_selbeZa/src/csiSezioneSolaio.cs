@@ -1383,7 +1383,7 @@ namespace selbeZa
                 double L = 0.0;
                 if (obj.csiType() == (int)csiTypes.ot_Muro)
                     L = ((csiMuro)obj).getSpessore(uSdM_L.cm);
-                else if (obj.isSubClassOf("selbeZa.csiTrave"))
+                else if (obj is csiTrave)
                     L = ((csiTrave)obj).getlarghezza(uSdM_L.cm);
                 else if (obj.isSubClassOf("selbeZa.csiCampoSolaio"))
                     L = ((csiCampoSolaio)obj).getLuce(uSdM_L.cm);

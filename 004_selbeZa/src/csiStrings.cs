@@ -35,8 +35,8 @@ namespace selbeZa
         public const string TipoQk = "TipoQk";
         public const string Tratti = "Tratti";
         public const string Trave = "Trave";
-        public const string Trave1 = "Trave1";
-        public const string Trave2 = "Trave2";
+        public const string Trave1 = "Appoggio1";
+        public const string Trave2 = "Appoggio2";
         public const string Verifica = "Verifica";
         public const string VisualizzaArea = "VisualizzaArea";
         public const string Visualizza_elementi = "Visualizza elementi";
