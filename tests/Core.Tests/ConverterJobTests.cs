@@ -9,12 +9,6 @@ namespace Core.Tests
     // family C: import/export converters, through the components and their objects as the program joins them
     public class ConverterJobTests
     {
-        static csiComponent Fgn(string model)
-        {
-            Start.Program(new appEvnoVoIdraulica());
-            return Start.Open(Start.Copy(model));
-        }
-
         // a model of a domain the program opens only in its test mode (EvnoVo Idraulica: getDomainTest)
         static csiComponent TestModel(string model)
         {
@@ -24,21 +18,16 @@ namespace Core.Tests
             return c;
         }
 
-        static string Dir(csiComponent c)
-        {
-            return Path.GetDirectoryName(c.getActiveFileName(0));
-        }
-
         [Fact]
         public void TextListExportAndImportThroughConvertIni()
         {
             // C1: PuntoTopografico.saveExternalData(.txt) -> csiConvertTxt.Export with [Export.PuntoTopografico.txt] of
             // modules\WeltetiaStudio\etc\convert.ini; loadExternalData(.txt) -> Import: a ';' line (numbers set as Double)
             // and a NEW/END block each add one point (2 + 2 = 4)
-            csiComponent c = Fgn("examples/rete.fgn");
+            csiComponent c = Start.Fgn("examples/rete.fgn");
             int ot = c.getCsiTypeByName("PuntoTopografico");
             csiObject punto = c.getObjects(ot)[0];
-            string txt = Path.Combine(Dir(c), "punti.txt");
+            string txt = Path.Combine(Start.Dir(c), "punti.txt");
             Assert.True(punto.saveExternalData(txt, ""));
             Assert.Equal(new[] { "#Nome;X;Y;Z", "P1;0;0;10", "P2;50;0;9.5" }, File.ReadAllLines(txt).Skip(1).ToArray());
             File.WriteAllLines(txt, new[] { "#Nome;X;Y;Z", "P3;10;20;8.5", "NEW", "Nome=P4", "END" });
@@ -53,9 +42,9 @@ namespace Core.Tests
             // C4 + L11: exportComputo2Excel starts bin\Cmp2Xls.exe with the key, the model file and the target (no wait):
             // the workbook gets its sheets; 004's csiPannelloComputo passes the placeholder, which the tool refuses (no file)
             Environment.SetEnvironmentVariable("MONO_PATH", Path.Combine(Start.Root, "bin")); // Mono: the tool's libraries beside it
-            csiComponent c = Fgn("examples/rete.fgn");
-            string refused = Path.Combine(Dir(c), "refused.xlsx");
-            string xlsx = Path.Combine(Dir(c), "computo.xlsx");
+            csiComponent c = Start.Fgn("examples/rete.fgn");
+            string refused = Path.Combine(Start.Dir(c), "refused.xlsx");
+            string xlsx = Path.Combine(Start.Dir(c), "computo.xlsx");
             csiPannelloComputo.exportComputo2Excel(c, refused, 0);
             Assert.Equal(1, c.exportComputo2Excel(xlsx, 0));
             for (int i = 0; i < 600 && !File.Exists(xlsx); i++) System.Threading.Thread.Sleep(100);
@@ -70,8 +59,8 @@ namespace Core.Tests
         {
             // C5: LoadXPWE reads PweElencoPrezzi/EPItem and PweVociComputo/VCItem; names matching a property are set
             // (attributes first, then child elements), other names are skipped
-            csiComponent c = Fgn("examples/esempio.fgn");
-            string xpwe = Path.Combine(Dir(c), "computo.xpwe");
+            csiComponent c = Start.Fgn("examples/esempio.fgn");
+            string xpwe = Path.Combine(Start.Dir(c), "computo.xpwe");
             File.WriteAllText(xpwe, "<PweDocumento><PweMisurazioni>" +
                 "<PweElencoPrezzi><EPItem Articolo=\"A.01\"><Descrizione>Scavo</Descrizione><Prezzo>12.5</Prezzo><Ignoto>x</Ignoto></EPItem></PweElencoPrezzi>" +
                 "<PweVociComputo><VCItem><Articolo>A.01</Articolo><Quantita>40</Quantita></VCItem></PweVociComputo>" +
@@ -90,7 +79,7 @@ namespace Core.Tests
             // C10: importINP fills junctions, reservoir and pipes (LPS: SI lengths as read); exportINP writes them back
             csiComponent c = TestModel("modules/WeltetiaStudio/models/default.epanet");
             csiEpanetProject p = (csiEpanetProject)c.getObject(comp.csiEpanet, 1);
-            string inp = Path.Combine(Dir(c), "rete.inp");
+            string inp = Path.Combine(Start.Dir(c), "rete.inp");
             File.WriteAllLines(inp, new[] {
                 "[TITLE]", "prova", "[JUNCTIONS]", "J1 10 1", "J2 5 2", "[RESERVOIRS]", "R1 50",
                 "[PIPES]", "P1 R1 J1 1000 200 100 0 Open", "P2 J1 J2 500 150 100 0 Open",
@@ -99,7 +88,7 @@ namespace Core.Tests
             Assert.Equal(2, p.Junctions);
             csiEpanetJunction j1 = (csiEpanetJunction)c.getObject(comp.csiEpanetJunction, "Name", "J1");
             Assert.Equal(10, j1.Elevation);
-            string back = Path.Combine(Dir(c), "back.inp");
+            string back = Path.Combine(Start.Dir(c), "back.inp");
             Assert.True(p.exportINP(back));
             string[] lines = File.ReadAllLines(back);
             Assert.Contains(lines, l => l.StartsWith("J2") && l.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries)[1] == "5");
@@ -114,7 +103,7 @@ namespace Core.Tests
             // which is empty in the code: not tested)
             csiComponent c = TestModel("modules/WeltetiaStudio/models/default.hecras");
             csiHECRASProject p = (csiHECRASProject)c.getObjects(c.getCsiTypeByName("HECRASProject")).Single();
-            string prj = Path.Combine(Dir(c), "fiume.prj");
+            string prj = Path.Combine(Start.Dir(c), "fiume.prj");
             File.WriteAllLines(prj, new[] { "Proj Title=Fiume", "Current Plan=p01", "SI Units", "Geom File=g01", "Flow File=f01", "Plan File=p01", "" });
             File.WriteAllLines(Path.ChangeExtension(prj, "g01"), new[] { "Geom Title=Geo", "Program Version=5.03", "",
                 "River Reach=Serchio,Alto", "Reach XY= 2 ", "0 0 100 0", "" });

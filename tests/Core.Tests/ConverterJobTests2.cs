@@ -22,31 +22,13 @@ namespace Core.Tests
             return c;
         }
 
-        static T Add<T>(csiComponent c, T o) where T : csiObject
-        {
-            if (c.getCsiTypeByName(o.objectName()) <= 0)
-            {
-                c.registerObject(o);
-                c.createDataSet();
-            }
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return o;
-        }
-
-        static string Dir(csiComponent c)
-        {
-            return Path.GetDirectoryName(c.getActiveFileName(0));
-        }
-
         [Fact]
         public void DrainageNetworkFromSwmmInpAndBack()
         {
             // C11: ImportFromSwmmInp fills rain gauges and subcatchments (polygon scaled by toScale(.., 100));
             // SaveAsSWMMInp writes the gauges back through makeModelSWMM, titled after the network's simulation
             csiDefNet c = (csiDefNet)Model(28, "modules/WeltetiaStudio/models/default.def");
-            string inp = Path.Combine(Dir(c), "bacino.inp");
+            string inp = Path.Combine(Start.Dir(c), "bacino.inp");
             File.WriteAllLines(inp, new[] {
                 "[TITLE]", "bacino", "[OPTIONS]", "FLOW_UNITS LPS",
                 "[RAINGAGES]", "R1 INTENSITY 0:10 1.0 TIMESERIES TS1",
@@ -56,7 +38,7 @@ namespace Core.Tests
             Assert.Equal("R1", c.getObjects((int)csiObjectType.StazionePioggia).Single().getName());
             Assert.Equal("S1", c.getObjects((int)csiObjectType.AreaColante).Single().getName());
             ((csiSimulazioneReteDeflusso)c.getObject((int)csiObjectType.SimulazioneReteDeflusso, 1)).Titolo = "prova";
-            string back = Path.Combine(Dir(c), "back.inp");
+            string back = Path.Combine(Start.Dir(c), "back.inp");
             Assert.True(c.SaveAsSWMMInp(back));
             string[] lines = File.ReadAllLines(back);
             Assert.EndsWith(" - prova", lines[1]);
@@ -70,9 +52,9 @@ namespace Core.Tests
             // C15 exportEdificio: the building, floor and unit tables written one after the other, then joined
             // under one EdiModDataSet root (the per-table roots dropped): the file reads back as one XML document
             csiComponent c = Model(92, "modules/WeltetiaStudio/models/default.costr");
-            csiEdificio e = Add(c, new csiEdificio(c));
+            csiEdificio e = Start.AddObjectOnce(c, new csiEdificio(c));
             e.Nome = "Ed1"; e.Indirizzo = "Via Roma 1";
-            string xml = Path.Combine(Dir(c), "edificio.xml");
+            string xml = Path.Combine(Start.Dir(c), "edificio.xml");
             Assert.True(e.exportEdificio(xml, ""));
             var doc = new System.Xml.XmlDocument();
             doc.Load(xml);
@@ -86,14 +68,14 @@ namespace Core.Tests
             // C16: loadExternalData keeps only 18-field rows and takes the name from field 15;
             // saveExternalData writes the header and one ';' line per municipality
             csiComponent c = Model(0, "modules/WeltetiaStudio/models/default.hydrocalc");
-            csiComune first = Add(c, new csiComune(c));
+            csiComune first = Start.AddObjectOnce(c, new csiComune(c));
             first.Nome = "Roma"; first.Provincia = "RM"; first.CAP = "00100";
-            string csv = Path.Combine(Dir(c), "comuni.csv");
+            string csv = Path.Combine(Start.Dir(c), "comuni.csv");
             string row = string.Join(";", Enumerable.Range(0, 18).Select(i => i == 14 ? "Latina" : "x" + i));
             File.WriteAllLines(csv, new[] { "#Nome;Prov", row, "Frosinone;FR;M" });
             Assert.True(first.loadExternalData(csv));
             Assert.Equal(new[] { "Roma", "Latina" }, c.getObjects(108).Select(o => ((csiComune)o).Nome).ToArray());
-            string back = Path.Combine(Dir(c), "back.dat");
+            string back = Path.Combine(Start.Dir(c), "back.dat");
             Assert.True(first.saveExternalData(back, ""));
             string[] lines = File.ReadAllLines(back);
             Assert.Equal("#Nome;Prov;Reg;CAP;Prefisso;CodCat;CodNaz;Ute", lines[0]);

@@ -18,34 +18,6 @@ namespace Core.Tests
             return c;
         }
 
-        // a calculator file (Library, code 0) as the program creates it
-        static csiComponent Calc()
-        {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.handleCommand = Start.Record;
-            c.registerObjects();
-            return c;
-        }
-
-        static T Add<T>(csiComponent c, T o) where T : csiObject
-        {
-            if (c.getCsiTypeByName(o.objectName()) <= 0)
-            {
-                c.registerObject(o);
-                c.createDataSet();
-            }
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return o;
-        }
-
-        static bool Run(csiObject o, string title)
-        {
-            return o.ExecuteAction(null, o.getCommands()[title].cmd, 0, 0, "");
-        }
-
         [Fact]
         public void ComputoPanelUpdatesSummaryAndCategories()
         {
@@ -55,8 +27,8 @@ namespace Core.Tests
             csiVoceComputo v = (csiVoceComputo)c.getObject(csiConst.ot_VoceComputo, 1);
             v.Categoria = "Tubazioni";
             csiCategoriaComputo.check(c, "Tubazioni");     // as csiVoceComputo.add files an item under its category
-            csiPannelloComputo p = Add(c, new csiComputoReteFognatura(c));
-            Run(p, "Aggiorna");
+            csiPannelloComputo p = Start.AddObjectOnce(c, new csiComputoReteFognatura(c));
+            Start.Run(p, "Aggiorna");
             Assert.Equal(1, c.getDataCount(csiConst.ot_VoceSommario));
             csiVoceSommario s = (csiVoceSommario)c.getObject(csiConst.ot_VoceSommario, 1);
             Assert.Equal("F.01", s.Articolo);
@@ -72,13 +44,13 @@ namespace Core.Tests
             // I3 "Azzera voci": the program asks first; without a yes nothing changes, after the user's yes
             // the item's quantity is 0 and the rebuilt summary has no item
             csiComponent c = Rete();
-            csiPannelloComputo p = Add(c, new csiComputoReteFognatura(c));
+            csiPannelloComputo p = Start.AddObjectOnce(c, new csiComputoReteFognatura(c));
             csiVoceComputo v = (csiVoceComputo)c.getObject(csiConst.ot_VoceComputo, 1);
-            Run(p, "Azzera voci");
+            Start.Run(p, "Azzera voci");
             Assert.Equal(50, v.Quantita, 6);
             c.handleCommand = a => a.cmd == csiActionCommand.CSI_POPUP_QUERY
                 ? new System.Collections.Generic.Dictionary<string, string> { { "Query", "1" } } : Start.Record(a);
-            Run(p, "Azzera voci");
+            Start.Run(p, "Azzera voci");
             Assert.Equal(0, v.Quantita, 6);
             Assert.Equal(0, c.getDataCount(csiConst.ot_VoceSommario));
         }
@@ -88,8 +60,8 @@ namespace Core.Tests
         {
             // I14 through the calculator object: 1,000,000 of residential works (E.06, G = 0.95), QbII01 (Q = 0.23)
             // CP = 1e6 * (0.03 + 10/1e6^0.4) * 0.95 * 0.23 = 15,253.6
-            csiComponent c = Calc();
-            selviRenCompensoDM17 f = Add(c, new selviRenCompensoDM17(c));
+            csiComponent c = Start.Calculator(Start.Record);
+            selviRenCompensoDM17 f = Start.AddObjectOnce(c, new selviRenCompensoDM17(c));
             f.Categoria = "EDILIZIA";
             f.Destinazione = CompensiDM17._Destinazioni[2];
             f.Opera = "Edilizia residenziale privata e pubblica";
@@ -105,8 +77,8 @@ namespace Core.Tests
         {
             // I15: 125,400 gross, overheads 14 %, profit 10 %: net = 125400/(1.14*1.10) = 100,000
             // labour 40 % = 40,000; 25 EUR/h x 8 h -> 200 man-days; 2 workers -> 100 days
-            csiComponent c = Calc();
-            selviRenUominiGiorno u = Add(c, new selviRenUominiGiorno(c));
+            csiComponent c = Start.Calculator(Start.Record);
+            selviRenUominiGiorno u = Start.AddObjectOnce(c, new selviRenUominiGiorno(c));
             u.ImportoLordo = 125400;
             Assert.Equal(200, u.UG);
             Assert.Equal(100, u.calcDurata(u.ImportoLordo), 6);
@@ -118,10 +90,10 @@ namespace Core.Tests
         {
             // I16 "Aggiorna": fees 1000, expenses 100, fund 4 %, VAT 22 %, withholding 20 %
             // fund 40; taxable 1140; VAT 250.8; total 1390.8; withholding 200; net 1190.8
-            csiComponent c = Calc();
-            selviRenFatturaProfessionista f = Add(c, new selviRenFatturaProfessionista(c));
+            csiComponent c = Start.Calculator(Start.Record);
+            selviRenFatturaProfessionista f = Start.AddObjectOnce(c, new selviRenFatturaProfessionista(c));
             f.Competenze = 1000; f.Spese = 100; f.PercCassa = 4; f.PercIVA = 22; f.PercRitenuta = 20;
-            Run(f, "Aggiorna");
+            Start.Run(f, "Aggiorna");
             Assert.Equal(1140, f.getVarD("Imponibile"), 6);
             Assert.Equal(1390.8, f.getVarD("Totale"), 6);
             Assert.Equal(1190.8, f.getVarD("Netto"), 6);

@@ -9,46 +9,6 @@ namespace Core.Tests
     // family I (second part): estimating, tenders and practice management, through the objects as the program joins them
     public class EstimatingJobTests2
     {
-        // the sewer model as the host opens it
-        static csiComponent Rete()
-        {
-            Start.Program(new appEvnoVoIdraulica());
-            return Start.Open(Start.Copy("examples/rete.fgn"));
-        }
-
-        // a calculator file (Library, code 0) as the program creates it
-        static csiComponent Calc()
-        {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.handleCommand = Start.Record;
-            c.registerObjects();
-            return c;
-        }
-
-        static T Add<T>(csiComponent c, T o) where T : csiObject
-        {
-            if (c.getCsiTypeByName(o.objectName()) <= 0)
-            {
-                c.registerObject(o);
-                c.createDataSet();
-            }
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return o;
-        }
-
-        static bool Run(csiObject o, string title)
-        {
-            return o.ExecuteAction(null, o.getCommands()[title].cmd, 0, 0, "");
-        }
-
-        static string Dir(csiComponent c)
-        {
-            return Path.GetDirectoryName(c.getActiveFileName(0));
-        }
-
         [Fact]
         public void GenerateItemsFromProfileStretchesByCriterion()
         {
@@ -56,18 +16,18 @@ namespace Core.Tests
             // TrattoProfilo -> F.01 with Qtà "Vscavo" gives one automatic item with one row per stretch: 30 + 20 = 50 m3.
             // A second run replaces the automatic item and keeps the one written in rete.fgn (50 m):
             // summary F.01 (50 + 50) x 80 = 8000
-            csiComponent c = Rete();
+            csiComponent c = Start.Fgn("examples/rete.fgn");
             Assert.Contains("TrattoProfilo", c.checkElementiComputo());
             foreach (double v in new[] { 30.0, 20.0 })
             {
-                csiTrattoProfilo t = Add(c, new csiTrattoProfilo(c));
+                csiTrattoProfilo t = Start.AddObjectOnce(c, new csiTrattoProfilo(c));
                 t.Lunghezza = 10; t.Vscavo = v;
             }
             csiCriterioComputo.add(c, "TrattoProfilo", "F.01", "", "Vscavo", "");
-            csiPannelloComputo p = Add(c, new csiComputoReteFognatura(c));
-            Run(p, "Genera voci");
+            csiPannelloComputo p = Start.AddObjectOnce(c, new csiComputoReteFognatura(c));
+            Start.Run(p, "Genera voci");
             Assert.Equal(2, c.getDataCount(c.getCsiTypeByName("RigoComputo")));
-            Run(p, "Genera voci");
+            Start.Run(p, "Genera voci");
             csiVoceComputo voce = (csiVoceComputo)c.getObjects(csiConst.ot_VoceComputo).Single(o => ((csiVoceComputo)o).Automatica);
             Assert.Equal(2, c.getDataCount(csiConst.ot_VoceComputo));
             Assert.Equal(50, voce.Quantita, 6);
@@ -79,9 +39,9 @@ namespace Core.Tests
         {
             // I4 loadExternalData(.csv): a 5-field line Articolo;Categoria;Descrizione;UdM;Prezzo adds A.02 and
             // updates F.01 (80 -> 85); saveExternalData(.csv) writes Categoria;Tariffa;Articolo;Descrizione;UnMisura;Prezzo
-            csiComponent c = Rete();
+            csiComponent c = Start.Fgn("examples/rete.fgn");
             csiVoceElencoPrezzi ep = (csiVoceElencoPrezzi)c.getObject(csiConst.ot_VoceElencoPrezzi, 1);
-            string csv = Path.Combine(Dir(c), "prezzi.csv");
+            string csv = Path.Combine(Start.Dir(c), "prezzi.csv");
             File.WriteAllLines(csv, new[] { "#elenco", "A.02;Scavi;Scavo a sezione;m3;12.5", "F.01;Tubazioni;Tubo PVC;m;85" });
             ep.loadExternalData(csv);
             Assert.Equal(2, c.getDataCount(csiConst.ot_VoceElencoPrezzi));
@@ -89,7 +49,7 @@ namespace Core.Tests
             csiVoceElencoPrezzi a = (csiVoceElencoPrezzi)c.getObject(csiConst.ot_VoceElencoPrezzi, "Articolo", "A.02");
             Assert.Equal(12.5, a.Prezzo, 6);
             Assert.Equal("Scavi", a.Categoria);
-            string back = Path.Combine(Dir(c), "back.csv");
+            string back = Path.Combine(Start.Dir(c), "back.csv");
             ep.saveExternalData(back, "");
             Assert.Contains(";;A.02;Scavo a sezione;m3;12.5", File.ReadAllLines(back).Single(l => l.Contains("A.02")));
         }
@@ -99,8 +59,8 @@ namespace Core.Tests
         {
             // I5: elementary prices from an ArchivioPrezziElementari XML; analysis with 10 h labour at 30 and 7 units at 100:
             // costs 1000, overheads 15 % = 150, profit 10 % on 1150 = 115 -> price 1265; labour share 300/1000 = 30 %
-            csiComponent c = Calc();
-            csiPrezzoElementare pe = Add(c, new csiPrezzoElementare(c, 0));
+            csiComponent c = Start.Calculator(Start.Record);
+            csiPrezzoElementare pe = Start.AddObjectOnce(c, new csiPrezzoElementare(c, 0));
             pe.Articolo = "X.00"; pe.Descrizione = "prima";
             string xml = Path.Combine(Path.GetTempPath(), "pe-" + Guid.NewGuid().ToString("N") + ".xml");
             File.WriteAllText(xml, "<ArchivioPrezziElementari>" +
@@ -109,11 +69,11 @@ namespace Core.Tests
                 "</ArchivioPrezziElementari>");
             Assert.True(pe.loadExternalData(xml));
             Assert.Equal(3, c.getDataCount(131));
-            csiAnalisiPrezzo ap = Add(c, new csiAnalisiPrezzo(c));
+            csiAnalisiPrezzo ap = Start.AddObjectOnce(c, new csiAnalisiPrezzo(c));
             ap.Articolo = "AP.1"; ap.SpeseGenerali = 15; ap.Utile = 10;
             foreach (var r in new[] { Tuple.Create("Operaio", 10.0), Tuple.Create("Cemento", 7.0) })
             {
-                csiVoceAnalisiPrezzo v = Add(c, new csiVoceAnalisiPrezzo(c));
+                csiVoceAnalisiPrezzo v = Start.AddObjectOnce(c, new csiVoceAnalisiPrezzo(c));
                 v.Articolo = "AP.1";
                 v.PrezzoElementare = (csiPrezzoElementare)c.getObject(131, "Descrizione", r.Item1);
                 v.Quantità = r.Item2;

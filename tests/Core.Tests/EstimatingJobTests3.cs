@@ -12,25 +12,17 @@ namespace Core.Tests
     {
         static csiComponent Component(string ext = "")
         {
-            csiApp app = Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "model" + ext);
             Selected = null;
-            c.handleCommand = Host;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
-            return c;
+            return Start.Library(Host, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "model" + ext));
         }
 
-        // the host: runs the processes the program hands it and answers yes
+        // the host: runs the processes the program hands it, answers yes (Start.Host) and picks Selected
         static Dictionary<string, string> Host(csiActionCommand a)
         {
+            if (a.cmd != csiActionCommand.CSI_ACTION_SELECT_OBJECTS || Selected == null)
+                return Start.Host(a);
             Start.Requests.Add(a);
-            if (a.cmd == csiActionCommand.CSRI_ACTION_CALCULATE_PROCESS) { a.ep2I(a.param1); return new Dictionary<string, string>(); }
-            if (a.cmd == csiActionCommand.CSI_POPUP_QUERY) return new Dictionary<string, string> { { "Query", "1" } };
-            if (a.cmd == csiActionCommand.CSI_ACTION_SELECT_OBJECTS && Selected != null) return new Dictionary<string, string> { { "ID", Selected.ID.ToString() } };
-            return csiConsoleCommandManager.handleCommand(a);
+            return new Dictionary<string, string> { { "ID", Selected.ID.ToString() } };
         }
 
         // what the user picks from a list
@@ -44,26 +36,6 @@ namespace Core.Tests
             c.createDataSet();
         }
 
-        // as the component adds a new object: clone of the registered object, new row, defaults
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            if (c.getCsiTypeByName(proto.objectName()) <= 0)
-            {
-                c.registerObject(proto);
-                c.createDataSet();
-            }
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
-
-        static bool Run(csiObject o, string command)
-        {
-            return o.ExecuteAction(null, o.getCommands()[command].cmd, 0, 0, "");
-        }
-
         [Fact]
         public void TenderMostAdvantageousOfferScores()
         {
@@ -72,27 +44,27 @@ namespace Core.Tests
             // tech (max E1 0.8, E2 1.0): A 0.8/0.8*40 + 0.5*30 = 55, B 0.4/0.8*40 + 1.0*30 = 50
             // time (BA-Ti)/(BA-Tmin): A 1, B 0.5; price Pb*Pmin/Pi: A 20, B 20*80/90 = 17.78 -> totals A 76, B 68.28
             csiComponent c = Component();
-            csiGara g = Add(c, new csiGara(c));
+            csiGara g = Start.AddOnce(c, new csiGara(c));
             g.Criterio = csiGara._ListofCriteri[1];
             g.AssegnaCoefficienti = csiGara._ListofCriterioCoefficienti[1];
             g.OffertaTecnica = 70; g.OffertaTempo = 10; g.OffertaEconomica = 20; g.k = 0;
             g.ImportoGara = 100000; g.Durata = 100;
             g.FormulaPrezzo = csiGara._ListofFormulePrezzo[3];
             g.FormulaTempo = csiGara._ListofFormuleTempo[0];
-            Add(c, new csiCommissarioGara(c)).setVar("Nominativo", "Rossi");
+            Start.AddOnce(c, new csiCommissarioGara(c)).setVar("Nominativo", "Rossi");
             foreach (var e in new[] { ("E1", 40.0), ("E2", 30.0) })
             {
-                csiElementoOffertaTecnica el = Add(c, new csiElementoOffertaTecnica(c));
+                csiElementoOffertaTecnica el = Start.AddOnce(c, new csiElementoOffertaTecnica(c));
                 el.Descrizione = e.Item1; el.Punti = e.Item2;
             }
             var parts = new[] { ("A", 80000.0, 80, 0.8, 0.5), ("B", 90000.0, 90, 0.4, 1.0) };
             foreach (var p in parts)
             {
-                csiPartecipanteGara pg = Add(c, new csiPartecipanteGara(c));
+                csiPartecipanteGara pg = Start.AddOnce(c, new csiPartecipanteGara(c));
                 pg.Nominativo = p.Item1; pg.OffertaEconomica = p.Item2; pg.Durata = p.Item3;
                 foreach (var s in new[] { ("E1", p.Item4), ("E2", p.Item5) })
                 {
-                    csiPunteggioOffertaTecnica pt = Add(c, new csiPunteggioOffertaTecnica(c));
+                    csiPunteggioOffertaTecnica pt = Start.AddOnce(c, new csiPunteggioOffertaTecnica(c));
                     pt.Commissario = "Rossi"; pt.Partecipante = p.Item1; pt.ElementoTecnico = s.Item1; pt.Punteggio = s.Item2;
                 }
             }
@@ -118,12 +90,12 @@ namespace Core.Tests
             Register(c, new csiConto(c), new csiVocePrimaNota(c), new csiFornitore(c));
             csiConto.add(c, "COSTI", "Costi", "DARE", "");
             Selected = csiConto.add(c, "BANCA", "Banca", "AVERE", "");
-            csiFornitore f = Add(c, new csiFornitore(c));
+            csiFornitore f = Start.AddOnce(c, new csiFornitore(c));
             f.Codice = "F01";
-            csiFatturaAcquisto fa = Add(c, new csiFatturaAcquisto(c));
+            csiFatturaAcquisto fa = Start.AddOnce(c, new csiFatturaAcquisto(c));
             fa.Numero = "12"; fa.Fornitore = "F01"; fa.Conto = "COSTI";
             fa.Imponibile = 1000; fa.ImpIVA = 220; fa.Totale = 1220;
-            Run(fa, "1N->registra & paga");
+            Start.Run(fa, "1N->registra & paga");
             Assert.Equal("in prima nota", fa.Stato);
             Assert.Equal(5, c.getDataCount(314));
             Assert.Equal("FORNITORI.F01", csiConto.find(c, f.getLinkName()).Nome);
@@ -148,7 +120,7 @@ namespace Core.Tests
             csiVocePrimaNota.add(c, d, "fattura 2", "CLIENTI.C02", "", 300, 0, "");
             csiVocePrimaNota.add(c, d, "incasso", "", "CLIENTI.C02", 0, 100, "");
             csiVocePrimaNota.add(c, d, "spese", "", "BANCA", 0, 200, "");
-            csiContabilita k = Add(c, new csiContabilita(c));
+            csiContabilita k = Start.AddOnce(c, new csiContabilita(c));
             k.printDocument(4, "Stato incassi/pagamenti", 0);
             Assert.Equal(800, cl.DARE, 6);
             Assert.Equal(700, cl.Saldo, 6);
@@ -164,13 +136,13 @@ namespace Core.Tests
             // items: 16 h x 1 resource x 30 = 480 (16 h); 100 + 2 x 50 = 200 -> cost 680, duration 16 h / 8 = 2 days
             csiComponent c = Component(".studio");
             Register(c, new csiActivityCost(c));
-            csiActivity a = Add(c, new csiActivity(c));
+            csiActivity a = Start.AddOnce(c, new csiActivity(c));
             a.setVar("Codice", "A1");
-            Run(a, "Costi");
+            Start.Run(a, "Costi");
             Assert.Equal(396, Start.Requests.Last().ot_type);
-            csiActivityCost k1 = Add(c, new csiActivityCost(c));
+            csiActivityCost k1 = Start.AddOnce(c, new csiActivityCost(c));
             k1.Ore = 16; k1.Risorse = 1; k1.Tariffa = 30;
-            csiActivityCost k2 = Add(c, new csiActivityCost(c));
+            csiActivityCost k2 = Start.AddOnce(c, new csiActivityCost(c));
             k2.Costo = 100; k2.Qta = 2; k2.Prezzo = 50;
             Assert.Equal(680, k1.Importo + k2.Importo, 6);   // as the list shows them
             Assert.Equal(680, a.calc(null, "Costo", 0), 6);

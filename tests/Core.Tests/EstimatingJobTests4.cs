@@ -15,14 +15,7 @@ namespace Core.Tests
     {
         static csiComponent Component(string ext = "")
         {
-            csiApp app = Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = Path.Combine(Path.GetTempPath(), "model" + ext);
-            c.handleCommand = Host;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
-            return c;
+            return Start.Library(Host, Path.Combine(Path.GetTempPath(), "model" + ext));
         }
 
         static Dictionary<string, string> Host(csiActionCommand a)
@@ -33,32 +26,12 @@ namespace Core.Tests
             return csiConsoleCommandManager.handleCommand(a);
         }
 
-        // as the component adds a new object: clone of the registered object, new row, defaults
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            if (c.getCsiTypeByName(proto.objectName()) <= 0)
-            {
-                c.registerObject(proto);
-                c.createDataSet();
-            }
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
-
         static void Register(csiComponent c, params csiObject[] protos)
         {
             foreach (csiObject o in protos)
                 if (c.getCsiTypeByName(o.objectName()) <= 0)
                     c.registerObject(o);
             c.createDataSet();
-        }
-
-        static bool Run(csiObject o, string command)
-        {
-            return o.ExecuteAction(null, o.getCommands()[command].cmd, 0, 0, "");
         }
 
         [Fact]
@@ -68,15 +41,15 @@ namespace Core.Tests
             // survey over the same period: 3 x 8 = 24 h, 3 x 8 x 25 = 600 of labour; the worker's costs 600
             csiComponent c = Component(".studio");
             Register(c, new csiRegistrazioneAddettoCantiere(c), new csiRilevazioneCantiere(c), new csiAddetto(c));
-            Add(c, new csiAddetto(c)).setVar("Codice", "A1");
-            csiRegistrazioniCantiere r = Add(c, new csiRegistrazioniCantiere(c));
+            Start.AddOnce(c, new csiAddetto(c)).setVar("Codice", "A1");
+            csiRegistrazioniCantiere r = Start.AddOnce(c, new csiRegistrazioniCantiere(c));
             r.Tipo = "Addetti"; r.Addetto = "A1"; r.hOrd = 8; r.cOrd = 25; r.Lavorazione = "Scavi";
             r.DataIni = new System.DateTime(2026, 1, 2); r.DataEnd = new System.DateTime(2026, 1, 6);
-            Run(r, "Registra");
+            Start.Run(r, "Registra");
             Assert.Equal(new[] { 2, 5, 6 }, c.getObjects(365).Cast<csiRegistrazioneAddettoCantiere>().Select(x => x.Data.Day).ToArray());
             Assert.Equal("Scavi", ((csiRegistrazioneAddettoCantiere)c.getObject(365, 1)).Lavorazione);
             Assert.Equal(600, c.getObjects(365).Sum(x => ((csiRegistrazioneAddettoCantiere)x).costoOrd), 6);   // as the list shows them
-            csiRilevazioniCantiere s = Add(c, new csiRilevazioniCantiere(c));
+            csiRilevazioniCantiere s = Start.AddOnce(c, new csiRilevazioniCantiere(c));
             s.setVar("bAddetti", true);
             s.DataIni = r.DataIni; s.DataEnd = r.DataEnd;
             s.ExecuteAction(null, 99, 0, 0, "");     // data changed: the survey is taken again
@@ -93,11 +66,11 @@ namespace Core.Tests
             // Scavi has a sheet, Intonaci none -> one sheet appended
             csiComponent c = Component(".studio");
             Register(c, new csiTipo(c), new csiLavorazione(c));
-            csiTipo t = Add(c, new csiTipo(c));
+            csiTipo t = Start.AddOnce(c, new csiTipo(c));
             t.setVar("Nome", "Scavi"); t.setVar("Categoria", "Lavorazioni");
-            Add(c, new csiLavorazione(c)).setVar("Classificazione", "Scavi");
-            Add(c, new csiLavorazione(c)).setVar("Classificazione", "Intonaci");
-            csiDocPOS pos = Add(c, new csiDocPOS(c));
+            Start.AddOnce(c, new csiLavorazione(c)).setVar("Classificazione", "Scavi");
+            Start.AddOnce(c, new csiLavorazione(c)).setVar("Classificazione", "Intonaci");
+            csiDocPOS pos = Start.AddOnce(c, new csiDocPOS(c));
             pos.Rev = "2"; pos.RischiLavorazioni = true;
             string docx = pos.generaSezionePOS(4, pos.getDataEditTemplate(0));
             using (WordprocessingDocument d = WordprocessingDocument.Open(docx, false))
@@ -119,15 +92,15 @@ namespace Core.Tests
             csiComponent c = Component(".stima");
             Register(c, new csiFlussoAnnuale(c), new csiUnitaImmobiliare(c), new csiTerritorio(c), new csiEdificio(c), new csiCoefficienteUnitaStiImm(c),
                 new csiCoefficienteTerritorioStiImm(c), new csiCoefficienteEdificioStiImm(c), new csiCoefficienteVanoStiImm(c));   // the file's types
-            csiUnitaImmobiliare u = Add(c, new csiUnitaImmobiliare(c));
+            csiUnitaImmobiliare u = Start.AddOnce(c, new csiUnitaImmobiliare(c));
             u.Nome = "U1";
-            csiProgettoStiImm p = Add(c, new csiProgettoStiImm(c));
+            csiProgettoStiImm p = Start.AddOnce(c, new csiProgettoStiImm(c));
             p.Metodo = csiProgettoStiImm._ListofMetodo[2];
             p.UnitàImmobiliare = "U1"; p.Durata = 2; p.saggio_r = 0.05;
-            Run(p, "Flussi finanziari");
+            Start.Run(p, "Flussi finanziari");
             ((csiFlussoAnnuale)c.getObject(3055, 1)).Flusso = 10500;
             ((csiFlussoAnnuale)c.getObject(3055, 2)).Flusso = 110250;
-            Run(p, "Calcola stima");
+            Start.Run(p, "Calcola stima");
             Assert.Equal(110000, p.Valore, 6);
             Assert.Equal(110000, u.Prezzo, 6);
         }
@@ -139,19 +112,19 @@ namespace Core.Tests
             // virtual areas 60 and 20 of 80 -> V1 750, V2 250 thousandths; the units take their rooms' 750 and 250
             csiComponent c = Component(".condo");
             Register(c, new csiPiano(c), new csiVano(c), new csiEdificio(c), new csiUnitaImmobiliare(c), new csiTabellaTabMil(c), new csiVanoTabMil(c), new csiUnitaTabMil(c));
-            Add(c, new csiEdificio(c)).setVar("Nome", "E1");
+            Start.AddOnce(c, new csiEdificio(c)).setVar("Nome", "E1");
             csiPiano.add(c, "P1", null, 0, 2.7, 0);
-            csiTabellaTabMil a = Add(c, new csiTabellaTabMil(c));
+            csiTabellaTabMil a = Start.AddOnce(c, new csiTabellaTabMil(c));
             a.Nome = "A"; a.Tipo = "Proprietà"; a.CoeffUnità = false; a.CoeffVano = true; a.Attiva = true;
             foreach (var x in new[] { ("U1", "V1", 60.0, 1.0), ("U2", "V2", 40.0, 0.5) })
             {
-                csiUnitaImmobiliare u = Add(c, new csiUnitaImmobiliare(c));
+                csiUnitaImmobiliare u = Start.AddOnce(c, new csiUnitaImmobiliare(c));
                 u.Nome = x.Item1; u.Tabelle = "A";
                 csiVano v = csiVano.add(c, x.Item2, "P1", null, "Camera", "", x.Item1);
                 v.SupVano = x.Item3; v.CoeffGlobale = x.Item4;
             }
-            selviRenoloTabMil m = Add(c, new selviRenoloTabMil(c));
-            Run(m, "Calcola");
+            selviRenoloTabMil m = Start.AddOnce(c, new selviRenoloTabMil(c));
+            Start.Run(m, "Calcola");
             csiVanoTabMil[] vani = c.getObjects(GEO.tabMillesimiVano).Cast<csiVanoTabMil>().ToArray();
             Assert.Equal(750, vani.Single(v => v.Nome == "V1").Millesimi, 6);
             Assert.Equal(250, vani.Single(v => v.Nome == "V2").Millesimi, 6);
@@ -172,16 +145,16 @@ namespace Core.Tests
             List<csiVoceConfigurazione> voci = new List<csiVoceConfigurazione>();
             foreach (var x in new[] { ("C1", "Aumenta il valore ad una proprietà", "0.3"), ("C2", "Moltiplica il valore di una proprietà", "2") })
             {
-                Add(c, new csiConfigurazione(c)).Nome = x.Item1;
-                csiVoceConfigurazione v = Add(c, new csiVoceConfigurazione(c));
+                Start.AddOnce(c, new csiConfigurazione(c)).Nome = x.Item1;
+                csiVoceConfigurazione v = Start.AddOnce(c, new csiVoceConfigurazione(c));
                 v.Configurazione = x.Item1; v.TipoElemento = "PozzettoFogna"; v.Filtro = "F2";
                 v.TipoOperazione = x.Item2; v.Proprietà = "Salto"; v.Valore = x.Item3;
                 voci.Add(v);
             }
-            obbeLiaetroConfigurazione p = Add(c, new obbeLiaetroConfigurazione(c));
+            obbeLiaetroConfigurazione p = Start.AddOnce(c, new obbeLiaetroConfigurazione(c));
             p.TipoElemento = "PozzettoFogna"; p.Elemento = "F2"; p.Proprietà = "Salto";
             c.clearMessages();   // the messages of a former calculation
-            Run(c.getObject(new csiConfigurazione(c).csiType(), 1), "Raffronta");
+            Start.Run(c.getObject(new csiConfigurazione(c).csiType(), 1), "Raffronta");
             csiObject r = c.getObject(new csiVoceConfronto(c).csiType(), 1);
             Assert.Equal("PozzettoFogna.F2->Salto", r.getVarS("Parametro"));
             Assert.Equal("0.5", r.getVarS("Valore0"));

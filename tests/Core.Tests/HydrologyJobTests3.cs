@@ -10,41 +10,6 @@ namespace Core.Tests
     // family E (third part): statistical estimation, inflow/outflow graphs, pressure main and pump curve through their objects
     public class HydrologyJobTests3
     {
-        static csiComponent Hydrocalc()
-        {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.hydrocalc"));
-            Assert.NotNull(c);
-            return c;
-        }
-
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            // as the component adds a new object: clone of the registered object, new row, defaults
-            c.registerObject(proto);
-            c.createDataSet();
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
-
-        // a new network model (water ACQ.1, drainage: not in the default config): the gate stays, the test begins behind it
-        // with the steps OpenCsiComponent takes before loading
-        static csiComponent New(string relFile)
-        {
-            csiApp app = Start.Program(new appEvnoVoIdraulica());
-            string file = Start.Copy(relFile);
-            csiComponent c = csiTaskManager.createDomainByFile(csiComponent.getTypeCsiFile(file), true, "");
-            c.FileName = file;
-            c.handleCommand = Start.Record;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
-            return c;
-        }
-
         static csiTipologia Typology(csiComponent c, string nome, string categoria, string parametri, string forma = "Circolare cava;0.11;10")
         {
             csiTipologia tip = new csiTipologia(c);
@@ -63,8 +28,8 @@ namespace Core.Tests
         {
             // E13 "Misure" (the host's data sheet gives 10, 12, 14), then data changed: mean 12, s = sqrt((4+0+4)/2) = 2,
             // COV = 2/12 = 0.16667; Student, population, n = 3: t = -2.353 -> Vk = 12 - 2.353*2 = 7.294
-            csiComponent c = Hydrocalc();
-            csiStimaParametriKStat o = Add(c, new csiStimaParametriKStat(c));
+            csiComponent c = Start.Default("hydrocalc");
+            csiStimaParametriKStat o = Start.Add(c, new csiStimaParametriKStat(c));
             c.handleCommand = a =>
             {
                 if (a.cmd != csiActionCommand.CSI_ACTION_SHOW_DATA_SHEET) return Start.Record(a);
@@ -87,7 +52,7 @@ namespace Core.Tests
             // E14 "Scala di Deflusso" of an open rectangular channel 2 x 1 m, Gauckler-Strickler Ks = 50, slope 0.1 %, one point
             // each 0.01 m of depth: h = 0.2: A = 0.4, R = 0.4/2.4 -> Q = 50*0.4*(1/6)^(2/3)*0.001^0.5 = 0.19154 -> 0.19;
             // h = 0.5: A = 1, R = 1/3 -> Q = 50*(1/3)^(2/3)*0.001^0.5 = 0.76013 -> 0.76 mc/s
-            csiComponent c = New("modules/WeltetiaStudio/models/default.def");
+            csiComponent c = Start.New("modules/WeltetiaStudio/models/default.def");
             selviRenoloReteDeflusso opz = (selviRenoloReteDeflusso)c.getObject(csiObjectType.CalcoloReteDeflusso, 0);
             opz.createDataRow();
             opz.setDefault();
@@ -119,7 +84,7 @@ namespace Core.Tests
         {
             // E15 "Grafici" on two steps of 60 s: the flow chart (second of i/Q/V) shows Qin and Qout per step, the volume
             // chart Vin and Vout
-            csiComponent c = Hydrocalc();
+            csiComponent c = Start.Default("hydrocalc");
             c.registerObject(new csiAfflussoDeflusso(c));
             c.createDataSet();
             // the views a calculator sets before writing its steps (rain, no infiltration, no storage)
@@ -140,7 +105,7 @@ namespace Core.Tests
         {
             // E16 recalc("Formula"): the pipe's K is the typology's parameter of the network's formula:
             // Hazen-Williams -> Khw = 140; Gauckler-Strickler -> Kgs = 90
-            csiComponent c = New("examples/rete.acq");
+            csiComponent c = Start.New("examples/rete.acq");
             Typology(c, "PE110", "Materiali.Tubazioni", "Kcw=0.1;Kgs=90;Khw=140");
             selviRenoloReteAcquedotto opz = (selviRenoloReteAcquedotto)c.getObject(3132, 0);
             opz.createDataRow();
@@ -163,7 +128,7 @@ namespace Core.Tests
         {
             // E17 "Curva pompa" chart from the typology's curve (0,50) (10,40) (20,10): n = ln(10/40)/ln(10/20) = 2,
             // k = (50-40)/10^2 = 0.1 -> H = 50 - 0.1 Q^2; ten samples from 0 to 18 l/s: H(4) = 48.4, H(18) = 17.6
-            csiComponent c = New("examples/rete.acq");
+            csiComponent c = Start.New("examples/rete.acq");
             Typology(c, "P1", "Materiali.Pompe", "CurvaPompa=0#50,10#40,20#10");
             c.registerObject(new csiPompa(c));   // an internal element of the pipes (getTipoElementiInterni 148)
             c.createDataSet();

@@ -7,12 +7,6 @@ namespace Core.Tests
     // family B: model files, data lists and configuration, on a model opened as the host opens it
     public class ModelFileTests
     {
-        static csiComponent OpenExample()
-        {
-            Start.Program(new appEvnoVoIdraulica());
-            return Start.Open(Start.Copy("examples/esempio.fgn"));
-        }
-
         static csiObject AddCanale(csiComponent c, string nome)
         {
             // as the component adds a new object (checkSingleObj): clone of the registered object, new row, defaults
@@ -28,7 +22,7 @@ namespace Core.Tests
         public void ObjectsAddedAreSavedAndLoadedBack()
         {
             // B2/B3: add through the component, Save to its XML file, open the file again, the objects are there
-            csiComponent c = OpenExample();
+            csiComponent c = Start.Fgn("examples/esempio.fgn");
             AddCanale(c, "C3");
             c.Save();
             csiComponent d = Start.Open(c.getActiveFileName(0));
@@ -42,7 +36,7 @@ namespace Core.Tests
         public void DefaultModelOfTheModuleOpens()
         {
             // B5: CSI_MODEL_OPEN_DEFAULT opens modules\<app>\models\default.<ext>
-            csiComponent c = OpenExample();
+            csiComponent c = Start.Fgn("examples/esempio.fgn");
             csiActionCommand ac = new csiActionCommand(c, null);
             ac.cmd = csiActionCommand.CSI_MODEL_OPEN_DEFAULT;
             ac.send();
@@ -54,7 +48,7 @@ namespace Core.Tests
         public void ChannelsExportedAsJson()
         {
             // B7: SaveAsJson writes the channel list (type 127), one entry per channel (Canale marks no property [Json])
-            csiComponent c = OpenExample();
+            csiComponent c = Start.Fgn("examples/esempio.fgn");
             string f = Path.ChangeExtension(c.getActiveFileName(0), "json");
             c.SaveAsJson(f);
             string s = File.ReadAllText(f);
@@ -66,7 +60,7 @@ namespace Core.Tests
         public void ModelExportedAsSql()
         {
             // B8: schema and data of the registered types
-            csiComponent c = OpenExample();
+            csiComponent c = Start.Fgn("examples/esempio.fgn");
             StringWriter sw = new StringWriter();
             c.ExportSQL(sw, true, true);
             string s = sw.ToString();
@@ -79,7 +73,7 @@ namespace Core.Tests
         public void ListExportedAsHtmlPage()
         {
             // B9: the page of a list, titled with the list's name (the rows are written by the objects that export them)
-            csiComponent c = OpenExample();
+            csiComponent c = Start.Fgn("examples/esempio.fgn");
             string f = Path.ChangeExtension(c.getActiveFileName(0), "html");
             using (StreamWriter sw = new StreamWriter(f))
                 c.exportHTMLDataList(c.getCsiTypeByName("Canale"), "", sw, "");
@@ -92,7 +86,7 @@ namespace Core.Tests
         public void LanguageFileListsThePropertyNames()
         {
             // B13: one line <object>.<property>=<display name>;<description> per property of each registered object
-            csiComponent c = OpenExample();
+            csiComponent c = Start.Fgn("examples/esempio.fgn");
             string f = Path.ChangeExtension(c.getActiveFileName(0), "lang");
             using (StreamWriter fw = new StreamWriter(f))
                 c.saveLanguageFile(fw, "en", 0);

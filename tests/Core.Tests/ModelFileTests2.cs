@@ -14,17 +14,6 @@ namespace Core.Tests
             return Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.hydrocalc"));
         }
 
-        static csiComponent Fgn(string model)
-        {
-            Start.Program(new appEvnoVoIdraulica());
-            return Start.Open(Start.Copy(model));
-        }
-
-        static string Dir(csiComponent c)
-        {
-            return Path.GetDirectoryName(c.getActiveFileName(0));
-        }
-
         // a host's list window: it tells the component what it shows (IEdsView.getData)
         class ListView : IEdsView
         {
@@ -62,7 +51,7 @@ namespace Core.Tests
         {
             // B6: Save records the open list window (createOpenViews -> OpenViewInfo 228, with the file name);
             // on the next open loadOpenViews asks the host for the same list (CSI_LIST_EDIT of its type)
-            csiComponent c = Fgn("examples/esempio.fgn");
+            csiComponent c = Start.Fgn("examples/esempio.fgn");
             int t = c.getCsiTypeByName("Canale");
             c.addRefView(new ListView { ot = t });
             c.Save();
@@ -81,7 +70,7 @@ namespace Core.Tests
             // the export writes the "#" header and one description per line
             csiComponent c = Calc();
             csiObject cat = c.getObject(121, 0);
-            string txt = Path.Combine(Dir(c), "categorie.txt");
+            string txt = Path.Combine(Start.Dir(c), "categorie.txt");
             File.WriteAllLines(txt, new[] { "#categorie", "Scavi", "Scavi;x", "", "Tubazioni" });
             Assert.True(cat.loadExternalData(txt));
             Assert.Equal(new[] { "Scavi", "Tubazioni" }, c.getObjects(121).Select(o => o.getVarS("Descrizione")).ToArray());
@@ -100,8 +89,8 @@ namespace Core.Tests
             c.subComponents.Add(csiTaskManager.app.appClass = new edsApp(c));
             c.registerObjects();
             c.Load(Start.Copy("modules/WeltetiaStudio/models/default.def"), true);
-            File.WriteAllLines(Path.Combine(Dir(c), "punti.txt"), new[] { "#Nome;X;Y;Z", "A;0;0;12", "B;30;40;11.5" });
-            c.ExecuteAction(null, 168, 0, 0, Dir(c));
+            File.WriteAllLines(Path.Combine(Start.Dir(c), "punti.txt"), new[] { "#Nome;X;Y;Z", "A;0;0;12", "B;30;40;11.5" });
+            c.ExecuteAction(null, 168, 0, 0, Start.Dir(c));
             Assert.Equal("Importazione eseguita con successo", Start.Messages().Last());
             Assert.Equal(new[] { "A", "B" }, c.getObjects(csiPuntoTopografico.CSI_TYPE).Select(o => o.getVarS("Nome")).ToArray());
             Assert.Equal(11.5, c.getObjects(csiPuntoTopografico.CSI_TYPE)[1].getVarD("Z"));
@@ -114,7 +103,7 @@ namespace Core.Tests
             // a name not ending in ".xml" is refused
             csiComponent c = Calc();
             csiObject par = c.getObject(225, 0);
-            string xml = Path.Combine(Dir(c), "parametri.xml");
+            string xml = Path.Combine(Start.Dir(c), "parametri.xml");
             File.WriteAllText(xml, "<EdsDataSet><Parametro><Nome>P</Nome><Descrizione>Pressione</Descrizione><Udm>bar</Udm>" +
                 "<Tipo>int</Tipo></Parametro><Parametro><Descrizione>senza nome</Descrizione></Parametro></EdsDataSet>");
             Assert.False(par.loadExternalData(Path.ChangeExtension(xml, "XML")));
@@ -129,7 +118,7 @@ namespace Core.Tests
         {
             // B16: 192 copy (type, ID of the object), 191 paste, 170 paste format (mode 1, target ID), 181 clear:
             // each is a CSI_LINK_* request to the host (the headless handler keeps no clipboard)
-            csiComponent c = Fgn("examples/esempio.fgn");
+            csiComponent c = Start.Fgn("examples/esempio.fgn");
             int t = c.getCsiTypeByName("Canale");
             int id = c.getObjects(t)[1].ID;
             Start.Requests.Clear();
@@ -150,9 +139,9 @@ namespace Core.Tests
         {
             // C8: the importer's file change counts what the file holds (2 points, 1 network); the component's
             // importFromLandXML adds the CgPoints as PuntoTopografico (name, x y z)
-            csiComponent c = Fgn("examples/rete.fgn");
+            csiComponent c = Start.Fgn("examples/rete.fgn");
             int n = c.getObjects(csiPuntoTopografico.CSI_TYPE).Length;
-            string xml = Path.Combine(Dir(c), "rilievo.xml");
+            string xml = Path.Combine(Start.Dir(c), "rilievo.xml");
             File.WriteAllText(xml, "<LandXML xmlns=\"http://www.landxml.org/schema/LandXML-1.2\"><CgPoints>" +
                 "<CgPoint name=\"S1\">100.5 200 12.25</CgPoint><CgPoint name=\"S2\">110 205 12</CgPoint></CgPoints>" +
                 "<PipeNetworks><PipeNetwork name=\"Rete\"><Pipes><Pipe name=\"T1\" refStart=\"S1\" refEnd=\"S2\"/></Pipes></PipeNetwork></PipeNetworks></LandXML>");

@@ -9,33 +9,13 @@ namespace Core.Tests
     // family D: networks, analysis and simulation, through the components and their objects as the program joins them
     public class NetworkJobTests
     {
-        static csiComponent Fgn()
-        {
-            Start.Program(new appEvnoVoIdraulica());
-            csiComponent c = Start.Open(Start.Copy("examples/rete.fgn"));
-            Assert.True(c != null, string.Join("|", Start.Messages()));
-            return c;
-        }
-
         // water model: ACQ.1 is a licence feature the default config does not enable (the gate stays);
         // the test begins behind it, with the steps OpenCsiComponent takes once the domain is enabled
         static csiComponent Acq()
         {
-            csiApp app = Start.Program(new appEvnoVoIdraulica());
-            string file = Start.Copy("examples/rete.acq");
-            csiComponent c = csiTaskManager.createDomainByFile(csiComponent.getTypeCsiFile(file), true, "");
-            c.FileName = file;
-            c.handleCommand = Start.Record;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
-            try { c.Load(file, false); } catch (Exception) { } // as OpenCsiComponent: the data stays read
+            csiComponent c = Start.New("examples/rete.acq");
+            try { c.Load(c.FileName, false); } catch (Exception) { } // as OpenCsiComponent: the data stays read
             return c;
-        }
-
-        static string[] Texts(csiComponent c)
-        {
-            return c.messages.Select(m => m.msg).ToArray();
         }
 
         static void Command(csiObject o, string title)
@@ -48,9 +28,9 @@ namespace Core.Tests
         public void SewerCheckFindsTheCollectorWithoutOutlet()
         {
             // D1: Fognatura "Check rete" -> csiFgnNet action 2001 -> check(): C1 has no Recapito
-            csiComponent c = Fgn();
+            csiComponent c = Start.Rete();
             Command(c.getMainObject(), "Check rete");
-            string[] m = Texts(c);
+            string[] m = Start.Texts(c);
             Assert.Contains("CollettoreScarico.C1: recapito non assegnato", m);
             Assert.Contains("ATTENZIONE CI SONO PROBLEMI DI MODELLO", m);
         }
@@ -59,7 +39,7 @@ namespace Core.Tests
         public void SewerStatistics()
         {
             // D14: calcStatisticheRete on rete.fgn: 2 manholes, 1 drop manhole of 0.5 m, 1 collector, Ac 5000, phi 0.6, Qmax 0.12
-            double[] a = Fgn().calcStatisticheRete(false);
+            double[] a = Start.Rete().calcStatisticheRete(false);
             Assert.Equal(2, a[4]);
             Assert.Equal(1, a[5]);
             Assert.Equal(0.5, a[10]);
@@ -76,9 +56,9 @@ namespace Core.Tests
             // which a headless host runs itself: rete.acq has no intake (presa) manhole
             csiComponent c = Acq();
             c.ExecuteAction(c.getMainObject(), 2001, 0, 0, "Check rete");   // what Acquedotto's "Check" does (the command itself is not published)
-            Assert.Contains("Non sono presenti pozzetti di presa", Texts(c));
+            Assert.Contains("Non sono presenti pozzetti di presa", Start.Texts(c));
             ((csiAcqNet)c).calculate(0);
-            Assert.Contains("Non sono presenti pozzetti di presa!", Texts(c));
+            Assert.Contains("Non sono presenti pozzetti di presa!", Start.Texts(c));
         }
 
         [Fact]
@@ -98,8 +78,8 @@ namespace Core.Tests
             o.StartAnalysisTime = "00:00:00";
             o.EndAnalysisTime = "01:00:00";
             p.run(0);
-            Assert.Contains("Execute SWMM successfull", Texts(c));
-            Assert.DoesNotContain(Texts(c), m => m.StartsWith("Error"));   // the .simul loaded into the records (178)
+            Assert.Contains("Execute SWMM successfull", Start.Texts(c));
+            Assert.DoesNotContain(Start.Texts(c), m => m.StartsWith("Error"));   // the .simul loaded into the records (178)
             string simul = File.ReadAllText(Path.ChangeExtension(c.getActiveFileName(0), "simul"));
             Assert.Contains("#Numero links: 2", simul);
             Assert.Contains("#Numero di periodi di simulazione: 4", simul);

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using selbeZa;
 using selbeZa.core;
 using Xunit;
@@ -10,26 +9,6 @@ namespace Core.Tests
     // family D (second part): networks, analysis and simulation, through the components and their objects
     public class NetworkJobTests2
     {
-        // a new model of a domain the default config does not enable (ACQ.1, ...): the gate stays, the test begins behind it
-        // with the steps OpenCsiComponent takes before loading
-        static csiComponent New(string relFile)
-        {
-            csiApp app = Start.Program(new appEvnoVoIdraulica());
-            string file = Start.Copy(relFile);   // its type read from the file; the model is not loaded
-            csiComponent c = csiTaskManager.createDomainByFile(csiComponent.getTypeCsiFile(file), true, "");
-            c.FileName = file;
-            c.handleCommand = Start.Record;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
-            return c;
-        }
-
-        static string[] Texts(csiComponent c)
-        {
-            return c.messages.Select(m => m.msg).ToArray();
-        }
-
         // the model's pipe typology PE110: section 110 x 10 mm, Gauckler-Strickler Ks = 90
         static void Pe110(csiComponent c)
         {
@@ -65,7 +44,7 @@ namespace Core.Tests
             // pipe PE110: D = 110 - 2*10 = 90 mm, Gauckler-Strickler Ks = 90: r = 10.294/Ks^2/D^5.33 = 476.42 s2/m6 per m
             // tree network: Q1 = 3 l/s, Q2 = 1 l/s; DH1 = 476.42 * 0.003^2 * 100 = 0.4288 m, DH2 = 476.42 * 0.001^2 * 50 = 0.0238 m
             // H1 = 99.5712, H2 = 99.5474; V1 = 0.003/(pi 0.09^2/4) = 0.4716 m/s
-            csiComponent c = New("examples/rete.acq");
+            csiComponent c = Start.New("examples/rete.acq");
             Pe110(c);
             selviRenoloReteAcquedotto opz = (selviRenoloReteAcquedotto)c.getObject(3132, 0);   // the network's calculation settings
             opz.createDataRow();
@@ -79,7 +58,7 @@ namespace Core.Tests
             csiCondotta t2 = Pipe(c, "T2", "P1", "P2", new point3D(100, 0, 0), new point3D(100, 50, 0));
 
             ((csiAcqNet)c).calculate(0);
-            Assert.Contains("Calcolo effettuato con successo", Texts(c));
+            Assert.Contains("Calcolo effettuato con successo", Start.Texts(c));
             Assert.Equal(100, t1.Lunghezza, 6);
             Assert.Equal(3, t1.Qo, 6);
             Assert.Equal(1, t2.Qo, 6);
@@ -94,7 +73,7 @@ namespace Core.Tests
         {
             // D4 "Genera" (csiGeneraAcquedotto.generaSchema) from the origin along x: A 50 m then B 30 m,
             // in drawing units of 100 per m: A from (0,0) to (5000,0), B from (5000,0) to (8000,0)
-            csiComponent c = New("examples/rete.acq");
+            csiComponent c = Start.New("examples/rete.acq");
             Pe110(c);   // the pipe types offered (Materiali.Tubazioni)
             csiGeneraAcquedotto g = (csiGeneraAcquedotto)c.getObject(3123, 0);
             g.createDataRow();

@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
 using selbeZa;
 using selbeZa.core;
 using Xunit;
@@ -10,11 +9,6 @@ namespace Core.Tests
     // family D (third part): networks, analysis and simulation, through the components and their objects
     public class NetworkJobTests3
     {
-        static string[] Texts(csiComponent c)
-        {
-            return c.messages.Select(m => m.msg).ToArray();
-        }
-
         [Fact]
         public void EpanetProjectImportsRunsAndLoadsTheResults()
         {
@@ -30,7 +24,7 @@ namespace Core.Tests
             System.Globalization.CultureInfo host = System.Threading.Thread.CurrentThread.CurrentCulture;
             System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("it-IT");   // the host's locale: the .simul dates are dd/MM
             try { p.run(0); } finally { System.Threading.Thread.CurrentThread.CurrentCulture = host; }
-            Assert.Contains("Esecuzione di Epanet con successo", Texts(c));
+            Assert.Contains("Esecuzione di Epanet con successo", Start.Texts(c));
             string simul = File.ReadAllText(Path.ChangeExtension(c.getActiveFileName(0), "simul"));
             Assert.Contains("#Numero di periodi di simulazione: 3", simul);
             Assert.Contains(";ActualDemand=2", simul);
@@ -53,8 +47,8 @@ namespace Core.Tests
             Assert.Equal(8.3333, imp.oSedimentazione1.Sup, 4);
             Assert.Equal(2.8868, imp.oSedimentazione1.Lung, 4);
             Assert.Equal(0.4, imp.oSedimentazione1.Alt, 6);
-            Assert.Contains("#### SEDIMENTAZIONE PRIMARIA", Texts(c));
-            Assert.Contains("Volume di sedimentazione [mc]: 3.33333333333333", Texts(c));
+            Assert.Contains("#### SEDIMENTAZIONE PRIMARIA", Start.Texts(c));
+            Assert.Contains("Volume di sedimentazione [mc]: 3.33333333333333", Start.Texts(c));
         }
 
         [Fact]

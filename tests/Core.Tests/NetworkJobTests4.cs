@@ -11,26 +11,6 @@ namespace Core.Tests
     // road-network analysis, earthworks
     public class NetworkJobTests4
     {
-        // a new model of a domain the default config does not enable (BON.1, ...): the gate stays, the test begins behind it
-        // with the steps OpenCsiComponent takes before loading (as NetworkJobTests2.New)
-        static csiComponent New(string relFile)
-        {
-            csiApp app = Start.Program(new appEvnoVoIdraulica());
-            string file = Start.Copy(relFile);
-            csiComponent c = csiTaskManager.createDomainByFile(csiComponent.getTypeCsiFile(file), true, "");
-            c.FileName = file;
-            c.handleCommand = Start.Record;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
-            return c;
-        }
-
-        static string[] Texts(csiComponent c)
-        {
-            return c.messages.Select(m => m.msg).ToArray();
-        }
-
         static T Single<T>(csiComponent c, int type) where T : csiObject
         {
             csiObject o = c.getObject(type, 0);
@@ -47,7 +27,7 @@ namespace Core.Tests
             // Ac 10 ha, phi 0.5; rain law a = 36 mm/h, n = 1 -> i = a t^(n-1) = 36 mm/h whatever the duration:
             // Q = phi i Ac / 360 = 0.5 * 36 * 10 / 360 = 0.5 mc/s, u = Q/Ac = 50 l/s/ha;
             // uniform flow: 50 * 2h * (2h/(2+2h))^(2/3) * 0.001^0.5 = 0.5 -> h = 0.37565 m, V = 0.5/(2h) = 0.66551 m/s
-            csiComponent c = New("modules/WeltetiaStudio/models/default.def");
+            csiComponent c = Start.New("modules/WeltetiaStudio/models/default.def");
             csiReteDeflusso rete = Single<csiReteDeflusso>(c, csiObjectType.ReteDeflusso);
             rete.LungCalcAutom = true;
             rete.PendCalcAutom = true;
@@ -76,37 +56,12 @@ namespace Core.Tests
             c.addNewObject(k);
 
             ((csiDefNet)c).calculate(0);
-            Assert.Contains("Calcolo effettuato con successo", Texts(c));
+            Assert.Contains("Calcolo effettuato con successo", Start.Texts(c));
             Assert.Equal(0.5, k.Qo, 6);
             Assert.Equal(36, k.intensità, 6);
             Assert.Equal(50, k.u, 4);
             Assert.Equal(0.37565, k.h, 3);
             Assert.Equal(0.66551, k.getVarD("V"), 3);
-        }
-
-        static csiComponent Library()
-        {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.hydrocalc"));
-            Assert.NotNull(c);
-            return c;
-        }
-
-        // as the component adds a new object of a registered type: clone of the registered object, new row, defaults
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            c.registerObject(proto);
-            c.createDataSet();
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
-
-        static bool Run(csiObject o, string command)
-        {
-            return o.ExecuteAction(null, o.getCommands()[command].cmd, 0, 0, "");
         }
 
         [Fact]
@@ -116,12 +71,12 @@ namespace Core.Tests
             // Q 2 mc/s, L 100 m, ho 1.5 m: hu = 1.003 > hc = 0.467 (mild) and ho > hu -> profile from downstream, dh = -0.01;
             // E = h + Q^2/(2g A^2): E(1.5) = 1.522653, E(1.49) = 1.512958; J = Q^2/(Ks^2 A^2 R^(4/3)): 0.00035130, 0.00035730
             // DS = (E(1.49) - E(1.5)) / (i - Jm) = -0.0096949 / (0.001 - 0.0003543) = -15.0146 -> S = 100 - 15.0146 = 84.9854
-            csiComponent c = Library();
+            csiComponent c = Start.Default("hydrocalc");
             c.registerObject(new csiPrfCorData(c));
-            csiVerIdrPermanentePeloLiberoRett o = Add(c, new csiVerIdrPermanentePeloLiberoRett(c));
+            csiVerIdrPermanentePeloLiberoRett o = Start.Add(c, new csiVerIdrPermanentePeloLiberoRett(c));
             o.Formula = "Gauckler-Strickler";
             o.B = 2; o.H = 3; o.K = 50; o.Pendenza = 0.1; o.Q = 2; o.L = 100; o.ho = 1.5;
-            Assert.True(Run(o, "Risultati"));
+            Assert.True(Start.Run(o, "Risultati"));
             csiObject r1 = c.getObject(3167, 1), r2 = c.getObject(3167, 2);
             Assert.Equal(1.5, r1.getVarD("h"), 6);
             Assert.Equal(1.522653, r1.getVarD("H"), 6);
@@ -131,21 +86,13 @@ namespace Core.Tests
             Assert.Equal(84.9854, r2.getVarD("S"), 4);
         }
 
-        static csiComponent Fgn()
-        {
-            Start.Program(new appEvnoVoIdraulica());
-            csiComponent c = Start.Open(Start.Copy("examples/rete.fgn"));
-            Assert.True(c != null, string.Join("|", Start.Messages()));
-            return c;
-        }
-
         [Fact]
         public void SimulationPlayerStepsThroughTheRecordings()
         {
             // D9 player step (simulateNext) on rete.fgn: 00:00-01:00 by 00:15, recordings of collector C1's Qo at 00:00 (1)
             // and 00:30 (3), linked by the collector's key (its name C1): from 00:00 the first step plays [00:00, 00:15] -> Qo = 1,
             // the second [00:15, 00:30] -> Qo = 3
-            csiComponent c = Fgn();
+            csiComponent c = Start.Rete();
             csiSimulazione sim = csiSimulazione.add(c, "00:00", "01:00", "00:15");
             DateTime day = sim.DataInizio;
             csiSimulRec.add(c, day, "00:00", "CollettoreScarico.C1", "Qo", "1");
@@ -164,14 +111,14 @@ namespace Core.Tests
         {
             // D10 "Start": polling every second, each tick adds the polling interval to the elapsed time (Durata);
             // "Stop" ends the hub run and the timer: Durata back to 0 and no more ticks
-            csiComponent c = Fgn();
-            csiRTManager rt = Add(c, new csiRTManager(c));
+            csiComponent c = Start.Rete();
+            csiRTManager rt = Start.Add(c, new csiRTManager(c));
             rt.Polling = 1;
-            Assert.True(Run(rt, "Start"));
+            Assert.True(Start.Run(rt, "Start"));
             Assert.True(c.bEvHubRun);
             for (int i = 0; i < 50 && rt.Durata == 0; i++) System.Threading.Thread.Sleep(100);
             Assert.Equal(1, rt.Durata);
-            Assert.True(Run(rt, "Stop"));
+            Assert.True(Start.Run(rt, "Stop"));
             Assert.False(c.bEvHubRun);
             System.Threading.Thread.Sleep(1500);
             Assert.Equal(0, rt.Durata);

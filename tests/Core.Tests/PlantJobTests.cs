@@ -10,33 +10,13 @@ namespace Core.Tests
     // registered and added through the component as the program does.
     public class PlantJobTests
     {
-        static csiComponent Component()
-        {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.registerObjects();
-            return c;
-        }
-
-        static T Add<T>(csiComponent c, T o) where T : csiObject
-        {
-            // as the component adds a new object: registered type, new row, defaults, addNewObject (which sends 99 "@create").
-            // The module components whose getObject builds these types are not in the repo: the object is built by its constructor.
-            c.registerObject(o);
-            c.createDataSet();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return o;
-        }
-
         [Fact]
         public void RadiatorElementCount()
         {
             // G3, selviRenCalorifero.recalc (action 99): Tm=(70+60)/2=65, DT=65-20=45
             // Qe = Q50*(DT/50)^n = 100*0.9^1.3 = 87.20 W; elements = trunc(1500/87.20)+1 = 18; Q = 87.20*18 = 1570 W; Lt = 80*18 = 1440 mm
-            csiComponent c = Component();
-            selviRenCalorifero r = Add(c, new selviRenCalorifero(c));
+            csiComponent c = Start.Calculator();
+            selviRenCalorifero r = Start.AddObject(c, new selviRenCalorifero(c));
             r.Ta = 20; r.Te = 70; r.Tr = 60; r.Q50 = 100; r.n = 1.3; r.B = 80; r.Qamb = 1500;
             r.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(87, r.Qe);
@@ -51,8 +31,8 @@ namespace Core.Tests
         {
             // G11, selviRenDVLinea.recalc: DV = 2*I*L*(R cosfi + X sinfi), cosfi = 1 -> X drops out
             // I = 2300/230 = 10 A, R = 0.0225/2.5 = 0.009 ohm/m: DV = 2*10*20*0.009 = 3.6 V = 1.565 % of 230 V
-            csiComponent c = Component();
-            selviRenDVLinea l = Add(c, new selviRenDVLinea(c));
+            csiComponent c = Start.Calculator();
+            selviRenDVLinea l = Start.AddObject(c, new selviRenDVLinea(c));
             l.Potenza = 2300; l.Vn = 230; l.cosfi = 1; l.freq = 50; l.Lunghezza = 20; l.Sezione = "2.5";
             l.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(3.6, l.DV, 6);
@@ -64,8 +44,8 @@ namespace Core.Tests
         {
             // G8, selviRenScarSan.recalc, system I: DU = 2 washbasins*0.5 + WC 9 l 2.5 + shower 0.6 = 4.1 l/s
             // Qww = 0.5*sqrt(4.1) = 1.0124 l/s; an unvented branch of DN60 carries 1.0 l/s (too small), DN70 1.5 l/s
-            csiComponent c = Component();
-            selviRenScarSan d = Add(c, new selviRenScarSan(c));
+            csiComponent c = Start.Calculator();
+            selviRenScarSan d = Start.AddObject(c, new selviRenScarSan(c));
             d.Sistema = "1"; d.lavabi = 2; d.vasi = 1; d.docce = 1; d.D = 60;
             d.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(4.1, d.getVarD("Qt"), 6);
@@ -115,8 +95,8 @@ namespace Core.Tests
         {
             // G5, selviRenBoiler.recalc: Qc = 600 l * (40-10) = 18000; peak flow = 18000/(2-1.5) = 36000 /h
             // volume = 36000*2/(60-10) = 1440 l
-            csiComponent c = Component();
-            selviRenBoiler b = Add(c, new selviRenBoiler(c));
+            csiComponent c = Start.Calculator();
+            selviRenBoiler b = Start.AddObject(c, new selviRenBoiler(c));
             b.Consumo = 600; b.tu = 40; b.tf = 10; b.tpu = 1.5; b.tpr = 2; b.ta = 60;
             b.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(36000, b.Qh, 6);
@@ -128,8 +108,8 @@ namespace Core.Tests
         {
             // G2, selviRenCarichiTermici.recalc through ZonaTermica: Q = sum S*U*(Ti-Te), Ti = 20, Te = 0
             // walls 100 m2 * 0.5 * 20 = 1000 W, windows 10 m2 * 2.0 * 20 = 400 W: Qti = 1400 W, 14 W/m2 on 100 m2
-            csiComponent c = Component();
-            selviRenCarichiTermici t = Add(c, new selviRenCarichiTermici(c));
+            csiComponent c = Start.Calculator();
+            selviRenCarichiTermici t = Start.AddObject(c, new selviRenCarichiTermici(c));
             t.Superficie = 100; t.Volume = 300; t.Ti = 20; t.Te = 0;
             t.ParetiPerimetrali = 100; t.UParetiPerimetrali = 0.5; t.Finestre = 10; t.UFinestre = 2;
             t.ExecuteAction(null, 99, 0, 0, "");
@@ -142,8 +122,8 @@ namespace Core.Tests
         {
             // G6, selviRenAutoclave.recalc: V = 30*Q*60/Sh*(Pmax+10)/(Pmax-Pmin)
             // Q = 2 l/s, 20 starts/h, 30-40 m: V = 30*2*60/20*50/10 = 900 l
-            csiComponent c = Component();
-            selviRenAutoclave a = Add(c, new selviRenAutoclave(c));
+            csiComponent c = Start.Calculator();
+            selviRenAutoclave a = Start.AddObject(c, new selviRenAutoclave(c));
             a.Q = 2; a.Sh = 20; a.Pmin = 30; a.Pmax = 40;
             a.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(900, a.Volume, 6);

@@ -7,33 +7,14 @@ namespace Core.Tests
     // family G (second part): plant calculators on a component created behind the modules' licence gate (see PlantJobTests)
     public class PlantJobTests2
     {
-        static csiComponent Component()
-        {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.handleCommand = Start.Record;
-            c.registerObjects();
-            return c;
-        }
-
-        static T Add<T>(csiComponent c, T o) where T : csiObject
-        {
-            c.registerObject(o);
-            c.createDataSet();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return o;
-        }
-
         [Fact]
         public void FlueMassFlowAndDewPoint()
         {
             // G12, selviRenCannaFumaria.recalc on the flue engine: 24 kW boiler, efficiency 90 %, CO2 9 %
             // M = 0.001*(3.75/9 + 0.053)*(24*100/90) = 0.012524 kg/s
             // dew point: a = 100/(1+57/9)+1.1 = 14.736; p = 970*a = 14294; Tg = 4078/(23.6448 - ln p) - 236.67 = 53.02 C
-            csiComponent c = Component();
-            selviRenCannaFumaria f = Add(c, new selviRenCannaFumaria(c));
+            csiComponent c = Start.Calculator(Start.Record);
+            selviRenCannaFumaria f = Start.AddObject(c, new selviRenCannaFumaria(c));
             f.Altitudine = 100; f.Te = -5; f.Pgen = 24; f.Rgen = 90; f.CO2 = 9; f.Tw = 160; f.Pw = 0;
             f.DiamCF = 100; f.spessCF = 1; f.rugCF = 1; f.AltCF = 1; f.LenCF = 1; f.kCF = 1;
             f.DiamCAM = 150; f.spessCAM = 30; f.rugCAM = 1; f.AltCAM = 8; f.LenCAM = 8; f.kCAM = 1;
@@ -48,8 +29,8 @@ namespace Core.Tests
         {
             // G14: GG = 2000 is zone index 6 (1401-2100): S/V = Apav/Vlordo = 100/1000 = 0.1 <= 0.2,
             // EPi limit = (21.3 + 34)/2 = 27.65 kWh/m2 year, class D (25.2 <= 27.65 < 31.5)
-            csiComponent c = Component();
-            csiZonaTermica z = Add(c, new csiZonaTermica(c));
+            csiComponent c = Start.Calculator(Start.Record);
+            csiZonaTermica z = Start.AddObject(c, new csiZonaTermica(c));
             z.GG = 2000; z.Apav = 100; z.Vlordo = 1000;
             Assert.Equal(27.65, z.Epi_limite, 6);
             Assert.Equal("D", z.Classe);

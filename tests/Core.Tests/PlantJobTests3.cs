@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using selbeZa;
 using selbeZa.core;
@@ -11,42 +10,6 @@ namespace Core.Tests
     // the component has no case for); the test is the host: it runs the processes the program hands it and answers yes.
     public class PlantJobTests3
     {
-        static csiComponent Component()
-        {
-            csiApp app = Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.handleCommand = Host;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
-            return c;
-        }
-
-        static Dictionary<string, string> Host(csiActionCommand a)
-        {
-            Start.Requests.Add(a);
-            if (a.cmd == csiActionCommand.CSRI_ACTION_CALCULATE_PROCESS) { a.ep2I(a.param1); return new Dictionary<string, string>(); }
-            if (a.cmd == csiActionCommand.CSI_POPUP_QUERY) return new Dictionary<string, string> { { "Query", "1" } };
-            return csiConsoleCommandManager.handleCommand(a);
-        }
-
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            // as the component adds a new object: clone of the registered object, new row, defaults
-            c.registerObject(proto);
-            c.createDataSet();
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
-
-        static bool Run(csiObject o, string command)
-        {
-            return o.ExecuteAction(null, o.getCommands()[command].cmd, 0, 0, "");
-        }
-
         static point3D[] Rect(double x, double y) { return new[] { new point3D(0, 0, 0), new point3D(x, 0, 0), new point3D(x, y, 0), new point3D(0, y, 0) }; }
 
         [Fact]
@@ -55,7 +18,7 @@ namespace Core.Tests
             // G1: floor P1 h = 3 m, room V1 4 x 5 m: V = 60 m3; QwSpec 30 W/m3 -> "Assegna carichi": Qtermico = 1800 W
             // "Dimensiona caloriferi" (yes: share the room load): 2 radiators -> Qfab = 900 W each;
             // typology RAD Q50 = 120 W per element (80 x 100 x 600 mm): Qnom = 120*E >= 900 -> E = 8 (960 W)
-            csiComponent c = Component();
+            csiComponent c = Start.Library(Start.Host);
             csiTipologia rad = new csiTipologia(c);
             rad.createDataRow();
             rad.setDefault();
@@ -69,14 +32,14 @@ namespace Core.Tests
             c.createDataSet();
             csiPiano.add(c, "P1", Rect(4, 5), 0, 3, 0);
             csiVano v = csiVano.add(c, "V1", "P1", Rect(4, 5), "", "", "");
-            Add(c, new csiImpiantoTermico(c)).QwSpec = 30;
+            Start.Add(c, new csiImpiantoTermico(c)).QwSpec = 30;
             csiObject it = c.getObject(csiFactory.TIPO_IMPIANTOTERMICO, 1);   // as the host takes it
-            csiCalorifero r1 = Add(c, new csiCalorifero(c)), r2 = Add(c, new csiCalorifero(c));
+            csiCalorifero r1 = Start.Add(c, new csiCalorifero(c)), r2 = Start.Add(c, new csiCalorifero(c));
             foreach (csiCalorifero r in new[] { r1, r2 }) { r.Vano = "V1"; r.Tipologia = "RAD"; }
 
-            Assert.True(Run(it, "Assegna carichi"));
+            Assert.True(Start.Run(it, "Assegna carichi"));
             Assert.Equal(1800, v.Qtermico, 6);
-            Assert.True(Run(it, "Dimensiona caloriferi"));
+            Assert.True(Start.Run(it, "Dimensiona caloriferi"));
             Assert.Equal(900, r1.Qfab, 6);
             Assert.Equal(8, r1.Elementi);
             Assert.Equal(8, r2.Elementi);
@@ -85,8 +48,8 @@ namespace Core.Tests
             // radiator "Dimensiona": the radiator calculator takes the radiator's load and typology, the user's data change
             // recalculates it: Tm = (70+60)/2 = 65, DT = 45; Qe = 120*(45/50)^1.3 = 104.63 W; E = trunc(900/104.63)+1 = 9;
             // element width B = 0.1 m of the typology's shape = 100 mm: Lt = 100*9 = 900 mm
-            selviRenCalorifero calc = Add(c, new selviRenCalorifero(c));
-            Assert.True(Run(r1, "Dimensiona"));
+            selviRenCalorifero calc = Start.Add(c, new selviRenCalorifero(c));
+            Assert.True(Start.Run(r1, "Dimensiona"));
             Assert.Equal(900, calc.Qamb, 6);
             calc.ExecuteAction(null, 99, 0, 0, "Qamb");
             Assert.Equal(105, calc.Qe, 6);
@@ -100,7 +63,7 @@ namespace Core.Tests
             // G7 "Verifica" -> calculate: collector C1 feeds a washbasin (UCf 1) and a WC (UCf 3) through cold-water branches;
             // UC of a branch = UC of the fixture it feeds, C1 UCf = 1 + 3 = 4; Q = UC/10 up to the 6 UC peak: 0.1 and 0.3 l/s;
             // branches of 16 mm (MS16), under VmaxDir 1.5 m/s: V = 0.0003/(pi*0.016^2/4) = 1.492 m/s
-            csiComponent c = Component();
+            csiComponent c = Start.Library(Start.Host);
             c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casa.idrosan");
             csiTipologia pipe = new csiTipologia(c);
             pipe.createDataRow();
@@ -108,15 +71,15 @@ namespace Core.Tests
             pipe.Nome = "MS16";
             pipe.setVar("Forma2D", "Circolare piena;0.016");
             c.addNewObject(pipe);
-            Add(c, new csiImpiantoIdrico(c));
-            csiCollettoreIdrico col = Add(c, new csiCollettoreIdrico(c));
+            Start.Add(c, new csiImpiantoIdrico(c));
+            csiCollettoreIdrico col = Start.Add(c, new csiCollettoreIdrico(c));
             col.Nome = "C1";
-            csiIdrosanitario lav = Add(c, new csiIdrosanitario(c)), wc = Add(c, new csiIdrosanitario(c));
+            csiIdrosanitario lav = Start.Add(c, new csiIdrosanitario(c)), wc = Start.Add(c, new csiIdrosanitario(c));
             lav.Tipo = "Lavabo"; lav.UCf = 1; wc.UCf = 3;
-            csiDiramazioneIdrico d1 = Add(c, new csiDiramazioneIdrico(c)), d2 = Add(c, new csiDiramazioneIdrico(c));
+            csiDiramazioneIdrico d1 = Start.Add(c, new csiDiramazioneIdrico(c)), d2 = Start.Add(c, new csiDiramazioneIdrico(c));
             foreach (csiDiramazioneIdrico d in new[] { d1, d2 }) { d.Tipo = "acqua fredda"; d.Origine = col.getLinkName(); d.Tipologia = "MS16"; }
             d1.Recapito = lav.getLinkName(); d2.Recapito = wc.getLinkName();
-            Assert.True(Run(c.getObject(csiConstants.TIPO_impianto_idrico, 1), "Verifica"));
+            Assert.True(Start.Run(c.getObject(csiConstants.TIPO_impianto_idrico, 1), "Verifica"));
             // no riser, heater or manhole feeds the collector: no supply head, the fixtures' check finds 0 m < Pmin 5 m
             Assert.Contains("Warning: WC.S2 P.fredda insufficiente (0) ", c.messages.Select(m => m.msg));
             Assert.Equal(4, c.getObject(col.csiType(), 1).getVarD("UCf"), 6);
@@ -129,18 +92,18 @@ namespace Core.Tests
         {
             // G17: unit U1 with a bedroom (16 m2, 43.2 m3) and a bathroom (6 m2, 16.2 m3) on floor P1;
             // "Zona termica" hands the zone the unit's volume 43.2 + 16.2 = 59.4 m3 and the degree days 2190
-            csiComponent c = Component();
+            csiComponent c = Start.Library(Start.Host);
             c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casa.edi");
             c.registerObject(new csiPiano(c));
             c.registerObject(new csiVano(c));
             c.createDataSet();
             csiPiano.add(c, "P1", null, 0, 2.7, 0);
-            csiUnitaImmobiliare u = Add(c, new csiUnitaImmobiliare(c));
+            csiUnitaImmobiliare u = Start.Add(c, new csiUnitaImmobiliare(c));
             u.Nome = "U1";
             csiVano.add(c, "V1", "P1", null, "Camera", "", "U1").VolumeVano = 43.2;
             csiVano.add(c, "V2", "P1", null, "Bagno", "", "U1").VolumeVano = 16.2;
-            csiZonaTermica z = Add(c, new csiZonaTermica(c));
-            Run(u, "Zona termica");
+            csiZonaTermica z = Start.Add(c, new csiZonaTermica(c));
+            Start.Run(u, "Zona termica");
             Assert.Equal(59.4, z.Vlordo, 6);
             Assert.Equal(2190, z.GG, 6);
         }
@@ -152,31 +115,15 @@ namespace Core.Tests
             // -> pipe T1 10 m -> joint J1 and no user downstream: the network carries no flow and T1 is reported disconnected
             // (a branch from J1 to a user cannot be joined: the branch's origin list holds boilers, valves and fittings, the
             // calculation takes risers, joints and fittings)
-            csiComponent c = Component();
-            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casa.gasflux");
-            c.registerObject(new csiTipo(c));
-            c.createDataSet();
-            csiTipo gas = new csiTipo(c);
-            gas.createDataRow();
-            gas.setDefault();
-            gas.setVar("Nome", "Metano");
-            gas.setVar("Categoria", "Gas");
-            gas.setVar("Parametri", "ro=0.6;Hs=38162;Hi=34400;nic=1.65E-5");
-            c.addNewObject(gas);
-            csiTipologia pipe = new csiTipologia(c);
-            pipe.createDataRow();
-            pipe.setDefault();
-            pipe.Nome = "G20";
-            pipe.setVar("Forma2D", "Circolare piena;0.02");
-            c.addNewObject(pipe);
-            Add(c, new csiImpiantoGas(c)).Gas = "Metano";
-            csiConsegnaGas c1 = Add(c, new csiConsegnaGas(c));
+            csiComponent c = Start.GasPlant();
+            Start.Add(c, new csiImpiantoGas(c)).Gas = "Metano";
+            csiConsegnaGas c1 = Start.Add(c, new csiConsegnaGas(c));
             c1.Nome = "C1"; c1.H = 20; c1.setPoint(0, new point3D(0, 0, 0));
-            csiPozzettoGas j1 = Add(c, new csiPozzettoGas(c));
+            csiPozzettoGas j1 = Start.Add(c, new csiPozzettoGas(c));
             j1.Nome = "J1"; j1.setPoint(0, new point3D(10, 0, 0));
-            csiCondottaGas t1 = Add(c, new csiCondottaGas(c));
+            csiCondottaGas t1 = Start.Add(c, new csiCondottaGas(c));
             t1.Nome = "T1"; t1.Origine = c1.getLinkName(); t1.Recapito = j1.getLinkName(); t1.Tipologia = "G20"; t1.lunghezza_calc = 10;
-            Assert.True(Run(c.getObject(811, 1), "Verifica"));
+            Assert.True(Start.Run(c.getObject(811, 1), "Verifica"));
             string[] m = c.messages.Select(x => x.msg).ToArray();
             Assert.Contains("Densità: 0.6", m);
             Assert.Contains("Potere calorifico superiore: 38162", m);

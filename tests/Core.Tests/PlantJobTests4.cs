@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
 using selbeZa;
 using selbeZa.core;
 using Xunit;
@@ -12,38 +10,9 @@ namespace Core.Tests
     {
         static csiComponent Component(string file)
         {
-            csiApp app = Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.handleCommand = Host;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
+            csiComponent c = Start.Library(Start.Host);
             c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), file);
             return c;
-        }
-
-        static Dictionary<string, string> Host(csiActionCommand a)
-        {
-            Start.Requests.Add(a);
-            if (a.cmd == csiActionCommand.CSRI_ACTION_CALCULATE_PROCESS) { a.ep2I(a.param1); return new Dictionary<string, string>(); }
-            if (a.cmd == csiActionCommand.CSI_POPUP_QUERY) return new Dictionary<string, string> { { "Query", "1" } };
-            return csiConsoleCommandManager.handleCommand(a);
-        }
-
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            c.registerObject(proto);
-            c.createDataSet();
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
-
-        static bool Run(csiObject o, string command)
-        {
-            return o.ExecuteAction(null, o.getCommands()[command].cmd, 0, 0, "");
         }
 
         [Fact]
@@ -53,38 +22,23 @@ namespace Core.Tests
             // Qv = 19.081*3600/38162 = 1.8 m3/h; Re = 0.000354*1.8/(0.02*1.65e-5) = 1930.9;
             // lambda = 0.0072 + 0.612/Re^0.35 + 0.00029*Re^0.109/0.02 = 0.083601; V = 0.0005/(pi*0.02^2/4) = 1.5915 m/s
             // dp(T1) = lambda*V^2*0.6*10/(200*0.02) = 0.31765 mbar, dp(D1) = 0.06353 mbar: U1 at 20 - 0.38118 = 19.61883 mbar
-            csiComponent c = Component("casa.gasflux");
-            c.registerObject(new csiTipo(c));
-            c.createDataSet();
-            csiTipo gas = new csiTipo(c);
-            gas.createDataRow();
-            gas.setDefault();
-            gas.setVar("Nome", "Metano");
-            gas.setVar("Categoria", "Gas");
-            gas.setVar("Parametri", "ro=0.6;Hs=38162;Hi=34400;nic=1.65E-5");
-            c.addNewObject(gas);
-            csiTipologia pipe = new csiTipologia(c);
-            pipe.createDataRow();
-            pipe.setDefault();
-            pipe.Nome = "G20";
-            pipe.setVar("Forma2D", "Circolare piena;0.02");
-            c.addNewObject(pipe);
-            csiImpiantoGas imp = Add(c, new csiImpiantoGas(c));
+            csiComponent c = Start.GasPlant();
+            csiImpiantoGas imp = Start.Add(c, new csiImpiantoGas(c));
             imp.Gas = "Metano";
             imp.setVar("Modalita", "Modello");   // as the wizard sets a plant drawn on the building model
-            csiConsegnaGas c1 = Add(c, new csiConsegnaGas(c));
+            csiConsegnaGas c1 = Start.Add(c, new csiConsegnaGas(c));
             c1.Nome = "C1"; c1.H = 20; c1.setPoint(0, new point3D(0, 0, 0));
-            csiPozzettoGas j1 = Add(c, new csiPozzettoGas(c));
+            csiPozzettoGas j1 = Start.Add(c, new csiPozzettoGas(c));
             j1.Nome = "J1"; j1.setPoint(0, new point3D(10, 0, 0));
-            csiRaccordoGas r1 = Add(c, new csiRaccordoGas(c));
+            csiRaccordoGas r1 = Start.Add(c, new csiRaccordoGas(c));
             r1.Nome = "R1"; r1.setPoint(0, new point3D(10, 0, 0));
-            csiUtenzaGas u1 = Add(c, new csiUtenzaGas(c));
+            csiUtenzaGas u1 = Start.Add(c, new csiUtenzaGas(c));
             u1.Nome = "U1"; u1.Qn = 19.081; u1.setPoint(0, new point3D(10, 2, 0));
-            csiCondottaGas t1 = Add(c, new csiCondottaGas(c));
+            csiCondottaGas t1 = Start.Add(c, new csiCondottaGas(c));
             t1.Nome = "T1"; t1.Origine = c1.getLinkName(); t1.Recapito = j1.getLinkName(); t1.Tipologia = "G20"; t1.lunghezza_calc = 10;
-            csiDiramazioneGas d1 = Add(c, new csiDiramazioneGas(c));
+            csiDiramazioneGas d1 = Start.Add(c, new csiDiramazioneGas(c));
             d1.Nome = "D1"; d1.Origine = r1.getLinkName(); d1.Recapito = u1.getLinkName(); d1.Tipologia = "G20"; d1.lunghezza_calc = 2;
-            Assert.True(Run(imp, "Verifica"));
+            Assert.True(Start.Run(imp, "Verifica"));
             Assert.Equal(1.8, d1.Qv, 6);
             Assert.Equal(0.31765, t1.getVarD("DH"), 5);
             Assert.Equal(0.06353, d1.DH, 5);
@@ -98,16 +52,16 @@ namespace Core.Tests
             // downpipes P1 (100 m2) and P2 (50 m2) into manhole PZ1: 2 and 1 l/s; collector K1 PZ1 -> PZ2 carries 3 l/s (0.003 m3/s);
             // PZ2 is the final outlet: 150 m2, 3 l/s
             csiComponent c = Component("casa.meteor");
-            csiImpiantoScaricoAcqueMeteoriche imp = Add(c, new csiImpiantoScaricoAcqueMeteoriche(c));
+            csiImpiantoScaricoAcqueMeteoriche imp = Start.Add(c, new csiImpiantoScaricoAcqueMeteoriche(c));
             imp.hp = 72; imp.C = 1; imp.Cr = 1; imp.GradoRiempPluviali = "0.33"; imp.GradoRiempCollettori = "0.70";
-            csiPozzettoFogna pz1 = Add(c, new csiPozzettoFogna(c)), pz2 = Add(c, new csiPozzettoFogna(c));
+            csiPozzettoFogna pz1 = Start.Add(c, new csiPozzettoFogna(c)), pz2 = Start.Add(c, new csiPozzettoFogna(c));
             pz1.Nome = "PZ1"; pz2.Nome = "PZ2";
-            csiPluviale p1 = Add(c, new csiPluviale(c)), p2 = Add(c, new csiPluviale(c));
+            csiPluviale p1 = Start.Add(c, new csiPluviale(c)), p2 = Start.Add(c, new csiPluviale(c));
             p1.SupAccessoria = 100; p2.SupAccessoria = 50;
             foreach (csiPluviale p in new[] { p1, p2 }) p.Recapito = pz1.getLinkName();
-            csiCollettoreScarico k1 = Add(c, new csiCollettoreScarico(c));
+            csiCollettoreScarico k1 = Start.Add(c, new csiCollettoreScarico(c));
             k1.Origine = pz1.getLinkName(); k1.Recapito = pz2.getLinkName();
-            Assert.True(Run(imp, "Verifica"));
+            Assert.True(Start.Run(imp, "Verifica"));
             Assert.Equal(2, p1.Qo, 6);
             Assert.Equal(1, p2.Qo, 6);
             Assert.Equal(0.003, k1.Qo, 9);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using selbeZa;
 using selbeZa.core;
 using Xunit;
@@ -9,35 +8,6 @@ namespace Core.Tests
     // (edsApp builds the types the component has no case for; the test is the host and runs the processes it is handed).
     public class PlantJobTests5
     {
-        static csiComponent Component()
-        {
-            csiApp app = Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.handleCommand = Host;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
-            return c;
-        }
-
-        static Dictionary<string, string> Host(csiActionCommand a)
-        {
-            Start.Requests.Add(a);
-            if (a.cmd == csiActionCommand.CSRI_ACTION_CALCULATE_PROCESS) { a.ep2I(a.param1); return new Dictionary<string, string>(); }
-            return csiConsoleCommandManager.handleCommand(a);
-        }
-
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            c.registerObject(proto);
-            c.createDataSet();
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
-
         [Fact]
         public void RadiantPanelSizedFromItsTypology()
         {
@@ -46,7 +16,7 @@ namespace Core.Tests
             // typology: Rt = 0.1, Interasse 20 cm; q = Qmin - Qmax*(dT-5)/5 at Tm = 40: 80 - 10*0.5 = 75 W/m2; Q = 75*20 = 1500 W >= 1400
             // Tu: (40-Tu)/ln(20/(Tu-20)) = 7.5 -> Tu = 21.756 (bisection to 0.2 %); Tp = 20 + (75/8.92)^(1/1.1) = 26.9284 C
             // Qt = (Tm-Tu)*G*1.16 = Q*(1 + 1/10.8 + Rt/Rs) (Ta = Ts) = 1500*1.192593 = 1788.889 W; L = 5 + 20/0.20 = 105 m
-            csiComponent c = Component();
+            csiComponent c = Start.Library(Start.Calculate);
             csiTipologia rp = new csiTipologia(c);
             rp.createDataRow();
             rp.setDefault();
@@ -54,9 +24,9 @@ namespace Core.Tests
             rp.setVar("Categoria", "Materiali.pannelli_radianti");
             rp.setVar("Parametri", "Rt=0.1;De=17;Di=13;Interasse=20;Qmin=60#70#80#90#100;Qmax=10#10#10#10#10");
             c.addNewObject(rp);
-            csiPannelloRadiante p = Add(c, new csiPannelloRadiante(c));
+            csiPannelloRadiante p = Start.Add(c, new csiPannelloRadiante(c));
             p.Qfab = 1400; p.Tipologia = "RP20";
-            selviRenPannelloRadiante cal = Add(c, new selviRenPannelloRadiante(c));
+            selviRenPannelloRadiante cal = Start.Add(c, new selviRenPannelloRadiante(c));
             Assert.True(p.ExecuteAction(null, p.getCommands()["Dimensiona"].cmd, 0, 0, ""));
             Assert.Equal(1400, cal.Qamb, 6);
             cal.Rs = 1; cal.Tm = 40; cal.dT = 7.5; cal.Superficie = 20; cal.La = 5; cal.Ta = 20; cal.Ts = 20;

@@ -16,9 +16,7 @@ namespace Core.Tests
     {
         static csiComponent Fgn()
         {
-            Start.Program(new appEvnoVoIdraulica());
-            csiComponent c = Start.Open(Start.Copy("examples/rete.fgn"));
-            Assert.True(c != null, string.Join("|", Start.Messages()));
+            csiComponent c = Start.Rete();
             // the host's viewer is not here: the document requests are kept, not opened
             c.handleCommand = a => { Start.Requests.Add(a); return a.cmd == csiActionCommand.CSI_ACTION_EDIT_DOCUMENT ? new Dictionary<string, string>() : csiConsoleCommandManager.handleCommand(a); };
             return c;

@@ -18,15 +18,9 @@ namespace Core.Tests
     {
         static csiComponent Thermo()
         {
-            csiApp app = Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = Path.Combine(Path.GetTempPath(), "coretests-" + System.Guid.NewGuid().ToString("N"), "casa.thermo");
-            Directory.CreateDirectory(Path.GetDirectoryName(c.FileName));
-            c.handleCommand = Host;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
-            return c;
+            string file = Path.Combine(Path.GetTempPath(), "coretests-" + System.Guid.NewGuid().ToString("N"), "casa.thermo");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            return Start.Library(Host, file);
         }
 
         static Dictionary<string, string> Host(csiActionCommand a)
@@ -39,18 +33,6 @@ namespace Core.Tests
         }
 
         static readonly List<string> Printed = new List<string>();
-
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            // as the component adds a new object: clone of the registered object, new row, defaults
-            c.registerObject(proto);
-            c.createDataSet();
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
 
         static string[] Paragraphs(string docx)
         {
@@ -65,7 +47,7 @@ namespace Core.Tests
             // output/thermo/object.Template.1.docx; an independent (not centralised) plant prints from object.Template.1a.docx
             // into <model>.Relazione di calcolo.pdf next to the model
             csiComponent c = Thermo();
-            Add(c, new csiImpiantoTermico(c)).QwSpec = 30;
+            Start.Add(c, new csiImpiantoTermico(c)).QwSpec = 30;
             Printed.Clear();
             c.ExecuteAction(null, csiComponent.act_PrintDocumentByObj, 1, 0, "ImpiantoTermico.Relazione di calcolo");
             csiActionCommand print = Start.Requests.Single(a => a.cmd == csiActionCommand.CSRI_ACTION_PRINT_PROCESS);
@@ -86,12 +68,12 @@ namespace Core.Tests
             // new radiator, style and typology of a new graphic radiator); with 2 only the limit message, no draw request
             csiComponent c = Thermo();
             c.setAccessObject(new csiObjectAccess(csiFactory.TIPO_CALORIFERO, true, true, true, 2));
-            Add(c, new csiCalorifero(c));
+            Start.Add(c, new csiCalorifero(c));
             c.ExecuteAction(null, csiComponent.act_NewGraphObject, csiFactory.TIPO_CALORIFERO, 0, "");
             csiActionCommand draw = Start.Requests.Single(a => a.cmd == 8);
             Assert.IsType<csiCalorifero>(draw.csiObj);
             Assert.Equal("TESI2-H900", draw.csiObj.getVarS("Tipologia"));
-            Add(c, new csiCalorifero(c));
+            Start.Add(c, new csiCalorifero(c));
             Start.Requests.Clear();
             c.ExecuteAction(null, csiComponent.act_NewGraphObject, csiFactory.TIPO_CALORIFERO, 0, "");
             Assert.DoesNotContain(Start.Requests, a => a.cmd == 8);
@@ -124,15 +106,15 @@ namespace Core.Tests
             c.registerObject(new csiForma3D(c));
             c.registerObject(new csiStile(c));
             c.createDataSet();
-            Add(c, new csiForma3D(c));
-            csiStile st = Add(c, new csiStile(c));
+            Start.Add(c, new csiForma3D(c));
+            csiStile st = Start.Add(c, new csiStile(c));
             st.Nome = "Calorifero"; st.Vista3D = "Forma3D"; st.setVar("Forma3D", "Cubo;0.8;0.1;0.6");
             csiTipologia rad = new csiTipologia(c);
             rad.createDataRow();
             rad.setDefault();
             rad.Nome = "RAD";
             c.addNewObject(rad);
-            csiCalorifero r = Add(c, new csiCalorifero(c));
+            csiCalorifero r = Start.Add(c, new csiCalorifero(c));
             r.Tipologia = "RAD"; r.Stile = "Calorifero";
             csiDrawMode mode = new csiDrawMode { drawmode = 1 };
             r.setX(1, 2); r.setY(1, 3);

@@ -8,14 +8,6 @@ namespace Core.Tests
     // component's object, run as the property grid runs it (data changed: action 99)
     public class StructuralJobTests2
     {
-        static csiComponent Open(string ext)
-        {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default." + ext));
-            Assert.NotNull(c);
-            return c;
-        }
-
         static T Calc<T>(csiComponent c, int ot_type) where T : csiObject
         {
             T o = (T)c.getObject(ot_type, 1);
@@ -26,7 +18,7 @@ namespace Core.Tests
         static T Section<T>(int ot_type) where T : selviRenVerCA
         {
             // C25/30 and B450C as the material picker fills them; 30x60 cm, covers 3 cm (defaults)
-            T s = Calc<T>(Open("strucalc"), ot_type);
+            T s = Calc<T>(Start.Default("strucalc"), ot_type);
             s.fck = 25; s.fctm = 2.56; s.fyk = 450; s.Es = 210000;
             return s;
         }
@@ -36,7 +28,7 @@ namespace Core.Tests
         {
             // F2: zone 1 at 0 m: vref = 25 m/s, Tr = 50 years: alfa_r = 1, qb = 0.5*1.25*25^2 = 390.625 N/m2
             // exposure II (kr 0.19, z0 0.05): ce(10) = 0.19^2*ln(200)*(7+ln(200)) = 2.3523; windward wall pe = qb*ce*0.8 = 735.09
-            selviRenAzioniVento v = Calc<selviRenAzioniVento>(Open("strucalc"), 3273);
+            selviRenAzioniVento v = Calc<selviRenAzioniVento>(Start.Default("strucalc"), 3273);
             v.Esposizione = "II";
             v.z = 10;
             v.ExecuteAction(null, 99, 0, 0, "z");
@@ -51,7 +43,7 @@ namespace Core.Tests
             // F3: ag = 0.25 g, soil C, Tc* = 0.3 s: Ss = 1.7-0.6*2.2*0.25 = 1.37, Cc = 1.25*0.3^-0.33 = 1.8598,
             // Tc = 0.558 -> 0.56, Tb = 0.186 -> 0.19, Td = 4*0.25+1.6 = 2.6; H = 10 m: T1 = 0.075*10^0.75 = 0.4218 (Tb<T1<Tc),
             // q = 3*1.05*0.8 = 2.52: Sd = 2.4525*1.37*2.2/2.52 = 2.9333 m/s2; W = 1000 kN: Fh = 2.9333*1000*0.75/9.81 = 224.26 kN
-            selviRenAzioniSisma s = Calc<selviRenAzioniSisma>(Open("strucalc"), 3275);
+            selviRenAzioniSisma s = Calc<selviRenAzioniSisma>(Start.Default("strucalc"), 3275);
             s.ag = 0.25 * 9.81; s.Tc_star = 0.3; s.Suolo = "C";
             s.Altezza = 10; s.W = 1000;
             s.ExecuteAction(null, 99, 0, 0, "W");
@@ -121,23 +113,13 @@ namespace Core.Tests
             Assert.Equal(1.37, s.Ks, 2);
         }
 
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            // as the component adds a new object: clone of the registered object, new row, defaults
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
-
         static void Soil(csiComponent c, double s, double gamma, double fi, double coh)
         {
             // a borehole "S1" with one layer from the ground level (soil-wall friction 2/3 phi), and the A1+M1+R3 combination (NTC 2018 bored piles: base 1.35, shaft 1.15)
-            Add(c, new csiSondaggio(c)).Nome = "S1";
-            csiStratoTerreno st = Add(c, new csiStratoTerreno(c));
+            Start.AddRegistered(c, new csiSondaggio(c)).Nome = "S1";
+            csiStratoTerreno st = Start.AddRegistered(c, new csiStratoTerreno(c));
             st.Sondaggio = "S1"; st.hf = 0; st.s = s; st.gamma = gamma; st.fi = fi; st.c = coh; st.delta = 2 * fi / 3;
-            csiCombinazioneCaricoGEO k = Add(c, new csiCombinazioneCaricoGEO(c));
+            csiCombinazioneCaricoGEO k = Start.AddRegistered(c, new csiCombinazioneCaricoGEO(c));
             k.Descrizione = "A1+M1+R3"; k.QbPaliTriv = 1.35; k.QlcPaliTriv = 1.15;
         }
 
@@ -146,7 +128,7 @@ namespace Core.Tests
         {
             // F12: clay (phi 0, c 50 kPa, 19 kN/m3) down to the pile tip, D = 600 mm, L = 10 m: Nc = 9, Nq = 1
             // Qb,lim = pi*0.6^2/4*(19*10*1 + 9*50) = 0.282743*640 = 180.956 kN; Rck = 180.956/1.7 = 106.44; Rd = 106.44/1.35 = 78.84 kN
-            csiComponent c = Open("geocalc");
+            csiComponent c = Start.Default("geocalc");
             Soil(c, 10, 19, 0, 50);
             selviRenPortanzaPalo p = Calc<selviRenPortanzaPalo>(c, 3279);
             p.D = 600; p.L = 10; p.Terreno = "S1"; p.Combinazione = "A1+M1+R3";
@@ -163,7 +145,7 @@ namespace Core.Tests
             // footing 0.5 m thick, heel 1.5, toe 0.5: Coulomb ka = sin(120)^2/(sin(70)*(1+sqrt(sin(50)*sin(30)/sin(70)))^2) = 0.29731
             // S = 0.5*ka*18*3.5^2 = 32.779: H = S*cos20 = 30.802, V = S*sin20 = 11.211; wall 22.5+2.3*0.5*25 = 51.25, soil 1.5*3*18 = 81
             // N = 51.25+81+11.211 = 143.461; sliding Rd = N*tan20 = 52.216: k = 52.216/30.802 = 1.695
-            csiComponent c = Open("geocalc");
+            csiComponent c = Start.Default("geocalc");
             Soil(c, 20, 18, 30, 0);
             csiTipo.add(c, "C20_25", "C20/25", "Calcestruzzi", "fck=20;fctk=1.5;gamma=25;sigma_amm_c=6");
             csiTipo.add(c, "B450C", "B450C", "Acciai.ca", "fyk=450;sigma_amm_f=255");

@@ -7,28 +7,10 @@ namespace Core.Tests
     // (.geocalc: the library domain registers its calculators and the GEO combinations), run as the property grid runs them
     public class StructuralJobTests3
     {
-        static csiComponent Open(string ext)
-        {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default." + ext));
-            Assert.NotNull(c);
-            return c;
-        }
-
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            // as the component adds a new object: clone of the registered object, new row, defaults
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
-
         static csiCombinazioneCaricoGEO Combination(csiComponent c)
         {
             // NTC 2018 A1+M1+R3: G1 1.3, Q 1.5, shallow foundations R3 2.3, permanent anchors 1.2
-            csiCombinazioneCaricoGEO k = Add(c, new csiCombinazioneCaricoGEO(c));
+            csiCombinazioneCaricoGEO k = Start.AddRegistered(c, new csiCombinazioneCaricoGEO(c));
             k.Nome = "A1M1R3"; k.Descrizione = "A1+M1+R3";
             k.G1_sfav = 1.3; k.Q_sfav = 1.5; k.QlimSup = 2.3; k.AncorPerm = 1.2;
             return k;
@@ -40,9 +22,9 @@ namespace Core.Tests
             // F13: borehole S1, one sand layer from the ground (phi 30, c 0, 18 kN/m3); footing 2 x 2 m at D = 1 m, Terzaghi:
             // Nq = e^(2(3pi/4-phi/2)tan phi)/(2cos^2(45+phi/2)) = 22.456, Ng = 2(Nq+1)tan phi/(1+0.4 sin 4phi) = 20.116
             // qlim = q Nq + 0.5 gamma B Ng sg = 18*22.456 + 0.5*18*2*20.116*0.8 = 693.87 kPa; Rd = 693.87*4/2.3 = 1206.74 kN
-            csiComponent c = Open("geocalc");
-            Add(c, new csiSondaggio(c)).Nome = "S1";
-            csiStratoTerreno st = Add(c, new csiStratoTerreno(c));
+            csiComponent c = Start.Default("geocalc");
+            Start.AddRegistered(c, new csiSondaggio(c)).Nome = "S1";
+            csiStratoTerreno st = Start.AddRegistered(c, new csiStratoTerreno(c));
             st.Sondaggio = "S1"; st.hf = 0; st.s = 10; st.gamma = 18; st.fi = 30; st.c = 0;
             Combination(c);
             selviRenQlim q = (selviRenQlim)c.getObject(3292, 1);
@@ -59,7 +41,7 @@ namespace Core.Tests
         {
             // F14: Nt = 1.3*200 + 1.5*100 = 410 kN; bulb Ds = 150*1.2 = 180 mm, sd = min(0.30/1.8, 0.25/1.8)/1.2 = 0.11574 MPa
             // L1 = 410000/(pi*180*0.11574) = 6.26 m; L2 = 410000/(pi*100*2) = 0.65 m; L3 = 410000/(pi*15.2*4*2) = 1.07 m: Lmin = 6.26 m
-            csiComponent c = Open("geocalc");
+            csiComponent c = Start.Default("geocalc");
             Combination(c);
             selviRenTiranti t = (selviRenTiranti)c.getObject(3280, 1);
             t.Combinazione = "A1+M1+R3"; t.TipoTirante = "permanenti";
@@ -79,7 +61,7 @@ namespace Core.Tests
         {
             // F25: "Genera combinazioni di default" on the combinations list of a geocalc file clears the list and writes
             // the one NTC 2018 combination of a calculator file: SLU A1+M1+R3 (G1 1.3, G2 1.5, Q 1.5; walls R 1.4, sliding 1.1)
-            csiComponent c = Open("geocalc");
+            csiComponent c = Start.Default("geocalc");
             Combination(c);
             csiCombinazioneCaricoGEO k = (csiCombinazioneCaricoGEO)c.getObject(140);
             Assert.True(k.ExecuteAction(null, k.getCommands()["Genera combinazioni di default"].cmd, 0, 0, ""));

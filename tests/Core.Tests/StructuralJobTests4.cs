@@ -16,16 +16,6 @@ namespace Core.Tests
             return c;
         }
 
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            // as the component adds a new object: clone of the registered object, new row, defaults
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
-        }
-
         [Fact]
         public void ConcreteClassStrengthFromTheTypesArchive()
         {
@@ -91,14 +81,14 @@ namespace Core.Tests
             // (adhesion 40 kPa); D = 600 mm, L = 10 m: at the tip sigma_v = 18*4 + 19*6 = 186, Qb = pi*0.6^2/4*(186 + 9*50) = 179.82 kN
             // shaft (adhesion only) Ql = pi*0.6*(20*4 + 40*6) = 603.19 kN
             csiComponent c = Open("geocalc");
-            Add(c, new csiSondaggio(c)).Nome = "S1";
+            Start.AddRegistered(c, new csiSondaggio(c)).Nome = "S1";
             double[,] layers = { { 0, 4, 18, 30, 20 }, { 4, 10, 19, 50, 40 } };   // hf (top), s, gamma, c, ca
             for (int i = 0; i < 2; i++)
             {
-                csiStratoTerreno st = Add(c, new csiStratoTerreno(c));
+                csiStratoTerreno st = Start.AddRegistered(c, new csiStratoTerreno(c));
                 st.Sondaggio = "S1"; st.hf = layers[i, 0]; st.s = layers[i, 1]; st.gamma = layers[i, 2]; st.fi = 0; st.c = layers[i, 3]; st.ca = layers[i, 4];
             }
-            csiCombinazioneCaricoGEO k = Add(c, new csiCombinazioneCaricoGEO(c));
+            csiCombinazioneCaricoGEO k = Start.AddRegistered(c, new csiCombinazioneCaricoGEO(c));
             k.Descrizione = "A1+M1+R3"; k.QbPaliTriv = 1.35; k.QlcPaliTriv = 1.15;
             selviRenPortanzaPalo p = (selviRenPortanzaPalo)c.getObject(3279, 1);
             p.D = 600; p.L = 10; p.Terreno = "S1"; p.Combinazione = "A1+M1+R3";
@@ -115,7 +105,7 @@ namespace Core.Tests
             // Cd = (1-e^(-2Ka(Hr/b)tan30))/(2Ka tan30) = 1.39489: Qst = Cd*18*1*0.5 = 12.554 kN/m
             // d = 0.48, s = 0.02: Gc = 25*pi*0.48*0.02 = 0.75398, Gw = 9.8*pi*0.46^2/4 = 1.62866; H0 = 18*2*0.5*Ka = 6, Ht = 18*0.5^2*Ka/2 = 0.75
             csiComponent c = Open("hydrocalc");
-            csiVerificaStaticaTubo v = Add(c, new csiVerificaStaticaTubo(c));
+            csiVerificaStaticaTubo v = Start.AddRegistered(c, new csiVerificaStaticaTubo(c));
             v.TipoCondotta = "Condotta a pelo libero";
             v.ComportamentoStatico = "Condotta flessibile";
             v.MetodoCalcolo = "Metodo di Spangler";
@@ -157,8 +147,8 @@ namespace Core.Tests
             csiTipo.add(c, "B450C", "B450C", "Acciai.ca", "fyk=450;Es=210000");
             csiOpzioniMateriali op = (csiOpzioniMateriali)c.getObject(3147, 1);
             op.Calcestruzzo = "C25/30"; op.Acciaio = "B450C";
-            Add(c, new csiSondaggio(c)).Nome = "S1";
-            csiStratoTerreno st = Add(c, new csiStratoTerreno(c));
+            Start.AddRegistered(c, new csiSondaggio(c)).Nome = "S1";
+            csiStratoTerreno st = Start.AddRegistered(c, new csiStratoTerreno(c));
             st.Sondaggio = "S1"; st.hf = 0; st.s = 20; st.gamma = 18; st.fi = 30; st.c = 0; st.delta = 20;
             csiMuroSostegno m = (csiMuroSostegno)c.getObject(458, 1);
             m.TerrenoMonte = "S1";
@@ -190,9 +180,9 @@ namespace Core.Tests
             c.registerObject(new csiCombinazioneCaricoGEO(c));
             c.registerObject(new csiVerificaBloccoAncoraggio(c));
             c.createDataSet();
-            csiCombinazioneCaricoGEO k = Add(c, new csiCombinazioneCaricoGEO(c));
+            csiCombinazioneCaricoGEO k = Start.AddRegistered(c, new csiCombinazioneCaricoGEO(c));
             k.G1_fav = 1; k.G1_sfav = 1.3; k.TauBlk = 1.1; k.RibBlk = 1.15; k.QlimBlk = 1.4;
-            csiVerificaBloccoAncoraggio b = Add(c, new csiVerificaBloccoAncoraggio(c));
+            csiVerificaBloccoAncoraggio b = Start.AddRegistered(c, new csiVerificaBloccoAncoraggio(c));
             b.TipoPosizione = "estremità"; b.diametro = 300; b.Pc = 10; b.Pt = 1;
             b.Lmax = 2; b.Lmin = 2; b.hs = 0.5; b.hi = 1; b.Ss = 0.5; b.Si = 0.5; b.H = 2;
             b.gamma_t = 18; b.phi = 30; b.coesione = 0; b.Kp = 3; b.fa = 0.5;
@@ -218,22 +208,22 @@ namespace Core.Tests
             csiStruttura2D.registerObjects(c);
             c.registerObject(new csiCapriataAcciaio2D(c));
             c.createDataSet();
-            csiTipologia ipe = Add(c, new csiTipologia(c));
+            csiTipologia ipe = Start.AddRegistered(c, new csiTipologia(c));
             ipe.Nome = "IPE 200"; ipe.Parametri = "A=28.5;Iy=1943;riy=8.26"; ipe.setVar("Forma2D", "Rettangolare piena;0.2;0.1");
-            csiCaricoNodoStruttura f = Add(c, new csiCaricoNodoStruttura(c));
+            csiCaricoNodoStruttura f = Start.AddRegistered(c, new csiCaricoNodoStruttura(c));
             f.Nome = "F1"; f.Fx = 0; f.Fy = -10;
             double[,] xy = { { 0, 0 }, { 4, 0 }, { 2, 2 } };
             string[] vincolo = { "Appoggio", "Carrello blocca Y", "" };
             for (int i = 0; i < 3; i++)
             {
-                csiNodoStruttura n = Add(c, new csiNodoStruttura(c));
+                csiNodoStruttura n = Start.AddRegistered(c, new csiNodoStruttura(c));
                 n.setVar("Nome", (i + 1).ToString()); n.setVar("X", xy[i, 0]); n.setVar("Y", xy[i, 1]);
                 n.TipoVincolo = vincolo[i]; n.TipoCarico = i == 2 ? "F1" : "";
             }
             string[,] aste = { { "1", "2" }, { "1", "3" }, { "2", "3" } };
             for (int i = 0; i < 3; i++)
             {
-                csiAstaStruttura a = Add(c, new csiAstaStruttura(c));
+                csiAstaStruttura a = Start.AddRegistered(c, new csiAstaStruttura(c));
                 a.setVar("Nome", (i + 1).ToString()); a.Nodo1 = aste[i, 0]; a.Nodo2 = aste[i, 1]; a.Tipologia = "IPE 200";
             }
             csiCapriataAcciaio2D t = (csiCapriataAcciaio2D)c.checkSingleObj(3240);
@@ -264,19 +254,19 @@ namespace Core.Tests
             c.registerObject(new csiSettoMurario(c));
             c.registerObject(new csiSettoApertura(c));
             c.createDataSet();
-            csiTipologia t = Add(c, new csiTipologia(c));
+            csiTipologia t = Start.AddRegistered(c, new csiTipologia(c));
             t.Nome = "Muratura"; t.Parametri = "tau0=0.1;fm=3;E=1500;G=500;ps=18"; t.setVar("Forma3D", "Cubo;1;0.3;3");
-            t = Add(c, new csiTipologia(c));
+            t = Start.AddRegistered(c, new csiTipologia(c));
             t.Nome = "Vano"; t.setVar("Forma3D", "Cubo;0.3;1;2");
             string[] muri = { "ESISTENTE", "PROGETTO" };
             foreach (string nome in muri)
             {
-                csiMuro m = Add(c, new csiMuro(c));
+                csiMuro m = Start.AddRegistered(c, new csiMuro(c));
                 m.setVar("Nome", nome); m.Tipologia = "Muratura"; m.H = 3; m.hf = 1;
                 m.saveCoords(0, new selbeZa.core.point3D[] { new selbeZa.core.point3D(0, 0, 0), new selbeZa.core.point3D(5, 0, 0) });
                 if (nome.Equals("PROGETTO"))
                 {
-                    csiAperturaMuro a = Add(c, new csiAperturaMuro(c));
+                    csiAperturaMuro a = Start.AddRegistered(c, new csiAperturaMuro(c));
                     a.Tipologia = "Vano"; a.setVar("Posizione", m.getLinkName()); a.setVar("X", 2d);
                 }
             }

@@ -11,29 +11,10 @@ namespace Core.Tests
         {
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.handleCommand = Host;
+            c.handleCommand = Start.Calculate;
             c.subComponents.Add(new edsApp(c));   // builds the types the component has no case for
             c.registerObjects();
             return c;
-        }
-
-        static System.Collections.Generic.Dictionary<string, string> Host(csiActionCommand a)
-        {
-            // the host runs the calculate process it is handed
-            Start.Requests.Add(a);
-            if (a.cmd == csiActionCommand.CSRI_ACTION_CALCULATE_PROCESS) { a.ep2I(a.param1); return new System.Collections.Generic.Dictionary<string, string>(); }
-            return csiConsoleCommandManager.handleCommand(a);
-        }
-
-        static T Add<T>(csiComponent c, T proto) where T : csiObject
-        {
-            c.registerObject(proto);
-            c.createDataSet();
-            csiObject o = c.getObject(proto.csiType()).clone();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return (T)o;
         }
 
         [Fact]
@@ -44,11 +25,11 @@ namespace Core.Tests
             // outdoor zone: 10 people all year (8760 h) on grass (rt = 0.01), no measures (PTA = 1): Pa = 1,
             // LA = 0.01*0.01*10/10*8760/8760 = 1e-4: R1 = Nd*Pa*LA = 1.93097e-6 <= 1e-5 tolerable; R2, R3 none; R4 0 (no animals)
             csiComponent c = Component();
-            Add(c, new csiRischiRF(c));
-            csiStrutturaRF s = Add(c, new csiStrutturaRF(c));
+            Start.Add(c, new csiRischiRF(c));
+            csiStrutturaRF s = Start.Add(c, new csiStrutturaRF(c));
             s.NG = 4; s.CD = csiStrutturaRF._ListofPosizione[2]; s.L = 20; s.W = 10; s.H = 10; s.Pb = csiStrutturaRF._ListofPb[0];
             s.R1nt = 10; s.R1t = 1e-5;
-            csiZonaEsternaRF z = Add(c, new csiZonaEsternaRF(c));
+            csiZonaEsternaRF z = Start.Add(c, new csiZonaEsternaRF(c));
             z.Descrizione = "Giardino"; z.R1nz = 10; z.R1tz = 8760; z.rt = csiZonaEsternaRF._ListofTipoPavimento[0];
             Assert.True(s.ExecuteAction(null, s.getCommands()["Calcola"].cmd, 0, 0, ""));
             Assert.Equal(0.0193097, s.Nd, 7);

@@ -9,32 +9,13 @@ namespace Core.Tests
     // TopographyTests already covers the clothoid engine (H6) and the forward intersection (H4).
     public class TerrainJobTests
     {
-        static csiComponent Component()
-        {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.registerObjects();
-            return c;
-        }
-
-        static T Add<T>(csiComponent c, T o) where T : csiObject
-        {
-            // as the component adds a new object: registered type, new row, defaults, addNewObject (99 "@create")
-            c.registerObject(o);
-            c.createDataSet();
-            o.createDataRow();
-            o.setDefault();
-            Assert.True(c.addNewObject(o));
-            return o;
-        }
-
         [Fact]
         public void ResectionPothenot()
         {
             // H4, selviRenPothenot.recalc: A=(-100,100), B=(0,100), C=(100,100) seen from P=(0,0):
             // APB = BPC = 45 deg = 50 gon -> P=(0,0)
-            csiComponent c = Component();
-            selviRenPothenot p = Add(c, new selviRenPothenot(c));
+            csiComponent c = Start.Calculator();
+            selviRenPothenot p = Start.AddObject(c, new selviRenPothenot(c));
             p.EstA = -100; p.NordA = 100; p.EstB = 0; p.NordB = 100; p.EstC = 100; p.NordC = 100;
             p.BAP = 50; p.ABP = 50;
             p.ExecuteAction(null, 99, 0, 0, "");
@@ -47,8 +28,8 @@ namespace Core.Tests
         {
             // H5, selviRenTriangolo.recalc, input "AB,BC,AC" = 3, 4, 5: B = 100 gon (right angle),
             // cosA = (25+9-16)/30 = 0.6 -> A = 53.130 deg = 59.0334 gon; area = 3*4/2 = 6, perimeter 12
-            csiComponent c = Component();
-            selviRenTriangolo t = Add(c, new selviRenTriangolo(c));
+            csiComponent c = Start.Calculator();
+            selviRenTriangolo t = Start.AddObject(c, new selviRenTriangolo(c));
             t.Input = "AB,BC,AC";
             t.AB = 3; t.BC = 4; t.AC = 5;
             t.ExecuteAction(null, 99, 0, 0, "");
@@ -63,8 +44,8 @@ namespace Core.Tests
         {
             // H7, selviRenParametriStradali setters: category C -> first setting "Extraurbano C1": speeds 60..100 km/h,
             // design speed (60+100)/2 = 80, max gradient 7 %
-            csiComponent c = Component();
-            selviRenParametriStradali p = Add(c, new selviRenParametriStradali(c));
+            csiComponent c = Start.Calculator();
+            selviRenParametriStradali p = Start.AddObject(c, new selviRenParametriStradali(c));
             p.Tipo = Strade._ListofTipoStrada[2];
             Assert.Equal("Extraurbano C1", p.Ambito);
             Assert.Equal(80, p.Vp);
@@ -76,8 +57,8 @@ namespace Core.Tests
         {
             // H10, selviRenConversioniGeo.recalc("@calc"): 45 N, 9 E lies on zone 32's central meridian (band T):
             // E = 500000, N = k0 * meridian arc(45 deg) = 0.9996 * 4984944.38 = 4982950.40
-            csiComponent c = Component();
-            selviRenConversioniGeo g = Add(c, new selviRenConversioniGeo(c));
+            csiComponent c = Start.Calculator();
+            selviRenConversioniGeo g = Start.AddObject(c, new selviRenConversioniGeo(c));
             g.Trasformazione = "WGS84.LatLon->UTM";
             g.WGS84_Lat = 45; g.WGS84_Lon = 9;
             g.ExecuteAction(null, 99, 0, 0, "@calc");
@@ -90,8 +71,8 @@ namespace Core.Tests
         public void SexagesimalAngleConverted()
         {
             // H11, selviRenConversioniAngoli.recalc: 30°30'45" = 30 + (45/60 + 30)/60 = 30.5125 deg = 33.90278 gon
-            csiComponent c = Component();
-            selviRenConversioniAngoli a = Add(c, new selviRenConversioniAngoli(c));
+            csiComponent c = Start.Calculator();
+            selviRenConversioniAngoli a = Start.AddObject(c, new selviRenConversioniAngoli(c));
             a.Tipo = "Sessagesimali";
             a.Valore = "30°30'45\"";
             a.ExecuteAction(null, 99, 0, 0, "");
@@ -104,7 +85,7 @@ namespace Core.Tests
         {
             // H12/H13, csiPoligonaleTopografica.add on surveyed points (csiPuntoTopografico) of a 10 m square:
             // the polygon takes the points' names; (5,5) lies inside, (15,5) outside
-            csiComponent c = Component();
+            csiComponent c = Start.Calculator();
             point3D[] pts = { new point3D(0, 0, 0), new point3D(10, 0, 0), new point3D(10, 10, 0), new point3D(0, 10, 0) };
             for (int i = 0; i < pts.Length; i++)
                 csiPuntoTopografico.add(c, "V" + (i + 1), pts[i]);

@@ -10,26 +10,13 @@ namespace Core.Tests
     // TerrainJobTests covers the calculators (H4, H5, H7, H10, H11) and the topographic polygon (H12/H13).
     public class TerrainJobTests2
     {
-        static bool Run(csiObject o, string command)
-        {
-            return o.ExecuteAction(null, o.getCommands()[command].cmd, 0, 0, "");
-        }
-
-        static csiComponent Library()
-        {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.hydrocalc"));
-            Assert.NotNull(c);
-            return c;
-        }
-
         [Fact]
         public void TerrainModelBehindItsFlagThenElevationRange()
         {
             // H1: the DTM's "Aggiorna" needs the "DTM" licence flag, which the default config doesn't give;
             // the triangulation itself is drawn by the CAD host (addGroundSurface). After the gate, update reads the
             // surveyed points: 4 points at 101.5, 99.2, 104.0, 100.0 -> Zmin 99.2, Zmax 104.0
-            csiComponent c = Library();
+            csiComponent c = Start.Default("hydrocalc");
             double[] z = { 101.5, 99.2, 104.0, 100.0 };
             for (int i = 0; i < 4; i++)
                 csiPuntoTopografico.add(c, "P" + (i + 1), new point3D(10 * (i % 2), 10 * (i / 2), z[i]));
@@ -46,9 +33,9 @@ namespace Core.Tests
         {
             // H2: "Crea punti standard" -> P1..P4 on the 1000 m square; the control-point import (E,N,Lat,Lon) adds one point
             // for each line of 4 values (comment and short lines skipped), so the model no longer has the 4 corners
-            csiComponent c = Library();
+            csiComponent c = Start.Default("hydrocalc");
             csiGeoreferenziazione g = (csiGeoreferenziazione)c.checkSingleObj(257);
-            Assert.True(Run(g, "Crea punti standard"));
+            Assert.True(Start.Run(g, "Crea punti standard"));
             point3D[] p = csiGeoreferenziazione.getCoords(c);
             Assert.Equal(new[] { 0.0, 1000, 1000, 0 }, System.Array.ConvertAll(p, q => q.x));
             Assert.Equal(new[] { 0.0, 0, 1000, 1000 }, System.Array.ConvertAll(p, q => q.y));
@@ -74,7 +61,7 @@ namespace Core.Tests
             c.handleCommand = a => a.cmd == csiActionCommand.CSI_ACTION_SHOW_NUMBER_EDITOR
                 ? new Dictionary<string, string> { { "numero", a.text } } : Start.Record(a);
             csiElementoTracciatoAltimetrico e = csiElementoTracciatoAltimetrico.add(c, "S1", "livelletta", 0, 200, 100, 2, 0);
-            Assert.True(Run(e, "Dividi"));
+            Assert.True(Start.Run(e, "Dividi"));
             csiObject[] el = c.getObjects(247, "Elemento", "S1");
             Assert.Equal(2, el.Length);
             Assert.Equal(100, el[0].getVarD("ProgEnd"));
