@@ -233,7 +233,7 @@ namespace selbeZa
         public static class DB
         {
             public const int ot_SezioneEMT = 588;
-            public const int ot_SezioneEMT_El = 6138;
+            public const int ot_SezioneEMT_El = 600;
             public const int ot_SezioneScavo = 485;
         }
     }
