@@ -122,9 +122,9 @@ namespace selbeZa
 
     public static class csiCodeOT
     {
-        public const int OT_GEO_ELEMENTISEZIONESTRADALE = 6115;
-        public const int OT_GEO_SEZIONISTRADALI = 6116;
-        public const int OT_GEO_STRATISEZIONESTRADALE = 6117;
+        public const int OT_GEO_ELEMENTISEZIONESTRADALE = 600;
+        public const int OT_GEO_SEZIONISTRADALI = 588;
+        public const int OT_GEO_STRATISEZIONESTRADALE = 601;
         public const int OT_GEO_TERRITORIO = 113;
         public const int OT_GLOBALCONSTANT = 6118;
         public const int OT_PROJECT = 6119;
