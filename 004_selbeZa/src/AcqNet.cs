@@ -205,7 +205,8 @@ namespace selbeZa
             if (!bConverge) throw new Exception("il calcolo non converge dopo " + MAXITE.ToString() + " iterazioni");
         }
 
-        private static double[] solve(double[,] G, double[] b)
+        // eliminazione di Gauss con pivot parziale; null se il sistema è singolare
+        internal static double[] solve(double[,] G, double[] b)
         {
             int n = b.Length;
             for (int c = 0; c < n; c++)

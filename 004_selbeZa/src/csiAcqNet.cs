@@ -323,7 +323,7 @@ namespace selbeZa
                     if (eq[i] >= 0) { G[eq[i], eq[i]] += c_k[k]; if (eq[j] >= 0) G[eq[i], eq[j]] -= c_k[k]; else b[eq[i]] += c_k[k] * H[j]; }
                     if (eq[j] >= 0) { G[eq[j], eq[j]] += c_k[k]; if (eq[i] >= 0) G[eq[j], eq[i]] -= c_k[k]; else b[eq[j]] += c_k[k] * H[i]; }
                 }
-                double[] x = solve(G, b);
+                double[] x = AcqNet.solve(G, b);
                 if (x == null)
                 {
                     addError("Rete non risolvibile: ci sono pozzetti non collegati ad un pozzetto di presa");
@@ -367,37 +367,6 @@ namespace selbeZa
             if (getCountMessages(csiObjectMsgLink.Tipo.warning) == 0) addMessage("Calcolo effettuato con successo");
             bCalculate = true;
             return messages;
-        }
-        // eliminazione di Gauss con pivot parziale; null se il sistema è singolare
-        private static double[] solve(double[,] G, double[] b)
-        {
-            int n = b.Length;
-            for (int c = 0; c < n; c++)
-            {
-                int piv = c;
-                for (int r = c + 1; r < n; r++) if (Math.Abs(G[r, c]) > Math.Abs(G[piv, c])) piv = r;
-                if (Math.Abs(G[piv, c]) < 1e-15) return null;
-                if (piv != c)
-                {
-                    for (int j = 0; j < n; j++) { double t = G[c, j]; G[c, j] = G[piv, j]; G[piv, j] = t; }
-                    double tb = b[c]; b[c] = b[piv]; b[piv] = tb;
-                }
-                for (int r = c + 1; r < n; r++)
-                {
-                    double f = G[r, c] / G[c, c];
-                    if (f == 0) continue;
-                    for (int j = c; j < n; j++) G[r, j] -= f * G[c, j];
-                    b[r] -= f * b[c];
-                }
-            }
-            double[] x = new double[n];
-            for (int r = n - 1; r >= 0; r--)
-            {
-                double s = b[r];
-                for (int j = r + 1; j < n; j++) s -= G[r, j] * x[j];
-                x[r] = s / G[r, r];
-            }
-            return x;
         }
     }
 }
