@@ -285,22 +285,22 @@ namespace selbeZa
             List<tAngle> angCor = new List<tAngle>();
             List<tPoint> ret = new List<tPoint>();
             if (angoli.Count != lati.Count + 1) return null;
-            tAngle.b0200 = true;
-            tAngle tA = new tAngle(Math.Atan2(A.x - B.x, A.y - B.y), mAngle.rad);
-            tAngle tF = new tAngle(Math.Atan2(F.x - G.x, F.y - G.y), mAngle.rad);
+            tAngle tA = new tAngle(Math.Atan2(B.x - A.x, B.y - A.y), mAngle.rad);
+            tAngle tF = new tAngle(Math.Atan2(G.x - F.x, G.y - F.y), mAngle.rad);
             double startX = B.x;
             double startY = B.y;
             tAngle tCur = tA;
             for (int i = 1; i <= angoli.Count; i++)
             {
-                tAngle tAG = new tAngle(tCur.cent + angoli[i - 1].cent);
+                tAngle tAG = new tAngle(tCur.cent + angoli[i - 1].cent - 200);
                 angCor.Add(tAG);
                 tCur = tAG;
             }
             double errS = tCur.cent - tF.cent;
-            double dA = errS / (angoli.Count + 2);
+            errS -= 400 * Math.Round(errS / 400);
+            double dA = errS / angoli.Count;
             for (int i = 1; i <= angCor.Count; i++)
-                angCor[i - 1].cent += dA;
+                angCor[i - 1].cent -= i * dA;
             for (int i = 1; i <= lati.Count; i++)
             {
                 tPoint cP = new tPoint(0, 0);
@@ -322,8 +322,8 @@ namespace selbeZa
             for (int i = 1; i < lati.Count; i++)
             {
                 tPoint cP = new tPoint(0, 0);
-                cP.x = lati[i - 1] * angCor[i - 1].sin() + lx;
-                cP.y = lati[i - 1] * angCor[i - 1].cos() + ly;
+                cP.x = lati[i - 1] * angCor[i - 1].sin() - lx;
+                cP.y = lati[i - 1] * angCor[i - 1].cos() - ly;
                 cP.x += startX; cP.y += startY;
                 startX = cP.x;
                 startY = cP.y;

@@ -340,9 +340,9 @@ namespace selbeZa
             }
             else if (i > 1 && i < nAngoli)
             {
-                vC = csiPuntoTopografico.find(component, vertici[i - 2]);
-                vD = csiPuntoTopografico.find(component, vertici[i - 1]);
-                if (i < vertici.Length) vE = csiPuntoTopografico.find(component, vertici[i]); else vE = csiPuntoTopografico.find(component, NomePn);
+                vC = csiPuntoTopografico.find(component, vertici[i - 3]);
+                vD = csiPuntoTopografico.find(component, vertici[i - 2]);
+                if (i - 1 < vertici.Length) vE = csiPuntoTopografico.find(component, vertici[i - 1]); else vE = csiPuntoTopografico.find(component, NomePn);
                 if (vC != null && vD != null && vE != null) angolo = geometry.getVertexAngleRAD(vC.getPoint(0), vD.getPoint(0), vE.getPoint(0));
             }
             angolo = angolo * 200 / Math.PI;

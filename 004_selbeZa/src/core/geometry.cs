@@ -40,11 +40,11 @@ namespace selbeZa.core
         }
 
         /// <summary>
-        /// angolo in B (radianti, 0..2PI) misurato da BA a BC in senso antiorario
+        /// angolo in B (radianti, 0..2PI) misurato da BA a BC in senso orario, come le letture di una poligonale
         /// </summary>
         public static double getVertexAngleRAD(point3D A, point3D B, point3D C)
         {
-            double a = calcAngle(B.x, B.y, C.x, C.y) - calcAngle(B.x, B.y, A.x, A.y);
+            double a = calcAngle(B.x, B.y, A.x, A.y) - calcAngle(B.x, B.y, C.x, C.y);
             while (a < 0) a += 2 * Math.PI;
             while (a >= 2 * Math.PI) a -= 2 * Math.PI;
             return a;
