@@ -134,7 +134,7 @@ namespace selbeZa
 			return null;
 		}
 		//--------------------------------------------------------------------
-		public override csiSezioneScavo getSezioneScavo(int v)
+		public virtual csiSezioneScavo getSezioneScavo(int v)
 		{
 			if (Object.Equals(csiEMTrasporto.territorio, null))
 				return null;

@@ -210,14 +210,6 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// sezione di scavo al vertice v (null se l'elemento non è interrato)
-        /// </summary>
-        public virtual csiSezioneScavo getSezioneScavo(int v)
-        {
-            return null;
-        }
-
-        /// <summary>
         /// collega l'elemento al precedente (fine del precedente = inizio di questo)
         /// </summary>
         public virtual bool collegaAlPrecedente(csiEMTrasporto precElem, bool bInverted)

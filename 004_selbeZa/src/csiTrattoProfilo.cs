@@ -454,6 +454,8 @@ namespace selbeZa
             // Controllo che link1 e link2 siano CollettoriScarico
             csiObject obj1 = csiObjectLink.getCsiObject(component, Link1);
             csiObject obj2 = csiObjectLink.getCsiObject(component, Link2);
+            // quote del terreno delle sezioni di scavo
+            csiEMTrasporto.territorio = component.getTerritorio();
 
             if (obj1.csiType() == 115 && obj2.csiType() == 115) // CollettoreScarico
             {

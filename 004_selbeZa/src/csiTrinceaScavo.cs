@@ -24,7 +24,7 @@ namespace selbeZa
             csiSezioneScavo sez = getSezioneScavo(v);
             if (Object.Equals(sez, null)) return 0;
             sez.calcolaAree();
-            return sez.Aree[0];
+            return sez.Ascavo;
         }
     }
 }
