@@ -638,7 +638,7 @@ namespace selbeZa
 			view.setTextJustify(HTextJustifyStyle.center, VTextJustifyStyle.baseline);
 			int i;
 			int divN1 = Durata;
-			double sc = divN1 > 0 ? Lg / divN1 : 0;
+			double sc = divN1 > 0 ? (double)Lg / divN1 : 0;
 			double y1 = Yo - Ht / 3;
 			double y0 = Yo;
 			view.addLine(Xo + Lt, y1, Xo + Lt + Lg, y1);
@@ -648,7 +648,7 @@ namespace selbeZa
 				view.addLine(Xo + Lt + (i - 1) * sc, y0, Xo + Lt + (i - 1) * sc, y1);
 			}
 			int divN2 = (int)Math.Truncate((double)Durata / 7);
-			sc = divN2 > 0 ? Lg / divN2 : 0;
+			sc = divN2 > 0 ? (double)Lg / divN2 : 0;
 			y1 = Yo - 2 * Ht / 3;
 			y0 = Yo - Ht / 3;
 			view.addLine(Xo + Lt, y1, Xo + Lt + Lg, y1);
@@ -658,7 +658,7 @@ namespace selbeZa
 				view.addLine(Xo + Lt + (i - 1) * sc, y0, Xo + Lt + (i - 1) * sc, y1);
 			}
 			int divN3 = (int)Math.Truncate((double)Durata / 30);
-			sc = divN3 > 0 ? Lg / divN3 : 0;
+			sc = divN3 > 0 ? (double)Lg / divN3 : 0;
 			y1 = Yo - 3 * Ht / 3;
 			y0 = Yo - 2 * Ht / 3;
 			view.addLine(Xo + Lt, y1, Xo + Lt + Lg, y1);

@@ -203,7 +203,7 @@ namespace selbeZa
         #region init
         public void initDate() //sch
         {
-            csiObject[] ascArray = component.getObjects(357);
+            csiObject[] ascArray = component.getObjects(ot_type);
             if (ascArray == null || ascArray.Length == 0) return;
             csiWp wp = (csiWp)ascArray[0];
             DateTime from = wp.DataInizio;
@@ -559,7 +559,7 @@ namespace selbeZa
         }
         #endregion
         #region drawing
-        public static int ot_type = 357;
+        public static int ot_type = (int)coObjectType.cotLavorazione;
         public static csiObject[] wbs = null;
         public static int DurataSplit = 0;
         public static double hRigaLav = 0;

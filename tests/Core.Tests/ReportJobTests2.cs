@@ -81,7 +81,7 @@ namespace Core.Tests
         }
     
         // the host's CAD view is not here: a view that records the entities an object sends (test code only)
-        class RecordingView : RealProxy
+        internal class RecordingView : RealProxy
         {
             public readonly List<IMethodCallMessage> Calls = new List<IMethodCallMessage>();
             readonly string link;   // the object the view shows
