@@ -484,5 +484,52 @@ namespace selbeZa
             return messages;
         }
         #endregion
+
+        #region LandXML
+        /// <summary>
+        /// esporta la rete in LandXML: i collettori sono i Pipe, i pozzetti di origine e recapito gli Struct con la quota
+        /// del terreno (elevRim) e le quote di scorrimento dei collettori (Invert), calcolate come per SWMM
+        /// </summary>
+        public override bool export2LandXML(string filename)
+        {
+            csiObject[] collettori = getObjects(115);
+            if (Object.Equals(collettori, null)) return false;
+            territorio = (csiTerritorio)getTerritorio();
+            LandXML data = new LandXML();
+            LandXML.PipeNetwork rete = data.addPipeNetwork(getMainObject().getName(), "sanitary", getInfo());
+            foreach (csiEMTrasporto c in collettori)
+            {
+                point3D[] coords = c.loadCoords(0);
+                if (Object.Equals(coords, null) || coords.Length < 2) continue;
+                csiTipologia t = c.getTipologia();
+                double H = 0;
+                if (t != null && t.Forma2D != null)
+                    H = t.Forma2D.getDiametroInterno(uSdM_L.m) > 0 ? t.Forma2D.getDiametroInterno(uSdM_L.m) : t.Forma2D.getAltezza(uSdM_L.m);
+                string n1 = addStructLandXML(rete, c.Origine, coords[0], H, c.getName(), "out");
+                string n2 = addStructLandXML(rete, c.Recapito, coords[coords.Length - 1], H, c.getName(), "in");
+                rete.pipes.Add(new LandXML.Pipe(c.getName(), c.getVarS("Tipologia"), n1, n2, c.Lunghezza, c.pendenza));
+            }
+            data.write(filename);
+            return rete.pipes.Count > 0;
+        }
+        private string addStructLandXML(LandXML.PipeNetwork rete, string linkName, point3D p, double depth, string pipe, string flowDir)
+        {
+            string name = linkName.Substring(linkName.IndexOf('.') + 1);
+            if (name.Equals("") || name.Equals("(non assegnato)")) return "";
+            double Z = territorio != null ? territorio.getZ(p.x, p.y, uSdM.m, false) : 0;
+            double invert = Z - p.z - depth;
+            LandXML.Struct s = rete.structs.Find(x => x.name.Equals(name));
+            if (Object.Equals(s, null))
+            {
+                s = new LandXML.Struct(name, linkName, Z, invert);
+                s.xc = p.x;
+                s.yc = p.y;
+                rete.structs.Add(s);
+            }
+            s.elevSump = Math.Min(s.elevSump, invert);
+            s.associatePipe(pipe, flowDir, invert);
+            return name;
+        }
+        #endregion
     }
 }

@@ -117,6 +117,12 @@ namespace selbeZa
          return true;
        } // tipologie
 
+       if (title.StartsWith("Importa modello Ifc"))
+       {
+         csiActionCommand.LaunchIfcService(component, this, "import");
+         return true;
+       } // Importa
+
        return base.ExecuteAction(sender,action,param1,param2,param3);
      } //ExecuteAction
   } // BIMManager
