@@ -64,7 +64,7 @@ namespace selbeZa
 
                 Process pShp2Txt = new Process();
                 pShp2Txt.StartInfo.FileName = strEXE;
-                pShp2Txt.StartInfo.Arguments = "_240364 " + strArgObjName + " \\" + strArgIniFile + "\\ \\" + strArgtxtFile + "\\ \\" + filename + "\\";
+                pShp2Txt.StartInfo.Arguments = "_240364 " + strArgObjName + " \"" + strArgIniFile + "\" \"" + strArgtxtFile + "\" \"" + filename + "\"";
                 pShp2Txt.StartInfo.UseShellExecute = false;
                 pShp2Txt.StartInfo.RedirectStandardOutput = true;
 
