@@ -671,6 +671,8 @@ namespace selbeZa
 				checkOnLoadArchivio();
 			else	
 				checkOnLoad();
+            csiTerritorio territorio = getTerritorio();
+            if (territorio != null) territorio.createPoints();
 				
 		}
 

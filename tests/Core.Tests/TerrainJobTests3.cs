@@ -46,5 +46,19 @@ namespace Core.Tests
             Assert.Equal(1300, tr.Vriporto, 6);
             Assert.Equal(0, tr.Vscavo, 6);
         }
+
+        [Fact]
+        public void OpenedModelTakesItsGroundLevelsFromItsOwnPoints()
+        {
+            // H13: rete.fgn with a Territorio, saved and opened again after another terrain was in use: on load the territory
+            // collects the model's points P1 (0,0,10), P2 (50,0,9.5), so the nearest level at (49,0) is 9.5
+            csiComponent c = Start.Rete();
+            Start.AddObjectOnce(c, new csiTerritorio(c));
+            string f = System.IO.Path.Combine(Start.Dir(c), "terreno.fgn");
+            c.Save(f);
+            csiTerritorio.points = new List<point3D> { new point3D(49, 0, 100) };
+            csiComponent d = Start.Open(f);
+            Assert.Equal(9.5, d.getTerritorio().getZ(49, 0, uSdM.m, true), 6);
+        }
     }
 }
