@@ -181,7 +181,8 @@ namespace selbeZa
                     if (eq[i] >= 0) { G[eq[i], eq[i]] += c[k]; if (eq[j] >= 0) G[eq[i], eq[j]] -= c[k]; else b[eq[i]] += c[k] * H[j]; }
                     if (eq[j] >= 0) { G[eq[j], eq[j]] += c[k]; if (eq[i] >= 0) G[eq[j], eq[i]] -= c[k]; else b[eq[j]] += c[k] * H[i]; }
                 }
-                double[] x = solve(G, b);
+                int col;
+                double[] x = solve(G, b, 1e-15, out col);
                 if (x == null) throw new Exception("rete non risolvibile: nodi non collegati ad un nodo a carico assegnato");
                 for (int i = 0; i < nn; i++) if (eq[i] >= 0) H[i] = x[eq[i]];
                 double dQmax = 0;
@@ -205,15 +206,16 @@ namespace selbeZa
             if (!bConverge) throw new Exception("il calcolo non converge dopo " + MAXITE.ToString() + " iterazioni");
         }
 
-        // eliminazione di Gauss con pivot parziale; null se il sistema è singolare
-        internal static double[] solve(double[,] G, double[] b)
+        // eliminazione di Gauss con pivot parziale; null se il sistema è singolare (col: l'incognita con pivot <= tol)
+        internal static double[] solve(double[,] G, double[] b, double tol, out int col)
         {
             int n = b.Length;
+            col = -1;
             for (int c = 0; c < n; c++)
             {
                 int piv = c;
                 for (int r = c + 1; r < n; r++) if (Math.Abs(G[r, c]) > Math.Abs(G[piv, c])) piv = r;
-                if (Math.Abs(G[piv, c]) < 1e-15) return null;
+                if (Math.Abs(G[piv, c]) <= tol) { col = c; return null; }
                 if (piv != c)
                 {
                     for (int j = 0; j < n; j++) { double t = G[c, j]; G[c, j] = G[piv, j]; G[piv, j] = t; }

@@ -534,7 +534,8 @@ namespace selbeZa
                 int m = na - 2;
                 if (m > 0)
                 {
-                    double[,] A = new double[m, m + 1];
+                    double[,] A = new double[m, m];
+                    double[] b = new double[m];
                     for (int j = 2; j <= na - 1; j++)
                     {
                         int tA = getTrattoSxApp(j), tB = getTrattoDxApp(j);
@@ -545,9 +546,10 @@ namespace selbeZa
                         double rhs = -(q[tA - 1] * LA * LA * fA + q[tB - 1] * LB * LB * fB) / 4;
                         if (j - 1 >= 2) A[r, r - 1] = fA; else rhs -= Ma[j - 1] * fA;
                         if (j + 1 <= na - 1) A[r, r + 1] = fB; else rhs -= Ma[j + 1] * fB;
-                        A[r, m] = rhs;
+                        b[r] = rhs;
                     }
-                    double[] x = risolvi(A, m);
+                    int col;
+                    double[] x = AcqNet.solve(A, b, 0, out col);
                     for (int j = 2; j <= na - 1; j++) Ma[j] = x[j - 2];
                 }
 
@@ -584,29 +586,6 @@ namespace selbeZa
         {
             double ej = (EJ.Length >= t && EJ[t - 1] > 0) ? EJ[t - 1] : 1;
             return tratti[t - 1].L / ej;
-        }
-
-        private static double[] risolvi(double[,] A, int m)
-        {
-            for (int k = 0; k < m; k++)
-            {
-                int p = k;
-                for (int i = k + 1; i < m; i++) if (Math.Abs(A[i, k]) > Math.Abs(A[p, k])) p = i;
-                for (int j = 0; j <= m; j++) { double tmp = A[k, j]; A[k, j] = A[p, j]; A[p, j] = tmp; }
-                for (int i = k + 1; i < m; i++)
-                {
-                    double f = A[i, k] / A[k, k];
-                    for (int j = k; j <= m; j++) A[i, j] -= f * A[k, j];
-                }
-            }
-            double[] x = new double[m];
-            for (int i = m - 1; i >= 0; i--)
-            {
-                double s = A[i, m];
-                for (int j = i + 1; j < m; j++) s -= A[i, j] * x[j];
-                x[i] = s / A[i, i];
-            }
-            return x;
         }
 
         /// <summary>

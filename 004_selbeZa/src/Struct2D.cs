@@ -261,8 +261,10 @@ namespace selbeZa
                     Fr[i] = F[liberi[i]];
                     for (int j = 0; j < m; j++) Kr[i, j] = K[liberi[i], liberi[j]];
                 }
+                double maxDiag = 0;
+                for (int i = 0; i < m; i++) maxDiag = Math.Max(maxDiag, Math.Abs(Kr[i, i]));
                 int gdl;
-                double[] x = risolvi(Kr, Fr, out gdl);
+                double[] x = AcqNet.solve(Kr, Fr, 1e-12 * (maxDiag > 0 ? maxDiag : 1), out gdl);
                 if (x == null)
                 {
                     int inodo = liberi[gdl] / 3;
@@ -431,57 +433,6 @@ namespace selbeZa
             return f;
         }
 
-        /// <summary>
-        /// eliminazione di Gauss con pivot parziale; null se la matrice è singolare (gdl = equazione senza rigidezza)
-        /// </summary>
-        private static double[] risolvi(double[,] A, double[] b, out int gdl)
-        {
-            int n = b.Length;
-            int[] perm = new int[n];
-            double maxDiag = 0;
-            for (int i = 0; i < n; i++)
-            {
-                perm[i] = i;
-                maxDiag = Math.Max(maxDiag, Math.Abs(A[i, i]));
-            }
-            double tol = 1e-12 * (maxDiag > 0 ? maxDiag : 1);
-            gdl = -1;
-            for (int k = 0; k < n; k++)
-            {
-                int r = k;
-                for (int i = k + 1; i < n; i++)
-                    if (Math.Abs(A[i, k]) > Math.Abs(A[r, k])) r = i;
-                if (Math.Abs(A[r, k]) <= tol)
-                {
-                    gdl = perm[k];
-                    return null;
-                }
-                if (r != k)
-                {
-                    for (int j = 0; j < n; j++)
-                    {
-                        double t = A[k, j]; A[k, j] = A[r, j]; A[r, j] = t;
-                    }
-                    double tb = b[k]; b[k] = b[r]; b[r] = tb;
-                    int tp = perm[k]; perm[k] = perm[r]; perm[r] = tp;
-                }
-                for (int i = k + 1; i < n; i++)
-                {
-                    double f = A[i, k] / A[k, k];
-                    if (f == 0) continue;
-                    for (int j = k; j < n; j++) A[i, j] -= f * A[k, j];
-                    b[i] -= f * b[k];
-                }
-            }
-            double[] x = new double[n];
-            for (int i = n - 1; i >= 0; i--)
-            {
-                double v = b[i];
-                for (int j = i + 1; j < n; j++) v -= A[i, j] * x[j];
-                x[i] = v / A[i, i];
-            }
-            return x;
-        }
         #endregion
 
         #region log

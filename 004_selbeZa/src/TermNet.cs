@@ -315,7 +315,10 @@ namespace selbeZa
                         A[b, a] -= p[j];
                     }
                 }
-                double[] H = solve(A, F, incognite);
+                int c;
+                double[] H = AcqNet.solve(A, F, 1e-300, out c);
+                if (H == null)
+                    throw new ApplicationException("Nodo n" + incognite[c].num.ToString() + " (" + incognite[c].linkName + ") non collegato ad un nodo a carico imposto");
                 double dH = 0;
                 for (int i = 0; i < N; i++)
                 {
@@ -353,42 +356,6 @@ namespace selbeZa
             }
             writeResults();
             if (!bConverge) throw new ApplicationException("Il calcolo non converge dopo " + MAXITE.ToString() + " iterazioni");
-        }
-        /// <summary>
-        /// eliminazione di Gauss con pivot parziale
-        /// </summary>
-        private double[] solve(double[,] A, double[] F, List<TNodo> incognite)
-        {
-            int N = F.Length;
-            int[] row = new int[N];
-            for (int i = 0; i < N; i++) row[i] = i;
-            for (int c = 0; c < N; c++)
-            {
-                int pv = c;
-                for (int r = c + 1; r < N; r++) if (Math.Abs(A[r, c]) > Math.Abs(A[pv, c])) pv = r;
-                if (Math.Abs(A[pv, c]) < 1e-300)
-                    throw new ApplicationException("Nodo n" + incognite[c].num.ToString() + " (" + incognite[c].linkName + ") non collegato ad un nodo a carico imposto");
-                if (pv != c)
-                {
-                    for (int k = 0; k < N; k++) { double tmp = A[c, k]; A[c, k] = A[pv, k]; A[pv, k] = tmp; }
-                    double tf = F[c]; F[c] = F[pv]; F[pv] = tf;
-                }
-                for (int r = c + 1; r < N; r++)
-                {
-                    double f = A[r, c] / A[c, c];
-                    if (f == 0) continue;
-                    for (int k = c; k < N; k++) A[r, k] -= f * A[c, k];
-                    F[r] -= f * F[c];
-                }
-            }
-            double[] X = new double[N];
-            for (int r = N - 1; r >= 0; r--)
-            {
-                double s = F[r];
-                for (int k = r + 1; k < N; k++) s -= A[r, k] * X[k];
-                X[r] = s / A[r, r];
-            }
-            return X;
         }
         #endregion
 

@@ -323,7 +323,8 @@ namespace selbeZa
                     if (eq[i] >= 0) { G[eq[i], eq[i]] += c_k[k]; if (eq[j] >= 0) G[eq[i], eq[j]] -= c_k[k]; else b[eq[i]] += c_k[k] * H[j]; }
                     if (eq[j] >= 0) { G[eq[j], eq[j]] += c_k[k]; if (eq[i] >= 0) G[eq[j], eq[i]] -= c_k[k]; else b[eq[j]] += c_k[k] * H[i]; }
                 }
-                double[] x = AcqNet.solve(G, b);
+                int col;
+                double[] x = AcqNet.solve(G, b, 1e-15, out col);
                 if (x == null)
                 {
                     addError("Rete non risolvibile: ci sono pozzetti non collegati ad un pozzetto di presa");
