@@ -5,6 +5,7 @@
 // element per column of the model (the core's property names), the layout that the core's LoadXPWE reads.
 namespace Cmp2Xpwe
 {
+    using HelperTool;
     using System;
     using System.Data;
     using System.IO;
@@ -18,33 +19,10 @@ namespace Cmp2Xpwe
         {
             Console.WriteLine(string.Format("Cmp2Xpwe - Computo->XPWE converter"));
 
-            if (args.Length < 2)
-            {
-                Console.WriteLine(string.Format("Uso: password Cmp2Xpwe <file.*> <export.xpwe>"));
-                return;
-            }
-            if (!args[0].Equals("_240364"))
-            {
-                Console.WriteLine(string.Format("password errata!"));
-                return;
-            }
+            if (!Tool.start(args, 2, "Uso: password Cmp2Xpwe <file.*> <export.xpwe>")) return;
             var fileCmp = args[1];
-            if (!File.Exists(fileCmp))
-            {
-                Console.WriteLine("File: " + fileCmp + " non trovato!");
-                return;
-            }
-            model = new DataSet();
-
-            try
-            {
-                model.ReadXml(fileCmp);
-            }
-            catch (Exception ex)
-            {
-                Console.WriteLine("Impossibile aprire il file <" + fileCmp + ">:" + ex.Message);
-                return;
-            }
+            model = Tool.readModel(fileCmp);
+            if (model == null) return;
 
             var fileXpwe = Path.ChangeExtension(fileCmp, "xpwe");
             if (args.Length == 3) fileXpwe = args[2];

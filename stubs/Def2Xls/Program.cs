@@ -5,6 +5,7 @@
 namespace Def2Xls
 {
     using SpreadsheetLight;
+    using HelperTool;
     using System;
     using System.Data;
     using System.Globalization;
@@ -18,33 +19,10 @@ namespace Def2Xls
         {
             Console.WriteLine(string.Format("Def2Xls - Rete di deflusso->Excel converter"));
 
-            if (args.Length < 2)
-            {
-                Console.WriteLine(string.Format("Uso: password Def2Xls <file.def> <export.xls*>"));
-                return;
-            }
-            if (!args[0].Equals("_240364"))
-            {
-                Console.WriteLine(string.Format("password errata!"));
-                return;
-            }
+            if (!Tool.start(args, 2, "Uso: password Def2Xls <file.def> <export.xls*>")) return;
             var fileDef = args[1];
-            if (!File.Exists(fileDef))
-            {
-                Console.WriteLine("File: " + fileDef + " non trovato!");
-                return;
-            }
-            model = new DataSet();
-
-            try
-            {
-                model.ReadXml(fileDef);
-            }
-            catch (Exception ex)
-            {
-                Console.WriteLine("Impossibile aprire il file <" + fileDef + ">:" + ex.Message);
-                return;
-            }
+            model = Tool.readModel(fileDef);
+            if (model == null) return;
 
             var fileXls = Path.ChangeExtension(fileDef, "xlsx");
             if (args.Length == 3) fileXls = args[2];

@@ -5,6 +5,7 @@
 // shapefile (.shp/.shx/.dbf, NetTopologySuite.IO.Esri.Shapefile): X, Y and Z are the point, every other column a .dbf field.
 namespace Eds2shp
 {
+    using HelperTool;
     using NetTopologySuite.Features;
     using NetTopologySuite.Geometries;
     using NetTopologySuite.IO.Esri;
@@ -17,17 +18,8 @@ namespace Eds2shp
     {
         static void Main(string[] args)
         {
-            if (args.Length < 5)
-            {
-                Console.WriteLine("Uso: password Eds2shp <oggetto> <convert.ini> <file.txt> <file.shp>");
-                return;
-            }
-            if (!args[0].Equals("_240364"))
-            {
-                Console.WriteLine("password errata!");
-                return;
-            }
-            Dictionary<string, string> sez = leggiSezione(args[2], "Export." + args[1] + ".txt");
+            if (!Tool.start(args, 5, "Uso: password Eds2shp <oggetto> <convert.ini> <file.txt> <file.shp>")) return;
+            Dictionary<string, string> sez = Tool.leggiSezione(args[2], "Export." + args[1] + ".txt");
             string sep;
             if (!sez.TryGetValue("separator", out sep)) sep = ";";
             List<string> nomi = new List<string>();
@@ -55,20 +47,6 @@ namespace Eds2shp
                 features.Add(new Feature(double.IsNaN(z) ? new Point(x, y) : new Point(x, y, z), attr));
             }
             Shapefile.WriteAllFeatures(features, args[4]);
-        }
-
-        // chiavi della sezione [nome] del file ini
-        static Dictionary<string, string> leggiSezione(string fileini, string nome)
-        {
-            Dictionary<string, string> sez = new Dictionary<string, string>();
-            bool dentro = false;
-            foreach (string riga in File.ReadAllLines(fileini))
-            {
-                string r = riga.Trim();
-                if (r.StartsWith("[")) dentro = r.Equals("[" + nome + "]", StringComparison.OrdinalIgnoreCase);
-                else if (dentro && r.Contains("=")) sez[r.Substring(0, r.IndexOf('=')).Trim()] = r.Substring(r.IndexOf('=') + 1).Trim();
-            }
-            return sez;
         }
     }
 }

@@ -6,6 +6,7 @@
 // from the geometry, every other column from the .dbf field of that name.
 namespace Shp2Eds
 {
+    using HelperTool;
     using NetTopologySuite.Features;
     using NetTopologySuite.Geometries;
     using NetTopologySuite.IO.Esri;
@@ -18,18 +19,9 @@ namespace Shp2Eds
     {
         static void Main(string[] args)
         {
-            if (args.Length < 4)
-            {
-                Console.WriteLine("Uso: password Shp2Eds <file.shp> <oggetto> <convert.ini>");
-                return;
-            }
-            if (!args[0].Equals("_240364"))
-            {
-                Console.WriteLine("password errata!");
-                return;
-            }
-            Dictionary<string, string> sez = leggiSezione(args[3], "Import." + args[2] + ".shp");
-            if (sez.Count == 0) sez = leggiSezione(args[3], "Import." + args[2] + ".txt");
+            if (!Tool.start(args, 4, "Uso: password Shp2Eds <file.shp> <oggetto> <convert.ini>")) return;
+            Dictionary<string, string> sez = Tool.leggiSezione(args[3], "Import." + args[2] + ".shp");
+            if (sez.Count == 0) sez = Tool.leggiSezione(args[3], "Import." + args[2] + ".txt");
             string sep;
             if (!sez.TryGetValue("separator", out sep)) sep = ";";
             List<string> nomi = new List<string>();
@@ -55,20 +47,6 @@ namespace Shp2Eds
                 wstr.WriteLine(string.Join(sep, vals));
             }
             wstr.Close();
-        }
-
-        // chiavi della sezione [nome] del file ini
-        static Dictionary<string, string> leggiSezione(string fileini, string nome)
-        {
-            Dictionary<string, string> sez = new Dictionary<string, string>();
-            bool dentro = false;
-            foreach (string riga in File.ReadAllLines(fileini))
-            {
-                string r = riga.Trim();
-                if (r.StartsWith("[")) dentro = r.Equals("[" + nome + "]", StringComparison.OrdinalIgnoreCase);
-                else if (dentro && r.Contains("=")) sez[r.Substring(0, r.IndexOf('=')).Trim()] = r.Substring(r.IndexOf('=') + 1).Trim();
-            }
-            return sez;
         }
     }
 }

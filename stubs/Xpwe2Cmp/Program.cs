@@ -5,6 +5,7 @@
 // and writes the model file back with its other tables as they were.
 namespace Xpwe2Cmp
 {
+    using HelperTool;
     using System;
     using System.Data;
     using System.IO;
@@ -18,35 +19,21 @@ namespace Xpwe2Cmp
         {
             Console.WriteLine(string.Format("Xpwe2Cmp - XPWE->Computo converter"));
 
-            if (args.Length < 3)
-            {
-                Console.WriteLine(string.Format("Uso: password Xpwe2Cmp <file.*> <import.xpwe>"));
-                return;
-            }
-            if (!args[0].Equals("_240364"))
-            {
-                Console.WriteLine(string.Format("password errata!"));
-                return;
-            }
+            if (!Tool.start(args, 3, "Uso: password Xpwe2Cmp <file.*> <import.xpwe>")) return;
             var fileCmp = args[1];
             var fileXpwe = args[2];
-            if (!File.Exists(fileCmp) || !File.Exists(fileXpwe))
-            {
-                Console.WriteLine("File: " + (File.Exists(fileCmp) ? fileXpwe : fileCmp) + " non trovato!");
-                return;
-            }
-            model = new DataSet();
+            model = Tool.readModel(fileCmp);
+            if (model == null) return;
             XmlDocument doc = new XmlDocument();
             doc.XmlResolver = null;
 
             try
             {
-                model.ReadXml(fileCmp);
                 doc.Load(fileXpwe);
             }
             catch (Exception ex)
             {
-                Console.WriteLine("Impossibile aprire il file: " + ex.Message);
+                Console.WriteLine("Impossibile aprire il file <" + fileXpwe + ">:" + ex.Message);
                 return;
             }
 
