@@ -1,6 +1,6 @@
 /*
  * A buried sewer/drain collector (type 115, "CollettoreScarico"): a gravity pipe from an origin to an
- * outlet manhole, carrying the flow Qo (l/s) collected upstream (Qe entering, Qu leaving, Qinc
+ * outlet manhole, carrying the flow Qo (m3/s) collected upstream (Qe entering, Qu leaving, Qinc
  * increment). Its capacity is uniform flow (Gauckler-Strickler, Ks of the typology) in the circular
  * section filled up to coeffRiemp of the inner diameter, at the design slope pendenza_calc (%).
  */
@@ -44,7 +44,7 @@ namespace selbeZa
         }
 
         #region portate
-        [Category("V) Verifica"), Description("Portata di progetto (l/s)")]
+        [Category("V) Verifica"), Description("Portata di progetto (mc/s)")]
         public double Qo
         {
             get { return getVarD("Qo"); }
@@ -244,7 +244,7 @@ namespace selbeZa
         public override csiVerifica getVerifica(int mode)
         {
             csiVerificaIdraulica ret = new csiVerificaIdraulica();
-            ret.Qp = Qo;
+            ret.Qp = Qo * 1000;
             ret.Qmax = calcQmax();
             ret.bResult = (ret.Qp <= ret.Qmax);
             if (ret.bResult)

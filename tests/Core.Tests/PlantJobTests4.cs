@@ -50,7 +50,8 @@ namespace Core.Tests
         {
             // G9 "Verifica" -> calculate on the ImpScar network: hp = 72 mm/h, C = 1, Cr = 1: 0.02 l/s per m2
             // downpipes P1 (100 m2) and P2 (50 m2) into manhole PZ1: 2 and 1 l/s; collector K1 PZ1 -> PZ2 carries 3 l/s (0.003 m3/s);
-            // PZ2 is the final outlet: 150 m2, 3 l/s
+            // PZ2 is the final outlet: 150 m2, 3 l/s. K1 in DN50 (Kgs 80) at 1 %, 70 % full: theta = 2 acos(-0.4) = 3.96463,
+            // A = 0.05^2/8 (theta - sin theta) = 0.00146808 m2, R = A / (0.05 theta / 2) = 0.0148118: Qmax = 80 A R^(2/3) 0.1 = 0.708 l/s < 3 l/s
             csiComponent c = Component("casa.meteor");
             csiImpiantoScaricoAcqueMeteoriche imp = Start.Add(c, new csiImpiantoScaricoAcqueMeteoriche(c));
             imp.hp = 72; imp.C = 1; imp.Cr = 1; imp.GradoRiempPluviali = "0.33"; imp.GradoRiempCollettori = "0.70";
@@ -61,10 +62,15 @@ namespace Core.Tests
             foreach (csiPluviale p in new[] { p1, p2 }) p.Recapito = pz1.getLinkName();
             csiCollettoreScarico k1 = Start.Add(c, new csiCollettoreScarico(c));
             k1.Origine = pz1.getLinkName(); k1.Recapito = pz2.getLinkName();
+            csiTipologia dn50 = Start.Add(c, new csiTipologia(c));
+            dn50.Nome = "DN50"; dn50.setVar("Forma2D", "Circolare piena;0.05"); dn50.setVar("Parametri", "Kgs=80");
+            k1.setVar("Tipologia", "DN50"); k1.pendenza_calc = 1;
             Assert.True(Start.Run(imp, "Verifica"));
             Assert.Equal(2, p1.Qo, 6);
             Assert.Equal(1, p2.Qo, 6);
             Assert.Equal(0.003, k1.Qo, 9);
+            Assert.Equal(0.708, k1.Qmax, 3);
+            Assert.Contains(c.messages, m => m.msg.Contains("Portata di progetto maggiore della portata Max: 3.00>0.71"));
             Assert.Equal("PozzettoFogna.PZ2", imp.getVarS("Recapito"));
             Assert.Equal(150, imp.getVarD("SupTot"), 6);
             Assert.Equal(3, imp.getVarD("QTot"), 6);
