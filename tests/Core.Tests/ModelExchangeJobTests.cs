@@ -24,7 +24,7 @@ namespace Core.Tests
             c1.Origine = "PozzettoFogna.F1";
             c1.Recapito = "PozzettoFogna.F2";
             c1.saveCoords(0, new[] { new point3D(0, 0, 1.2), new point3D(50, 0, 1.5) });
-            csiExportLandXML exp = Start.AddObjectOnce(c, new csiExportLandXML(c));
+            csiExportLandXML exp = (csiExportLandXML)c.getObject(csiNewType.ptExpLandXML, 1);   // the BIM manager's "Esporta modello LandXML"
             exp.Filename = Path.Combine(Start.Dir(c), "rete.xml");
             Start.Run(exp, "Esporta");
             csiActionCommand process = Start.Requests.Last();
