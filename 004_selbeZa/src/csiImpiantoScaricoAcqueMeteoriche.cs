@@ -636,7 +636,7 @@ namespace selbeZa
                 {
                     if (Invarianza) {
                          obj.calc(this, "Qu", obj.Qu);
-                        col.Qo = obj.Qu;
+                        col.Qo = obj.Qu / 1000;
                     }
                 }
                 else

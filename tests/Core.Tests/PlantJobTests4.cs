@@ -75,5 +75,28 @@ namespace Core.Tests
             Assert.Equal(150, imp.getVarD("SupTot"), 6);
             Assert.Equal(3, imp.getVarD("QTot"), 6);
         }
+
+        [Fact]
+        public void StorageTankLetsItsOutflowIntoTheOutletCollector()
+        {
+            // G9 "Verifica" with Invarianza: downpipe P1 (100 m2, 2 l/s) -> PZ1 -> K1 -> tank V1 -> K2 -> PZ2; the tank lets out
+            // Qu = 0.5 l/s (as entered, circular opening given no size), so K2 carries 0.0005 m3/s like the other collectors (K1 0.002)
+            csiComponent c = Component("vasca.meteor");
+            csiImpiantoScaricoAcqueMeteoriche imp = Start.Add(c, new csiImpiantoScaricoAcqueMeteoriche(c));
+            imp.hp = 72; imp.C = 1; imp.Cr = 1; imp.GradoRiempPluviali = "0.33"; imp.GradoRiempCollettori = "0.70"; imp.Invarianza = true;
+            csiPozzettoFogna pz1 = Start.Add(c, new csiPozzettoFogna(c)), pz2 = Start.Add(c, new csiPozzettoFogna(c));
+            pz1.Nome = "PZ1"; pz2.Nome = "PZ2";
+            csiVascaAccumulo v1 = Start.Add(c, new csiVascaAccumulo(c));
+            v1.Nome = "V1"; v1.Qu = 0.5;
+            csiPluviale p1 = Start.Add(c, new csiPluviale(c));
+            p1.SupAccessoria = 100; p1.Recapito = pz1.getLinkName();
+            csiCollettoreScarico k1 = Start.Add(c, new csiCollettoreScarico(c)), k2 = Start.Add(c, new csiCollettoreScarico(c));
+            k1.Nome = "K1"; k2.Nome = "K2";
+            k1.Origine = pz1.getLinkName(); k1.Recapito = v1.getLinkName();
+            k2.Origine = v1.getLinkName(); k2.Recapito = pz2.getLinkName();
+            Assert.True(Start.Run(imp, "Verifica"));
+            Assert.Equal(0.002, k1.Qo, 9);
+            Assert.Equal(0.0005, k2.Qo, 9);
+        }
     }
 }
