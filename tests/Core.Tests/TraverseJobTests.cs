@@ -45,9 +45,11 @@ namespace Core.Tests
             selviRenPoligonale p = Start.AddObject(c, new selviRenPoligonale(c));
             p.EstB = 100; p.Vertici = "V1"; p.Lati = "50 50"; p.Angoli = "200 200 200";
             p.ExecuteAction(null, 99, 0, 0, "");
-            tPoint t = Topo.calcIntersezioneInAvanti(new tPoint(0, 0), new tPoint(100, -100), new tAngle(100), new tAngle(50));
-            Assert.Equal(-100, t.E(), 6);
-            Assert.Equal(-100, t.N(), 6);
+            selviRenIntersezioneInAvanti i = Start.AddObject(c, new selviRenIntersezioneInAvanti(c));
+            i.EstA = 0; i.NordA = 0; i.EstB = 100; i.NordB = -100; i.BAP = 100; i.ABP = 50;
+            Assert.True(i.recalc(""));
+            Assert.Equal(-100, i.EstP, 6);
+            Assert.Equal(-100, i.NordP, 6);
         }
     }
 }
