@@ -126,7 +126,8 @@ namespace selbeZa
             string altChunkId = "AltChunkId" + IdChunk++;
             AlternativeFormatImportPart chunk = mainDocumentPart.AddAlternativeFormatImportPart(
                 AlternativeFormatImportPartType.WordprocessingML, altChunkId);
-            chunk.FeedData(File.Open(filename, FileMode.Open));
+            using (FileStream fileStream = File.Open(filename, FileMode.Open))
+                chunk.FeedData(fileStream);
             AltChunk altChunk = new AltChunk() { Id = altChunkId };
             return altChunk;
         }
