@@ -682,7 +682,7 @@ namespace selbeZa
 
             int idx = this.component.getIndexObject((int)csiTypes.csiUnitaImmobiliare, uib.ID);
             doc.open(template);
-            doc.setCurrent("UnitàImmobiliare", idx);
+            doc.setCurrent(uib.objectName(), idx);
             doc.testConditionalBlocks();
             doc.setProcess(30);
             doc.expandBlocks();
@@ -709,7 +709,7 @@ namespace selbeZa
 
             int idx = this.component.getIndexObject((int)csiTypes.csiUnitaImmobiliare, uib.ID);
             doc.open(template);
-            doc.setCurrent("UnitàImmobiliare", idx);
+            doc.setCurrent(uib.objectName(), idx);
             doc.testConditionalBlocks();
             doc.setProcess(30);
             doc.expandBlocks();
@@ -759,7 +759,7 @@ namespace selbeZa
 
             int idx = this.component.getIndexObject((int)csiTypes.csiUnitaImmobiliare, uib.ID);
             doc.open(template);
-            doc.setCurrent("UnitàImmobiliare", idx);
+            doc.setCurrent(uib.objectName(), idx);
             doc.testConditionalBlocks();
             doc.setProcess(30);
             doc.expandBlocks();
@@ -786,7 +786,7 @@ namespace selbeZa
 
             if (!doc.open(template)) return "";
 
-            doc.setCurrent("UnitàImmobiliare", idx);
+            doc.setCurrent(uib.objectName(), idx);
             doc.testConditionalBlocks();
             doc.setProcess(30);
             doc.expandBlocks();
