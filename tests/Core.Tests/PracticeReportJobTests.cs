@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family J4 for the practice modules (valuation, tenders): the objects live in library files
+    // family J4 for the practice modules (valuation, tenders, accounting): the objects live in library files
     // (code 0), made with the steps OpenCsiComponent takes once a domain is enabled, edsApp included; the test is the host:
     // it runs the print processes the program hands it and answers yes.
     public class PracticeReportJobTests
@@ -93,6 +93,29 @@ namespace Core.Tests
             Assert.Equal(new[] { "Verbale di aggiudicazione", "Oggetto: ", "Criterio: Prezzo più basso, importo a base di gara: 100000 euro",
                 "Partecipanti;;;|Nominativo;Offerta [euro];Ribasso [%];Stato|A;90000;10;Escluso|B;85000;15;Aggiudicatario|C;80000;20;Escluso",
                 "Soglia di anomalia: 15 %", "Aggiudicatario: B, ribasso 15 %" }, Printed("output/gare/object.Template.1.docx"));
+        }
+
+        [Fact]
+        public void PaymentStatusReportTakesTheRefreshedBalances()
+        {
+            // I7/J4 act 166 "Contabilita.Stato incassi/pagamenti" -> printDocument(4) refreshes the balances and prints
+            // output/studio/object.Template.4.docx through printStatoPagamenti (a pdf: the code sets no other format), one row an
+            // account: CLIENTI (DARE) with 500 dare and 100 avere -> saldo 400; BANCA (AVERE) with 200 avere -> saldo 200
+            csiComponent c = Component(".studio");
+            Register(c, new csiConto(c), new csiVocePrimaNota(c));
+            csiConto.add(c, "CLIENTI", "Clienti", "DARE", "");
+            csiConto.add(c, "BANCA", "Banca", "AVERE", "");
+            System.DateTime d = System.DateTime.Today;
+            csiVocePrimaNota.add(c, d, "fattura", "CLIENTI", "", 500, 0, "");
+            csiVocePrimaNota.add(c, d, "incasso", "", "CLIENTI", 0, 100, "");
+            csiVocePrimaNota.add(c, d, "spese", "", "BANCA", 0, 200, "");
+            Start.AddOnce(c, new csiContabilita(c));
+            c.ExecuteAction(null, csiComponent.act_PrintDocumentByObj, 4, 0, "Contabilita.Stato incassi/pagamenti");
+            csiActionCommand print = Start.Requests.Last(r => r.cmd == csiActionCommand.CSRI_ACTION_PRINT_PROCESS);
+            Assert.EndsWith("output/studio/object.Template.4.docx", print.filename.Replace('\\', '/'));
+            using (UglyToad.PdfPig.PdfDocument pdf = UglyToad.PdfPig.PdfDocument.Open(print.pd(print.filename, 0)))
+                Assert.Equal("Stato incassi/pagamenti Conti Conto Dare [euro] Avere [euro] Saldo [euro] CLIENTI 500 100 400 BANCA 0 200 200",
+                    string.Join(" ", pdf.GetPages().SelectMany(p => p.GetWords()).Select(w => w.Text)));
         }
     }
 }
