@@ -455,18 +455,9 @@ namespace selbeZa
             // i punti (CgPoints) diventano punti topografici; superfici e reti non hanno un oggetto del modello
             LandXML data = new LandXML();
             data.read(filename, true, false, false);
+            if (data.points.Count > 0 && getObject(csiPuntoTopografico.CSI_TYPE, 0) == null) return false;
             foreach (LandXML.CgPoint p in data.points)
-            {
-                csiObject punto = getObject(csiPuntoTopografico.CSI_TYPE, 0);
-                if (punto == null) return false;
-                punto.createDataRow();
-                punto.setDefault();
-                punto.setVar("Nome", p.name);
-                punto.setVar("X", p.x);
-                punto.setVar("Y", p.y);
-                punto.setVar("Z", p.z);
-                addNewObject(punto);
-            }
+                csiPuntoTopografico.add(this, p.name, new point3D(p.x, p.y, p.z));
             return data.points.Count > 0;
         }
         public virtual int getSimulationType()
