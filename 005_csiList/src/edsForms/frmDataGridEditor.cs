@@ -264,7 +264,9 @@ namespace edsForms
                     try
                     {
                         Cursor = Cursors.WaitCursor;
-                        obj.ExecuteAction(this, action, 0, 0, "");
+                        // comando per l'oggetto (bSend2obj o numero di azione); altrimenti richiesta per l'ospite (liste, viste): al gestore
+                        if (ac.bSend2obj || ac.action != 0) obj.ExecuteAction(this, action, 0, 0, "");
+                        else ac.send();
                     }
                     catch (Exception ex)
                     {
