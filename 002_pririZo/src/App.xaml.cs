@@ -16,7 +16,7 @@ namespace pririZo
 
         private void Application_Startup(object sender, StartupEventArgs e)
         {
-            
+            AppStart.init();
             if (e.Args.Length == 0)
             {
                 Window main = new MainWindow();
@@ -103,4 +103,17 @@ namespace pririZo
         }
     }
 
+    /// <summary>
+    /// The task manager's set-up at the start (EdsDIR: the parent of the exe's folder), before a window or the batch opens a model;
+    /// kept outside App so that it loads without WPF's PresentationFramework.
+    /// </summary>
+    public static class AppStart
+    {
+        public static void init()
+        {
+            csiTaskManager.app = new appEvnoVoIdraulica();
+            csiTaskManager.app.code = "EvnoVoIdraulica";
+            csiTaskManager.loadDomains("");
+        }
+    }
 }

@@ -14,25 +14,28 @@ namespace pririZo.Tests
     /// </summary>
     public class XlsTests
     {
-        // sewer model: opened as the program does (App.start: csiTaskManager.OpenCsiComponent)
-        static csiComponent Fgn()
+        // 002's start, once (a second loadDomains would add the archives again); the install folder here is the repository,
+        // not the parent of the test's bin folder
+        static XlsTests()
         {
-            Start.Program(new appEvnoVoIdraulica());
-            return Start.Open(Start.Copy("examples/rete.fgn"));
+            csiTaskManager.EdsDIR = csiTaskManager.EdsSharedDIR = Start.Root;
+            AppStart.init();
         }
 
-        // water model: the ACQ module is a licence feature the default config does not enable (the gate stays);
+        // sewer model: opened as the program does after its start (App.start, MainWindow: csiTaskManager.OpenCsiComponent)
+        static csiComponent Fgn()
+        {
+            csiComponent c = csiTaskManager.OpenCsiComponent(null, Start.Copy("examples/rete.fgn"), false, true);
+            Assert.NotNull(c);
+            return c;
+        }
+
+        // water model: the ACQ module is a licence feature the start's app does not enable (the gate stays);
         // the test begins behind it, with the steps OpenCsiComponent takes once the domain is enabled
         static csiComponent Acq()
         {
-            csiApp app = Start.Program(new appEvnoVoIdraulica());
             string file = Start.Copy("examples/rete.acq");
-            csiComponent c = csiTaskManager.createDomainByFile(csiComponent.getTypeCsiFile(file), true, "");
-            c.FileName = file;
-            c.handleCommand = Start.Record;
-            c.subComponents.Add(new edsApp(c));
-            c.registerObjects();
-            c.app = app;
+            csiComponent c = Start.Gated(csiTaskManager.app, csiComponent.getTypeCsiFile(file), file, csiConsoleCommandManager.handleCommand);
             try { c.Load(file, false); } catch (Exception) { } // as OpenCsiComponent: the data stays read
             return c;
         }
@@ -57,6 +60,14 @@ namespace pririZo.Tests
                 var cell = ((WorksheetPart)wb.GetPartById(id)).Worksheet.Descendants<Cell>().First(c => c.CellReference == reference);
                 return cell.InlineString != null ? cell.InlineString.Text.Text : cell.CellValue.Text;
             }
+        }
+
+        [Fact]
+        public void StartOpensSewerModelsAndKeepsWaterModelsBehindTheirLicence()
+        {
+            // appEvnoVoIdraulica's own config (1 = FGN.1) enables .fgn, not .acq (ACQ.1): OpenCsiComponent returns null
+            Assert.Equal(120, Fgn().app.getCode());
+            Assert.Null(csiTaskManager.OpenCsiComponent(null, Start.Copy("examples/rete.acq"), false, true));
         }
 
         [Fact]
