@@ -345,8 +345,9 @@ namespace selbeZa
             if (con < -1) con = -1;
             else if (con > 1) con = 1;
             Double g = Math.Acos(con);
-            P.x = A.x + b * con;
-            P.y = A.y - b * Math.Sin(g);
+            g = Math.Atan2(B.y - A.y, B.x - A.x) - g;
+            P.x = A.x + b * Math.Cos(g);
+            P.y = A.y + b * Math.Sin(g);
             return P;
         }
         public static point3D intSquadro(point3D p1, point3D p2, double progressiva)

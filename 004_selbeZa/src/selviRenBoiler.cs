@@ -61,7 +61,7 @@ namespace selbeZa
             double volume = Volac / (ta - tf);
             double tm = (ta + tf) / 2d;
             double S = 0;
-            if (tms > 0 && K > 0) S = Qh / (K * (tms - tm));
+            if (tms > 0 && K > 0) S = portac / (K * (tms - tm));
             setVar("Qh", portac);
             setVar("Volume", volume);
             setVar("S", S);

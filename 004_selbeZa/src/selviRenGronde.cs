@@ -65,7 +65,7 @@ namespace selbeZa
 
             // L and Pendenza are passed through even when zero, the values the property
             // descriptions reserve for a short gutter.
-            var Qmax = libf_QMeteoriche.calcQmaxGrondaTrap(W, T, S, L, Pendenza);
+            var Qmax = libf_QMeteoriche.calcQmaxGrondaTrap(W, T, S, L * 1000, Pendenza);
             setVar("Qmax", Qmax);
 
 

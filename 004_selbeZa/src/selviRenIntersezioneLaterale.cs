@@ -29,7 +29,7 @@ namespace selbeZa
             tPoint PA = new tPoint(EstA, NordA);
             tPoint PB = new tPoint(EstB, NordB);
 
-            tPoint P = Topo.calcIntersezioneInAvanti(PA, PB, new tAngle(BAP), new tAngle(ABP));
+            tPoint P = Topo.calcIntersezioneLaterale(PA, PB, new tAngle(BAP), new tAngle(ABP));
             if (object.Equals(P, null))
                 return false;
             EstP = P.E();

@@ -94,13 +94,26 @@ namespace Core.Tests
         public void HotWaterStorageVolume()
         {
             // G5, selviRenBoiler.recalc: Qc = 600 l * (40-10) = 18000; peak flow = 18000/(2-1.5) = 36000 /h
-            // volume = 36000*2/(60-10) = 1440 l
+            // volume = 36000*2/(60-10) = 1440 l; coil S = 36000/(520*(80-35)) = 1.5385 m2 on the first calculation
             csiComponent c = Start.Calculator();
             selviRenBoiler b = Start.AddObject(c, new selviRenBoiler(c));
-            b.Consumo = 600; b.tu = 40; b.tf = 10; b.tpu = 1.5; b.tpr = 2; b.ta = 60;
+            b.Consumo = 600; b.tu = 40; b.tf = 10; b.tpu = 1.5; b.tpr = 2; b.ta = 60; b.tms = 80; b.K = 520;
             b.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(36000, b.Qh, 6);
             Assert.Equal(1440, b.Volume, 6);
+            Assert.Equal(1.5385, b.S, 4);
+        }
+
+        [Fact]
+        public void LongGutterCapacity()
+        {
+            // G9 gutter, selviRenGronde.recalc: W 50, T 100, S 80 mm: A = 4500 mm2, Qn = 0.9*3.48e-5*4500^1.25 = 1.1543 l/s;
+            // L = 5 m = 100 W: long gutter, F_L = 0.93 -> Qmax = 1.0735 l/s
+            csiComponent c = Start.Calculator();
+            selviRenGronde g = Start.AddObject(c, new selviRenGronde(c));
+            g.W = 50; g.T = 100; g.S = 80; g.L = 5;
+            g.ExecuteAction(null, 99, 0, 0, "");
+            Assert.Equal(1.0735, g.Qmax, 4);
         }
 
         [Fact]

@@ -51,5 +51,25 @@ namespace Core.Tests
             Assert.Equal(-100, i.EstP, 6);
             Assert.Equal(-100, i.NordP, 6);
         }
-    }
+    
+
+        [Fact]
+        public void LateralIntersectionAndTrilaterationOffTheAxis()
+        {
+            // H4 lateral: A(1000,2000) B(1300,2100), 40 gon at A, 90 at P: AB 316.228 at 79.517 gon, angle at B 70 gon,
+            // AP = 316.228*sin(70)/sin(90) = 285.273 at 119.517 gon -> P(1271.97, 1913.91)
+            csiComponent c = Start.Calculator();
+            selviRenIntersezioneLaterale l = Start.AddObject(c, new selviRenIntersezioneLaterale(c));
+            l.EstA = 1000; l.NordA = 2000; l.EstB = 1300; l.NordB = 2100; l.BAP = 40; l.ABP = 90;
+            Assert.True(l.recalc(""));
+            Assert.Equal(1271.97, l.EstP, 2);
+            Assert.Equal(1913.91, l.NordP, 2);
+            // H5 trilateration: A(10,20) B(70,100), AB = 100 along 53.13 deg, AP 60, BP 80: angle at A 53.13 deg to the right -> P(70,20)
+            selviRenTrilaterazione t = Start.AddObject(c, new selviRenTrilaterazione(c));
+            t.EstA = 10; t.NordA = 20; t.EstB = 70; t.NordB = 100; t.AP = 60; t.BP = 80;
+            Assert.True(t.recalc(""));
+            Assert.Equal(70, t.EstP, 6);
+            Assert.Equal(20, t.NordP, 6);
+        }
+}
 }
