@@ -119,6 +119,20 @@ namespace selbeZa
         }
 
         /// <summary>
+        /// traslazione della rete ("Traslazione rete" dell'acquedotto): punti, pozzetti e vertici di dx, dy; condotte nelle loro coordinate
+        /// </summary>
+        public override void traslateElements(double dx, double dy, double rotZ)
+        {
+            foreach (int ot_type in new int[] { 523, 143, 155, 124 })
+                for (int i = 1; i <= getDataCount(ot_type); i++)
+                {
+                    csiProduct p = (csiProduct)getObject(ot_type, i);
+                    if (ot_type == 124) csiRappresentazioneMultiLinea.moveLocation(p, new csiDrawMode(), dx, dy);
+                    else { p.setX(p.getX() + dx); p.setY(p.getY() + dy); }
+                }
+        }
+
+        /// <summary>
         /// statistiche della rete (vedi csiAnalisiReteAcquedotto.update)
         /// 0 lunghezza, 1 portata erogata, 2-3 pendenza min/max, 4 pozzetti, 5 di presa, 6 di alimentazione, 7 di erogazione, 8 condotte,
         /// 9 apparecchiature, 10 pompe, 11 blocchi di ancoraggio, 12 pezzi speciali, 13 condotte eroganti
