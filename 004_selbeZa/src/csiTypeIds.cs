@@ -127,7 +127,7 @@ namespace selbeZa
         public const int OT_GEO_STRATISEZIONESTRADALE = 601;
         public const int OT_GEO_TERRITORIO = 113;
         public const int OT_GLOBALCONSTANT = 6118;
-        public const int OT_PROJECT = 6119;
+        public const int OT_PROJECT = 4004;
         public const int OT_RN_ELEMENTOTRACCIATO = 198;
         public const int OT_RN_ELEMENTOTRACCIATOALT = 247;
         public const int OT_RN_RETESTRADALE = 3186;

@@ -17,6 +17,7 @@ namespace selbeZa
         {
             base.registerObjects();
 
+            registerObject(new csiProgetto(this));
             registerObject(new csiReteStradale(this));
             registerObject(new csiSezioneStradale(this));
             registerObject(new csiElementoSezioneStradale(this));
