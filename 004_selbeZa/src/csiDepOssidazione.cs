@@ -443,7 +443,7 @@ namespace selbeZa
 					setVar("Pmax", Pmax);
 					double Etot = OCmedio / CsO2 * 24 * 365 * (NumTurbine * nVasche);	// kWh/anno
 					setVar("Etot", Etot);
-					double Espec = Etot / impianto.ab;		// kWh/ab/anno
+					double Espec = Etot / getImpianto().ab;		// kWh/ab/anno
 					setVar("Espec", Espec);
 				}
 				else
@@ -467,7 +467,7 @@ namespace selbeZa
 					double Pmax = NumCompressori * nVasche * pB;
 					double Etot = sbmedio * 24 * 365;	// Nm3 AF / anno
 					setVar("Etot", Etot);
-					double Espec = Etot / impianto.ab;		// kWh/ab/anno
+					double Espec = Etot / getImpianto().ab;		// kWh/ab/anno
 					setVar("Espec", Espec);
 				}
 				bool b = (Volume >= Vmin1);	// Verificato se maggiore
