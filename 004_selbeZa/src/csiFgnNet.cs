@@ -103,6 +103,9 @@ namespace selbeZa
                 case (ACT_CHECKRETE):
                     check();
                     return;
+                case act_Calculate:
+                    clearMessages();
+                    break;
             }
             base.ExecuteAction(sender, action, param1, param2, param3);
         }
