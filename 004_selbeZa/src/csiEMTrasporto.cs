@@ -286,6 +286,15 @@ namespace selbeZa
         }
 
         /// <summary>
+        /// disegna l'elemento in pianta e in 3D (elemento di tipo linea)
+        /// </summary>
+        public override void draw(csiDrawMode mode)
+        {
+            if (mode.drawmode == 0) csiRappresentazioneLinea.draw2D(this, mode);
+            else if (mode.drawmode == 1) csiRappresentazioneLinea.draw3D(this, mode);
+        }
+
+        /// <summary>
         /// disegna l'elemento nel profilo longitudinale: l'elemento base non vi compare
         /// </summary>
         public virtual void drawProfilo(csiDrawMode mode, csiRifInfo rif)

@@ -57,6 +57,23 @@ namespace selbeZa
         {
         }
 
+        /// <summary>
+        /// forma in pianta del pozzetto: il blocco del suo stile (elemento di tipo punto)
+        /// </summary>
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
+        {
+            return csiRappresentazionePunto.getShape2D(this, mode, rif);
+        }
+
+        /// <summary>
+        /// disegna il pozzetto in pianta e in 3D (elemento di tipo punto)
+        /// </summary>
+        public override void draw(csiDrawMode mode)
+        {
+            if (mode.drawmode == 0) csiRappresentazionePunto.draw2D(this, mode);
+            else if (mode.drawmode == 1) csiRappresentazionePunto.draw3D(this, mode);
+        }
+
         public virtual string[] getConfigurationParametersForModify()
         {
             return new string[] { };
