@@ -545,15 +545,15 @@ namespace selbeZa
         ot_SezioneFondazioneSLU = 6185,
         ot_SezioneSolaio = 6041,
         ot_SezioneSolaioAcciaio = 595,
-        ot_SezioneSolaioAcciaioSLE = 6186,
-        ot_SezioneSolaioAcciaioSLU = 6187,
+        ot_SezioneSolaioAcciaioSLE = 631,
+        ot_SezioneSolaioAcciaioSLU = 630,
         ot_SezioneSolaioLegno = 579,
         ot_SezioneSolaioSLU = 6188,
         ot_SldLSLE = 6189,
         ot_SldLSLU = 6190,
         ot_TipoAcciaio = 6191,
         ot_Tipologia = 208,
-        ot_Tratto = 6192,
+        ot_Tratto = 462,
         ot_TrattoSezioneSolaio = 462,
         ot_Trave = 403
     }
