@@ -35,7 +35,7 @@ namespace selbeZa
 
             try
             {
-                _ListofModelli = Directory.GetFiles(component.getOutputPath() + "modelli_fattura\\", "*.docx");
+                _ListofModelli = Directory.GetFiles(component.getModulePath()+"output\\modelli_fattura\\", "*.docx");
             }
             catch { }
             if (_ListofModelli == null || _ListofModelli.Length == 0)

@@ -77,7 +77,7 @@ namespace selbeZa
 			component.updateAnagrafica("Nominativo", false);
 
 			// aggiorna la lista dei modelli
-			try { _ListofModelli = Directory.GetFiles(component.getOutputPath() + @"modelli_fattura\", "*.docx"); }
+			try { _ListofModelli = Directory.GetFiles(component.getModulePath() + @"output\modelli_fattura\", "*.docx"); }
 			catch { }
 			if (Object.Equals(_ListofModelli, null)||_ListofModelli.Length==0)
 			{
@@ -113,7 +113,7 @@ namespace selbeZa
 
 		public override string getDataEditTemplate(int mode)
 		{
-			if (!Modello.Equals("(non assegnato)") && !Modello.Equals("")) return component.getOutputPath() + @"modelli_fattura\" + Modello + ".docx";
+			if (!Modello.Equals("(non assegnato)") && !Modello.Equals("")) return component.getModulePath() + @"output\modelli_fattura\" + Modello + ".docx";
 			return base.getDataEditTemplate(mode);
 		}
 

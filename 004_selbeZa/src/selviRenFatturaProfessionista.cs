@@ -72,7 +72,7 @@ namespace selbeZa
           component.updateAnagrafica("Nominativo", true);
           try
           {
-            _ListofModelli = Directory.GetFiles(component.getOutputPath() + "modelli_fattura\\", "*.docx");
+            _ListofModelli = Directory.GetFiles(component.getModulePath() + "output\\modelli_fattura\\", "*.docx");
           }
           catch
           {
@@ -99,7 +99,7 @@ namespace selbeZa
         public override string getDataEditTemplate(int mode)
         {
           if (!Modello.Equals("(non assegnato)") && !Modello.Equals(""))
-            return component.getOutputPath() + "modelli_fattura\\" + Modello + ".docx";
+            return component.getModulePath() + "output\\modelli_fattura\\" + Modello + ".docx";
           else
             return base.getDataEditTemplate(mode);
 
