@@ -1,9 +1,10 @@
 /*
  * A room (type 407, "Vano") of a dwelling unit (Unita) on a floor (Piano): its outline (draw mode 0)
- * gives surface and perimeter, the floor height its volume. It holds the data of the thousandths
- * tables (orientation, height, outlook, light and use with their coefficients, virtual surface,
- * thousandths) and of the heating plant (conditioning, heat demand Qtermico, and the power of the
- * radiators and radiant panels placed in it).
+ * gives surface and perimeter, the floor height its volume. Its commercial surface (SupComm, summed by
+ * the unit) is its surface weighted by its type, recalculated when surface, type or unit change. It
+ * holds the data of the thousandths tables (orientation, height, outlook, light and use with their
+ * coefficients, virtual surface, thousandths) and of the heating plant (conditioning, heat demand
+ * Qtermico, and the power of the radiators and radiant panels placed in it).
  */
 using System;
 using System.ComponentModel;
@@ -111,6 +112,9 @@ namespace selbeZa
         [Category("M) Millesimi"), Description("Superficie del vano (m²)")]
         public double SupVano { get { return getVarD("SupVano"); } set { setVar("SupVano", value); } }
 
+        [Category("S) Superfici"), Description("Superficie commerciale del vano (m²): la superficie pesata secondo il tipo, come la superficie commerciale dell'unità")]
+        public double SupComm { get { return getVarD("SupComm"); } set { setVar("SupComm", value); } }
+
         [Category("M) Millesimi"), Description("Superficie virtuale (m²)")]
         public double SupVirtuale { get { return getVarD("SupVirtuale"); } set { setVar("SupVirtuale", value); } }
 
@@ -207,6 +211,46 @@ namespace selbeZa
         {
             csiPiano p = getPiano();
             return new point3D(x - getX(mode.drawmode), y - getY(mode.drawmode), p == null ? 0 : p.quota_pc);
+        }
+        #endregion
+
+        #region superficie commerciale
+        /// <summary>
+        /// superficie commerciale del vano (m²), con le superfici dell'unità (getSuperficie): principale
+        /// e secondaria per intero, ornamento (balcone, loggia, portico) e servizio (cantina) per i
+        /// coefficienti di omogeneizzazione dell'unità; gli altri tipi non entrano
+        /// </summary>
+        public double calcSupComm()
+        {
+            if (ExtStrings.existsString(Tipo, "Camera;Cucina;Soggiorno;Pranzo;WC;Bagno;Corridoio;Ripostiglio;Disimpegno;Scala;Ingresso"))
+                return SupVano;
+            csiUnitaImmobiliare u = component.getObject(406, "Nome", Unita) as csiUnitaImmobiliare;
+            if (u == null) return 0;
+            if (ExtStrings.existsString(Tipo, "Balcone;Loggia;Portico"))
+                return SupVano * u.CoeffOrnamento;
+            if (Tipo.Equals("Cantina"))
+                return SupVano * u.CoeffServizio;
+            return 0;
+        }
+
+        public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
+        {
+            if (action == 99)
+                return recalc(param3);
+            return base.ExecuteAction(sender, action, param1, param2, param3);
+        }
+
+        /// <summary>
+        /// al variare di superficie, tipo o unità si ricalcola la superficie commerciale
+        /// </summary>
+        public override bool recalc(string name)
+        {
+            if (name.Equals("") || ExtStrings.existsString(name, "SupVano;Tipo;Unita"))
+            {
+                SupComm = calcSupComm();
+                return true;
+            }
+            return base.recalc(name);
         }
         #endregion
 
