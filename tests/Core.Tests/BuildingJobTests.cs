@@ -59,5 +59,44 @@ namespace Core.Tests
             }
             Assert.Equal(49, u.calc(u, "SupComm", 0), 6);
         }
+
+        [Fact]
+        public void CondominiumBuildingsAndThousandths()
+        {
+            // issue 27: a new condominium adds PalazzinaA and PalazzinaB on a lot of four vertices: each gets its .costr (copy of
+            // EdsDIR\models\default.costr) and a Modelli row; with a reference in each building, makeReferences gives both.
+            // "Calcola" (table A, room coefficients): U1 Camera 30 m2 and Balcone 25 m2, U2 Cantina 10 m2, each with the code's
+            // use coefficient (Camera 1, Balcone 0.6, Cantina 0.5) as CoeffGlobale (a full condominium skips the check that sets it):
+            // virtual areas 30, 15, 5 of 50 -> 600, 300, 100 thousandths
+            csiMultiComponent c = (csiMultiComponent)Model(91, Start.Copy("modules/WeltetiaStudio/models/default.condo"));
+            point3D[] lot = { new point3D(100, 200, 0), new point3D(120, 200, 0), new point3D(120, 215, 0), new point3D(100, 215, 0) };
+            foreach (string b in new[] { "PalazzinaA", "PalazzinaB" })
+            {
+                csiModel m = c.addBuildMod(b, b, lot);
+                Assert.True(File.Exists(m.getPath()));
+                csiComponent building = m.getComponent();
+                Start.AddRegistered(building, new csiReference(building)).setVar("Nome", "Ingresso");
+            }
+            c.makeReferences(c, "", true);
+            Assert.Equal(new[] { "Riferimento.Ingresso", "Riferimento.Ingresso" }, c.getObjects(csiObject.OT_ELEMENT).Select(e => e.getVarS("Nome")).ToArray());
+
+            Register(c, new csiPiano(c), new csiVano(c), new csiUnitaImmobiliare(c), new csiTabellaTabMil(c), new csiVanoTabMil(c), new csiUnitaTabMil(c));
+            csiPiano.add(c, "P1", null, 0, 2.7, 0);
+            csiTabellaTabMil a = Start.AddOnce(c, new csiTabellaTabMil(c));
+            a.Nome = "A"; a.Tipo = "Proprietà"; a.CoeffUnità = false; a.CoeffVano = true; a.Attiva = true;
+            foreach (string n in new[] { "U1", "U2" })
+            {
+                csiUnitaImmobiliare u = Start.AddOnce(c, new csiUnitaImmobiliare(c));
+                u.Nome = n; u.Tabelle = "A";
+            }
+            foreach (var x in new[] { ("U1", "Camera", 30.0, 1.0), ("U1", "Balcone", 25.0, 0.6), ("U2", "Cantina", 10.0, 0.5) })
+            {
+                csiVano v = csiVano.add(c, x.Item2, "P1", null, x.Item2, "", x.Item1);
+                v.SupVano = x.Item3; v.CoeffGlobale = x.Item4;
+            }
+            Start.Run(Start.AddOnce(c, new selviRenoloTabMil(c)), "Calcola");
+            csiVanoTabMil[] vani = c.getObjects(GEO.tabMillesimiVano).Cast<csiVanoTabMil>().ToArray();
+            Assert.Equal(new[] { 600.0, 300.0, 100.0 }, vani.Select(v => System.Math.Round(v.Millesimi, 6)).ToArray());
+        }
     }
 }
