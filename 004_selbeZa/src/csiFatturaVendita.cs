@@ -225,16 +225,15 @@ namespace selbeZa
 					iva += voce.IVA;
 				}
 				Imponibile = imponibile;
-				ImpCassa = Imponibile * PercCassa / 100.0;
 				ImpIVA = iva;
 				Totale = totale;
-
-				ImpRitenuta = Imponibile * PercRitenuta / 100.0;
-				Netto = Totale - ImpRitenuta;
 
 				// calcola le descrizioni IVA
 				setVar("descrizioniIVA", getDescrizioniIVA());
 			}
+			ImpCassa = Imponibile * PercCassa / 100.0;
+			ImpRitenuta = Imponibile * PercRitenuta / 100.0;
+			Netto = Totale - ImpRitenuta;
 
 			return true;
 		}
