@@ -975,7 +975,8 @@ namespace selbeZa
         public void setCurrentObject(int ot_type, int index)
         {
             csiObject csiObj = this.getObject(ot_type);
-            csiObj.current = index;
+            if (csiObj != null)
+                csiObj.current = index;
         }
         public void setCurrentObject(csiObject curObj)
         {
