@@ -118,7 +118,7 @@ namespace selbeZa
 
             AltChunk altChunk = new AltChunk();
             altChunk.Id = altchunk;
-            mainPart.Document.Body.InsertAfter(altChunk, mainPart.Document.Body.Elements<Paragraph>().Last());
+            mainPart.Document.Body.InsertAfter(altChunk, mainPart.Document.Body.Elements().Last(e => !(e is SectionProperties)));
             mainPart.Document.Save();
         }
         AltChunk GetAltChunkFromFile(string filename, MainDocumentPart mainDocumentPart)
