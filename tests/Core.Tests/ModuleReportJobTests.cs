@@ -77,6 +77,21 @@ namespace Core.Tests
                 return string.Join(" ", pdf.GetPages().SelectMany(p => p.GetWords()).Select(w => w.Text));
         }
 
+        // the documents appended to a report (altChunk), in the report's order, as their paragraphs
+        static string[][] Cards(string docx)
+        {
+            using (WordprocessingDocument d = WordprocessingDocument.Open(docx, false))
+                return d.MainDocumentPart.Document.Body.Elements<AltChunk>().Select(a =>
+                {
+                    using (MemoryStream m = new MemoryStream())
+                    {
+                        d.MainDocumentPart.GetPartById(a.Id).GetStream().CopyTo(m);
+                        using (WordprocessingDocument card = WordprocessingDocument.Open(m, false))
+                            return Texts(card);
+                    }
+                }).ToArray();
+        }
+
         // a one-span floor section across support a | field F1 (400 x 400 cm: span 4 m, G1 1, Qk 2 kN/m2) | support b
         static void Span(csiObject a, csiCampoSolaio f, csiObject b, csiSezioneSolaio s)
         {
@@ -280,6 +295,45 @@ namespace Core.Tests
                 "Portata di svuotamento: 5 l/s, tempo di svuotamento: 5.56 h", PrintObject(c, o));
             using (WordprocessingDocument d = WordprocessingDocument.Open(Path.Combine(Start.Root, "output", "invarianza", "Progetto.docx"), false))
                 Assert.Equal(new[] { "Svuotamento a portata costante", "Portata di svuotamento: 5 l/s" }, Texts(d));
+        }
+
+        [Fact]
+        public void TreatmentPlantReportAppendsTheCardsOfItsUnits()
+        {
+            // J4 "ImpiantoDepurazione.Relazione di calcolo" on default.depura (test mode only): the type "fanghi attivi classico"
+            // (recalc "Tipo") switches on 8 units; their cards (edit mode: output/object.Dep<Unit>1.docx) follow the report in
+            // the plant's order; grit tank 5 x 2 x 1.5 m: volume 5 x 2 x 1.5 = 15 mc
+            Start.Program(new appEvnoVoIdraulica(), true);
+            csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.depura"), true);
+            c.handleCommand = Host;
+            csiImpiantoDepurazione imp = (csiImpiantoDepurazione)c.getObject((int)enum_OT.IMPIANTODEPURAZIONE, 1);
+            imp.recalc("Tipo");
+            imp.oDissabiatura.Lung = 5; imp.oDissabiatura.Larg = 2; imp.oDissabiatura.Alt = 1.5;
+            ((csiDepMod)c).calculate(0);
+            Assert.Equal("Tipo di impianto: fanghi attivi classico", Print(c, 1, "ImpiantoDepurazione.Relazione di calcolo", "output/depura/object.Template.1.docx")[1]);
+            string[][] cards = Cards(Path.ChangeExtension(c.FileName, null) + ".Relazione di calcolo.docx");
+            Assert.Equal(new[] { "Comparto di grigliatura", "Comparto di dissabbiatura", "Stazione di sollevamento", "Sedimentazione primaria",
+                "Ossidazione", "Sedimentazione secondaria", "Clorazione", "Digestione anaerobica" }, cards.Select(t => t[0]));
+            Assert.Equal("Vasca: 5 x 2 x 1.5 m, volume: 15 mc", cards[1][1]);
+        }
+
+        [Fact]
+        public void CoverModelsPrintTheProjectDocumentAndTheCover()
+        {
+            // print object (act 184) with the models of output/modelli_copertina that the project (Copertina) and the cover
+            // (Modello) list: document T01 with its project's "Documento di progetto" (the fields it lacks are the project's,
+            // getAlternateObjectProperties), the cover with "Copertina"
+            csiComponent c = Component("lavori.studio");
+            csiProgetto p = Add(c, new csiProgetto(c));
+            Assert.Contains("Documento di progetto", csiProgetto._ListofModelloCopertina);
+            p.Copertina = "Documento di progetto"; p.Intervento = "Fognatura"; p.Comune = "Lodi"; p.Provincia = "LO";
+            csiDocumentoProgetto d = Add(c, new csiDocumentoProgetto(c));
+            d.Codice = "T01"; d.Titolo = "Planimetria"; d.Scala = "1:500";
+            Assert.StartsWith("Planimetria Elaborato T01, scala 1:500 Intervento: Fognatura Comune di Lodi (LO)", PrintObject(c, d));
+            csiCopertina k = Add(c, new csiCopertina(c));
+            Assert.Contains("Copertina", csiCopertina._ListofModelli);
+            k.Modello = "Copertina"; k.Elaborato = "Relazione tecnica"; k.CodiceElaborato = "R01"; k.Scala = "1:100";
+            Assert.StartsWith("Relazione tecnica Elaborato R01, scala 1:100 Intervento:", PrintObject(c, k));
         }
     }
 }
