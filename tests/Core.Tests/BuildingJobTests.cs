@@ -33,14 +33,6 @@ namespace Core.Tests
             return csiConsoleCommandManager.handleCommand(a);
         }
 
-        static void Register(csiComponent c, params csiObject[] protos)
-        {
-            foreach (csiObject o in protos)
-                if (c.getCsiTypeByName(o.objectName()) <= 0)
-                    c.registerObject(o);
-            c.createDataSet();
-        }
-
         [Fact]
         public void UnitCommercialSurfaceFromItsRooms()
         {
@@ -48,7 +40,7 @@ namespace Core.Tests
             // entered (data changed: the room's SupComm). The unit's "Commerciale", as its editor asks it (calc):
             // main 24 + 16 and secondary 6 at 1, ornament 10 x 0.3, walls 0 -> 49
             csiComponent c = Model(92, Start.Copy("modules/WeltetiaStudio/models/default.costr"));
-            Register(c, new csiUnitaImmobiliare(c), new csiVano(c));
+            Start.Register(c, new csiUnitaImmobiliare(c), new csiVano(c));
             csiUnitaImmobiliare u = Start.AddRegistered(c, new csiUnitaImmobiliare(c));
             u.Nome = "U1"; u.CoeffOrnamento = 0.3;
             foreach (var x in new[] { ("Soggiorno", 24.0), ("Camera", 16.0), ("Bagno", 6.0), ("Balcone", 10.0) })
@@ -80,7 +72,7 @@ namespace Core.Tests
             c.makeReferences(c, "", true);
             Assert.Equal(new[] { "Riferimento.Ingresso", "Riferimento.Ingresso" }, c.getObjects(csiObject.OT_ELEMENT).Select(e => e.getVarS("Nome")).ToArray());
 
-            Register(c, new csiPiano(c), new csiVano(c), new csiUnitaImmobiliare(c), new csiTabellaTabMil(c), new csiVanoTabMil(c), new csiUnitaTabMil(c));
+            Start.Register(c, new csiPiano(c), new csiVano(c), new csiUnitaImmobiliare(c), new csiTabellaTabMil(c), new csiVanoTabMil(c), new csiUnitaTabMil(c));
             csiPiano.add(c, "P1", null, 0, 2.7, 0);
             csiTabellaTabMil a = Start.AddOnce(c, new csiTabellaTabMil(c));
             a.Nome = "A"; a.Tipo = "Proprietà"; a.CoeffUnità = false; a.CoeffVano = true; a.Attiva = true;

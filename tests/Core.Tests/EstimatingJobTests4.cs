@@ -26,21 +26,13 @@ namespace Core.Tests
             return csiConsoleCommandManager.handleCommand(a);
         }
 
-        static void Register(csiComponent c, params csiObject[] protos)
-        {
-            foreach (csiObject o in protos)
-                if (c.getCsiTypeByName(o.objectName()) <= 0)
-                    c.registerObject(o);
-            c.createDataSet();
-        }
-
         [Fact]
         public void SiteWorkerHoursRecordedAndSurveyed()
         {
             // I9 "Registra" (Addetti) from Fri 2 to Tue 6 Jan 2026, 8 h a day at 25: weekend skipped -> 3 records (Fri, Mon, Tue)
             // survey over the same period: 3 x 8 = 24 h, 3 x 8 x 25 = 600 of labour; the worker's costs 600
             csiComponent c = Component(".studio");
-            Register(c, new csiRegistrazioneAddettoCantiere(c), new csiRilevazioneCantiere(c), new csiAddetto(c));
+            Start.Register(c, new csiRegistrazioneAddettoCantiere(c), new csiRilevazioneCantiere(c), new csiAddetto(c));
             Start.AddOnce(c, new csiAddetto(c)).setVar("Codice", "A1");
             csiRegistrazioniCantiere r = Start.AddOnce(c, new csiRegistrazioniCantiere(c));
             r.Tipo = "Addetti"; r.Addetto = "A1"; r.hOrd = 8; r.cOrd = 25; r.Lavorazione = "Scavi";
@@ -65,7 +57,7 @@ namespace Core.Tests
             // with "Rischi lavorazioni" the risk sheet of each work's class is appended from models/sicurezza/<class>.docx:
             // Scavi has a sheet, Intonaci none -> one sheet appended
             csiComponent c = Component(".studio");
-            Register(c, new csiTipo(c), new csiLavorazione(c));
+            Start.Register(c, new csiTipo(c), new csiLavorazione(c));
             csiTipo t = Start.AddOnce(c, new csiTipo(c));
             t.setVar("Nome", "Scavi"); t.setVar("Categoria", "Lavorazioni");
             Start.AddOnce(c, new csiLavorazione(c)).setVar("Classificazione", "Scavi");
@@ -90,7 +82,7 @@ namespace Core.Tests
             // I12 "Calcola stima", capitalisation of income over 2 years at r = 0.05: flows 10,500 and 110,250
             // discounted 10500/1.05 = 10,000 and 110250/1.05^2 = 100,000 -> value 110,000, the unit's price
             csiComponent c = Component(".stima");
-            Register(c, new csiFlussoAnnuale(c), new csiUnitaImmobiliare(c), new csiTerritorio(c), new csiEdificio(c), new csiCoefficienteUnitaStiImm(c),
+            Start.Register(c, new csiFlussoAnnuale(c), new csiUnitaImmobiliare(c), new csiTerritorio(c), new csiEdificio(c), new csiCoefficienteUnitaStiImm(c),
                 new csiCoefficienteTerritorioStiImm(c), new csiCoefficienteEdificioStiImm(c), new csiCoefficienteVanoStiImm(c));   // the file's types
             csiUnitaImmobiliare u = Start.AddOnce(c, new csiUnitaImmobiliare(c));
             u.Nome = "U1";
@@ -111,7 +103,7 @@ namespace Core.Tests
             // I13 "Calcola": table A (ownership, room coefficients only); U1 has V1 60 m2 (coeff 1), U2 has V2 40 m2 (cellar, coeff 0.5)
             // virtual areas 60 and 20 of 80 -> V1 750, V2 250 thousandths; the units take their rooms' 750 and 250
             csiComponent c = Component(".condo");
-            Register(c, new csiPiano(c), new csiVano(c), new csiEdificio(c), new csiUnitaImmobiliare(c), new csiTabellaTabMil(c), new csiVanoTabMil(c), new csiUnitaTabMil(c));
+            Start.Register(c, new csiPiano(c), new csiVano(c), new csiEdificio(c), new csiUnitaImmobiliare(c), new csiTabellaTabMil(c), new csiVanoTabMil(c), new csiUnitaTabMil(c));
             Start.AddOnce(c, new csiEdificio(c)).setVar("Nome", "E1");
             csiPiano.add(c, "P1", null, 0, 2.7, 0);
             csiTabellaTabMil a = Start.AddOnce(c, new csiTabellaTabMil(c));
@@ -141,7 +133,7 @@ namespace Core.Tests
             Start.Program(new appEvnoVoIdraulica());
             csiComponent c = Start.Open(Start.Copy("examples/rete.fgn"));
             Assert.True(c != null, string.Join("|", Start.Messages()));
-            Register(c, new csiConfigurazione(c), new csiVoceConfigurazione(c), new obbeLiaetroConfigurazione(c), new csiVoceConfronto(c));
+            Start.Register(c, new csiConfigurazione(c), new csiVoceConfigurazione(c), new obbeLiaetroConfigurazione(c), new csiVoceConfronto(c));
             List<csiVoceConfigurazione> voci = new List<csiVoceConfigurazione>();
             foreach (var x in new[] { ("C1", "Aumenta il valore ad una proprietà", "0.3"), ("C2", "Moltiplica il valore di una proprietà", "2") })
             {

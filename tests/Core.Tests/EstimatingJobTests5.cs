@@ -31,13 +31,6 @@ namespace Core.Tests
             return csiConsoleCommandManager.handleCommand(a);
         }
 
-        // the words of a pdf
-        static string Words(string pdf)
-        {
-            using (UglyToad.PdfPig.PdfDocument d = UglyToad.PdfPig.PdfDocument.Open(pdf))
-                return string.Join(" ", d.GetPages().SelectMany(p => p.GetWords()).Select(w => w.Text));
-        }
-
         [Fact]
         public void VatSettlementOfFebruaryPrinted()
         {
@@ -60,7 +53,7 @@ namespace Core.Tests
             csiActionCommand print = Start.Requests.Last(r => r.cmd == csiActionCommand.CSRI_ACTION_PRINT_PROCESS);
             Assert.EndsWith("output/studio/object.Template.1.docx", print.filename.Replace('\\', '/'));
             string month = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.GetMonthName(2);
-            Assert.Contains(month + " 220 88 132", Words(print.pd(print.filename, print.printmode)));
+            Assert.Contains(month + " 220 88 132", Start.Words(print.pd(print.filename, print.printmode)));
         }
 
         [Fact]
@@ -96,7 +89,7 @@ namespace Core.Tests
             csiDocPOS pos = Start.AddOnce(c, new csiDocPOS(c));
             pos.Rev = "2"; pos.ElencoLavorazioni = true;
             pos.generaSezionePOS(4, pos.getDataEditTemplate(0));
-            Assert.Equal("Piano operativo di sicurezza Revisione 2 Lavorazioni Revisione 2", Words(pos.printObject(0)));
+            Assert.Equal("Piano operativo di sicurezza Revisione 2 Lavorazioni Revisione 2", Start.Words(pos.printObject(0)));
         }
     }
 }

@@ -73,8 +73,7 @@ namespace Core.Tests
         {
             Start.Requests.Clear();
             c.ExecuteAction(null, 184, o.csiType(), o.ID, "");
-            using (UglyToad.PdfPig.PdfDocument pdf = UglyToad.PdfPig.PdfDocument.Open(Start.Requests.Last(a => a.cmd == csiActionCommand.CSI_ACTION_EDIT_DOCUMENT).filename))
-                return string.Join(" ", pdf.GetPages().SelectMany(p => p.GetWords()).Select(w => w.Text));
+            return Start.Words(Start.Requests.Last(a => a.cmd == csiActionCommand.CSI_ACTION_EDIT_DOCUMENT).filename);
         }
 
         // the documents appended to a report (altChunk), in the report's order, as their paragraphs

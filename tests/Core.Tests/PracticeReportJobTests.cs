@@ -29,14 +29,6 @@ namespace Core.Tests
             return csiConsoleCommandManager.handleCommand(a);
         }
 
-        static void Register(csiComponent c, params csiObject[] protos)
-        {
-            foreach (csiObject o in protos)
-                if (c.getCsiTypeByName(o.objectName()) <= 0)
-                    c.registerObject(o);
-            c.createDataSet();
-        }
-
         // the print process the object handed to the host, run for the editable form (mode 1): its paragraphs and table rows
         static string[] Printed(string template)
         {
@@ -53,7 +45,7 @@ namespace Core.Tests
             // output/stima/object.Template.1_capN.docx; flows 10,500 and 110,250 at r = 0.05 discounted to 10,000 and 100,000
             // -> value 110,000 (as EstimatingJobTests4); the flows' table expands to one row a year
             csiComponent c = Component(".stima");
-            Register(c, new csiFlussoAnnuale(c), new csiUnitaImmobiliare(c), new csiTerritorio(c), new csiEdificio(c), new csiCoefficienteUnitaStiImm(c),
+            Start.Register(c, new csiFlussoAnnuale(c), new csiUnitaImmobiliare(c), new csiTerritorio(c), new csiEdificio(c), new csiCoefficienteUnitaStiImm(c),
                 new csiCoefficienteTerritorioStiImm(c), new csiCoefficienteEdificioStiImm(c), new csiCoefficienteVanoStiImm(c));
             Start.AddOnce(c, new csiEdificio(c)).setVar("Nome", "E1");
             csiUnitaImmobiliare u = Start.AddOnce(c, new csiUnitaImmobiliare(c));
@@ -102,7 +94,7 @@ namespace Core.Tests
             // output/studio/object.Template.4.docx through printStatoPagamenti (a pdf: the code sets no other format), one row an
             // account: CLIENTI (DARE) with 500 dare and 100 avere -> saldo 400; BANCA (AVERE) with 200 avere -> saldo 200
             csiComponent c = Component(".studio");
-            Register(c, new csiConto(c), new csiVocePrimaNota(c));
+            Start.Register(c, new csiConto(c), new csiVocePrimaNota(c));
             csiConto.add(c, "CLIENTI", "Clienti", "DARE", "");
             csiConto.add(c, "BANCA", "Banca", "AVERE", "");
             System.DateTime d = System.DateTime.Today;
@@ -113,9 +105,8 @@ namespace Core.Tests
             c.ExecuteAction(null, csiComponent.act_PrintDocumentByObj, 4, 0, "Contabilita.Stato incassi/pagamenti");
             csiActionCommand print = Start.Requests.Last(r => r.cmd == csiActionCommand.CSRI_ACTION_PRINT_PROCESS);
             Assert.EndsWith("output/studio/object.Template.4.docx", print.filename.Replace('\\', '/'));
-            using (UglyToad.PdfPig.PdfDocument pdf = UglyToad.PdfPig.PdfDocument.Open(print.pd(print.filename, 0)))
-                Assert.Equal("Stato incassi/pagamenti Conti Conto Dare [euro] Avere [euro] Saldo [euro] CLIENTI 500 100 400 BANCA 0 200 200",
-                    string.Join(" ", pdf.GetPages().SelectMany(p => p.GetWords()).Select(w => w.Text)));
+            Assert.Equal("Stato incassi/pagamenti Conti Conto Dare [euro] Avere [euro] Saldo [euro] CLIENTI 500 100 400 BANCA 0 200 200",
+                Start.Words(print.pd(print.filename, 0)));
         }
     }
 }

@@ -239,6 +239,22 @@ namespace Core.Tests
             return o;
         }
 
+        /// <summary>registers each proto's type that the component lacks, then createDataSet</summary>
+        public static void Register(csiComponent c, params csiObject[] protos)
+        {
+            foreach (csiObject o in protos)
+                if (c.getCsiTypeByName(o.objectName()) <= 0)
+                    c.registerObject(o);
+            c.createDataSet();
+        }
+
+        /// <summary>the words of a pdf</summary>
+        public static string Words(string pdf)
+        {
+            using (UglyToad.PdfPig.PdfDocument d = UglyToad.PdfPig.PdfDocument.Open(pdf))
+                return string.Join(" ", d.GetPages().SelectMany(p => p.GetWords()).Select(w => w.Text));
+        }
+
         /// <summary>runs an object's command by its title (ExecuteAction)</summary>
         public static bool Run(csiObject o, string command)
         {
