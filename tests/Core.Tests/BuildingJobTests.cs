@@ -56,7 +56,8 @@ namespace Core.Tests
         public void CondominiumBuildingsAndThousandths()
         {
             // issue 27: a new condominium adds PalazzinaA and PalazzinaB on a lot of four vertices: each gets its .costr (copy of
-            // EdsDIR\models\default.costr) and a Modelli row; with a reference in each building, makeReferences gives both.
+            // EdsDIR\models\default.costr) and a Modelli row; with a fence (explored in the Costruzioni domain) and a reference in each
+            // building, makeElements and makeReferences give both.
             // "Calcola" (table A, room coefficients): U1 Camera 30 m2 and Balcone 25 m2, U2 Cantina 10 m2, each with the code's
             // use coefficient (Camera 1, Balcone 0.6, Cantina 0.5) as CoeffGlobale (a full condominium skips the check that sets it):
             // virtual areas 30, 15, 5 of 50 -> 600, 300, 100 thousandths
@@ -68,7 +69,10 @@ namespace Core.Tests
                 Assert.True(File.Exists(m.getPath()));
                 csiComponent building = m.getComponent();
                 Start.AddRegistered(building, new csiReference(building)).setVar("Nome", "Ingresso");
+                Start.AddRegistered(building, new csiRecinzione(building)).setVar("Nome", "Muro" + b);
             }
+            c.makeElements(c, "", true);
+            Assert.Equal(new[] { "Recinzione.MuroPalazzinaA", "Recinzione.MuroPalazzinaB" }, c.getObjects(csiObject.OT_ELEMENT).Select(e => e.getVarS("Nome")).ToArray());
             c.makeReferences(c, "", true);
             Assert.Equal(new[] { "Riferimento.Ingresso", "Riferimento.Ingresso" }, c.getObjects(csiObject.OT_ELEMENT).Select(e => e.getVarS("Nome")).ToArray());
 

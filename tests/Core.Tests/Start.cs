@@ -117,7 +117,8 @@ namespace Core.Tests
             return c;
         }
 
-        /// <summary>a component behind its domain's licence gate, with the steps OpenCsiComponent takes before loading (FileName if given, handler, edsApp, objects, app)</summary>
+        /// <summary>a component behind its domain's licence gate, with the steps OpenCsiComponent takes before loading (FileName if given, handler, edsApp, the domain's
+        /// RegisterObj types and flags, objects, app)</summary>
         public static csiComponent Gated(csiApp app, int code, string file, csiComponent.handleCommandFunction handler)
         {
             csiComponent c = csiTaskManager.createDomainByFile(code, true, "");
@@ -125,7 +126,14 @@ namespace Core.Tests
                 c.FileName = file;
             c.handleCommand = handler;
             c.subComponents.Add(new edsApp(c));
+            List<csiConfigObject> configs = csiTaskManager.getDomainApplicationConfigObjs(code, Path.GetExtension(file ?? "").TrimStart('.'), 1) ?? new List<csiConfigObject>();
+            foreach (csiConfigObject cfg in configs)
+                if (c.getCsiTypeByName(cfg.typename) == 0)
+                    c.registerObject(cfg.typename, false);
             c.registerObjects();
+            foreach (csiConfigObject cfg in configs)
+                if ((cfg.ot_type = c.getCsiTypeByName(cfg.typename)) > 0)
+                    c.csiConfigObjects[cfg.ot_type] = cfg;
             c.app = app;
             return c;
         }
