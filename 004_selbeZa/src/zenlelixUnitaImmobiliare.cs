@@ -931,6 +931,7 @@ namespace selbeZa
 
         public void updateVars()
         {
+            recalc("@remove_vano");
         }
 
         public int getNPiani()

@@ -50,6 +50,10 @@ namespace Core.Tests
                 v.ExecuteAction(null, 99, 0, 0, "SupVano");
             }
             Assert.Equal(49, u.calc(u, "SupComm", 0), 6);
+            // "Aggiorna vani e superfici" stores the unit's surfaces from its rooms, then the unit price: 98000 / 49 = 2000
+            u.Prezzo = 98000;
+            Assert.True(Start.Run(u, "Aggiorna vani e superfici"));
+            Assert.Equal(new[] { 40, 6, 10, 49, 2000.0 }, new[] { u.SupPrincipale, u.SupSecondaria, u.SupOrnamento, u.SupComm, u.Pu }.Select(d => System.Math.Round(d, 6)));
         }
 
         [Fact]
