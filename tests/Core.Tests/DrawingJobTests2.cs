@@ -1,4 +1,3 @@
-using System.IO;
 using System.Linq;
 using System.Runtime.Remoting.Messaging;
 using selbeZa;
@@ -29,13 +28,11 @@ namespace Core.Tests
         public void ChannelAndManholeDrawnIn2DAnd3D()
         {
             // K1: channel C1 of esempio.fgn, vertices (10,20) -> (40,60), typology T1 (Forma3D Cubo 1 x 2 x 3) and the channel's
-            // style (plan: polyline); a manhole at (10,20) with the manhole style (3D: Forma3D Cubo 0.8 x 0.8 x 1) and the default block nodo.dwg
-            // of the install's block folder. 2D: C1 is its polyline through its two vertices, the manhole its block at (10,20);
+            // style (plan: polyline); manholes at (10,20) and (40,60) with the manhole style (3D: Forma3D Cubo 0.8 x 0.8 x 1) and the default
+            // block that the install tree ships, models/blocks/nodo.dwg (blank). 2D: C1 is its polyline through its two vertices, each manhole
+            // that block at its own point, (10,20) and (40,60);
             // 3D: the manhole is the style's box (8 vertices, 0..0.8 along x) moved to (10,20,0), C1 the box of its typology (0..1 along x)
             csiComponent c = Start.Fgn("examples/esempio.fgn");
-            c.edsPath = Start.Dir(c);
-            Directory.CreateDirectory(Path.Combine(c.edsPath, "models", "blocks"));
-            File.WriteAllText(Path.Combine(c.edsPath, "models", "blocks", "nodo.dwg"), "");
             csiTipologia t1 = new csiTipologia(c);
             t1.createDataRow();
             t1.setDefault();
@@ -50,11 +47,13 @@ namespace Core.Tests
             c1.Tipologia = "T1"; c1.Stile = "Canale";
             csiPozzettoFogna p = csiPozzettoFogna.add(c, new point3D(10, 20, 0), "", "");
             p.Tipologia = "T1"; p.Stile = "PozzettoFogna";
+            csiPozzettoFogna p2 = csiPozzettoFogna.add(c, new point3D(40, 60, 0), "", "");
+            p2.Tipologia = "T1"; p2.Stile = "PozzettoFogna";
 
             Assert.Equal(new[] { "10;20", "40;60" }, Calls(Draw(c, 188, c1), "polyline3DAdd").Select(m => m.InArgs[0] + ";" + m.InArgs[1]));
-            IMethodCallMessage block = Calls(Draw(c, 188, p), "addBlock3d").Single();
-            Assert.Equal(new object[] { 10.0, 20.0 }, block.InArgs.Take(2));
-            Assert.EndsWith("nodo.dwg", (string)block.InArgs[3]);
+            IMethodCallMessage[] blocks = new[] { p, p2 }.Select(m => Calls(Draw(c, 188, m), "addBlock3d").Single()).ToArray();
+            Assert.Equal(new[] { "10;20", "40;60" }, blocks.Select(b => b.InArgs[0] + ";" + b.InArgs[1]));
+            Assert.All(blocks, b => Assert.Equal(Start.Root + "/models/blocks/nodo.dwg", ((string)b.InArgs[3]).Replace('\\', '/')));
             IMethodCallMessage box = Calls(Draw(c, 179, p), "add3DPolyface").Single();
             Assert.Equal(new[] { 0.0, 0.8 }, ((point3D[])box.InArgs[0]).Take(2).Select(q => q.x));
             Assert.Equal(new[] { "TRANSLATE=10;20;0" }, (string[])box.InArgs[2]);
