@@ -247,6 +247,8 @@ namespace edsForms
                 PropertyGrid pg = new PropertyGrid();
                 pg.Dock = DockStyle.Fill;
                 pg.SelectedObject = obj;
+                // proprietà modificata: l'oggetto ricalcola (azione 99 col nome della proprietà)
+                pg.PropertyValueChanged += delegate (object s, PropertyValueChangedEventArgs e) { obj.ExecuteAction(pg, csiAction.CSI_ACTION_RECALC, 0, 0, e.ChangedItem.PropertyDescriptor.Name); };
                 f.Controls.Add(pg);
                 f.ShowDialog();
             }
