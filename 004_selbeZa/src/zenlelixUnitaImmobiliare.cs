@@ -931,6 +931,9 @@ namespace selbeZa
 
         public void updateVars()
         {
+            csiObject[] vani = component.getObjects(407, "Unita", Nome);
+            if (vani != null)
+                foreach (csiObject v in vani) v.recalc("Unita");
             recalc("@remove_vano");
         }
 

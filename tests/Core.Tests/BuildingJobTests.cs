@@ -57,6 +57,31 @@ namespace Core.Tests
         }
 
         [Fact]
+        public void UnitCommercialSurfaceAfterItsCoefficientChanges()
+        {
+            // issue 32: unit U2 (240000, ornament 0.35, service 0.25), eight rooms; Terrazzo turned into a Balcone (its SupComm at 0.35),
+            // then the ornament coefficient set to 0.5: "Aggiorna vani e superfici" recomputes the rooms at the unit's coefficients:
+            // main 28 + 12 + 14 = 54, secondary 7 + 5 = 12, ornament (8 + 6) x 0.5 = 7, service 10 x 0.25 = 2.5 -> 75.5 (not 73.4);
+            // 240000 / 75.5 = 3178.81
+            csiComponent c = Model(92, Start.Copy("modules/WeltetiaStudio/models/default.costr"));
+            Start.Register(c, new csiUnitaImmobiliare(c), new csiVano(c));
+            csiUnitaImmobiliare u = Start.AddRegistered(c, new csiUnitaImmobiliare(c));
+            u.Nome = "U2"; u.Prezzo = 240000; u.CoeffOrnamento = 0.35; u.CoeffServizio = 0.25;
+            foreach (var x in new[] { ("Soggiorno", 28.0), ("Cucina", 12.0), ("Camera", 14.0), ("Bagno", 7.0), ("Corridoio", 5.0), ("Loggia", 8.0), ("Cantina", 10.0), ("Terrazzo", 6.0) })
+            {
+                csiVano v = csiVano.add(c, x.Item1, "P1", null, x.Item1, "", "U2");
+                v.SupVano = x.Item2;
+                v.ExecuteAction(null, 99, 0, 0, "SupVano");
+            }
+            csiVano t = (csiVano)c.getObject(407, "Nome", "Terrazzo");
+            t.Tipo = "Balcone";
+            t.ExecuteAction(null, 99, 0, 0, "Tipo");
+            u.CoeffOrnamento = 0.5;
+            Assert.True(Start.Run(u, "Aggiorna vani e superfici"));
+            Assert.Equal(new[] { 75.5, 3178.81 }, new[] { System.Math.Round(u.SupComm, 6), System.Math.Round(u.Pu, 2) });
+        }
+
+        [Fact]
         public void CondominiumBuildingsAndThousandths()
         {
             // issue 27: a new condominium adds PalazzinaA and PalazzinaB on a lot of four vertices: each gets its .costr (copy of
@@ -66,12 +91,16 @@ namespace Core.Tests
             // use coefficient (Camera 1, Balcone 0.6, Cantina 0.5) as CoeffGlobale (a full condominium skips the check that sets it):
             // virtual areas 30, 15, 5 of 50 -> 600, 300, 100 thousandths
             csiMultiComponent c = (csiMultiComponent)Model(91, Start.Copy("modules/WeltetiaStudio/models/default.condo"));
-            point3D[] lot = { new point3D(100, 200, 0), new point3D(120, 200, 0), new point3D(120, 215, 0), new point3D(100, 215, 0) };
-            foreach (string b in new[] { "PalazzinaA", "PalazzinaB" })
+            // issue 32: PalazzinaB on its own lot; each saved building keeps its lot in its territory (the template's), relative to
+            // its first vertex: A (100,200) (120,200) (120,215) (100,215) -> (0,0) (20,0) (20,15) (0,15);
+            // B (130,200) (155,200) (155,218) (130,218) -> (0,0) (25,0) (25,18) (0,18)
+            foreach (var (b, x0, y0, w, h) in new[] { ("PalazzinaA", 100.0, 200.0, 20.0, 15.0), ("PalazzinaB", 130.0, 200.0, 25.0, 18.0) })
             {
+                point3D[] lot = { new point3D(x0, y0, 0), new point3D(x0 + w, y0, 0), new point3D(x0 + w, y0 + h, 0), new point3D(x0, y0 + h, 0) };
                 csiModel m = c.addBuildMod(b, b, lot);
                 Assert.True(File.Exists(m.getPath()));
                 csiComponent building = m.getComponent();
+                Assert.Equal(new[] { 0, 0, w, 0, w, h, 0, h }, building.getTerritorio().loadCoords(0).SelectMany(p => new[] { p.x, p.y }).ToArray());
                 Start.AddRegistered(building, new csiReference(building)).setVar("Nome", "Ingresso");
                 Start.AddRegistered(building, new csiRecinzione(building)).setVar("Nome", "Muro" + b);
             }
