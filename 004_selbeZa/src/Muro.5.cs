@@ -573,7 +573,7 @@ namespace selbeZa
 						y2 = punto.y;
 					}
 					ls = y1 - y2;
-					striscia.Num = striscia.c * l / Math.Cos(striscia.alpha * Math.PI / 180) + striscia.W * (1 + d) * Math.Cos(striscia.alpha * Math.PI / 180) * Math.Tan(striscia.phi * Math.PI / 180);
+					striscia.Num = striscia.c * l / Math.Cos(striscia.alpha * Math.PI / 180) + striscia.W * (1 + d) * Math.Cos(striscia.alpha * Math.PI / 180) * Math.Tan(striscia.phi);
 					SumNum += striscia.Num;
 					striscia.Den = striscia.W * (1 + d) * Math.Sin(striscia.alpha * Math.PI / 180) + striscia.W * e * (Math.Cos(striscia.alpha * Math.PI / 180) - ls / 2 / R);
 					SumDen += striscia.Den;
@@ -604,8 +604,8 @@ namespace selbeZa
 							y2 = punto.y;
 						}
 						ls = y1 - y2;
-						tg = (1 + Math.Tan(striscia.phi * Math.PI / 180) * Math.Tan(striscia.alpha * Math.PI / 180) / etag) * Math.Cos(striscia.alpha * Math.PI / 180);
-						striscia.Num = (striscia.c * l + striscia.W * (1 + d) * Math.Tan(striscia.phi * Math.PI / 180)) / tg;
+						tg = (1 + Math.Tan(striscia.phi) * Math.Tan(striscia.alpha * Math.PI / 180) / etag) * Math.Cos(striscia.alpha * Math.PI / 180);
+						striscia.Num = (striscia.c * l + striscia.W * (1 + d) * Math.Tan(striscia.phi)) / tg;
 						SumNum += striscia.Num;
 						striscia.Den = striscia.W * (1 + d) * Math.Sin(striscia.alpha * Math.PI / 180) + striscia.W * e * (Math.Cos(striscia.alpha * Math.PI / 180) - ls / 2 / R);
 						SumDen += striscia.Den;

@@ -162,6 +162,10 @@ namespace Core.Tests
             Assert.Equal(40.043, k.getVarD("SpintaT_H"), 3);
             Assert.Equal(143.461, k.getVarD("Snv"), 3);
             Assert.Equal(1.1855, k.getVarD("k"), 4);
+            // "Statica5" (global stability, SLU_A2_M2_R2: phi_d = atan(tan30/1.25) = 0.43269 rad = 24.79 deg, c = 0, gamma_R 1.1):
+            // Fellenius on the critical circle's 25 strips (weights W, base angles alpha as saved):
+            // sum W cos(alpha) tan(phi_d) = 102.767 kN, sum W sin(alpha) = 90.785 kN: k = 102.767/1.1/90.785 = 1.0291
+            Assert.Equal(1.0291, c.getObject(501, "Nome", "Statica5").getVarD("k"), 4);
         }
 
         [Fact]
