@@ -469,10 +469,12 @@ namespace selbeZa
                 double weight = getPesoCls();
                 // calcola la spinta idrostatica
                 double _spinta = calcSpintaIdrostatica();
+                setVarD("R", _spinta);
                 // peso proprio del blocco G1
                 double _g1 = vBlocco * weight;
                 // spinta passiva del terreno
                 double _spPass = calcSpintaPassiva();
+                setVarD("Sp", _spPass);
                 
                 
                 
@@ -493,8 +495,6 @@ namespace selbeZa
                 // salva i dati nella classe
                 setVarD("gamma_cls", weight);
                 setVarD("Area", _Area);
-                setVarD("R", _spinta);
-                setVarD("Sp", _spPass);
                 setVarD("Wtot", _Wtot);
                 setVarD("Mr", _mrib);
                 setVarD("Mstab", _mStab);
