@@ -10,7 +10,7 @@ namespace selbeZa
         /// <summary>
         /// numeri di tipo degli oggetti dell'impianto interno (RF)
         /// </summary>
-        public enum Types { cINT = 6066, cLIN = 561, cSTR = 560 }
+        public enum Types { cINT = 574, cLIN = 561, cSTR = 560 }
 
         // codici applicazione dei moduli (getCodeApp)
         public const int COD_SWM = 90;

@@ -271,10 +271,10 @@ namespace selbeZa
 
     public static class csiElements
     {
-        public const int edsESMalg_RF_Impianto = 6066;
+        public const int edsESMalg_RF_Impianto = 574;
         public const int edsESMalg_RF_Linea = 561;
         public const int edsESMalg_RF_Struttura = 560;
-        public const int edsESMalg_RF_Zona = 6076;
+        public const int edsESMalg_RF_Zona = 563;
     }
 
     public static class csiEntities

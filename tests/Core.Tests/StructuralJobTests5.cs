@@ -38,5 +38,24 @@ namespace Core.Tests
             Assert.Equal("-", s.verR2);
             Assert.Equal(4, c.getDataCount(589));   // one risk record per R1..R4
         }
+
+        [Fact]
+        public void LightningRiskR2OfAnInternalZone()
+        {
+            // F24 "Calcola": the structure above (Nd = 0.0193097 /year, Pb = 1) serving 400 users, tolerable R2 1e-3; an internal
+            // zone serving 100 of them, no protection measures (rp = 1), ordinary fire risk (rf = 0.01), gas/water/power service
+            // lost (LF = 0.1), no installations: RB = Nd*Pb*rp*rf*LF*100/400 = 0.0193097*0.01*0.1*0.25 = 4.82743e-6 = R2 <= 1e-3
+            csiComponent c = Component();
+            Start.Add(c, new csiRischiRF(c));
+            csiStrutturaRF s = Start.Add(c, new csiStrutturaRF(c));
+            s.NG = 4; s.CD = csiStrutturaRF._ListofPosizione[2]; s.L = 20; s.W = 10; s.H = 10; s.Pb = csiStrutturaRF._ListofPb[0];
+            s.R1nt = 10; s.R2nt = 400; s.R2t = 1e-3;
+            csiZonaInternaRF z = Start.Add(c, new csiZonaInternaRF(c));
+            z.Descrizione = "Uffici"; z.R2nz = 100; z.rp = csiZonaInternaRF._ListofRidMP[1]; z.rf = csiZonaInternaRF._ListofRidRI[4];
+            z.R2Lf = csiZonaInternaRF._ListofRisDanni[0];
+            Assert.True(s.ExecuteAction(null, s.getCommands()["Calcola"].cmd, 0, 0, ""));
+            Assert.Equal(4.82743e-6, s.R2, 11);
+            Assert.Equal("SI", s.verR2);
+        }
     }
 }
