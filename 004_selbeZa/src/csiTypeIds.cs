@@ -210,12 +210,12 @@ namespace selbeZa
     public static class csiConstants
     {
         public const int TIPO_collettore_idrico = 6021;
-        public const int TIPO_condotta_idrica = 6135;
+        public const int TIPO_condotta_idrica = 124;
         public const int TIPO_diramazione_idrico = 479;
         public const int TIPO_generatore = 6136;
         public const int TIPO_idrosanitario = 411;
         public const int TIPO_impianto_idrico = 806;
-        public const int TIPO_montante_idrico = 6137;
+        public const int TIPO_montante_idrico = 463;
         public const int TIPO_pozzetto_acquedotto = 143;
         public const string VAR_lunghezza_calc = "lunghezza_calc";
     }
@@ -589,7 +589,7 @@ namespace selbeZa
     public static class e_ot_type
     {
         public const int csiCollettoreIdrico = 6021;
-        public const int csiColonnaMontante = 6060;
+        public const int csiColonnaMontante = 463;
         public const int csiDiramazioneIdrico = 479;
         public const int csiGeneratoreCalore = 542;
         public const int csiIdrosanitario = 411;

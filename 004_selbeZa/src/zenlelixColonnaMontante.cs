@@ -3,7 +3,7 @@ using static selbeZa.csiFlowSegment;
 
 namespace selbeZa {
 
-    public class csiColonnaMontante : csiFlowSegment {
+    public class csiColonnaMontante : csiFlowSegment, ICsiElementoImpianto {
         public csiColonnaMontante(csiComponent component) : base(component) {
         }
         public csiColonnaMontante(csiComponent component, int index) : base(component, index) {
@@ -302,7 +302,7 @@ namespace selbeZa {
  
             return rv;
         }
-        public point3D getImpiantoPoint() {
+        public point3D getImpiantoPoint(int drawmode) {
   
                 return getBasePoint();
         }

@@ -86,6 +86,57 @@ namespace Core.Tests
             Assert.Equal(0.3, d2.Qo, 6);
             Assert.Equal(1.492, d2.getVarD("V"), 3);
         }
+
+        [Fact]
+        public void WaterSupplyPlantRiserAndSupplyPipe()
+        {
+            // G7 "Verifica": intake manhole PA (head 12 m) -> pipe T1 (25 m, 25 mm) -> delivery manhole PE -> riser M1 -> collector C1
+            // on floor P1 (3 m) -> two washbasins (UCf 1), branches of no length. M1 UC = 2, Qo = 2/10 = 0.2 l/s, carried by T1:
+            // V = 0.0002/(pi*0.025^2/4) = 0.40744 m/s, Re = 0.40744*0.025/1.14e-6 = 8935, Colebrook (k 2 mm):
+            // lambda = 0.092047, DH = 0.092047/0.025*0.40744^2/19.62*25 = 0.7788 m: PE head = 11.2212; one floor, no local loss:
+            // fixtures' pressure = 11.2212 - 3 = 8.2212 m (within 5..10)
+            csiComponent c = Start.Library(Start.Host);
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casa.idrosan");
+            foreach (string[] t in new[] { new[] { "MS16", "0.016" }, new[] { "PE25", "0.025" }, new[] { "AZ50", "0.05" } })
+            {
+                csiTipologia pipe = new csiTipologia(c);
+                pipe.createDataRow();
+                pipe.setDefault();
+                pipe.Nome = t[0];
+                pipe.setVar("Forma2D", "Circolare piena;" + t[1]);
+                c.addNewObject(pipe);
+            }
+            c.registerObject(new csiPiano(c));
+            c.createDataSet();
+            csiPiano.add(c, "P1", null, 3, 3, 0);
+            Start.Add(c, new csiImpiantoIdrico(c));
+            csiPozzettoAcquedotto pa = Start.Add(c, new csiPozzettoAcquedotto(c)), pe = Start.Add(c, new csiPozzettoAcquedotto(c));
+            pa.Nome = "PA"; pa.Funzione = "presa"; pa.H = 12;
+            pe.Nome = "PE"; pe.Funzione = "erogazione";
+            pa.setPoint(4, new point3D(0, 0, 0)); pe.setPoint(4, new point3D(25, 0, 0));
+            csiCondotta t1 = Start.Add(c, new csiCondotta(c));
+            t1.Nome = "T1"; t1.Origine = pa.getLinkName(); t1.Recapito = pe.getLinkName(); t1.Tipologia = "PE25"; t1.lunghezza_calc = 25;
+            csiColonnaMontante m1 = Start.Add(c, new csiColonnaMontante(c));
+            m1.Nome = "M1"; m1.Origine = pe.getLinkName(); m1.Tipo = "acqua fredda"; m1.Tipologia = "AZ50";
+            csiCollettoreIdrico col = Start.Add(c, new csiCollettoreIdrico(c));
+            col.Nome = "C1";
+            csiIdrosanitario l1 = Start.Add(c, new csiIdrosanitario(c)), l2 = Start.Add(c, new csiIdrosanitario(c));
+            csiDiramazioneIdrico d0 = Start.Add(c, new csiDiramazioneIdrico(c));
+            d0.Tipo = "acqua fredda"; d0.Origine = m1.getLinkName(); d0.Recapito = col.getLinkName(); d0.Tipologia = "MS16";
+            foreach (csiIdrosanitario l in new[] { l1, l2 })
+            {
+                l.Tipo = "Lavabo"; l.UCf = 1; l.Piano = "P1";
+                csiDiramazioneIdrico d = Start.Add(c, new csiDiramazioneIdrico(c));
+                d.Tipo = "acqua fredda"; d.Origine = col.getLinkName(); d.Recapito = l.getLinkName(); d.Tipologia = "MS16";
+            }
+            Assert.True(Start.Run(c.getObject(csiConstants.TIPO_impianto_idrico, 1), "Verifica"));
+            Assert.Equal(2, m1.UC, 6);
+            Assert.Equal(0.2, m1.Qo, 6);
+            Assert.Equal(0.2, t1.Qo, 6);
+            Assert.Equal(11.2212, pe.H, 4);
+            Assert.Equal(8.2212, l1.Pf, 4);
+            Assert.Equal(8.2212, l2.Pf, 4);
+        }
     
         [Fact]
         public void DwellingUnitGivesItsRoomsVolumeToTheThermalZone()
