@@ -90,7 +90,7 @@ namespace selbeZa
 				double Qc=Q*dosaggio/1000.0;
 				double Qs=(1.0/(concentrazione/100.0))*Qc;
 				double Qsd=Qs*concentrazione/diluizione;
-				double Vs=Qs*24.0*Tstoc;
+				double Vs=Qs*24.0*Tstoc/1000.0;
 
 				//miscelazione
 				if (Tcontatto<=0)

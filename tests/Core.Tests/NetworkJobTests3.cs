@@ -49,6 +49,10 @@ namespace Core.Tests
             Assert.Equal(0.4, imp.oSedimentazione1.Alt, 6);
             Assert.Contains("#### SEDIMENTAZIONE PRIMARIA", Start.Texts(c));
             Assert.Contains("Volume di sedimentazione [mc]: 3.33333333333333", Start.Texts(c));
+            // chlorination (k 3, dose 3 mg/l, 12 % solution, 15 days): Q = 3 x 6.667 = 20 mc/h x 3 g/mc = 60 g/h / 0.12 = 0.5 l/h;
+            // 0.5 x 24 x 15 = 180 l x 1.2 = 216 l = 0.216 mc of storage
+            Assert.Equal(0.216, imp.oClorazione.VStoc, 9);
+            Assert.Contains("Volume di stoccaggio ipoclorito [mc]: 0.216", Start.Texts(c));
         }
 
         [Fact]
