@@ -162,6 +162,10 @@ namespace Core.Tests
             Assert.Equal(40.043, k.getVarD("SpintaT_H"), 3);
             Assert.Equal(143.461, k.getVarD("Snv"), 3);
             Assert.Equal(1.1855, k.getVarD("k"), 4);
+            // "Statica5" (global stability, SLU_A2_M2_R2: phi_d = atan(tan30/1.25) = 0.43269 rad = 24.79 deg, c = 0, gamma_R 1.1):
+            // Fellenius on the critical circle's 25 strips (weights W, base angles alpha as saved):
+            // sum W cos(alpha) tan(phi_d) = 102.767 kN, sum W sin(alpha) = 90.785 kN: k = 102.767/1.1/90.785 = 1.0291
+            Assert.Equal(1.0291, c.getObject(501, "Nome", "Statica5").getVarD("k"), 4);
         }
 
         [Fact]
@@ -191,6 +195,14 @@ namespace Core.Tests
             Assert.Equal(39.6, b.G, 6);
             Assert.Equal(189.54, b.Sp, 6);
             Assert.Equal(43.0137, b.Wtot, 4);
+            // moments: R = 10*pi*0.3^2/4 = 0.706858, Mr = R*(0.5 + 0.3 + 0.5)/2 = 0.459458; Mstab = Sp*H/3 + G1*b1 + G2*b2 =
+            // 189.54*2/3 + (0.8 m3 above the pipe *22)*(0.5/3*6/4) + (1 m3 below *22)*(1/3*6/4) = 126.36 + 4.4 + 11 = 141.76;
+            // Pc 10 -> 14, recalculated: R = 0.989602, Mr = 0.643241
+            Assert.Equal(0.459458, b.Mr, 6);
+            Assert.Equal(141.76, b.Mstab, 6);
+            b.Pc = 14;
+            b.ExecuteAction(null, 99, 0, 0, "Pc");
+            Assert.Equal(0.643241, b.Mr, 6);
         }
 
         [Fact]
