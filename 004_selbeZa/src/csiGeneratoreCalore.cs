@@ -14,7 +14,7 @@ using System.Windows.Forms;
 
 namespace selbeZa
 {
-	public class csiGeneratoreCalore : csiEnergyConversionDevice
+	public class csiGeneratoreCalore : csiEnergyConversionDevice, ICsiElementoImpianto
 	{
 		/// <summary>
 		/// The letter prefixes make the property grid, which sorts categories alphabetically by
@@ -313,7 +313,7 @@ namespace selbeZa
 		}
 
 		//-------------------------------------------------------------------------------
-		public point3D getImpiantoPoint()
+		public point3D getImpiantoPoint(int drawmode)
 		{
 			return getBasePoint();
 		}

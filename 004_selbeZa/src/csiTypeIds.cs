@@ -212,7 +212,7 @@ namespace selbeZa
         public const int TIPO_collettore_idrico = 6021;
         public const int TIPO_condotta_idrica = 124;
         public const int TIPO_diramazione_idrico = 479;
-        public const int TIPO_generatore = 6136;
+        public const int TIPO_generatore = 542;
         public const int TIPO_idrosanitario = 411;
         public const int TIPO_impianto_idrico = 806;
         public const int TIPO_montante_idrico = 463;

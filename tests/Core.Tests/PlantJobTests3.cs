@@ -129,7 +129,10 @@ namespace Core.Tests
                 csiDiramazioneIdrico d = Start.Add(c, new csiDiramazioneIdrico(c));
                 d.Tipo = "acqua fredda"; d.Origine = col.getLinkName(); d.Recapito = l.getLinkName(); d.Tipologia = "MS16";
             }
+            Start.Add(c, new csiGeneratoreCalore(c));
             Assert.True(Start.Run(c.getObject(csiConstants.TIPO_impianto_idrico, 1), "Verifica"));
+            // the plant's hot water units (ACS) are its heat generators (type 542)
+            Assert.Equal(1, ((csiImpiantoIdrico)c.getObject(csiConstants.TIPO_impianto_idrico, 1)).ACS);
             Assert.Equal(2, m1.UC, 6);
             Assert.Equal(0.2, m1.Qo, 6);
             Assert.Equal(0.2, t1.Qo, 6);
