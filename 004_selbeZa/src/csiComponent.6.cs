@@ -102,13 +102,13 @@ namespace selbeZa
                 getObject((int)ot_cost.ot_tipologia, I).setVar("Utilizzata", false);
         }
 
-        // parametro della tipologia di nome dato nella categoria (es. "Acciai.carpenteria")
+        // parametro del tipo di nome dato nella categoria (es. "Acciai.carpenteria"): dal file, dal suo archivio o dai tipi base
         public double getTipoParameter(string categoria, string nome, string param, double def)
         {
-            csiTipologia tipologia = getTipologia(nome, true);
-            if (Equals(tipologia, null) || !tipologia.Categoria.StartsWith(categoria)) return def;
-            if (tipologia.getParameterS(param).Equals("")) return def;
-            return tipologia.getParameter(param);
+            csiTipo tipo = getTipo(categoria, nome);
+            if (Equals(tipo, null) && !Equals(cmpTipiBase, null)) tipo = cmpTipiBase.getTipo(categoria, nome);
+            if (Equals(tipo, null) || tipo.getParameterS(param).Equals("")) return def;
+            return tipo.getParameter(param);
         }
 
         // quote dei piani del modello in ordine crescente

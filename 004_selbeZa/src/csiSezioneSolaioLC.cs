@@ -88,6 +88,27 @@ namespace selbeZa
             return true;
         }
 
+        /// <summary>
+        /// Consegna al modello i ferri (FerroCA) collegati a ogni campo (inferiori) e a ogni appoggio (superiori):
+        /// dall'ascissa Xo per la lunghezza del tratto utile (cm), con il link del ferro
+        /// </summary>
+        public void setArmature(SolaioLC sl)
+        {
+            for (int i = 1; i <= sl.tratti.Count + sl.appoggi.Count; i++)
+            {
+                bool campata = i <= sl.tratti.Count;
+                int k = campata ? i : i - sl.tratti.Count;
+                csiObject[] ferri = component.getObjects(csiObject.otFerroCA, "Link", campata ? sl.getLinkLuce(k) : sl.getLinkAppoggio(k));
+                if (object.Equals(ferri, null)) continue;
+                foreach (csiFerroCA fc in ferri)
+                {
+                    double xend = fc.Xo + fc.getLen0()[0].ro;
+                    if (campata) sl.addFerroCampata(fc.getLink(), sl.bSbalzoSx ? k - 1 : k, fc.Qta, fc.Diametro, fc.Xo, xend);
+                    else sl.addFerroAppoggio(fc.getLink(), k, fc.Qta, fc.Diametro, fc.Xo, xend);
+                }
+            }
+        }
+
         public override bool calculate()
         {
             component.clearMessages();
@@ -106,6 +127,7 @@ namespace selbeZa
                 return false;
             if (!setParametriDiCalcolo(sl))
                 return false;
+            setArmature(sl);
             try
             {
                 sl.Verifica();

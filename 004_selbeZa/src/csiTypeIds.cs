@@ -551,7 +551,7 @@ namespace selbeZa
         ot_SezioneSolaioSLU = 6188,
         ot_SldLSLE = 6189,
         ot_SldLSLU = 6190,
-        ot_TipoAcciaio = 6191,
+        ot_TipoAcciaio = 262,
         ot_Tipologia = 208,
         ot_Tratto = 462,
         ot_TrattoSezioneSolaio = 462,

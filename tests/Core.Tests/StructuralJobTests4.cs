@@ -1,4 +1,8 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using selbeZa;
+using selbeZa.core;
 using Xunit;
 
 namespace Core.Tests
@@ -28,7 +32,7 @@ namespace Core.Tests
             a.handleCommand = delegate (csiActionCommand ac)
             {
                 filter = ac.filter;
-                return new System.Collections.Generic.Dictionary<string, string> { { "ID", "1" } };
+                return new Dictionary<string, string> { { "ID", "1" } };
             };
             try
             {
@@ -72,6 +76,76 @@ namespace Core.Tests
             Assert.Equal(57.776, s.getVarD("Mrd"), 3);
             Assert.Equal(211.695, s.getVarD("Vrd"), 3);
             Assert.Equal("Verifica soddisfatta", s.getVarS("VerificaSLU"));
+        }
+
+        [Fact]
+        public void SteelFloorSectionWithTheSteelPickedFromTheBaseTypes()
+        {
+            // F16: a new .solacc opened by the host; the beams' steel picked from the base types archive (S275, Es 210000);
+            // wall | field (IPE 200 every 100 cm, span 6 m, G1 1.5, Qk 2) | wall: q = 1.3*1.5 + 1.5*2 = 4.95 kN/m,
+            // M = 4.95*36/8 = 22.28 kNm, T = 4.95*6/2 = 14.85 kN; Mrd = 220.6e3*275/1.05/1e6 = 57.78 kNm,
+            // Vrd = 1400*275/(1.05*sqrt3)/1000 = 211.70 kN; deflection under G1 5*1.5*6000^4/(384*210000*1943e4) = 6.20 mm
+            Start.Program(new appWeltetiaStudio());
+            csiTaskManager.UpdateSharedLibraries();
+            string file = Path.Combine(Path.GetTempPath(), "coretests-" + System.Guid.NewGuid().ToString("N"), "solaio.solacc");
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, "<?xml version=\"1.0\" standalone=\"yes\"?>\n<LibraryDataSet>\n</LibraryDataSet>\n");
+            csiComponent c = Start.Open(file);
+            Assert.NotNull(c);
+            Start.Register(c, new csiCarico(c), new csiTrattoSezioneSolaio(c), new csiSezioneVerificaSolaioAcciaioSLU(c), new csiSezioneVerificaSolaioAcciaioSLE(c));
+            foreach (var t in new[] { ("M30", "Forma3D", "Cubo;1;0.3;3", ""), ("SA", "Forma2D", "Rettangolare piena;0.2;0.2", "trave_It=100;profilato=IPE 200"),
+                ("IPE 200", "Forma2D", "Rettangolare piena;0.1;0.2", "A=28.5;Iy=1943;Wely=194.3;Wply=220.6;Avz=14") })
+            {
+                csiTipologia k = Start.AddOnce(c, new csiTipologia(c));
+                k.Nome = t.Item1; k.setVar(t.Item2, t.Item3); k.setVar("Parametri", t.Item4);
+            }
+            Start.AddOnce(c, new csiProgettoSolaioAcciaio(c));
+            Start.Register(c, new csiMuro(c), new csiCampoSolaioAcciaio(c));
+            System.Func<csiObject, string, csiObject> draw = (proto, tipologia) =>
+            {
+                csiObject o = c.getObject(proto.csiType()).clone();
+                o.createDataRow();
+                o.setDefault();
+                o.setVar("Tipologia", tipologia);   // the typology the user draws the element with
+                Assert.True(c.addNewObject(o));
+                return o;
+            };
+            csiObject[] e = { draw(new csiMuro(c), "M30"), draw(new csiCampoSolaioAcciaio(c), "SA"), draw(new csiMuro(c), "M30") };
+            csiCampoSolaioAcciaio f = (csiCampoSolaioAcciaio)e[1];
+            f.Nome = "F1"; f.G1 = 1.5; f.Qk = 2;
+            f.saveCoords(0, new[] { new point3D(0, 0, 0), new point3D(600, 0, 0), new point3D(600, 400, 0), new point3D(0, 400, 0) });
+            csiSezioneSolaioAcciaio s = Start.AddOnce(c, new csiSezioneSolaioAcciaio(c));
+            s.Nome = "S1";
+            s.setElements(string.Join(";", e.Select(o => o.getLink())));
+            string[] listed = null;
+            c.cmpTipiBase.handleCommand = delegate (csiActionCommand ac)
+            {
+                csiObject[] steels = c.cmpTipiBase.getObjects(ac.ot_type, ac.filter);
+                listed = steels.Select(o => o.getVarS("Nome")).ToArray();
+                return new Dictionary<string, string> { { "ID", steels[0].ID.ToString() } };
+            };
+            try
+            {
+                s.Materiale = s.find(s, "Materiale", s.Materiale);
+            }
+            finally
+            {
+                c.cmpTipiBase.handleCommand = Start.Record;
+            }
+            Assert.Equal(new[] { "S275" }, listed);
+            Assert.Equal(210000, s.E);
+            Assert.True(s.calculate(), string.Join("|", Start.Messages()));
+            csiObject[] slu = c.getObjects(630);
+            Assert.Equal(3, slu.Length);
+            Assert.Equal(22.28, slu[1].getVarD("M"), 2);
+            Assert.Equal(14.85, slu[0].getVarD("T"), 2);
+            foreach (csiObject r in slu)
+            {
+                Assert.Equal(57.78, r.getVarD("Mrd"), 2);
+                Assert.Equal(211.70, r.getVarD("Vrd"), 2);
+                Assert.Equal("sezione verificata", r.getVarS("Verifica"));
+            }
+            Assert.Equal(6.20, c.getObject(631, 1).getVarD("f_perm"), 2);
         }
 
         [Fact]
@@ -128,7 +202,7 @@ namespace Core.Tests
             Start.Program(new appWeltetiaStudio());
             Assert.Null(Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.strucalc").Replace(".strucalc", ".muro")));
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "progetto.muro");
+            c.FileName = Path.Combine(Path.GetTempPath(), "progetto.muro");
             c.handleCommand = Start.Record;
             c.subComponents.Add(new edsApp(c));
             foreach (csiConfigObject cfg in csiTaskManager.getDomainApplicationConfigObjs(0, "muro", 1))
@@ -174,7 +248,7 @@ namespace Core.Tests
             // passive thrust 0.5*18*(2^2-0.7^2)*2*3 = 189.54 kN; on the ground Wtot = 39.6 + (1 + 10*pi*0.3^2/4)*2 = 43.0137 kN
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "blocchi.blanc");
+            c.FileName = Path.Combine(Path.GetTempPath(), "blocchi.blanc");
             c.subComponents.Add(new edsApp(c));
             c.registerObjects();
             c.registerObject(new csiCombinazioneCaricoGEO(c));
@@ -202,7 +276,7 @@ namespace Core.Tests
             // (compression), tie N = 7.071*cos45 = 5 kN
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "capriata.capriata");
+            c.FileName = Path.Combine(Path.GetTempPath(), "capriata.capriata");
             c.subComponents.Add(new edsApp(c));
             c.registerObjects();
             csiStruttura2D.registerObjects(c);
@@ -245,7 +319,7 @@ namespace Core.Tests
             // Kp = 195652.2, stiffness change (Kp - Ke)/Ke = +3.30 %
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vani.apevani");
+            c.FileName = Path.Combine(Path.GetTempPath(), "vani.apevani");
             c.subComponents.Add(new edsApp(c));
             c.registerObjects();
             c.registerObject(new csiProgettoAperturaVani(c));
@@ -263,7 +337,7 @@ namespace Core.Tests
             {
                 csiMuro m = Start.AddRegistered(c, new csiMuro(c));
                 m.setVar("Nome", nome); m.Tipologia = "Muratura"; m.H = 3; m.hf = 1;
-                m.saveCoords(0, new selbeZa.core.point3D[] { new selbeZa.core.point3D(0, 0, 0), new selbeZa.core.point3D(5, 0, 0) });
+                m.saveCoords(0, new point3D[] { new point3D(0, 0, 0), new point3D(5, 0, 0) });
                 if (nome.Equals("PROGETTO"))
                 {
                     csiAperturaMuro a = Start.AddRegistered(c, new csiAperturaMuro(c));
