@@ -32,7 +32,7 @@ namespace Core.Tests
             a.handleCommand = delegate (csiActionCommand ac)
             {
                 filter = ac.filter;
-                return new Dictionary<string, string> { { "ID", "1" } };
+                return new System.Collections.Generic.Dictionary<string, string> { { "ID", "1" } };
             };
             try
             {
@@ -202,7 +202,7 @@ namespace Core.Tests
             Start.Program(new appWeltetiaStudio());
             Assert.Null(Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.strucalc").Replace(".strucalc", ".muro")));
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = Path.Combine(Path.GetTempPath(), "progetto.muro");
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "progetto.muro");
             c.handleCommand = Start.Record;
             c.subComponents.Add(new edsApp(c));
             foreach (csiConfigObject cfg in csiTaskManager.getDomainApplicationConfigObjs(0, "muro", 1))
@@ -252,7 +252,7 @@ namespace Core.Tests
             // passive thrust 0.5*18*(2^2-0.7^2)*2*3 = 189.54 kN; on the ground Wtot = 39.6 + (1 + 10*pi*0.3^2/4)*2 = 43.0137 kN
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = Path.Combine(Path.GetTempPath(), "blocchi.blanc");
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "blocchi.blanc");
             c.subComponents.Add(new edsApp(c));
             c.registerObjects();
             c.registerObject(new csiCombinazioneCaricoGEO(c));
@@ -288,7 +288,7 @@ namespace Core.Tests
             // (compression), tie N = 7.071*cos45 = 5 kN
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = Path.Combine(Path.GetTempPath(), "capriata.capriata");
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "capriata.capriata");
             c.subComponents.Add(new edsApp(c));
             c.registerObjects();
             csiStruttura2D.registerObjects(c);
@@ -331,7 +331,7 @@ namespace Core.Tests
             // Kp = 195652.2, stiffness change (Kp - Ke)/Ke = +3.30 %
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
-            c.FileName = Path.Combine(Path.GetTempPath(), "vani.apevani");
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "vani.apevani");
             c.subComponents.Add(new edsApp(c));
             c.registerObjects();
             c.registerObject(new csiProgettoAperturaVani(c));
@@ -349,7 +349,7 @@ namespace Core.Tests
             {
                 csiMuro m = Start.AddRegistered(c, new csiMuro(c));
                 m.setVar("Nome", nome); m.Tipologia = "Muratura"; m.H = 3; m.hf = 1;
-                m.saveCoords(0, new point3D[] { new point3D(0, 0, 0), new point3D(5, 0, 0) });
+                m.saveCoords(0, new selbeZa.core.point3D[] { new selbeZa.core.point3D(0, 0, 0), new selbeZa.core.point3D(5, 0, 0) });
                 if (nome.Equals("PROGETTO"))
                 {
                     csiAperturaMuro a = Start.AddRegistered(c, new csiAperturaMuro(c));
