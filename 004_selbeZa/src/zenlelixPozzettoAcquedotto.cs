@@ -6,7 +6,7 @@ using System.Data;
 using System.IO;
 namespace selbeZa
 {
-	public class csiPozzettoAcquedotto : csiPozzetto
+	public class csiPozzettoAcquedotto : csiPozzetto, ICsiElementoImpianto
 	{
 		public csiPozzettoAcquedotto( csiComponent component ) : base( component ) {}
 
@@ -522,5 +522,17 @@ namespace selbeZa
 			}	
 		}
 		#endregion EXT_Idrosan
+
+		#region interface ICsiElementoImpianto
+		public double getImpiantoProperty( string Name, int dir, ICsiElementoImpianto end ) { return 0; }
+
+		public point3D getImpiantoPoint( int drawmode ) { return getBasePoint(); }
+
+		public virtual ICsiElementoImpianto getImpiantoNext() { return null; }
+
+		public virtual ICsiElementoImpianto getImpiantoPrevious() { return null; }
+
+		public string getNomePiano() { return Piano; }
+		#endregion interface ICsiElementoImpianto
 	}
 }

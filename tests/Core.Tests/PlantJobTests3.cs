@@ -140,6 +140,55 @@ namespace Core.Tests
             Assert.Equal(8.2212, l1.Pf, 4);
             Assert.Equal(8.2212, l2.Pf, 4);
         }
+
+        [Fact]
+        public void WaterSupplyPlantBranchFedByTheDeliveryManhole()
+        {
+            // G7 "Verifica": PA (head 45 m) -> T1 (25 m, 40 mm) -> PE -> branch d0 (10 m, 25 mm) -> collector C1 on P1 (3 m)
+            // -> washbasin and bidet (UCf 1). d0 UC = C1 UCf = 2, Qo = 0.2 l/s; PE takes d0's UC as its flow: T1 Q = 2 l/s,
+            // V = 1.5915 m/s, Re = 55844, Colebrook (k 2 mm) lambda = 0.071873, DH = 5.7995 m: PE head = 39.2005;
+            // d0 (Kcw 1 mm): V = 0.40744 m/s, Re = 8935, lambda = 0.067410, J = 0.022814: DH = 0.22814 m;
+            // fixtures' pressure = 39.2005 - 0.2281 - 3 = 35.9724 m
+            csiComponent c = Start.Library(Start.Host);
+            c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casa.idrosan");
+            foreach (string[] t in new[] { new[] { "MS16", "0.016" }, new[] { "PE25", "0.025" }, new[] { "PE40", "0.04" } })
+            {
+                csiTipologia pipe = new csiTipologia(c);
+                pipe.createDataRow();
+                pipe.setDefault();
+                pipe.Nome = t[0];
+                pipe.setVar("Forma2D", "Circolare piena;" + t[1]);
+                c.addNewObject(pipe);
+            }
+            c.registerObject(new csiPiano(c));
+            c.createDataSet();
+            csiPiano.add(c, "P1", null, 3, 3, 0);
+            Start.Add(c, new csiImpiantoIdrico(c));
+            csiPozzettoAcquedotto pa = Start.Add(c, new csiPozzettoAcquedotto(c)), pe = Start.Add(c, new csiPozzettoAcquedotto(c));
+            pa.Nome = "PA"; pa.Funzione = "presa"; pa.H = 45;
+            pe.Nome = "PE"; pe.Funzione = "erogazione";
+            foreach (int mode in new[] { 0, 4 }) { pa.setPoint(mode, new point3D(0, 0, 0)); pe.setPoint(mode, new point3D(25, 0, 0)); }
+            csiCondotta t1 = Start.Add(c, new csiCondotta(c));
+            t1.Nome = "T1"; t1.Origine = pa.getLinkName(); t1.Recapito = pe.getLinkName(); t1.Tipologia = "PE40"; t1.lunghezza_calc = 25;
+            csiCollettoreIdrico col = Start.Add(c, new csiCollettoreIdrico(c));
+            col.Nome = "C1";
+            csiDiramazioneIdrico d0 = Start.Add(c, new csiDiramazioneIdrico(c));
+            d0.Tipo = "acqua fredda"; d0.Origine = pe.getLinkName(); d0.Recapito = col.getLinkName(); d0.Tipologia = "PE25"; d0.lunghezza_calc = 10;
+            csiIdrosanitario l1 = Start.Add(c, new csiIdrosanitario(c)), l2 = Start.Add(c, new csiIdrosanitario(c));
+            l1.Tipo = "Lavabo"; l2.Tipo = "Bidet";
+            foreach (csiIdrosanitario l in new[] { l1, l2 })
+            {
+                l.UCf = 1; l.Piano = "P1";
+                csiDiramazioneIdrico d = Start.Add(c, new csiDiramazioneIdrico(c));
+                d.Tipo = "acqua fredda"; d.Origine = col.getLinkName(); d.Recapito = l.getLinkName(); d.Tipologia = "MS16";
+            }
+            Assert.True(Start.Run(c.getObject(csiConstants.TIPO_impianto_idrico, 1), "Verifica"));
+            Assert.Equal(0.2, d0.Qo, 6);
+            Assert.Equal(2, t1.Qo, 6);
+            Assert.Equal(39.2005, pe.H, 4);
+            Assert.Equal(35.9724, l1.Pf, 4);
+            Assert.Equal(35.9724, l2.Pf, 4);
+        }
     
         [Fact]
         public void DwellingUnitGivesItsRoomsVolumeToTheThermalZone()
