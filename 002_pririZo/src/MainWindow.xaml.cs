@@ -32,6 +32,8 @@ namespace pririZo
         private void cmbModel_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
             string[] s = null;
+            component = null;
+            modelFileName = "";
 
             if (maps.TryGetValue((string)cmbModel.SelectedValue, out s))
                 cmbOperation.ItemsSource = s;
