@@ -13,6 +13,8 @@ namespace pririZo
         public static void exportFgn(selbeZa.csiComponent component, string filenameOut, string[] options)
         {
             SpreadsheetDocument doc = Excel.CreateWorkbook(filenameOut);
+            try
+            {
 
             bool exp_Territorio = false;
             bool exp_Fognatura = false;
@@ -41,7 +43,7 @@ namespace pririZo
                 if (option.StartsWith("Collettori")) exp_Collettori = true;
                 if (option.StartsWith("Tabella pioggia")) exp_TabellaPioggia = true;
                 if (option.StartsWith("Verifica portate massime")) exp_VerificaPortateMassime = true;
-                if (option.StartsWith("Verifica portate nere")) exp_VerificaPortateNere = true;
+                if (option.StartsWith("Verifica portate nere") && !option.StartsWith("Verifica portate nere di punta")) exp_VerificaPortateNere = true;
                 if (option.StartsWith("Verifica portate nere di punta")) exp_VerificaPortateNerePunta = true;
                 if (option.StartsWith("Elenco prezzi")) exp_ElencoPrezzi = true;
                 if (option.StartsWith("Computo")) exp_Computo = true;
@@ -411,13 +413,19 @@ namespace pririZo
             }
 
             doc.Save();
-            doc.Close();
+            }
+            finally
+            {
+                doc.Close();
+            }
 
         }
 
         public static void exportAcq(selbeZa.csiComponent component, string filenameOut, string[] options)
         {
             SpreadsheetDocument doc = Excel.CreateWorkbook(filenameOut);
+            try
+            {
 
             bool exp_Territorio = false;
             bool exp_Acquedotto = false;
@@ -645,13 +653,19 @@ namespace pririZo
             }
 
             doc.Save();
-            doc.Close();
+            }
+            finally
+            {
+                doc.Close();
+            }
 
         }
 
         public static void exportCmp(selbeZa.csiComponent component, string filenameOut, string[] options)
         {
             SpreadsheetDocument doc = Excel.CreateWorkbook(filenameOut);
+            try
+            {
             bool exp_ElencoPrezzi = false;
             bool exp_Computo = false;
             bool exp_Sommario = false;
@@ -784,7 +798,11 @@ namespace pririZo
             }
 
             doc.Save();
-            doc.Close();
+            }
+            finally
+            {
+                doc.Close();
+            }
 
         }
 
