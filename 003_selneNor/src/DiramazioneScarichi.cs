@@ -94,12 +94,12 @@ namespace selneNor
       double Qmax = 0;
 
       #region controllo scarichi acque
-      if (lavabi > 0) Qpz += selviRen.libf_QNere.getDU("Lavabo", sistema);
-      if (bidet > 0) Qpz += selviRen.libf_QNere.getDU("Bidet", sistema);
-      if (vasi > 0) Qpz += selviRen.libf_QNere.getDU("WC 4lt", sistema);
-      if (vasche > 0) Qpz += selviRen.libf_QNere.getDU("Vasca", sistema);
-      if (docce > 0) Qpz += selviRen.libf_QNere.getDU("Doccia", sistema);
-      if (lavelli > 0) Qpz += selviRen.libf_QNere.getDU("Lavello", sistema);
+      if (lavabi > 0) Qpz += selviRen.libf_QNere.getDU("Lavabo", sistema) * lavabi;
+      if (bidet > 0) Qpz += selviRen.libf_QNere.getDU("Bidet", sistema) * bidet;
+      if (vasi > 0) Qpz += selviRen.libf_QNere.getDU("WC 4lt", sistema) * vasi;
+      if (vasche > 0) Qpz += selviRen.libf_QNere.getDU("Vasca", sistema) * vasche;
+      if (docce > 0) Qpz += selviRen.libf_QNere.getDU("Doccia", sistema) * docce;
+      if (lavelli > 0) Qpz += selviRen.libf_QNere.getDU("Lavello", sistema) * lavelli;
       Qt = Qpz;
       Qww = selviRen.libf_QNere.getQww(0.5, Qpz);
       Qmax = selviRen.libf_QNere.calcQmaxDiramazioneSV(D, sistema, false);
