@@ -124,6 +124,8 @@ namespace selneNor
                 sDescrizione = oS.ToString();
                 W = Vscavo;
             }
+            else
+                W = Math.Round(resolveCriterioComputo(criterio), 2);
 
             csiRigoComputo rigo = csiRigoComputo.add(component, voce, sDescrizione, L, l, h, W);
                         
@@ -233,6 +235,8 @@ namespace selneNor
         {
             csiObject op1 = csiObjectLink.getCsiObject(component,Link1);
             csiObject op2 = csiObjectLink.getCsiObject(component,Link2);
+            if (object.Equals(op1, null) || object.Equals(op2, null))
+                return;
 
             //Calcolo su collettore scarico
             if (op1.csiType() == 115 && op2.csiType() == 115)
