@@ -248,8 +248,8 @@ namespace selneNor
 			if (coords.Length<2)
 				return;
 
-			double xt=csiEMTrasporto.territorio.getX(), yt=csiEMTrasporto.territorio.getY();
             csiEMTrasporto.territorio = component.getTerritorio();
+			double xt=csiEMTrasporto.territorio.getX(), yt=csiEMTrasporto.territorio.getY();
 
 			double x=xt+coords[0].x, y=yt+coords[0].y;
 			coords[0].z=ZIni;
@@ -308,7 +308,7 @@ namespace selneNor
 			if (Equals(csiEMTrasporto.territorio, null)) return false;
 			double x = csiEMTrasporto.territorio.getX(), y = csiEMTrasporto.territorio.getY();
 			Zini=csiParser.resolveD(component, component.getMainObject().objectName()+".Zini");
-			var strmR = new System.IO.StreamReader(filename);
+			using (var strmR = new System.IO.StreamReader(filename)) {
 			string line = strmR.ReadLine();
 			line = strmR.ReadLine();//prima riga intestazione
 			while (!Equals(line, null)) {
@@ -327,7 +327,8 @@ namespace selneNor
 				el.Nome = ln[0];
 				string[] svals = ln[1].Split(',');
 				if (svals.Length<4 || svals.Length%2!=0) {
-					break;//errore nel numero di punti
+					line = strmR.ReadLine();
+					continue;//errore nel numero di punti
 				}
 				point3D[] coords = new point3D[svals.Length/2];
 				for (int i=1;i<=svals.Length;i+=2){
@@ -336,7 +337,7 @@ namespace selneNor
 					coords[(i - 1) / 2].y -= y;
 				}
 				el.saveCoords(coords);
-				if (ln[2][0].Equals('?')) {//sezione contenuta in database
+				if (ln[2].StartsWith("?")) {//sezione contenuta in database
 					csiTipologia tip=findTipologia(ln[2].Substring(1));
 					if(!Equals(tip, null))
 						el.setVar("Tipologia", tip.Nome);
@@ -354,6 +355,7 @@ namespace selneNor
 				line = strmR.ReadLine();
 			}
 			strmR.Close();
+			}
 
 			return true;
 		}
@@ -517,6 +519,8 @@ namespace selneNor
 		public double V {
 			get {
 				createSez();
+				if (Equals(sez, null))
+					return setVarD("V", 0);
 				return setVarD("V", sez.getVu(h, pendenza/100));
 			}
 			set { setVarRange("V", value); }
@@ -569,7 +573,7 @@ namespace selneNor
 			get
 			{
 				createSez();
-				return setVarD("H", sez.getHTot());
+				return setVarD("H", sez.getH(h, Qo));
 			}
 		}
 
@@ -659,7 +663,7 @@ namespace selneNor
 			get
 			{
 				createSez();
-				return setVarD("Vc", sez.getVc(h));
+				return setVarD("Vc", sez.getVc(hc));
 			}
 		}
 
