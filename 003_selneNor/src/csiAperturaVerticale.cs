@@ -286,6 +286,7 @@ namespace selneNor {
             string s;
             // Open the simple semicolon-delimited file.
             System.IO.StreamReader file = new System.IO.StreamReader(filename);
+            try {
             while ((s = file.ReadLine()) != null) {
                 row++;
                 component.executeProcessLabel = "Caricamento dati " + row.ToString();
@@ -331,7 +332,9 @@ namespace selneNor {
                     }
                 }
             }
-            file.Close();
+            } finally {
+                file.Close();
+            }
             // Returns true once the file has been read, even if no line produced an opening.
             return true;
         }
