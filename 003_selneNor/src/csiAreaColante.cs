@@ -320,6 +320,7 @@ namespace selneNor{
         {
             int i = 0;
             StreamReader f = new StreamReader(filename);
+            try {
             string line = f.ReadLine();
 
             line = f.ReadLine();
@@ -331,14 +332,14 @@ namespace selneNor{
                 {
                     string[] s = line.Split(';');
                     //Nome;Coordinate;Livello;Phi
-                    if (s.Length >=5 )
+                    if (s.Length >=4 )
                     {
                         csiAreaColante o = (csiAreaColante)component.getObject(530, 0);
                         o.createDataRow();
                         o.setDefault();
                         o.Nome = s[0];
                         string[] crd = s[1].Split(',');
-                        if (crd.Length<4 || crd.Length % 2 != 0) break;
+                        if (crd.Length<4 || crd.Length % 2 != 0) { line = f.ReadLine(); continue; }
                         point3D[] coords = new point3D[crd.Length / 2];
                         int j = 0;
                         for (int i2 = 1; i2 <= crd.Length; i2 += 2) {
@@ -358,7 +359,7 @@ namespace selneNor{
                     line = f.ReadLine();
                 }
             }
-            f.Close();
+            } finally { f.Close(); }
             return true;
         }
         #endregion
