@@ -191,7 +191,8 @@ namespace selneNor
         {
             string s = objectName() + "." + Nome;
             if (mode.drawmode == 2) s += " (Z=" + getZ().ToString("0.##") + " cm)";
-            s += "\r\n" + getTipologia().Nome + " (" + getTipologia().Descrizione + ")";
+            csiTipologia pTipo = getTipologia();
+            if (!Equals(pTipo, null)) s += "\r\n" + pTipo.Nome + " (" + pTipo.Descrizione + ")";
             s += "\r\nQfab/Qcalc=" + Qfab.ToString("0") + "/" + Qcalc.ToString("0") + " W Elementi=" + Elementi;
             return s;
         }
