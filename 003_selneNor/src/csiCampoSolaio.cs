@@ -75,7 +75,7 @@ namespace selneNor
 		public override bool checkSection(csiSection section)
 		{
 			double angolo=System.Math.Abs(this.getRotZ()-section.rotZ);
-			if(System.Math.Cos(angolo)-1.0>=0.001) return false;
+			if(1.0-System.Math.Cos(angolo*System.Math.PI/180.0)>=0.001) return false;
 			return true;
 		}
 
@@ -249,6 +249,7 @@ namespace selneNor
 			rtnval.setLink(this.csiType(),this.ID);
 			rtnval.color=csiColor.byLayer;
 
+			if(System.Object.Equals(this.coords,null) || this.coords.Length==0) return null;
 			point3D []vndCoords=new point3D[this.coords.Length];
 			for(int i=1; i<=vndCoords.Length;i++)
 				vndCoords[i-1]=new point3D(this.coords[i-1].x,this.coords[i-1].y,this.coords[i-1].z);
@@ -520,6 +521,14 @@ namespace selneNor
 				{
 					pt.x=coords[1].x-this.getX();
 					pt.y=coords[1].y-this.getY();
+				}else if(this.getRotZ()<270)
+				{
+					pt.x=coords[2].x-this.getX();
+					pt.y=coords[2].y-this.getY();
+				}else
+				{
+					pt.x=coords[3].x-this.getX();
+					pt.y=coords[3].y-this.getY();
 				}
 			}
 			return pt;
