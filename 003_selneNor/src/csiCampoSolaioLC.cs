@@ -114,15 +114,15 @@ namespace selneNor
         /// </summary>
         [SdMAttribute(uSdM.cm, uSdM.inch)]
         [Description("Interasse travetto"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
-        public double B { get { return getTipologia().getParameter("It"); } }
+        public double B { get { csiTipologia t = getTipologia(); return ReferenceEquals(t, null) ? 0 : t.getParameter("It"); } }
 
         [SdMAttribute(uSdM.cm, uSdM.inch)]
         [Description("Larghezza travetto"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
-        public double bo { get { return getTipologia().getParameter("Lt"); } }
+        public double bo { get { csiTipologia t = getTipologia(); return ReferenceEquals(t, null) ? 0 : t.getParameter("Lt"); } }
 
         [SdMAttribute(uSdM.cm, uSdM.inch)]
         [Description("Altezza soletta/cappa"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
-        public double Hs { get { return getTipologia().getParameter("Hc"); } }
+        public double Hs { get { csiTipologia t = getTipologia(); return ReferenceEquals(t, null) ? 0 : t.getParameter("Hc"); } }
 
         /// <summary>
         /// Armatura principale del traliccio
@@ -158,7 +158,7 @@ namespace selneNor
             double deltaLargTravetto = B - bo;
             double deltaAltTravetto = H - Hs;    // differenza di spessore tra il travetto e la soletta 
             // calcolo il numero dei travetti di cui è composto il campo
-            double nTravetti = L / B;
+            double nTravetti = B > 0 ? L / B : 0;
             for (int i = 1; i <= nTravetti; i++)
             {
                 //disegno travetto
