@@ -162,7 +162,7 @@ namespace selneNor
     [SdM(uSdM.cm, uSdM.inch)]
     [Description("Coordinata relativa X del punto base"), Category("B) Posizione"), Position(0)]
     public double X
-    { get { return getVarD("X");}set{setVar("X",value);} }
+    { get { return getVarD("X");}set{setVar("X",value); UpdateDraw = true;} }
 
     [SdM(uSdM.cm, uSdM.inch)]
     [Description("Coordinata relativa Y del punto base"), Category("B) Posizione"), Position(0)]
