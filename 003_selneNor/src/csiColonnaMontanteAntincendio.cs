@@ -361,7 +361,8 @@ namespace selneNor
             double DH;
             double L;
            
-            double Kcw = getTipologia().getParameter("Kcw");
+            csiTipologia tip = getTipologia();
+            double Kcw = tip != null ? tip.getParameter("Kcw") : 0;
             if (Kcw == 0) Kcw = 1;
 
             double[] list = getEdificio().getQuotePiani();
