@@ -518,7 +518,7 @@ namespace selneNor
 
                     // count
                     string strTipo = oi.getVarS("Tipo");
-                    if (strTipo.Length > 2 && strTipo.Substring(0, 2).Equals("WC"))
+                    if (strTipo.Length >= 2 && strTipo.Substring(0, 2).Equals("WC"))
                         t_nWc++;
                     else if (strTipo.Equals("Lavabo"))
                         t_nLavabo++;
@@ -530,7 +530,7 @@ namespace selneNor
                         t_nVasca++;
                     else if (strTipo.Equals("Lavello"))
                         t_nLavello++;
-                    else if (strTipo.Length > 9 && strTipo.Substring(0, 9).Equals("Lavatrice"))
+                    else if (strTipo.Length >= 9 && strTipo.Substring(0, 9).Equals("Lavatrice"))
                         t_nLavatrici++;
                     else if (strTipo.Equals("Lavastoviglie"))
                         t_nLavastoviglie++;
