@@ -682,7 +682,7 @@ namespace selbeZa
 		{
 			//prendo tutti gli elementi
 			csiDataRow[] rows =  getCsiDataRows(ot_type, propName, propValue);
-			if (!Equals(rows, null)) foreach(csiDataRow row in rows) this.getObject(407,"ID",row.getI("ID").ToString(),false).onRemoving();
+			if (!Equals(rows, null)) foreach(csiDataRow row in rows) this.getObject(ot_type,"ID",row.getI("ID").ToString(),false).onRemoving();
 		}
 
 		public virtual void OnMoveTerritorio(point3D pto)
@@ -896,7 +896,7 @@ namespace selbeZa
 
 			try
             {
-                objs = table.Select(propName + "='" + propValue + "'");
+                objs = table.Select(propName + "='" + escapeFilterValue(propValue) + "'");
 			}
             catch
             {
@@ -954,7 +954,7 @@ namespace selbeZa
 			DataRow[] objs=null;
 			
 			//restituisce prima occorrenza
-			objs = table.Select(propName1 + "='" + propValue1 + "' AND " + propName2 + "='" + propValue2 + "'");
+			objs = table.Select(propName1 + "='" + escapeFilterValue(propValue1) + "' AND " + propName2 + "='" + escapeFilterValue(propValue2) + "'");
 			
 			
 			if(objs.Length == 0) return null;
@@ -1076,7 +1076,7 @@ namespace selbeZa
 			DataRow[] objs=null;
             try
             {
-                objs = table.Select(propName + "='" + propValue + "'");
+                objs = table.Select(propName + "='" + escapeFilterValue(propValue) + "'");
 			}
             catch
             {
