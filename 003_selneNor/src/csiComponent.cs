@@ -244,7 +244,7 @@ namespace selbeZa
                     {
                         csiObject csiObject2 = csiObject.clone();
                         csiObject2.setVar("Nome", getNextName(ot_type, ""));
-                        csiObject.setVar("parent", objDest.getLink());
+                        csiObject2.setVar("parent", objDest.getLink());
                         addNewObject(csiObject2);
                     }
                 }
@@ -375,7 +375,7 @@ namespace selbeZa
                 if (pInfo.Name.Equals("ID")) text2 = "INTEGER PRIMARY KEY AUTOINCREMENT";
                 else if (pInfo.PropertyType.FullName.EndsWith("String")) text2 = "TEXT";
                 else if (pInfo.PropertyType.FullName.EndsWith("Int16") || pInfo.PropertyType.FullName.EndsWith("Int32")) text2 = "INTEGER";
-                else if (pInfo.PropertyType.FullName.EndsWith("Float") || pInfo.PropertyType.FullName.EndsWith("Double")) text2 = "REAL";
+                else if (pInfo.PropertyType.FullName.EndsWith("Float") || pInfo.PropertyType.FullName.EndsWith("Single") || pInfo.PropertyType.FullName.EndsWith("Double")) text2 = "REAL";
                 else if (pInfo.PropertyType.FullName.EndsWith("Boolean")) text2 = "INTEGER";
                 if (text.Equals(""))
                 {
@@ -668,9 +668,15 @@ namespace selbeZa
             {
                 csiDataSet = new DataSet();
                 XmlTextReader reader = new XmlTextReader(filename);
-                reader.XmlResolver = null;
-                XmlReadMode readXmlMode = csiDataSet.ReadXml(reader);
-                reader.Close();
+                try
+                {
+                    reader.XmlResolver = null;
+                    XmlReadMode readXmlMode = csiDataSet.ReadXml(reader);
+                }
+                finally
+                {
+                    reader.Close();
+                }
             }
             else
             {
@@ -918,27 +924,36 @@ namespace selbeZa
         public virtual void SaveAsJson(string filename)
         {
             StreamWriter sw = new StreamWriter(filename);
+            try
+            {
             sw.WriteLine("{");
+            bool firstList = true;
             foreach (int key in csiObjects.Keys)
             {
                 csiObject[] arr_obj = getObjects(key, false);
                 if (arr_obj == null) continue;
                 csiObject obj = getObject(key, 0);
                 if (obj.csiType() != 523 && obj.csiType() != 127) continue;
-                sw.WriteLine(obj.objectListName() + ": [");
+                sw.WriteLine((firstList ? "" : ",") + "\"" + obj.objectListName() + "\": [");
+                firstList = false;
+                bool firstObj = true;
                 foreach(csiObject csiObj in arr_obj)
                 {
                     try
                     {
                         string str = csiObj.toJson() + " ";
-                        sw.Write(str);
-                        sw.Write(",");
+                        sw.Write((firstObj ? "" : ",") + str);
+                        firstObj = false;
                     } catch { }
                 }
                 sw.WriteLine("]");
             }
             sw.WriteLine("}");
-            sw.Close();
+            }
+            finally
+            {
+                sw.Close();
+            }
         }
 
         public virtual string importMask()
@@ -954,6 +969,8 @@ namespace selbeZa
         {
             int num = 0;
             StreamReader streamReader = new StreamReader(filename);
+            try
+            {
             string text = null;
             while (!object.Equals(text = streamReader.ReadLine(), null))
             {
@@ -1007,7 +1024,11 @@ namespace selbeZa
                 }
             }
 
-            streamReader.Close();
+            }
+            finally
+            {
+                streamReader.Close();
+            }
             csiActionCommand.ShowMessage(this, this, "Add(" + num + ")");
         }
 
