@@ -97,7 +97,7 @@ namespace selneNor
             verifica.Vmax = csiParser.resolveD(component, "ImpiantoAntincendio.Vmax");
             verifica.bResult = true;
             verifica.status = "Verifica soddisfatta";
-            if (verifica.V > verifica.Vmax) verifica.status = "Velocità troppo alta >" + verifica.Vmax.ToString();
+            if (verifica.V > verifica.Vmax) { verifica.bResult = false; verifica.status = "Velocità troppo alta >" + verifica.Vmax.ToString(); }
             setVarS("VerificaIdraulica", verifica.status);
             return verifica;
         }
