@@ -387,7 +387,12 @@ namespace selneNor
 		{
 			// Reads the type parameter Kcw, with 1.0 as the default, and stores the result under
 			// K.
-			get { return setVarD("K", component.getTipologiaParameter(this.getTipologia().Nome, "Kcw", 1.0, true)); }
+			get
+			{
+				csiTipologia tip = this.getTipologia();
+				if (object.Equals(tip, null)) return setVarD("K", 1.0);
+				return setVarD("K", component.getTipologiaParameter(tip.Nome, "Kcw", 1.0, true));
+			}
 		}
 
 		/// <summary>
@@ -398,7 +403,12 @@ namespace selneNor
 		public double iso_spess
 		{
 			// Reads the type parameter iso-spess, with 0 as the default, and stores the result.
-			get { return setVarD("iso_spess", component.getTipologiaParameter(this.getTipologia().Nome, "iso-spess", 0, true)); }
+			get
+			{
+				csiTipologia tip = this.getTipologia();
+				if (object.Equals(tip, null)) return setVarD("iso_spess", 0);
+				return setVarD("iso_spess", component.getTipologiaParameter(tip.Nome, "iso-spess", 0, true));
+			}
 		}
 		
 		/// <summary>
