@@ -163,6 +163,8 @@ namespace selneNor
     public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
     {
       csiTipologia t = getTipologia();
+      if (Object.Equals(t, null))
+        return null;
       csiShape3D s = t.getShape3D(mode, null);
 
       s.setTooltip(getTooltip(mode));
