@@ -143,7 +143,7 @@ namespace selneNor
                 }//fine lettura sotto-parametri
                 else
                 {
-                    values = line.Split(new string[] { separator }, StringSplitOptions.RemoveEmptyEntries);
+                    values = line.Split(new string[] { separator }, StringSplitOptions.None);
                     try
                     {
                         csiObject csiObj2 = component.getObject(ot_type, 0);
