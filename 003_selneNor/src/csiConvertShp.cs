@@ -29,6 +29,7 @@ namespace selneNor
           proc.Start();
           string output = proc.StandardOutput.ReadToEnd(); //The output result
           proc.WaitForExit();
+          proc.Dispose();
           if (File.Exists(res))
           {
               csiConvertTxt ct = new csiConvertTxt(component);
@@ -55,14 +56,16 @@ namespace selneNor
 
               System.Diagnostics.Process proc = new System.Diagnostics.Process();
               proc.StartInfo.FileName = exefile;
-              proc.StartInfo.Arguments = "_240364 " + ot_name + " \\"+ configFile+"\\ \\" + res + "\\ \\" + filename + "\\";
+              proc.StartInfo.Arguments = "_240364 " + ot_name + " \""+ configFile+"\" \"" + res + "\" \"" + filename + "\"";
               proc.StartInfo.UseShellExecute = false;
               proc.StartInfo.RedirectStandardOutput = true;
               proc.Start();
               string output = proc.StandardOutput.ReadToEnd(); //The output result
               proc.WaitForExit();
+              proc.Dispose();
 
               csiActionCommand.ShowMessage(this.component, this, "Esportazione completata");
+              return true;
           }
           else
               csiActionCommand.ShowMessage(this.component, this, "Impossibile creare il file txt");
