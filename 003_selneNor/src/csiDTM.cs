@@ -184,7 +184,7 @@ namespace selbeZa
         public void elimina_triangolazione()
         {
             csiTerritorio territorio = this.component.getTerritorio();
-            csiDrawMode drawmode = this.component.getCsiDrawMode(territorio.csiType(), territorio.ID);
+            csiDrawMode drawmode = territorio != null ? this.component.getCsiDrawMode(territorio.csiType(), territorio.ID) : null;
             if (drawmode != null)
             {
                 drawmode.cadView.eraseLayers(new string[] { component.getPrefixLayer() + "Triangolazione" });
