@@ -60,7 +60,7 @@ namespace selneNor
                 }
                 catch (Exception)
                 {
-                    return net;
+                    throw;
                 }
             }
 
@@ -1099,7 +1099,7 @@ namespace selneNor
                     if (ks == 0)
                     {
                         addError("coefficiente di Manning non corretto nel canale: " + canale.Nome);
-                        break;
+                        continue;
                     }
 
                     // primo punto
