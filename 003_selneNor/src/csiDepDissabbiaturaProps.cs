@@ -173,7 +173,7 @@ namespace selneNor
         [TypeConverter(typeof(selneNorDoubleConverter))]
         public double Vol
         {
-            // The defaults give 6 × 3 × 2 = 36 m³. Both tmin and wspec_vasca divide by this value.
+            // The defaults give 6 × 3 × 2 = 36 m³. Both tmin and wspec_vasca use this value.
             get { return setVarD("Vol", Lung * Larg * Alt); }
         }
 
@@ -184,9 +184,9 @@ namespace selneNor
         [TypeConverter(typeof(selneNorDoubleConverter))]
         public double tmin
         {
-            // Flow divided by volume: a Q of 20 over the default 36 m³ gives about 0.56, which
+            // Volume divided by flow: the default 36 m³ over a Q of 20 gives 1.8, which
             // Verifica2 multiplies by 60.
-            get { return setVarD("tmin", Q / Vol); }
+            get { return setVarD("tmin", Vol / Q); }
         }
 
         [DisplayName("Carico idrico superficiale effettivo")]
@@ -222,7 +222,7 @@ namespace selneNor
 
 
         [DisplayName("Qaria")]
-        [SdMAttribute(uSdM.m, uSdM.m)]
+        [SdMAttribute(uSdM.mc_h, uSdM.mc_h)]
         [Description("Portata di aria\r\nProcedure Imhoff 1.5mc aria/mc Vasca")]
         [Category("I) Sistema di insufflazione aria ")]
         public double Qaria
@@ -278,7 +278,7 @@ namespace selneNor
         [Category("V) Verifiche")]
         public string Verifica2
         {
-            // Passes when tmin × 60 is at least 3. With the 0.56 above it gives about 33.3, which
+            // Passes when tmin × 60 is at least 3. With the 1.8 above it gives 108, which
             // passes.
             get { return setVarS("Verifica2", tmin * 60 >= 3 ? "Verificato" : "Non verificato"); }
         }
