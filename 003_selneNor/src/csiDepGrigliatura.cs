@@ -14,6 +14,8 @@ namespace selneNor
 
         #region Variabili di appoggio
         public static selviRen.sezCirc sez = null;
+        private selviRen.sezCirc sezAdduzione = null;
+        private double sezAdduzioneD = 0;
         public csiTerritorio territorio = null;
         public csiObject impianto = null;
         #endregion
@@ -69,10 +71,18 @@ namespace selneNor
         }
         public override bool recalc(string name)
         {
-            if (sez == null || name.Equals("D"))
-                sez = new selviRen.sezCirc("Adduzione", D / 1000, selviRen.sezIdr.TipoFormulaPL.GS, 70d);
+            sez = getSezAdduzione();
 
             return false;
+        }
+        private selviRen.sezCirc getSezAdduzione()
+        {
+            if (sezAdduzione == null || sezAdduzioneD != D)
+            {
+                sezAdduzione = new selviRen.sezCirc("Adduzione", D / 1000, selviRen.sezIdr.TipoFormulaPL.GS, 70d);
+                sezAdduzioneD = D;
+            }
+            return sezAdduzione;
         }
 
         #region  proprietà
@@ -217,9 +227,10 @@ namespace selneNor
             get
             {
                 string ris = "-";
-                if (sez != null)
+                selviRen.sezCirc sezA = getSezAdduzione();
+                if (sezA != null)
                 {
-                    double Qu = sez.getQuMax(Pendenza / 100d) * 3600;
+                    double Qu = sezA.getQuMax(Pendenza / 100d) * 3600;
                     if (Qmax <= Qu)
                         ris = "Verificata Q<=" + ExtConvert.ToString(Qu);
                     else
@@ -236,9 +247,10 @@ namespace selneNor
             get
             {
                 string ris = "-";
-                if (sez != null)
+                selviRen.sezCirc sezA = getSezAdduzione();
+                if (sezA != null)
                 {
-                    double Vu = sez.getVuMax(Pendenza / 100d);
+                    double Vu = sezA.getVuMax(Pendenza / 100d);
                     if (Vg <= Vu)
                         ris = "Verificata V<=" + ExtConvert.ToString(Vu);
                     else
