@@ -364,11 +364,11 @@ namespace selneNor
         
         mode.cadView.setTooltip("Esterno");
         mode.cadView.setLink(getLink());
-        mode.cadView.addRectangle(csiColor.foreground, "", 0, 0, finalLunghezza, finalLarghezza);
+        mode.cadView.addRectangle(csiColor.foreground, "", overMagrone, overMagrone, finalLunghezza, finalLarghezza);
 
         mode.cadView.setTooltip("Interno");
         mode.cadView.setLink(getLink());
-        mode.cadView.addRectangle(csiColor.foreground, "", 0, 0, Lunghezza, Larghezza);
+        mode.cadView.addRectangle(csiColor.foreground, "", overMagrone + SpessorePareti, overMagrone + SpessorePareti, Lunghezza, Larghezza);
       }
       else if (mode.drawmode == 1)
       {
