@@ -275,8 +275,9 @@ namespace selneNor
                 if (Equals(obj, null)) obj = component.getObject((int)csiEnTypes.OT_VERIFICASTATICA, "ID", "1");
                 if (!Equals(obj, null))
                 {
-                    // The source object's name is cleared before it is passed to the
-                    // create-from-object command with the new link.
+                    // The source object's name is cleared while it is passed to the
+                    // create-from-object command with the new link, then put back.
+                    string nomeOrigine = obj.getVarS("Nome");
                     obj.setVar("Nome", "");
                     csiActionCommand cmd = new csiActionCommand(component, this)
                     {
@@ -287,6 +288,7 @@ namespace selneNor
                         title = "Verifica statica tubo"
                     };
                     component.handleCommand(cmd);
+                    obj.setVar("Nome", nomeOrigine);
                 }
                 else
                 {
