@@ -621,6 +621,8 @@ namespace selneNor
                 case 2:
                     // Mode 2 needs the principal element to resolve, since its reference frame and
                     // link are read here and below.
+                    if (Equals(AllPrincipale, null))
+                        break;
                     csiRifInfo rif = drawo.getChildRif(AllPrincipale);
                     csiProfilo.ViewOption viewO = (csiProfilo.ViewOption)mode.viewObjectOptions;
                     double qq;
