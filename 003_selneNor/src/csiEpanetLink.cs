@@ -76,7 +76,9 @@ namespace selneNor
       setVar("X", obj.X);
       setVar("Y", obj.Y);
       setVar("Z", obj.Z);
-      coords = obj.loadCoords();
+      point3D[] src = obj.loadCoords();
+      coords = Equals(src, null) ? null :
+        src.Select(p => new point3D(p)).ToArray();
       if (!Equals(coords, null))
         saveCoords(coords);
       else {
@@ -155,8 +157,9 @@ namespace selneNor
       string strc = "";
       for (int i = 1; i <= coords.Length; i++) {
         if (i > 1) strc += ";";
-        strc += coords[i - 1].x.ToString() + ";" +
-          coords[i - 1].y.ToString() + ";" + coords[i - 1].z.ToString();
+        strc += coords[i - 1].x.ToString(component.csiCulture) + ";" +
+          coords[i - 1].y.ToString(component.csiCulture) + ";" +
+          coords[i - 1].z.ToString(component.csiCulture);
       }
       setVar("Coordinate", strc);
       this.coords = coords;
@@ -318,6 +321,7 @@ namespace selneNor
     public virtual void invertVertex()
     {
       coords = loadCoords();
+      if (Equals(coords, null)) return;
       Array.Reverse(coords);
       saveCoords(coords);
     }
@@ -517,6 +521,7 @@ namespace selneNor
           return false;
         } else if (action == -1) {
           setVar("Coordinate", param3);
+          coords = null;
           return true;
         } else if (action == -2) {
           expandVertex();
@@ -615,6 +620,11 @@ namespace selneNor
       // coordinate del punto iniziale
       int numPt = getNearestVertex(mode, loadCoords(), x, y, bLocal);
       if (numPt == 0) return prog;
+      if (!bLocal) {
+        csiRifInfo rif = getRif(component.getDrawObject(mode.cadView));
+        x -= rif.x;
+        y -= rif.y;
+      }
       // Lunghezza del segmento di retta tra il punto selezionato e questo
       double lenPt = geometry.getDist(x, y, coords[numPt - 1].x,
         coords[numPt - 1].y);
@@ -690,7 +700,7 @@ namespace selneNor
       double rot1 = 0;
       double rot2 = 0;
       if (Equals(coords, null)) coords = loadCoords();
-      if (i > 1 && coords.Length >= (i + 1))
+      if (i > 1 && coords.Length >= i)
         rot1 = Math.Atan2(coords[i - 1].y - coords[i - 2].y,
           coords[i - 1].x - coords[i - 2].x) * 180 / Math.PI;
       if (i < coords.Length)
@@ -806,7 +816,7 @@ namespace selneNor
         }
       }
 
-      return new point3D(coords[0].x, coords[0].y, 0);
+      return new point3D(coords[coords.Length - 1].x, coords[coords.Length - 1].y, 0);
     }
 
     public static string[] getConvergentElements(csiObject[] elements, point3D pt,
