@@ -154,7 +154,7 @@ namespace selneNor {
             return shape;
         }
         public override void draw(csiDrawMode mode) {
-            if (coords != null)
+            if (coords == null)
                 coords = loadCoords();
             if (coords == null)
                 return;
@@ -202,7 +202,8 @@ namespace selneNor {
             ac.csiObj = component.getObject(csiType(), 0);
             ac.csiObj.createDataRow();
             ac.csiObj.setDefault();
-            ac.csiObj.setVar("Piano", rootobj.getVarS("Nome"));
+            if (rootobj != null)
+                ac.csiObj.setVar("Piano", rootobj.getVarS("Nome"));
             ac.ot_type = csiType();
             ac.component = component;
             if (!object.Equals(component.handleCommand(ac), null))
