@@ -267,6 +267,8 @@ namespace selneNor
             {
                 this.b -= 2;
 
+                csiObjectLink.sendUpdateCmd(this, this.component, this.Link);
+
                 if (sender.GetType().Name.Equals("edsCADView"))
                 {
                     this.redraw(((IEdsCADView)sender).getCsiDrawMode());
@@ -318,7 +320,10 @@ namespace selneNor
                 IEdsCADView cadv = mode.cadView;
                 point3D ptPar = getSezione().getGlobalCoords(mode, this, new point3D(0, 0, 0));
                 if (Object.Equals(ptPar, null))
+                {
+                    mode.cadView.changeLayer(tmplayer);
                     return;
+                }
 
                 cadv.setPenWidth(b - 12);
                 cadv.setColor(csiColor.acqua);
