@@ -44,7 +44,7 @@ namespace selneNor
             e.setDefault();
 
             e.Link = link;
-            if (Nome.Equals("")) e.Nome = component.getNextName(e.csiType(), radixName);
+            if (Nome.Equals("")) e.Nome = component.getNextName(e.csiType(), radixName); else e.Nome = Nome;
             e.Posizione = Posizione;
             e.Tipo = Tipo;
             e.Qta = Qta;
@@ -336,7 +336,7 @@ namespace selneNor
         }
         public rpoint2D[] getLen0()
         {
-            string[] values = Len0.Split(';');
+            string[] values = Len0.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (Object.Equals(values, null) || values.Length == 0) return new rpoint2D[] { new rpoint2D(0, 0) };
             if (values.Length == 1) return new rpoint2D[] { new rpoint2D(Convert.ToDouble(values[0]), 0) };
             
@@ -417,7 +417,7 @@ namespace selneNor
             rpoint2D[] coords = null;
 
             string values = ListaVertici;
-            string[] vs = values.Split(';');
+            string[] vs = values.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (Object.Equals(vs, null) || vs.Length == 0) return ro.ToString("0") + ";" + teta.ToString("0");
 
             rpoint2D[] newcoords = new rpoint2D[vs.Length / 2];
@@ -700,6 +700,7 @@ namespace selneNor
                     Diametro = Diametro - 2;
                     Lanc = _dAnc * Diametro / 10;
                 }
+                csiObjectLink.sendUpdateCmd(this, component, Link);
                 if (sender.GetType().Name.Equals("edsCADView"))
                     redraw(((IEdsCADView)sender).getCsiDrawMode());
 
@@ -920,7 +921,7 @@ namespace selneNor
 
                 // nuovo sistema feb2022
                 point3D origin = csiParent.getGlobalCoords(mode, this, new point3D(0, 0, 0));
-                if (Object.Equals(origin, null)) return;
+                if (Object.Equals(origin, null)) { mode.cadView.changeLayer(oldLayerName); return; }
 
                 origin.x += Xo;
                 origin.y += Yo;
