@@ -116,8 +116,8 @@ namespace selneNor
         double angle=0;
 		public void makeLuce(csiTipologia trave1, double luce, csiTipologia trave2)
 		{
-			double s1=0.30;
-			double s2=0.40;
+			double s1=trave2.Forma2D.getLunghezza(uSdM_L.m);
+			double s2=trave2.Forma2D.getLunghezza(uSdM_L.m);
 			makeCampo(xo,yo,luce,Larghezza*100,angle);
 			if (angle==0)
 				xo+=luce+s1/2;
@@ -138,7 +138,7 @@ namespace selneNor
 			csiTipologia t4 = component.getTipologia(TipoTrave4, true);
 			csiTipologia t5 = component.getTipologia(TipoTrave5, true);
 			csiTipologia t6 = component.getTipologia(TipoTrave6, true);
-			csiTipologia tb=null;
+			csiTipologia tb=t1;
 			if (object.Equals(t1, null) || object.Equals(t2, null) || 
 				object.Equals(t3, null) || object.Equals(t4, null) ||
 				object.Equals(t5, null) || object.Equals(t6, null))
@@ -148,7 +148,12 @@ namespace selneNor
 			xo=X;
 			yo=Y;
 			if (SbalzoSx==0)
-				xo+=t1.Forma2D.getLunghezza(uSdM_L.m)/2;
+			{
+				if (Direzione.Equals("Verticale"))
+					yo+=t1.Forma2D.getLunghezza(uSdM_L.m)/2;
+				else
+					xo+=t1.Forma2D.getLunghezza(uSdM_L.m)/2;
+			}
 			double sSX = SbalzoSx*100;
 			double sDX = SbalzoDx*100;
 			double l1  = Luce1*100;
@@ -159,8 +164,6 @@ namespace selneNor
 			double larghezza=Larghezza*100;
 			if (sSX>0)
 				sSX-=t1.Forma2D.getLunghezza(uSdM_L.m)/2;
-			if (sDX>0)
-				sDX-=t1.Forma2D.getLunghezza(uSdM_L.m)/2;
 			if (l1>0)
 			{
 				l1-=t1.Forma2D.getLunghezza(uSdM_L.m)/2;
@@ -191,6 +194,8 @@ namespace selneNor
 				l5-=t6.Forma2D.getLunghezza(uSdM_L.m)/2;
 				tb=t6;
 			}
+			if (sDX>0)
+				sDX-=tb.Forma2D.getLunghezza(uSdM_L.m)/2;
 			if (Direzione.Equals("Verticale"))
 				angle=90;
 				
