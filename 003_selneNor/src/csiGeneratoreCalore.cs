@@ -350,7 +350,7 @@ namespace selneNor
 
         [Description("Temperatura massima di uscita dei fumi"),
         Category(catScaricoFumi),
-        SdMAttribute(core.uSdM.kW, core.uSdM.kW),
+        SdMAttribute(core.uSdM.gradoc, core.uSdM.gradoc),
         TypeConverter(typeof(selneNorDoubleConverter))]
         public double Twmax
         {
@@ -359,7 +359,7 @@ namespace selneNor
 
         [Description("Temperatura minima di uscita dei fumi"),
         Category(catScaricoFumi),
-        SdMAttribute(core.uSdM.kW, core.uSdM.kW),
+        SdMAttribute(core.uSdM.gradoc, core.uSdM.gradoc),
         TypeConverter(typeof(selneNorDoubleConverter))]
         public double Twmin
         {
