@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using selneNor.core;
 
 namespace selneNor
@@ -263,6 +264,8 @@ namespace selneNor
                 return false;
 
             StreamReader sr = new StreamReader(filename);
+            try
+            {
             string str = sr.ReadLine();
             int npt = 0;
             while (!Object.Equals(str, null))
@@ -274,7 +277,12 @@ namespace selneNor
                 }
 
                 string[] substr = str.Split(new char[] { ',', ';' });
-                if (substr.Length < 3)
+                double dE, dN, dLat, dLon;
+                if (substr.Length < 4
+                    || !double.TryParse(substr[0], NumberStyles.Float, CultureInfo.InvariantCulture, out dE)
+                    || !double.TryParse(substr[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dN)
+                    || !double.TryParse(substr[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dLat)
+                    || !double.TryParse(substr[3], NumberStyles.Float, CultureInfo.InvariantCulture, out dLon))
                 { str = sr.ReadLine(); continue; }
 
                 csiGeoControlPoint obj = (csiGeoControlPoint)this.component.getObject(this.csiType(), 0);
@@ -283,10 +291,10 @@ namespace selneNor
 
                 if (substr.Length >= 4)
                 {
-                    obj.E = Convert.ToDouble(substr[0]);
-                    obj.N = Convert.ToDouble(substr[1]);
-                    obj.Latitudine = Convert.ToDouble(substr[2]);
-                    obj.Longitudine = Convert.ToDouble(substr[3]);
+                    obj.E = dE;
+                    obj.N = dN;
+                    obj.Latitudine = dLat;
+                    obj.Longitudine = dLon;
                 }
 
                 this.component.addNewObject(obj);
@@ -296,7 +304,11 @@ namespace selneNor
 
                 str = sr.ReadLine();
             }
+            }
+            finally
+            {
             sr.Close();
+            }
             return true;
         }
 
@@ -320,7 +332,7 @@ namespace selneNor
                 for (int i = 1; i <= data.Length; i++)
                 {
                     csiGeoControlPoint pGCP = (csiGeoControlPoint)data[i - 1];
-                    sw.WriteLine(pGCP.E.ToString("0.##") + strsep + pGCP.N.ToString("0.##") + strsep + pGCP.Latitudine.ToString("0.##") + strsep + pGCP.Longitudine.ToString("0.##"));
+                    sw.WriteLine(pGCP.E.ToString("0.##", CultureInfo.InvariantCulture) + strsep + pGCP.N.ToString("0.##", CultureInfo.InvariantCulture) + strsep + pGCP.Latitudine.ToString("R", CultureInfo.InvariantCulture) + strsep + pGCP.Longitudine.ToString("R", CultureInfo.InvariantCulture));
                 }
             }
 
