@@ -242,7 +242,7 @@ namespace selneNor
             for (int j = 1; j <= coords.Length; j++)
             {
                 if (j > 1) Val += ";";
-                Val += coords[j - 1].x.ToString() + ";" + coords[j - 1].y.ToString() + ";" + coords[j - 1].z.ToString();
+                Val += coords[j - 1].x.ToString(this.component.csiCulture) + ";" + coords[j - 1].y.ToString(this.component.csiCulture) + ";" + coords[j - 1].z.ToString(this.component.csiCulture);
             }
             setVar("Coordinate", Val);
             this.coords = coords;
@@ -250,7 +250,7 @@ namespace selneNor
         public override void copyFrom(csiObject csiObj)
         {
             base.copyFrom(csiObj);
-            csiHECRASReach obj = (csiHECRASReach)csiObj;
+            csiHecRasStation obj = (csiHecRasStation)csiObj;
             setVar("X", obj.X);
             setVar("Y", obj.Y);
             setVar("Z", obj.Z);
@@ -467,6 +467,12 @@ namespace selneNor
             double prog = 0;
             int index = getNearestVertex(mode, loadCoords(), x, y, bLocal);
             if (index == 0) return prog;
+            if (!bLocal)
+            {
+                csiRifInfo rif = getRif(component.getDrawObject(mode.cadView));
+                x -= rif.x;
+                y -= rif.y;
+            }
 
             //calcolo la prog di fianco al nodo
             double dist = geometry.getDist(x, y, coords[index - 1].x, coords[index - 1].y);
@@ -497,7 +503,7 @@ namespace selneNor
 
         public void splitByVertex(csiDrawMode mode, int i)
         {
-            csiElement newone = (csiElement)this.clone();
+            csiHecRasStation newone = (csiHecRasStation)this.clone();
             if (!Object.Equals(newone, null))
             {
                 newone.setDefault();
@@ -544,7 +550,7 @@ namespace selneNor
             double rot2 = 0;
             if (Object.Equals(coords, null)) coords = loadCoords();
             
-            if (i > 1 && coords.Length >= i + 1)
+            if (i > 1 && coords.Length >= i)
                 rot1 = Math.Atan2(coords[i - 1].y - coords[i - 2].y, coords[i - 1].x - coords[i - 2].x) * 180 / Math.PI;
                         
             if (i < coords.Length)
@@ -665,7 +671,7 @@ namespace selneNor
                     return pt;
                 }
             }
-            return new point3D(coords[0].x, coords[0].y, 0);
+            return new point3D(coords[coords.Length - 1].x, coords[coords.Length - 1].y, 0);
         }
 
         public static string[] getConvergentElements(csiObject[] elements, point3D pt, double prec, string excludeName)
@@ -921,6 +927,7 @@ namespace selneNor
                 else if (action == -1)
                 {
                     setVar("Coordinate", param3);
+                    coords = null;
                     return true;
                 }
                 else if (action == -2)
