@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing.Design;
+using System.Globalization;
 using System.Windows.Forms;
 
 using selneNor.core;
@@ -69,9 +70,9 @@ namespace selneNor
             csiPluviale.coeffRiemp = 0.33; // coefficiente di riempimento medio delle pluviali
             csiCollettoreScarico.coeffRiemp = 0.7; // coefficiente di riempimento medio dei collettori
             double tmp;
-            if (Double.TryParse(GradoRiempPluviali,out tmp))
+            if (Double.TryParse(GradoRiempPluviali, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp))
                 csiPluviale.coeffRiemp = tmp;
-            if (Double.TryParse(GradoRiempCollettori, out tmp))
+            if (Double.TryParse(GradoRiempCollettori, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp))
                 csiCollettoreScarico.coeffRiemp=tmp ;
             if (tp == 0)
                 tp = 0.25;
@@ -370,7 +371,7 @@ namespace selneNor
                         if (Q3 > 0)
                         {
                             Qs2 = (Q3 / 100) * Rv * C * Cr;
-                            Qs3 = (Q3 / 100) * Qp;
+                            Qt = (Q3 / 100) * Qp;
                             impScar.AddTrattoQ(collettore, collettore + "_m2", falda.Recapito2 + "_m", Qs2, Qt);
                         }
                         SupTot += Qs3 + Qt;
@@ -458,7 +459,7 @@ namespace selneNor
                     csiVano vano = ((csiVano)component.getObject((int)csiTipo.vano, y));
                     if (vano.Recapito.Equals(pluviale.getLinkName()))
                     {
-                        Sup = vano.getSuperficie() * vano.Phi;
+                        Sup += vano.getSuperficie() * vano.Phi;
                         component.addMessage("Superficie vano " + vano.Nome +" '"+vano.Tipologia+ "' S="+vano.getSuperficie().ToString("0.##") + " phi="+vano.Phi);
                     }
                     y++;
@@ -666,7 +667,9 @@ namespace selneNor
             component.executeProcess = 80;
             component.executeProcessLabel = "Verifica idraulica elementi";
             component.addMessage("## Verifica idraulica degli elementi");
-            csiCollettoreScarico.coeffRiemp = Convert.ToDouble(GradoRiempCollettori); // setta il grado di riempimento dei collettori
+            double riemp;
+            if (Double.TryParse(GradoRiempCollettori, NumberStyles.Float, CultureInfo.InvariantCulture, out riemp))
+                csiCollettoreScarico.coeffRiemp = riemp; // setta il grado di riempimento dei collettori
             for (int j = 1; j <= tipiCalcolo.Length; j++)
             {
                 for (int k = 1; k <= component.getDataCount(tipiCalcolo[j - 1]); k++)
@@ -702,7 +705,7 @@ namespace selneNor
                 verifica = component.getCountMessages(csiObjectMsgLink.Tipo.warning).ToString() + " avvertenze riscontrate";
             if (component.getCountMessages(csiObjectMsgLink.Tipo.error) > 0)
                 verifica = component.getCountMessages(csiObjectMsgLink.Tipo.error).ToString() + " errori riscontrati";
-            else
+            else if (component.getCountMessages(csiObjectMsgLink.Tipo.warning) == 0)
             {
                 verifica = "Verifica OK";
                 component.addMessage("Verifica eseguita con successo");
@@ -767,7 +770,7 @@ namespace selneNor
             set
             {
                 setVar("GradoRiempPluviali", value);
-                csiPluviale.coeffRiemp = Convert.ToDouble(value);
+                csiPluviale.coeffRiemp = Convert.ToDouble(value, CultureInfo.InvariantCulture);
             }
         }
         [DisplayName("Riempimento collettori")]
@@ -783,7 +786,7 @@ namespace selneNor
             set
             {
                 setVar("GradoRiempCollettori", value);
-                csiCollettoreScarico.coeffRiemp = Convert.ToDouble(value);
+                csiCollettoreScarico.coeffRiemp = Convert.ToDouble(value, CultureInfo.InvariantCulture);
             }
         }
         [DisplayName("Coeff. scorrimento")]
