@@ -339,7 +339,7 @@ namespace selneNor
             else
             {
                 component.addMessage("Verranno utilizzati i carichi assegnati ad ogni calorifero");
-                dimensionaCaloriferiVani("", true);
+                dimensionaCaloriferiVani("", false);
             }
 
             component.executeProcess = 80;
@@ -516,6 +516,7 @@ namespace selneNor
             {
                 foreach (csiObject generatore in generatori)
                 {
+                    Q = 0;
                     point3D p = generatore.getBasePoint();
                     selviRen.TermNet _calculator = new selviRen.TermNet(true);
                     _calculators.Add(_calculator);
@@ -1038,7 +1039,7 @@ namespace selneNor
             calorifero.Elementi = 1;
             while (calorifero.Qnom < calorifero.Qfab)
             {
-                if (calorifero.Elementi > maxElemCaloriferi) return;
+                if (calorifero.Elementi >= maxElemCaloriferi) return;
                 calorifero.Elementi++;
             }
         }
