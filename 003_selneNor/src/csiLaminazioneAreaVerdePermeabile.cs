@@ -176,7 +176,7 @@ namespace selneNor
             do
             {
                 Ft0 = Ft1;
-                double Be = nt - theta;
+                double Be = nt - theta / 100 * nt;
                 double k = Be * (H + psi);
                 double num = K * t + k * Math.Log(1 + Ft0 / k);
                 Ft1 = num;
@@ -184,13 +184,13 @@ namespace selneNor
 
             } while (Math.Abs(Ft0 - Ft1) > 0.001 && iter < 1000);
 
-            return Ft0;
+            return Ft1;
         }
 
         public double calcft(double t)
         {
             double Ft = calcFt(t);
-            double be = nt - theta;
+            double be = nt - theta / 100 * nt;
             double var = K * (Ft + (be * (H + psi))) / Ft;
 
             return var;
@@ -262,7 +262,7 @@ namespace selneNor
 
                     Qin = calcQin(t);
                     ft_utile = calcft((t / 3600)) / 1000 * AreaPerm;
-                    Qout = ft_utile;
+                    Qout = Math.Min(ft_utile, (sumVolIn - sumVolOut) / passoIniziale + Qin);
 
                     VolIn = Qin * passoIniziale;
                     VolOut = Qout * passoIniziale;
