@@ -89,7 +89,7 @@ namespace selneNor
             {
                 items.AddRange(new[] { "mu_bazin", "L", "Area", "ap", "zLuce", "Alfa" });
             }
-            if (Svuotamento.Contains("luce a battente"))
+            if (Svuotamento.Contains("luce a battente") && !Svuotamento.Contains("paratoia"))
             {
                 items.AddRange(new[] { "mu_bazin", "Alfa", "L", "zSoglia", "b" });
             }
@@ -219,7 +219,7 @@ namespace selneNor
                 Vout = Qout * passo;
                 SVin += Vin;
                 SVout += Vout;
-                H = (SVin - SVout) / Area;
+                H = HiniInvaso + (SVin - SVout) / Area;
                 if (H < 0) H = 0;
                 if (hin > Area_hmax) H = Area_hmax;
                 hin = getCaricoEfflusso(H);
