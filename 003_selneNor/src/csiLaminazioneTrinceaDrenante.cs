@@ -253,7 +253,7 @@ namespace selbeZa
 
                     if (H < 0)
                         H = 0;
-                    if (H_prec > Hmax)
+                    if (H > Hmax)
                         H = Hmax;
 
                     H_prec = getCaricoEfflusso(H);
