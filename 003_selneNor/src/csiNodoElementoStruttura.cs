@@ -177,6 +177,8 @@ namespace selneNor
             FileInfo fi = new FileInfo(filename);
             long f1 = fi.Length;
             StreamReader rd = new StreamReader(filename);
+            try
+            {
             string line = rd.ReadLine();
             int iMax = 0;
             while (!object.Equals(line, null))
@@ -201,7 +203,7 @@ namespace selneNor
                         X = Convert.ToDouble(splt[1]);
                         Y = Convert.ToDouble(splt[2]);
                     }
-                    catch { }
+                    catch { line = rd.ReadLine(); continue; }
                 }
                 if (splt.Length >= 4) TipoVincolo = splt[3];
                 if (splt.Length >= 6)
@@ -242,7 +244,11 @@ namespace selneNor
                 }
                 line = rd.ReadLine();
             }
-            rd.Close();
+            }
+            finally
+            {
+                rd.Close();
+            }
             return true;
         }
 
@@ -346,7 +352,7 @@ namespace selneNor
         {
             csiCaricoAstaStruttura q = getTipoCarico();
             string ret = "Asta." + Nome;
-            ret += "\n"+getTipologia().Nome;
+            if (getTipologia() != null) ret += "\n"+getTipologia().Nome;
             ret += "\nL=" + getLunghezza().ToString("0.##") + " m";
             if (q != null && q.Qy != 0)
                 ret += "\nQy=" + q.Qy.ToString("0.##") + " kN/m";
@@ -465,7 +471,7 @@ namespace selneNor
             setY2(Y2 - rif.y);
             csiObject nodo = struttura.getNearestNodo(new point3D(X, Y), 0.1);
             if (nodo != null) Nodo1 = nodo.getVarS("Nome");
-            nodo = struttura.getNearestNodo(new point3D(X2, Y2), 0.1);
+            nodo = struttura.getNearestNodo(new point3D(X2 - rif.x, Y2 - rif.y), 0.1);
             if (nodo != null) Nodo2 = nodo.getVarS("Nome");
             syncronize(true);
             return true;
