@@ -166,7 +166,7 @@ namespace selneNor {
             baseColl = System.ComponentModel.TypeDescriptor.GetProperties(this, attributes, true);
 
             // Do we want browsable properties only?
-            bool browsable = attributes.Contains(new BrowsableAttribute(true));
+            bool browsable = attributes != null && attributes.Contains(new BrowsableAttribute(true));
 
             // Create new collection object PropertyDescriptorCollection
             List<PropertyDescriptor> newProps = new List<PropertyDescriptor>();
@@ -875,6 +875,7 @@ namespace selneNor {
                 }
                 catch
                 {
+                    return;
                 }
 
                 if (varname.Equals("Nome"))
@@ -890,7 +891,7 @@ namespace selneNor {
                         component.setModified(csiType(), true);
 
                     if (fa.bCalculate && !value.Equals(org_str))
-                        component.bCalculate = false;
+                        component.bCalculate = true;
                 }
                 else
                 {
@@ -1300,7 +1301,6 @@ namespace selneNor {
             PropertyInfo[] properties = getProperties();
             for (int i = 1; i <= properties.Length; i++)
             {
-                if (i > row.ItemArray.Length) break;
                 // se una proprietà non esiste nella tabella viene ignorata (senza lanciare un'eccezione)
                 int index = dt.Columns.IndexOf(properties[i - 1].Name);
                 if (index == -1) continue;
@@ -2146,12 +2146,12 @@ namespace selneNor {
                 if (getJsonAttribute(i))
                 {
                     // nome campo
-                    string name = getPropertyName(i); string val = getPropertyValue(i); Type type = getPropertyType(i);
+                    string name = getPropertyName(i); string val = jsonEscape(getPropertyValue(i)); Type type = getPropertyType(i);
                     str.AppendLine(",");
                     // lettura del valore di tipo differenti
                     if (type.Name.Equals("Double"))
                     {
-                        str.Append("\"" + name + "\":" + val);
+                        str.Append("\"" + name + "\":" + Convert.ToString(getPropertyObject(name), CultureInfo.InvariantCulture));
                     }
                     else if (type.Name.StartsWith("Int"))
                     {
@@ -2174,6 +2174,12 @@ namespace selneNor {
             str = childrenToJson(str);
             str.AppendLine("\r\n}");
             return str.ToString();
+        }
+
+        private static string jsonEscape(string s)
+        {
+            if (s == null) return "";
+            return s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t");
         }
 
         public virtual void createXMLNode(XmlDocument doc, XmlNode node)
