@@ -26,6 +26,7 @@ namespace selneNor
         }
         public csiObjectAccess(csiObjectAccess oa)
         {
+            typename = oa.typename;
             ot_type = oa.ot_type;
             bDrawShow = oa.bDrawShow;
             bDrawNew = oa.bDrawNew;
@@ -121,7 +122,7 @@ namespace selneNor
             bShowContainer = (word & 128) > 0;
         }
 
-        public string ToString()
+        public override string ToString()
         {
             return ot_type.ToString() + "." + getAccessWord().ToString();
         }
