@@ -376,7 +376,7 @@ namespace selneNor
             }
             else if (command.Equals("Importa struttura computo"))
             {
-                string filename = csiActionCommand.SaveFileDialog(component, this, "Nome del file da importare", "File computo|*.cmp");
+                string filename = csiActionCommand.OpenFileDialog(component, this, "Nome del file da importare", "File computo|*.cmp", "");
                 if (!string.IsNullOrEmpty(filename)) importComputo(filename);
                 return true;
             }
