@@ -85,7 +85,8 @@ namespace selneNor
         public override string getTooltip(csiDrawMode mode)
         {
             string txt = objectName() + "." + Nome;
-            txt += "\r\n" + getTipologia().Nome + " (" + getTipologia().Descrizione + ")";
+            csiTipologia tp = getTipologia();
+            if (tp != null) txt += "\r\n" + tp.Nome + " (" + tp.Descrizione + ")";
             txt += "\r\nSuperficie=" + getSuperficie().ToString("0.##") + " mq";
             txt += "\r\nQfab/Qcalc=" + Qfab.ToString("0") + "/" + Qcalc.ToString("0");
             return txt;
