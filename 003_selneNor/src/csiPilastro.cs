@@ -51,6 +51,7 @@ namespace selneNor
   public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
   {csiPiano pia =getPiano();
    csiTipologia tip =getTipologia();
+   if(tip == null) return null;
    double z = pia.h;
    csiShape3D shp =tip.getShape3D(mode,null);
    shp.setTooltip(getTooltip(mode));
