@@ -131,11 +131,11 @@ public class csiPluviale: csiElementoColonna,ICsiTrattoImpianto,ICsiElementoImpi
          csiTipologia pTip = getTipologia();
          if(pTip != null)
 		  {if(pTip.Forma2D.Tipo.Equals("Rettangolare"))
-           		val = Math.Sqrt(4.0*( pTip.Forma2D.getLunghezza(uSdM_L.m)*pTip.Forma2D.getLarghezza(uSdM_L.m))/Math.PI) -2.0*pTip.Forma2D.getSpessore(uSdM_L.m); 
+           		val = Math.Sqrt(4.0*( pTip.Forma2D.getLunghezza(uSdM_L.mm)*pTip.Forma2D.getLarghezza(uSdM_L.mm))/Math.PI) -2.0*pTip.Forma2D.getSpessore(uSdM_L.mm); 
 		   else if(pTip.Forma2D.Tipo.Equals("Circolare") )
 			   val = pTip.Forma2D.getDiametroInterno(uSdM_L.mm);
           else if(pTip.Forma2D.Tipo.Equals("Poligonale") )
-             	  val = Math.Sqrt(4.0*pTip.Superficie/Math.PI) - 2*pTip.Forma2D.getSpessore(uSdM_L.m);}
+             	  val = (Math.Sqrt(4.0*pTip.Superficie/Math.PI) - 2*pTip.Forma2D.getSpessore(uSdM_L.m))*1000.0;}
          return  setVarD("De",val);}}
   //SupServita
  [SdMAttribute(uSdM.mq,uSdM.ftsq)]
