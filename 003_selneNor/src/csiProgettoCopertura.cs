@@ -383,7 +383,7 @@ namespace selneNor
 
             // dimensioni superficie dei massetti
             double X = piano.getLunghezza();
-            double Y = piano.getLunghezza();
+            double Y = piano.getLarghezza();
             double sx = X / numX;
             double sy = Y / numY;
 
@@ -425,7 +425,7 @@ namespace selneNor
 
             // dimensioni superficie dei massetti
             double X = piano.getLunghezza() * 100;
-            double Y = piano.getLunghezza() * 100 + 2 * lCornicione;
+            double Y = piano.getLarghezza() * 100 + 2 * lCornicione;
 
             // coordinate origine
             double x = 0;
@@ -478,7 +478,7 @@ namespace selneNor
 
             // dimensioni superficie dei massetti
             double X = piano.getLunghezza() * 100 + 2 * lCornicione;
-            double Y = piano.getLunghezza() * 100 + 2 * lCornicione;
+            double Y = piano.getLarghezza() * 100 + 2 * lCornicione;
 
             // coordinate origine
             double x = -lCornicione;
