@@ -403,7 +403,7 @@ namespace selneNor
                 }
 
                 setVar("Stot", S);
-                setVar("Phi", Sphi / S);
+                setVar("Phi", S != 0 ? Sphi / S : 0);
             }
 
 
@@ -478,7 +478,7 @@ namespace selneNor
                 }
 
                 setVar("Stot", S);
-                setVar("Phi", Sphi / S);
+                setVar("Phi", S != 0 ? Sphi / S : 0);
             }
         }
 
