@@ -15,7 +15,7 @@ namespace selneNor
     {
         #region "Statiche campo"
         public static string[] _ListofCombinazioni = null;
-        public static Dictionary<string, selviRen.Muro> muri = null;
+        public static Dictionary<string, selviRen.Muro> muri = new Dictionary<string, selviRen.Muro>();
 
         private class objStringConverter : StringConverter
         {
@@ -744,11 +744,11 @@ namespace selneNor
             muro_calc.init(true);
 
             muro_calc.setTipoMuro(selviRen.Muro.TipoMuro.ca);
-            if (sond.Falda)
-                muro_calc.hw = muro_calc.Hpar + muro_calc.Hestm - sond.Zw;
-
             muro_calc.setGeometriaParamento(muro.HParam, muro.LsParam, muro.InclVParam, muro.InclMParam);
             muro_calc.setGeometriaFondazione(muro.HeValle, muro.HiValle, muro.LValle, muro.HeMonte, muro.HiMonte, muro.LMonte, muro.InclFond);
+
+            if (sond.Falda)
+                muro_calc.hw = muro_calc.Hpar + muro_calc.Hestm - sond.Zw;
 
             if (muro.DenteFondazione)
                 muro_calc.setGeometriaSperone(muro.HDente, muro.BDente);
@@ -879,6 +879,7 @@ namespace selneNor
             catch (Exception ex)
             {
                 csiActionCommand.ShowMessage(component, this, "Errore di calcolo: " + ex.Message);
+                return;
             }
 
             // stampo un file di log
@@ -999,8 +1000,9 @@ namespace selneNor
                 selectCombinazione(component, muro.Nome, "Inviluppo");
                 csiActionCommand.ShowMessage(component, this, "Calcolo eseguito con successo");
             }
-            catch
+            catch (Exception ex)
             {
+                csiActionCommand.ShowMessage(component, this, "Errore di calcolo: " + ex.Message);
                 return;
             }
 
