@@ -82,7 +82,7 @@ namespace selneNor
             {
                 csiAnagrafica a = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
                 if (!Object.Equals(a, null)) return (a.Nominativo);
-                return ("(non assegnato)");
+                return (value);
             }
             return (value);
         }
@@ -679,6 +679,12 @@ namespace selneNor
                     if (c.Equals(component)) continue; // salta questo progetto
                     if (!c.GetType().Name.Equals("csiEdiMod")) continue;
                     string nomeEdificio = "";
+                    csiTerritorio territorioEst = (csiTerritorio)c.getObject(113, 1);
+                    csiEdificio edificioEst = (csiEdificio)c.getObject(408, 1);
+                    if (!Object.Equals(edificioEst, null)) nomeEdificio = edificioEst.Nome;
+                    bool coeffEst = !Object.Equals(territorioEst, null) && !Object.Equals(edificioEst, null);
+                    double coeffAlfaEst = coeffEst ? calcCoeffTerritorio(territorioEst) : 0;
+                    double coeffBetaEst = coeffEst ? calcCoeffEdificio(edificioEst) : 0;
                     // itera su tutte le unità per trovare medie
                     n = c.getDataCount(406);
                     for (int i = 1; i <= n; i++)
@@ -686,7 +692,7 @@ namespace selneNor
                         r_unità = c.getCsiDataRow(406, i);
                         if (r_unità.getB("Disabilitato")) continue;
                         double prezzo = r_unità.getD("Pu");
-                        calcCoeffUnita(coeffAlfa, coeffBeta, r_unità);
+                        if (coeffEst) calcCoeffUnita(coeffAlfaEst, coeffBetaEst, r_unità);
                         double coeffTot = r_unità.getD("CoeffTot");
                         if (prezzo == 0) continue; // unità non valutata, no prezzo (saltala) 
                         if (coeffTot == 0)
@@ -919,13 +925,13 @@ namespace selneNor
                     component.addError("Reddito netto non impostato nella scheda stima");
                     return (false);
                 }
-                component.addError("Reddito netto annuale " + Rn.ToString("0.##") + " euro");
+                component.addMessage("Reddito netto annuale " + Rn.ToString("0.##") + " euro");
                 if (saggio_r <= 0)
                 {
                     component.addError("Saggio di sconto non valido nella scheda stima");
                     return (false);
                 }
-                component.addError("Saggio di sconto " + saggio_r.ToString("0.##"));
+                component.addMessage("Saggio di sconto " + saggio_r.ToString("0.##"));
                 component.addMessage("Durata indefinita");
                 Valore = Rn / saggio_r;
                 subject.Prezzo = Valore;
@@ -938,7 +944,7 @@ namespace selneNor
                     component.addError("Saggio di sconto non valido nella scheda stima");
                     return (false);
                 }
-                component.addError("Saggio di sconto " + saggio_r.ToString("0.##"));
+                component.addMessage("Saggio di sconto " + saggio_r.ToString("0.##"));
                 int n = component.getDataCount(3055);
                 component.addMessage("Durata " + n + " anni");
                 double span = 1.0f + saggio_r;
@@ -954,7 +960,7 @@ namespace selneNor
                     component.addError("Reddito netto totale pari a zero: occorre inserire i flussi annuali nella scheda stima");
                     return (false);
                 }
-                component.addError("Reddito netto totale " + totRn.ToString("0.##") + " euro");
+                component.addMessage("Reddito netto totale " + totRn.ToString("0.##") + " euro");
                 Valore = totRn;
                 subject.Prezzo = totRn;
             }
