@@ -96,7 +96,7 @@ namespace selneNor
                     {
                         // le diramazioni con recapito da qua
                         if (dir >= 0) cObj = component.getObjects(getTipoDiramazione(), "Origine", getLinkName());
-                        else cObj = component.getObjects(getTipoDiramazione(), "Origine", getLinkName());
+                        else cObj = component.getObjects(getTipoDiramazione(), "Recapito", getLinkName());
                         if (!Equals(cObj, null))
                         {
                             foreach (csiObject o in cObj)
