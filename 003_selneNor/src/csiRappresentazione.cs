@@ -5,6 +5,7 @@ namespace selneNor
   public class csiRappresentazione
   {
     public point3D[] coords;
+    private bool coordsLogic=false;
     protected csiObject elem=null;
     public csiRappresentazione(csiObject elem)
     {
@@ -58,8 +59,10 @@ namespace selneNor
   {
     //esegue il parsing automatico della stringa di coordinate
     //e restituisce i vertici correnti per la rappresentazione mode
-    if(coords!=null)
+    if(coords!=null && (mode==null || coordsLogic==mode.isLogic()))
       return coords;
+    coords=null;
+    coordsLogic=mode.isLogic();
     string[] tk;
     string lcoords="";
     if(!mode.isLogic())
@@ -75,7 +78,7 @@ namespace selneNor
     if(tk.Length<6)//sono almeno 2 vertici
           return null;
     coords=new point3D[tk.Length/3];
-    for(int i=1,n=1;i<=tk.Length;i+=3,n++)
+    for(int i=1,n=1;n<=coords.Length;i+=3,n++)
     {
       double x=ExtConvert.ToDouble(tk[i-1]);
       double y=ExtConvert.ToDouble(tk[i]);
@@ -96,7 +99,12 @@ namespace selneNor
       result+=ExtConvert.ToString(coords[i-1].y)+";";
       result+=ExtConvert.ToString(coords[i-1].z);
     }
-    elem.setVar("Coordinate",result);
+    if(mode!=null)
+      this.coordsLogic=mode.isLogic();
+    if(!this.coordsLogic)
+      elem.setVar("Coordinate",result);
+    else
+      elem.setVar("CoordinateLog",result);
     this.coords=coords;
   }
 
