@@ -67,7 +67,7 @@ namespace selneNor
             {
                 csiActionCommand cmd = new csiActionCommand();
                 cmd.cmd = 24;
-                cmd.target = req.cadview;
+                cmd.target = req?.cadview;
                 cmd.csiObj = elem.component.getObject(elem.csiType(), 0);
                 cmd.csiObj.createDataRow();
                 cmd.csiObj.setDefault();
@@ -289,6 +289,13 @@ namespace selneNor
         {
             double prog = -100;
             if (coords == null) coords = loadCoords(mode);
+            if (!bLocal)
+            {
+                csiRifInfo rif = elem.getRif();
+                x -= rif.x;
+                y -= rif.y;
+                bLocal = true;
+            }
             int v = getNearestVertex(mode, coords, x, y, bLocal);
             if (v == 0) return prog;
             double dist = geometry.getDist(x, y, coords[v - 1].x, coords[v - 1].y);
@@ -392,6 +399,8 @@ namespace selneNor
         public virtual void invertVertex(csiDrawMode mode)
         {
             this.coords = loadCoords(mode);
+            if (this.coords is null)
+                return;
             Array.Reverse(this.coords);
             saveCoords(mode, this.coords);
         }
@@ -440,7 +449,8 @@ namespace selneNor
                 return (getNearestVertex(coords, x, y));
             else
             {
-                return (getNearestVertex(coords, x, y));
+                csiRifInfo rif = elem.getRif();
+                return (getNearestVertex(coords, x - rif.x, y - rif.y));
             }
         }
 
@@ -508,7 +518,7 @@ namespace selneNor
             double alfa1 = 0;
             double alfa2 = 0;
             if (this.coords is null) this.coords = this.loadCoords(null);
-            if (i > 1 && this.coords.Length >= i + 1)
+            if (i > 1 && this.coords.Length >= i)
                 alfa1 = Math.Atan2(this.coords[i - 1].y - this.coords[i - 2].y, this.coords[i - 1].x - this.coords[i - 2].x) * 180 / Math.PI;
             if (i < this.coords.Length)
                 alfa2 = Math.Atan2(this.coords[i].y - this.coords[i - 1].y, this.coords[i].x - this.coords[i - 1].x) * 180 / Math.PI;
@@ -779,7 +789,7 @@ namespace selneNor
         {
             csiObject dObj = elem.component.getDrawObject(mode.cadView);
             csiRifInfo rif = elem.getRif(dObj);
-            int v = this.getIndexVertex(x - rif.x, y - rif.y, 5);
+            int v = this.getIndexVertex(x, y, 5);
             if (v > 0)
                 return v.ToString();
             return "";
