@@ -103,8 +103,6 @@ namespace selneNor
                 shp.translate(elem.getX(), elem.getY());
             else
                 shp.translate(rif.x + elem.getX(), rif.y + elem.getY());
-            if(rif != null)
-                shp.translate(rif.x + elem.getX(), rif.y + elem.getY());
             return shp;
 
         }
