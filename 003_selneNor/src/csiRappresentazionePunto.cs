@@ -106,7 +106,6 @@ namespace selneNor
             shape.setTooltip(elem.getTooltip(mode));
             shape.setLink(elem.csiType(), elem.ID);
             if (object.Equals(rif, null)) shape.translate(elem.getX(), elem.getY()); else shape.translate(rif.x + elem.getX(), rif.y + elem.getY());
-            if (rif != null) shape.translate(rif.x + elem.getX(), rif.y + elem.getY());
 
             return shape;
         }
