@@ -29,6 +29,10 @@ namespace selbeZa
             Codice = obj.Codice;
             Descrizione = obj.Descrizione;
             Quantita = obj.Quantita;
+            Data = obj.Data;
+            Categoria = obj.Categoria;
+            Ubicazione = obj.Ubicazione;
+            Anno = obj.Anno;
         }
 
         public override string objectName() { return "Risorsa"; }
