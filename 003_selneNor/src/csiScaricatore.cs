@@ -541,7 +541,7 @@ namespace selneNor
 
             //----Riferimento: punto del livello idraulico generale a cui riferire le quote
             // o punto della quota generale presa come linea di riferimento
-            point3D pr = null;
+            point3D pr = getPoint();
 
             string tooltip = getTooltip(mode);
 
