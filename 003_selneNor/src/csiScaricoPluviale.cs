@@ -78,7 +78,7 @@ namespace selneNor
 
         public override selneNor.core.csiRifInfo getRif()
         {
-            if (Equals(piano, null))
+            if (Equals(piano, null) || !string.Equals(piano.getVarS("Nome"), Piano))
                 piano = (csiPiano)component.getObject(400, "Nome", Piano);
             if (!Equals(piano, null))
                 return piano.getChildRif();
