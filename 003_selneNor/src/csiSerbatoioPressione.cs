@@ -89,6 +89,7 @@ namespace selneNor
 		public override core.csiShape3D getShape3D(csiDrawMode mode, core.csiRifInfo rif)
 		{
 			csiTipologia tipologia = getTipologia();
+			if (Object.Equals(tipologia, null)) return null;
 			csiShape3D shape3D = tipologia.getShape3D(mode, null);
 			shape3D.setTooltip(getTooltip(mode));
 			shape3D.setLink(csiType(), ID);
