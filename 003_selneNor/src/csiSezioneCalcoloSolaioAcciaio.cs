@@ -54,7 +54,7 @@ namespace selneNor
         }
         public override int csiParent()
         {
-            return 439;
+            return 595;
         }
         public override string[] csiParentRelation()
         {
