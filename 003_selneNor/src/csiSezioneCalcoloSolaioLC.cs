@@ -269,7 +269,7 @@ namespace selneNor
             set { setVar("MrcSup", value); }
         }
 
-        [SdM(uSdM.kN_mq, uSdM.kNm)]
+        [SdM(uSdM.kNm, uSdM.kNm)]
         [Description("Momento resistente del ferro superiore")]
         [Category("I) Inviluppo")]
         public double MrfSup
