@@ -921,44 +921,44 @@ namespace selneNor
             if (TipoLegno.ToLower().Contains("massiccio") && ClasseServizio.Equals(selviRen.NTC08._ListofClasseServizio[0]))
             {
                 if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.6;
-                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.7;
-                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.8;
-                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.9;
-                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 1.1;
+                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[1])) return 0.7;
+                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[2])) return 0.8;
+                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[3])) return 0.9;
+                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[4])) return 1.1;
             }
             else if (TipoLegno.ToLower().Contains("lamellare") && ClasseServizio.Equals(selviRen.NTC08._ListofClasseServizio[1]))
             {
                 if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.6;
-                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.7;
-                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.8;
-                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.9;
-                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 1.1;
+                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[1])) return 0.7;
+                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[2])) return 0.8;
+                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[3])) return 0.9;
+                if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[4])) return 1.1;
             }
             else if (TipoLegno.ToLower().Contains("compensato"))
             {
                 if (ClasseServizio.Equals(selviRen.NTC08._ListofClasseServizio[0]))
                 {
                     if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.6;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.7;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.8;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.9;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 1.1;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[1])) return 0.7;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[2])) return 0.8;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[3])) return 0.9;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[4])) return 1.1;
                 }
                 else if (ClasseServizio.Equals(selviRen.NTC08._ListofClasseServizio[1]))
                 {
                     if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.6;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.7;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.8;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.9;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 1.1;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[1])) return 0.7;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[2])) return 0.8;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[3])) return 0.9;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[4])) return 1.1;
                 }
                 else if (ClasseServizio.Equals(selviRen.NTC08._ListofClasseServizio[2]))
                 {
                     if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.5;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.55;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.65;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.7;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.9;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[1])) return 0.55;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[2])) return 0.65;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[3])) return 0.7;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[4])) return 0.9;
                 }
             }
             else if (TipoLegno.ToLower().Contains("truciolato"))
@@ -966,18 +966,18 @@ namespace selneNor
                 if (ClasseServizio.Equals(selviRen.NTC08._ListofClasseServizio[0]))
                 {
                     if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.3;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.45;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.65;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.85;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 1.1;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[1])) return 0.45;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[2])) return 0.65;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[3])) return 0.85;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[4])) return 1.1;
                 }
                 else if (ClasseServizio.Equals(selviRen.NTC08._ListofClasseServizio[1]))
                 {
                     if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.2;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.3;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.45;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.6;
-                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[0])) return 0.8;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[1])) return 0.3;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[2])) return 0.45;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[3])) return 0.6;
+                    if (DurataCarico.Equals(selviRen.NTC08._ListofDurataCarico[4])) return 0.8;
                 }
             }
             return kmod;
@@ -1265,10 +1265,10 @@ namespace selneNor
                     altezza = H_ts;
                     luce = I_tp / 100;
                     inerzia = larghezza * Math.Pow(altezza, 3) / 12;
-                    E0 = component.getTipologiaParameter(MatAssito, "E0mean");
-                    pesoProprio = larghezza / 100 * altezza / 100 * (rom_ass / 100);
+                    E0 = component.getTipologiaParameter(MatTraviSecondarie, "E0mean");
+                    pesoProprio = larghezza / 100 * altezza / 100 * (rom_ts / 100);
                     permanenti = campo.G2 - pesoProprio / luce;
-                    qSlu = gammaG1slu * pesoProprio + gammaG2slu * permanenti + larghezza / 100 + gammaQslu * campo.Qk * larghezza / 100;
+                    qSlu = gammaG1slu * pesoProprio + gammaG2slu * permanenti * larghezza / 100 + gammaQslu * campo.Qk * larghezza / 100;
                     qSlu *= cosInc;
                     mSlu = qSlu * Math.Pow(luce, 2) / 8;
                     tSlu = qSlu * luce / 2;
@@ -1277,9 +1277,9 @@ namespace selneNor
                     areaTaglio = Kcr * larghezza * altezza;
                     tau = 3 * (tSlu * 1000) / (2 * areaTaglio * 100);
                     gammaM = getGammaMatSLU()[0];
-                    qRara = pesoProprio + permanenti + larghezza / 100 + campo.Qk * larghezza / 100;
+                    qRara = pesoProprio + permanenti * larghezza / 100 + campo.Qk * larghezza / 100;
                     qRara *= cosInc;
-                    qQp = pesoProprio + permanenti + larghezza / 100 + campo.Qk * larghezza / 100;
+                    qQp = pesoProprio + permanenti * larghezza / 100 + campo.Qk * larghezza / 100;
                     qQp *= cosInc;
                     kdef = getKdef();
                     uIst = 5 * qRara * Math.Pow(luce * 1000, 4) / (384 * E0 * inerzia * 100000);
@@ -1287,9 +1287,9 @@ namespace selneNor
                     uFin = uIst + kdef * uDiff;
                     uMax = Math.Round(luce * 1000 / 300, 2);
                     esito = "";
-                    if (sigma > fmk_ass / gammaM) esito = "sigma>fmd";
-                    if (tau > fvk_ass / gammaM) esito = " tau>fvd";
-                    if (uFin > uMax) esito = " U>Umax(" + uMax + ")";
+                    if (sigma > fmk_ts / gammaM) esito = "sigma>fmd";
+                    if (tau > fvk_ts / gammaM) esito += " tau>fvd";
+                    if (uFin > uMax) esito += " U>Umax(" + uMax + ")";
                     if (esito.Equals("")) esito = "soddisfatta";
                     component.addMessage("Q=" + Math.Round(qSlu, 2) + " kN/m (carico a metro x interasse)");
                     component.addMessage("M=" + Math.Round(mSlu, 2) + " kNm");
@@ -1316,7 +1316,7 @@ namespace selneNor
                 E0 = component.getTipologiaParameter(MatAssito, "E0mean");
                 pesoProprio = larghezza / 100 * altezza / 100 * (rom_ass / 100);
                 permanenti = campo.G2 - pesoProprio / luce;
-                qSlu = gammaG1slu * pesoProprio + gammaG2slu * permanenti + larghezza / 100 + gammaQslu * campo.Qk * larghezza / 100;
+                qSlu = gammaG1slu * pesoProprio + gammaG2slu * permanenti * larghezza / 100 + gammaQslu * campo.Qk * larghezza / 100;
                 qSlu *= cosInc;
                 mSlu = qSlu * Math.Pow(luce, 2) / 8;
                 tSlu = qSlu * luce / 2;
@@ -1325,9 +1325,9 @@ namespace selneNor
                 areaTaglio = Kcr * larghezza * altezza;
                 tau = 3 * (tSlu * 1000) / (2 * areaTaglio * 100);
                 gammaM = getGammaMatSLU()[0];
-                qRara = pesoProprio + permanenti + larghezza / 100 + campo.Qk * larghezza / 100;
+                qRara = pesoProprio + permanenti * larghezza / 100 + campo.Qk * larghezza / 100;
                 qRara *= cosInc;
-                qQp = pesoProprio + permanenti + larghezza / 100 + campo.Qk * larghezza / 100;
+                qQp = pesoProprio + permanenti * larghezza / 100 + campo.Qk * larghezza / 100;
                 qQp *= cosInc;
                 kdef = getKdef();
                 uIst = 5 * qRara * Math.Pow(luce * 1000, 4) / (384 * E0 * inerzia * 100000);
@@ -1336,8 +1336,8 @@ namespace selneNor
                 uMax = Math.Round(luce * 1000 / 300, 2);
                 esito = "";
                 if (sigma > fmk_ass / gammaM) esito = "sigma>fmd";
-                if (tau > fvk_ass / gammaM) esito = " tau>fvd";
-                if (uFin > uMax) esito = " U>Umax(" + uMax + ")";
+                if (tau > fvk_ass / gammaM) esito += " tau>fvd";
+                if (uFin > uMax) esito += " U>Umax(" + uMax + ")";
                 if (esito.Equals("")) esito = "soddisfatta";
                 component.addMessage("Q=" + Math.Round(qSlu, 2) + " kN/m (carico a metro x interasse)");
                 component.addMessage("M=" + Math.Round(mSlu, 2) + " kNm");
@@ -1457,7 +1457,7 @@ namespace selneNor
                 tratto.setVar("Qvento", campo.Qvento);
                 tratto.Q = solaio.getQ(i) / 100;
                 tratto.M1 = solaio.getM1(i) / 100;
-                tratto.M2 = solaio.getM1(i) / 100;
+                tratto.M2 = solaio.getM2(i) / 100;
                 tratto.T1 = solaio.getT1(i) / 100;
                 tratto.T2 = solaio.getT2(i) / 100;
                 tratto.M12 = solaio.getM12(i) / 100;
@@ -1621,9 +1621,9 @@ namespace selneNor
             }
 
             csiTipologia camrp = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Selezionare tipologia di solaio", 208, "Categoria = 'Modelli.strutture.solai.legno'", false, component.getCmpArchivio("tipologie"),false);
-            if (camrp.Equals("(non assegnato)")) return;
+            if (camrp == null || camrp.Equals("(non assegnato)")) return;
             csiTipologia mrp = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Selezionare tipologia di muro", 208, "Categoria = 'Modelli.strutture.murature'", false, component.getCmpArchivio("tipologie"), false);
-            if (mrp.Equals("(non assegnato)")) return;
+            if (mrp == null || mrp.Equals("(non assegnato)")) return;
 
             //PIANO 0
             if (count == 1)
