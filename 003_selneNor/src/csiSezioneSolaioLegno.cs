@@ -281,7 +281,7 @@ namespace selneNor
 
         public override int csiParent()
         {
-            return 439;
+            return 579;
         }
         public override string[] csiParentRelation() { string[] a = { "Sezione", "Nome" }; return a; }
 
