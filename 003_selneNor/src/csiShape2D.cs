@@ -133,10 +133,10 @@ namespace selneNor
                     X = p1.x;
                     Y = p1.y;
 
-                    angle = Math.Atan2(p2.y - p1.y, p2.x - p1.x);
+                    angle = Math.Atan2(p2.y - p1.y, p2.x - p1.x) * 180 / Math.PI;
                     Lx = Math.Sqrt(Math.Pow(p2.y - p1.y, 2) + Math.Pow(p2.x - p1.x, 2));
 
-                    cadView.addBlock3d(X, Y, Z, blockName, Lx, Ly, angle, "", false);
+                    cadView.addBlock3d(X, Y, Z, blockName, Lx, Ly, angle * Math.PI / 180, "", false);
 
                 }
             }
@@ -226,8 +226,8 @@ namespace selneNor
             {
                 if (!bMultiBlock)
                 {
-                    X = x;
-                    Y = y;
+                    X = X + x;
+                    Y = Y + y;
                     if (!object.Equals(boundary, null))
                     {
                         foreach (point3D p in boundary)
@@ -763,6 +763,7 @@ namespace selneNor
         public void draw(IEdsCADView cadView, int qualitymode)
         {
             string oldLayer = layer;
+            string tooltipBak = tooltip;
 
             checkFilterColor(cadView);
 
@@ -784,6 +785,7 @@ namespace selneNor
             }
             
             cadView.setColor(color_bak);
+            tooltip = tooltipBak;
 
             csiRifInfo localRif2;
             
