@@ -281,8 +281,8 @@ namespace selneNor
                 var deltaAng = 2 * Math.PI / maxVertex;
                 for (var i = 1; i <= maxVertex; i++)
                 {
-                    newX = R * Math.Cos((i - 1) * deltaAng);
-                    newY = R * Math.Sin((i - 1) * deltaAng);
+                    newX = x + R * Math.Cos((i - 1) * deltaAng);
+                    newY = y + R * Math.Sin((i - 1) * deltaAng);
                     points.Add(new point3D(newX, newY, newZ));
                 }
 
@@ -584,7 +584,7 @@ namespace selneNor
                 {
                     x = x0 + R * Math.Cos((i - 1) * deltaAng);
                     y = y0 + R * Math.Sin((i - 1) * deltaAng);
-                    z = z0 + R * Math.Sin((i - 1) * deltaAng);
+                    z = z0;
                     points.Add(new point3D(x, y, z));
                 }
 
@@ -592,12 +592,13 @@ namespace selneNor
                 {
                     x = x1 + R * Math.Cos((i - 1) * deltaAng);
                     y = y1 + R * Math.Sin((i - 1) * deltaAng);
-                    z = z1 + R * Math.Sin((i - 1) * deltaAng);
+                    z = z1;
                     points.Add(new point3D(x, y, z));
                 }
 
+                var offset = (j - 1) * 2 * (maxVertex + 1);
                 for (var i = 1; i <= maxVertex; i++)
-                    faces.Add(new face3D(i, i + 1, maxVertex + 1 + i + 1, maxVertex + 1 + i, color, bShowEdge));
+                    faces.Add(new face3D(offset + i, offset + i + 1, offset + maxVertex + 1 + i + 1, offset + maxVertex + 1 + i, color, bShowEdge));
             }
         }
 
@@ -641,7 +642,7 @@ namespace selneNor
             if (bFaceBottom)
             {
                 if (n == 3)
-                    addFace(5, 6, 7, 5, color);
+                    addFace(4, 5, 6, 4, color);
                 else if (n == 4)
                     addFace(5, 6, 7, 8, color);
                 else
@@ -669,7 +670,7 @@ namespace selneNor
                 points.Add(new point3D(polyline[i - 1].x, polyline[i - 1].y, polyline[i - 1].z));
             for (var i = 1; i <= n; i++)
                 points.Add(new point3D(polyline[i - 1].x, polyline[i - 1].y, polyline[i - 1].z + Lz));
-            for (var i = 1; i <= n; i++)
+            for (var i = 1; i < n; i++)
                 faces.Add(new face3D(i, i + 1, n + i + 1, n + i, color, bShowEdge));
             if (bClose)
                 faces.Add(new face3D(n, 2 * n, n + 1, 1, color, bShowEdge));
@@ -694,7 +695,7 @@ namespace selneNor
             if (bFaceBottom)
             {
                 if (n == 3)
-                    faces.Add(new face3D(4, 5, 6, 5, color, bShowEdge));
+                    faces.Add(new face3D(4, 5, 6, 4, color, bShowEdge));
                 else if (n == 4)
                     faces.Add(new face3D(5, 6, 7, 8, color, bShowEdge));
                 else if (n == 5)
@@ -722,7 +723,7 @@ namespace selneNor
                 points.Add(new point3D(polyline[i - 1].x, polyline[i - 1].y, polyline[i - 1].z));
             for (var i = 1; i <= n; i++)
                 points.Add(new point3D(polyline[i - 1].x, polyline[i - 1].y, polyline[i - 1].z + Lzi[i - 1]));
-            for (var i = 1; i <= n; i++)
+            for (var i = 1; i < n; i++)
                 faces.Add(new face3D(i, i + 1, n + i + 1, n + i, color, bShowEdge));
             if (bClose)
                 faces.Add(new face3D(n, 2 * n, n + 1, 1, color, bShowEdge));
@@ -743,7 +744,7 @@ namespace selneNor
                             continue;
                         var p1 = getPointIndex(d.vertici[0], Lzi[0]);
                         var p2 = getPointIndex(d.vertici[1], Lzi[1]);
-                        var p3 = getPointIndex(d.vertici[2], Lzi[1]);
+                        var p3 = getPointIndex(d.vertici[2], Lzi[2]);
                         faces.Add(new face3D(p1, p2, p3, p1, color, bShowEdge));
                     }
                 }
@@ -752,7 +753,7 @@ namespace selneNor
             if (bFaceBottom)
             {
                 if (n == 3)
-                    faces.Add(new face3D(5, 6, 7, 5, color, bShowEdge));
+                    faces.Add(new face3D(4, 5, 6, 4, color, bShowEdge));
                 else if (n == 4)
                     faces.Add(new face3D(5, 6, 7, 8, color, bShowEdge));
                 else
@@ -808,6 +809,7 @@ namespace selneNor
 
         public void drawSolid(IEdsCADView cadView)
         {
+            var oldTooltip = tooltip;
             checkFilterColor(cadView);
             var oldColor = cadView.getColor();
             cadView.setColor(color);
@@ -823,6 +825,7 @@ namespace selneNor
             }
 
             cadView.setTooltip(tooltip);
+            tooltip = oldTooltip;
             cadView.setLink(ot_type, objID);
 
             string[] trasfString = null;
