@@ -77,6 +77,8 @@ namespace selneNor
             long readSize = 0;
 
             StreamReader sr = new StreamReader(filename);
+            try
+            {
             string line = sr.ReadLine();
             line = sr.ReadLine(); //Intercetta
             if (!object.Equals(line, null))
@@ -114,7 +116,11 @@ namespace selneNor
 
                 line = sr.ReadLine();
             }
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
             return true;
         }
 
