@@ -126,6 +126,11 @@ namespace selneNor
                         _var = _varvalue.Substring(0, i);
                         _value = _varvalue.Substring(i + 1);
                     }
+                    else
+                    {
+                        _var = "";
+                        _value = "";
+                    }
                     if (!sz_ora.Equals("") && !sz_Link.Equals("") && !_var.Equals("") && !_value.Equals(""))
                     {
                         selneNor.csiSimulRec current = (selneNor.csiSimulRec)this.component.getObject((int)selneNor.csiTYPE.csiSimulRec, 0);
