@@ -250,7 +250,7 @@ namespace selneNor
     public void drawProfilo(csiDrawMode mode, csiRifInfo rif )
     {
       double x = 0;
-      point3D p = null;
+      point3D p = new point3D(X, Y, Z);
       string tt = getTooltip(mode);
 
       csiEMTrasporto mand = null;
@@ -537,7 +537,7 @@ namespace selneNor
       if (ac.cmd == 1)
       {
         if (ac.mode <= 1)
-          ac.columns = "Nome;Tipologia;Posizione;Pompab ";
+          ac.columns = "Nome;Tipologia;Posizione;Pompa";
       }
       return ac;
     }
