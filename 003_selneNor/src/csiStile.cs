@@ -268,6 +268,20 @@ namespace selneNor
             FrecciaPianta = src.FrecciaPianta;
             ScalaFrecciaPianta = src.ScalaFrecciaPianta;
             ColoreLineaPianta = src.ColoreLineaPianta;
+            ScalaSimboloPianta = src.ScalaSimboloPianta;
+
+            VistaSchema = src.VistaSchema;
+            BloccoSchema = src.BloccoSchema;
+            ScalaBloccoSchema = src.ScalaBloccoSchema;
+
+            VistaProfilo = src.VistaProfilo;
+            BloccoProfilo = src.BloccoProfilo;
+            ScalaBloccoProfilo = src.ScalaBloccoProfilo;
+            ZBloccoProfilo = src.ZBloccoProfilo;
+
+            VistaSezione = src.VistaSezione;
+            Vista3D = src.Vista3D;
+            Colore3D = src.Colore3D;
 
         }
 
