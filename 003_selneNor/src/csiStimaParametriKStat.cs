@@ -12,7 +12,7 @@ namespace selneNor
     {
         public static string[] _ListofTipoVK = new string[] { "popolazione", "media" };
         public static string[] _ListofFD = new string[] { "distribuzione normale della tangente", "distribuzione normale del logaritmo", "distribuzione di student", "metodo 3-sigma", "C.O.V. stimato" };
-        public static DataTable _data = null;
+        public DataTable _data = null;
         private class objStringConverter : StringConverter
         {
             public override bool GetStandardValuesSupported(ITypeDescriptorContext context)
