@@ -139,7 +139,7 @@ namespace selbeZa
 					csiStratoTerreno st = (csiStratoTerreno)obj;
 					if (!Object.Equals(tprec,null))
 					{
-						if (z>=tprec.hf && z<=st.hf) return st;
+						if (z>=st.hf && z<st.hf+st.s) return st;
 					}
 					else if(z<st.s) return st;
 					tprec=st;
