@@ -238,6 +238,7 @@ namespace selneNor
         public virtual void invertVertex()
         {
             coords = loadCoords();
+            if (object.Equals(coords, null)) return;
             Array.Reverse(coords);
 
             saveCoords(coords);
@@ -323,7 +324,7 @@ namespace selneNor
                     double r = 2000;
                     core.point3D p = getPointByProg(getLunghezza() / 2, false);
                     if (p != null)
-                        shp.addCircle(p.x * 100, p.y * 100, r, PenStyle.solid, "", core.csiColor.blue);
+                        shp.addCircle(p.x, p.y, r, PenStyle.solid, "", core.csiColor.blue);
                 }
             }
             else return null;
@@ -424,12 +425,12 @@ namespace selneNor
             if (object.Equals(row, null)) return;
 
             string s = "";
-            for (int z = 1; z <= coords.Length; z++)
+            for (int z = 2; z < coords.Length; z++)
             {
-                if (z > 1) s += ";";
-                s += coords[z - 1].x.ToString() + ";";
-                s += coords[z - 1].y.ToString() + ";";
-                s += coords[z - 1].z.ToString();
+                if (z > 2) s += ";";
+                s += (coords[z - 1].x / 100).ToString() + ";";
+                s += (coords[z - 1].y / 100).ToString() + ";";
+                s += (coords[z - 1].z / 100).ToString();
 
             }
             setVar("Coordinate", s);
@@ -751,7 +752,8 @@ namespace selneNor
         public double getProgByPoint(csiDrawMode mode, double x, double y, bool bLocal)
         {
             double prog = 0;
-            int i = getNearestVertex(mode, loadCoords(), x, y, bLocal);
+            coords = loadCoords();
+            int i = getNearestVertex(mode, coords, x, y, bLocal);
             if (i == 0) return prog;
 
             double len = core.geometry.getDist(x, y, coords[i - 1].x, coords[i - 1].y);
@@ -790,7 +792,7 @@ namespace selneNor
         /// <param name="i">Indice del vertice da dividere</param>
         public void splitByVertex(csiDrawMode mode, int i)
         {
-            csiElement obj = (csiElement)clone();
+            csiSwmmLink obj = (csiSwmmLink)clone();
             if (!object.Equals(obj, null))
             {
                 obj.setDefault();
@@ -859,7 +861,7 @@ namespace selneNor
 
             if (object.Equals(coords, null)) coords = loadCoords();
 
-            if ((i > 1) && (coords.Length >= i + 1))
+            if ((i > 1) && (coords.Length >= i))
                 b1 = Math.Atan2(coords[i - 1].y - coords[i - 2].y, coords[i - 1].x - coords[i - 2].x) * 180 / Math.PI;
 
             if (i < coords.Length)
@@ -1020,7 +1022,7 @@ namespace selneNor
                     return pn;
                 }
             }
-            return new core.point3D(coords[0].x, coords[0].y, 0);
+            return new core.point3D(coords[coords.Length - 1].x, coords[coords.Length - 1].y, 0);
         }
 
         /// <summary>
