@@ -77,8 +77,8 @@ namespace selneNor
         public void save(selviRen.SWMM.Options options)
         {
             options.FLOW_UNITS = FlowUnits;
-            options.INFILTRATION = "HORTON";
-            options.FLOW_ROUTING = "KINWAVE";
+            options.INFILTRATION = InfiltrationModel;
+            options.FLOW_ROUTING = RoutingModel;
             options.LINK_OFFSETS = LinkOffset;
             options.FORCE_MAIN_EQUATION = "H-W";
 
@@ -87,29 +87,35 @@ namespace selneNor
             options.IGNORE_GROUNDWATER = false;
             options.IGNORE_ROUTING=false;
             options.IGNORE_QUALITY=false;
-            options.ALLOW_PONDING=false;
-            options.SKIP_STEADY_STATE=false;
-            options.START_DATE=System .DateTime .Now ;
-            options.START_TIME=System .DateTime .Now ;
-            options.END_DATE=System .DateTime .Now ;
-            options.END_TIME=System .DateTime .Now ;
-            options.REPORT_START_DATE=System .DateTime .Now ;
-            options.REPORT_START_TIME=System .DateTime .Now ;
-            options.SWEEP_START = "1/1";
-            options.SWEEP_END = "12/31";
-            options.DRY_DAYS = 0;
-            options.REPORT_STEP=System .DateTime .Now ; 
+            options.ALLOW_PONDING=AllowPonding;
+            options.SKIP_STEADY_STATE=SkipSteadyPeriods;
+            options.START_DATE=StartAnalysis;
+            options.START_TIME=parseTime(StartAnalysisTime);
+            options.END_DATE=EndAnalysis;
+            options.END_TIME=parseTime(EndAnalysisTime);
+            options.REPORT_START_DATE=StartReporting;
+            options.REPORT_START_TIME=parseTime(StartReportingTime);
+            options.SWEEP_START = StartSweeping;
+            options.SWEEP_END = EndSweeping;
+            options.DRY_DAYS = AntecedentDryDay;
+            options.REPORT_STEP=parseTime(ReportingStepHours).AddDays(ReportingStepDays); 
             options.WET_STEP=System .DateTime .Now ;
             options.DRY_STEP=System .DateTime .Now ;
-            options.ROUTING_STEP=System .DateTime .Now ;
+            options.ROUTING_STEP=System.DateTime.Today.AddSeconds(RoutingStep);
             options.LENGTHENING_STEP = 0;
             options.VARIABLE_STEP = 0.75;
             options.INERTIAL_DAMPING = "NONE";
             options.NORMAL_FLOW_LIMITED = "BOTH";
             options.MIN_SURFAREA = 0;
-            options.MIN_SLOPE = 0;
+            options.MIN_SLOPE = MinimumConduitSlope;
             options.TEMPDIR="";
 
+        }
+
+        private static System.DateTime parseTime(string s)
+        {
+            System.DateTime t;
+            return System.DateTime.TryParse(s, out t) ? t : System.DateTime.Now;
         }
 
         #region "Azioni"
