@@ -169,6 +169,7 @@ namespace selneNor
             }
             catch (Exception ex)
             {
+                return false;
             }
 
             if (a != null) System.IO.File.WriteAllLines(filename, a);
@@ -193,6 +194,8 @@ namespace selneNor
             string filename = System.IO.Path.ChangeExtension(this.component.getActiveFileName(0), "simul");
             System.IO.TextWriter tw = System.IO.File.CreateText(filename);
             if (object.Equals(tw, null)) return;
+            try
+            {
            
 
             string id;
@@ -214,7 +217,7 @@ namespace selneNor
                 {
                     id = swmm.subcIDs[i - 1];
                     swmm.subcNames.TryGetValue(id, out id);
-                    if (id.Equals("")) continue;
+                    if (string.IsNullOrEmpty(id)) continue;
 
                     double rainfall = swmm.subcResultData[period - 1, i - 1, 0];
                     double snow = swmm.subcResultData[period - 1, i - 1, 1];
@@ -239,7 +242,7 @@ namespace selneNor
                 {
                     id = swmm.subcIDs[i - 1];
                     swmm.nodeNames.TryGetValue(id, out id);
-                    if (id.Equals("")) continue;
+                    if (string.IsNullOrEmpty(id)) continue;
 
                     double depth = swmm.nodesResultData[period - 1, i - 1, 0];
                     double head = swmm.nodesResultData[period - 1, i - 1, 1]/100.0f;
@@ -258,7 +261,7 @@ namespace selneNor
                 {
                     id = swmm.linksIDs[i - 1];
                     swmm.linkNames.TryGetValue(id, out id);
-                    if (id.Equals("")) continue;
+                    if (string.IsNullOrEmpty(id)) continue;
 
                     double flow = swmm.getConvSimulMC_SEC(swmm.linksResultData[period - 1, i - 1, 0]);
                     double depth = swmm.getConvSimulCM(swmm.linksResultData[period - 1, i - 1, 1]);
@@ -270,7 +273,11 @@ namespace selneNor
                 }
 
             }
-            tw.Close();
+            }
+            finally
+            {
+                tw.Close();
+            }
 
             this.component.clearData(178);
             this.component.getObject(178).loadExternalData(filename);
@@ -309,6 +316,7 @@ namespace selneNor
             string output = proc.StandardOutput.ReadToEnd();
             component.addCommentMessage(output);
             proc.WaitForExit();
+            proc.Dispose();
             component.executeProcess = 80;
             component.executeProcessLabel = "Process executed...";
             if (!System.IO.File.Exists(fileout))
