@@ -155,6 +155,8 @@ namespace selneNor
 
 			long filelen = fileinfo.Length;
 			StreamReader fileinput = new StreamReader(filename);
+			try
+			{
 			string strline;
 
 			strline = fileinput.ReadLine();
@@ -192,7 +194,11 @@ namespace selneNor
 				}
 				strline = fileinput.ReadLine();
             }
-			fileinput.Close();
+			}
+			finally
+			{
+				fileinput.Close();
+			}
 
 			return true;
         }
