@@ -169,7 +169,8 @@ namespace selbeZa
             if (!System.Object.Equals(sez, null))
             {
                 sez.calculate();
-                sez.getRisultatiDiCalcolo(opt.comb, Convert.ToInt16(opt.Condizione));
+                if (System.Object.Equals(opt, null)) sez.getRisultatiDiCalcolo(1, 1);
+                else sez.getRisultatiDiCalcolo(opt.comb, Convert.ToInt16(opt.Condizione));
             }
             return true;
         }
@@ -238,10 +239,10 @@ namespace selbeZa
             else
             {
                 csiSezioneSolaio._ListofCombinazioni = new string[5];
-                csiSezioneSolaio._ListofCombinazioni[0] = "Ultima";
+                csiSezioneSolaio._ListofCombinazioni[0] = "Quasi permanente";
                 csiSezioneSolaio._ListofCombinazioni[1] = "Frequente";
                 csiSezioneSolaio._ListofCombinazioni[2] = "Rara";
-                csiSezioneSolaio._ListofCombinazioni[3] = "Quasi permanente";
+                csiSezioneSolaio._ListofCombinazioni[3] = "Ultima";
                 csiSezioneSolaio._ListofCombinazioni[4] = "Ultima sismica";
             }
         }
