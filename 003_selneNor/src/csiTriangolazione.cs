@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Linq;
 using selbeZa.core;
 
@@ -48,7 +49,7 @@ namespace selbeZa
             {
                 writer.WriteLine(points.Count + " 2" + " 1 0"); // vertici: nvertici, dim, attrib, boundaryMark
                 for (int i = 1; i <= points.Count; i++)
-                    writer.WriteLine(i.ToString() + " " + points[i - 1].x.ToString("0.0000") + " " + points[i - 1].y.ToString("0.0000")); // vertici: id xpos ypos
+                    writer.WriteLine(i.ToString() + " " + points[i - 1].x.ToString("0.0000", CultureInfo.InvariantCulture) + " " + points[i - 1].y.ToString("0.0000", CultureInfo.InvariantCulture)); // vertici: id xpos ypos
 
                 int linksToCreate = 0;
                 int iInPoly = 0;
@@ -122,15 +123,15 @@ namespace selbeZa
                         reader.Close();
                         return false;
                     }
-                    int index = Convert.ToInt32(values[1]);
-                    int j = Convert.ToInt32(values[2]);
-                    int k = Convert.ToInt32(values[3]);
+                    int index = Convert.ToInt32(values[1]) - 1;
+                    int j = Convert.ToInt32(values[2]) - 1;
+                    int k = Convert.ToInt32(values[3]) - 1;
                     csiTriangoloTopografico.add(component, new point3D(points[index]), new point3D(points[j]), new point3D(points[k]), "StileTriangoloTopografico");
                 }
                 reader.Close();
             }
 
-            return false;
+            return true;
         }
 
     }//csiTriangolazione
