@@ -354,6 +354,7 @@ namespace selbeZa {
             if (TipoPos.Equals("Piano")) return NomePos;
             else if (TipoPos.Equals("Vano")) {
                 csiVano vano = (csiVano)component.getObject(407, "Nome", NomePos);
+                if (vano == null) return "";
                 return vano.Piano;
             }
             else return "";
