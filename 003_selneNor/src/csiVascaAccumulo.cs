@@ -118,7 +118,7 @@ namespace selneNor
 
         /// <summary>
         /// Any variable other than "Qu" passes through untouched; for "Qu" the value is mu times
-        /// outlet area times Math.Sqrt(9.81 * yLuce).
+        /// outlet area times Math.Sqrt(2 * 9.81 * yLuce).
         /// </summary>
         public override double calc(object sender, string varname, double value)
         {
@@ -128,13 +128,13 @@ namespace selneNor
                 // FormaLuce is compared case-sensitively against the list entries; if neither
                 // shape matches, res keeps the incoming value and is only rounded.
                 if (FormaLuce.Equals("Rettangolare"))
-                { res = mu * BLuce * HLuce * Math.Sqrt(9.81 * yLuce); }
+                { res = mu * BLuce * HLuce * Math.Sqrt(2 * 9.81 * yLuce); }
 
                 else if (FormaLuce.Equals("Circolare"))
-                { res = mu * Math.PI * Math.Pow(DLuce, 2) / 4 * Math.Sqrt(9.81 * yLuce); }
+                { res = mu * Math.PI * Math.Pow(DLuce, 2) / 4 * Math.Sqrt(2 * 9.81 * yLuce); }
 
                 // Worked case: with mu 0.6, B 0.5, H 0.2 and yLuce 2, the area is 0.1 and the
-                // square root is about 4.429, giving 0.2657, which rounds to 0.27; a negative
+                // square root is about 6.264, giving 0.3759, which rounds to 0.38; a negative
                 // yLuce gives NaN.
                 return Math.Round( res,2);
             }
