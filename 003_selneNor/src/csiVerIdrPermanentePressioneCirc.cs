@@ -68,8 +68,10 @@ namespace selneNor
             // utente
             Nome = obj.Nome;
             Formula = obj.Formula;
+            K = obj.K;
             D = obj.D;
             Q = obj.Q;
+            L = obj.L;
         }
         // esecuzione comando
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
