@@ -580,7 +580,6 @@ namespace selneNor
             // disegna
             mode.cadView.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
             String _save = mode.cadView.changeLayer(getLayerName(mode));
-            mode.cadView.changeLayer(_save);
             //
             // imposta il link
             mode.cadView.setLink(csiType(), ID);
@@ -615,7 +614,7 @@ namespace selneNor
             shape.addText(x, y, "Nome: " + Nome, hCar, 0, "");
             shape.addText(x, y - 2 * hCar, "Q[mc/s]= " + Q.ToString("0.00"), hCar, 0, "");
             shape.addText(x, y - 4 * hCar, "h[m]= " + h.ToString("0.00"), hCar, 0, "");
-            shape.addText(x, y - 6 * hCar, "J[m/m]= " + Pendenza.ToString("0.0000"), hCar, 0, "");
+            shape.addText(x, y - 6 * hCar, "J[m/m]= " + (Pendenza / 100.0).ToString("0.0000"), hCar, 0, "");
             if (h > 0)
             {
                 shape.addText(x, y - 8 * hCar, "A[mq]= " + sez.getSigma(h).ToString("0.00"), hCar, 0, "");
@@ -627,7 +626,7 @@ namespace selneNor
             cadview.addText(x, y, "Nome: " + Nome, hCar);
             cadview.addText(x, y - 2 * hCar, "Q[mc/s]= " + Q.ToString("0.00"), hCar);
             cadview.addText(x, y - 4 * hCar, "h[m]= " + h.ToString("0.00"), hCar);
-            cadview.addText(x, y - 6 * hCar, "J[m/m]= " + Pendenza.ToString("0.0000"), hCar);
+            cadview.addText(x, y - 6 * hCar, "J[m/m]= " + (Pendenza / 100.0).ToString("0.0000"), hCar);
             if (h > 0)
             {
                 cadview.addText(x, y - 8 * hCar, "A[mq]= " + sez.getSigma(h).ToString("0.00"), hCar);
