@@ -119,13 +119,14 @@ namespace selbeZa
                 double Mply = Wply * fyk / gammaM;
                 if (tip.Forma2D.Tipo.Equals("IPE") || tip.Forma2D.Tipo.StartsWith("HE"))
                 {
-                    double Asa = (A - 2 * hez * tf) / A;
+                    double Asa = (A - 2 * sez * tf * 10) / A;
                     Mrd = Mply * (1 - N_Rapporto) / (1 - 0.5 * Asa);
                 }
                 else
                 {
                     Mrd = Mply * (1 - N_Rapporto);
                 }
+                if (Mrd < 0) Mrd = 0;
             }
             else
             {
