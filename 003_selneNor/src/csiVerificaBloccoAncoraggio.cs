@@ -384,11 +384,13 @@ namespace selneNor
                 selviRen.SL.setGammaA(combGEO.G1_fav, combGEO.G1_sfav, 1, 1, 1, 1);
                 selviRen.SL.setGammaR(combGEO.TauBlk, combGEO.RibBlk, combGEO.QlimBlk);
 
+                setVarD("Lint", Lmax - (Lmax - Lmin) * hs / hi);
                 double V_blocco = getVolumeBlocco(0);
                 double H_blocco = getHBlocco();
                 double gamma_cls = getPesoCls();
                 double SpintaIdrostatica = calcSpintaIdrostatica();
                 double peso_Blocco = V_blocco * gamma_cls;
+                setVarD("r", H - H_blocco);
                 double SpintaPassiva = calcSpintaPassiva();
                 double g = 10;
                 double A_tubo = Math.PI * Math.Pow(diametro / 1000, 2) / 4;
@@ -396,6 +398,8 @@ namespace selneNor
                 double peso_Acqua = g * A_tubo;
                 double lunghezza = Lmax - (Lmax - Lmin) * hs / hi;
                 double W_tot = peso_Blocco + (peso_Tubo + peso_Acqua) * ((lunghezza + Lmin) / 2);
+                setVarD("Sp", SpintaPassiva);
+                setVarD("R", SpintaIdrostatica);
                 double Mstab = calcMStab(false);
                 double Mrib = calcMrib(false);
                 double Qlim = calcQlim();
