@@ -62,6 +62,7 @@ namespace selneNor
             this.TipoElemento = src.TipoElemento;
             this.Filtro = src.Filtro;
             this.TipoOperazione = src.TipoOperazione;
+            this.Proprietà = src.Proprietà;
             this.Valore = src.Valore;
         }
 
