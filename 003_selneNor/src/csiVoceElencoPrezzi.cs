@@ -275,13 +275,13 @@ namespace selneNor
         /// <returns>true se è riuscito</returns>
         public override bool loadExternalData(string filename)
         {
-            // EndsWith is case-sensitive here, so "LISTA.CSV" matches no branch and the method
+            // EndsWith ignores case here, so "LISTA.CSV" is read as CSV. Any other extension
             // returns false without reading anything.
-            if (filename.EndsWith(".xpwe"))
+            if (filename.EndsWith(".xpwe", StringComparison.OrdinalIgnoreCase))
                 loadXPWE(filename);
-            else if (filename.EndsWith(".xml"))
+            else if (filename.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
                 loadXML(filename);
-            else if (filename.EndsWith(".csv") || filename.EndsWith(".txt"))
+            else if (filename.EndsWith(".csv", StringComparison.OrdinalIgnoreCase) || filename.EndsWith(".txt", StringComparison.OrdinalIgnoreCase))
                 loadCSV(filename);
             else
                 return false;
@@ -297,6 +297,8 @@ namespace selneNor
             // goes through add, and a line with seven fields always creates a new entry. Any other
             // field count is ignored, including a description that contains a semicolon.
             StreamReader sr = new StreamReader(filename);
+            try
+            {
             string s;
             while (!object.Equals((s = sr.ReadLine()), null))
             {
@@ -337,7 +339,11 @@ namespace selneNor
                     component.addNewObject(cv);
                 }
             }
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
         /// <summary>
         /// carica articoli da file di Primus
@@ -467,6 +473,8 @@ namespace selneNor
                 double prezzo4 = 0.0;
                 double prezzo5 = 0.0;
 
+                try
+                {
                 foreach (System.Xml.XmlAttribute Attr in Node.Attributes)
                 {
                     if (Attr.Name.Equals("Nome")) nome = Attr.Value;
@@ -490,8 +498,6 @@ namespace selneNor
                     else if (sn.Name.Equals("Prezzo4")) prezzo4 = Convert.ToDouble(sn.InnerText);
                     else if (sn.Name.Equals("Prezzo5")) prezzo5 = Convert.ToDouble(sn.InnerText);
                 }
-                try
-                {
                     component.checkCategoriaElencoPrezzi(cat);
                     // Descriptions are chosen by priority: DesBreve first, then DesRidotta (which
                     // also receives a Descrizione attribute or child), then DesEstesa.
