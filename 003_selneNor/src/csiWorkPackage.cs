@@ -49,6 +49,7 @@ namespace selneNor
             Descrizione = element.Descrizione;
             Costo = element.Costo;
             Ore = element.Ore;
+            Risorse = element.Risorse;
             Tariffa = element.Tariffa;
             Qta = element.Qta;
             Prezzo = element.Prezzo;
