@@ -72,6 +72,8 @@ namespace selneNor
             string nome = "";
             string desc = "";
             StreamReader sr = new StreamReader(filename);
+            try
+            {
             string linea = sr.ReadLine();
             linea = sr.ReadLine();
             while (!object.Equals(linea, null))
@@ -92,13 +94,18 @@ namespace selneNor
                             pat.createDataRow();
                             pat.setDefault();
                             pat.Nome = nome;
+                            pat.Descrizione = desc;
                             this.component.addNewObject(pat);
                         }
                     }
                 }
                 linea = sr.ReadLine();
             }
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
             return true;
         }
 
