@@ -42,7 +42,7 @@ namespace  selbeZa
             Type destType)
         {
             double doubleObj=(double) value;
-            string number=doubleObj.ToString("#.##");
+            string number=doubleObj.ToString("0.##");
 
             return number;
         }
@@ -53,6 +53,8 @@ namespace  selbeZa
     {
         public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value)
         {
+            if (value is string)
+                return base.ConvertFrom(context, culture, value);
             return (DateTime)value; 
         }
         public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destType)
