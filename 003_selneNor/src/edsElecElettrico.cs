@@ -395,8 +395,13 @@ namespace selneNor{
       o.Alloggiamento = Alloggiamento;
       csiObject itm = csiObjectLink.getCsiObjectByKeyName(component, Alloggiamento);
       if (itm != null) {
+        csiObject[] occupati = component.getObjects(534, "Alloggiamento", Alloggiamento);
         for (int i = 1; i <= 10; i++) {
-          if (!itm.getVarS("Posizione").Equals("" + i)) {
+          bool bOccupato = false;
+          if (occupati != null)
+            foreach (csiObject d in occupati)
+              if (d != o && d.getVarS("Posizione").Equals("" + i)) bOccupato = true;
+          if (!bOccupato) {
             o.Posizione = "" + i;
             break;
           }
