@@ -14,7 +14,7 @@ namespace selbeZa
 
 		public csiValvolaImpianto(csiComponent component, int index, bool bInit) : base(component, index)
 		{
-			init();
+			if (bInit) init();
 		}
 
 		public override void setDefault()
