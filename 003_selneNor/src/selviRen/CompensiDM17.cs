@@ -46,19 +46,20 @@ namespace selbeZa
       double importo = 0;
       string[] tabR = criterio.Split('|');
       int kr = tabR.Length;
+      double prev = 0;
       for (int j = 1; j <= kr; j += 2)
       {
         double x_val = Convert.ToDouble(tabR[j - 1]);
         if (parametro >= x_val && j < kr - 1)
         {
           double p = Convert.ToDouble(tabR[j]);
-          importo += x_val * p;
-          parametro -= x_val;
+          importo += (x_val - prev) * p;
+          prev = x_val;
         }
         else
         {
           double p = Convert.ToDouble(tabR[j]);
-          importo += parametro * p;
+          importo += (parametro - prev) * p;
           break;
         }
       }
@@ -356,7 +357,7 @@ namespace selbeZa
     /*IMP-B*/1.15,1.30,
       0.55,
       0.70,
-    /*IMP-B*/0.70,0.75,0.50,0.60,0.75,0.90,1.00,0.40,
+    /*IMP-B*/0.70,0.75,0.50,0.60,0.75,0.90,1.00,
     /*V*/0.45,0.75,0.65,
     /*D*/0.45,0.55,0.65,0.80,0.95,
     /*T*/0.70,1.20,0.85,
@@ -551,7 +552,7 @@ namespace selbeZa
 {.130,.130,.130,.050,.050,.080,.050,.100,.080,0 }, //66
 {.040,.030,.030,.050,.050,.030,.040,.030,.030,0 }, //67
 {.020,.020,.020,.020,.020,.020,.020,.020,.020,0 }, //68
-{.020,.025,.250,.030,.030,.030,.020,.020,.030,0 }, //69
+{.020,.025,.025,.030,.030,.030,.020,.020,.030,0 }, //69
 {.030,.030,.030,.030,.030,.030,.030,.030,.030,0 }, //70
 {.100,.100,.100,.100,.100,.100,.100,.100,.100,0 }, //71
 {.100,.100,.100,.100,.100,.100,.100,.100,.100,0 }, //72
