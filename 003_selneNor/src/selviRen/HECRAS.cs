@@ -2,6 +2,7 @@ using selneNor.core;
 using System.Collections.Generic;
 using System.IO;
 using System;
+using System.Globalization;
 
 namespace selviRen
 {
@@ -89,7 +90,7 @@ namespace selviRen
                     double xmax = -1E9;
                     double ymax = -1E9;
 
-                    foreach (var p in points)
+                    foreach (var p in points ?? new point2D[0])
                     {
                         if (p.x < xmin) xmin = p.x;
                         if (p.y < ymin) ymin = p.y;
@@ -118,7 +119,7 @@ namespace selviRen
                         }
                         int mid = 1;
                         if (points.Length > 2) mid = points.Length / 2;
-                        lines.Add("Rch Text X Y=" + points[mid - 1].x + "," + points[mid - 1].y);
+                        lines.Add("Rch Text X Y=" + points[mid - 1].x.ToString(CultureInfo.InvariantCulture) + "," + points[mid - 1].y.ToString(CultureInfo.InvariantCulture));
                         lines.Add("Reverse River Text=-1");
                         lines.Add("");
                     }
@@ -138,7 +139,10 @@ namespace selviRen
             }
             public List<Station> getReachStations(Reach reach)
             {
-                return stations;
+                var list = new List<Station>();
+                foreach (var s in stations)
+                    if (string.Equals(s.Reach, reach.Name)) list.Add(s);
+                return list;
             }
             public double[] getBounds()
             {
@@ -334,27 +338,33 @@ namespace selviRen
                     lines.Add(Description);
                     lines.Add("END DESCRIPTION:");
 
-                    lines.Add("XS GIS Cut Line = " + cut_line.Length);
-                    for (int i = 1; i <= cut_line.Length; i += 2)
+                    if (cut_line != null)
                     {
-                        if (i <= cut_line.Length - 1)
-                            lines.Add(cut_line[i - 1].x.ToString(fmt).PadLeft(w) + sep + cut_line[i - 1].y.ToString(fmt).PadLeft(w) + sep + cut_line[i].x.ToString(fmt).PadLeft(w) + sep + cut_line[i].y.ToString(fmt).PadLeft(w));
-                        else
-                            lines.Add(cut_line[i - 1].x.ToString(fmt).PadLeft(w) + sep + cut_line[i - 1].y.ToString(fmt).PadLeft(w));
+                        lines.Add("XS GIS Cut Line = " + cut_line.Length);
+                        for (int i = 1; i <= cut_line.Length; i += 2)
+                        {
+                            if (i <= cut_line.Length - 1)
+                                lines.Add(cut_line[i - 1].x.ToString(fmt).PadLeft(w) + sep + cut_line[i - 1].y.ToString(fmt).PadLeft(w) + sep + cut_line[i].x.ToString(fmt).PadLeft(w) + sep + cut_line[i].y.ToString(fmt).PadLeft(w));
+                            else
+                                lines.Add(cut_line[i - 1].x.ToString(fmt).PadLeft(w) + sep + cut_line[i - 1].y.ToString(fmt).PadLeft(w));
+                        }
                     }
 
-                    lines.Add("Node Last Edited Time = " + DateTime.Now.ToString("MM / dd / yyyy hh:mm:ss"));
-                    lines.Add("#Sta/Elev= " + cross_section_coords.Length);
-                    fmt = "0.####";
-                    for (int i = 1; i <= cross_section_coords.Length; i += 2)
+                    lines.Add("Node Last Edited Time = " + DateTime.Now.ToString("MM / dd / yyyy HH:mm:ss"));
+                    if (cross_section_coords != null && cross_section_coords.Length > 0)
                     {
-                        if (i <= cross_section_coords.Length - 1)
-                            lines.Add(cross_section_coords[i - 1].x.ToString(fmt).PadLeft(w) + sep + cross_section_coords[i - 1].y.ToString(fmt).PadLeft(w) + sep + cross_section_coords[i].x.ToString(fmt).PadLeft(w) + sep + cross_section_coords[i].y.ToString(fmt).PadLeft(w));
-                        else
-                            lines.Add(cross_section_coords[i - 1].x.ToString(fmt).PadLeft(w) + sep + cross_section_coords[i - 1].y.ToString(fmt).PadLeft(w));
+                        lines.Add("#Sta/Elev= " + cross_section_coords.Length);
+                        fmt = "0.####";
+                        for (int i = 1; i <= cross_section_coords.Length; i += 2)
+                        {
+                            if (i <= cross_section_coords.Length - 1)
+                                lines.Add(cross_section_coords[i - 1].x.ToString(fmt).PadLeft(w) + sep + cross_section_coords[i - 1].y.ToString(fmt).PadLeft(w) + sep + cross_section_coords[i].x.ToString(fmt).PadLeft(w) + sep + cross_section_coords[i].y.ToString(fmt).PadLeft(w));
+                            else
+                                lines.Add(cross_section_coords[i - 1].x.ToString(fmt).PadLeft(w) + sep + cross_section_coords[i - 1].y.ToString(fmt).PadLeft(w));
+                        }
+                        lines.Add("#Mann= 3 , 0 , 0");
+                        lines.Add("\t" + cross_section_coords[0].x + "\t" + mannLOB + "\t0\t" + CHN_LB + "\t" + mannCHN + "\t0\t" + CHN_RB + "\t" + mannROB + "\t0");
                     }
-                    lines.Add("#Mann= 3 , 0 , 0");
-                    lines.Add("\t" + cross_section_coords[0].x + "\t" + mannLOB + "\t0\t" + CHN_LB + "\t" + mannCHN + "\t0\t" + CHN_RB + "\t" + mannROB + "\t0");
                     lines.Add("Bank Sta = " + CHN_LB + "," + CHN_RB);
                     lines.Add("XS Rating Curve = 0 ,0");
                     lines.Add("Exp / Cntr = " + expansion + ","+ contraction);
