@@ -162,16 +162,16 @@ namespace selviRen
             public void calc(Dati dati)
             {
                 Qbod5 = dati.Co * dati.abEq / 1000;
-                Qn = (dati.Ca * dati.Cidr * dati.abEq / 1000) * 24;
+                Qn = (dati.Ca * dati.Cidr * dati.abEq / 1000) / 24;
                 Qtkn = dati.Ctkn * dati.abEq / 1000;
                 Qph = dati.Cph * dati.abEq / 1000;
                 Qsst = dati.Csst * dati.abEq / 1000;
 
-                Cbod5 = dati.Co * dati.abEq / dati.Ca * dati.Cidr * dati.abEq;
+                Cbod5 = dati.Co * dati.abEq * 1000 / (dati.Ca * dati.Cidr * dati.abEq);
                 Ccod = 2.5 * Cbod5;
-                Ctkn = dati.Ctkn * dati.abEq / dati.Ca * dati.Cidr * dati.abEq;
-                Cph = dati.Cph * dati.abEq / dati.Ca * dati.Cidr * dati.abEq;
-                Csst = dati.Csst * dati.abEq / dati.Ca * dati.Cidr * dati.abEq;
+                Ctkn = dati.Ctkn * dati.abEq * 1000 / (dati.Ca * dati.Cidr * dati.abEq);
+                Cph = dati.Cph * dati.abEq * 1000 / (dati.Ca * dati.Cidr * dati.abEq);
+                Csst = dati.Csst * dati.abEq * 1000 / (dati.Ca * dati.Cidr * dati.abEq);
 
                 Qtot = Qn * dati.Cd;
                 Qp = Qn * (dati.Cd - 1);
@@ -272,6 +272,7 @@ namespace selviRen
             public bool verify_griglia_intasata(double p, double D)
             {
                 double Sa = b * (100 - p) / 100;
+                if (Sa <= 0) return false;
                 double Se = ds + (b - Sa);
                 double lambda = Sa / (Sa - Se);
                 double A2 = Au / lambda;
@@ -315,7 +316,7 @@ namespace selviRen
         {
             public void calc(Carichi carichi, double H, int n, int z, double BS, double LS)
             {
-                h = H * h_perc;
+                h = H * h_perc / 100;
 
                 double Hs = H + h; //max prevalenza
 
@@ -350,15 +351,15 @@ namespace selviRen
                 // Se i crit di progettazione sono rispettati il processo può essere ritenuto accettabile
 
                 // area necessaria
-                double asr = carichi.Qtkn / (nVasche * Cis_max);
+                double asr = carichi.Qn / (nVasche * Cis_max);
 
                 // Verifica VTR
-                double Vtr = carichi.Qtkn * tmin / (60 * nVasche);  // volume necessario
+                double Vtr = carichi.Qn * tmin / (60 * nVasche);  // volume necessario
                 double A = L * B; // area
                 double V = A * H; // volume
 
                 // Vh = Carico idraulico orizzontale
-                double Vh = nVasche * V / carichi.Qtkn;
+                double Vh = nVasche * V / carichi.Qn;
 
                 // criteri di progettazione Metcalf e Eddy
                 // 1 - A > Asr
@@ -367,11 +368,11 @@ namespace selviRen
                 // 2 - V > Vtr
                 verifica[1] = V >= Vtr;
 
-                double Cis = carichi.Qtkn / (A * nVasche);
+                double Cis = carichi.Qn / (A * nVasche);
                 verifica[2] = Cis <= Cis_max;
 
                 // Carico d hmax
-                double hmax = carichi.Qtkn / (nVasche * A);
+                double hmax = carichi.Qmax_sedimentazione_primaria / (nVasche * A);
                 verifica[3] = hmax < 3;
 
                 // Carico idraulico orizzontale
@@ -379,7 +380,7 @@ namespace selviRen
 
                 // fanghi attivi
                 double rh = B * H;
-                double RM = carichi.Qtkn / (nVasche * rh * 3600);
+                double RM = carichi.Qn / (nVasche * rh * 3600);
                 verifica[5] = RM < 5000;
 
                 // vel orizzontale max
@@ -387,7 +388,7 @@ namespace selviRen
                 double OrgVel = B * k; // organi bocchetoni
 
                 // profondità utile
-                double Vel = carichi.Qtkn / nVasche;
+                double Vel = carichi.Qn / nVasche;
 
                 // Vel = velocità orizzontale
                 double cal_vel = Vel / OrgVel;  // < 200 m/h
@@ -404,13 +405,13 @@ namespace selviRen
                 double SFIR = carichi.Csst / nSFr;
 
                 // portata media di smaltimento
-                double med = carichi.Qtkn * 0.5;
+                double med = carichi.Qn * 0.5;
 
                 //portata giornaliera max
-                double gmax = carichi.Qtkn;
+                double gmax = carichi.Qn;
 
                 // portata al colmo
-                double ogmax = carichi.Qtkn * 2;
+                double ogmax = carichi.Qn * 2;
 
                 // concentrazione fanghi
                 double cf = 5;
