@@ -507,6 +507,10 @@ namespace selviRen
 				double Ibmax = 0;
 				List<Nodo> terminali = Circuiti[i-1].Terminali;
 				double P1 = 0;
+				foreach (Nodo t in terminali)
+					for (Tratto c = findCavoByRecapito(t.num, t.pos); c != null; c = findCavoByRecapito(c.num1, c.pos1)) c.Pd = 0;
+				foreach (Nodo t in terminali)
+					for (Tratto c = findCavoByRecapito(t.num, t.pos); c != null; c = findCavoByRecapito(c.num1, c.pos1)) c.Pd += t.Pmax;
 				foreach (Nodo terminale in terminali)
 				{
 					P1 += terminale.Pmax;
@@ -518,14 +522,13 @@ namespace selviRen
 						Tratto cavo = findCavoByRecapito(terminale.num, terminale.pos);
 						while (cavo != null)
 						{
-							cavo.Pd = P1;
 							cavo.Ib = cavo.Pd / (getkca() * Vn * cosfi);
 							if (cavo.Ib > Ibmax) Ibmax = cavo.Ib;
 
 							cavo.calcPerdite(getk(),cosfi,cavo.Ib);
 
 				            Ltot += cavo.L;
-				            dv = cavo.dv;
+				            dv += cavo.dv;
 				            cavo.circuito = i;
 				            try
 				            {
