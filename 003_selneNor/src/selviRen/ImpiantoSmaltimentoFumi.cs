@@ -296,6 +296,8 @@ namespace selviRen
             public double getArea()
             {
                 double area = (Math.PI * (forma.dimensione1 * forma.dimensione1) / 4);
+                if (forma.forma == tForma.rettangolare)
+                    area = forma.dimensione1 * forma.dimensione2;
 
                 return area;
             }
@@ -357,7 +359,7 @@ namespace selviRen
                 double coeff=calcolaK(PL, temp, co2p, M);
                 double tm = (temp + ImpiantoSmaltimentoFumi.ta) / 2;
                 double CAT = ImpiantoSmaltimentoFumi.calspec(tm, co2p);
-                double fr = coeff * Math.PI * getLci() * lunghezza / (M * CAT);
+                double fr = coeff;
                 return (fr);
 
             }
@@ -381,7 +383,7 @@ namespace selviRen
             }
             public bool check()
             {
-                return forma != null || forma2!=null;
+                return forma != null;
             }
             public bool calcola(int cc, Ambiente ambiente, Generatore gen)
             {
@@ -474,6 +476,7 @@ namespace selviRen
                     Vel[cc - 1] = ImpiantoSmaltimentoFumi.calcVel(PARIA,  this.M[cc - 1], getArea(), test, gen.co2p);
 
                     VELIN2 = ImpiantoSmaltimentoFumi.calcVel(PARIA, this.M[cc - 1], getAreaIn(), test, gen.co2p);
+                    VEL2 = Vel[cc - 1];
                     vmed = (VEL2 + VELIN2) / 2;
                     if (VELIN2 > Vel[cc-1])
                         pgv[cc-1] = (1.0 - Math.Pow(VELIN2 / Vel[cc-1], 2.0)) * 0.5 * vmed * ROFUMI;
@@ -498,6 +501,7 @@ namespace selviRen
 
 
                 VELIN2 = ImpiantoSmaltimentoFumi.calcVel(PARIA, this.M[cc - 1], getAreaIn(), test, gen.co2p);
+                VEL2 = Vel[cc - 1];
                 vmed = (VEL2 + VELIN2) / 2;
 
                 if (VELIN2 >= Vel[cc - 1])
@@ -510,7 +514,7 @@ namespace selviRen
                 double fra = 1.0 / ALFAI;
                 double fr1 = getLci() / (alfaest * getLce());
                 double tm = (Tu[cc-1] + ambiente.Te) / 2;
-                double lamdaisol = roccia(tm);
+                double lamdaisol = getLambda(tm);
                 double fr2 = getLci() * Math.Log(getLce()/getLci()) / (2 * lamdaisol);
                 double KAPPA_FIN = 1.0 / (fra + sh * (fr2 + fr1));
                 Tiob[cc - 1] = Tu[cc-1] - KAPPA_FIN * (Tu[cc - 1] - ambiente.Te) / ALFAI;
@@ -526,7 +530,7 @@ namespace selviRen
                 else
                 {
                     if (tipo == tElemento.condotto_fumi)
-                        pz[cc - 1] = prc[cc - 1] - pst[cc - 1] + PARIA;
+                        pz[cc - 1] = prc[cc - 1] - pst[cc - 1] + ambiente.Pv;
                     else if (tipo == tElemento.canale_fumi)
                         pz[cc - 1] = gen.Pw -gen.Pb- prc[cc - 1] + pst[cc - 1];
 
@@ -844,7 +848,7 @@ namespace selviRen
 
         public static double prandtl(double PL, double temp, double co2p)
         {
-            return viscosita(PL, temp, co2p) * calspec(temp,co2p) / lamda(temp);
+            return viscosita(PL, temp, co2p) * ROFUMI(PL, temp, co2p) * calspec(temp,co2p) / lamda(temp);
         }
 
         public static double calc_roest(double PL,double RARIA, double ta)
@@ -986,10 +990,10 @@ namespace selviRen
             double fr2 = diam / (alfaest * (diam + 2 * spess));
             double tm = (temp + ta) / 2;
             lamdaisol = roccia(tm);
-            double fr3 = diam * Math.Log((diamc + 2 * spess) / diamc) / (2 * lamdaisol);
+            double fr3 = diam * Math.Log((diam + 2 * spess) / diam) / (2 * lamdaisol);
             double KAPPA_FIN = 1.0 / (fra + sh * (fr3 + fr2));
             double cpi = calspec(tm, co2p);
-            this.fr = KAPPA_FIN * 3.14 * diamc * lungh / (M * cpi);
+            this.fr = KAPPA_FIN * 3.14 * diam * lungh / (M * cpi);
             double are = 0.785*diamc*diamc;            
             double HEY = vel * vel * 0.5 * ROFUMI;
             double hey3 = 0;
@@ -1023,7 +1027,7 @@ namespace selviRen
                 calcolo_pressione(PL, kconcV, rug_cf, diamcf, tc, co2p, hf, res, spess_cf, lunghcf);
                 vel = calcVel(PL, M, AREAE, tc, co2p);
                 velin = calcVel(PL, M, AREAE2, tc, co2p);
-                vmed = (vel2 + velin) / 2;
+                vmed = (vel + velin) / 2;
                 if (velin > vel)
                     pgv = (1.0 - Math.Pow(velin / vel, 2.0)) * 0.5 * vmed * ROFUMI(PL, tc, co2p);
                 if (velin < vel)
@@ -1039,7 +1043,7 @@ namespace selviRen
 
             vel = calcVel(PL, M, AREAE, tc, co2p);
             velin = calcVel(PL, M, AREAE2, tc, co2p);
-            vmed = (vel2 + velin) / 2;
+            vmed = (vel + velin) / 2;
             if (velin >= vel)
                 pgv = (1.0 - Math.Pow(velin / vel, 2.0)) * 0.5 * vmed * ROFUMI(PL, tc, co2p);
             if (velin < vel)
@@ -1071,7 +1075,7 @@ namespace selviRen
                 calcolo_pressione(PL, kconcC, rug_cam, diamc, tc, co2p, h, res, spess_cam, lungh);
                 vel = calcVel(PL, M, AREAC, tc, co2p);
                 velin = calcVel(PL, M, AREAE, tc, co2p);
-                vmed = (vel2 + velin) / 2;
+                vmed = (vel + velin) / 2;
                 if (velin >= vel)
                     pgv = (1.0 - Math.Pow(velin / vel, 2.0)) * 0.5 * vmed * ROFUMI(PL, tc, co2p);
                 if (velin < vel)
@@ -1169,7 +1173,7 @@ namespace selviRen
                 for (int j = 1; j <= tratti.Count; j++)
                 {
                     if (tratti[j - 1].tipo == tElemento.canale_fumi && tratti[j - 1].Destinazione != null && tratti[i - 1].Origine != null)
-                        if (tratti[j - 1].Destinazione.Equals(tratti[i - 1]) && !tratti[i - 1].Origine.Equals(tratti[j - 1].Destinazione))
+                        if (tratti[j - 1].Destinazione.Equals(tratti[i - 1]) && !tratti[i - 1].Origine.Equals(tratti[j - 1]))
                             tratti[i - 1].Immissione = tratti[j - 1];
                     if (tratti[j - 1].tipo == tElemento.canale_aria && tratti[j - 1].Origine != null && tratti[i - 1].Destinazione != null)
                         if (tratti[j - 1].Origine.Equals(tratti[i - 1]) && !tratti[i - 1].Destinazione.Equals(tratti[j - 1].Origine))
