@@ -25,6 +25,8 @@ namespace selviRen
 
         public void addPunto(string Nome)
         {
+            foreach (Punto q in punti)
+                if (q.nome == Nome) return;
             Punto p = new Punto();
             p.nome = Nome;
             p.pt = new point3D(0, 0, 0);
