@@ -15,9 +15,9 @@ namespace selviRen
                 //Scavo
                 return Math.Abs(volume);
             else if ((A1 >= 0 && A2 < 0) || (A1 > 0 && A2 <= 0))
-                return Math.Abs(volume * A1 / (Math.Abs(A1) + Math.Abs(A2)));
+                return Math.Abs(volume * A1 * A1 / Math.Pow(Math.Abs(A1) + Math.Abs(A2), 2));
             else if ((A1 <= 0 && A2 > 0) || (A1 < 0 && A2 >= 0))
-                return Math.Abs(volume * A2 / (Math.Abs(A1) + Math.Abs(A2)));
+                return Math.Abs(volume * A2 * A2 / Math.Pow(Math.Abs(A1) + Math.Abs(A2), 2));
             else
                 return 0.0;
         }
@@ -32,9 +32,9 @@ namespace selviRen
                 //Riporto
                 return Math.Abs(volume);
             else if ((A1 >= 0 && A2 < 0) || (A1 > 0 && A2 <= 0))
-                return Math.Abs(volume * A2 / (Math.Abs(A1) + Math.Abs(A2)));
+                return Math.Abs(volume * A2 * A2 / Math.Pow(Math.Abs(A1) + Math.Abs(A2), 2));
             else if ((A1 <= 0 && A2 > 0) || (A1 < 0 && A2 >= 0))
-                return Math.Abs(volume * A1 / (Math.Abs(A1) + Math.Abs(A2)));
+                return Math.Abs(volume * A1 * A1 / Math.Pow(Math.Abs(A1) + Math.Abs(A2), 2));
             else
                 return 0.0;
         }
