@@ -1232,7 +1232,7 @@ namespace selviRen
                                 ref yt6
                                 );
 
-                                ferro.setGeometria(7, 3, 5, xt1, yt1, xt2, yt2, xt3, yt3, xt4, yt4, xt5, yt5, xt6, yt6);
+                                ferro.setGeometria(6, 3, 5, xt1, yt1, xt2, yt2, xt3, yt3, xt4, yt4, xt5, yt5, xt6, yt6);
                             }
 
                         }
