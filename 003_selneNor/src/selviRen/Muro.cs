@@ -103,7 +103,7 @@ namespace selviRen
             }
             else
             {
-                FMrib = MSper + MIndW + MIndQ + MsPpt;
+                FMrib = MSper + MIndW + MIndQ + MsPpt + MIndP;
                 FMstab = Abs(Mo) + MIndG + MsG + MsSpv + MIndSpip + MsVert + MsQ;
             }
 
@@ -265,12 +265,12 @@ namespace selviRen
                 else if (combMuro.verifica == Muro.TipoVerifica.stabilità_globale)
                 {
                     Kh = combMuro.opzioniSismiche.get("Kh_Stab", 0);
-                    Kv = combMuro.opzioniSismiche.get("Kv_Stab", 0);
+                    Kv = -combMuro.opzioniSismiche.get("Kv_Stab", 0);
                 }
                 else if (combMuro.verifica == Muro.TipoVerifica.ribaltamento)
                 {
                     Kh = combMuro.opzioniSismiche.get("Kh_Rib", 0);
-                    Kv = combMuro.opzioniSismiche.get("Kv_Rib", 0);
+                    Kv = -combMuro.opzioniSismiche.get("Kv_Rib", 0);
                 }
                 else
                 {
@@ -310,7 +310,7 @@ namespace selviRen
                     double Fextra = StratoFond._gammaR() * FHsper * (Base - Bsper) / 2;
            
                     double N1 = (FSnv + Fextra) * Cos(alfa1) + FTaglio * Sin(alfa1);
-                    double T1 = FTaglio * Cos(alfa1) - (FTaglio + Fextra) * Sin(alfa1);
+                    double T1 = FTaglio * Cos(alfa1) - (FSnv + Fextra) * Sin(alfa1);
                     if (T1 < 0.0001) Fktt = 1000;
                     else Fktt = ((N1 * Tan(StratoFond._fiR()) + FpGcu) / (T1 * gammaA_Rs));
                 }
@@ -364,17 +364,23 @@ namespace selviRen
             FU = (FMstab - FMrib) / FSnv;
             FEcc = (Base / Cos(u) / 2 - FU);
 
-            if (FEcc <= (Base / Cos(u) / 6))
+            if (Abs(FEcc) <= (Base / Cos(u) / 6))
             {
                 FQQ1 = FSnv / FLar2 * (1 + 6 * FEcc / FLar2);
                 FQQ2 = (FSnv / FLar2 * (1 - 6 * FEcc / FLar2));
                 FAsseN = 10000;
             }
-            else
+            else if (FEcc > 0)
             {
                 FQQ1 = 2.0 / 3.0 * FSnv / (FU * 1);
                 FQQ2 = 0.0;
                 FAsseN = 3 * FU;
+            }
+            else
+            {
+                FQQ1 = 0.0;
+                FQQ2 = 2.0 / 3.0 * FSnv / ((Base / Cos(u) - FU) * 1);
+                FAsseN = 3 * (Base / Cos(u) - FU);
             }
 
             R = Sqrt(Pow(FSnv, 2) + Pow(FTaglio, 2));
