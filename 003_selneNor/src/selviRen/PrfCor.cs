@@ -162,7 +162,7 @@ namespace selviRen
             //
             if (h <= EPS)
             {
-                return false;
+                return true;
             }
             //
             sigma = sez.getSigma(h);
@@ -321,7 +321,7 @@ namespace selviRen
             if (h <= EPS) throw new Exception("Errore interno");
             sigma = sez.getSigma(h);
             Qp = sez.getQu(h, pend);
-            V = Qp / sigma;
+            V = Q / sigma;
             E = sez.getH(h, Q);
             J = sez.getJ(h, Q);
             Sp = S;
@@ -366,7 +366,7 @@ namespace selviRen
             if (h <= EPS) throw new Exception("Errore interno");
             sigma = sez.getSigma(h);
             Qp = sez.getQu(h, pend);
-            V = Qp / sigma;
+            V = Q / sigma;
             E = sez.getH(h, Q);
             J = sez.getJ(h, Q);
             DE = E - Ep;
