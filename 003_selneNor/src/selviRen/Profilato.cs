@@ -56,7 +56,7 @@ namespace selviRen
         public double getArea()
         {
             if ((forma.Equals("HEA") || forma.Equals("HEB")) && area == 0)
-                return 2 * tw * b + (h - 2 * tf) * tw + 0.8584073464102069 * r * r;
+                return 2 * tf * b + (h - 2 * tf) * tw + 0.8584073464102069 * r * r;
             else
                 return area;
         }
