@@ -103,7 +103,7 @@ namespace selviRen
 
         public override double GetAx(double x)
         {
-            return Larg * x;
+            return x <= s_ala ? Larg * x : Larg * s_ala + s_nerv * (x - s_ala);
         }
 
         public override double GetSsup()
@@ -377,7 +377,7 @@ namespace selviRen
             // caso Mx, My = 0
             if (Mx == 0 && My == 0)
             {
-                Nu[0] = Larg * Alt * Rb_primo + (Afc + Aft) * Ra_star;
+                Nu[0] = (N > 0 ? GetAreaTot() * Rb_primo : 0) + (Afc + Aft) * Ra_star;
                 if (N > 0)
                 {
                     xcl[0] = 10000;
@@ -492,7 +492,7 @@ namespace selviRen
         /// <returns></returns>
         public override double GetTauMax(double T)
         {
-            return T / (s_nerv * (s_ala - copriferro - (GetFlsRXc() / 3)));
+            return T / (s_nerv * (Alt - copriferro - (GetFlsRXc() / 3)));
         }
 
         /// <summary>
