@@ -222,7 +222,7 @@ namespace selviRen
 
             double ft = getfT(tipo, ambito, V);
 
-            R = V * V / (127.0 * ft + q);
+            R = V * V / (127.0 * (ft + q / 100.0));
 
             return R;
         }
@@ -239,7 +239,7 @@ namespace selviRen
 
         public static double getR25(string tipo, string ambito)
         {
-            return getR(tipo, ambito, getVmax(tipo, ambito), getqmax(tipo, ambito));
+            return getR(tipo, ambito, getVmax(tipo, ambito), getqmin(tipo, ambito));
         }
 
         public static selneNor.core.point3D[] calcCurvaCircolare(selneNor.core.point3D A, selneNor.core.point3D P, selneNor.core.point3D B, double R, out double alfaC)
