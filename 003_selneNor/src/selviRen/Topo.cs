@@ -65,10 +65,10 @@ namespace selviRen
             double direzione = Math.Atan2(deltaX, deltaY);
             if (deltaY > 0 && deltaX < 0)
                 direzione += 2 * Math.PI;
-            else if (deltaY > 0 && deltaX < 0)
-                direzione += Math.PI;
+            else if (deltaY < 0 && deltaX < 0)
+                direzione += 2 * Math.PI;
             else if (deltaY < 0 && deltaX > 0)
-                direzione += Math.PI;
+                direzione += 0.0;
 
             if (mode == mAngle.cent)
                 return (direzione * 200.0) / Math.PI;
@@ -108,7 +108,7 @@ namespace selviRen
 
             tAngle _AB = new tAngle(Math.Atan2(dE, dN), mAngle.rad);
 
-            double AB = dE / _AB.sin();
+            double AB = Math.Sqrt(dE * dE + dN * dN);
 
             /* Calcolo terzo angolo del triangolo */
             tAngle _BCA = new tAngle(200.0 - (a.cent + b.cent));
@@ -138,7 +138,7 @@ namespace selviRen
 
             tAngle _AB = new tAngle(Math.Atan2(dE, dN), mAngle.rad);
 
-            double AB = dE / _AB.sin();
+            double AB = Math.Sqrt(dE * dE + dN * dN);
 
             /* Calcolo terzo angolo del triangolo */
             tAngle _BPA = new tAngle(200.0 - (a.cent + p.cent));
@@ -265,6 +265,8 @@ namespace selviRen
                 t3 = new tAngle(Math.Atan(rapporto) + Math.PI, mAngle.rad);
             else if (deltax < 0 && deltay > 0)
                 t3 = new tAngle(Math.Atan(rapporto) + (2 * Math.PI), mAngle.rad);
+            else
+                t3 = new tAngle(Math.Atan2(deltax, deltay) + (deltax < 0 ? 2 * Math.PI : 0.0), mAngle.rad);
 
             //c = t1 - t2
             tAngle _c = new tAngle(alfa1.cent - alfa2.cent);
@@ -373,6 +375,7 @@ namespace selviRen
             if (angoli.Count != (lati.Count + 1))
                 return null;
 
+            bool b0200Prec = tAngle.b0200;
             tAngle.b0200 = true;
 
             //Calcolo direzione iniziale e finale
@@ -397,10 +400,10 @@ namespace selviRen
 
             double vincoloAngolare = errAngolare / (angoli.Count + 2);
 
-            //Correggo le angolazioni aggiugendo vincoloAng/(numero angoli + 2)
+            //Correggo le angolazioni sottraendo vincoloAng/(numero angoli + 2)
             for (int i = 1; i <= _angoliCorretti.Count; i++)
             {
-                _angoliCorretti[i - 1].cent += vincoloAngolare;
+                _angoliCorretti[i - 1].cent -= vincoloAngolare;
             }
 
             //Calcolo errore di planimetria
@@ -431,8 +434,8 @@ namespace selviRen
             for (int i = 1; i < lati.Count; i++)
             {
                 tPoint P = new tPoint(0, 0);
-                P.x = lati[i - 1] * _angoliCorretti[i - 1].sin() + vincoloX;
-                P.y = lati[i - 1] * _angoliCorretti[i - 1].cos() + vincoloY;
+                P.x = lati[i - 1] * _angoliCorretti[i - 1].sin() - vincoloX;
+                P.y = lati[i - 1] * _angoliCorretti[i - 1].cos() - vincoloY;
                 P.x += x_prec;
                 P.y += y_prec;
                 x_prec = P.x;
@@ -448,6 +451,7 @@ namespace selviRen
             err[1] = deltaX;
             err[2] = deltaY;
 
+            tAngle.b0200 = b0200Prec;
             return _puntiCorretti.ToArray();
         }
 
@@ -466,8 +470,9 @@ namespace selviRen
 
             double pig_gamma = Math.Acos(cos_pig_gamma);
 
-            ret.x = A.x + b * cos_pig_gamma;
-            ret.y = A.y - b * Math.Sin(pig_gamma);
+            double dirAB = Math.Atan2(B.y - A.y, B.x - A.x);
+            ret.x = A.x + b * Math.Cos(dirAB - pig_gamma);
+            ret.y = A.y + b * Math.Sin(dirAB - pig_gamma);
 
             return ret;
         }
@@ -490,9 +495,9 @@ namespace selviRen
         {
             double alfa = Math.Atan2(p2.y - p1.y, p2.x - p1.x);
 
-            double deltaX = progressiva /Math.Cos(alfa);//cos(alfa)= deltaX/progressiva;
+            double deltaX = progressiva * Math.Cos(alfa);//cos(alfa)= deltaX/progressiva;
 
-            double deltaY = progressiva /Math.Sin(alfa);//sin(alfa)=deltaY/progressiva;
+            double deltaY = progressiva * Math.Sin(alfa);//sin(alfa)=deltaY/progressiva;
 
             return new selneNor.core.point3D(p1.x + deltaX, p1.y + deltaY, 0);
         }
