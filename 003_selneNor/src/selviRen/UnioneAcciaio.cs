@@ -88,7 +88,7 @@ namespace selviRen
         {
             double alfa = alfa_sald * Math.PI / 180;
             double tau_to = (N * 1000 * Math.Sin(alfa) + T * 1000 * Math.Cos(alfa)) / (2 * spess_gola * len_cordone);
-            double tau_tp = (N * 1000 * Math.Cos(alfa) + T * 1000 * Math.Sin(alfa)) / (2 * spess_gola * len_cordone);
+            double tau_tp = (N * 1000 * Math.Cos(alfa) - T * 1000 * Math.Sin(alfa)) / (2 * spess_gola * len_cordone);
 
             FvEd[2] = tau_to;
             FvEd[3] = tau_tp;
