@@ -58,6 +58,7 @@ namespace selviRen
             //Determinazione di una serie di verifiche in moto uniforme allo svariare della portata
             else if (tipocalcolo == 2)
             {
+                scaladeflusso.Clear();
                 double h = 0;
                 int n = Convert.ToInt32(sez.getHTot() / dh);
                 for (int i = 1; i <= n; i++)
