@@ -126,6 +126,7 @@ namespace selviRen
                 double di = this.di / 1000; //m
                 double ro = ro_gas;
                 Re = 354e-6 * this.Qv / (di * nic_gas);
+                if (Re == 0) { lambda = 0; V = 0; dp = 0; return; }
                 lambda = 0.0072 + 0.612 / Math.Pow(Re, 0.35) + 0.00029 * Math.Pow(Re, 0.109) / di; //formula più usata
                 V = Qv / (Math.PI * (di * di) / 4); //Velocità metri al secondo
                 dp = lambda * Math.Pow(V, 2) * ro * L / (2 * 100 * di);
@@ -416,9 +417,10 @@ namespace selviRen
                     if (!tratto.bCalc)
                     {
                         Nodo nodoOrig = findNodo(tratto.num1);
-                        if (nodoOrig.bCalc || nodoOrig.isAlimentazione())
+                        if (nodoOrig != null && (nodoOrig.bCalc || nodoOrig.isAlimentazione()))
                         {
                             Nodo nodoRecap = findNodo(tratto.num2);
+                            if (nodoRecap == null) continue;
                             nodoRecap.H = nodoOrig.H - tratto.dp;
                             nodoRecap.bCalc = true;
                             tratto.bCalc = true;
