@@ -50,6 +50,7 @@ namespace selbeZa {
         }
         public sezStructRett(sezStructRett sez):base(sez) {
             this.B = sez.B; this.H = sez.H;
+            this.Vertici.vertici.Clear();
             makeVertex();
         }
         public void makeVertex() {
