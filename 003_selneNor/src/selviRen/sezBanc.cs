@@ -82,7 +82,7 @@ namespace selviRen
                     if (h <= hSav) return 0;
                     if (h <= h2) return 2 * ExtMath.hypot(Banchina * (h - hSav) / (h2 - hSav), h - hSav);
                     double c = 2 * ExtMath.hypot(h2 - hSav, Banchina);
-                    double b = 2 * ExtMath.hypot(h - h2, (h - h2) * ScarpaSav);
+                    double b = 2 * ExtMath.hypot(h - h2, (h - h2) * ScarpaBanc);
 
                     return c + b;
             }
