@@ -25,7 +25,7 @@ namespace selviRen
 
         public override double getHTot()
         {
-            return Base * Altezza / 2;
+            return Altezza;
         }
 
         public override double getCordaMax()
