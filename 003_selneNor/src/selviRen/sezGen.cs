@@ -161,7 +161,7 @@ namespace selviRen
         {
             double ris = 0;
             int nzone = getNZone();
-            for (int z = 1; z <= nzone; z++)
+            for (int z = 0; z < nzone; z++)
                 ris += getCordaTratto(h, z);
             return ris;
         }
