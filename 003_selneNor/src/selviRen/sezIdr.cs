@@ -110,6 +110,8 @@ namespace selviRen
                 return TipoFormulaPL.CB;
             else if (Nome.Equals("Chezy-Kutter") || Nome.Equals("CK"))
                 return TipoFormulaPL.CK;
+            else if (Nome.Equals("Colebrook-White") || Nome.Equals("CW"))
+                return TipoFormulaPL.CW;
             else
                 return TipoFormulaPL.GS;
         }
@@ -653,7 +655,7 @@ namespace selviRen
                 this.h = this.h - sezIdr.TOLLERANZA * HTot;
                 k++;
             }
-            hu = Qu / this.getSigma(this.h);
+            hu = Qu / this.getSigma(this.h + 2 * sezIdr.TOLLERANZA * HTot);
             return hu;
         }
 
