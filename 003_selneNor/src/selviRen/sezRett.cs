@@ -67,7 +67,8 @@ namespace selviRen
         }
         public override point2D[] getPoints()
         {
-            return new point2D[] { new point2D(-Base / 2, Altezza), new point2D(-Base / 2, 0), new point2D(0, 0), new point2D(Base / 2, 0), new point2D(Base / 2, Altezza) };
+            double hpend = Base / 2 * PendFondo / 100;
+            return new point2D[] { new point2D(-Base / 2, hpend + Altezza), new point2D(-Base / 2, hpend), new point2D(0, 0), new point2D(Base / 2, hpend), new point2D(Base / 2, hpend + Altezza) };
         }
     }
 }
