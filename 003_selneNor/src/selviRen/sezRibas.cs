@@ -101,7 +101,7 @@ namespace selviRen
             return 0;
         }
 
-        private double sigma(double h, int i)
+        public override double sigma(double h, int i)
         {
             double R = 2d / 3d * D;
             double theta0 = Math.Atan((R - 3 / 8d * R) / (2 * R - R / 2));
