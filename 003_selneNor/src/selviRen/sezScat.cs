@@ -179,7 +179,7 @@ namespace selviRen
                     double x = i * deltaX / (nSup + 1);
                     double theta = Math.Acos((R - x) / R);
                     double y = R * Math.Sin(theta);
-                    ris[2 + i] = new point2D(Base - deltaX + x, -y);
+                    ris[2 + i] = new point2D(Base - deltaX + x, -hpend - y);
                 }
                 ris[2 + nSup + 1] = new point2D(Base, 0);
                 ris[2 + nSup + 2] = new point2D(Base, Altezza);
@@ -196,7 +196,7 @@ namespace selviRen
                     double x = i * deltaX / (nSup + 1);
                     double theta = Math.Acos((R - x) / R);
                     double y = R * Math.Sin(theta);
-                    ris[2 + i] = new point2D((Base - deltaX) / 2 + x, -y);
+                    ris[2 + i] = new point2D((Base - deltaX) / 2 + x, -hpend - y);
                 }
                 ris[2 + nSup + 1] = new point2D((Base - deltaX) / 2 + deltaX, -hpend);
                 ris[2 + nSup + 2] = new point2D(Base, 0);
