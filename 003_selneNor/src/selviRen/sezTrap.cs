@@ -29,7 +29,7 @@ namespace selviRen
         {
             double hpend = Base / 2 * PendFondo / 100;
             if (h < hpend) return Base * h / hpend;
-            else return Base + 2 * (h * Scarpa);
+            else return Base + 2 * ((h - hpend) * Scarpa);
         }
 
         public override double chi(double h, int i)
@@ -38,7 +38,7 @@ namespace selviRen
             if (hpend == 0) return Base + 2 * ExtMath.hypot(h, h * Scarpa);
 
             if (h <= hpend) return 2 * ExtMath.hypot(Base * h / 2 / hpend, h);
-            else return 2 * ExtMath.hypot(Base / 2, hpend) + 2 * ExtMath.hypot(h, h * Scarpa);
+            else return 2 * ExtMath.hypot(Base / 2, hpend) + 2 * ExtMath.hypot(h - hpend, (h - hpend) * Scarpa);
         }
 
         public override double sigma(double h, int i)
