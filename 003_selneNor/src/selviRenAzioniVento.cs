@@ -249,7 +249,7 @@ namespace selneNor
         [Category(catVento)]
         public double vref
         {
-            get { return setVarD("vref", vento.vref); }
+            get { return Object.Equals(vento, null) ? getVarD("vref") : setVarD("vref", vento.vref); }
         }
 
 
