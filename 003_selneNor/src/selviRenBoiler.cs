@@ -51,10 +51,10 @@ namespace selneNor
         }
         public override bool recalc(string name)
         {
-            if (tpr - tpu == 0 || ta - tf == 0) return true;
+            if (tpr + tpu == 0 || ta - tf == 0) return true;
 
             double mq = Consumo * (tu - tf);
-            double Qh = mq / (tpr - tpu);
+            double Qh = mq / (tpr + tpu);
             double mq2 = Qh * tpr;
             double V = mq2 / (ta - tf);
             double tma = (ta + tf) / 2;
