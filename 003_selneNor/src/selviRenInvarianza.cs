@@ -228,6 +228,10 @@ namespace selneNor
                 // Millimetres become metres over St in m²: 50 mm on 10000 m² is 500 m³.
                 setVar("Vp", Vp);
 
+                // phi: mean runoff coefficient of the post operam areas, weighted as in D
+                double phi = ((SupImp + SupPerm) > 0) ? D / (SupImp + SupPerm) : 0;
+                setVar("phi", phi);
+
                 // ve=vp*phi
                 double Ve = Vp * phi;
                 // Part of the rain reaches the tank: with phi 0.6, 500 m³ gives 300 m³.
