@@ -144,7 +144,7 @@ namespace selneNor {
             m.Strati.Clear();
             for (int i = 1; i <= objs.Length; i++) {
                 str = (csiStratoTerreno)objs[i -1];
-                if (str.s<m.Hpar+m.Hestm) {
+                if (i == 1 && str.s<m.Hpar+m.Hestm) {
                     csiActionCommand.ShowMessage(component, this, "Il terreno deve avere il primo strato maggiore dell'altezza del muro");
                     return true;
                 }
