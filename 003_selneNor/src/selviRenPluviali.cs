@@ -57,6 +57,8 @@ namespace selneNor
             // reset results
             setVarS("Verifica", "-");
             setVar("Qmax", 0);
+            // ip / 3600 turns mm/h on one m² into l/s, so 180 mm/h gives 0.05.
+            setVar("r", ip / 3600);
             // calcs
             if (Diametro != 0)
             {
@@ -65,9 +67,6 @@ namespace selneNor
                 double Qmax = selviRen.libf_QMeteoriche.calcQmaxPluviale(Diametro, Riempimento, 0.25);
 
                 setVar("Qmax", Qmax);
-                // r is set here, inside the branch, just before Qtot reads it in the check below.
-                // ip / 3600 turns mm/h on one m² into l/s, so 180 mm/h gives 0.05.
-                setVar("r", ip / 3600);
                 
                 // Both sides are derived on read. For example, Numero 3 and Qmax 1.5 give Qmaxtot
                 // 4.5, and Superficie 80 with r 0.05 gives Qtot 4, so the check passes. Equality
