@@ -125,6 +125,7 @@ namespace selneNor
         public override point3D[] loadCoords()
         {
             tCoords = loadTCoords();
+            if (Object.Equals(tCoords, null)) return null;
 
             coords = new point3D[tCoords.Length];
 
@@ -226,7 +227,15 @@ namespace selneNor
 
             List<double> distances = new List<double>();
             for (int i = 1; i <= nLati; i++)
-                distances.Add(Convert.ToDouble(vLats[i - 1]));
+            {
+                double d;
+                if (!double.TryParse(vLats[i - 1], out d))
+                {
+                    setVar("Stato", "Misure degli lati non corretto");
+                    return true;
+                }
+                distances.Add(d);
+            }
 
             tAngle.b0200 = false;
             // leggi le misure degli angoli
@@ -243,7 +252,15 @@ namespace selneNor
             List<tAngle> angles = new List<tAngle>();
 
             for (int i = 1; i <= nAngoli; i++)
-                angles.Add( new tAngle(Convert.ToDouble(vAngles[i - 1]), mAngle.cent) );
+            {
+                double d;
+                if (!double.TryParse(vAngles[i - 1], out d))
+                {
+                    setVar("Stato", "Misure degli angoli non corrette");
+                    return true;
+                }
+                angles.Add( new tAngle(d, mAngle.cent) );
+            }
 
             // punti topografici noti
             tPoint A = new tPoint(EstA, NordA);
@@ -267,7 +284,7 @@ namespace selneNor
 
         public int getNumVerticiInterni()
         {
-            string[] v = Vertici.Split(new char[] { ' ', ',', ';' });
+            string[] v = Vertici.Split(new char[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (Object.Equals(v, null)) return 0;
             return v.Length;
         }
@@ -364,11 +381,11 @@ namespace selneNor
             }
             else if(i > 1 && i < nAngoli)
             {
-                // angolo i = <vi-2><vi-1><vi>
-                pB = csiPuntoTopografico.find(component, names[i - 2]);
-                pAi = csiPuntoTopografico.find(component, names[i - 1]);
-                if (i < names.Length)
-                    pAf = csiPuntoTopografico.find(component, names[i]);
+                // angolo i = <vi-3><vi-2><vi-1>
+                pB = csiPuntoTopografico.find(component, names[i - 3]);
+                pAi = csiPuntoTopografico.find(component, names[i - 2]);
+                if (i - 1 < names.Length)
+                    pAf = csiPuntoTopografico.find(component, names[i - 1]);
                 else
                     pAf = csiPuntoTopografico.find(component, NomePn);
                 if (!Object.Equals(pB, null) && !Object.Equals(pAi, null) && !Object.Equals(pAf, null))
