@@ -95,7 +95,10 @@ namespace selneNor
                     setVar("sm", sm);
                     setVar("epsm", epsm);
                 }
-            } catch { }
+            } catch {
+                zenlelixActionCommand.ShowMessage(component, this, "Errore interno SLE");
+                return false;
+            }
             return true;
         }
         [SdM(uSdM.cm, uSdM.inch), DisplayName("Asse neutro"),
