@@ -71,10 +71,10 @@ namespace selneNor
             if (Kr == 0.0) setVar("Kr", 0.8);
             if (D == 0.0) setVar("D", 600);
             if (Hg == 0.0) setVar("Hg", 70);
-            if (DYc == 3.0) setVar("DYc", 3);
-            if (DYd == 12.0) setVar("DYd", 12);
-            if (L == 50.0) setVar("L", 50);
-            if (P == 4.0) setVar("P", 4);
+            if (DYc == 0.0) setVar("DYc", 3);
+            if (DYd == 0.0) setVar("DYd", 12);
+            if (L == 0.0) setVar("L", 50);
+            if (P == 0.0) setVar("P", 4);
             if (AttacchiMax == 0.0) setVar("AttacchiMax", 4);
             // With Qp at 2, Q becomes 3 l/s.
             if (Q == 0.0) setVar("Q", Qp * 1.5);
