@@ -119,7 +119,7 @@ namespace selneNor
             set { setVar("n_tref", value); }
         }
 
-        [SdMAttribute(uSdM.cmq, uSdM.cmq)]
+        [SdMAttribute(uSdM.mmq, uSdM.mmq)]
         [DisplayName("Area complessiva")]
         [Description("Area complessiva dell'acciaio")]
         [Category(catAcciaio)]
@@ -274,7 +274,7 @@ namespace selneNor
         [Category(catAderenzaMC)]
         public double L2 => getVarD("L2");
 
-        [SdMAttribute(uSdM.cm, uSdM.inch)]
+        [SdMAttribute(uSdM.mm, uSdM.inch)]
         [DisplayName("Somma diametri dei trefoli")]
         [Description("Somma dei diametri dei trefoli")]
         [Category(catAderenzaMA)]
