@@ -61,7 +61,7 @@ namespace selneNor
 
         public override int zenlelixParent()
         {
-            return 439;
+            return 595;
         }
 
         public override string[] zenlelixParentRelation()
