@@ -302,6 +302,8 @@ namespace selneNor
 
             Zini = zenlelixParser.resolveD(component, "ReteDeflusso.Zini");
             System.IO.StreamReader file = new System.IO.StreamReader(filename);
+            try
+            {
             string lineaTesto = file.ReadLine();
             lineaTesto = file.ReadLine();
 
@@ -329,11 +331,11 @@ namespace selneNor
                         int k = 0;
                         for (int j = 1; j <= cc.Length; j += 2)
                         {
-                            coords[k] = new point3D(Convert.ToDouble(cc[j - 1]), Convert.ToDouble(cc[j]));
+                            coords[k] = new point3D(Convert.ToDouble(cc[j - 1], System.Globalization.CultureInfo.InvariantCulture), Convert.ToDouble(cc[j], System.Globalization.CultureInfo.InvariantCulture));
                             k++;
                         }
                         oggettoNuovo.saveCoords(coords);
-                        if (ss[2][0].Equals('?'))
+                        if (ss[2].StartsWith("?"))
                         {
                             zenlelixTipologia resT = findTipologia(ss[2].Substring(1));
                             if (null != resT)
@@ -354,7 +356,11 @@ namespace selneNor
                     lineaTesto = file.ReadLine();
                 }
             }
-            file.Close();
+            }
+            finally
+            {
+                file.Close();
+            }
             return true;
         }
         #endregion Località esterna dati
@@ -471,6 +477,7 @@ namespace selneNor
             string formula = zenlelixParser.resolve(component, "CalcoloReteDeflusso.Formula");
             selviRen.sezIdr.TipoFormulaPL TipoFormula = selviRen.sezIdr.getFormulaPL(formula);
             setVarD("K", getK(formula));
+            sez = null;
             if (F2d.Tipo.StartsWith("Rettangolare"))
             {
                 sez = new selviRen.sezRett("S", F2d.getLunghezza(selneNor.core.uSdM_L.m), F2d.getAltezza(selneNor.core.uSdM_L.m), 0, TipoFormula, K);
@@ -575,7 +582,10 @@ namespace selneNor
             get
             {
                 createSez();
-                return setVarD("V", sez.getVu(h, pendenza / 100));
+                if (null != sez)
+                    return setVarD("V", sez.getVu(h, pendenza / 100));
+                else
+                    return setVarD("V", 0);
             }
             set { setVarRange("V", value); }
         }
@@ -648,7 +658,7 @@ namespace selneNor
         [TypeConverter(typeof(selneNorDoubleConverter)), SdM(uSdM.m, uSdM.ft), Description("Velocità critica"), Category("D.1) Verifica Idraulica"), Position(-1, -1), Browsable(false)]
         public double Vc
         {
-            get { createSez(); return setVarD("Vc", sez.getVc(h)); }
+            get { createSez(); return setVarD("Vc", sez.getVc(hc)); }
         }
         [TypeConverter(typeof(selneNorDoubleConverter)), Description("Numero di Froude"), Category("D.1) Verifica Idraulica"), Position(-1, -1), Browsable(false)]
         public double Froude
