@@ -249,7 +249,9 @@ namespace selneNor
         {
             if (mode == checkMode.verify)
             {
-                double e = getTipologia().getParameter("Kcw");
+                zenlelixTipologia t = getTipologia();
+                if (object.Equals(t, null)) return base.getCheck(mode);
+                double e = t.getParameter("Kcw");
                 if (e <= 0 || e > 1) return zenlelixCheck.getFalse("Valore della scabrezza non corretto ]0;1]: " + e.ToString("0.##"));
                 else if (e > 0.2) return zenlelixCheck.getFalse("Attenzione tubazione ad alta rugosità eps > 0.2 mm: " + e.ToString("0.##"));
                 else return base.getCheck(mode);
@@ -269,6 +271,7 @@ namespace selneNor
             setVar("V", 0);
             setVar("DH_m", 0);
             setVar("DH", 0);
+            setVar("H", 0);
         }
 
         public override Dictionary<string, zenlelixActionCommand> getCommands()
@@ -603,9 +606,12 @@ namespace selneNor
         {
             double retval = 0;
             double Qi, J, Hg, Hi;
-            double k = getTipologia().getParameter("Kcw");
+            zenlelixTipologia t = getTipologia();
+            zenlelixEdificio ed = getEdificio();
+            if (object.Equals(t, null) || object.Equals(ed, null)) return retval;
+            double k = t.getParameter("Kcw");
             if (k == 0) k = 1;
-            double[] quote= getEdificio().getQuotePiani();
+            double[] quote= ed.getQuotePiani();
             if (object.Equals(quote, null)) return retval;
             for (int i=1; i<quote.Length;i++)
             {
