@@ -250,7 +250,7 @@ namespace selbeZa
                         string[] stringarray = value.Split(new Char[] { '.' });
                         csiObject obj = getObject(Convert.ToInt32(stringarray[0]), "ID", stringarray[1]);
                         val = 0;
-                        Double.TryParse(obj.getPropertyValue(propName), out val);
+                        if (obj != null) Double.TryParse(obj.getPropertyValue(propName), out val);
                         if (val != 0) sum += val;
                     }
                     double[] ret = new double[3];
@@ -498,7 +498,7 @@ namespace selbeZa
             int pos = NomeCompleto.IndexOf('[');
             if (pos > -1)
             {
-                list = NomeCompleto.Substring(0, pos - 1);
+                list = (pos > 0 && NomeCompleto[pos - 1] == ' ') ? NomeCompleto.Substring(0, pos - 1) : NomeCompleto.Substring(0, pos);
                 string value = "";
                 value = NomeCompleto.Substring(pos + 1, NomeCompleto.Length - pos - 1);
                 value = value.Replace(']', ' '); //per eliminare
@@ -1066,7 +1066,7 @@ namespace selbeZa
                 {
                     string name = item.getVarS("Tipologia");
                     csiTipologia tipologia_arc = getTipologia(name, true);
-                    if (tipologia_arc.component != this)
+                    if (tipologia_arc != null && tipologia_arc.component != this)
                     {
                         csiCategoriaTipologia catTip_archivio = (csiCategoriaTipologia)tipologia_arc.component.getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", tipologia_arc.Categoria);
                         csiCategoriaTipologia catTip_core = (csiCategoriaTipologia)getObject((int)ot_cost.ot_categoria_tipologia, "Descrizione", tipologia_arc.Categoria);
@@ -1185,6 +1185,9 @@ namespace selbeZa
             nodes = xmlDoc.SelectNodes("TreeViewDataSet/TreeView");
             foreach (XmlNode node in nodes)
             {
+                listName = "";
+                listDesc = "";
+                listDom = "";
                 //leggo gli attribute di treeview
                 foreach (XmlAttribute attr in node.Attributes)
                 {
