@@ -85,10 +85,10 @@ public class csiDocTemplate : csiObject {
        // "C:\app" becomes "C:\app\a.doc", which is rooted and returned unchanged.
        string f = Link.Replace("%INSTALLDIR%",component.edsPath);
        f = f.Replace("%OUTPUT%", component.getOutputPath()); 
-       // A relative result such as "docs" becomes getActiveFileName(3) + "docs" + "\"; an empty
-       // Link is not rooted, so it gives the prefix plus a backslash.
+       // A relative result such as "docs" becomes getActiveFileName(3) + "docs"; an empty
+       // Link is not rooted, so it gives the prefix alone.
        if (!System.IO.Path.IsPathRooted(f)) {
-              fileName = component.getActiveFileName(3) + f + "\\"; 
+              fileName = component.getActiveFileName(3) + f; 
        }
        else
        {
