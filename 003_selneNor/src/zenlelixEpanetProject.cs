@@ -308,7 +308,7 @@ namespace selneNor
             if (lines != null)
                 System.IO.File.WriteAllLines(filename, lines);
 
-            return true;
+            return lines != null;
         }
 
         
@@ -445,12 +445,15 @@ namespace selneNor
                     string[] strs = r.Parameters.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                     if (strs.Length <= 6)
                     {
+                        double[] values = new double[6];
                         for (int k = 1; k <= strs.Length; k++)
-                            epanet.addPattern(r.Name, ExtConvert.ToDouble(strs[0]), ExtConvert.ToDouble(strs[1]), ExtConvert.ToDouble(strs[2]), ExtConvert.ToDouble(strs[3]), ExtConvert.ToDouble(strs[4]), ExtConvert.ToDouble(strs[5]));
+                            values[k - 1] = ExtConvert.ToDouble(strs[k - 1]);
+                        if (strs.Length > 0)
+                            epanet.addPattern(r.Name, values[0], values[1], values[2], values[3], values[4], values[5]);
                     }
                     else
                     {
-                        int n = strs.Length / 6;
+                        int n = (strs.Length + 5) / 6;
                         int mn = strs.Length % 6;
                         for (int c = 1; c <= n; c++)
                         {
@@ -490,7 +493,7 @@ namespace selneNor
             double[] bounds= t.getBounds(null);
             string[] strbounds = new string[4];
             for (int k = 1; k <= 4; k++)
-                strbounds[k - 1] = (epanet.FromSI_L(bounds[k - 1] / 100.0).ToString("0.##"));
+                strbounds[k - 1] = (epanet.FromSI_L(bounds[k - 1] / 100.0).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
             epanet.addBackdropEntry("DIMENSIONS", strbounds);
 
             return epanet;
@@ -508,6 +511,8 @@ namespace selneNor
             System.IO.TextWriter textresults = System.IO.File.CreateText(nameresults);
             if (textresults == null)
                 return;
+            try
+            {
 
             String name, nameobj, dt;
 
@@ -583,7 +588,11 @@ namespace selneNor
 
                 }
             }
-            textresults.Close();
+            }
+            finally
+            {
+                textresults.Close();
+            }
 
             component.clearData(objectDefs.ExternalData);
             component.getObject(objectDefs.ExternalData).loadExternalData(nameresults);
@@ -621,6 +630,7 @@ namespace selneNor
             string res = p.StandardOutput.ReadToEnd();
             component.addCommentMessage(res);
             p.WaitForExit();
+            p.Dispose();
             component.executeProcess = 80;
             component.executeProcessLabel = "Process executed...";
 
