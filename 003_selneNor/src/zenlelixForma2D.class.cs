@@ -204,8 +204,8 @@ namespace selneNor
             }
             else if (Tipo.StartsWith("Trapezia"))
             {
-                double L = getLunghezza(uSdM_L.cm);
-                double H = getAltezza(uSdM_L.cm);
+                double L = getLunghezza(u);
+                double H = getAltezza(u);
 
                 double dX = H * Math.Tan(getInclinazione() * Math.PI / 180);
 
@@ -241,10 +241,10 @@ namespace selneNor
                 {
                     double cx = R * Math.Cos(i * Math.PI / 180);
                     double cy = R * Math.Sin(i * Math.PI / 180);
-                    points.Add(new point2D( B1 + (R - cx), -cy));
+                    points.Add(new point2D( B1 + (R - cx), -yc - cy));
                 }
 
-                points.Add(new point2D( B1 + BB + B1, -yc ));
+                points.Add(new point2D( B1 + BB + B1, 0 ));
 
                 points.Add(new point2D( B1 + BB + B1, H ));
                 points.Add(new point2D( 0, H ));
@@ -366,9 +366,10 @@ namespace selneNor
 
             if (splitted != null)
             {
+                setVar("Tipo", splitted[0]);
+
                 if (splitted.Length >= 2)
                 {
-                    setVar("Tipo", splitted[0]);
 
                     if (Tipo.Equals("Circolare piena"))
                         Diametro = ExtConvert.ToDouble(splitted[1]);
@@ -526,7 +527,7 @@ namespace selneNor
             else if(Tipo.Equals("Scatolare"))
                 return Tipo + ";" + ExtConvert.ToString(Lunghezza,4) + ";" + ExtConvert.ToString(Larghezza) + ";" + ExtConvert.ToString(Pendenza) + ";" + ExtConvert.ToString(Spessore);
             else if(Tipo.StartsWith("Scatolare con fondello"))
-                return Tipo + ";" + ExtConvert.ToString(Lunghezza,4) + ";" + ExtConvert.ToString(Larghezza) + ";" + ExtConvert.ToString(Diametro/2) + ";" + ExtConvert.ToString(Pendenza) + ";" + ExtConvert.ToString(Spessore);
+                return Tipo + ";" + ExtConvert.ToString(Lunghezza,4) + ";" + ExtConvert.ToString(Larghezza) + ";" + ExtConvert.ToString(Diametro) + ";" + ExtConvert.ToString(Pendenza) + ";" + ExtConvert.ToString(Spessore);
             else if (Tipo.Equals("Ovoidale"))
                 return Tipo + ";" + ExtConvert.ToString(Diametro,4) + ";" + ExtConvert.ToString(Spessore);
             else if (Tipo.Equals("Rettangolare aperta"))
