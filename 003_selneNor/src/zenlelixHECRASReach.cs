@@ -254,7 +254,7 @@ namespace selneNor
       for (int i = 1; i <= coords.Length; i++)
       {
         if (i > 1) varCoord += ";";
-        varCoord += coords[i - 1].x.ToString() + ";" + coords[i - 1].y.ToString() + ";" + coords[i - 1].z.ToString();
+        varCoord += coords[i - 1].x.ToString(component.zenlelixCulture) + ";" + coords[i - 1].y.ToString(component.zenlelixCulture) + ";" + coords[i - 1].z.ToString(component.zenlelixCulture);
       }
       setVar("Coordinate", varCoord);
       this.coords = coords;
@@ -270,7 +270,7 @@ namespace selneNor
       setVar("Z", el.Z);
 
       coords = el.loadCoords();
-      if (coords != null) saveCoords(coords);
+      if (coords != null) saveCoords(Array.ConvertAll(coords, p => new core.point3D(p)));
       else
       {
         syncronize(false);
@@ -486,6 +486,12 @@ namespace selneNor
       double d = 0;
       int v = getNearestVertex(mode, loadCoords(), x, y, bLocal);
       if (v == 0) return d;
+      if (!bLocal)
+      {
+        core.zenlelixRifInfo rif = getRif(component.getDrawObject(mode.cadView));
+        x -= rif.x;
+        y -= rif.y;
+      }
 
       double distVrx = core.geometry.getDist(x, y, coords[v - 1].x, coords[v - 1].y);
       double a = 0;
@@ -514,7 +520,7 @@ namespace selneNor
 
     public void splitByVertex(zenlelixDrawMode mode, int i)
     {
-      zenlelixElement el = (zenlelixElement)clone();
+      zenlelixHECRASReach el = (zenlelixHECRASReach)clone();
       if (el != null)
       {
         el.setDefault();
@@ -554,7 +560,7 @@ namespace selneNor
     {
       double a = 0, b = 0;
       if (coords == null) coords = loadCoords();
-      if (i > 1 && coords.Length >= i + 1)
+      if (i > 1 && coords.Length >= i)
         a = Math.Atan2(coords[i - 1].y - coords[i - 2].y, coords[i - 1].x - coords[i - 2].x) * 180 / Math.PI;
       if (i < coords.Length)
         b = Math.Atan2(coords[i].y - coords[i - 1].y, coords[i].x - coords[i - 1].x) * 180 / Math.PI;
@@ -935,6 +941,7 @@ namespace selneNor
         else if (action == -1)
         {
           setVar("Coordinate", param3);
+          coords = null;
           return true;
         }
         else if (action == -2)
