@@ -405,6 +405,7 @@ namespace selneNor
       {
        foreach (zenlelixDiramazioneElettrico e in diramazioni)
          {
+          start = null; end = null;
           zenlelixObject o1 = component.getElementoByLinkName(new int[]{ (int)zenlelixTypes.ColonnaMontanteElettrico, (int)zenlelixTypes.CassettaElettrica, (int)zenlelixTypes.QuadroElettrico, (int)zenlelixTypes.ContatoreElettrico, (int)zenlelixTypes.PuntoLuceElettrico }, e.Origine);
           if (o1 == null)
             component.addWarning("Non esiste: <" + e.Origine + "> nella diramazione: " + e.Nome);
@@ -466,6 +467,7 @@ namespace selneNor
      {
        foreach (zenlelixFascioCaviElettrico e in cavi)
          {
+          start = null; end = null;
           zenlelixObject o1 = component.getElementoByLinkName(new int[] { (int)zenlelixTypes.DispositivoElettrico }, e.Origine);
          if(o1==null)
             component.addWarning("Non esiste: <" + e.Origine + "> nel cavo: " + e.Codice);
@@ -557,7 +559,7 @@ namespace selneNor
       }
 
      try{zenlelixElettrico.Calculate(); }
-     catch(Exception ex){Log.add("Errore nel calcolo: " + ex.Message);}
+     catch(Exception ex){Log.add("Errore nel calcolo: " + ex.Message); component.addWarning("Errore nel calcolo: " + ex.Message);}
      Log.stop();
      Log.save();
      
