@@ -179,7 +179,7 @@ namespace selneNor
             }
 
 
-            k = component.getDataCount((int)objectsType.ConsegnaGas);
+            k = component.getDataCount((int)objectsType.ConsegnaGas) + component.getDataCount((int)objectsType.SerbatoioGas);
             component.executeProcessLabel = "Check consegna(" + k + ")";
             if (k != 1) component.addWarning("Warning: deve esistere una consegna o un serbatoio");
 
@@ -323,14 +323,14 @@ namespace selneNor
                     point3D p2 = m.getAbsPoint();
 
                     ImpGasNet.Tratto t1 = null;
-                    for (int i = 1; i <= piani.Length; i++)
+                    for (int i = 1; piani != null && i <= piani.Length; i++)
                     {
                         zenlelixPiano piano = (zenlelixPiano)piani[i - 1];
 
                         if (i == 1)
                             n1 = rete.addNodoInterno(p1.getBasePoint(), L0, p1.getLinkName());
                         else
-                            n1 = rete.addNodoInterno(m.getBasePoint(), L0, m.getLinkName());
+                            n1 = n2;
 
                         n2 = rete.addNodoInterno(
                             p2.toTranslate(0, 0, drGas.QuotaPC * 100 + piano.quota_pc),
@@ -468,6 +468,11 @@ namespace selneNor
                         zenlelixGeneratoreCalore g = c as zenlelixGeneratoreCalore;
 
                         ImpGasNet.Nodo n = rete.findNodoByLinkName(g.getLinkName());
+                        if (n == null)
+                        {
+                            component.addWarning("Attenzione " + g.getLinkName() + " non è collegato alla rete");
+                            continue;
+                        }
                         double dp = rete.calcDHtot(n);
                         g.setVar("Pr", n.H);
                         component.addMessage(g.getLinkName() + " P[mbar]=" + n.H.ToString("0.##") + " dpmax=" + dp.ToString("0.####"));
@@ -493,6 +498,11 @@ namespace selneNor
                         zenlelixUtenzaGas u = c as zenlelixUtenzaGas;
 
                         ImpGasNet.Nodo n = rete.findNodoByLinkName(u.getLinkName());
+                        if (n == null)
+                        {
+                            component.addWarning("Attenzione " + u.getLinkName() + " non è collegato alla rete");
+                            continue;
+                        }
                         double dp = rete.calcDHtot(n);
                         u.setVar("Pr", n.H);
                         component.addMessage(u.getLinkName() + " P[mbar]=" + n.H.ToString("0.##") + " dpmax=" + dp.ToString("0.####"));
