@@ -578,7 +578,7 @@ namespace selneNor
             // acquisizione condotte
             condotte = component.getObjects(zenlelixConst.ot_condotta);
             pozzetti = component.getObjects(zenlelixConst.ot_pozzettoacquedotto);
-            if (!Equals(pozzetti, null) && pozzetti.Length == 0)
+            if (Equals(pozzetti, null) || pozzetti.Length == 0)
             {
                 component.addError("Error: Non sono presenti pozzetti impossibile calcolare la rete inferiore");
                 return false;
