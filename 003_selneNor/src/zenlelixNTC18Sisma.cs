@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.Drawing.Design;
 
 using System.Windows.Forms;
@@ -281,7 +282,7 @@ namespace selneNor
             selviRen.NTC18.Sisma.topografia = Topografia;
             selviRen.NTC18.Sisma.suolo = Suolo;
 
-            double beta_slv = Convert.ToDouble(Beta_SLV);
+            double beta_slv = Convert.ToDouble(Beta_SLV, CultureInfo.InvariantCulture);
             if (beta_slv == 1.0)
                 setVar("Beta_Rib", Math.Round(beta_slv,4));
             else
@@ -293,7 +294,7 @@ namespace selneNor
             //--------------------------
             //SLV
             selviRen.NTC18.Sisma.ag = ag_SLV;
-            selviRen.NTC18.Sisma.beta = Convert.ToDouble(Beta_SLV);
+            selviRen.NTC18.Sisma.beta = Convert.ToDouble(Beta_SLV, CultureInfo.InvariantCulture);
             selviRen.NTC18.Sisma.calc();
             setVar("Kh_SLV", Math.Round(selviRen.NTC18.Sisma.Kh, 4));
             setVar("Kv_SLV", Math.Round(selviRen.NTC18.Sisma.Kv, 4));
@@ -317,7 +318,7 @@ namespace selneNor
             //--------------------------
             //SLD
             selviRen.NTC18.Sisma.ag = ag_SLD;
-            selviRen.NTC18.Sisma.beta = Convert.ToDouble(Beta_SLD);
+            selviRen.NTC18.Sisma.beta = Convert.ToDouble(Beta_SLD, CultureInfo.InvariantCulture);
             selviRen.NTC18.Sisma.calc();
             setVar("Kh_SLD", Math.Round(selviRen.NTC18.Sisma.Kh, 4));
             setVar("Kv_SLD", Math.Round(selviRen.NTC18.Sisma.Kv, 4));
