@@ -56,7 +56,7 @@ namespace selneNor
                     double cls_ps = t.getParameter("cls_ps") / 100;
                     zenlelixCaricoElementare.add(component, "tavelloni " + tav_h.ToString() +
                         "cm a " + tav_ps.ToString() + "kN/mc", tav_h / 100 * tav_ps, zenlelixCaricoElementare.LinkDefault);
-                    double alg = t.Forma2D.getLarghezza(selneNor.core.uSdM_L.m) - tav_h;
+                    double alg = t.Forma2D.getLarghezza(selneNor.core.uSdM_L.cm) - tav_h;
                     if (alg > 0)
                         zenlelixCaricoElementare.add(component, "cls alleggerito " + alg + "cm a " + cls_ps.ToString() +
                             "kN/mc", alg / 100 * cls_ps, zenlelixCaricoElementare.LinkDefault);
@@ -73,6 +73,7 @@ namespace selneNor
         public override double[] getDimDrawSezione()
         {
             zenlelixTipologia t = getTipologia();
+            if (t == null) return null;
             zenlelixTipologia pf = component.getTipologia(t.getParameterS("profilato"), true);
             if (pf == null) return null;
             return new double[] { pf.Forma2D.getLarghezza(selneNor.core.uSdM_L.m), t.getParameter("trave_It"),
