@@ -61,14 +61,14 @@ namespace selneNor
                 if (bRif)
                 {
                     if (Z != null)
-                        coords[i - 1] = new point3D(x - rif.x / dFact, y - rif.y / dFact, Z[0]);
+                        coords[i - 1] = new point3D(x - rif.x / dFact, y - rif.y / dFact, Z.Length >= i ? Z[i - 1] : Z[0]);
                     else
                         coords[i - 1] = new point3D(x - rif.x / dFact, y - rif.y / dFact);
                 }
                 else
                 {
                     if (Z != null)
-                        coords[i - 1] = new point3D(x, y, Z[0]);
+                        coords[i - 1] = new point3D(x, y, Z.Length >= i ? Z[i - 1] : Z[0]);
                     else
                         coords[i - 1] = new point3D(x, y);
                 }
@@ -865,7 +865,7 @@ namespace selneNor
             if (Equals(elem.coords, null))
                 elem.coords = elem.loadCoords();
 
-            if (i > 1 && elem.coords.Length >= (i + 1))
+            if (i > 1 && elem.coords.Length >= i)
                 alfa1 = Math.Atan2(elem.coords[i - 1].y - elem.coords[i - 2].y, elem.coords[i - 1].x - elem.coords[i - 2].x) * 180 / Math.PI;
 
             if (i < elem.coords.Length)
@@ -1093,7 +1093,7 @@ namespace selneNor
 
                 if (progv - prog > 0)
                 {
-                    double progleft = prog - getProg(elem, i - 1, !b3D);
+                    double progleft = prog - getProg(elem, i - 1, b3D);
 
                     point3D retPt = new point3D(0, 0);
                     double ang = Math.Atan2(elem.coords[i - 1].y - elem.coords[i - 2].y, elem.coords[i - 1].x - elem.coords[i - 2].x);
@@ -1105,7 +1105,7 @@ namespace selneNor
 
             }
 
-            return new point3D(elem.coords[0].x, elem.coords[0].y, 0);
+            return new point3D(elem.coords[elem.coords.Length - 1].x, elem.coords[elem.coords.Length - 1].y, elem.coords[elem.coords.Length - 1].z);
         }
         
         public static double getZByProg(zenlelixProduct elem, double prog, bool b3D)
