@@ -296,18 +296,18 @@ namespace selneNor
                 int pos = Convert.ToInt16(this.LinkPos);
                 point3D p = emt.coords[pos - 1];
 
-                zenlelixForma2D forma = emt.getTipologia().Forma2D;
+                opTip = emt.getTipologia();
+                if (object.Equals(opTip, null)) { cv.changeLayer(oldLayer); return; }
+
+                zenlelixForma2D forma = opTip.Forma2D;
                 phi = forma.Larghezza;
                 lmax = forma.Lunghezza;
                 hmax = forma.Diametro;
                 tipo = forma.Tipo;
-                opTip = emt.getTipologia();
                 double Qpiano = p.z*100;
 
-                if (object.Equals(opTip, null)) return;
-
                 zenlelixTipo tScavo = component.getTipo("Sezioni scavo", emt.TipologiaScavo);
-                if (tScavo == null) return;
+                if (tScavo == null) { cv.changeLayer(oldLayer); return; }
                 
                 double Bo = tScavo.getParameter("Bo");
                 double beta = tScavo.getParameter("beta");
