@@ -433,7 +433,7 @@ namespace selneNor
         zenlelixProduct bType = (zenlelixProduct)kp.getZenlelixObject(component);
         if (!bType.checkSection(this))
         {
-          break;
+          continue;
         }
         double Lsez = getDist(bType);
         if (Lsez <= 0)
