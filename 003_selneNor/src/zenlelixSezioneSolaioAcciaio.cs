@@ -319,39 +319,39 @@ namespace selneNor
             {
                 if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// permanente
                     return 0.6;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0])) // lunga durata
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[1])) // lunga durata
                     return 0.7;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// media durata
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[2]))// media durata
                     return 0.8;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// breve durata
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[3]))// breve durata
                     return 0.9;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// ist.
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[4]))// ist.
                     return 1.0;
             }
             else if (ClasseServizio.Equals(selviRen.NTC18._ListofClasseServizio[1]))
             {
                 if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// permanente
                     return 0.6;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0])) // lunga durata
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[1])) // lunga durata
                     return 0.7;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// media durata
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[2]))// media durata
                     return 0.8;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// breve durata
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[3]))// breve durata
                     return 0.9;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// ist.
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[4]))// ist.
                     return 1.0;
             }
             else if (ClasseServizio.Equals(selviRen.NTC18._ListofClasseServizio[2]))
             {
                 if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// permanente
                     return 0.5;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0])) // lunga durata
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[1])) // lunga durata
                     return 0.55;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// media durata
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[2]))// media durata
                     return 0.65;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// breve durata
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[3]))// breve durata
                     return 0.7;
-                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[0]))// ist.
+                else if (DurataCarico.Equals(selviRen.NTC18._ListofDurataCarico[4]))// ist.
                     return 0.9;
             }
             return km;
@@ -378,7 +378,7 @@ namespace selneNor
             foreach (zenlelixObjectInSelection o in list)
             {
                 zenlelixProduct p = (zenlelixProduct)o.getZenlelixObject(component);
-                if (!p.checkSection(this)) break;
+                if (!p.checkSection(this)) continue;
                 double d = getDist(p);
                 if (d <= 0) continue;
                 ol.Add(o);
@@ -769,7 +769,7 @@ namespace selneNor
                 zenlelixObj.setVar("Qvento", campo.Qvento);
                 zenlelixObj.Q = zenlelixSezioneSolaio.solaio.getQ(I) / 100;
                 zenlelixObj.M1 = zenlelixSezioneSolaio.solaio.getM1(I) / 100;
-                zenlelixObj.M2 = zenlelixSezioneSolaio.solaio.getM1(I) / 100;
+                zenlelixObj.M2 = zenlelixSezioneSolaio.solaio.getM2(I) / 100;
                 zenlelixObj.T1 = zenlelixSezioneSolaio.solaio.getT1(I) / 100;
                 zenlelixObj.T2 = zenlelixSezioneSolaio.solaio.getT2(I) / 100;
                 zenlelixObj.M12 = zenlelixSezioneSolaio.solaio.getM12(I) / 100;
@@ -940,7 +940,7 @@ namespace selneNor
         [DisplayName("fyt"), Description("Tensione di calcolo a taglio"), Category("D) Calcolo")]
         [TypeConverter(typeof(selneNorDoubleConverter))]
         [SdMAttribute(uSdM.N_mmq, uSdM.N_mmq)]
-        public double fyt { get { return this.setVarD("fyt", this.fyk / Math.Sqrt(3.0 * this.getGammaMatSLU()[0])); } }
+        public double fyt { get { return this.setVarD("fyt", this.fyk / (Math.Sqrt(3.0) * this.getGammaMatSLU()[0])); } }
         [DisplayName("Profilato"), Description("Profilato utilizzato per le travi"), Category("D) Calcolo")]
         public string Profilato
         {
