@@ -86,16 +86,22 @@ namespace selneNor
             {
                 string dsname = ds.DataSetName;
                 StreamWriter w = new StreamWriter(filename);
-                w.WriteLine("<SagomeDataSet>");
-                ds.DataSetName = "SezioneStradaleDataSet";
-                dt.WriteXml(w);
-                w.WriteLine("");
-                ds.DataSetName = "ElementoSezioneStradaleDataSet";
-                dte.WriteXml(w);
-                w.WriteLine("");
-                w.WriteLine("</SagomeDataSet>");
-                w.Close();
-                ds.DataSetName = dsname;
+                try
+                {
+                    w.WriteLine("<SagomeDataSet>");
+                    ds.DataSetName = "SezioneStradaleDataSet";
+                    dt.WriteXml(w);
+                    w.WriteLine("");
+                    ds.DataSetName = "ElementoSezioneStradaleDataSet";
+                    dte.WriteXml(w);
+                    w.WriteLine("");
+                    w.WriteLine("</SagomeDataSet>");
+                }
+                finally
+                {
+                    w.Close();
+                    ds.DataSetName = dsname;
+                }
             }
             return true;
         }
