@@ -430,7 +430,7 @@ namespace selneNor
 		public point3D[] getModelloTerreno(double prog, int N, double Lm)
 		{
 			if (territorio == null) territorio = component.getTerritorio();
-			point3D[] mTerreno = new point3D[2 * N + 1];
+			point3D[] mTerreno = null;
 			double delta = Lm / N;
 			elem = getElemento();
 			if (elem.GetType().Name.Equals("zenlelixStrada") || elem.GetType().Name.Equals("zenlelixCanale") || elem.GetType().Name.Equals("zenlelixCollettoreScarico"))
@@ -440,6 +440,7 @@ namespace selneNor
 				retta t = zenlelixRappresentazioneMultiLinea.getTangenteByProg(em, prog, true);
 				if (t != null)
 				{
+					mTerreno = new point3D[2 * N + 1];
 					point3D P = zenlelixRappresentazioneMultiLinea.getPointByProg(em, prog, true);
 					s = new retta(false);
 					s.rettaPerp(P.x, P.y, t);
@@ -747,11 +748,11 @@ namespace selneNor
 			territorio = (zenlelixTerritorio)component.getObject(113, 1);
 			double sx = 0, sy = 0;
 			elem = zenlelixObjectLink.getZenlelixObject(component, Link);
-			if (elem == null) return;
+			if (elem == null) { mode.cadView.changeLayer(curLayer); return; }
 			if (Progressiva >= 0 && ((elem.zenlelixType() == 192) || (elem.zenlelixType() == 127)
 				|| (elem.zenlelixType() == 124) || (elem.zenlelixType() == 115)))
 			{ 
-				v = Convert.ToInt16(LinkPos);
+				if (!string.IsNullOrEmpty(LinkPos)) v = Convert.ToInt16(LinkPos);
 				zenlelixEMTrasporto em = (zenlelixEMTrasporto)elem;
 				em.coords = elem.loadCoords();
 				pto = zenlelixRappresentazioneMultiLinea.getPointByProg(em, Progressiva, false);
@@ -901,7 +902,7 @@ namespace selneNor
 				else if (em.getTipologia().Forma2D.Tipo.StartsWith("Trapezia")) Hp = Hs + Es;
 				double Eb = 0;
 				double hs = 0;
-				double Hf = 0;
+				double Hf = hPrj;
 
 				double qIni = (hTer - Hf) * 100;
 				if (qIni < -0.5) return;
