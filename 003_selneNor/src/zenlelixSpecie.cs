@@ -120,7 +120,7 @@ namespace selneNor
         {
             get
             {
-                if (this.Vlordo > 0.0) return this.setVarD("SV", this.Apav/ this.Vlordo);
+                if (this.Vlordo > 0.0) return this.setVarD("SV", this.calcS() / this.Vlordo);
                 else return this.setVarD("SV", 0.0);
             }
         }
