@@ -20,7 +20,7 @@ namespace selneNor
             this.varname = varname;
             this.bROArea = bROArea;
             if (!initvalue.Equals("") && !initvalue.Equals("0")) split(initvalue);
-            calcAf(_diametro);
+            if (_diametro > 0) calcAf(_diametro);
         }
 
         public void split(string sstaffe)
