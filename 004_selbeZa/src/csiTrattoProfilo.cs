@@ -175,6 +175,8 @@ namespace selbeZa
                 strDesc = text.ToString();
                 dQta = Vscavo;
             }
+            else
+                dQta = Math.Round(resolveCriterioComputo(criterio), 2);
 
             // Aggiunta del rigo di computo elementare
             csiRigoComputo newRC = csiRigoComputo.add(cmpComponent,
@@ -454,6 +456,8 @@ namespace selbeZa
             // Controllo che link1 e link2 siano CollettoriScarico
             csiObject obj1 = csiObjectLink.getCsiObject(component, Link1);
             csiObject obj2 = csiObjectLink.getCsiObject(component, Link2);
+            if (Object.Equals(obj1, null) || Object.Equals(obj2, null))
+                return;
             // quote del terreno delle sezioni di scavo
             csiEMTrasporto.territorio = component.getTerritorio();
 
