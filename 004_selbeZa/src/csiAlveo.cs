@@ -278,10 +278,10 @@ namespace selbeZa
             if (this.coords.Length < 2)
                 return;
 
+            csiEMTrasporto.territorio = (csiTerritorio)component.getTerritorio();
             double dx = csiEMTrasporto.territorio.getX();
             double dy = csiEMTrasporto.territorio.getY();
 
-            csiEMTrasporto.territorio = (csiTerritorio)component.getTerritorio();
             double x = dx + coords[0].x;
             double y = dy + coords[0].y;
             this.coords[0].z = ZIni;
@@ -365,6 +365,8 @@ namespace selbeZa
             zIni = csiParser.resolveD(component, component.getMainObject().objectName() + ".Zini");
 
             StreamReader sr = new StreamReader(filename);
+            try
+            {
             string line = sr.ReadLine();
             line = sr.ReadLine(); //salta la prima riga
             while (line != null)
@@ -381,7 +383,10 @@ namespace selbeZa
 
                         string[] str_coords = campi[1].Split(',');
                         if (str_coords.Length < 4 || str_coords.Length % 2 != 0)
-                            break;
+                        {
+                            line = sr.ReadLine();
+                            continue;
+                        }
 
                         point3D[] pts = new point3D[str_coords.Length / 2];
                         int index = 0;
@@ -394,7 +399,7 @@ namespace selbeZa
                         }
                         alv.saveCoords(0, pts);
 
-                        if (campi[2][0].Equals('?'))
+                        if (campi[2].StartsWith("?"))
                         {
                             csiTipologia tipologia = findTipologia(campi[2].Substring(1));
                             if (tipologia != null)
@@ -428,7 +433,11 @@ namespace selbeZa
 
                 line = sr.ReadLine();
             }
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
             return true;
         }
 
@@ -605,6 +614,8 @@ namespace selbeZa
             get
             {
                 this.createSez();
+                if (this.sez == null)
+                    return this.setVarD("V", 0);
                 return this.setVarD("V", sez.getVu(h, this.pendenza / 100));
             }
             set
@@ -669,7 +680,7 @@ namespace selbeZa
             get
             {
                 this.createSez();
-                return this.setVarD("H", this.sez.getHTot());
+                return this.setVarD("H", this.sez.getH(this.h, this.Qo));
             }
         }
 
@@ -765,7 +776,7 @@ namespace selbeZa
             get
             {
                 this.createSez();
-                return this.setVarD("Vc", this.sez.getVc(this.h));
+                return this.setVarD("Vc", this.sez.getVc(this.hc));
             }
         }
 
