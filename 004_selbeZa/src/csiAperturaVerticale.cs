@@ -291,6 +291,8 @@ namespace selbeZa
             component.executeProcess = 0;
             component.executeProcessLabel = "Caricamento dati";
             System.IO.StreamReader sr = new System.IO.StreamReader(filename);
+            try
+            {
             while ((line = sr.ReadLine()) != null)
             {
                 // The counter includes blank, comment and skipped lines, so the progress label
@@ -331,7 +333,11 @@ namespace selbeZa
                 if (parent != null)
                     add(component, parent, Tipo, X, Z, Tipologia);
             }
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
 
             return true;
         }
