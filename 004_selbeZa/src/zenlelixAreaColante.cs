@@ -804,6 +804,8 @@ namespace selbeZa
 		{
 			int nr = 0;
 			StreamReader sr = new StreamReader(filename);
+			try
+			{
 			string s = sr.ReadLine();
 			s = sr.ReadLine();
 			while (!Equals(s, null))
@@ -825,7 +827,8 @@ namespace selbeZa
 					string[] str_coords = vals[1].Split(',');
 					if (str_coords.Length < 4 || str_coords.Length % 2 != 0)
 					{
-						break;
+						s = sr.ReadLine();
+						continue;
 					}
 					point3D[] coords = new point3D[str_coords.Length / 2];
 					int n = 0;
@@ -854,7 +857,11 @@ namespace selbeZa
 				}
 				s = sr.ReadLine();
 			}
-			sr.Close();
+			}
+			finally
+			{
+				sr.Close();
+			}
 			return true;
 		} 
 		#endregion
