@@ -67,7 +67,9 @@ namespace selbeZa
             if (mode.drawmode == csiDrawView.csiDrawViewType.vSezione)
                 sTip += " (Z=" + getZ(mode.drawmode).ToString("0.##") + " cm)";
 
-            sTip += "\r\n" + getTipologia().Nome + " (" + getTipologia().Descrizione + ")";
+            csiTipologia tipo = getTipologia();
+            if (!ReferenceEquals(tipo, null))
+                sTip += "\r\n" + tipo.Nome + " (" + tipo.Descrizione + ")";
             sTip += "\r\nQfab/Qcalc=" + Qfab.ToString("0") + "/" + Qcalc.ToString("0") + " W Elementi=" + Elementi.ToString();
             return sTip;
         }
