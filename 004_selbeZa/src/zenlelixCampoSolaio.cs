@@ -110,7 +110,7 @@ namespace selbeZa
         public override bool checkSection(csiSection section)
         {
             double dAngle = Math.Abs(getRotZ() - section.rotZ);
-            return Math.Cos(dAngle)-1.0 < 0.001;
+            return 1.0 - Math.Cos(dAngle * Math.PI / 180.0) < 0.001;
         }
 
 
@@ -406,6 +406,16 @@ namespace selbeZa
                 {
                     pRet.x = coords[1].x - getX(0);
                     pRet.y = coords[1].y - getY(0);
+                }
+                else if (getRotZ() < 270)//direzione 2
+                {
+                    pRet.x = coords[2].x - getX(0);
+                    pRet.y = coords[2].y - getY(0);
+                }
+                else//direzione 3
+                {
+                    pRet.x = coords[3].x - getX(0);
+                    pRet.y = coords[3].y - getY(0);
                 }
             }
             return pRet;
