@@ -24,19 +24,19 @@ namespace selbeZa
 		[SdM(uSdM.cm, uSdM.inch), Description("Interasse travetto"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
 		public double B
 		{
-			get { return getTipologia().getParameter(csiTag.It); }
+			get { csiTipologia tp = getTipologia(); return Object.Equals(tp, null) ? 0 : tp.getParameter(csiTag.It); }
 		}		
 
 		[SdM(uSdM.cm, uSdM.inch), Description("Larghezza travetto"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
 		public double bo
 		{
-			get { return getTipologia().getParameter(csiTag.Lt); }
+			get { csiTipologia tp = getTipologia(); return Object.Equals(tp, null) ? 0 : tp.getParameter(csiTag.Lt); }
 		}
 
 		[SdM(uSdM.cm, uSdM.inch), Description("Altezza soletta/cappa"), Category("C) Geometria"), TypeConverter(typeof(selneNorDoubleConverter))]
 		public double Hs
 		{
-			get { return getTipologia().getParameter(csiTag.Hc); }
+			get { csiTipologia tp = getTipologia(); return Object.Equals(tp, null) ? 0 : tp.getParameter(csiTag.Hc); }
 		}
 		
 		[Description("Traliccio"), Editor(typeof(edsFindObjectEditor), typeof(System.Drawing.Design.UITypeEditor))
@@ -182,7 +182,7 @@ namespace selbeZa
 
 			double b = B - bo;
 			double h = H - Hs;
-			double n = Lx/B;
+			double n = B > 0 ? Lx/B : 0;
 			for (int i = 1; i <= n; i++)
 			{
 				mode.cadView.addRectangle(csiColor.byLayer, "//", p1.x + this.getX(mode.drawmode) + (i-1)* B , 0, b,h, 0);
