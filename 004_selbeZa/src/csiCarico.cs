@@ -87,7 +87,7 @@ namespace selbeZa
         public double X
         {
             get { return getVarD("X"); }
-            set { setVar("X", value); }
+            set { setVar("X", value); UpdateDraw = true; }
         }
 
         [Category(catPosizione), Description("Coordinata relativa Y del punto base"), SdM(uSdM.cm, uSdM.inch)]
