@@ -246,12 +246,12 @@ namespace selbeZa
         [Description("Rugosità della tubazione")]
         [Category(catGeometria)]
         [SdMAttribute(uSdM.mm)]
-        public Double K { get { return setVarD("K", component.getTipologiaParameter(getTipologia().Nome, "Kcw", 1, true)); } }
+        public Double K { get { csiTipologia tipologia = getTipologia(); return setVarD("K", Object.Equals(tipologia, null) ? 1 : component.getTipologiaParameter(tipologia.Nome, "Kcw", 1, true)); } }
         [DisplayName("Spessore dell'isolante")]
         [Description("Spessore dell'isolante termico")]
         [Category(catGeometria)]
         [SdMAttribute(uSdM.mm)]
-        public Double iso_spess { get { return setVarD("iso_spess", component.getTipologiaParameter(getTipologia().Nome, "iso-spess", 0, true)); } }
+        public Double iso_spess { get { csiTipologia tipologia = getTipologia(); return setVarD("iso_spess", Object.Equals(tipologia, null) ? 0 : component.getTipologiaParameter(tipologia.Nome, "iso-spess", 0, true)); } }
         [DisplayName("Accidentalità")]
         [Description("Valore della accidentalità lungo il canale")]
         [Category(catGeometria)]
