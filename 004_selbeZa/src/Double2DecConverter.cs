@@ -8,7 +8,7 @@ namespace selbeZa
 	{
 		public override object ConvertTo(ITypeDescriptorContext context,System.Globalization.CultureInfo culture, object value, Type destType) 
 		{
-			return ((double) value).ToString("#.##");
+			return ((double) value).ToString("0.##");
 		}
     }
 }
