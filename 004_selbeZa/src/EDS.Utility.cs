@@ -701,7 +701,7 @@ namespace selbeZa
                 }
                 else
                 {
-                    sval = line.Split(new string[] { sep }, StringSplitOptions.RemoveEmptyEntries);
+                    sval = line.Split(new string[] { sep }, StringSplitOptions.None);
                     try
                     {
 
