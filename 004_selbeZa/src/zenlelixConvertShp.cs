@@ -38,6 +38,7 @@ namespace selbeZa
             string output = pShp2Txt.StandardOutput.ReadToEnd();
 
             pShp2Txt.WaitForExit();
+            pShp2Txt.Dispose();
 
             if (File.Exists(strtxtFile))
             {
@@ -72,7 +73,9 @@ namespace selbeZa
                 string output = pShp2Txt.StandardOutput.ReadToEnd();
 
                 pShp2Txt.WaitForExit();
+                pShp2Txt.Dispose();
                 csiActionCommand.ShowMessage(component, this, "Esportazione completata");
+                return true;
             }
             else
                 csiActionCommand.ShowMessage(component, this, "Impossibile creare il file txt");

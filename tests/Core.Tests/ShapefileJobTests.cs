@@ -14,13 +14,13 @@ namespace Core.Tests
         {
             // saveExternalData(.shp) -> csiConvertShp.Export: csiConvertTxt writes <dir>\PuntoTopografico.txt ([Export.PuntoTopografico.txt]:
             // Nome;X;Y;Z), then <EdsDIR>\bin\Eds2shp.exe (a process, run by Mono) writes the point shapefile with the helper key; the
-            // export returns false even when done, as the code does. loadExternalData(.shp) in esempio.fgn (no points): bin\Shp2Eds.exe
+            // export returns true when done. loadExternalData(.shp) in esempio.fgn (no points): bin\Shp2Eds.exe
             // writes the txt back from the .shp/.dbf and csiConvertTxt adds the points: P1 (0, 0, 10) and P2 (50, 0, 9.5) as in rete.fgn
             Environment.SetEnvironmentVariable("MONO_PATH", Path.Combine(Start.Root, "bin")); // Mono: the tools' libraries beside them
             csiComponent c = Start.Fgn("examples/rete.fgn");
             int ot = c.getCsiTypeByName("PuntoTopografico");
             string shp = Path.Combine(Start.Dir(c), "punti.shp");
-            c.getObjects(ot)[0].saveExternalData(shp, "");
+            Assert.True(c.getObjects(ot)[0].saveExternalData(shp, ""));
             Assert.Contains("Esportazione completata", Start.Messages());
             csiComponent e = Start.Fgn("examples/esempio.fgn");
             Assert.Null(e.getObjects(ot));
