@@ -530,7 +530,7 @@ namespace selbeZa
                     if (Roughness==0.0)
                     {
                         addError("coefficiente di Manning non corretto nel canale: "+cnl.Nome);
-                        break;
+                        continue;
                     }
                     point3D p = csiRappresentazioneMultiLinea.getFirstVertex(cnl);
                     if (Object.Equals(p, null)) continue;
@@ -781,9 +781,9 @@ namespace selbeZa
                         cnl.Lunghezza, 0, 0, 0, 0);
                     if (Object.Equals(t, null)) return defnet;
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    return defnet;
+                    throw;
                 }
             }
             return defnet;
