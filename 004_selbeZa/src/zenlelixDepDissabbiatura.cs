@@ -272,7 +272,7 @@ namespace selbeZa
             set { setVar("Hdiff", value); }
         }
 
-        [SdM(uSdM.m, uSdM.m)]
+        [SdM(uSdM.mc_h, uSdM.mc_h)]
         [DisplayName("Qaria"), Description("Portata di aria\r\nProcedure Imhoff 1.5mc aria/mc Vasca"), Category("S) Sistema di aereazione"), TypeConverter(typeof(selneNorDoubleConverter))]
         public double Qaria
         {
