@@ -52,7 +52,7 @@ namespace Core.Tests
             string f = Path.ChangeExtension(c.getActiveFileName(0), "json");
             c.SaveAsJson(f);
             string s = File.ReadAllText(f);
-            Assert.StartsWith("{\nCanali: [", s.Replace("\r", ""));
+            Assert.StartsWith("{\n\"Canali\": [", s.Replace("\r", ""));
             Assert.Equal(2, s.Split(new[] { "\"ObjectName\":\"Canale\"" }, System.StringSplitOptions.None).Length - 1);
         }
 

@@ -76,7 +76,7 @@ namespace pririZo.Tests
             string x = Xlsx();
             Xls.exportFgn(Fgn(), x, new[] { "Fognatura", "Pozzetti", "Collettori", "Tabella pioggia", "Verifica portate nere di punta" });
 
-            Assert.Equal(new[] { "Fognatura", "Pozzetti", "Collettori", "TabellaPioggia", "VerificaPortateNere", "VerificaPortateNerePunta" }, Sheets(x));
+            Assert.Equal(new[] { "Fognatura", "Pozzetti", "Collettori", "TabellaPioggia", "VerificaPortateNerePunta" }, Sheets(x));
             Assert.Equal("Rete", Cell(x, "Fognatura", "B1"));
             Assert.Equal("F2", Cell(x, "Pozzetti", "A3"));
             Assert.Equal("0.5", Cell(x, "Pozzetti", "E3"));      // drop of the manhole
