@@ -24,6 +24,8 @@ namespace selbeZa
 		}
 
 		public static sezCirc sez;
+		private sezCirc sezAdduzione;
+		private double sezAdduzioneD;
 
 		public override void setDefault()
 		{
@@ -180,9 +182,10 @@ namespace selbeZa
 			get
 			{
 				String s = "-";
-				if (sez != null)
+				sezCirc sezA = getSezAdduzione();
+				if (sezA != null)
 				{
-					double q = sez.getQuMax(Pendenza / 100) * 3600;
+					double q = sezA.getQuMax(Pendenza / 100) * 3600;
 					if (Qmax <= q)
 						s = "Verificata Q<=" + ExtConvert.ToString(q);
 					else
@@ -199,9 +202,10 @@ namespace selbeZa
 			get
 			{
 				String s = "-";
-				if (sez != null)
+				sezCirc sezA = getSezAdduzione();
+				if (sezA != null)
 				{
-					double v = sez.getVuMax(Pendenza / 100);
+					double v = sezA.getVuMax(Pendenza / 100);
 					if (Vg <= v)
 						s = "Verificata V<=" + ExtConvert.ToString(v);
 					else
@@ -274,9 +278,17 @@ namespace selbeZa
 		{
 			if (getExt().Equals("depura"))
 				setVar("Qmax", getImpianto().Qtot);
-			if (sez == null || name.Equals("D"))
-				sez = new sezCirc("Adduzione", D / 1000.0, sezIdr.TipoFormulaPL.GS, 70);
+			sez = getSezAdduzione();
 			return true;
+		}
+		private sezCirc getSezAdduzione()
+		{
+			if (sezAdduzione == null || sezAdduzioneD != D)
+			{
+				sezAdduzione = new sezCirc("Adduzione", D / 1000.0, sezIdr.TipoFormulaPL.GS, 70);
+				sezAdduzioneD = D;
+			}
+			return sezAdduzione;
 		}
 		#endregion
 	}
