@@ -162,11 +162,11 @@ namespace selbeZa
 			
 				mode.cadView.setTooltip("Esterno");
 				mode.cadView.setLink(getLink());
-				mode.cadView.addRectangle(csiColor.foreground, "", 0, 0, Lcam, Wcam, 0);
+				mode.cadView.addRectangle(csiColor.foreground, "", mg, mg, Lcam, Wcam, 0);
 			
 				mode.cadView.setTooltip("Interno");
 				mode.cadView.setLink(getLink());
-				mode.cadView.addRectangle(csiColor.foreground, "", 0, 0, Lunghezza, Larghezza, 0);
+				mode.cadView.addRectangle(csiColor.foreground, "", mg+SpessorePareti, mg+SpessorePareti, Lunghezza, Larghezza, 0);
 			}
 			else if (mode.drawmode==1) //3D
 			{
