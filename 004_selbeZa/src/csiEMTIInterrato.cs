@@ -347,6 +347,7 @@ namespace selbeZa
 					verObj= component.getObject(3124, "ID", "1");
 				if (!Object.Equals(verObj, null))
 				{
+					string nomeOrigine = verObj.getVarS("Nome");
 					verObj.setVar("Nome", "");
 					csiActionCommand ac = new csiActionCommand(component, this);
 					ac.cmd = 59;
@@ -355,6 +356,7 @@ namespace selbeZa
 					ac.link = link;
 					ac.title = "Verifica statica tubo";
 					component.handleCommand(ac);
+					verObj.setVar("Nome", nomeOrigine);
 				}
 				else
 					csiActionCommand.ShowMessage(component, this, "Impossibile effettuare la verifica statica");
