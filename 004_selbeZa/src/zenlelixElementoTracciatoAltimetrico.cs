@@ -933,7 +933,7 @@ namespace selbeZa
             if (mode.drawmode == 0)
             {
             }
-            else if (mode.drawmode == 2)
+            else if (mode.drawmode == 2 && !Equals(elem, null))
             {
                 
                     // ri holds the profile origin and scales for the axis: x = ri.x + progressiva
