@@ -83,7 +83,8 @@ namespace selbeZa
             setVar("X", obj.X);
             setVar("Y", obj.Y);
             setVar("Z", obj.Z);
-            coords = obj.loadCoords(0);
+            point3D[] src = obj.loadCoords(0);
+            coords = object.Equals(src, null) ? null : src.Select(p => new point3D(p)).ToArray();
             if (!object.Equals(coords, null))
                 saveCoords(0, coords);                
             else
@@ -127,7 +128,7 @@ namespace selbeZa
             for (int i = 1; i <= coords.Length; i++)
             {
                 if (i > 1) svl += ";";
-                svl += coords[i - 1].x.ToString() + ";" + coords[i - 1].y.ToString() + ";" + coords[i - 1].z.ToString();                
+                svl += coords[i - 1].x.ToString(component.csiCulture) + ";" + coords[i - 1].y.ToString(component.csiCulture) + ";" + coords[i - 1].z.ToString(component.csiCulture);                
             }
             setVar("Coordinate", svl);
             this.coords = coords;
@@ -402,6 +403,7 @@ namespace selbeZa
         public virtual void invertVertex()
         {
             this.coords = loadCoords(0);
+            if (object.Equals(this.coords, null)) return;
             Array.Reverse(this.coords);
             saveCoords(0, this.coords);
         }
@@ -641,6 +643,7 @@ namespace selbeZa
                 else if (action == -1)
                 {
                     setVar("Coordinate", param3);
+                    coords = null;
                     return true;
                 }
                 else if (action == -2)
@@ -800,6 +803,12 @@ namespace selbeZa
 
             int ind = this.getNearestVertex(mode, this.loadCoords(mode.drawmode), x, y, bLocal);
             if (ind == 0) return lun;
+            if (!bLocal)
+            {
+                csiRifInfo rif = getRif(component.getDrawObject(mode.cadView));
+                x -= rif.x;
+                y -= rif.y;
+            }
 
             double dist = geometry.getDist(x, y, coords[ind - 1].x, coords[ind - 1].y);
             double angl = 0d;
@@ -894,7 +903,7 @@ namespace selbeZa
                 this.coords = loadCoords(0);
 
             //Angle before
-            if (i > 1 && coords.Length >= i + 1)
+            if (i > 1 && coords.Length >= i)
                 angleBefore = Math.Atan2(coords[i - 1].y - coords[i - 2].y, coords[i - 1].x - coords[i - 2].x) * 180 / Math.PI;
 
             if (i < this.coords.Length)
@@ -1041,7 +1050,7 @@ namespace selbeZa
                 }
             }
 
-            return new point3D(coords[0].x, coords[0].y, 0);
+            return new point3D(coords[coords.Length - 1].x, coords[coords.Length - 1].y, 0);
         }
 
         #endregion
