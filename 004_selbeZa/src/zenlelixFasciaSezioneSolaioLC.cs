@@ -204,7 +204,7 @@ namespace selbeZa
 					IEdsCADView cad = mode.cadView;
 					point3D c = this.getSezione().getGlobalCoords(mode, this as csiObject, new point3D(0, 0, 0) );//LX e H medie tutto lo spessore				
 
-					if (Object.Equals(c, null)) return;									//Se non e visibile!				
+					if (Object.Equals(c, null)) { mode.cadView.changeLayer(oldlayer); return; }									//Se non e visibile!				
 				
 					cad.setPenWidth(b - 12);
 					cad.setColor(csiColor.acqua);
@@ -244,6 +244,7 @@ namespace selbeZa
 			else if (key.Contains("Diminuisci travetto"))										
 			{
 				b -= 2;
+				csiObjectLink.sendUpdateCmd(this,component,this.Link);
 								
 				 if(sender.GetType().Name.Equals("edsCADView"))
 					{redraw(((IEdsCADView)sender).getCsiDrawMode());}
