@@ -110,7 +110,7 @@ namespace selbeZa {
 			newObj.createDataRow();
 			newObj.setDefault();
 			newObj.Link= link;
-			if (Nome.Equals("")) newObj.Nome = component.getNextName(newObj.csiType(), radixName);
+			if (Nome.Equals("")) newObj.Nome = component.getNextName(newObj.csiType(), radixName); else newObj.Nome = Nome;
 			newObj.Posizione = Posizione;
 			newObj.Tipo = Tipo;
 			newObj.Qta = Qta;
@@ -252,6 +252,7 @@ namespace selbeZa {
 					Diametro = Diametro - 2;
 					Lanc = _dAnc * Diametro / 10;
 				}
+				csiObjectLink.sendUpdateCmd(this, component, Link);
 				if (sender.GetType().Name.Equals("edsCADView") == true)
 					redraw(((IEdsCADView)sender).getCsiDrawMode());
 				return true;
@@ -540,7 +541,7 @@ namespace selbeZa {
 			else return agg.Length / 2;
 		}
 		public rpoint2D[] getLen0() {
-			string[] agg = Len0.Split(';');
+			string[] agg = Len0.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 			if (Object.Equals(agg, null) || agg.Length == 0) return new rpoint2D[] { new rpoint2D(0, 0) };
 			else if (agg.Length == 1) return new rpoint2D[] { new rpoint2D(Convert.ToDouble(agg[0]), 0) };
 			else {
@@ -604,7 +605,7 @@ namespace selbeZa {
 		public string updateVertici(string ListaVertici, double ro, double teta) {
 			rpoint2D[] lstNuovi = null;
 			string ret = ListaVertici;
-			string[] agg = ret.Split(';');
+			string[] agg = ret.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
 			if (Object.Equals(agg, null) || agg.Length == 0) return ro.ToString("0") + ";" + teta.ToString("0");
 			else {
 				rpoint2D[] lstVecchi = new rpoint2D[agg.Length / 2];
