@@ -327,8 +327,8 @@ namespace selbeZa
 
         public void makeLuce(csiTipologia trave1,double luce,csiTipologia trave2)
         {
-            double Ltraveapp = 0.3;
-            double Ltrave = 0.4;
+            double Ltraveapp = trave2.Forma2D.getLunghezza(uSdM_L.m);
+            double Ltrave = trave2.Forma2D.getLunghezza(uSdM_L.m);
 
             makeCampo(xo,yo,luce,Larghezza * 100.0,angle);
             if (angle == 0.0)
@@ -353,7 +353,7 @@ namespace selbeZa
             csiTipologia t4 = component.getTipologia(TipoTrave4, true);
             csiTipologia t5 = component.getTipologia(TipoTrave5, true);
             csiTipologia t6 = component.getTipologia(TipoTrave6, true);
-            csiTipologia tz = null;
+            csiTipologia tz = t1;
 
             if (object.Equals(t1, null) ||
                 object.Equals(t2, null) ||
@@ -370,7 +370,12 @@ namespace selbeZa
 
 
             if (SbalzoSx == 0)
-                xo += t1.Forma2D.getLunghezza(uSdM_L.m) / 2.0;
+            {
+                if (Direzione.Equals("Verticale"))
+                    yo += t1.Forma2D.getLunghezza(uSdM_L.m) / 2.0;
+                else
+                    xo += t1.Forma2D.getLunghezza(uSdM_L.m) / 2.0;
+            }
 
             double Lsbalzosx = SbalzoSx * 100.0;
             double Lsbalzodx = SbalzoDx * 100.0;
@@ -385,8 +390,6 @@ namespace selbeZa
             double Al = Larghezza * 100.0;
             if (Lsbalzosx > 0)
                 Lsbalzosx -= t1.Forma2D.getLunghezza(uSdM_L.m) / 2.0;
-            if (Lsbalzodx > 0)
-                Lsbalzodx -= t1.Forma2D.getLunghezza(uSdM_L.m) / 2.0;
 
             if (L1 > 0)
             {
@@ -414,6 +417,9 @@ namespace selbeZa
                 tz = t6;
             }
 
+
+            if (Lsbalzodx > 0)
+                Lsbalzodx -= tz.Forma2D.getLunghezza(uSdM_L.m) / 2.0;
 
             if (Direzione.Equals("Verticale"))
                 angle = 90.0;
