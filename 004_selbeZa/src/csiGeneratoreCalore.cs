@@ -394,14 +394,14 @@ namespace selbeZa
 			get { return setVarD("Qfmin", getTipologia().getParameterD("Qf", 2)); }
 		}
 
-		[SdM(uSdM.kW, uSdM.kW), DisplayName("Temperatura massima"), Description("Temperatura massima di uscita dei fumi"), Category(catScaricoFumi)]
+		[SdM(uSdM.gradoc, uSdM.gradoc), DisplayName("Temperatura massima"), Description("Temperatura massima di uscita dei fumi"), Category(catScaricoFumi)]
 		[TypeConverter(typeof(selneNorDoubleConverter))]
 		public double Twmax
 		{
 			get { return setVarD("Twmax", getTipologia().getParameterD("Tw", 1)); }
 		}
 
-		[SdM(uSdM.kW, uSdM.kW), DisplayName("Temperatura minima"), Description("Temperatura minima di uscita dei fumi"), Category(catScaricoFumi)]
+		[SdM(uSdM.gradoc, uSdM.gradoc), DisplayName("Temperatura minima"), Description("Temperatura minima di uscita dei fumi"), Category(catScaricoFumi)]
 		[TypeConverter(typeof(selneNorDoubleConverter))]
 		public double Twmin
 		{
