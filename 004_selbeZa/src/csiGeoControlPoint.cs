@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Globalization;
 
 namespace selbeZa
 {
@@ -309,6 +310,8 @@ namespace selbeZa
             if (!File.Exists(filename))
                 return false;
             StreamReader reader = new StreamReader(filename);
+            try
+            {
             string line = reader.ReadLine();
             int n = 0;
             while (!Object.Equals(line, null))
@@ -319,7 +322,12 @@ namespace selbeZa
                     continue;
                 }
                 string[] lines = line.Split(new char[] { ',', ';' });
-                if (lines.Length < 3)
+                double dE, dN, dLat, dLon;
+                if (lines.Length < 4
+                    || !double.TryParse(lines[0], NumberStyles.Float, CultureInfo.InvariantCulture, out dE)
+                    || !double.TryParse(lines[1], NumberStyles.Float, CultureInfo.InvariantCulture, out dN)
+                    || !double.TryParse(lines[2], NumberStyles.Float, CultureInfo.InvariantCulture, out dLat)
+                    || !double.TryParse(lines[3], NumberStyles.Float, CultureInfo.InvariantCulture, out dLon))
                 {
                     line = reader.ReadLine();
                     continue;
@@ -329,17 +337,21 @@ namespace selbeZa
                 gcp.setDefault();
                 if (lines.Length >= 4)
                 {
-                    gcp.E = Convert.ToDouble(lines[0]);
-                    gcp.N = Convert.ToDouble(lines[1]);
-                    gcp.Latitudine = Convert.ToDouble(lines[2]);
-                    gcp.Longitudine = Convert.ToDouble(lines[3]);
+                    gcp.E = dE;
+                    gcp.N = dN;
+                    gcp.Latitudine = dLat;
+                    gcp.Longitudine = dLon;
                 }
                 component.addNewObject(gcp);
                 component.executeProcessLabel = (n + 1).ToString();
                 n++;
                 line = reader.ReadLine();
             }
+            }
+            finally
+            {
             reader.Close();
+            }
             return true;
         }
         #endregion
@@ -364,8 +376,8 @@ namespace selbeZa
                 for (int i = 1; i <= gcps.Length; i++)
                 {
                     csiGeoControlPoint gcp = (csiGeoControlPoint)gcps[i - 1];
-                    writer.WriteLine(gcp.E.ToString("0.##") + sep + gcp.N.ToString("0.##") +
-                        sep + gcp.Latitudine.ToString("0.##") + sep + gcp.Longitudine.ToString("0.##"));
+                    writer.WriteLine(gcp.E.ToString("0.##", CultureInfo.InvariantCulture) + sep + gcp.N.ToString("0.##", CultureInfo.InvariantCulture) +
+                        sep + gcp.Latitudine.ToString("R", CultureInfo.InvariantCulture) + sep + gcp.Longitudine.ToString("R", CultureInfo.InvariantCulture));
                 }
             }
             writer.Close();
