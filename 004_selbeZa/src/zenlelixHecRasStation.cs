@@ -277,7 +277,7 @@ namespace selbeZa
             {
                 if (i > 1)
                     coordStr += ";";
-                coordStr += coords[i - 1].x.ToString() + ";" + coords[i - 1].y.ToString() + ";" + coords[i - 1].z.ToString();
+                coordStr += coords[i - 1].x.ToString(component.csiCulture) + ";" + coords[i - 1].y.ToString(component.csiCulture) + ";" + coords[i - 1].z.ToString(component.csiCulture);
             }
             setVar("Coordinate", coordStr);
             this.coords = coords;
@@ -287,7 +287,7 @@ namespace selbeZa
         public override void copyFrom(csiObject csiObj)
         {
             base.copyFrom(csiObj);
-            csiHECRASReach f = (csiHECRASReach)csiObj;
+            csiHecRasStation f = (csiHecRasStation)csiObj;
 
             setVar("X", f.X);
             setVar("Y", f.Y);
@@ -474,6 +474,7 @@ namespace selbeZa
             if (action == -1)
             {
                 setVar("Coordinate", param3);
+                coords = null;
                 return true;
             }
             if (action == -2)
@@ -592,6 +593,12 @@ namespace selbeZa
             int index = getNearestVertex(mode, loadCoords(mode.drawmode), x, y, bLocal);
             if (index == 0)
                 return prog;
+            if (!bLocal)
+            {
+                csiRifInfo rif = getRif(component.getDrawObject(mode.cadView));
+                x -= rif.x;
+                y -= rif.y;
+            }
             // calcola la progressiva del vertice
             double dist = geometry.getDist(x, y, coords[index - 1].x, coords[index - 1].y);
             double alfa = 0;
@@ -626,7 +633,7 @@ namespace selbeZa
 
         public void splitByVertex(csiDrawMode mode, int i)
         {
-            csiElement newElement = (csiElement)clone();
+            csiHecRasStation newElement = (csiHecRasStation)clone();
             if (newElement != null)
             {
                 newElement.setDefault();
@@ -684,7 +691,7 @@ namespace selbeZa
             double angle2 = 0;
             if (coords == null)
                 coords = loadCoords(0);
-            if ((i > 1) && (coords.Length >= i + 1))
+            if ((i > 1) && (coords.Length >= i))
                 angle1 = Math.Atan2(coords[i - 1].y - coords[i - 2].y, coords[i - 1].x - coords[i - 2].x) * 180 / Math.PI;
             if (i < coords.Length)
                 angle2 = Math.Atan2(coords[i - 0].y - coords[i - 1].y, coords[i - 0].x - coords[i - 1].x) * 180 / Math.PI;
@@ -820,7 +827,7 @@ namespace selbeZa
                     return vt;
                 }
             }
-            return new point3D(coords[0].x, coords[0].y, 0);
+            return new point3D(coords[coords.Length - 1].x, coords[coords.Length - 1].y, 0);
         }
 
         static public string[] getConvergentElements(csiObject[] elements, point3D pt, double prec, string excludeName)
