@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing.Design;
+using System.Globalization;
 using System.ComponentModel;
 
 namespace selbeZa
@@ -37,8 +38,11 @@ namespace selbeZa
             csiCollettoreScarico.coeffRiemp = 0.70;
             csiEMTrasporto.bLengthAutom = false;
             csiEMTrasporto.bPendAutom = false;
-            double.TryParse(GradoRiempPluviali, out csiPluviale.coeffRiemp);
-            double.TryParse(GradoRiempCollettori, out csiCollettoreScarico.coeffRiemp);
+            double tmp;
+            if (double.TryParse(GradoRiempPluviali, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp))
+                csiPluviale.coeffRiemp = tmp;
+            if (double.TryParse(GradoRiempCollettori, NumberStyles.Float, CultureInfo.InvariantCulture, out tmp))
+                csiCollettoreScarico.coeffRiemp = tmp;
             if (tp == 0) tp = 0.25;
         }
 
@@ -648,7 +652,9 @@ namespace selbeZa
             component.executeProcess = 80;
             component.executeProcessLabel = "Verifica idraulica elementi";
             component.addMessage("## Verifica idraulica degli elementi");
-            csiCollettoreScarico.coeffRiemp = System.Convert.ToDouble(GradoRiempCollettori);
+            double riemp;
+            if (double.TryParse(GradoRiempCollettori, NumberStyles.Float, CultureInfo.InvariantCulture, out riemp))
+                csiCollettoreScarico.coeffRiemp = riemp;
             for (int iv = 1; iv <= echeckCheck.Length; iv++)
             {
                 for (int i = 1; i <= component.getDataCount(echeckCheck[iv - 1]); i++)
@@ -720,7 +726,7 @@ namespace selbeZa
                 else
                     verifica = component.getCountMessages(csiObjectMsgLink.Tipo.error).ToString() + " errore riscontrato";
             }
-            else
+            else if (component.getCountMessages(csiObjectMsgLink.Tipo.warning) == 0)
             {
                 verifica = "Verifica OK";
                 component.addMessage("Verifica eseguita con successo");
@@ -910,7 +916,7 @@ namespace selbeZa
         {
             get { return getVarS("GradoRiempPluviali"); }
             set { setVar("GradoRiempPluviali", value);
-                csiPluviale.coeffRiemp = System.Convert.ToDouble(value);
+                csiPluviale.coeffRiemp = System.Convert.ToDouble(value, CultureInfo.InvariantCulture);
             }
         }
         [Category("A) Generale")]
@@ -923,7 +929,7 @@ namespace selbeZa
             set
             {
                 setVar("GradoRiempCollettori", value);
-                csiCollettoreScarico.coeffRiemp = System.Convert.ToDouble(value);
+                csiCollettoreScarico.coeffRiemp = System.Convert.ToDouble(value, CultureInfo.InvariantCulture);
             }
         }
 
