@@ -468,6 +468,7 @@ namespace selbeZa
 				//Schema in mandata per ogni generatore
 				foreach(csiObject o1 in generatori)
 				{
+					QSomma = 0;
 					point3D pt = ((ICsiElementoImpianto)o1).getImpiantoPoint(mode);
 					TermNet _term = new TermNet(true);
 					_list.Add(_term);
@@ -1019,7 +1020,7 @@ namespace selbeZa
 			calorifero.Elementi = 1;
 			while (calorifero.Qnom < calorifero.Qfab)
 			{
-				if(calorifero.Elementi>maxElemCaloriferi)return;
+				if(calorifero.Elementi>=maxElemCaloriferi)return;
 				calorifero.Elementi++;
 			}
 			return;
