@@ -83,10 +83,10 @@ namespace selbeZa
         hideProp.AddRange(new string[] { "mu", "Alfa", "Area", "ap", "b", "zLuce", "Qmax" });
       if (Svuotamento.Contains("larga soglia"))
         hideProp.AddRange(new string[] { "mu_bazin", "L", "Area", "ap", "zLuce", "Alfa", "Qmax" });
-      if (Svuotamento.Contains("luce a battente"))
+      if (Svuotamento.Contains("luce a battente") && !Svuotamento.Contains("paratoia"))
         hideProp.AddRange(new string[] { "mu_bazin", "Alfa", "L", "zSoglia", "b", "Qmax" });
       if (Svuotamento.Contains("paratoia"))
-        hideProp.AddRange(new string[] { "mu_bazin", "Alfa", "Area", "zLuce", "zSoglia", "b" });
+        hideProp.AddRange(new string[] { "mu_bazin", "Alfa", "Area", "zLuce", "zSoglia", "b", "Qmax" });
       if (FormaInvaso.Contains("rettangolare"))
         hideProp.AddRange(new string[] { "Dinvaso" });
       else if (FormaInvaso.Contains("circolare"))
@@ -179,7 +179,7 @@ namespace selbeZa
           Qout = calcQu(h);//calcola idrogramma uscita
           SumVolIn += Qin*60;SumVolOut += Qout*60;
           VolIn += Qin*60;VolOut += Qout*60;
-          H = (VolIn-VolOut)/Area; if (H < 0) H = 0;//calcola la variazione del tirante nel bacino
+          H = HiniInvaso + (VolIn-VolOut)/Area; if (H < 0) H = 0;//calcola la variazione del tirante nel bacino
           if (h > hmax) H = hmax;
           h = getCaricoEfflusso(H); 
           if (tS % passo == 0)
