@@ -244,7 +244,8 @@ namespace selbeZa
             long bytes = fi.Length;
 
             System.IO.StreamReader fn = new System.IO.StreamReader(filename);
-
+            try
+            {
             string line = fn.ReadLine();
             int linecount = 0;
 
@@ -272,7 +273,7 @@ namespace selbeZa
                         fx = Convert.ToDouble(data[1]);
                         fy = Convert.ToDouble(data[2]);
                     }
-                    catch { }
+                    catch { line = fn.ReadLine(); continue; }
                 }
                 if (data.Length >= 4) sBC = data[3];
                 if (data.Length >= 6)
@@ -321,8 +322,11 @@ namespace selbeZa
                 }
                 line = fn.ReadLine();
             }
-
-            fn.Close();
+            }
+            finally
+            {
+                fn.Close();
+            }
 
             return true;
         }
