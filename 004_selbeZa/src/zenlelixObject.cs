@@ -1720,7 +1720,7 @@ namespace selbeZa
                 {
                     tempRow[varname] = value;
                 }
-                catch { }
+                catch { return; }
 
                 if (varname.Equals("Nome"))
                     if (!value.Equals(valueOld))
@@ -3651,11 +3651,11 @@ namespace selbeZa
                 if (getJsonAttribute(i))
                 {
                     string propName = this.getPropertyName(i);
-                    string propVal = this.getPropertyValue(i);
+                    string propVal = jsonEscape(this.getPropertyValue(i));
                     Type typeOf = this.getPropertyType(i);
                     strJson.AppendLine(",");
                     if (typeOf.Name.Equals("Double"))
-                        strJson.Append("\"" + propName + "\":" + propVal);
+                        strJson.Append("\"" + propName + "\":" + Convert.ToString(getPropertyObject(propName), CultureInfo.InvariantCulture));
                     else if (typeOf.Name.StartsWith("Int"))
                         strJson.Append("\"" + propName + "\":" + propVal);
                     else if (typeOf.Name.Equals("String"))
@@ -3672,6 +3672,12 @@ namespace selbeZa
             strJson = this.childrenToJson(strJson);
             strJson.AppendLine("\r\n}");
             return strJson.ToString();
+        }
+
+        private static string jsonEscape(string s)
+        {
+            if (s == null) return "";
+            return s.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t");
         }
 
 
