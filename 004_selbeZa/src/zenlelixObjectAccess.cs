@@ -24,6 +24,7 @@ namespace selbeZa
         }
         public csiObjectAccess(csiObjectAccess oa)
         {
+            typename = oa.typename;
             ot_type = oa.ot_type;
             bDrawShow = oa.bDrawShow;
             bDrawNew = oa.bDrawNew;
@@ -102,7 +103,7 @@ namespace selbeZa
                   bShowChildreen = (word&0x40)>0;
                   bShowContainer = (word&0x80)>0;
 		}
-		public string ToString()
+		public override string ToString()
 		{
 			return ot_type.ToString()+"."+getAccessWord().ToString();
 		}
