@@ -179,7 +179,8 @@ namespace selbeZa
         public override string getTooltip(csiDrawMode mode)
         {
             string S = objectName() + "." + Nome;
-            S += "\r\n" + this.getTipologia().Nome + " (" + this.getTipologia().Descrizione + ")";
+            csiTipologia tp = this.getTipologia();
+            if (tp != null) S += "\r\n" + tp.Nome + " (" + tp.Descrizione + ")";
             S += "\r\nSuperficie=" + this.getSuperficie().ToString("0.##") + " mq";
             S += "\r\nQfab/Qcalc=" + Qfab.ToString("0") + "/" + Qcalc.ToString("0") ;
             return S;
