@@ -92,6 +92,7 @@ namespace selbeZa
         {
             csiPiano piano = getPiano();
             csiTipologia ti = getTipologia();
+            if (Object.Equals(ti, null)) return null;
             double h = piano.h;
             csiShape3D p = ti.getShape3D(mode, null);
             p.setTooltip(getTooltip(mode));
