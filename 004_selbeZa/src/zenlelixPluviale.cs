@@ -371,13 +371,13 @@ namespace selbeZa
                 if (!object.Equals(tipo,null))
                 {
                     if (tipo.Forma2D.Tipo.Equals("Rettangolare"))
-                        ret = Math.Sqrt(4 * (tipo.Forma2D.getLunghezza(uSdM_L.m) * tipo.Forma2D.getLarghezza(uSdM_L.m)) / Math.PI) - 2 * tipo.Forma2D.getSpessore(uSdM_L.m);
+                        ret = Math.Sqrt(4 * (tipo.Forma2D.getLunghezza(uSdM_L.mm) * tipo.Forma2D.getLarghezza(uSdM_L.mm)) / Math.PI) - 2 * tipo.Forma2D.getSpessore(uSdM_L.mm);
                     else
                     if (tipo.Forma2D.Tipo.StartsWith("Circolare"))
                         ret = tipo.Forma2D.getDiametroInterno(uSdM_L.mm);
                     else
                     if (tipo.Forma2D.Tipo.Equals("Poligonale"))
-                        ret = Math.Sqrt(4 * (tipo.Superficie) / Math.PI) - 2 * tipo.Forma2D.getSpessore(uSdM_L.m);
+                        ret = (Math.Sqrt(4 * (tipo.Superficie) / Math.PI) - 2 * tipo.Forma2D.getSpessore(uSdM_L.m)) * 1000;
                 }
                 return setVarD("De",ret);
             }
