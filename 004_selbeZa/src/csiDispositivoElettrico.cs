@@ -235,8 +235,9 @@ namespace selbeZa
 			csiObject dispositivo = csiObjectLink.getCsiObjectByKeyName(component, Alloggiamento);
 			if (!object.Equals(dispositivo, null))
 			{
+				csiObject[] occupati = component.getObjects(534, "Alloggiamento", Alloggiamento);
 				for (int i = 1; i<=10; i++)
-					if (!dispositivo.getVarS("Posizione").Equals(i.ToString()))
+					if (Object.Equals(occupati, null) || !Array.Exists(occupati, d => d.getVarS("Posizione").Equals(i.ToString())))
 					{
 						dist.Posizione = i.ToString();
 						break;
