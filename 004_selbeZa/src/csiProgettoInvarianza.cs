@@ -95,7 +95,7 @@ namespace selbeZa
                     Phi += subbac.getVarD("Superficie") * subbac.getVarD("Phi");
                 }
                 setVar("Stot", Stot);
-                setVar("Phi", Phi / Stot);
+                setVar("Phi", Stot != 0 ? Phi / Stot : 0);
             }
         }
         public double calcQStramazzoThompson(double mu, double alfa, double H)
@@ -187,7 +187,7 @@ namespace selbeZa
                     Phi += subbac.getVarD("Superficie") * subbac.getVarD("Phi");
                 }
                 setVar("Stot", Stot);
-                setVar("Phi", Phi / Stot);
+                setVar("Phi", Stot != 0 ? Phi / Stot : 0);
             }
         }
 
