@@ -644,10 +644,7 @@ namespace selbeZa
             muroaggio.init(true);
             muroaggio.setTipoMuro(Muro.TipoMuro.ca);
             if (sondaggio.Falda)
-            {
-                muroaggio.hw = muroaggio.Hpar + muroaggio.Hestm - sondaggio.Zw; // falda misurata dal piano fondazione bordo valle-monte
                 component.addMessage("Falda a " + sondaggio.Zw.ToString() + " m");
-            }
             else
                 component.addMessage("Falda assente");
             csiTipo tipo;
@@ -675,6 +672,8 @@ namespace selbeZa
                 muroSostegno.HeValle, muroSostegno.HiValle, muroSostegno.LValle,
                 muroSostegno.HeMonte, muroSostegno.HiMonte, muroSostegno.LMonte,
                 muroSostegno.InclFond);
+            if (sondaggio.Falda)
+                muroaggio.hw = muroaggio.Hpar + muroaggio.Hestm - sondaggio.Zw; // falda misurata dal piano fondazione bordo valle-monte
             if (muroSostegno.DenteFondazione)
             {
                 muroaggio.setGeometriaSperone(muroSostegno.HDente, muroSostegno.BDente);
@@ -947,7 +946,11 @@ namespace selbeZa
                 selectCombinazione(component, muroSostegno.Nome, "Inviluppo");
                 csiActionCommand.ShowMessage(component, this, "Calcolo eseguito con successo");
             }
-            catch { return false; }
+            catch (Exception ex)
+            {
+                component.addError("Errore di calcolo: " + ex.Message);
+                return false;
+            }
             this.IsCalc = true;
             return true;
         }
