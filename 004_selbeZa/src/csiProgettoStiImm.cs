@@ -173,7 +173,7 @@ namespace selbeZa
             {
                 csiAnagrafica o = (csiAnagrafica)csiActionCommand.SelectByListEditor(this.component, this, "Seleziona da lista anagrafica", 100, "", true);
                 if (!object.Equals(o, null)) return o.Nominativo;
-                else return "(non assegnato)";
+                else return value;
             }
             return value;
         }
@@ -1060,13 +1060,13 @@ namespace selbeZa
                     this.component.addError("Reddito netto non impostato nella scheda stima");
                     return false;
                 }
-                this.component.addError("Reddito netto annuale " + this.Rn.ToString("0.##") + " euro");
+                this.component.addMessage("Reddito netto annuale " + this.Rn.ToString("0.##") + " euro");
                 if (this.saggio_r <= 0)
                 {
                     this.component.addError("Saggio di sconto non valido nella scheda stima");
                     return false;
                 }
-                this.component.addError("Saggio di sconto " + this.saggio_r.ToString("0.##"));
+                this.component.addMessage("Saggio di sconto " + this.saggio_r.ToString("0.##"));
                 this.component.addMessage("Durata indefinita");
                 this.Valore = this.Rn / this.saggio_r;
                 uib.Prezzo = this.Valore;
@@ -1082,7 +1082,7 @@ namespace selbeZa
                     return false;
                 }
 
-                this.component.addError("Saggio di sconto " + this.saggio_r.ToString("0.##"));
+                this.component.addMessage("Saggio di sconto " + this.saggio_r.ToString("0.##"));
                 int count = this.component.getDataCount(3055);
                 this.component.addMessage("Durata " + count.ToString() + " anni");
                 double zj = 1 + this.saggio_r;
@@ -1098,7 +1098,7 @@ namespace selbeZa
                     this.component.addError("Reddito netto totale pari a zero: occorre inserire i flussi annuali nella scheda stima");
                     return false;
                 }
-                this.component.addError("Reddito netto totale " + val.ToString("0.##") + " euro");
+                this.component.addMessage("Reddito netto totale " + val.ToString("0.##") + " euro");
                 this.Valore = val;
                 uib.Prezzo = val;
                 return true;
