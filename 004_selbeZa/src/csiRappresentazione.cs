@@ -5,6 +5,7 @@ namespace selbeZa
     public class csiRappresentazione
     {
         public point3D[] coords;
+        private bool coordsLogic = false;
         protected csiObject elem = null;
 
 
@@ -59,7 +60,9 @@ namespace selbeZa
 
         public virtual point3D[] loadCoords(csiDrawMode mode)
         {
-            if (coords != null) return coords;
+            if (coords != null && (Equals(mode, null) || coordsLogic == (mode.drawmode == 4))) return coords;
+            coords = null;
+            coordsLogic = mode.drawmode == 4;
             string pts = "";
             if (mode.drawmode == 4)
                 pts = elem.getVarS("CoordinateLog");
@@ -73,7 +76,7 @@ namespace selbeZa
             if (ss.Length < 6) return null;
             coords = new point3D[ss.Length / 3];
 
-            for (int i = 1, j = 1; i <= ss.Length; i = i + 3, j++)
+            for (int i = 1, j = 1; j <= coords.Length; i = i + 3, j++)
             {
                 double x = ExtConvert.ToDouble(ss[i - 1]);
                 double y = ExtConvert.ToDouble(ss[(i)]);
@@ -92,7 +95,8 @@ namespace selbeZa
                 if (i > 1) pts += ";";
                 pts += ExtConvert.ToString(coords[i - 1].x) + ";" + ExtConvert.ToString(coords[i - 1].y) + ";" + ExtConvert.ToString(coords[i - 1].z);
             }
-            elem.setVar("Coordinate", pts);
+            if (!Equals(mode, null)) coordsLogic = mode.drawmode == 4;
+            elem.setVar(coordsLogic ? "CoordinateLog" : "Coordinate", pts);
             this.coords = coords;            
         }
     }
