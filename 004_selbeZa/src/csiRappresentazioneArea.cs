@@ -449,6 +449,13 @@ namespace selbeZa
             double prog = -100;
             if (coords == null)
                 coords = loadCoords(mode);
+            if (!bLocal)
+            {
+                csiRifInfo rif = elem.getRif();
+                x -= rif.x;
+                y -= rif.y;
+                bLocal = true;
+            }
             int v = getNearestVertex(mode, coords, x, y, bLocal);
             if (v == 0)
                 return prog;
@@ -565,6 +572,7 @@ namespace selbeZa
         public virtual void invertVertex(csiDrawMode mode)
         {
             coords = loadCoords(mode);
+            if (coords == null) return;
             System.Array.Reverse(coords);
             saveCoords(mode, coords);
         }
@@ -635,7 +643,8 @@ namespace selbeZa
         {
             if (bLocal)
                 return getNearestVertex(coords, x, y);
-            return getNearestVertex(coords, x, y);
+            csiRifInfo rif = elem.getRif();
+            return getNearestVertex(coords, x - rif.x, y - rif.y);
         }
 
         /// <summary>
@@ -733,7 +742,7 @@ namespace selbeZa
             double b = 0.0;
             if (object.Equals(coords, null))
                 coords = loadCoords(null);
-            if (i > 1 && coords.Length >= (i + 1))
+            if (i > 1 && coords.Length >= i)
                 a = Math.Atan2(coords[i - 1].y - coords[i - 2].y, coords[i - 1].x - coords[i - 2].x) * 180 / Math.PI;
             if (i < coords.Length)
                 b = Math.Atan2(coords[i].y - coords[i - 1].y, coords[i].x - coords[i - 1].x) * 180 / Math.PI;
@@ -1094,7 +1103,7 @@ namespace selbeZa
         {            
             csiObject ocad = elem.component.getDrawObject(mode.cadView);
             csiRifInfo rif = elem.getRif(ocad);
-            int v = getIndexVertex(x - rif.x, y - rif.y, 5);
+            int v = getIndexVertex(x, y, 5);
             if (v > 0)
                 return v.ToString();
             return "";
