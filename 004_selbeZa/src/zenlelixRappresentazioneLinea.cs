@@ -109,8 +109,6 @@ namespace selbeZa
             if (rif == null) shape2d.translate(elem.getX(mode.drawmode), elem.getY(mode.drawmode));
             else shape2d.translate(rif.x + elem.getX(mode.drawmode), rif.y + elem.getY(mode.drawmode));
 
-            if (rif != null) shape2d.translate(rif.x + elem.getX(mode.drawmode), rif.y + elem.getY(mode.drawmode));
-
             return shape2d;
         }
         public static csiShape3D getShape3D(csiProduct elem, csiDrawMode mode, csiRifInfo rif)
