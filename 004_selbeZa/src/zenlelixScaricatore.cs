@@ -416,7 +416,7 @@ namespace selbeZa
 		public void drawProfilo(csiDrawMode mode, csiRifInfo rif)
 		{
 			double locY = 0; // in [m]
-			point3D locPoint = null;
+			point3D locPoint = getPoint();
 			string toolTip = getTooltip(mode);
 			csiEMTrasporto forTrasp = null;
 			// nel caso in cui abbiamo disegnato ogni cosa 
