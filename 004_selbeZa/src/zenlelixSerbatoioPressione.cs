@@ -165,6 +165,7 @@ namespace selbeZa
         public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
             csiTipologia tip = getTipologia();
+            if (Object.Equals(tip, null)) return null;
             csiShape3D s = tip.getShape3D(mode, null);
 
             s.setTooltip(this.getTooltip(mode));
