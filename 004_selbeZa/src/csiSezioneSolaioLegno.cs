@@ -575,44 +575,44 @@ namespace selbeZa
 				if (TipoLegno.ToLower().Contains("massiccio") && ClasseServizio.Equals(NTC08._ListofClasseServizio[0]))
 				{
 					if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.60;
-					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.70;
-					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.80;
-					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.90;					
-					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 1.10;
+					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[1])) return 0.70;
+					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[2])) return 0.80;
+					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[3])) return 0.90;					
+					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[4])) return 1.10;
 				}
 				else if (TipoLegno.ToLower().Contains("lamellare") && ClasseServizio.Equals(NTC08._ListofClasseServizio[1]))
 				{
 					if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.60;
-					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.70;
-					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.80;
-					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.90;					
-					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 1.10;
+					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[1])) return 0.70;
+					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[2])) return 0.80;
+					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[3])) return 0.90;					
+					else if (DurataCarico.Equals(NTC08._ListofDurataCarico[4])) return 1.10;
 				}
 				else if (TipoLegno.ToLower().Contains("compensato"))
 				{
 					if (ClasseServizio.Equals(NTC08._ListofClasseServizio[0]))
 					{
 						if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.60;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.70;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.80;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.90;						
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 1.10;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[1])) return 0.70;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[2])) return 0.80;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[3])) return 0.90;						
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[4])) return 1.10;
 					}
 					else if (ClasseServizio.Equals(NTC08._ListofClasseServizio[1]))
 					{
 						if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.60;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.70;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.80;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.90;						
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 1.10;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[1])) return 0.70;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[2])) return 0.80;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[3])) return 0.90;						
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[4])) return 1.10;
 					}
 					else if (ClasseServizio.Equals(NTC08._ListofClasseServizio[2]))
 					{
 						if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.50;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.55;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.65;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.70;						
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.90;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[1])) return 0.55;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[2])) return 0.65;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[3])) return 0.70;						
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[4])) return 0.90;
 					}
 				}
 				else if (TipoLegno.ToLower().Contains("truciolato"))
@@ -620,18 +620,18 @@ namespace selbeZa
 					if (ClasseServizio.Equals(NTC08._ListofClasseServizio[0]))
 					{
 						if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.30;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.45;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.65;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.85;						
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 1.10;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[1])) return 0.45;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[2])) return 0.65;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[3])) return 0.85;						
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[4])) return 1.10;
 					}
 					else if (ClasseServizio.Equals(NTC08._ListofClasseServizio[1]))
 					{
 						if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.20;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.30;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.45;
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.60;						
-						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[0])) return 0.80;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[1])) return 0.30;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[2])) return 0.45;
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[3])) return 0.60;						
+						else if (DurataCarico.Equals(NTC08._ListofDurataCarico[4])) return 0.80;
 					}
 				}
 				return kmod;
@@ -1013,11 +1013,11 @@ namespace selbeZa
 						Gv = I_tp/100.0;
 						I = p * Math.Pow(q, 3) / 12.0;
 
-						Es = component.getTipologiaParameter(MatAssito, "E0mean", 0, true);
-						G = p / 100.0 * q / 100.0 * (rom_ass / 100.0);
+						Es = component.getTipologiaParameter(MatTraviSecondarie, "E0mean", 0, true);
+						G = p / 100.0 * q / 100.0 * (rom_ts / 100.0);
 
 						G1 = campo.G2 - G / Gv;
-						Q = gammaG1slu * G + gammaG2slu * G1 + p / 100.0 + gammaQslu * campo.Qk * p / 100.0;
+						Q = gammaG1slu * G + gammaG2slu * G1 * p / 100.0 + gammaQslu * campo.Qk * p / 100.0;
 
 						Q = Q * k;
 
@@ -1032,10 +1032,10 @@ namespace selbeZa
 						y = getGammaMatSLU()[0];
 
 						//carico totale caratteristico
-						PDK = G + G1 + p / 100.0 + campo.Qk * p / 100.0;
+						PDK = G + G1 * p / 100.0 + campo.Qk * p / 100.0;
 						PDK = PDK * k;
 						//carico quasi-permanente
-						PDQ = G + G1 + p / 100.0 + campo.Qk * p / 100.0;
+						PDQ = G + G1 * p / 100.0 + campo.Qk * p / 100.0;
 						PDQ = PDQ * k;
 
 						kdef = getKdef();
@@ -1047,8 +1047,8 @@ namespace selbeZa
 						umax = Math.Round(Gv * 1000 / 300.0, 2);
 						
 						verifica = "";
-						if (sigma>fmk_ass/y) verifica += "sigma>fmd";
-						if (tau>fvk_ass/y) verifica += " tau>fvd";
+						if (sigma>fmk_ts/y) verifica += "sigma>fmd";
+						if (tau>fvk_ts/y) verifica += " tau>fvd";
 						if (cmax>umax) verifica += " U>Umax("+umax.ToString()+")";
 						if (verifica.Equals("")) verifica = "soddisfatta";
 
@@ -1081,7 +1081,7 @@ namespace selbeZa
 					G = p / 100.0 * q / 100.0 * (rom_ass / 100.0);
 
 					G1 = campo.G2 - G / Gv;
-					Q = gammaG1slu * G + gammaG2slu * G1 + p / 100.0 + gammaQslu * campo.Qk * p / 100.0;
+					Q = gammaG1slu * G + gammaG2slu * G1 * p / 100.0 + gammaQslu * campo.Qk * p / 100.0;
 
 					Q = Q * k;
 
@@ -1096,10 +1096,10 @@ namespace selbeZa
 					y = getGammaMatSLU()[0];
 
 					//carico totale caratteristico
-					PDK = G + G1 + p / 100.0 + campo.Qk * p / 100.0;
+					PDK = G + G1 * p / 100.0 + campo.Qk * p / 100.0;
 					PDK = PDK * k;
 					//carico quasi-permanente
-					PDQ = G + G1 + p / 100.0 + campo.Qk * p / 100.0;
+					PDQ = G + G1 * p / 100.0 + campo.Qk * p / 100.0;
 					PDQ = PDQ * k;
 
 					kdef = getKdef();
@@ -1243,7 +1243,7 @@ namespace selbeZa
 					ele.setVar("Qvento", campo.Qvento);
 					ele.Q = csiSezioneSolaio.solaio.getQ(i)/100.0;
 					ele.M1 = csiSezioneSolaio.solaio.getM1(i) / 100.0;
-          ele.M2 = csiSezioneSolaio.solaio.getM1(i) / 100.0;
+          ele.M2 = csiSezioneSolaio.solaio.getM2(i) / 100.0;
           ele.T1 = csiSezioneSolaio.solaio.getT1(i) / 100.0;
           ele.T2 = csiSezioneSolaio.solaio.getT2(i) / 100.0;
 					ele.M12 = csiSezioneSolaio.solaio.getM12(i) / 100.0;
