@@ -55,7 +55,7 @@ namespace selbeZa
 
         public override int csiParent()
         {
-            return 439;
+            return 595;
         }
 
         public override string[] csiParentRelation()
