@@ -191,7 +191,7 @@ namespace selbeZa {
 			set { setVar("MrcSup", value); }
 		}
 
-		[SdMAttribute(uSdM.kN_mq, uSdM.kNm), System.ComponentModel.Description("Momento resistente del ferro superiore"),	System.ComponentModel.Category("I) Inviluppo")]
+		[SdMAttribute(uSdM.kNm, uSdM.kNm), System.ComponentModel.Description("Momento resistente del ferro superiore"),	System.ComponentModel.Category("I) Inviluppo")]
 		public double MrfSup {
 			get { return getVarD("MrfSup"); }
 			set { setVar("MrfSup", value); }
