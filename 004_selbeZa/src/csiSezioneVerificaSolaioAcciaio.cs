@@ -68,7 +68,7 @@ namespace selbeZa
 			return 1103;
 		}
 		public override int csiParent(){
-			return 439;
+			return csiComponentModel.cmSezioneSolaioAcciaio;
 		}
 		public override string[] csiParentRelation(){
 			// Pairs this object's Sezione with the parent's Nome, the same pair that getSezione
