@@ -52,7 +52,7 @@ namespace selbeZa
 
         public override int csiParent()
         {
-            return csiGlobal.csiSezioneCementoArmato;
+            return csiGlobal.csiSezioneSolaioLegno;
         }
         public override string[] csiParentRelation()
         {
