@@ -54,7 +54,7 @@ namespace selbeZa
 
         public override int csiParent()
         {
-            return csiGlobal.csiSezioneCementoArmato;
+            return csiGlobal.csiSezioneSolaioLegno;
         }
         public override string[] csiParentRelation()
         {
