@@ -331,9 +331,9 @@ namespace selbeZa
 					point3D pt02 = points[j];
 					X = pt01.x;
 					Y = pt01.y;
-					angle = Math.Atan2(pt02.y - pt01.y, pt02.x - pt01.x);
+					angle = Math.Atan2(pt02.y - pt01.y, pt02.x - pt01.x) * 180 / Math.PI;
 					Lx = Math.Sqrt(Math.Pow(pt02.y - pt01.y, 2) + Math.Pow(pt02.x - pt01.x, 2));
-					cadView.addBlock3d(X, Y, this.Z, this.blockName, this.Lx, this.Ly, angle, "", false);
+					cadView.addBlock3d(X, Y, this.Z, this.blockName, this.Lx, this.Ly, angle * Math.PI / 180, "", false);
 				}
 			}
 			else if(ne>0)
@@ -424,8 +424,8 @@ namespace selbeZa
 			{
 				if (!bMultiBlock)
 				{
-					this.X = x;
-					this.Y = y;
+					this.X = this.X + x;
+					this.Y = this.Y + y;
 					if (!object.Equals(this.boundary, null))
 					{
 						foreach (point3D p in this.boundary)
@@ -935,6 +935,7 @@ namespace selbeZa
 		public void draw(IEdsCADView cadView, int qualitymode)
 		{
 			string cLayer = this.layer;
+			string cTooltip = this.tooltip;
 			checkFilterColor(cadView);
 			csiColor cc0 = cadView.getColor();
 			cadView.setColor(this.color);
@@ -955,6 +956,7 @@ namespace selbeZa
 					drawAsMultiline(cadView, this.bClose);
 			}
 			cadView.setColor(cc0);
+			this.tooltip = cTooltip;
 			csiRifInfo rifBlocco = new csiRifInfo(0, 0, 0, 1, 0);
 			if (this.bBlock)
 				rifBlocco = new csiRifInfo(this.X, this.Y, this.Z, 1, this.angle * Math.PI / 180);
