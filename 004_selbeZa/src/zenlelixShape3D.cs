@@ -211,17 +211,18 @@ namespace selbeZa
                 {
                     px = x + R * Math.Cos((k - 1) * da);
                     py = y + R * Math.Sin((k - 1) * da);
-                    pz = z + R * Math.Sin((k - 1) * da);
+                    pz = z;
                     points.Add(new point3D(px, py, pz));
                 }
                 for (int k = 1; k <= n + 1; k++)
                 {
                     px = x1 + R * Math.Cos((k - 1) * da);
                     py = y1 + R * Math.Sin((k - 1) * da);
-                    pz = z1 + R * Math.Sin((k - 1) * da);
+                    pz = z1;
                     points.Add(new point3D(px, py, pz));
                 }
-                for (int k = 1; k <= n; k++) faces.Add(new face3D(k, k + 1, n + 1 + k + 1, n + 1 + k, color, bShowEdge));
+                int o = (j - 1) * 2 * (n + 1);
+                for (int k = 1; k <= n; k++) faces.Add(new face3D(o + k, o + k + 1, o + n + 1 + k + 1, o + n + 1 + k, color, bShowEdge));
             }
         }
 
@@ -301,7 +302,7 @@ namespace selbeZa
             }
             if (bFaceBottom)
             {
-                if (n == 3) faces.Add(new face3D(4, 5, 6,5, color, bShowEdge));
+                if (n == 3) faces.Add(new face3D(4, 5, 6,4, color, bShowEdge));
                 else if (n == 4) faces.Add(new face3D(5, 6, 7, 8, color, bShowEdge));
                 else if (n == 5)
                 {
@@ -341,7 +342,7 @@ namespace selbeZa
                         foreach (Polygon q in p)
                         {
                             if (!q.isTriangle()) continue;
-                            int i0 = getPointIndex(q.vertici[0], Lzi[0]), i1 = getPointIndex(q.vertici[1], Lzi[1]), i2 = getPointIndex(q.vertici[2], Lzi[1]);
+                            int i0 = getPointIndex(q.vertici[0], Lzi[0]), i1 = getPointIndex(q.vertici[1], Lzi[1]), i2 = getPointIndex(q.vertici[2], Lzi[2]);
                             faces.Add(new face3D(i0, i1, i2, i0, color, bShowEdge));
                         }
                     }
@@ -418,6 +419,7 @@ namespace selbeZa
 
         public void drawSolid(IEdsCADView cadView)
         {
+            string tt0 = tooltip;
             checkFilterColor(cadView);
 
             csiColor cc0 = cadView.getColor();
@@ -436,6 +438,7 @@ namespace selbeZa
             }
 
             cadView.setTooltip(tooltip);
+            tooltip = tt0;
             cadView.setLink(ot_type, objID);
 
 
@@ -677,8 +680,8 @@ namespace selbeZa
                 double da = 2 * Math.PI / n;
                 for (int k = 1; k <= n; k++)
                 {
-                    px = R * Math.Cos((k - 1) * da);
-                    py = R * Math.Sin((k - 1) * da);
+                    px = x + R * Math.Cos((k - 1) * da);
+                    py = y + R * Math.Sin((k - 1) * da);
                     points.Add(new point3D(px,py,pz));
                 }
                 position = ViewMode.planeXY;
