@@ -122,6 +122,8 @@ namespace selbeZa
             long filelen = finfo.Length;
             long rdlen = 0;
             StreamReader ifs = new StreamReader(filename);
+            try
+            {
             string line = ifs.ReadLine();//intestazione
             line = ifs.ReadLine();
             if (!object.Equals(line, null)) rdlen += line.Length + 2;
@@ -148,7 +150,11 @@ namespace selbeZa
                 }
                 line = ifs.ReadLine();
             }
-            ifs.Close();
+            }
+            finally
+            {
+                ifs.Close();
+            }
             return true;
         }
     }
