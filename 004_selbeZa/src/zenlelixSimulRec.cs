@@ -114,6 +114,11 @@ namespace selbeZa
 						var = Assign.Substring(0, pos);
 						value = Assign.Substring(pos + 1);
 					}
+					else
+					{
+						var = "";
+						value = "";
+					}
 					if ( !ora.Equals("") && !Link.Equals("") && !var.Equals("") && !value.Equals("") )
 					{
 						csiSimulRec obj = (csiSimulRec)component.getObject(178, 0);
