@@ -210,7 +210,7 @@ namespace selbeZa
         public void drawProfilo(csiDrawMode mode, csiRifInfo rif)
         {
             double x = 0;
-            point3D pto = null;
+            point3D pto = new point3D(this.X, this.Y, this.Z);
             string tip = getTooltip(mode);
             csiEMTrasporto par = null;
 
@@ -306,7 +306,7 @@ namespace selbeZa
             if (ac.cmd == 1 /*visualizza dettaglio*/)
             {
                 if (!(ac.mode >1))
-                    ac.columns = "Nome;Tipologia;Posizione;Pompab ";
+                    ac.columns = "Nome;Tipologia;Posizione;Pompa";
             }
             return ac;
         }
