@@ -351,6 +351,13 @@ namespace selbeZa
             ColoreLineaSchema = sorgente.ColoreLineaSchema;
             FrecciaSchema = sorgente.FrecciaSchema;
             ScalaFrecciaSchema = sorgente.ScalaFrecciaSchema;
+            VistaProfilo = sorgente.VistaProfilo;
+            BloccoProfilo = sorgente.BloccoProfilo;
+            ScalaBloccoProfilo = sorgente.ScalaBloccoProfilo;
+            ZBloccoProfilo = sorgente.ZBloccoProfilo;
+            VistaSezione = sorgente.VistaSezione;
+            BloccoSezione = sorgente.BloccoSezione;
+            ScalaBloccoSezione = sorgente.ScalaBloccoSezione;
             Vista3D = sorgente.Vista3D;
             Colore3D = sorgente.Colore3D;
             setVar("Forma2D", sorgente.getVarS("Forma2D"));
