@@ -269,7 +269,7 @@ namespace selbeZa
             }
         }
         #endregion ListEditor
-        public static DataTable _data = null;
+        public DataTable _data = null;
     }
 
 }
