@@ -108,14 +108,24 @@ namespace selbeZa
             if (object.Equals(row, null))
                 return;
             string str = "";
-            for (int i = 1; i <= coords.Length; i++)
+            for (int i = 2; i < coords.Length; i++)
             {
-                if (i > 1)
+                if (i > 2)
                     str += ";";
-                str += coords[i - 1].x.ToString() + ";" + coords[i - 1].y.ToString() + ";" + coords[i - 1].z.ToString();
+                str += (coords[i - 1].x / 100).ToString() + ";" + (coords[i - 1].y / 100).ToString() + ";" + (coords[i - 1].z / 100).ToString();
             }
             setVar("Coordinate", str);
             this.coords = coords;
+        }
+        /// <summary>
+        /// the polyline that saveCoords takes (node ends, vertices in drawing units) for the vertices of an .inp file
+        /// </summary>
+        public static point3D[] inpLine(List<point3D> vertices)
+        {
+            List<point3D> line = new List<point3D>(point3D.toScale(vertices.ToArray(), 100));
+            line.Insert(0, new point3D(0, 0));
+            line.Add(new point3D(0, 0));
+            return line.ToArray();
         }
         
         public override void copyFrom(csiObject csiObj)
@@ -323,7 +333,7 @@ namespace selbeZa
                     double razioCircleSize = 2000;
                     point3D pp = getPointByProg(getLunghezza() / 2, false);
                     if (pp != null)
-                        sh.addCircle(pp.x * 100, pp.y * 100, razioCircleSize, PenStyle.solid, "", csiColor.blue);
+                        sh.addCircle(pp.x, pp.y, razioCircleSize, PenStyle.solid, "", csiColor.blue);
                 }
             }
             else
@@ -659,7 +669,8 @@ namespace selbeZa
         public double getProgByPoint(csiDrawMode mode, double x, double y, bool bLocal)
         {
             double ris = 0;
-            int index = getNearestVertex(mode, loadCoords(mode.drawmode), x, y,bLocal);
+            coords = loadCoords(mode.drawmode);
+            int index = getNearestVertex(mode, coords, x, y,bLocal);
             if (index == 0)
                 return ris;
             double dist = geometry.getDist(x, y, coords[index - 1].x, coords[index - 1].y);
@@ -690,7 +701,7 @@ namespace selbeZa
         public void splitByVertex(csiDrawMode mode, int i)
         {
             //copia
-            csiElement ele = (csiElement)clone();
+            csiSwmmLink ele = (csiSwmmLink)clone();
             if (!object.Equals(ele, null))
             {
                 ele.setDefault();
@@ -737,7 +748,7 @@ namespace selbeZa
             double az2 = 0;
             if (object.Equals(coords, null))
                 coords = loadCoords(0);
-            if (i > 1 && coords.Length >= i + 1)
+            if (i > 1 && coords.Length >= i)
                 az1 = (Math.Atan2(coords[i - 1].y - coords[i - 2].y, coords[i - 1].x - coords[i - 2].x) * 180 / Math.PI);
             if (i < coords.Length)
                 az2 = (Math.Atan2(coords[i].y - coords[i - 1].y, coords[i].x - coords[i - 1].x) * 180 / Math.PI);
@@ -863,7 +874,7 @@ namespace selbeZa
                     return pp;
                 }
             }
-            return new point3D(coords[0].x, coords[0].y,0);
+            return new point3D(coords[coords.Length - 1].x, coords[coords.Length - 1].y,0);
         }
 
         public static string[] getConvergentElements(csiObject[] elements, point3D pt, double prec, string excludeName)

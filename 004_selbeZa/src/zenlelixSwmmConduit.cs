@@ -77,7 +77,7 @@ namespace selbeZa
             conduit.Inlet = Inlet;
             conduit.Outlet = Outlet;
             // A null vertices list throws here, before the conduit is registered.
-            conduit.saveCoords(0, vertices.ToArray());
+            conduit.saveCoords(0, inpLine(vertices));
 
             component.addNewObject(conduit);
             return conduit;

@@ -71,7 +71,7 @@ namespace selbeZa
             obj.Outlet = Outlet;
             // ToArray copies the list, so later edits to the caller's list don't reach the
             // element. A null list throws NullReferenceException before anything is registered.
-            obj.saveCoords(0, vertices.ToArray());
+            obj.saveCoords(0, inpLine(vertices));
             component.addNewObject(obj);
             return obj;
         }

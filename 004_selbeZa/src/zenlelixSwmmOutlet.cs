@@ -71,7 +71,7 @@ namespace selbeZa
             obj.Outlet = Outlet;
             // The vertex list is copied by ToArray, so the stored path does not follow later
             // changes to the caller's list.
-            obj.saveCoords(0, vertices.ToArray());
+            obj.saveCoords(0, inpLine(vertices));
             component.addNewObject(obj);
             return obj;
         }

@@ -46,7 +46,7 @@ namespace selbeZa
             pump.Outlet = Outlet;
             // A null vertices list throws at ToArray before addNewObject runs, so no half-built
             // pump is registered.
-            pump.saveCoords(0, vertices.ToArray());
+            pump.saveCoords(0, inpLine(vertices));
             // Registration comes last, so the component only ever receives a pump whose name, end
             // nodes and coordinates are already set.
             component.addNewObject(pump);

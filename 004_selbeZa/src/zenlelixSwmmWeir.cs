@@ -62,7 +62,7 @@ namespace selbeZa
             tmpWeir.Outlet = Outlet;
             // A null vertices list makes ToArray throw here, before the weir is added to the
             // component.
-            tmpWeir.saveCoords(0, vertices.ToArray());
+            tmpWeir.saveCoords(0, inpLine(vertices));
 
             // The weir is registered only after all its fields are set, so this method never hands
             // the component a partly filled object.
