@@ -86,8 +86,8 @@ namespace selbeZa
         public void save(SWMM.Options options)
         {
             options.FLOW_UNITS = FlowUnits;
-            options.INFILTRATION = "HORTON";
-            options.FLOW_ROUTING = "KINWAVE";
+            options.INFILTRATION = InfiltrationModel;
+            options.FLOW_ROUTING = RoutingModel;
             options.LINK_OFFSETS = LinkOffset;
 
             // Fixed Options
@@ -99,31 +99,34 @@ namespace selbeZa
             options.IGNORE_ROUTING = false;
             options.IGNORE_QUALITY = false;
 
-            options.ALLOW_PONDING = false;
-            options.SKIP_STEADY_STATE = false;
+            options.ALLOW_PONDING = AllowPonding;
+            options.SKIP_STEADY_STATE = SkipSteadyPeriods;
 
-            options.START_DATE = DateTime.Now;
-            options.START_TIME = "0:00";
-            options.END_DATE = DateTime.Now;
-            options.END_TIME = "24:00";
-            options.REPORT_START_DATE = DateTime.Now;
-            options.REPORT_START_TIME = "0:00";
-            options.SWEEP_START = "1/1";
-            options.SWEEP_END = "12/31";
-            options.DRY_DAYS = 0;
+            options.START_DATE = StartAnalysis;
+            options.START_TIME = StartAnalysisTime.Equals("") ? "0:00" : StartAnalysisTime;
+            options.END_DATE = EndAnalysis;
+            options.END_TIME = EndAnalysisTime.Equals("") ? "24:00" : EndAnalysisTime;
+            options.REPORT_START_DATE = StartReporting;
+            options.REPORT_START_TIME = StartReportingTime.Equals("") ? "0:00" : StartReportingTime;
+            options.SWEEP_START = StartSweeping;
+            options.SWEEP_END = EndSweeping;
+            options.DRY_DAYS = AntecedentDryDay;
 
-            options.REPORT_STEP = "1:00";
+            TimeSpan step;
+            if (!TimeSpan.TryParse(ReportingStepHours, System.Globalization.CultureInfo.InvariantCulture, out step)) step = TimeSpan.FromHours(1);
+            step = step.Add(TimeSpan.FromDays(ReportingStepDays));
+            options.REPORT_STEP = (int)step.TotalHours + step.ToString(@"\:mm\:ss");
 
             options.WET_STEP = "1:00";
             options.DRY_STEP = "1:00";
-            options.ROUTING_STEP = "1:00";
+            options.ROUTING_STEP = RoutingStep.ToString(System.Globalization.CultureInfo.InvariantCulture);
             options.LENGTHENING_STEP = 0;
             options.VARIABLE_STEP = 0.75;
             options.INERTIAL_DAMPING = "NONE";
             options.NORMAL_FLOW_LIMITED = "BOTH";
 
             options.MIN_SURFAREA = 0;
-            options.MIN_SLOPE = 0;
+            options.MIN_SLOPE = MinimumConduitSlope;
 
             options.TEMPDIR = "";
         }
