@@ -207,6 +207,7 @@ namespace selbeZa
                 s = swmm.getAsInpFile();
             }
             catch(Exception) {
+                return false;
             }
             if (s!=null) File.WriteAllLines(filename, s);
             return true;
@@ -259,7 +260,7 @@ namespace selbeZa
             swmm.options.IGNORE_ROUTING = false;
             swmm.options.IGNORE_QUALITY = false;
             swmm.options.ALLOW_PONDING = options.AllowPonding;   // if some node are breaked
-            swmm.options.SKIP_STEADY_STATE = false;
+            swmm.options.SKIP_STEADY_STATE = options.SkipSteadyPeriods;
             swmm.options.START_DATE = options.StartAnalysis;
             swmm.options.START_TIME = options.StartAnalysisTime;
             swmm.options.END_DATE = options.EndAnalysis;
@@ -274,7 +275,7 @@ namespace selbeZa
             swmm.options.INERTIAL_DAMPING = "NONE";
             swmm.options.NORMAL_FLOW_LIMITED = "BOTH";
             swmm.options.MIN_SURFAREA = 0;
-            swmm.options.MIN_SLOPE = 0;
+            swmm.options.MIN_SLOPE = options.MinimumConduitSlope;
             swmm.options.TEMPDIR = "";
 
         }
@@ -542,6 +543,8 @@ namespace selbeZa
             string filename = Path.ChangeExtension(component.getActiveFileName(0), "simul");
             TextWriter tw = File.CreateText(filename);
             if (Equals(tw, null)) return;
+            try
+            {
 
             // Write simulation
             string ID;
@@ -607,8 +610,11 @@ namespace selbeZa
                     tw.WriteLine(data + ";" + ID + ";V=" + modelTrying.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
-
-            tw.Close();
+            }
+            finally
+            {
+                tw.Close();
+            }
             // Delele previous simulation data
             component.clearData((int)csiDataStore.ObjTypes.csiEpanetWaterResults);
             // Load simulation data
@@ -649,6 +655,7 @@ namespace selbeZa
             string output = p.StandardOutput.ReadToEnd();
             component.addCommentMessage(output);
             p.WaitForExit();
+            p.Dispose();
             component.executeProcess = 80;
             component.executeProcessLabel = "Process executed...";
 
