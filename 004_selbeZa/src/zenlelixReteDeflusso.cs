@@ -191,6 +191,8 @@ namespace selbeZa
             long nbytes = fsize.Length;
 
             StreamReader sr = new StreamReader(filename);
+            try
+            {
             string line = sr.ReadLine();
             int nline = 0;
             while (!Object.Equals(line, null))
@@ -219,7 +221,11 @@ namespace selbeZa
                 }
                 line = sr.ReadLine();
             }
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
             return true;
         }
         #endregion
