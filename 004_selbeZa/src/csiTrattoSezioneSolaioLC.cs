@@ -78,7 +78,8 @@ namespace selbeZa
             if (!Object.Equals(sez, null))
             {
                 sez.calculate();
-                sez.getRisultatiDiCalcolo(v.comb, Convert.ToInt16(v.Condizione));
+                if (Object.Equals(v, null)) sez.getRisultatiDiCalcolo(1, 1);
+                else sez.getRisultatiDiCalcolo(v.comb, Convert.ToInt16(v.Condizione));
             }
             return true;
         }
