@@ -159,13 +159,13 @@ namespace selbeZa
 				// Starting from the incoming value means an unrecognised shape returns it
 				// unchanged, apart from rounding to two decimals.
 				double Qu = value;
-				// For example, mu 0.6, B 0.5, H 0.2 and yLuce 2 give 0.06 × sqrt(19.62) = 0.06 ×
-				// 4.429 = 0.266, rounded to 0.27.
+				// For example, mu 0.6, B 0.5, H 0.2 and yLuce 2 give 0.06 × sqrt(39.24) = 0.06 ×
+				// 6.264 = 0.376, rounded to 0.38.
 				if(FormaLuce.Equals("Rettangolare"))
-					Qu = mu * BLuce * HLuce * Math.Sqrt(9.81 * yLuce); 
+					Qu = mu * BLuce * HLuce * Math.Sqrt(2 * 9.81 * yLuce); 
 				else
 				if(FormaLuce.Equals("Circolare"))
-					Qu = mu * Math.PI * Math.Pow(DLuce, 2) / 4 * Math.Sqrt(9.81 * yLuce); 
+					Qu = mu * Math.PI * Math.Pow(DLuce, 2) / 4 * Math.Sqrt(2 * 9.81 * yLuce); 
 				return Math.Round(Qu, 2);
 			}
 			return value;
