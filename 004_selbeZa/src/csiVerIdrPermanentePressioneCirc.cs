@@ -67,8 +67,10 @@ namespace selbeZa
 
 			Nome = csio.Nome;
 			Formula = csio.Formula;
+			K = csio.K;
 			D = csio.D;
 			Q = csio.Q;
+			L = csio.L;
 		}
 		public override bool ExecuteAction(Object sender, int action, int param1, int param2, string param3)
 		{
