@@ -410,7 +410,6 @@ namespace selbeZa {
 				if(sez != null) {
 					mode.cadView.addLayer(getLayerName(mode), csiColor.foreground, 0, true);
 					string sCurrentLayer = mode.cadView.changeLayer(getLayerName(mode));
-					mode.cadView.changeLayer(sCurrentLayer);
 					mode.cadView.setLink(csiType(), ID);
 					mode.cadView.setTooltip("Sezione");
 
@@ -435,7 +434,7 @@ namespace selbeZa {
 				shape.addText(x, y, "Nome: " + Nome, hCar, 0, "");
 				shape.addText(x, y -2*hCar, "Q[mc/s]= " + Q.ToString("0.00"), hCar, 0, "");
 				shape.addText(x, y -4*hCar, "h[m]= " + h.ToString("0.00"), hCar, 0, "");
-				shape.addText(x, y -6*hCar, "J[m/m]= " + Pendenza.ToString("0.0000"), hCar, 0, "");
+				shape.addText(x, y -6*hCar, "J[m/m]= " + (Pendenza/100).ToString("0.0000"), hCar, 0, "");
 				if(h > 0) {
 					shape.addText(x, y -8*hCar, "A[mq]= " + sez.getSigma(h).ToString("0.00"), hCar, 0, "");
 					shape.addText(x, y -10*hCar, "V[m/s]= " + sez.getVu(h, Pendenza/100).ToString("0.00"), hCar, 0, "");
@@ -445,7 +444,7 @@ namespace selbeZa {
 				cadview.addText(x, y, "Nome: " + Nome, hCar);
 				cadview.addText(x, y -2*hCar, "Q[mc/s]= " + Q.ToString("0.00"), hCar);
 				cadview.addText(x, y -4*hCar, "h[m]= " + h.ToString("0.00"), hCar);
-				cadview.addText(x, y -6*hCar, "J[m/m]= " + Pendenza.ToString("0.0000"), hCar);
+				cadview.addText(x, y -6*hCar, "J[m/m]= " + (Pendenza/100).ToString("0.0000"), hCar);
 				if(h > 0) {
 					cadview.addText(x, y -8*hCar, "A[mq]= " + sez.getSigma(h).ToString("0.00"), hCar);
 					cadview.addText(x, y -10*hCar, "V[m/s]= " + sez.getVu(h, Pendenza/100).ToString("0.00"), hCar);
