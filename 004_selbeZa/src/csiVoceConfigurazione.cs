@@ -222,6 +222,7 @@ namespace selbeZa
       TipoElemento = obj.TipoElemento;
       Filtro = obj.Filtro;
       TipoOperazione = obj.TipoOperazione;
+      Proprietà = obj.Proprietà;
       Valore = obj.Valore;
     }
 
