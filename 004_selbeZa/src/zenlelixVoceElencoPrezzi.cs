@@ -410,17 +410,19 @@ namespace selbeZa
          */
         public override bool loadExternalData(string filename)
         {
-            if (filename.EndsWith(".xpwe"))
+            if (filename.EndsWith(".xpwe", StringComparison.OrdinalIgnoreCase))
             {
                 Task t =loadXPWE(filename);
             }
-            else if (filename.EndsWith(".csv") || filename.EndsWith(".txt"))
+            else if (filename.EndsWith(".csv", StringComparison.OrdinalIgnoreCase) || filename.EndsWith(".txt", StringComparison.OrdinalIgnoreCase))
                 loadCSV(filename);
             return false;
         }
         public void loadCSV(string filename)
         {
             StreamReader reader = new StreamReader(filename);
+            try
+            {
             String line;
             do
             {
@@ -457,7 +459,11 @@ namespace selbeZa
                    }
                 }
             } while (!Object.Equals(line, null));
-            reader.Close();
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
         public void saveCSV(string filename)
         {
@@ -588,6 +594,8 @@ namespace selbeZa
                 double Prezzo3 = 0;
                 double Prezzo4 = 0;
                 double Prezzo5 = 0;
+                try
+                {
                 foreach (XmlAttribute attribute in node.Attributes)
                 {
                     if (attribute.Name.Equals("Nome"))
@@ -628,8 +636,6 @@ namespace selbeZa
                     else if (childnode.Name.Equals("Prezzo5"))
                         Prezzo5 = Convert.ToDouble(childnode.InnerText);
                 }
-                try
-                {
                     csiCategoriaElencoPrezzi.add(component, Categoria2);
                     if (Descrizione4.Equals("") && !Descrizione3.Equals(""))
                         Descrizione4 = Descrizione3;
