@@ -66,6 +66,7 @@ namespace selbeZa
             Descrizione = myObj.Descrizione;
             Costo = myObj.Costo;
             Ore = myObj.Ore;
+            Risorse = myObj.Risorse;
             Tariffa = myObj.Tariffa;
             Qta = myObj.Qta;
             Prezzo = myObj.Prezzo;
