@@ -147,6 +147,8 @@ namespace selbeZa
             string id_pattern = "";
             string pattern = "";
             StreamReader reader = new StreamReader(filename);
+            try
+            {
             string line = reader.ReadLine();
             line = reader.ReadLine();
 
@@ -168,13 +170,18 @@ namespace selbeZa
                             obj.createDataRow();
                             obj.setDefault();
                             obj.Nome=id_pattern;
+                            obj.Descrizione = pattern;
                             component.addNewObject(obj);
                         }
                     }
                 }
                 line = reader.ReadLine();
             }
-            reader.Close();
+            }
+            finally
+            {
+                reader.Close();
+            }
 
             return true;
         }
