@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.IO;
+using System.Globalization;
 
 namespace selbeZa
 {
@@ -208,7 +209,7 @@ namespace selbeZa
 
             public List<Station> getReachStations(Reach reach)
             {
-                return this.stations;
+                return this.stations.FindAll(st => st.Reach == reach.Name);
             }
 
             public double[] getBounds()
@@ -240,7 +241,7 @@ namespace selbeZa
                 lines.Add("Geom Title=Base Geometry Data");
                 lines.Add("Program Version=" + Geom.version);
                 double[] bb = this.getBounds();
-                lines.Add("Viewing Rectangle= " + bb[0].ToString() + "," + bb[1].ToString() + "," + bb[3].ToString() + "," + bb[2].ToString());
+                lines.Add("Viewing Rectangle= " + bb[0].ToString(CultureInfo.InvariantCulture) + "," + bb[1].ToString(CultureInfo.InvariantCulture) + "," + bb[3].ToString(CultureInfo.InvariantCulture) + "," + bb[2].ToString(CultureInfo.InvariantCulture));
                 lines.Add("");
                 foreach (Junction junc in this.junctions) junc.save(lines);
                 foreach (Reach reach in this.reachs)
@@ -396,7 +397,7 @@ namespace selbeZa
                     double min_y = 1.0E9;
                     double max_x = -1.0E9;
                     double max_y = -1.0E9;
-                    foreach (point2D pp in this.points)
+                    foreach (point2D pp in this.points ?? new point2D[0])
                     {
                         if (pp.x < min_x) min_x = pp.x;
                         if (pp.y < min_y) min_y = pp.y;
@@ -428,7 +429,7 @@ namespace selbeZa
                         int ipos = 1;
                         if (points.Length > 2) ipos = this.points.Length / 2;
 
-                        lines.Add("Rch Text X Y=" + points[ipos - 1].x.ToString() + "," + points[ipos - 1].y.ToString());
+                        lines.Add("Rch Text X Y=" + points[ipos - 1].x.ToString(CultureInfo.InvariantCulture) + "," + points[ipos - 1].y.ToString(CultureInfo.InvariantCulture));
                         lines.Add("Reverse River Text=-1");
                         lines.Add("");
                     }
@@ -496,7 +497,7 @@ namespace selbeZa
                     string s = "";
                     String dnum = "0.####";
                     lines.Add("Type RM Length L Ch R = 1," + this.Name + "," +
-                                this.dsRLenLOB.ToString() + "," + this.dsRLenCHN.ToString() + "," + this.dsRLenROB.ToString());
+                                this.dsRLenLOB.ToString(CultureInfo.InvariantCulture) + "," + this.dsRLenCHN.ToString(CultureInfo.InvariantCulture) + "," + this.dsRLenROB.ToString(CultureInfo.InvariantCulture));
                     lines.Add("BEGIN DESCRIPTION:");
                     lines.Add(this.Description);
                     lines.Add("END DESCRIPTION:");
@@ -515,6 +516,8 @@ namespace selbeZa
                     }
 
                     lines.Add("Node Last Edited Time = ");
+                    if (this.cross_section_coords != null && this.cross_section_coords.Length > 0)
+                    {
                     lines.Add("#Sta/Elev= " + this.cross_section_coords.Length.ToString());
                     dnum = "0.####";
                     for (int k = 1; k <= this.cross_section_coords.Length; k += 2)
@@ -527,9 +530,10 @@ namespace selbeZa
                     }
                     lines.Add("#Mann= 3 , 0 , 0");
                     lines.Add("\t" + cross_section_coords[0].x.ToString() + "\t" + mannLOB.ToString() + "\t0\t" + CHN_LB.ToString() + "\t" + mannCHN.ToString() + "\t0\t" + CHN_RB.ToString() + "\t" + mannROB.ToString() + "\t0");
-                    lines.Add("Bank Sta = " + this.CHN_LB.ToString() + "," + this.CHN_RB.ToString());
+                    }
+                    lines.Add("Bank Sta = " + this.CHN_LB.ToString(CultureInfo.InvariantCulture) + "," + this.CHN_RB.ToString(CultureInfo.InvariantCulture));
                     lines.Add("XS Rating Curve = 0 ,0");
-                    lines.Add("Exp / Cntr = " + this.expansion.ToString() + "," + this.contraction.ToString());
+                    lines.Add("Exp / Cntr = " + this.expansion.ToString(CultureInfo.InvariantCulture) + "," + this.contraction.ToString(CultureInfo.InvariantCulture));
                     lines.Add("");
                 }
             }
