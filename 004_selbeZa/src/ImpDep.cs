@@ -38,7 +38,7 @@ namespace selbeZa
 
         public class Carichi
         {
-            public double Qn;                                   // [m3/d]
+            public double Qn;                                   // [m3/h]
             public double Qbod5;                                // [kg/d]
             public double Qtkn;                                 // [kg/d]
             public double Qph;                                  // [kg/d]
@@ -58,25 +58,25 @@ namespace selbeZa
             public void calc(Dati dati)
             {
                 Qbod5 = dati.Co * dati.abEq / 1000.0;               // [kg/d]
-                Qn = dati.Ca * (dati.Cidr * dati.abEq) / 1000 * 24; // [m3/d]
+                Qn = dati.Ca * (dati.Cidr * dati.abEq) / 1000 / 24; // [m3/h]
 
                 Qtkn = dati.Ctkn * dati.abEq / 1000.0;      // [kg/d]
                 Qph = dati.Cph * dati.abEq / 1000.0;        // [kg/d]
                 Qsst = dati.Csst * dati.abEq / 1000.0;      // [kg/d]
 
-                Cbod5 = dati.Co * dati.abEq / dati.Ca * (dati.Cidr * dati.abEq);    // [mg/l]
+                Cbod5 = dati.Co * dati.abEq * 1000 / (dati.Ca * dati.Cidr * dati.abEq);    // [mg/l]
                 Ccod = 2.5 * Cbod5;                         // [mg/l]
-                Ctkn = dati.Ctkn * dati.abEq / dati.Ca * (dati.Cidr * dati.abEq);   // [mg/l]
-                Cph = dati.Cph * dati.abEq / dati.Ca * (dati.Cidr * dati.abEq);     // [mg/l]
-                Csst = dati.Csst * dati.abEq / dati.Ca * (dati.Cidr * dati.abEq);   // [mg/l]
+                Ctkn = dati.Ctkn * dati.abEq * 1000 / (dati.Ca * dati.Cidr * dati.abEq);   // [mg/l]
+                Cph = dati.Cph * dati.abEq * 1000 / (dati.Ca * dati.Cidr * dati.abEq);     // [mg/l]
+                Csst = dati.Csst * dati.abEq * 1000 / (dati.Ca * dati.Cidr * dati.abEq);   // [mg/l]
 
-                Qtot = Qn * dati.Cd;            // [m3/d] totale acque reflue + acque bianche in tempo di pioggia
+                Qtot = Qn * dati.Cd;            // [m3/h] totale acque reflue + acque bianche in tempo di pioggia
                 Qp = Qn * (dati.Cd - 1);
 
-                Qmax_filtri = dati.K * Qn;      // [m3/d] max portata alimentata ai filtri percolatori
-                Qmax_vasca_pioggia = 3.0 * Qn;            // [m3/d] max portata
-                Qmax_sfiorata_sedimentazione = Qn;     // [m3/d] max portata sfiorata
-                Qmax_sedimentazione_primaria = 3.0 * Qn;  // [m3/d]
+                Qmax_filtri = dati.K * Qn;      // [m3/h] max portata alimentata ai filtri percolatori
+                Qmax_vasca_pioggia = 3.0 * Qn;            // [m3/h] max portata
+                Qmax_sfiorata_sedimentazione = Qn;     // [m3/h] max portata sfiorata
+                Qmax_sedimentazione_primaria = 3.0 * Qn;  // [m3/h]
 
             }
         }
@@ -132,6 +132,7 @@ namespace selbeZa
             public bool verify_griglia_intasata(double p, double D) // 100%, 60 % di griglia pulita
             {
                 double li = b * (100 - p) / 100;
+                if (li <= 0) return false;
                 double B = s + (b - li);
                 double m = li / (li - B);
                 double u = Au / m;
@@ -190,8 +191,8 @@ namespace selbeZa
             {
                 bool[] ok = new bool[7];
                 // verifica 1
-                double Ssint1 = (carichi.Qtkn / (nVasche * Cis_max));       // Ssint : [m2]
-                double Vtat1 = carichi.Qtkn * tmin / (60 * nVasche);        // Vtat : [m3]
+                double Ssint1 = (carichi.Qn / (nVasche * Cis_max));       // Ssint : [m2]
+                double Vtat1 = carichi.Qn * tmin / (60 * nVasche);        // Vtat : [m3]
 
                 // progetto
                 double S_prog = L * B;      // [m2]     
@@ -201,27 +202,27 @@ namespace selbeZa
                 ok[1] = V_prog >= Vtat1;
 
                 // VERIFICA 2
-                double cis = carichi.Qtkn / (S_prog * nVasche); //  [m3/(m2.h)]
+                double cis = carichi.Qn / (S_prog * nVasche); //  [m3/(m2.h)]
                 ok[2] = cis <= Cis_max;
 
                 // VERIFICA 3
-                double vt = carichi.Qtkn / (nVasche * S_prog); // [m/h]
+                double vt = carichi.Qmax_sedimentazione_primaria / (nVasche * S_prog); // [m/h]
                 ok[3] = vt < 3; // < 3 m/h
 
                 // VERIFICA 4
-                double tmin_finale = (nVasche * V_prog) / carichi.Qtkn;
+                double tmin_finale = (nVasche * V_prog) / carichi.Qn;
                 ok[4] = tmin_finale < 2.5;   // da 1.5 a 2.5 h
 
                 // VERIFICA 5
                 // B x H ( m)
                 double A = B * H;      // [m2]
-                double Csolidi = carichi.Qtkn / (nVasche * A * 3600);
+                double Csolidi = carichi.Qn / (nVasche * A * 3600);
                 ok[5] = Csolidi < 5000;  // [kg/(h.m2)]
 
                 // VERIFICA 6
                 int rapporto = 2;       // rapporto fra lunghezza e larghezza
                 double B6 = B * rapporto; // larghezza
-                double Qa = carichi.Qtkn / nVasche;
+                double Qa = carichi.Qn / nVasche;
                 double Qtkna = Qa / B6;   // [m3/h.m]
                 ok[6] = Qtkna < 200;    // < 200 [m3/h.m]
 
@@ -231,9 +232,9 @@ namespace selbeZa
                 double Qstoic = 8; // Qstoic non dovrebbe eccedere 10 Kgss/h.m3 il valore consigliato e'  3-8
                 double Qeff_max = carichi.Csst / Qstoic;    // [m3/h/m2]     Qeff_max = carichi.Qsst / L*B
 
-                double Qvasca1 = carichi.Qtkn * 0.5;
-                double Qvasca2 = carichi.Qtkn * 1;
-                double Qvasca3 = carichi.Qtkn * 2;
+                double Qvasca1 = carichi.Qn * 0.5;
+                double Qvasca2 = carichi.Qn * 1;
+                double Qvasca3 = carichi.Qn * 2;
 
                 double ns = 5;
                 double fattore_contemporaneita = 0.4;
