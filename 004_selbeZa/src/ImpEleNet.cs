@@ -476,6 +476,10 @@ namespace selbeZa
                 var circuito = Circuiti[i - 1];
                 var Terminali = circuito.Terminali;
                 double Pd=0;
+                foreach (var t in Terminali)
+                    for (var c = this.findCavoByRecapito(t.num, t.pos); c != null; c = this.findCavoByRecapito(c.num1, c.pos1)) c.Pd = 0;
+                foreach (var t in Terminali)
+                    for (var c = this.findCavoByRecapito(t.num, t.pos); c != null; c = this.findCavoByRecapito(c.num1, c.pos1)) c.Pd += t.Pmax;
                 foreach (var terminale in Terminali)
                 {
                     Pd = Pd + terminale.Pmax;
@@ -488,13 +492,12 @@ namespace selbeZa
                         var cavo = this.findCavoByRecapito(terminale.num, terminale.pos);
                         while (cavo != null)
                         {
-                            cavo.Pd = Pd;
                             cavo.Ib = cavo.Pd / (getkca() * Vn * cosfi);
                             if (cavo.Ib > Imax)
                                 Imax = cavo.Ib;
                             cavo.calcPerdite(getk(), cosfi, cavo.Ib);
                             L = L + cavo.L;
-                            dv = cavo.dv;
+                            dv += cavo.dv;
                             cavo.circuito = i;
                             try
                             {
