@@ -426,6 +426,7 @@ namespace selbeZa
             public double getArea()   // apertura interna
             {
                 double A = Math.PI * (forma.dimensione1 * forma.dimensione1) / 4.0;
+                if (forma.forma == tForma.rettangolare) A = forma.dimensione1 * forma.dimensione2;
                 return A;
             }
             public double getAreaIn() // apertura interna all'immissione
@@ -473,7 +474,7 @@ namespace selbeZa
             {
                 double kappa_fin = calcolaK(PL, temp, co2p, M);
                 double kk = calspec((temp + ta) / 2.0, co2p);
-                double fr = kappa_fin * Math.PI * getLci() * lunghezza / (M * kk);
+                double fr = kappa_fin;
                 return fr;
             }
 
@@ -496,7 +497,7 @@ namespace selbeZa
             }
             public bool check()
             {
-                if (this.forma == null && this.forma2 == null) return false;
+                if (this.forma == null) return false;
                 return true;
             }
             public bool calcola(int cc, Ambiente ambiente, Generatore gen)
@@ -576,6 +577,7 @@ namespace selbeZa
                     pt[cc - 1] = this.calcolaPerditaDiCarico(cc, PL, TAmb, gen.co2p);
                     Vel[cc - 1] = calcVel(PL, this.M[cc - 1], this.getArea(), TAmb, gen.co2p);
                     VE = calcVel(PL, this.M[cc - 1], this.getAreaIn(), TAmb, gen.co2p);
+                    VT = Vel[cc - 1];
                     VE2 = (VT + VE) / 2;
                     VM = Vel[cc - 1];
                     if (VE > VM)
@@ -598,6 +600,7 @@ namespace selbeZa
                 // aggiornamento delle variabili di pressione finali
                 Vel[cc - 1] = calcVel(PL, this.M[cc - 1], this.getArea(), TAmb, gen.co2p);
                 VE = calcVel(PL, this.M[cc - 1], this.getAreaIn(), TAmb, gen.co2p);
+                VT = Vel[cc - 1];
                 VE2 = (VT + VE) / 2;
                 VM = Vel[cc - 1];
                 if (VE >= VM)
@@ -616,7 +619,7 @@ namespace selbeZa
                 double LK = getLci() / (alfaest * getLce());
                         // 1° -->     calcolo k
                         double FKP = (this.Tu[cc - 1] + ambiente.Te) / 2;
-                        double LAMBDAISOL = roccia(FKP);
+                        double LAMBDAISOL = getLambda(FKP);
                         double RIFP = getLci() * Math.Log(getLce() / getLci()) / (2 * LAMBDAISOL);
                         double KAPPA_FIN = 1 / (RIF + sh * (RIFP + LK));
                         // 2° --> calcolo temperatura di parete interna
@@ -630,7 +633,7 @@ namespace selbeZa
                 }
                 else
                 {
-                    if (this.tipo == tElemento.condotto_fumi) pz[cc - 1] = prc[cc - 1] - pst[cc - 1] + PL;
+                    if (this.tipo == tElemento.condotto_fumi) pz[cc - 1] = prc[cc - 1] - pst[cc - 1] + ambiente.Pv;
                     else if (this.tipo == tElemento.canale_fumi) pz[cc - 1] = gen.Pw - gen.Pb - prc[cc - 1] + pst[cc - 1];
                 }
                 Log.add("Tu=" + Tu[cc - 1].ToString("0.##")+"\n");
@@ -840,7 +843,7 @@ namespace selbeZa
         }
         public static double prandtl(double PL, double temp, double co2p)
         {
-            return viscosita(PL, temp, co2p) * calspec(temp, co2p) / lamda(temp);
+            return viscosita(PL, temp, co2p) * ROFUMI(PL, temp, co2p) * calspec(temp, co2p) / lamda(temp);
         }
         public static double calc_roest(double PL, double RARIA, double ta)
         {
@@ -985,10 +988,10 @@ namespace selbeZa
             double res_cond = diam / (alfaest * (diam + 2 * spess));
             double HTE2 = (temp + ta) / 2;
             lamdaisol = roccia(HTE2);
-            double HRIF158 = diam * Math.Log((diamc + 2 * spess) / diamc) / (2 * lamdaisol);
+            double HRIF158 = diam * Math.Log((diam + 2 * spess) / diam) / (2 * lamdaisol);
             double FR = 1 / (RIF4 + sh * (HRIF158 + res_cond));
             double kk = calspec(HTE2, co2p);
-            this.fr = FR * 3.14 * diamc * lungh / (M * kk);
+            this.fr = FR * 3.14 * diam * lungh / (M * kk);
             double AC = 0.785 * diamc * diamc;
             double PD = Vel1 * Vel1 * 0.5 * ROFUMI(PL, temp, co2p);
             double PC = 0;
@@ -1016,7 +1019,7 @@ namespace selbeZa
                 this.calcolo_pressione(PL, kconcV, rug_cf, diamcf, tent, co2p, hf, res, spess_cf, lunghcf);
                 vsez = calcVel(PL, M, AC, tent, co2p);
                 vacc = calcVel(PL, M, AC2, tent, co2p);
-                v1 = (v2 + vacc) / 2.0;
+                v1 = (vsez + vacc) / 2.0;
                 if (vacc > vsez)
                     pgv = (1.0 - Math.Pow(vacc / vsez, 2)) * 0.5 * v1 * ROFUMI(PL, tent, co2p);
                 if (vacc < vsez)
@@ -1033,7 +1036,7 @@ namespace selbeZa
             }
             vsez = calcVel(PL, M, AC, tent, co2p);
             vacc = calcVel(PL, M, AC2, tent, co2p);
-            v1 = (v2 + vacc) / 2.0;
+            v1 = (vsez + vacc) / 2.0;
             if (vacc >= vsez)
                 pgv = (1.0 - Math.Pow(vacc / vsez, 2)) * 0.5 * v1 * ROFUMI(PL, tent, co2p);
             if (vacc < vsez)
@@ -1060,7 +1063,7 @@ namespace selbeZa
                 this.calcolo_pressione(PL, kconcC, rug_cam, diamc, tent, co2p, h, res, spess_cam, lungh);
                 vsez = calcVel(PL, M, AC, tent, co2p);
                 vacc = calcVel(PL, M, AC2, tent, co2p);
-                v1 = (v2 + vacc) / 2.0;
+                v1 = (vsez + vacc) / 2.0;
                 if (vacc >= vsez)
                     pgv = (1.0 - Math.Pow(vacc / vsez, 2)) * 0.5 * v1 * ROFUMI(PL, tent, co2p);
                 if (vacc < vsez)
@@ -1169,7 +1172,7 @@ namespace selbeZa
                         if (tratti[d - 1].tipo == tElemento.canale_fumi
                             && tratti[d - 1].Destinazione!=null && tratti[t - 1].Origine != null
                             && tratti[d - 1].Destinazione.Equals(tratti[t-1]) 
-                            && !tratti[t - 1].Origine.Equals(tratti[d - 1].Destinazione))
+                            && !tratti[t - 1].Origine.Equals(tratti[d - 1]))
                                 tratti[t - 1].Immissione = tratti[d - 1];
                         else if(tratti[d - 1].tipo == tElemento.canale_aria
                             && tratti[d - 1].Origine != null && tratti[t-1].Destinazione != null
