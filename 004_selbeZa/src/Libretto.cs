@@ -43,6 +43,7 @@ namespace selbeZa
         }
         public void addPunto(string Nome)
         {
+            if (punti.Exists(q => q.nome == Nome)) return;
             Punto p = new Punto();
             p.nome = Nome;
             p.pt = new point3D(0, 0, 0);
