@@ -23,9 +23,9 @@ namespace selbeZa
             double V = a * L;
             if (A1 >= 0 && A2 > 0 || A1 > 0 && A2 >= 0) return Math.Abs(V);
             else if (A1 >= 0 && A2 < 0 || A1 > 0 && A2 <= 0)
-                return Math.Abs(V * A1 / (Math.Abs(A1) + Math.Abs(A2)));
+                return Math.Abs(V * A1 * A1 / Math.Pow(Math.Abs(A1) + Math.Abs(A2), 2));
             else if (A1 <= 0 && A2 > 0 || A1 < 0 && A2 >= 0)
-                return Math.Abs(V * A2 / (Math.Abs(A1) + Math.Abs(A2)));
+                return Math.Abs(V * A2 * A2 / Math.Pow(Math.Abs(A1) + Math.Abs(A2), 2));
             else return 0;
         }
         public static double calcVriportoSezioniRagguagliate(double A1, double A2, double L)
@@ -34,9 +34,9 @@ namespace selbeZa
             double V = a * L;
             if (A1 <= 0 && A2 < 0 || A1 < 0 && A2 <= 0) return Math.Abs(V);
             else if (A1 >= 0 && A2 < 0 || A1 > 0 && A2 <= 0)
-                return Math.Abs(V * A2 / (Math.Abs(A1) + Math.Abs(A2)));
+                return Math.Abs(V * A2 * A2 / Math.Pow(Math.Abs(A1) + Math.Abs(A2), 2));
             else if (A1 <= 0 && A2 > 0 || A1 < 0 && A2 >= 0)
-                return Math.Abs(V * A1 / (Math.Abs(A1) + Math.Abs(A2)));
+                return Math.Abs(V * A1 * A1 / Math.Pow(Math.Abs(A1) + Math.Abs(A2), 2));
             else return 0;
         }
     }
