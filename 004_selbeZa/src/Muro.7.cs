@@ -400,7 +400,7 @@ namespace selbeZa
                         {
                             m1 = 1; m2 = 0; q1 = -Lfond + copr; q2 = 0; Xt = 1; Yt = -y5 + Lt;
                             IntersecaRette(m1, m2, q1, q2, Xt, Yt, ref x6, ref y6);
-                            ferro.setGeometria(7, 3, 5, x1, y1, x2, y2, x3, y3, x4, y4, x5, y5, x6, y6);
+                            ferro.setGeometria(6, 3, 5, x1, y1, x2, y2, x3, y3, x4, y4, x5, y5, x6, y6);
                         }
                     }
                     else
