@@ -88,7 +88,7 @@ namespace selbeZa
             }
             else
             {
-                FMrib = tCol3r + tCol4r + tCol9r + tCol10r;
+                FMrib = tCol3r + tCol4r + tCol9r + tCol10r + tCol8r;
                 FMstab = System.Math.Abs(Mo) + tCol14r + tCol15r + tCol16r + tCol18r + tCol20r + tCol19r;
             }
         }
@@ -223,12 +223,12 @@ namespace selbeZa
                 else if (combMuro.verifica == TipoVerifica.stabilità_globale)
                 {
                     Kh = (double)combMuro.opzioniSismiche.get("Kh_Stab", 0.0);
-                    Kv = (double)combMuro.opzioniSismiche.get("Kv_Stab", 0.0);
+                    Kv = -(double)combMuro.opzioniSismiche.get("Kv_Stab", 0.0);
                 }
                 else if (combMuro.verifica == TipoVerifica.ribaltamento)
                 {
                     Kh = (double)combMuro.opzioniSismiche.get("Kh_Rib", 0.0);
-                    Kv = (double)combMuro.opzioniSismiche.get("Kv_Rib", 0.0);
+                    Kv = -(double)combMuro.opzioniSismiche.get("Kv_Rib", 0.0);
                 }
                 else
                 {
@@ -262,7 +262,7 @@ namespace selbeZa
                     double delta = System.Math.Atan2(r3, R);
                     double r4 = StratoFond._gammaR() * FHsper * (Base - Bsper) / 2d;
                     double Tn = (FSnv + r4) * System.Math.Cos(delta) + FTaglio * System.Math.Sin(delta);
-                    double Tt = FTaglio * System.Math.Cos(delta) - (FTaglio + r4) * System.Math.Sin(delta);
+                    double Tt = FTaglio * System.Math.Cos(delta) - (FSnv + r4) * System.Math.Sin(delta);
                     if (Tt < 0.0001) Fktt = 1000d;
                     else Fktt = (Tn * System.Math.Tan(StratoFond._fiR()) + d) / Tt * TauGeot;
                 }
@@ -310,17 +310,23 @@ namespace selbeZa
             }
             FU = (FMstab - FMrib) / FSnv;
             FEcc = Base / System.Math.Cos(a) / 2d - FU;
-            if (FEcc <= Base / System.Math.Cos(a) / 6d)
+            if (System.Math.Abs(FEcc) <= Base / System.Math.Cos(a) / 6d)
             {
                 FQQ1 = FSnv / FLar2 * (1d + 6d * FEcc / FLar2);
                 FQQ2 = FSnv / FLar2 * (1d - 6d * FEcc / FLar2);
                 FAsseN = 10000d;
             }
-            else
+            else if (FEcc > 0d)
             {
                 FQQ1 = 2d * FSnv / (3d * FU * 1d);
                 FQQ2 = 0d;
                 FAsseN = 3d * FU;
+            }
+            else
+            {
+                FQQ1 = 0d;
+                FQQ2 = 2d * FSnv / (3d * (Base / System.Math.Cos(a) - FU) * 1d);
+                FAsseN = 3d * (Base / System.Math.Cos(a) - FU);
             }
             R = System.Math.Sqrt(System.Math.Pow(FSnv, 2d) + System.Math.Pow(FTaglio, 2d));
             double delta = System.Math.Atan2(FTaglio, FSnv);
