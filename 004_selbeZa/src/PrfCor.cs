@@ -152,7 +152,7 @@ namespace selbeZa
             h = h + dh;
             if (h <= EPS)
             {
-                return false;
+                return true;
             }
 
             sigma = sez.getSigma(h);
@@ -355,7 +355,7 @@ namespace selbeZa
 
             sigma = sez.getSigma(h);
             Qp = sez.getQu(h, pend);
-            V = Qp / sigma;
+            V = Q / sigma;
             E = sez.getH(h, Q);
             J = sez.getJ(h, Q);
 
@@ -398,7 +398,7 @@ namespace selbeZa
 
             sigma = sez.getSigma(h);
             Qp = sez.getQu(h, pend);
-            V = Qp / sigma;
+            V = Q / sigma;
             E = sez.getH(h, Q);
             J = sez.getJ(h, Q);
 
