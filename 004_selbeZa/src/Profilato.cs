@@ -42,7 +42,7 @@ namespace selbeZa {
         /// <returns>Area del profilato</returns>
         public double getArea() {
             if ((forma.Equals("HEA") || forma.Equals("HEB")) && area == 0) {
-                return 2 * tw * b + (h - 2 * tf) * tw + (4 - Math.PI) * r * r;
+                return 2 * tf * b + (h - 2 * tf) * tw + (4 - Math.PI) * r * r;
             } else {
                 return area;
             }
