@@ -111,7 +111,7 @@ namespace selbeZa {
         /// <param name="x">Ordinata dell'asse orizzontale</param>
         /// <returns>Area</returns>
         public override double GetAx(double x) {
-            return Larg * x;
+            return x <= s_ala ? Larg * x : Larg * s_ala + s_nerv * (x - s_ala);
         }
         /// <summary>
         /// Trova il momento statico dalla parte superiore all'asse X
@@ -320,7 +320,7 @@ namespace selbeZa {
             xcl[0] = xcl[1] = xcl[2] = 0;
             //trazione semplice
             if (Mx == 0 && My == 0) {
-                Nu[0] = (Larg * Alt * Rb_primo) + (Afc + Aft) * Ra_star;
+                Nu[0] = (N > 0 ? GetAreaTot() * Rb_primo : 0) + (Afc + Aft) * Ra_star;
                 if (N > 0) {
                     xcl[0] = 10000;
                     sigmab_primo = Rb_primo;
@@ -411,7 +411,7 @@ namespace selbeZa {
         /// <param name="T">Forza di taglio</param>
         /// <returns>Tensione tangenziale massima</returns>
         public override double GetTauMax(double T) {
-            return T / (s_nerv * (s_ala - copriferro - GetFlsRXc() / 3));
+            return T / (s_nerv * (Alt - copriferro - GetFlsRXc() / 3));
         }
         /// <summary>
         /// Restituisce la variabile richiesta della sezione
