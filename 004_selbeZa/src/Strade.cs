@@ -270,7 +270,7 @@ namespace selbeZa
         public static double getR25(string tipo, string ambito)
         {
             double dbRet = 0.0;
-            dbRet = getR(tipo, ambito, getVmax(tipo, ambito), getqmax(tipo, ambito));
+            dbRet = getR(tipo, ambito, getVmax(tipo, ambito), getqmin(tipo, ambito));
 
             return dbRet;
         }
