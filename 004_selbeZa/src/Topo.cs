@@ -13,8 +13,7 @@ namespace selbeZa
             double dx = xB - xA;
             double t = Math.Atan2(dx, dy);
             if (dy > 0 && dx < 0) t += 2 * Math.PI;
-            else if (dy > 0 && dx < 0) t += Math.PI;
-            else if (dy < 0 && dx > 0) t += Math.PI;
+            else if (dy < 0 && dx < 0) t += 2 * Math.PI;
             if (mode == mAngle.cent)
                 return t * 200 / Math.PI;
             else if (mode == mAngle.sessadec)
@@ -83,7 +82,7 @@ namespace selbeZa
             double dy = B.N() - A.N();
 
             tAngle tAB = new tAngle(Math.Atan2(dx, dy), mAngle.rad);
-            double dAB = dx / tAB.sin();
+            double dAB = Math.Sqrt(dx * dx + dy * dy);
             tAngle tC = new tAngle(200 - (a.cent + b.cent));
             double Dac = (dAB * b.sin()) / tC.sin();
             tAngle sAP = new tAngle(tAB.cent + a.cent);
@@ -103,7 +102,7 @@ namespace selbeZa
             double dy = B.N() - A.N();
 
             tAngle tAB = new tAngle(Math.Atan2(dx, dy), mAngle.rad);
-            double dAB = dx / tAB.sin();
+            double dAB = Math.Sqrt(dx * dx + dy * dy);
             tAngle tC = new tAngle(200 - (a.cent + p.cent));
             double Dap = (dAB * tC.sin()) / p.sin();
             tAngle sAP = new tAngle(tAB.cent + a.cent);
@@ -219,6 +218,8 @@ namespace selbeZa
                 tAB = new tAngle(Math.Atan(m) + Math.PI, mAngle.rad);
             else if (dx < 0 && dy > 0)
                 tAB = new tAngle(Math.Atan(m) + 2 * Math.PI, mAngle.rad);
+            else
+                tAB = new tAngle(Math.Atan2(dx, dy) + (dx < 0 ? 2 * Math.PI : 0.0), mAngle.rad);
             tAngle gammaA1 = new tAngle(alfa1.cent - alfa2.cent);
             tAngle gammaP = new tAngle(alfa1.cent + beta1.cent);
             tAngle gammaB = new tAngle(alfa2.cent + beta2.cent);
@@ -361,8 +362,8 @@ namespace selbeZa
         public static point3D Squadro(point3D p1, point3D p2, double progressiva, double squadro)
         {
             double d = Math.Atan2(p2.y - p1.y, p2.x - p1.x);
-            double c = progressiva / Math.Cos(d);
-            double e = progressiva / Math.Sin(d);
+            double c = progressiva * Math.Cos(d);
+            double e = progressiva * Math.Sin(d);
             return new point3D(p1.x + c, p1.y + e, 0);
         }
     }
