@@ -59,7 +59,7 @@ namespace selbeZa
         {
             double alfa = (alfa_sald * Math.PI) / 180;
             double to = (N * 1000 * Math.Sin(alfa) + T * 1000 * Math.Cos(alfa)) / (2 * spess_gola * len_cordone);
-            double tp = (N * 1000 * Math.Cos(alfa) + T * 1000 * Math.Sin(alfa)) / (2 * spess_gola * len_cordone);
+            double tp = (N * 1000 * Math.Cos(alfa) - T * 1000 * Math.Sin(alfa)) / (2 * spess_gola * len_cordone);
 
             FvEd[2] = to;
             FvEd[3] = tp;
