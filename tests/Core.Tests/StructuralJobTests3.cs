@@ -80,7 +80,7 @@ namespace Core.Tests
             // F19: the gusset calculator (no calculator file registers it: added to a library file as a project registers it)
             // N = 100 kN, T = 50 kN on 4 bolts M16 8.8: R = sqrt(25000^2+12500^2) = 27951 N; FvRd = 0.5*800*201.06/1.25 = 64340 N
             // plate 10 mm, holes 17 mm, ftk 360: FvRd = 360*17*10/1.25 = 48960 N; welds 2 x 80 x 10 at 15 deg:
-            // to = (100000 sin15 + 50000 cos15)/1600 = 46.36 MPa, tp = (100000 cos15 + 50000 sin15)/1600 = 68.46 MPa, beta1 fyk = 306
+            // to = (100000 sin15 + 50000 cos15)/1600 = 46.36 MPa, tp = (100000 cos15 - 50000 sin15)/1600 = 52.28 MPa, beta1 fyk = 306
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
             c.registerObjects();
@@ -97,7 +97,7 @@ namespace Core.Tests
             Assert.Equal(48960, u.FvRd_piastra, 6);
             Assert.Equal("OK", u.Ver_piastra);
             Assert.Equal(46.361, u.to_sald, 3);
-            Assert.Equal(68.458, u.tp_sald, 3);
+            Assert.Equal(52.282, u.tp_sald, 3);
             Assert.Equal(306, u.FvRd1_sald, 6);
             Assert.Equal("OK", u.Ver_sald);
         }
