@@ -43,6 +43,7 @@ namespace selbeZa
 			}
 			else if (tipocalcolo == 2)
             {
+				scaladeflusso.Clear();
 				double h = 0;
 				int num = Convert.ToInt32(sez.getHTot() / dh);
 
