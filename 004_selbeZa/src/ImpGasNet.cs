@@ -257,6 +257,7 @@ namespace selbeZa
 				double ro_ca = ImpGasNet.ro_gas;
 				double nic = nic_gas;
 				this.Re = 0.000354 * this.Qv / (Di * nic);
+				if (Re == 0) { lambda = 0; V = 0; dp = 0; return; }
 				lambda = 0.0072 + 0.612 / Math.Pow(Re, 0.35) + 0.00029 * Math.Pow(Re, 0.109) / Di;
 				this.V = Qm / (Math.PI * Di * Di / 4);
 				dp = lambda * Math.Pow(V, 2) * ro_ca * L / (200 * Di);
@@ -692,9 +693,10 @@ namespace selbeZa
 					if (!t.bCalc)
 					{
 						Nodo n1 = this.findNodo(t.num1);
-						if (n1.bCalc || n1.isAlimentazione())
+						if (n1 != null && (n1.bCalc || n1.isAlimentazione()))
 						{
 							Nodo n2 = this.findNodo(t.num2);
+							if (n2 == null) continue;
 							n2.H = n1.H - t.dp;
 							n2.bCalc = true;
 							t.bCalc = true;
