@@ -130,6 +130,8 @@ namespace selbeZa
                 return TipoFormulaPL.CB;
             else if (Nome.Equals("Chezy-Kutter") || Nome.Equals("CK"))
                 return TipoFormulaPL.CK;
+            else if (Nome.Equals("Colebrook-White") || Nome.Equals("CW"))
+                return TipoFormulaPL.CW;
             else
                 return TipoFormulaPL.GS;
         }
@@ -612,7 +614,7 @@ namespace selbeZa
                 h -= TOLLERANZA * lastight;
                 cont++;
             }
-            double ret = Qimp_k1 / getSigma(h);
+            double ret = Qimp_k1 / getSigma(h + 2 * TOLLERANZA * lastight);
             return ret;
         }
 
