@@ -296,7 +296,7 @@ namespace selbeZa
                 return 0;
             }
         }
-        private double sigma(double h, int i)
+        public override double sigma(double h, int i)
         {
             double DBase = 2 /(double)3*D;
             double gamma = Math.Atan((DBase - 0.375 * DBase) / (2 * DBase - DBase / 2));
@@ -436,7 +436,8 @@ namespace selbeZa
         }
         public override point2D[] getPoints()
         {
-            return new point2D[] { new point2D(-Base / 2, Altezza), new point2D(-Base / 2, 0), new point2D(0, 0), new point2D(Base / 2, 0), new point2D(Base / 2, Altezza) };
+            double hpend = Base / 2 * PendFondo / 100;
+            return new point2D[] { new point2D(-Base / 2, hpend + Altezza), new point2D(-Base / 2, hpend), new point2D(0, 0), new point2D(Base / 2, hpend), new point2D(Base / 2, hpend + Altezza) };
         }
     }
 
@@ -475,7 +476,7 @@ namespace selbeZa
             if (h < H)
                 return (Base * h / H);
             else
-                return (Base + 2 * (h * Scarpa));
+                return (Base + 2 * ((h - H) * Scarpa));
         }
         public override double chi(double h, int i)
         {
@@ -486,7 +487,7 @@ namespace selbeZa
             else if (h <= H)
                 return (2 * ExtMath.hypot((Base * h / 2 / H), h));
             else
-                return (2 * ExtMath.hypot(Base / 2, H) + 2 * ExtMath.hypot(h, h * Scarpa));
+                return (2 * ExtMath.hypot(Base / 2, H) + 2 * ExtMath.hypot(h - H, (h - H) * Scarpa));
 
         }
         public override double sigma(double h, int i)
@@ -610,7 +611,7 @@ namespace selbeZa
                         else
                         {
                             double H2 = 2 * ExtMath.hypot((H - H1), Banchina);
-                            double H4 = 2 * ExtMath.hypot((h - H), (h - H) * ScarpaSav);
+                            double H4 = 2 * ExtMath.hypot((h - H), (h - H) * ScarpaBanc);
                             return (H2 + H4);
                         }
                     }
@@ -878,7 +879,7 @@ namespace selbeZa
                     double x = j * d / (ndiv + 1);
                     double alpha = Math.Acos((r - x) / r);
                     double y = r * Math.Sin(alpha);
-                    ps[2 + j] = new point2D(Base - d + x, -y);
+                    ps[2 + j] = new point2D(Base - d + x, -h - y);
                 }
                 ps[2 + ndiv + 1] = new point2D(Base, 0);
                 ps[2 + ndiv + 2] = new point2D(Base, Altezza);
@@ -895,7 +896,7 @@ namespace selbeZa
                     double x = j * d / (ndiv + 1);
                     double alpha = Math.Acos((r - x) / r);
                     double y = r * Math.Sin(alpha);
-                    ps[2 + j] = new point2D((Base - d) / 2 + x, -y);
+                    ps[2 + j] = new point2D((Base - d) / 2 + x, -h - y);
                 }
                 ps[2 + ndiv + 1] = new point2D((Base - d) / 2 + d, -h);
                 ps[2 + ndiv + 2] = new point2D(Base, 0);
@@ -1086,7 +1087,7 @@ namespace selbeZa
         public override double getCorda(double h)
         {
             double corda = 0;
-            for (int i = 1; i <= getNZone(); i++)
+            for (int i = 0; i < getNZone(); i++)
                 corda += getCordaTratto(h, i);
             return corda;
         }
@@ -1152,7 +1153,7 @@ namespace selbeZa
         }
         public override double getHTot()
         {
-            return (Base * Altezza / 2);
+            return (Altezza);
         }
         public override double getCordaMax()
         {
@@ -1213,7 +1214,7 @@ namespace selbeZa
         }
         public override double getHTot()
         {
-            return (Base * Altezza / 2);
+            return (Altezza);
         }
         public override double getCordaMax()
         {
