@@ -54,9 +54,9 @@ namespace selbeZa
         }
         public override bool recalc(string name)
         {
-            if ((tpr - tpu) == 0 || (ta - tf) == 0) return true;
+            if ((tpr + tpu) == 0 || (ta - tf) == 0) return true;
             double Qc = Consumo * (tu - tf);
-            double portac = Qc / (tpr - tpu);
+            double portac = Qc / (tpr + tpu);
             double Volac = portac * tpr;
             double volume = Volac / (ta - tf);
             double tm = (ta + tf) / 2d;

@@ -93,15 +93,15 @@ namespace Core.Tests
         [Fact]
         public void HotWaterStorageVolume()
         {
-            // G5, selviRenBoiler.recalc: Qc = 600 l * (40-10) = 18000; peak flow = 18000/(2-1.5) = 36000 /h
-            // volume = 36000*2/(60-10) = 1440 l; coil S = 36000/(520*(80-35)) = 1.5385 m2 on the first calculation
+            // G5, selviRenBoiler.recalc: Qc = 600 l * (40-10) = 18000; peak flow = 18000/(2+1.5) = 5142.857 /h
+            // volume = 5142.857*2/(60-10) = 205.714 l; coil S = 5142.857/(520*(80-35)) = 0.2198 m2 on the first calculation
             csiComponent c = Start.Calculator();
             selviRenBoiler b = Start.AddObject(c, new selviRenBoiler(c));
             b.Consumo = 600; b.tu = 40; b.tf = 10; b.tpu = 1.5; b.tpr = 2; b.ta = 60; b.tms = 80; b.K = 520;
             b.ExecuteAction(null, 99, 0, 0, "");
-            Assert.Equal(36000, b.Qh, 6);
-            Assert.Equal(1440, b.Volume, 6);
-            Assert.Equal(1.5385, b.S, 4);
+            Assert.Equal(5142.857143, b.Qh, 6);
+            Assert.Equal(205.714286, b.Volume, 6);
+            Assert.Equal(0.2198, b.S, 4);
         }
 
         [Fact]
