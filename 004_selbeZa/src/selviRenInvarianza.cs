@@ -192,6 +192,7 @@ namespace selbeZa
                 // Depth in m times St in m^2 gives the rain volume in m^3: 73.9 mm on 10000 m^2 is
                 // 739 m^3.
                 setVar("Vp", hp/1000 * St);
+                setVar("phi", (SupImp + SupPerm) > 0 ? phiPost / (SupImp + SupPerm) : 0);
                 setVar("Ve", Vp * phi);
                 // Pipe flow in l/s converted to m^3/s and run for tp hours: 7.51 l/s for 2 h gives
                 // 54.1 m^3.
