@@ -148,7 +148,7 @@ namespace selbeZa
             {
                 s = (csiStratoTerreno)vsc[i - 1];
                 //Per dare coerenza ai calcoli lo strato sotto al paramento del muro esco con un errore
-                if (s.s < muro.Hpar + muro.Hestm)
+                if (i == 1 && s.s < muro.Hpar + muro.Hestm)
                 {
                     csiActionCommand.ShowMessage(component, this, "Il terreno deve avere il primo strato maggiore dell'altezza del muro");
                     return true;
