@@ -1,6 +1,6 @@
 /*
- * Checks whether a roof's downpipes can carry its runoff. recalc clears the result, stops if no
- * diameter is set, then stores the capacity of one downpipe and the converted rain intensity r. It
+ * Checks whether a roof's downpipes can carry its runoff. recalc clears the result, stores the
+ * converted rain intensity r, stops if no diameter is set, then stores the capacity of one downpipe. It
  * then compares total downpipe capacity with total runoff. Qtot and Qmaxtot are worked out from
  * stored values each time they are read, so r and Qmax must be stored first. Input setters store a
  * value only if it is in range, and otherwise show the allowed range.
@@ -60,15 +60,15 @@ public class selviRenPluviali : selviRenObject
 		// stale values.
 		setVarS("Verifica", "-");
 		setVar("Qmax", 0);
+		// Since 1 mm/h equals 1 l/h per m², dividing by 3600 gives l/s per m². For example, 180
+		// mm/h gives 0.05.
+		setVar("r", ip / 3600.0);	// mm/h -> l/s
 		// The setter only accepts 80 to 300, so a diameter of 0 means none has been stored.
 		if (Diametro == 0)
 			return true;
 
 		double qmaxPluviale = libf_QMeteoriche.calcQmaxPluviale(Diametro, Riempimento, 0.25);
 		setVar("Qmax", qmaxPluviale);
-		// Since 1 mm/h equals 1 l/h per m², dividing by 3600 gives l/s per m². For example, 180
-		// mm/h gives 0.05.
-		setVar("r", ip / 3600.0);	// mm/h -> l/s
 		// Example: a 200 m² area at r 0.05 gives Qtot 10 l/s. Two downpipes of 4 l/s each give
 		// Qmaxtot 8, which is below 10, so the check fails. Equal values pass.
 		if (Qmaxtot < Qtot)
