@@ -103,6 +103,7 @@ namespace selbeZa
         public override point3D[] loadCoords(int drawmode)
         {
             tCoords = loadTCoords();
+            if (tCoords == null) return null;
             coords = new point3D[tCoords.Length];
             for (int ii = 1; ii <= tCoords.Length; ii++) coords[ii - 1] = new point3D(tCoords[ii - 1].x, tCoords[ii - 1].y, tCoords[ii - 1].z);
             return coords;
@@ -219,7 +220,16 @@ namespace selbeZa
             }
 
             List<double> lati = new List<double>();
-            for (int ii = 1; ii <= nLati; ii++) lati.Add(Convert.ToDouble(field[ii - 1]));
+            double d;
+            for (int ii = 1; ii <= nLati; ii++)
+            {
+                if (!double.TryParse(field[ii - 1], out d))
+                {
+                    setVar("Stato", "Misure degli lati non corretto");
+                    return true;
+                }
+                lati.Add(d);
+            }
 
 
             tAngle.b0200 = false;
@@ -235,7 +245,15 @@ namespace selbeZa
             }
 
             List<tAngle> angoli = new List<tAngle>();
-            for (int ii = 1; ii <= nAngoli; ii++) angoli.Add(new tAngle(Convert.ToDouble(field[ii - 1]), mAngle.cent));
+            for (int ii = 1; ii <= nAngoli; ii++)
+            {
+                if (!double.TryParse(field[ii - 1], out d))
+                {
+                    setVar("Stato", "Misure degli angoli non corrette");
+                    return true;
+                }
+                angoli.Add(new tAngle(d, mAngle.cent));
+            }
 
             tPoint vA = new tPoint(EstA, NordA);
             tPoint vB = new tPoint(EstP1, NordP1);
@@ -257,7 +275,7 @@ namespace selbeZa
 
         public int getNumVerticiInterni()
         {
-            String[] field = Vertici.Split(' ', ',', ';');
+            String[] field = Vertici.Split(new char[] { ' ', ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
             if (field == null) return 0;
             else return field.Length;
         }
