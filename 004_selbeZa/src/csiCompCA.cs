@@ -4,8 +4,8 @@
  * its inputs and results by name through getVarD, getVarS and setVar. A check's recalc builds a
  * new sezRettCA from Base, Altezza and the tensile and compressed steel areas. It then sets
  * material values and covers on sezStructCA, runs one calculation and writes the results back with
- * unit conversions. If the calculation throws, recalc shows a message and returns false; errors
- * while storing results are swallowed and recalc still returns true.
+ * unit conversions. If the calculation or storing the results throws, recalc shows a message and
+ * returns false.
  */
 using System;
 using System.ComponentModel;
@@ -345,9 +345,10 @@ namespace selbeZa
             }
             catch
             {
+                csiActionCommand.ShowMessage(component, this, "Errore interno SLE");
+                return false;
             }
 
-            // Also reached when storing the results throws, because the outer catch is empty.
             return true;
         }
 
@@ -580,6 +581,8 @@ namespace selbeZa
             }
             catch
             {
+                csiActionCommand.ShowMessage(component, this, "Errore interno SLE");
+                return false;
             }
 
             return true;
@@ -760,6 +763,8 @@ namespace selbeZa
             }
             catch
             {
+                csiActionCommand.ShowMessage(component, this, "Errore interno SLU");
+                return false;
             }
 
             return true;
@@ -946,6 +951,8 @@ namespace selbeZa
             }
             catch
             {
+                csiActionCommand.ShowMessage(component, this, "Errore di calcolo");
+                return false;
             }
 
             return true;
