@@ -78,13 +78,13 @@ namespace selbeZa
                 setVar("D", 600);
             if (Hg == 0)
                 setVar("Hg", 70);
-            if (DYc == 3)
+            if (DYc == 0)
                 setVar("DYc", 3);
-            if (DYd == 12)
+            if (DYd == 0)
                 setVar("DYd", 12);
-            if (L == 50)
+            if (L == 0)
                 setVar("L", 50);
-            if (P == 4)
+            if (P == 0)
                 setVar("P", 4);
             if (AttacchiMax == 0)
                 setVar("AttacchiMax", 4);
