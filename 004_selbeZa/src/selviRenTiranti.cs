@@ -88,7 +88,7 @@ namespace selbeZa
             get { return getVarI("n_tref"); }
         }
 
-        [SdM(uSdM.cmq, uSdM.cmq)]
+        [SdM(uSdM.mmq, uSdM.mmq)]
         [DisplayName("Area complessiva"), Description("Area complessiva dell'acciaio"), Category(catAcciaio)]
         public double At
         {
@@ -234,7 +234,7 @@ namespace selbeZa
         }
 
         /* Verifica aderenza malta-acciaio */
-        [SdM(uSdM.cm, uSdM.inch)]
+        [SdM(uSdM.mm, uSdM.inch)]
         [DisplayName("Somma diametri dei trefoli"), Description("Somma dei diametri dei trefoli"), Category(catAderenzaMA)]
         public double d
         {
