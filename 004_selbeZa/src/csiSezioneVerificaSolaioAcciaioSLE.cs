@@ -53,7 +53,7 @@ namespace selbeZa
 			return 1103;
 		}
 		public override int csiParent(){
-			return 439;
+			return 595;
 		}
 		public override string[] csiParentRelation(){
 			string[] s = {"Sezione","Nome"};
