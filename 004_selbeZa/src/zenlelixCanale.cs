@@ -445,6 +445,8 @@ public class csiCanale : csiEMTFluido
         Zini = csiParser.resolveD(component, "ReteDeflusso.Zini");
 
         System.IO.StreamReader sfile = new System.IO.StreamReader(filename);
+        try
+        {
         string line = sfile.ReadLine();   //intestazione
         line = sfile.ReadLine();
         while (!Object.Equals(line, null))
@@ -471,14 +473,14 @@ public class csiCanale : csiEMTFluido
                 int c = 0;
                 for (int i = 1; i <= xy.Length; i+=2)
                 {
-                	coords[c]= new point3D(Convert.ToDouble(xy[i-1]), Convert.ToDouble(xy[i]));
+                	coords[c]= new point3D(Convert.ToDouble(xy[i-1], System.Globalization.CultureInfo.InvariantCulture), Convert.ToDouble(xy[i], System.Globalization.CultureInfo.InvariantCulture));
                 	c++;
                 }
 
                 cnl.saveCoords(0, coords);
 
                 // Tipologia
-                if (vals[2][0].Equals('?'))
+                if (vals[2].StartsWith("?"))
                 {
                     // associazione a "campi E" (se esiste la tipologia associata ai campi altrimenti lascio il valore di default)
                     csiTipologia tip = findTipologia(vals[2].Substring(1));
@@ -505,7 +507,11 @@ public class csiCanale : csiEMTFluido
             }
             line = sfile.ReadLine();
         }
-        sfile.Close();
+        }
+        finally
+        {
+            sfile.Close();
+        }
 
         return true;
     }
@@ -661,6 +667,7 @@ public class csiCanale : csiEMTFluido
         get
         {
             createSez();
+            if (Object.Equals(sez, null)) return setVarD("V", 0);
             return setVarD("V", sez.getVu(this.h, this.pendenza_calc/100.0));
         }
         set { setVarRange("V", value); }
@@ -778,7 +785,7 @@ public class csiCanale : csiEMTFluido
         get
         {
             createSez();
-            return setVarD("Vc", sez.getVc(h));
+            return setVarD("Vc", sez.getVc(hc));
         }
     }
 
@@ -1016,6 +1023,7 @@ public class csiCanale : csiEMTFluido
         //ks derivante dal tipo di formulaPL
         this.setVarD("K", getK(FormulaPL));
 
+        sez = null;
         if (forma.Tipo.StartsWith("Rettangolare"))
 		{
 			sez = new sezRett("S", forma.getLunghezza(uSdM_L.m), forma.getAltezza(uSdM_L.m), 0.0, tPL, this.K);
