@@ -85,7 +85,9 @@ namespace selbeZa
         {
             if (mode == checkMode.verify)
             {
-                double eps = getTipologia().getParameter("Kcw");
+                csiTipologia tip = getTipologia();
+                if (Equals(tip, null)) return base.getCheck(mode);
+                double eps = tip.getParameter("Kcw");
                 if (eps <= 0 || eps > 1)
                     return csiCheck.getFalse("Valore della scabrezza non corretto ]0;1]: " + eps.ToString("0.##"));
                 else if (eps > 0.2)
@@ -435,10 +437,14 @@ namespace selbeZa
         {
             double result = 0;
             double Qi,delta_p,H,Js;
-            double Kcw = getTipologia().getParameter("Kcw");
+            csiTipologia tip = getTipologia();
+            csiEdificio edificio = getEdificio();
+            if (Equals(tip, null) || Equals(edificio, null))
+                return result;
+            double Kcw = tip.getParameter("Kcw");
             if (Kcw == 0)
                 Kcw = 1;
-            double[] aQPIani = getEdificio().getQuotePiani();
+            double[] aQPIani = edificio.getQuotePiani();
             if (Equals(aQPIani, null))
                 return result;
             for (int i = 1; i<aQPIani.Length; i++)
