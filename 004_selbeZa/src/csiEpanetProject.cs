@@ -434,7 +434,7 @@ namespace selbeZa
             }              
 
             if (fileinp != null) File.WriteAllLines(filename, fileinp);
-            return true;
+            return fileinp != null;
         }
 
         public EPANET makeModelEPANET()
@@ -623,7 +623,7 @@ namespace selbeZa
 
             string[] s = new string[4];
             for (int i = 1; i <= 4; i++)
-                s[i - 1] = epanet.FromSI_L(bounds[i - 1]).ToString("0.##");
+                s[i - 1] = epanet.FromSI_L(bounds[i - 1]).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
 
             epanet.addBackdropEntry("DIMENSIONS", s);
 
@@ -647,6 +647,8 @@ namespace selbeZa
             TextWriter tw = File.CreateText(filename);
 
             if (Equals(tw, null)) return;
+            try
+            {
 
             string idObj;
 
@@ -721,8 +723,11 @@ namespace selbeZa
                     tw.WriteLine(t + ";" + idObj + ";Status=" + st.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture));
                 }
             }
-
-            tw.Close();
+            }
+            finally
+            {
+                tw.Close();
+            }
 
             component.clearData((int)csiDataStore.ObjTypes.csiEpanetWaterResults);
 
@@ -789,6 +794,7 @@ namespace selbeZa
             string output = process.StandardOutput.ReadToEnd();
             component.addCommentMessage(output);
             process.WaitForExit();
+            process.Dispose();
             component.executeProcess = 80;
             component.executeProcessLabel = "Processo eseguito...";
 
