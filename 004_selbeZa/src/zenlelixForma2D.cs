@@ -242,8 +242,8 @@ namespace selbeZa
             }
             else if (Tipo.StartsWith("Trapezia"))
             {
-                double l = this.getLunghezza(uSdM_L.cm);
-                double a = this.getAltezza(uSdM_L.cm);
+                double l = this.getLunghezza(u);
+                double a = this.getAltezza(u);
                 double dh = a * Math.Tan(this.getInclinazione() * Math.PI / 180);
                 ret.Add(new point2D(-dh, a));
                 ret.Add(new point2D(0, 0));
@@ -274,9 +274,9 @@ namespace selbeZa
                 {
                     double dx = dv * Math.Cos(ca * Math.PI / 180);
                     double dy2 = dv * Math.Sin(ca * Math.PI / 180);                   
-                    ret.Add(new point2D(dl + dv - dx, -dy2));
+                    ret.Add(new point2D(dl + dv - dx, -dy - dy2));
                 }
-                ret.Add(new point2D(dl + diametro + dl, -dy));
+                ret.Add(new point2D(dl + diametro + dl, 0));
                 ret.Add(new point2D(dl + diametro + dl, h));
                 ret.Add(new point2D(0, h));
                 ret.Add(new point2D(0, 0));
@@ -445,9 +445,9 @@ namespace selbeZa
         {
             string[] ss = parameters.Split(';');
             if (ss == null) return ;
+            setVar("Tipo", ss[0]);
             if (ss.Length < 2) return;
 
-            setVar("Tipo", ss[0]);
             if (Tipo.Equals("Circolare piena"))
                 Diametro = ExtConvert.ToDouble(ss[1]);
             else if (Tipo.StartsWith("Rettangolare") && ss.Length >= 2)
@@ -590,7 +590,7 @@ namespace selbeZa
             else if (Tipo.Equals("Scatolare"))
                 return Tipo + ";" + ExtConvert.ToString(Lunghezza, 4) + ";" + ExtConvert.ToString(this.Larghezza) + ";" + ExtConvert.ToString(this.Pendenza) + ";" + ExtConvert.ToString(this.Spessore);
             else if (Tipo.StartsWith("Scatolare con fondello"))
-                return Tipo + ";" + ExtConvert.ToString(Lunghezza, 4) + ";" + ExtConvert.ToString(this.Larghezza) + ";" + ExtConvert.ToString(this.Diametro/2) + ";" + ExtConvert.ToString(this.Pendenza) + ";" + ExtConvert.ToString(this.Spessore);
+                return Tipo + ";" + ExtConvert.ToString(Lunghezza, 4) + ";" + ExtConvert.ToString(this.Larghezza) + ";" + ExtConvert.ToString(this.Diametro) + ";" + ExtConvert.ToString(this.Pendenza) + ";" + ExtConvert.ToString(this.Spessore);
             else if (Tipo.Equals("Ovoidale"))
                 return Tipo + ";" + ExtConvert.ToString(this.Diametro, 4) + ";" + ExtConvert.ToString(this.Spessore);
             else if (Tipo.Equals("Rettangolare aperta"))
