@@ -281,9 +281,9 @@ namespace selbeZa
 			for(int i = 1; i <= coords.Length; i++)
 			{
 				 if(i > 1) svertici += ";";
-				 svertici += coords[i - 1].x.ToString() + ";"
-				 + coords[i - 1].y.ToString() + ";"
-                 + coords[i - 1].z.ToString();
+				 svertici += coords[i - 1].x.ToString(component.csiCulture) + ";"
+				 + coords[i - 1].y.ToString(component.csiCulture) + ";"
+                 + coords[i - 1].z.ToString(component.csiCulture);
 			}
 			setVar("Coordinate", svertici);
 			this.coords = coords;
@@ -301,7 +301,7 @@ namespace selbeZa
             setVar("Y", old.Y);
             setVar("Z", old.Z);
             coords = old.loadCoords(0);
-            if (!Equals(coords, null)) saveCoords(0, coords);
+            if (!Equals(coords, null)) saveCoords(0, Array.ConvertAll(coords, p => new point3D(p)));
             else
             {
                 syncronize(false);
@@ -577,6 +577,12 @@ namespace selbeZa
             double prog = 0;
             int i = getNearestVertex(mode, loadCoords(mode.drawmode), x, y, bLocal);
             if (i == 0) return prog;
+            if (!bLocal)
+            {
+                csiRifInfo rif = getRif(component.getDrawObject(mode.cadView));
+                x -= rif.x;
+                y -= rif.y;
+            }
 
             double dist = geometry.getDist(x, y, coords[i - 1].x, coords[i - 1].y);
             double ang = 0; 
@@ -608,7 +614,7 @@ namespace selbeZa
 		/// <param name="i">Numero del vertice.</param>
 		public void splitByVertex(csiDrawMode mode, int i)
 		{
-			csiElement pos = (csiElement)clone();
+			csiHECRASReach pos = (csiHECRASReach)clone();
 			if(!Equals(pos, null))
 			{
 				pos.setDefault();
@@ -664,7 +670,7 @@ namespace selbeZa
 			double rot1 = 0;
 			double rot2 = 0;
 			if(Equals(coords, null)) coords = loadCoords(0);
-			if(i > 1 && coords.Length >= i + 1) rot1 = Math.Atan2(coords[i - 1].y - coords[i - 2].y, coords[i - 1].x - coords[i - 2].x)*180/Math.PI;
+			if(i > 1 && coords.Length >= i) rot1 = Math.Atan2(coords[i - 1].y - coords[i - 2].y, coords[i - 1].x - coords[i - 2].x)*180/Math.PI;
 			if(i < coords.Length) rot2 = Math.Atan2(coords[i].y - coords[i - 1].y, coords[i].x - coords[i - 1].x)*180/Math.PI;
             if (pos == 0)
 			{
@@ -809,7 +815,7 @@ namespace selbeZa
                     return pt;
                 }
             }
-            return new point3D(coords[0].x, coords[0].y, 0);
+            return new point3D(coords[coords.Length - 1].x, coords[coords.Length - 1].y, 0);
         }
 
 		/// <summary>
@@ -1133,6 +1139,7 @@ namespace selbeZa
 			    else if(action == -1)		    // modificato contorno da editor
 			    {
 				    setVar("Coordinate", param3);
+				    coords = null;
 				    return true;
 			    }
 			    else if(action == -2)		    // infittisce vertici
