@@ -667,7 +667,7 @@ namespace selneNor
           return pt;
         }
       }
-      return new core.point3D(coords[0].x, coords[0].y, 0);
+      return new core.point3D(coords[coords.Length - 1].x, coords[coords.Length - 1].y, 0);
     }
 
     public static string[] getConvergentElements(zenlelixObject[] elements, core.point3D pt, double prec, string excludeName)
