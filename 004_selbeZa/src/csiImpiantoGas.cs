@@ -266,7 +266,7 @@ namespace selbeZa
             if (count > 0) component.addMessage(component.getObject(checklist[i - 1]).objectListName() + " n." + count.ToString());
          }
 
-         int nconsegna = component.getDataCount(591);
+         int nconsegna = component.getDataCount(591) + component.getDataCount(590);
          component.executeProcessLabel = "Check consegna(" + nconsegna.ToString() + ")";
 
          if (nconsegna != 1) component.addWarning("Warning: deve esistere una consegna o un serbatoio");
@@ -402,7 +402,7 @@ namespace selbeZa
                ptOld = perElimare;
                ImpGasNet.Tratto nuovoTratto1 = null;
                double dq = 0;
-               for (int j = 1; j <= piani.Length; j++)
+               for (int j = 1; piani != null && j <= piani.Length; j++)
                {
                   csiPiano piano = (csiPiano)piani[j - 1];
                   if (j == 1) nodo1 = net.addNodoInterno(obj1.getPoint(modoElaborazione), minLinkLength, obj1.getLinkName());
