@@ -547,7 +547,7 @@ namespace selbeZa
 		public bool calcolaReteInferiore() {
 			condotte = component.getObjects(csiConstants.TIPO_condotta_idrica);
 			pozzetti = component.getObjects(csiConstants.TIPO_pozzetto_acquedotto);
-			if(!Object.Equals(pozzetti, null) && pozzetti.Length == 0) {
+			if(Object.Equals(pozzetti, null) || pozzetti.Length == 0) {
 				component.addError("Error: Non sono presenti pozzetti impossibile calcolare la rete inferiore");
 				return false;
 			}
