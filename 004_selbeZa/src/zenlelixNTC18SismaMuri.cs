@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace selbeZa
 {
@@ -48,13 +49,13 @@ namespace selbeZa
             NTC18.Sisma.suolo = Suolo;
 
             //calcoli per SLV
-            double Bslv = Convert.ToDouble(Beta_SLV);
+            double Bslv = Convert.ToDouble(Beta_SLV, CultureInfo.InvariantCulture);
             if (Bslv == 1.0) setVar("Beta_Rib", Math.Round(Bslv, 4)); else setVar("Beta_Rib", Math.Round(1.5 * Bslv, 4));
             setVar("Beta_Stab", Math.Round(getBetaStab(ag_SLV / 9.81), 4));
 
             // per condizioni di SLV
             NTC18.Sisma.ag = ag_SLV;
-            NTC18.Sisma.beta = Convert.ToDouble(Beta_SLV);
+            NTC18.Sisma.beta = Convert.ToDouble(Beta_SLV, CultureInfo.InvariantCulture);
             NTC18.Sisma.calc();
             setVar("Kh_SLV", Math.Round(NTC18.Sisma.Kh, 4));
             setVar("Kv_SLV", Math.Round(NTC18.Sisma.Kv, 4));
@@ -71,7 +72,7 @@ namespace selbeZa
 
             // Calcoli per SLD
             NTC18.Sisma.ag = ag_SLD;
-            NTC18.Sisma.beta = Convert.ToDouble(Beta_SLD);
+            NTC18.Sisma.beta = Convert.ToDouble(Beta_SLD, CultureInfo.InvariantCulture);
             NTC18.Sisma.calc();
             setVar("Kh_SLD", Math.Round(NTC18.Sisma.Kh, 4));
             setVar("Kv_SLD", Math.Round(NTC18.Sisma.Kv, 4));
