@@ -80,7 +80,7 @@ namespace selbeZa
                     double tav_wei = t.getParameter("tav_ps") / 100.0; // in kN\dmc
                     double cls_al_wei = t.getParameter("cls_ps") / 100.0; // in kN\dmc
                     csiCaricoElementare.add(component, "tavelloni " + tav_h.ToString() + "cm a " + tav_wei.ToString() + "kN/mc", (tav_h / 100.0) * tav_wei, csiCaricoElementare.LinkDefault);
-                    double cls_h = t.Forma2D.getLarghezza(uSdM_L.m) - tav_h;
+                    double cls_h = t.Forma2D.getLarghezza(uSdM_L.cm) - tav_h;
                     if (cls_h > 0) csiCaricoElementare.add(component, "cls alleggerito " + cls_h.ToString() + "cm a " + cls_al_wei.ToString() + "kN/mc", (cls_h / 100.0) * cls_al_wei, csiCaricoElementare.LinkDefault);
                 }
             }
@@ -102,6 +102,7 @@ namespace selbeZa
         public override double[] getDimDrawSezione()
         {
             csiTipologia t = getTipologia();
+            if (Object.Equals(t, null)) return null;
             csiTipologia p = component.getTipologia(t.getParameterS("profilato"), true);
             if (Object.Equals(p, null)) return null;
             return new double[] { p.Forma2D.getLarghezza(uSdM_L.m), t.getParameter("trave_It"), p.Forma2D.getLunghezza(uSdM_L.m), 0, t.getParameter("tav_h") }; 
