@@ -51,14 +51,14 @@ namespace selbeZa
                 if (bRif)
                 {
                     if (Z != null)
-                        pts[i - 1] = new point3D(x - rif.x / pow, y - rif.y / pow, Z[0]);
+                        pts[i - 1] = new point3D(x - rif.x / pow, y - rif.y / pow, Z.Length >= i ? Z[i - 1] : Z[0]);
                     else
                         pts[i - 1] = new point3D(x - rif.x / pow, y - rif.y / pow);
                 }
                 else
                 {
                     if (Z != null)
-                        pts[i - 1] = new point3D(x, y, Z[0]);
+                        pts[i - 1] = new point3D(x, y, Z.Length >= i ? Z[i - 1] : Z[0]);
                     else
                         pts[i - 1] = new point3D(x, y);
                 }
@@ -860,7 +860,7 @@ namespace selbeZa
             double rotzS = 0;
             if (object.Equals(elem.coords, null))
                 elem.coords = elem.loadCoords(0);
-            if (i > 1 && elem.coords.Length >= i + 1)
+            if (i > 1 && elem.coords.Length >= i)
                 rotzP = Math.Atan2(elem.coords[i - 1].y - elem.coords[i - 2].y, elem.coords[i - 1].x - elem.coords[i - 2].x) * 180 / Math.PI;
             if (i < elem.coords.Length)
                 rotzS = Math.Atan2(elem.coords[i].y - elem.coords[i - 1].y, elem.coords[i].x - elem.coords[i - 1].x) * 180 / Math.PI;
@@ -1019,7 +1019,7 @@ namespace selbeZa
                     prog_def += geometry.getDist(elem.coords[i-1],elem.coords[i-2],!b3D);
                 if (prog_def - prog > 0)
                 {
-                    double ro = prog - getProg(elem, i - 1, !b3D);
+                    double ro = prog - getProg(elem, i - 1, b3D);
                     point3D pt = new point3D(0, 0);
                     double rot3d = Math.Atan2(elem.coords[i-1].y - elem.coords[i-2].y, elem.coords[i-1].x - elem.coords[i-2].x);
                     pt.x = elem.coords[i-2].x + ro * Math.Cos(rot3d);
@@ -1028,7 +1028,7 @@ namespace selbeZa
                     return pt;
                 }
             }
-            return new point3D(elem.coords[0].x, elem.coords[0].y, 0);
+            return new point3D(elem.coords[elem.coords.Length - 1].x, elem.coords[elem.coords.Length - 1].y, elem.coords[elem.coords.Length - 1].z);
         }
 
         public static double getZByProg(csiProduct elem, double prog, bool b3D)
