@@ -278,17 +278,17 @@ namespace selbeZa
 
             int linkPos = Convert.ToInt16(LinkPos);    
             point3D puntodraw = int1.coords[linkPos-1];
-            csiForma2D csiForma2D=int1.getTipologia().Forma2D;
+            tipologiaLink = int1.getTipologia();
+            if (object.Equals(tipologiaLink, null)) { mode.cadView.changeLayer(prevLayer); return; }
+            csiForma2D csiForma2D=tipologiaLink.Forma2D;
             lafascia1Scavo = csiForma2D.Larghezza;
             lafascia2Scavo = csiForma2D.Lunghezza;
             dialayer = csiForma2D.Diametro;
             tipoForma = csiForma2D.Tipo;
-            tipologiaLink = int1.getTipologia();
             
             Double puntodraw2 = puntodraw.z * 100.0;
-            if (object.Equals(tipologiaLink, null)) return;
             csiTipo tipologiaScavo=component.getTipo("Sezioni scavo", int1.TipologiaScavo);
-            if (object.Equals(tipologiaScavo, null)) return;
+            if (object.Equals(tipologiaScavo, null)) { mode.cadView.changeLayer(prevLayer); return; }
             Double largscavo = tipologiaScavo.getParameter("Bo");
             Double pendscavo = tipologiaScavo.getParameter("beta");
             Double spess_usura = tipologiaScavo.getParameter("sp_usura");
