@@ -259,7 +259,7 @@ namespace selbeZa
                 csiProduct obj = (csiProduct)elem.getCsiObject(component);
                 if (!obj.checkSection(this))
                 {
-                    break;
+                    continue;
                 }
                 double dy = getDist(obj);
                 if (dy <= 0)
