@@ -293,39 +293,39 @@ namespace selbeZa
             {
                 if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
                     return 0.6;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[1]))
                     return 0.7;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[2]))
                     return 0.8;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[3]))
                     return 0.9;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[4]))
                     return 1;
             }
             else if (ClasseServizio.Equals(NTC18._ListofClasseServizio[1])) //Servizio 2
             {
                 if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
                     return 0.6;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[1]))
                     return 0.7;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[2]))
                     return 0.8;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[3]))
                     return 0.9;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[4]))
                     return 1;
             }
             else if (ClasseServizio.Equals(NTC18._ListofClasseServizio[2])) //Servizio 3
             {
                 if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
                     return 0.5;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[1]))
                     return 0.55;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[2]))
                     return 0.65;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[3]))
                     return 0.7;
-                if (DurataCarico.Equals(NTC18._ListofDurataCarico[0]))
+                if (DurataCarico.Equals(NTC18._ListofDurataCarico[4]))
                     return 0.9;
             }
             return kmod;
@@ -345,7 +345,7 @@ namespace selbeZa
                 csiProduct csiObj = (csiProduct)el.getCsiObject(component);
                 if (!csiObj.checkSection(this))
                 {
-                    break;
+                    continue;
                 }
                 double dist = getDist(csiObj);
                 if (dist <= 0)
@@ -745,7 +745,7 @@ namespace selbeZa
                 tratto.setVar("Qvento", campo.Qvento);
                 tratto.Q = csiSezioneSolaio.solaio.getQ(c) / 100;
                 tratto.M1 = csiSezioneSolaio.solaio.getM1(c) / 100;
-                tratto.M2 = csiSezioneSolaio.solaio.getM1(c) / 100;
+                tratto.M2 = csiSezioneSolaio.solaio.getM2(c) / 100;
                 tratto.T1 = csiSezioneSolaio.solaio.getT1(c) / 100;
                 tratto.T2 = csiSezioneSolaio.solaio.getT2(c) / 100;
                 tratto.M12 = csiSezioneSolaio.solaio.getM12(c) / 100;
@@ -981,7 +981,7 @@ namespace selbeZa
         {
             get
             {
-                return setVarD("fyt", fyk / Math.Sqrt(3 * getGammaMatSLU()[0]));
+                return setVarD("fyt", fyk / (Math.Sqrt(3) * getGammaMatSLU()[0]));
             }
         }
         [SdM(uSdM.N_mmq, uSdM.N_mmq)]
