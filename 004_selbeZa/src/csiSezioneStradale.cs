@@ -99,18 +99,24 @@ namespace selbeZa
             {
                 string prevname = od.DataSetName;
                 System.IO.StreamWriter sw = new System.IO.StreamWriter(filename);
-                sw.WriteLine("<SagomeDataSet>");
-                // sezione
-                od.DataSetName = "SezioneStradaleDataSet";
-                dt.WriteXml(sw);
-                sw.WriteLine("");
-                // elementi
-                od.DataSetName = "ElementoSezioneStradaleDataSet";
-                dt2.WriteXml(sw);
-                sw.WriteLine("");
-                sw.WriteLine("</SagomeDataSet>");
-                sw.Close();
-                od.DataSetName = prevname;
+                try
+                {
+                    sw.WriteLine("<SagomeDataSet>");
+                    // sezione
+                    od.DataSetName = "SezioneStradaleDataSet";
+                    dt.WriteXml(sw);
+                    sw.WriteLine("");
+                    // elementi
+                    od.DataSetName = "ElementoSezioneStradaleDataSet";
+                    dt2.WriteXml(sw);
+                    sw.WriteLine("");
+                    sw.WriteLine("</SagomeDataSet>");
+                }
+                finally
+                {
+                    sw.Close();
+                    od.DataSetName = prevname;
+                }
             }
             return true;
         }
