@@ -601,7 +601,7 @@ namespace selbeZa
         {
             if (territorio == null)
                 territorio = (csiTerritorio)component.getTerritorio();
-            point3D[] res = new point3D[2 * N + 1];
+            point3D[] res = null;
             double passo = Lm / N;
             elem = getElemento();
             if (elem.GetType().Name.Equals("csiStrada") || elem.GetType().Name.Equals("csiCanale") || elem.GetType().Name.Equals("csiCollettoreScarico") || elem.GetType().Name.Equals("csiCondotta"))
@@ -611,6 +611,7 @@ namespace selbeZa
                 retta tangente = csiRappresentazioneMultiLinea.getTangenteByProg(emt, prog, true);
                 if (tangente != null)
                 {
+                    res = new point3D[2 * N + 1];
                     point3D pAsse = csiRappresentazioneMultiLinea.getPointByProg(emt, prog, true);
                     s = new retta(false);
                     s.rettaPerp(pAsse.x, pAsse.y, tangente);
@@ -632,6 +633,7 @@ namespace selbeZa
             else if (elem.GetType().Name.Equals("csiElementoTracciato"))
             {
                 csiElementoTracciato et = (csiElementoTracciato)elem;
+                res = new point3D[2 * N + 1];
                 if (et.Tipo.Equals("rettifilo"))
                 {
                     r = new retta(et.xT1, et.yT1, et.xT2, et.yT2, true);
@@ -711,6 +713,8 @@ namespace selbeZa
                     }
                 }
             }
+            if (res == null)
+                return null;
             List<point3D> lista = new List<point3D>(res);
             lista.Reverse();
             return lista.ToArray();
@@ -973,7 +977,10 @@ namespace selbeZa
             territorio = (csiTerritorio)(component.getObject(113, 1));
             elem = csiObjectLink.getCsiObject(component, Link);
             if (elem == null)
+            {
+                mode.cadView.changeLayer(oldLayer);
                 return;
+            }
             // disegno in pianta
             if ((Progressiva >= 0) && (elem.csiType() == 192 || elem.csiType() == 127 || elem.csiType() == 124 || elem.csiType() == 115))
             {
@@ -1227,7 +1234,7 @@ namespace selbeZa
                 else if (emt.getTipologia().Forma2D.Tipo.StartsWith("Trapezia"))
                     d = H + E;
 
-                double ft = 0, fM = 0;
+                double ft = 0, fM = qp;
                 if (getExt().Equals("fgn"))
                 {
                     // se devo tenere conto dello spessore allora in pratica devo calcolarmi la quota
