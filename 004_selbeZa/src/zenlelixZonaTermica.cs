@@ -157,7 +157,7 @@ namespace selbeZa {
             get
             {
                 if (Vlordo > 0)
-                    return setVarD("SV", Apav / Vlordo);
+                    return setVarD("SV", calcS() / Vlordo);
                 return this.setVarD("SV", 0);
             }
         }
