@@ -34,7 +34,8 @@ namespace selbeZa
             if(!initvalue.Equals("") && ! initvalue.Equals("0"))
                 split(initvalue);
 
-            calcAf(_diametro);
+            if (_diametro > 0)
+                calcAf(_diametro);
         }
         public void split(string sstaffe)
         {
