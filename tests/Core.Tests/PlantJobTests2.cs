@@ -27,9 +27,10 @@ namespace Core.Tests
         [Fact]
         public void ThermalZoneEnergyLimitAndClass()
         {
-            // G14: GG = 2000 is zone index 6 (1401-2100): S/V = Apav/Vlordo = 100/1000 = 0.1 <= 0.2,
+            // G14: GG = 2000 is zone index 6 (1401-2100): S/V = dispersing surface/Vlordo = 100/1000 = 0.1 <= 0.2,
             // EPi limit = (21.3 + 34)/2 = 27.65 kWh/m2 year, class D (25.2 <= 27.65 < 31.5)
             csiComponent c = Start.Calculator(Start.Record);
+            Start.AddObject(c, new csiElementoDisperdente(c)).Superficie = 100;
             csiZonaTermica z = Start.AddObject(c, new csiZonaTermica(c));
             z.GG = 2000; z.Apav = 100; z.Vlordo = 1000;
             Assert.Equal(27.65, z.Epi_limite, 6);

@@ -80,8 +80,8 @@ namespace Core.Tests
             foreach (csiDiramazioneIdrico d in new[] { d1, d2 }) { d.Tipo = "acqua fredda"; d.Origine = col.getLinkName(); d.Tipologia = "MS16"; }
             d1.Recapito = lav.getLinkName(); d2.Recapito = wc.getLinkName();
             Assert.True(Start.Run(c.getObject(csiConstants.TIPO_impianto_idrico, 1), "Verifica"));
-            // no riser, heater or manhole feeds the collector: no supply head, the fixtures' check finds 0 m < Pmin 5 m
-            Assert.Contains("Warning: WC.S2 P.fredda insufficiente (0) ", c.messages.Select(m => m.msg));
+            // no riser, heater or manhole feeds the collector: with no wells the external network cannot be computed
+            Assert.Contains("Error: Non sono presenti pozzetti impossibile calcolare la rete inferiore", c.messages.Select(m => m.msg));
             Assert.Equal(4, c.getObject(col.csiType(), 1).getVarD("UCf"), 6);
             Assert.Equal(0.3, d2.Qo, 6);
             Assert.Equal(1.492, d2.getVarD("V"), 3);
