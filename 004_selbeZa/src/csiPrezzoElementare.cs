@@ -287,11 +287,11 @@ namespace selbeZa
         public override bool loadExternalData(string filename)
         {
             // verifica 
-            if (filename.EndsWith(".xpwe"))
+            if (filename.EndsWith(".xpwe", StringComparison.OrdinalIgnoreCase))
                 loadXPWE(filename);
-            else if (filename.EndsWith(".xml"))
+            else if (filename.EndsWith(".xml", StringComparison.OrdinalIgnoreCase))
                 loadXML(filename);
-            else if (filename.EndsWith(".csv") || filename.EndsWith(".txt"))
+            else if (filename.EndsWith(".csv", StringComparison.OrdinalIgnoreCase) || filename.EndsWith(".txt", StringComparison.OrdinalIgnoreCase))
                 loadCSV(filename);
             else
                 return false;
