@@ -371,7 +371,7 @@ namespace selbeZa
 
         public override bool loadExternalData(string filename)
         {
-            if (filename.EndsWith(".csv") || filename.EndsWith(".txt"))
+            if (filename.EndsWith(".csv", StringComparison.OrdinalIgnoreCase) || filename.EndsWith(".txt", StringComparison.OrdinalIgnoreCase))
                 loadCSV(filename);
             else
                 return false;
