@@ -205,7 +205,7 @@ namespace selbeZa
 
             if (Mx == 0 && My == 0)
             {
-                Nu[0] = Larg * Alt * Rb_primo + (Asc + Ast) * Ra_star;
+                Nu[0] = (N > 0 ? Larg * Alt * Rb_primo : 0) + (Asc + Ast) * Ra_star;
                 if (N > 0)
                 {
                     xcl[0] = 10000.0; // cambio di segno

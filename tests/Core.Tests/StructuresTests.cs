@@ -24,5 +24,23 @@ namespace Core.Tests
             Assert.Equal(11.506, s.xcl[0], 2);
             Assert.Equal(205.03, s.Mu[0] / 100d / 100d, 1);
         }
+
+        [Fact]
+        public void RectangularRCSectionUnderAxialTensionCountsOnlyItsSteel()
+        {
+            // F4, pure axial load (Mx = My = 0) in tension, N < 0: the concrete carries none of it, Nu = (As + As') * fyd
+            // = (10 + 5) * 3913 = 58695 daN; Ks = Nu / |N| = 58695 / 20000 = 2.935 (with the concrete block it would count 255060 more)
+            sezStructCA.Rb_primo = 14.17 * 10;
+            sezStructCA.Ra_star = 391.3 * 10;
+            sezStructCA.Ea = 210000 * 10;
+            sezStructCA.copriferro = 3;
+            sezStructCA.copriferro2 = 3;
+            sezRettCA s = new sezRettCA("R", 30, 60);
+            s.setAfTesa(10);
+            s.setAfCompressa(5);
+            s.SLU(-20000, 0, 0);
+            Assert.Equal(58695, s.Nu[0], 6);
+            Assert.Equal(2.935, s.Ks[0], 3);
+        }
     }
 }
