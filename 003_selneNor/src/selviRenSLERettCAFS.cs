@@ -72,7 +72,10 @@ namespace selneNor
                     setVar("sigmaft", sft);
                     setVar("sigmafc", sfc);
                 }
-            } catch { }
+            } catch {
+                zenlelixActionCommand.ShowMessage(component, this, "Errore interno SLE");
+                return false;
+            }
             return true;
         }
         [SdM(uSdM.cm, uSdM.inch), DisplayName("Asse neutro"),
