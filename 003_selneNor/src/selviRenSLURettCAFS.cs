@@ -69,7 +69,10 @@ namespace selneNor
                     // rounded to 2 places.
                     setVar("Ks", Math.Round(sez.Ks[sez.ver_coeffmin], 2));
                 }
-            } catch { }
+            } catch {
+                zenlelixActionCommand.ShowMessage(component, this, "Errore interno SLU");
+                return false;
+            }
             return true;
         }
         [SdM(uSdM.kNm,uSdM.kNm), DisplayName("Momento applicato"),
