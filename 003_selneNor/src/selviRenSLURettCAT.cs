@@ -83,7 +83,10 @@ namespace selneNor
                 else
                     setVar("Vrd_NoFe", (Vrd_nafet / 1000).ToString("0.##"));
                 setVar("Vrd", Math.Round(Vrd/1000,2));
-            } catch { }
+            } catch {
+                zenlelixActionCommand.ShowMessage(component, this, "Errore di calcolo");
+                return false;
+            }
             return true;
         }
         [SdM(uSdM.cmq,uSdM.cmq), TypeConverter(typeof(ExpandableObjectConverter)),
