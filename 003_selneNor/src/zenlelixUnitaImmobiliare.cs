@@ -159,7 +159,8 @@ namespace selneNor
                 for (int i = 1; i <= objs.Length; i++)
                 {
                     zenlelixUnitaImmobiliare tobj = (zenlelixUnitaImmobiliare)objs[i - 1];
-                    file.WriteLine(tobj.Nome + separatore + tobj.Descrizione + separatore + tobj.getVarS("Piano") + separatore + tobj.Interno);
+                    string descr = tobj.Descrizione.Replace(separatore, ",").Replace("\r", " ").Replace("\n", " ");
+                    file.WriteLine(tobj.Nome + separatore + descr + separatore + tobj.getVarS("Piano") + separatore + tobj.Interno);
                 }
             }
             file.Close();
@@ -439,7 +440,7 @@ namespace selneNor
             double superficie = 0;
             string tipo = "";
             zenlelixDataRow[] vani = component.getZenlelixDataRows(407, "Unita", Nome);
-            if (object.Equals(vani, null)) return 0;
+            if (object.Equals(vani, null)) vani = new zenlelixDataRow[0];
 
             if (ts == TipoSuperficie.commerciale)
             {
@@ -451,7 +452,7 @@ namespace selneNor
                 foreach (zenlelixDataRow vano in vani)
                 {
                     tipo = vano.getS("Tipo");
-                    if (tipo.Equals("Camera") || tipo.Equals("Cucina") || tipo.Equals("Soggiorno") || tipo.Equals("Pranzo") || (tipo.Equals("WC"))) superficie += vano.getD("SupVano");
+                    if (tipo.Equals("Camera") || tipo.Equals("Cucina") || tipo.Equals("Soggiorno") || tipo.Equals("Pranzo")) superficie += vano.getD("SupVano");
                 }
             }
             else if (ts == TipoSuperficie.secondaria)
@@ -493,7 +494,7 @@ namespace selneNor
             for (int i = 1; i <= component.getDataCount(400); i++)
             {
                 zenlelixPiano _piano = (zenlelixPiano)component.getObject(400, i);
-                nVani += getNVani(_piano.Nome);
+                if (getNVani(_piano.Nome) > 0) nVani++;
             }
             return nVani;
         }
@@ -537,7 +538,8 @@ namespace selneNor
             {
                 foreach (string ss in Pertinenze)
                 {
-                    zenlelixAreaEsterna ae = (zenlelixAreaEsterna)component.getObject(114, "Nome", ss);
+                    if (object.Equals(ss, null) || !ss.StartsWith("AreaEsterna.")) continue;
+                    zenlelixAreaEsterna ae = (zenlelixAreaEsterna)component.getObject(114, "Nome", ss.Substring(12));
                     if (!object.Equals(ae, null)) sup += ae.getSuperficie() / 10000; //ritorno nel sistema di unita di misura mq e ettari
                 }
             }
@@ -570,7 +572,7 @@ namespace selneNor
             {
                 foreach (string ss in Pertinenze)
                 {
-                    if (ss.StartsWith("AreaEsterna."))
+                    if (!object.Equals(ss, null) && ss.StartsWith("AreaEsterna."))
                     {
                         zenlelixDataRow arEst = component.getZenlelixDataRow(114, "AreaEsterna", "Nome", ss.Substring(12));
                         if (!object.Equals(arEst, null)) sup += arEst.getD("SupVirtuale");
@@ -1515,7 +1517,7 @@ namespace selneNor
                         if (ss.Length == 2 && ss[0].Equals("AreaEsterna"))
                         {
                             zenlelixAreaEsterna ae = (zenlelixAreaEsterna)component.getObject(114, "Nome", ss[1]);
-                            ret[i - 1] = "AreaEsterna." + ae.Nome;
+                            if (!object.Equals(ae, null)) ret[i - 1] = "AreaEsterna." + ae.Nome;
                         }
                     }
                     return ret;
