@@ -238,7 +238,7 @@ namespace selneNor
                     Phi += obj.getVarD("Superficie") * obj.getVarD("Phi");
                 }
                 setVar("Stot", Stot);
-                setVar("Phi", Phi / Stot);
+                setVar("Phi", Stot > 0 ? Phi / Stot : 0);
             }
 
             // Order matters: the class is set before the procedure that reads it, and the limits
@@ -262,7 +262,7 @@ namespace selneNor
         [Description("Coefficiente P")]
         [Category(catGenerale)]
         [TypeConverter(typeof(selneNorDoubleConverter))]
-        public double Cp { get { return getVarD("Cp"); } set { setVar("Cp", value); } }
+        public double Cp { get { return getVarD("Cp"); } set { setVar("Cp", value); update(); } }
 
         /// <summary>
         /// Closed drop-down lists for ProceduraAdottata and Livello; other properties get none.
