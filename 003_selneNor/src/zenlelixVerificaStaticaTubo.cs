@@ -233,6 +233,7 @@ namespace selneNor
 			Pv = obj.Pv;
 
 			FattoreDinamico = obj.FattoreDinamico;
+			calcSovrConc = obj.calcSovrConc;
 			// TipoConvoglio goes through setVar to skip its setter, which would recompute
 			// QmaxRuota and Qc instead of keeping the copied ones. Verifica has no setter, so it
 			// is copied with setVar too.
@@ -916,6 +917,10 @@ namespace selneNor
 							setVar("VerificaPress", "non soddisfatta: pe>" +
 								Fatt1.ToString("#.00") + " o Qt>" + Fatt2.ToString("#.00"));
 					}
+					if (selviRen.CondInt.bVerifica)
+						setVar("VerificaSL", "soddisfatta");
+					else
+						setVar("VerificaSL", "non soddisfatta");
 					// bResult follows bVerifica alone for free-surface pipes and needs
 					// bVerificaPress as well for pressure pipes.
 					if (!selviRen.CondInt.FlagPressione)
@@ -924,8 +929,11 @@ namespace selneNor
 						verStatica.bResult = selviRen.CondInt.bVerifica;
 					}
 					else
+					{
+						verStatica.status = "Verifica " + VerificaSL + "-Pressione " + VerificaPress;
 						verStatica.bResult = (selviRen.CondInt.bVerifica &&
 							selviRen.CondInt.bVerificaPress);
+					}
 					break;
 				// Flexible pipe with AWWA. The strain, safety, deflection and stress limits come
 				// from project parameters, with the stress limit multiplied by 10. The deflection
@@ -1229,7 +1237,7 @@ namespace selneNor
 					zenlelixProduct obj;	String pos;
 					obj = (zenlelixProduct)zenlelixObjectLink.getZenlelixObject(component, Link);
 					pos = zenlelixObjectLink.getPos(component, Link);
-					if ((!pos.Equals("") && obj.zenlelixType() == zenlelixCondotta._zenlelixType) || obj.zenlelixType() == zenlelixCondotta3D._zenlelixType)
+					if (!pos.Equals("") && (obj.zenlelixType() == zenlelixCondotta._zenlelixType || obj.zenlelixType() == zenlelixCondotta3D._zenlelixType))
 					{
 						point3D[] p = obj.loadCoords(); point3D op=null;
 						// A position containing "p" is not a vertex number. Only a numeric
@@ -1239,9 +1247,12 @@ namespace selneNor
 							int i = Convert.ToInt16(pos);
 							if (i>=1 && i<=p.Length) op = new point3D(p[i-1]);
 						}
-						mode.cadView.setTooltip(getTooltip(mode));
-						mode.cadView.setLink(getLink());
-						mode.cadView.addCircle(op.x, op.y, 3);
+						if (op != null)
+						{
+							mode.cadView.setTooltip(getTooltip(mode));
+							mode.cadView.setLink(getLink());
+							mode.cadView.addCircle(op.x, op.y, 3);
+						}
 					}
 				}
 			if (objDraw.zenlelixType() == this.zenlelixType() && mode.drawmode == (int)zenlelixDrawMode.drawModes.dataedit)
@@ -1289,11 +1300,11 @@ namespace selneNor
  				double sp_posa			= 0;
 
 				// Layer thicknesses stay zero without a section type. With one, its values are
-				// read, and the Bo and beta properties are overwritten with the section's raw
-				// values.
+				// read, and the Bo and beta properties are overwritten with the section's
+				// values, Bo divided by 100 as reload stores it.
 				if(SezioneScavo != null)
 				{
-					Bo					 = SezioneScavo.getParameter("Bo");
+					Bo					 = SezioneScavo.getParameter("Bo")/100.0;
 					beta				 = SezioneScavo.getParameter("beta");
 					sp_usura			 = SezioneScavo.getParameter("sp_usura");
 					sp_binder			 = SezioneScavo.getParameter("sp_binder");
