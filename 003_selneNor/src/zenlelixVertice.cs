@@ -223,7 +223,7 @@ namespace selbeZa
                         // The block is placed at the vertex's X and Y with Z fixed at 0, so the
                         // plan symbol lies on the base plane whatever the vertex's height. The
                         // same link is set on the view and passed with the block.
-                        mode.cadView.addBlock3d(getX(), getY(), 0, component.getBlocksPath() + blockPlantName, 1, 1, 0, getLink(), false);
+                        mode.cadView.addBlock3d(getX(), getY(), 0, component.getBlocksPath() + blockPlantName, scale, scale, 0, getLink(), false);
                     }
             }
 
