@@ -115,9 +115,9 @@ namespace selbeZa
         public static BloccoAncoraggio[] getBlocks(double Lini, double Lend, double Lstep)
         {
             List<BloccoAncoraggio> listBlocchi = new List<BloccoAncoraggio>();
-            for (double L = Lini; L <= Lend; L += Lstep)
+            for (decimal L = (decimal)Lini; L <= (decimal)Lend; L += (decimal)Lstep)
             {
-                listBlocchi.Add(new BloccoAncoraggio(L));
+                listBlocchi.Add(new BloccoAncoraggio((double)L));
             }
             return listBlocchi.ToArray();
         }
@@ -250,8 +250,7 @@ namespace selbeZa
         /// <returns></returns>
         public static double[] calcSigmaTerrenoBloccoGravità(double R, double L, double h1,double W)
         {
-            double gammaT = 25;
-            double V = W * gammaT;
+            double V = W;
             double A = h1 * L;
             double ex = R / V;
             double sigma1 = V /A * (1 - 6 * ex/h1);
