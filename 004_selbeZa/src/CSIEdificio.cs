@@ -206,7 +206,7 @@ namespace selbeZa
                     scala.setDefault();
                     scala.Tipologia = component.getDefaultTipologia(scala.csiType()).Nome;
                     scala.daPiano=component.getObject(400,1).getVarS("Nome");
-                    scala.aPiano=component.getObject(400,_data.nPiani).getVarS("Nome");
+                    scala.aPiano=component.getObject(400,_data.bInterrato ? _data.nPiani + 1 : _data.nPiani).getVarS("Nome");
                     
                     component.addNewObject(scala);
 
@@ -220,7 +220,7 @@ namespace selbeZa
                     asc.Nome = "A";
                     asc.Tipologia = component.getDefaultTipologia(asc.csiType()).Nome;
                     asc.daPiano = component.getObject(400, 1).getVarS("Nome");
-                    asc.aPiano = component.getObject(400, _data.nPiani).getVarS("Nome");
+                    asc.aPiano = component.getObject(400, _data.bInterrato ? _data.nPiani + 1 : _data.nPiani).getVarS("Nome");
                     component.addNewObject(asc);
 
                 }
@@ -246,8 +246,8 @@ namespace selbeZa
                 else if (_data.nUnità > 1)
                 {
                     double supAlloggio = _data.ediLx * _data.ediLy * _data.nPiani / _data.nUnità;
-                    double appartStimati = _data.nUnità / _data.nPiani;
-                    if (!_data.uiPT) appartStimati = _data.nUnità / (_data.nPiani - 1);
+                    double appartStimati = (double)_data.nUnità / _data.nPiani;
+                    if (!_data.uiPT) appartStimati = (double)_data.nUnità / (_data.nPiani - 1);
                     double nUi4Scala = (appartStimati / _data.nScale);
                     for (int iScala = 1; iScala <= _data.nScale; iScala++)
                     {
@@ -1393,11 +1393,13 @@ namespace selbeZa
                     return new StandardValuesCollection(Edifici._ListofCategoria);
                 if (name.Equals("Tipo"))
                 {
-                    if (_Categoria.Equals(Edifici._ListofCategoria[0]))
+                    csiEdificio edi = context.Instance as csiEdificio;
+                    string cat = edi != null ? edi.Categoria : _Categoria;
+                    if (cat.Equals(Edifici._ListofCategoria[0]))
                         return new StandardValuesCollection(Edifici._ListofTipoResidenziale);
-                    if (_Categoria.Equals(Edifici._ListofCategoria[1]))
+                    if (cat.Equals(Edifici._ListofCategoria[1]))
                         return new StandardValuesCollection(Edifici._ListofTipoTerziario);
-                    if (_Categoria.Equals(Edifici._ListofCategoria[2]))
+                    if (cat.Equals(Edifici._ListofCategoria[2]))
                         return new StandardValuesCollection(Edifici._ListofTipoIndustriale);
                     return null;
                 }
