@@ -56,7 +56,7 @@ namespace selbeZa
         }
         public static double getA_DR(double R, double DR)
         {
-            return Math.Pow(24.0 * R * R * R * DR * (1.0 + 3.0 / 14.0 + DR / R), 0.25);
+            return Math.Pow(24.0 * R * R * R * DR * (1.0 + 3.0 / 14.0 * DR / R), 0.25);
         }
         public double getTau()
         {
@@ -228,9 +228,17 @@ namespace selbeZa
             if (bInvertY)
                 P.y *= -1;
             //
-            DR = Math.Pow(A, 4) / (24.0 * Math.Pow(R, 3)) * k1;
+            double kDR = 0.0;
+            double kTk = 0.0;
+            for (int J = 1; J <= n; J++)
+            {
+                num = Math.Pow(-1, (J + 1));
+                kDR += num * 6.0 * Math.Pow(dbtau, (2 * J - 2)) / ((4.0 * J - 1.0) * ExtMath.fact(2 * J));
+                kTk += num * Math.Pow(dbtau, (2 * J - 1)) / ExtMath.fact(2 * J);
+            }
+            DR = Math.Pow(A, 4) / (24.0 * Math.Pow(R, 3)) * kDR;
             //
-            Tk = A * Math.Sqrt(2.0 * dbtau) / 2.0 * (k1 / k2);
+            Tk = A * Math.Sqrt(2.0 * dbtau) / 2.0 * (k2 / kTk);
         }
         public double calcAFromDR(double dr)
         {
