@@ -173,7 +173,7 @@ namespace selbeZa
             else if (FormulaRig == 1)
             {
                 double nu = 0.3;
-                RIG = 0 * (1 - nu * nu) * EA / EM * Math.Pow(s / r, 3) - 0.1;
+                RIG = (1 - nu * nu) * EA / EM * Math.Pow(s / r, 3) - 0.1;
                 if (RIG > 0) ret = 0;
                 else ret = 1;
             }
@@ -802,7 +802,7 @@ namespace selbeZa
             else dw100 = posa_Hw * 100;
 
             if (hr100 < 60) return;
-            if (posa_Hw > hr100) return;
+            if (dw100 > hr100) return;
 
             double fs = tubaz_Fs;
 
