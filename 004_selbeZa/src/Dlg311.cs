@@ -63,15 +63,17 @@ namespace selbeZa
             }
             else
             {
-                Ep = (Epil_resid[0, z - 1] + Epil_resid[0, z]) / 2.0;
-                Sv = (Epil_resid[1, z - 1] + Epil_resid[1, z]) / 2.0;
+                int i = (z <= 3) ? z - 2 : z - 1;
+                double t = (GG - GG_zona[i]) / (GG_zona[i + 1] - GG_zona[i]);
+                Ep = Epil_resid[0, i] + (Epil_resid[0, i + 1] - Epil_resid[0, i]) * t;
+                Sv = Epil_resid[1, i] + (Epil_resid[1, i + 1] - Epil_resid[1, i]) * t;
             }
             if (SV <= 0.2) return Ep;
             else
                 if (SV >= 0.9) return Sv;
             else
             {
-                res = (Ep + Sv) / 2.0;
+                res = Ep + (Sv - Ep) * (SV - 0.2) / (0.9 - 0.2);
                 return res;
             }
         }
