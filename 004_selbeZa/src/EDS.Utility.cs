@@ -232,7 +232,8 @@ namespace selbeZa
                 Regex reg = new Regex("\\ {1}\\[{1}[\\w|\\.|\\\\|\\:]*\\]{1}");
                 Match mch = reg.Match(sVal);
                 if (mch.Success) sVal = mch.Value.Substring(2, mch.Value.Length - 3) + @"\" + sVal.Substring(0, mch.Index);
-                sVal = csiActionCommand.OpenFileDialog(obj.component, this, "Seleziona file", obj.getOpenDialogFilter(context.PropertyDescriptor.Name), AppDomain.CurrentDomain.BaseDirectory);
+                string sDir = mch.Success ? Path.GetDirectoryName(sVal) : null;
+                sVal = csiActionCommand.OpenFileDialog(obj.component, this, "Seleziona file", obj.getOpenDialogFilter(context.PropertyDescriptor.Name), String.IsNullOrEmpty(sDir) ? AppDomain.CurrentDomain.BaseDirectory : sDir);
             }
 
             if (!sVal.Equals("")) return Path.GetDirectoryName(sVal) + @"\" + Path.GetFileName(sVal);
@@ -322,6 +323,7 @@ namespace selbeZa
                 try
                 {
                     restoreRedo(ucmd);
+                    op_list.Push(ucmd);
                 }
                 catch (Exception) { return false; }
                 return true;
