@@ -276,6 +276,7 @@ namespace selbeZa
                 this.xc = xc;
                 this.yc = yc;
                 a = 0;
+                N2s = new double[MAXCOMB]; N2d = new double[MAXCOMB];
             }
             public double Gethm()
             {
@@ -315,6 +316,21 @@ namespace selbeZa
             public SettoMurario(int pan, double L, double s, double xc, double yc) : base(pan, L, s, xc, yc)
             {
                 isApe = false;
+                beta = new double[MAXCOMB]; Pp = new double[MAXCOMB]; PesoApe = new double[MAXCOMB];
+                sminDm88 = new double[MAXCOMB]; smaxDm88 = new double[MAXCOMB]; sigma = new double[MAXCOMB];
+                sigmactDm87 = new double[MAXCOMB]; sigmaccDm87 = new double[MAXCOMB]; sigmacpDm87 = new double[MAXCOMB];
+                sigmapfDm87 = new double[MAXCOMB]; tauDm87 = new double[MAXCOMB];
+                bVerifiche = new int[MAXPIANI + 1, MAXCOMB];
+                e1 = new double[MAXCOMB]; e2 = new double[MAXCOMB]; e3 = new double[MAXCOMB]; et3 = new double[MAXCOMB]; eb = new double[MAXCOMB];
+                m1 = new double[MAXCOMB]; m2 = new double[MAXCOMB]; m3 = new double[MAXCOMB]; mt3 = new double[MAXCOMB]; mb = new double[MAXCOMB];
+                fit1 = new double[MAXCOMB]; fit2 = new double[MAXCOMB]; fit3 = new double[MAXCOMB]; fitt3 = new double[MAXCOMB]; fib = new double[MAXCOMB];
+                PesoApeN1 = new double[MAXCOMB]; N1 = new double[MAXCOMB]; N1Ape = new double[MAXCOMB]; Nt = new double[MAXCOMB];
+                Nc = new double[MAXCOMB]; Nb = new double[MAXCOMB]; Mv = new double[MAXCOMB]; Mb = new double[MAXCOMB];
+                Nu_t = new double[MAXCOMB]; Mu_t = new double[MAXCOMB]; Nu_c = new double[MAXCOMB]; Mu_c = new double[MAXCOMB];
+                Nu_b = new double[MAXCOMB]; Mu_b = new double[MAXCOMB]; Mu = new double[MAXCOMB];
+                Tult = new double[MAXCOMB]; eta_t = new double[MAXCOMB]; eta_c = new double[MAXCOMB]; eta_b = new double[MAXCOMB];
+                Nbalc = new double[MAXCOMB]; V = new double[MAXCOMB]; Vx = new double[MAXCOMB]; Vy = new double[MAXCOMB];
+                Rx = new double[MAXCOMB]; Ry = new double[MAXCOMB];
             }
         }
         public class SettoApertura : Setto
@@ -326,6 +342,7 @@ namespace selbeZa
             public SettoApertura(int pan, double L, double s, double xc, double yc) : base(pan, L, s, xc, yc)
             {
                 isApe = true;
+                N1 = new double[MAXCOMB]; N1Ape = new double[MAXCOMB];
             }
             public double GetPp()
             {
@@ -814,8 +831,8 @@ namespace selbeZa
         private bool IsPannelloInterno(Piano piano, int index)
         {
             double[] q;
-            retta r = null;
-            retta r1 = null;
+            retta r = new retta(false);
+            retta r1 = new retta(false);
             double x, y;
             bool bTrovato_1 = false;
             bool bTrovato_2 = false;
@@ -1041,10 +1058,10 @@ namespace selbeZa
                             } else if (pannello.orient >= 90 && pannello.orient <= 270) {
                                 if (d > 0) {
                                     if (Math.Abs(solaio.alfa - pannello.orient) < 0.01) pannello.solaioDx = -k;
-                                    pannello.solaioDx = k;
+                                    else pannello.solaioDx = k;
                                 } else {
                                     if (Math.Abs(solaio.alfa - pannello.orient) < 0.01) pannello.solaioSx = -k;
-                                    pannello.solaioSx = k;
+                                    else pannello.solaioSx = k;
                                 }
                             }
                         }
@@ -1120,6 +1137,7 @@ namespace selbeZa
             bool b1 = false, b2 = false;
             for (int i = 1; i <= piano.Pannelli.Count; i++) {
                 p = piano.Pannelli[i - 1];
+                if (p == pannello) continue;
                 if ((p.nodo1 == pannello.nodo1) && p.spessore >= 0.20) b1 = true;
                 if ((p.nodo2 == pannello.nodo2) && p.spessore >= 0.20) b2 = true;
                 if (b1 && b2) break;
@@ -1267,7 +1285,7 @@ namespace selbeZa
                 while (p.AddPannello(piano)) { }
                 p.bPerimetrale = true;
                 for (int j = 1; j <= p.Pannelli.Count; j++) {
-                    int kt = j - 1; Pannello pannello = piano.Pannelli[kt - 1];
+                    int kt = piano.Pannelli.IndexOf(p.Pannelli[j - 1]) + 1; Pannello pannello = piano.Pannelli[kt - 1];
                     if (!IsNodoPerimetrale(this.Nodi[pannello.nodo1 - 1])) { p.bPerimetrale = false; break; }
                     if (!IsNodoPerimetrale(this.Nodi[pannello.nodo2 - 1])) { p.bPerimetrale = false; break; }
                     if (IsPannelloInterno(piano, kt)) { p.bPerimetrale = false; break; }
@@ -1422,7 +1440,7 @@ namespace selbeZa
                         SezioneParete sezpar = new SezioneParete(i, xv1);
                         double d0 = 0;
                         for (int j = 1; j <= p.Pannelli.Count; j++) {
-                            np = j - 1;
+                            np = piano.Pannelli.IndexOf(p.Pannelli[j - 1]) + 1;
                             pannello = piano.Pannelli[np - 1];
                             if (xv1 <= d0 + pannello.L) {
                                 xp = xv1 - d0;
@@ -1777,8 +1795,8 @@ namespace selbeZa
             d6 = yc - settoSup.t / 2;
             d7 = xc + settoSup.b / 2;
             d8 = yc + settoSup.t / 2;
-            if (d5 >= d1 && d5 <= d3 && d6 >= d2 && d6 <= d2 && d7 >= d1 && d7 <= d3 && d8 >= d2 && d8 <= d2) return 1;
-            if (d1 >= d5 && d1 <= d7 && d2 >= d6 && d2 <= d6 && d3 >= d5 && d3 <= d7 && d4 >= d6 && d4 <= d6) return 3;
+            if (d5 >= d1 && d5 <= d3 && d6 >= d2 && d6 <= d4 && d7 >= d1 && d7 <= d3 && d8 >= d2 && d8 <= d4) return 1;
+            if (d1 >= d5 && d1 <= d7 && d2 >= d6 && d2 <= d8 && d3 >= d5 && d3 <= d7 && d4 >= d6 && d4 <= d8) return 3;
             // si intersecano
             if ((Math.Max(d1, d3) >= Math.Min(d5, d7) && Math.Min(d1, d3) <= Math.Max(d5, d7)) &&
                 (Math.Max(d2, d4) >= Math.Min(d6, d8) && Math.Min(d2, d4) <= Math.Max(d6, d8))) {
@@ -1789,7 +1807,7 @@ namespace selbeZa
             xi[2] = d5; xi[3] = d7;
             yi[0] = d2; yi[1] = d4;
             yi[2] = d6; yi[3] = d8;
-            As = (xi[2] - xi[1]) * (yi[2] - yi[1]);
+            As = (Math.Min(xi[1], xi[3]) - Math.Max(xi[0], xi[2])) * (Math.Min(yi[1], yi[3]) - Math.Max(yi[0], yi[2]));
             if (As > settoInf.AsSup) {
                 settoInf.AsSup = As;
                 settoInf.t1 = settoSup.t;
@@ -2052,7 +2070,7 @@ namespace selbeZa
                 tipoMuratura = TipiMurature[tipoFondazione.tipom];
             } else
                 tipoMuratura = TipiMurature[pannello.mat];
-            double Tu = setto.area * tipoMuratura.tk * Math.Sqrt(1 + setto.area * setto.Nb[curComb] / (1.5 * tipoMuratura.tk));
+            double Tu = setto.area * tipoMuratura.tk * Math.Sqrt(1 + setto.Nb[curComb] / setto.area / (1.5 * tipoMuratura.tk));
 
             return Tu;
         }
@@ -2410,7 +2428,7 @@ namespace selbeZa
                     Ms += p.tiro / p.GetL(piano) * (vd - h);
                 }
                 // piano superiore
-                setto = (SettoMurario)GetSettoSup(setto, setto.xver);
+                setto = GetSettoSup(setto, setto.xver) as SettoMurario;
             }
             setto1.Ms = Ms; setto1.Mr = Mr;
         }
@@ -2426,7 +2444,7 @@ namespace selbeZa
                 sezpar.piano = 1;
                 minris = 1000;
                 while (!Object.Equals(setto, null)) {
-                    setto = (SettoMurario)GetSettoSup(setto, setto.xver);
+                    setto = GetSettoSup(setto, setto.xver) as SettoMurario;
                     if (Object.Equals(setto, null)) break;
                     if (sezpar.num > 0 && sezpar.num <= piano.Pareti.Count) VerificaRibaltamentoParete(sezpar.num, setto);
                     sezpar.Ms[setto.piano - 1] = setto.Ms;
