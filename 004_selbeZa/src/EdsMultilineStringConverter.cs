@@ -15,6 +15,7 @@ namespace selbeZa
 
 		public override object ConvertTo(ITypeDescriptorContext context,System.Globalization.CultureInfo culture, object value, Type destType) 
 		{
+            if (value == null) return base.ConvertTo(context, culture, value, destType);
             string s = (string)value;
             string ret = s.Replace("\r\n", "\r\n ");
             return ret;
