@@ -271,7 +271,7 @@ namespace selbeZa
         Category(catGenerale)]
         public string Orientamento
         {
-            get { return getCheckString("Orientamento", _ListofPosizione[0]); }
+            get { return getCheckString("Orientamento", "Sud"); }
             set { setVar("Orientamento", value); }
         }
         public static string[] _ListofOrientamento = { "Sud-Est", "Sud-Ovest", "Sud", "Est", "Ovest" };
