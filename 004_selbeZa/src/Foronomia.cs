@@ -42,7 +42,7 @@ namespace selbeZa
         /// <returns></returns>
         public static double calcQStramazzoLargaSoglia(double mu, double b, double h)
         {
-            return 0.385 * b * Math.Sqrt(2 * _g) * Math.Pow(h, 3.0 / 2);
+            return mu * b * Math.Sqrt(2 * _g) * Math.Pow(h, 3.0 / 2);
         }
 
         /// <summary>
