@@ -40,16 +40,22 @@ namespace selbeZa
             if (fname.Equals("")) fname = name + ".dat";
             if (!File.Exists(fname)) return false;
             StreamReader sr = new StreamReader(fname);
-            R = Convert.ToInt32(sr.ReadLine());
-            C = Convert.ToInt32(sr.ReadLine());
-            data = new List<T>(R * C);
-
-            for (int i = 1; i <= R * C; i++)
+            try
             {
-                string s = sr.ReadLine();
-                data.Add(factory(s));
+                R = Convert.ToInt32(sr.ReadLine());
+                C = Convert.ToInt32(sr.ReadLine());
+                data = new List<T>(R * C);
+
+                for (int i = 1; i <= R * C; i++)
+                {
+                    string s = sr.ReadLine();
+                    data.Add(factory(s));
+                }
             }
-            sr.Close();
+            finally
+            {
+                sr.Close();
+            }
             return true;
 
         }
