@@ -237,6 +237,8 @@ namespace selbeZa
                 {
                     if (archi[j-1].nodo1 == i && archi[j-1].nodo2 != i)
                         listaAdiacenza[i - 1, ij++] = archi[j-1].nodo2;
+                    else if (archi[j-1].nodo2 == i && archi[j-1].nodo1 != i)
+                        listaAdiacenza[i - 1, ij++] = archi[j-1].nodo1;
                 }
             }
  
