@@ -128,7 +128,7 @@ namespace selbeZa
 				setVar("Pinst", Pm*1.5);
 				bool b1=Latomisc*Latomisc>=Sm;
 				bool b2=Lcanale*Bcanale*NumCanali>=(Vcont_min/Hcont);
-				bool b3=vfc>=5.0;
+				bool b3=Bcanale>0.0 && vfc>=5.0;
 				if (b1)
 					setVar("Verifica1", "Verificato");
 				else
@@ -279,7 +279,7 @@ namespace selbeZa
 		DescriptionAttribute("Altezza massima della vasca")
 		]
 		[SdMAttribute(uSdM.m, uSdM.m)]
-		public double Hcont { get { return getVarD("Hmisc"); } set { setVar("Hmisc", value); } }
+		public double Hcont { get { return getVarD("Hcont"); } set { setVar("Hcont", value); } }
 		[CategoryAttribute(catContatto),
 		DisplayNameAttribute("Superficie minima"),
 		DescriptionAttribute("Superficie minima della vaschetta di miscelazione")
