@@ -179,6 +179,7 @@ namespace selbeZa
                 c.G = c.Q / 1.16 / (Tm - Tr);
                 c.r = Dh / c.L;
                 c.d = this.calcD(rugosità.bassa, (Tm + Tr) / 2.0, c.r - c.Hloc / c.L, c.G, diametri_comm_interni);
+                c.r = ImpiantoCollettore.pdC(rugosità.bassa, (Tm + Tr) / 2.0, c.d, c.G);
                 c.H = c.r * c.L + c.Hloc;
                 Q += c.Q;
                 G += c.G;
