@@ -62,6 +62,8 @@ namespace selbeZa
         {
             List<string> ls = new List<string>();
             string line = "";
+            sr.DiscardBufferedData();
+            sr.BaseStream.Seek(0, System.IO.SeekOrigin.Begin);
             while ((line = sr.ReadLine()) != null)
             {
                 if (!line.Equals(""))
@@ -94,6 +96,7 @@ namespace selbeZa
                 {
                     continue;//non considero la riga
                 }
+                if (strings.Length > parameters.Length) Array.Resize(ref strings, parameters.Length);
                 dt.Rows.Add(strings);
             }
             return dt;
