@@ -6,7 +6,7 @@ namespace selbeZa
     {
         public static double getVs_AlfonsiOrsi(double tp,double tc,double Qp,double Qu)
         {
-            return tp * Qp - tp * Qu - tc * Qu + tc * Qu * Qu / (Qp * Qp);
+            return tp * Qp - tp * Qu - tc * Qu + tc * Qu * Qu / Qp;
         }
         public static void calc()
         {
