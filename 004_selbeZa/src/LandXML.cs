@@ -1,6 +1,7 @@
 using System;
 using System.Xml;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace selbeZa
 {
@@ -79,11 +80,12 @@ namespace selbeZa
             {
                 doc.Load(filename);
                 mgr = new XmlNamespaceManager(doc.NameTable);
-                mgr.AddNamespace("s", "http://www.landxml.org/schema/LandXML-1.2");
+                mgr.AddNamespace("s", doc.DocumentElement.NamespaceURI);
 
             }
             catch
             {
+                throw;
             }
             readPoints(doc, false);
             readSurfaces(doc, false);
@@ -99,10 +101,11 @@ namespace selbeZa
             {
                 doc.Load(filename);
                 mgr = new XmlNamespaceManager(doc.NameTable);
-                mgr.AddNamespace("s", "http://www.landxml.org/schema/LandXML-1.2");
+                mgr.AddNamespace("s", doc.DocumentElement.NamespaceURI);
             }
             catch
             {
+                throw;
             }
             if (bPoints) readPoints(doc, true);
             if (bSurfaces) readSurfaces(doc, true);
@@ -174,7 +177,7 @@ namespace selbeZa
                                     foreach (XmlNode node6 in node5)
                                     {
                                         CgPoint p = new CgPoint();
-                                        if (node6.Attributes.Count > 0) p.name = node6.Attributes["id"].Value.ToString();
+                                        if (node6.Attributes["id"] != null) p.name = node6.Attributes["id"].Value.ToString();
                                         string[] xyz = node6.InnerText.Split(' ');
                                         if (xyz != null && xyz.Length == 3)
                                         {
@@ -192,7 +195,7 @@ namespace selbeZa
                                     {
                                         string[] rgb;
                                         Face face = new Face();
-                                        if (node6.Attributes.Count > 0)
+                                        if (node6.Attributes["n"] != null)
                                         {
                                             rgb = node6.Attributes["n"].Value.ToString().Split(' ');
                                             if (rgb != null && rgb.Length == 3)
@@ -200,15 +203,15 @@ namespace selbeZa
                                                 face.rgb[0] = Convert.ToInt32(rgb[0]);
                                                 face.rgb[1] = Convert.ToInt32(rgb[1]);
                                                 face.rgb[2] = Convert.ToInt32(rgb[2]);
-                                                rgb = node6.InnerText.Split(' ');
-                                                if (rgb != null && rgb.Length == 3)
-                                                {
-                                                    face.points[0] = Convert.ToInt32(rgb[0]);
-                                                    face.points[1] = Convert.ToInt32(rgb[1]);
-                                                    face.points[2] = Convert.ToInt32(rgb[2]);
-                                                    s.faces.Add(face);
-                                                }
                                             }
+                                        }
+                                        rgb = node6.InnerText.Split(' ');
+                                        if (rgb != null && rgb.Length == 3)
+                                        {
+                                            face.points[0] = Convert.ToInt32(rgb[0]);
+                                            face.points[1] = Convert.ToInt32(rgb[1]);
+                                            face.points[2] = Convert.ToInt32(rgb[2]);
+                                            s.faces.Add(face);
                                         }
                                     }
                                 }
@@ -279,6 +282,7 @@ namespace selbeZa
                                             if (node7.Name.Equals("flowDir")) s.flowDir = node7.Value;
                                             if (node7.Name.Equals("refPipe")) s.refPipe = node7.Value;
                                         }
+                                        s.associatePipe(s.refPipe, s.flowDir, s.elev);
                                     }
                                 }
                                 n.structs.Add(s);
@@ -341,7 +345,7 @@ namespace selbeZa
             doc.AppendChild(x);
 
             XmlAttribute att;
-            XmlNode node0 = doc.CreateElement("LandXML");
+            XmlNode node0 = doc.CreateElement("LandXML", "http://www.landxml.org/schema/LandXML-1.1");
             // say xmlns="http://www.landxml.org/schema/LandXML-1.1"
             att = doc.CreateAttribute("xmlns");
             att.Value = "http://www.landxml.org/schema/LandXML-1.1";
@@ -356,29 +360,29 @@ namespace selbeZa
 
             doc.AppendChild(node0);
 
-            XmlNode unit = doc.CreateElement("Units");
+            XmlNode unit = doc.CreateElement("Units", node0.NamespaceURI);
             node0.AppendChild(unit);
 
-            XmlNode project = doc.CreateElement("Project");
+            XmlNode project = doc.CreateElement("Project", node0.NamespaceURI);
             node0.AppendChild(project);
 
-            XmlNode application = doc.CreateElement("Application");
+            XmlNode application = doc.CreateElement("Application", node0.NamespaceURI);
             node0.AppendChild(application);
 
-            XmlNode alignment = doc.CreateElement("Alignments");
+            XmlNode alignment = doc.CreateElement("Alignments", node0.NamespaceURI);
             node0.AppendChild(alignment);
 
-            XmlNode network = doc.CreateElement("PipeNetworks");
+            XmlNode network = doc.CreateElement("PipeNetworks", node0.NamespaceURI);
             foreach (PipeNetwork n in networks)
             {
-                XmlNode pipeNetwork = doc.CreateElement("PipeNetwork");
+                XmlNode pipeNetwork = doc.CreateElement("PipeNetwork", node0.NamespaceURI);
                 n.write(pipeNetwork);
                 network.AppendChild(pipeNetwork);
             }
             node0.AppendChild(network);
 
 
-            XmlNode surface = doc.CreateElement("Surfaces");
+            XmlNode surface = doc.CreateElement("Surfaces", node0.NamespaceURI);
             node0.AppendChild(surface);
 
             doc.Save(filename);
@@ -561,19 +565,19 @@ namespace selbeZa
                 node.Attributes.Append(att);
 
                 att = node.OwnerDocument.CreateAttribute("elevRim");
-                att.Value = elevRim.ToString();
+                att.Value = elevRim.ToString(CultureInfo.InvariantCulture);
                 node.Attributes.Append(att);
 
                 att = node.OwnerDocument.CreateAttribute("elevSump");
-                att.Value = elevSump.ToString();
+                att.Value = elevSump.ToString(CultureInfo.InvariantCulture);
                 node.Attributes.Append(att);
 
                 foreach (Invert invert in inverts)
                 {
-                    XmlNode invertNode = node.OwnerDocument.CreateElement("Invert");
+                    XmlNode invertNode = node.OwnerDocument.CreateElement("Invert", node.NamespaceURI);
 
                     att = node.OwnerDocument.CreateAttribute("elev");
-                    att.Value = invert.elev.ToString();
+                    att.Value = invert.elev.ToString(CultureInfo.InvariantCulture);
                     invertNode.Attributes.Append(att);
                     att = node.OwnerDocument.CreateAttribute("flowDir");
                     att.Value = invert.flowDir.ToString();
@@ -584,8 +588,8 @@ namespace selbeZa
 
                     node.AppendChild(invertNode);
                 }
-                XmlNode node2 = node.OwnerDocument.CreateElement("Center");
-                node2.InnerText = xc.ToString() + " " + yc.ToString();
+                XmlNode node2 = node.OwnerDocument.CreateElement("Center", node.NamespaceURI);
+                node2.InnerText = xc.ToString(CultureInfo.InvariantCulture) + " " + yc.ToString(CultureInfo.InvariantCulture);
                 node.AppendChild(node2);
             }
         }
@@ -611,13 +615,13 @@ namespace selbeZa
 
             public void write(XmlNode node)
             {
-                XmlNode node0 = node.OwnerDocument.CreateElement("CircStruct");
+                XmlNode node0 = node.OwnerDocument.CreateElement("CircStruct", node.NamespaceURI);
                 XmlAttribute att;
                 att = node0.OwnerDocument.CreateAttribute("diameter");
-                att.Value = diameter.ToString();
+                att.Value = diameter.ToString(CultureInfo.InvariantCulture);
                 node0.Attributes.Append(att);
                 att = node0.OwnerDocument.CreateAttribute("thickness");
-                att.Value = thickness.ToString();
+                att.Value = thickness.ToString(CultureInfo.InvariantCulture);
                 node0.Attributes.Append(att);
                 node.AppendChild(node0);
             }
@@ -665,19 +669,19 @@ namespace selbeZa
                 att.Value = desc;
                 node.Attributes.Append(att);
 
-                XmlNode pipes = node.OwnerDocument.CreateElement("Pipes");
+                XmlNode pipes = node.OwnerDocument.CreateElement("Pipes", node.NamespaceURI);
                 foreach (Pipe pipe in this.pipes)
                 {
-                    XmlNode pipeType = node.OwnerDocument.CreateElement("Pipe");
+                    XmlNode pipeType = node.OwnerDocument.CreateElement("Pipe", node.NamespaceURI);
                     pipe.write(pipeType);
                     pipes.AppendChild(pipeType);
                 }
                 node.AppendChild(pipes);
 
-                XmlNode structs = node.OwnerDocument.CreateElement("Structs");
+                XmlNode structs = node.OwnerDocument.CreateElement("Structs", node.NamespaceURI);
                 foreach (Struct str in this.structs)
                 {
-                    XmlNode strType = node.OwnerDocument.CreateElement("Struct");
+                    XmlNode strType = node.OwnerDocument.CreateElement("Struct", node.NamespaceURI);
                     str.write(strType);
                     structs.AppendChild(strType);
                 }
@@ -738,11 +742,11 @@ namespace selbeZa
                 node.Attributes.Append(att);
 
                 att = node.OwnerDocument.CreateAttribute("length");
-                att.Value = length.ToString();
+                att.Value = length.ToString(CultureInfo.InvariantCulture);
                 node.Attributes.Append(att);
 
                 att = node.OwnerDocument.CreateAttribute("slope");
-                att.Value = slope.ToString();
+                att.Value = slope.ToString(CultureInfo.InvariantCulture);
                 node.Attributes.Append(att);       
            }
         }
@@ -776,13 +780,13 @@ namespace selbeZa
 
             public void write(XmlNode node)
             {
-                XmlNode node0 = node.OwnerDocument.CreateElement("CircPipe");
+                XmlNode node0 = node.OwnerDocument.CreateElement("CircPipe", node.NamespaceURI);
                 XmlAttribute att;
                 att = node0.OwnerDocument.CreateAttribute("diameter");
-                att.Value = diameter.ToString();
+                att.Value = diameter.ToString(CultureInfo.InvariantCulture);
                 node0.Attributes.Append(att);
                 att = node0.OwnerDocument.CreateAttribute("thickness");
-                att.Value = thickness.ToString();
+                att.Value = thickness.ToString(CultureInfo.InvariantCulture);
                 node0.Attributes.Append(att);
                 node.AppendChild(node0);
             }
