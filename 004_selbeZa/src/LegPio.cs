@@ -118,7 +118,7 @@ namespace selbeZa
                 for (int iT = 1; iT <= N; iT++)
                 {
                     double[] a = RegressioneLineare(h, Kt[iT - 1], numDurate);
-                    coeff_a[iT] = a[0];
+                    coeff_a[iT - 1] = a[0];
                     coeff_n = a[1];
                 }
             }
@@ -163,7 +163,7 @@ namespace selbeZa
                 for (int iT = 1; iT <= N; iT++)
                 {
                     double[] a = RegressioneLineare_min(h_min, Kt_min[iT - 1], numDurate);
-                    coeff_a_min[iT] = a[0];
+                    coeff_a_min[iT - 1] = a[0];
                     coeff_n_min = a[1];
                 }
             }
@@ -228,6 +228,8 @@ namespace selbeZa
             LegPio.tLP = lp;
             LegPio.a = a;
             LegPio.n = n;
+            LegPio.to = 0.0;
+            LegPio.t1 = 0.0;
         }
         /// <summary>
         /// Chiamata legge monomia a due tratti
@@ -244,6 +246,7 @@ namespace selbeZa
             LegPio.a = a;
             LegPio.n = n;
             LegPio.to = to;
+            LegPio.t1 = 0.0;
             LegPio.a1 = a1;
             LegPio.n1 = n1;
         }
@@ -273,6 +276,8 @@ namespace selbeZa
             LegPio.tV = v;
             string[] p = parameters.Split(';');
             if (Object.Equals(p, null)) return;
+            LegPio.to = 0.0;
+            LegPio.t1 = 0.0;
             switch (v)
             {
                 case tVAPI.to_mi_ge:
@@ -302,14 +307,13 @@ namespace selbeZa
                     z = Convert.ToDouble(p[4]);
                     break;
                 case tVAPI.palermo:
-                    if (p.Length != 7) return;
+                    if (p.Length != 6) return;
                     double a1 = Convert.ToDouble(p[0]) / 1000.0;
                     double n1 = Convert.ToDouble(p[1]);
-                    double t1 = Convert.ToDouble(p[2]);
-                    double a2 = Convert.ToDouble(p[3]) / 1000.0;
-                    double n2 = Convert.ToDouble(p[4]);
-                    double a3 = Convert.ToDouble(p[5]) / 1000.0;
-                    double n3 = Convert.ToDouble(p[6]);
+                    double a2 = Convert.ToDouble(p[2]) / 1000.0;
+                    double n2 = Convert.ToDouble(p[3]);
+                    double a3 = Convert.ToDouble(p[4]) / 1000.0;
+                    double n3 = Convert.ToDouble(p[5]);
                     LegPio.a = a3;
                     LegPio.n = n3;
                     LegPio.to = 1.0;
