@@ -19,7 +19,7 @@ namespace selbeZa
 
         public double getQ(double h)
         {
-            return getArea()*mu*Math.Sqrt(9.81*h);
+            return getArea()*mu*Math.Sqrt(2*9.81*h);
         }
     }
 
