@@ -380,9 +380,9 @@ namespace selbeZa
         {
             double[][] mat = A.getMatrix();
             double det = MatrixDeterminant(mat);
-            if (det < 0.00001) return false;
+            if (Math.Abs(det) < 0.00001) return false;
             double[][] imat = MatrixInverse(mat);
-            A.setMatrix(imat);
+            setMatrix(imat);
             return true;
         }
 
