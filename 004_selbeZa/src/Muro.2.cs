@@ -12,7 +12,7 @@ namespace selbeZa
             strato = Strati[0];
             double betaR = beta - Math.PI / 2;
             double fiR = strato._fiR();
-            double Y = Math.Tan(betaR) + (La - dH * Math.Tan(betaR) * dH / Math.Pow(h + dH, 2));
+            double Y = Math.Tan(betaR) + (La - dH * Math.Tan(betaR)) * dH / Math.Pow(h + dH, 2);
             double X = Math.Sqrt(Math.Pow((1 + Math.Tan(fiR)), 2) * (1 + Y / Math.Tan(fiR)));
             double psi = Math.Atan(-Math.Tan(fiR) + X);
             strato.ka = (Math.Tan(psi) - Y) / Math.Tan(psi + fiR);
@@ -69,7 +69,7 @@ namespace selbeZa
                 }
                 else { dHE = 0; dP = 0; }
                 AddLog($"Strato({i}): z={strato1.z:0.##} gammaR={strato1._gammaR():0.##} s={strato1._s():0.##} ka={strato1.ka:0.##} het={dHE:0.##}");
-                if (hw != 0 && hw > strato1.y - strato1._s())
+                if (hw != 0 && hw > strato1.y - strato1._s() && strato1.y > hw)
                 {
                     dXall += strato1.y - hw;
                     if (strato1.y - hw == 0) { dKaq = 0; PressAcqua = 0; }
@@ -418,9 +418,9 @@ namespace selbeZa
                 dSpitSisma = (strato.Spit + strato.Spic + strato.SpiqUnif) / strato.ka * dKasv * dTv;
                 dPaQ = dSpitSisma * Math.Sin(beta - strato._deltaR());
                 dPaV = dSpitSisma * Math.Cos(beta - strato._deltaR());
+                Delta = Delta + (dSpitSisma - (strato.Spit + strato.Spic + strato.SpiqUnif));
                 dSpitSisma = dSpitSisma + dSpitSisma;
                 SspitOR = SspitOR + dPaQ; SspitVER = SspitVER + dPaV;
-                Delta = Delta + (dSpitSisma - (strato.Spit + strato.Spic + strato.SpiqUnif));
             }
             Lan1 = 2 * FH / 3;
             if (FH == Hmuro)
@@ -527,7 +527,7 @@ namespace selbeZa
             {
                 strato = Strati[i - 1];
                 double dCoeff = Math.Sin(beta) / Math.Sin(beta + eps);
-                if (hw != 0 && hw > strato.y - strato._s())
+                if (hw != 0 && hw > strato.y - strato._s() && strato.y > hw)
                 {
                     double d1 = hw - (strato.y - strato._s());
                     double d2 = strato._s() - d1;
@@ -549,7 +549,7 @@ namespace selbeZa
             for (int i = 0; i < Strati.Count; i++)
             {
                 strato = Strati[i];
-                if (FlagHwCoes) dH = strato._s() - hw;
+                if (FlagHwCoes) dH = Math.Max(0, Math.Min(strato._s(), strato.y - hw));
                 else dH = strato._s();
                 if (strato._cR() == 0) continue;
                 if (dH == 0) continue;
@@ -567,7 +567,7 @@ namespace selbeZa
             double dRsism, dS1, dS2, dScriz, dKash, dkah;
             double deps, dRreq, rw, ruv, ksequ = 0;
             double dHE, dT = 0, dPa, dx2, S = 0;
-            double dSpitSisma = 0;
+            double dSpitSisma = 0, dSpitStatica = 0;
             double dtSm, dSlant, dSorz;
             double dsigz;
             double FTbseme = 0;
@@ -621,7 +621,7 @@ namespace selbeZa
                     // Ka(1)
                     dHE = 0;
                 }
-                if (hw != 0 && hw > strato.y - strato._s())
+                if (hw != 0 && hw > strato.y - strato._s() && strato.y > hw)
                 {
                     if (strato.y - hw == 0) dPa = 0;
                     else dPa = 0.5 * strato._gammaR() * Math.Pow(strato.y - hw, 2) * ksisma * (1 + 2 * dHE / (strato.y - hw));
@@ -673,7 +673,8 @@ namespace selbeZa
                 FSspitOR = FSspitOR + dSlant;
                 FSspitVER = FSspitVER + dSorz;
                 FSspit = dSpitSisma;
-                FDelta = FSspit - (strato.Spit + strato.Spic + strato.SpiqUnif + strato.SpiqLin + strato.SpiqConc);
+                dSpitStatica = dSpitStatica + (strato.Spit + strato.Spic + strato.SpiqUnif + strato.SpiqLin + strato.SpiqConc);
+                FDelta = FSspit - dSpitStatica;
             }
             if (FH == Hmuro)
             {
