@@ -169,7 +169,7 @@ namespace selbeZa {
 				// ****  CALCOLO DEL PESO DEL TERRENO E DELLA QUOTA H    ****
 
 				P1 = (FAmensV * Ga * FAlfaRad);
-				P2 = P1 / Lv / FAlfaRad;
+				P2 = P1 / (Lv / FAlfaRad);
 				if (Hestv < Hintv)
 					P3 = ((StratoFond._gammaR()) / Lv) * (Hintv - Hestv) * (Lv - x);
 				else
@@ -195,7 +195,7 @@ namespace selbeZa {
 				}
 
 				P1 = (FAmensV * Ga * FAlfaRad);
-				P2 = P1 / Lv / FAlfaRad;
+				P2 = P1 / (Lv / FAlfaRad);
 				if (Hestv < Hintv)
 					P3 = ((StratoFond._gammaR()) / Lv) * (Hintv - Hestv) * (Lv - x);
 				else
