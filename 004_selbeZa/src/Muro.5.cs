@@ -289,7 +289,7 @@ namespace selbeZa
 									e = punto.y;
 								}
 								x = (Math.Abs(qz - d) + Math.Abs(qz - f)) / 2 * (g - Qfalda);
-								striscia.Wo = strato._gammaR() * x + strato._gammaR() * (v - w) + StratoFond._gammaR() * x + (StratoFond._gammaR() - 1) * (w - x);
+								striscia.Wo = strato._gammaR() * (v - w) + StratoFond._gammaR() * x + (StratoFond._gammaR() - 1) * (w - x);
 							}
 						} else striscia.Wo = strato._gammaR() * (v - w) + StratoFond._gammaR() * w;
 					} else if (t >= Vertici[3, 0] && qp < Vertici[7, 1]) {
@@ -314,7 +314,7 @@ namespace selbeZa
 									d = punto.x;
 									e = punto.y;
 								}
-								z = Math.Abs(qz - d) * (qd - Qfalda);
+								z = Math.Abs(qz - d) * (Qfalda - qd) / 2;
 								striscia.Wo = strato._gammaR() * w + StratoFond._gammaR() * (x - z) + (StratoFond._gammaR() - 1) * z;
 							}
 						} else striscia.Wo = strato._gammaR() * w + StratoFond._gammaR() * x;					
@@ -354,11 +354,11 @@ namespace selbeZa
 									d = punto.x;
 									e = punto.y;
 								}
-								aa = Math.Abs(qz - d) * (qd - Qfalda) / 2;
+								aa = Math.Abs(qz - d) * (Qfalda - qd) / 2;
 								striscia.Wo = strato._gammaR() * (w + x) + StratoFond._gammaR() * (z - aa) + (StratoFond._gammaR() - 1) * aa;
 							}
 						} else striscia.Wo = strato._gammaR() * (w + x) + StratoFond._gammaR() * z;
-					} else if (Inclv > 0 && t >= Vertici[2, 0] && t <= Vertici[2, 0] && p >= Vertici[2, 0] && p <= Vertici[2, 0]) {
+					} else if (Inclv > 0 && t >= Vertici[2, 0] && t <= Vertici[3, 0] && p >= Vertici[2, 0] && p <= Vertici[3, 0]) {
 						w = (Math.Abs(n - Vertici[7, 1]) + Math.Abs(s - Vertici[7, 1])) / 2 * Math.Abs(m - r);
 						x = (Math.Abs(q - Vertici[7, 1]) + Math.Abs(u - Vertici[7, 1])) / 2 * Math.Abs(p - t);
 						striscia.A = w + x;
@@ -381,7 +381,7 @@ namespace selbeZa
 										d = punto.x;
 										e = punto.y;
 									}
-									z = Math.Abs(qz - d) * (qd - Qfalda);
+									z = Math.Abs(qz - d) * (Qfalda - qd) / 2;
 									striscia.Wo = strato._gammaR() * w + StratoFond._gammaR() * (x - z) + (StratoFond._gammaR() - 1) * z;
 								}
 							}
@@ -410,7 +410,7 @@ namespace selbeZa
 										d = punto.x;
 										e = punto.y;
 									}
-									aa = Math.Abs(qz - d) * (qd - Qfalda);
+									aa = Math.Abs(qz - d) * (Qfalda - qd) / 2;
 									striscia.Wo = strato._gammaR() * w + StratoFond._gammaR() * (x + z - aa) + (StratoFond._gammaR() - 1) * aa;
 								}
 							}
@@ -450,8 +450,8 @@ namespace selbeZa
 										d = punto.x;
 										e = punto.y;
 									}
-									aa = Math.Abs(qz - d) * (qd - Qfalda) / 2;
-									striscia.Wo = strato._gammaR() * (w + x) + StratoFond._gammaR() * (z - aa) + (StratoFond._gammaR() - 1) * aa;
+									aa = Math.Abs(qz - d) * (Qfalda - qd) / 2;
+									striscia.Wo = strato._gammaR() * (w + x) + StratoFond._gammaR() * (z + af - aa) + (StratoFond._gammaR() - 1) * aa;
 								}
 							}
 						} else striscia.Wo = strato._gammaR() * (w + x) + StratoFond._gammaR() * (z + af);
@@ -522,16 +522,16 @@ namespace selbeZa
 					for (int index3 = 1; index3 <= count; index3++) {
 						Striscia striscia = Strisce[index3 - 1];
 						if (index3 < count) {
-							striscia.Wp = carico.q * l;
+							striscia.Wp += carico.q * l;
 						} else {
 							ua = striscia.x2 - Vertici[4, 0];
-							striscia.Wp = carico.q * ua;
+							striscia.Wp += carico.q * ua;
 						}
 					}
 				} else {
 					for (int index3 = 1; index3 <= count; index3++) {
 						Striscia striscia = Strisce[index3 - 1];
-						striscia.Wp = carico.q;
+						striscia.Wp += carico.q;
 					}
 				}
 			}
