@@ -831,6 +831,12 @@ namespace selbeZa
 
                     if (Strisce.Count == 0 && c.Strisce.Count > 0)
                     {
+                        Kstab = c.eta[c.indexCMin];
+                        indexCMin = c.indexCMin;
+                        for (int i = 1; i <= 36; i++)
+                        {
+                            eta[i - 1] = c.eta[i - 1];
+                        }
 
                         foreach (Striscia s in c.Strisce)
                             Strisce.Add(new Striscia(s));
