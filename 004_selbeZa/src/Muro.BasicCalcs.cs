@@ -117,9 +117,9 @@ namespace selbeZa
             double ret = 0;
             double co = sezStructCA.copriferro / 100;
             double y, x1, x2, ys1, ys2;
-            double d = Math.Tan((Hestm - Hintm) / Lm * Math.PI / 180);
+            double d = (Hestm - Hintm) / Lm;
 
-            y = Vertici[5, 1] - co - (x - Vertici[5, 0]) * Math.Tan(d * Math.PI / 180);
+            y = Vertici[5, 1] - co + (x - Vertici[5, 0]) * d;
 
             for (int j = 1; j <= Ferri.Count; j++)
             {
@@ -185,8 +185,8 @@ namespace selbeZa
             double ret = 0;
             double co = sezStructCA.copriferro / 100;
             double y, x1, x2, ys1, ys2;
-            double d = Math.Tan((Hestv - Hintv) / Lv * Math.PI / 180);
-            y = Vertici[2, 1] - co - (x - Vertici[2, 0]) * Math.Tan(d * Math.PI / 180);
+            double d = (Hestv - Hintv) / Lv;
+            y = Vertici[2, 1] - co - (x - Vertici[2, 0]) * d;
 
             for (int j = 1; j <= Ferri.Count; j++)
             {
@@ -374,8 +374,8 @@ namespace selbeZa
                 Fsigmac = sez.GetPFlsRSigmaC(Math.Abs(MSez), NSez, Fxc, 0);
                 Fsigmaf = sez.GetPFlsRSigmaF(Math.Abs(MSez), NSez, Fxc, sez.Geth());
             }
-            double ktc = 0;
-            double ktf = 0;
+            double ktc = 1000;
+            double ktf = 1000;
             if (Fsigmac != 0)
                 ktc = Math.Abs(sigmacamm / Fsigmac);
 
@@ -439,8 +439,10 @@ namespace selbeZa
             {
                 if (SpintaN.R != 0 && z > AltezzaC)
                 {
-                    SpintaN.y = FH - AltezzaC + SpintaN.y;
+                    double yN = SpintaN.y;
+                    SpintaN.y = FH - AltezzaC + yN;
                     SpintaA = Spinta.Sub(SpintaA, SpintaN);
+                    SpintaN.y = yN;
                     if (Kh != 0)
                     {
                         FSspit = SpintaA.R / ka * ksisma;
