@@ -884,13 +884,13 @@ namespace selbeZa
             if (bMarc)
             {
                 Gmarc1 = (Marciapiede[0, 0] - Marciapiede[2, 0]) * MarcHest * 1 * Ga;
-                xmg1 = (Marciapiede[0, 0] - Marciapiede[2, 0]) / 2;
+                xmg1 = Marciapiede[2, 0] + (Marciapiede[0, 0] - Marciapiede[2, 0]) / 2;
                 ymg1 = Marciapiede[2, 1] - MarcHest / 2;
                 Gmarc2 = (Marciapiede[0, 0] - Marciapiede[1, 0]) * Math.Abs(Marciapiede[0, 1] - Marciapiede[1, 1]) / 2 * 1 * Ga;
-                xmg2 = (Marciapiede[0, 0] - Marciapiede[1, 0]) * 2 / 3;
+                xmg2 = Marciapiede[1, 0] + (Marciapiede[0, 0] - Marciapiede[1, 0]) * 2 / 3;
                 ymg2 = Marciapiede[0, 1] + (Marciapiede[1, 1] - Marciapiede[0, 1]) * 2 / 3;
                 Gmarc3 = (Vertici[3, 0] - Marciapiede[0, 0]) * MarcHint / 2 * 1 * Ga;
-                xmg3 = (Vertici[3, 0] - Marciapiede[0, 0]) * 2 / 3;
+                xmg3 = Vertici[3, 0] - (Vertici[3, 0] - Marciapiede[0, 0]) * 2 / 3;
                 ymg3 = Vertici[3, 1] - (Vertici[3, 1] - Marciapiede[0, 1]) * 1 / 3;
                 Gmarc = Gmarc1 + Gmarc2 + Gmarc3;
                 Xmarc = (Gmarc1 * xmg1 + Gmarc2 * xmg2 + Gmarc3 * xmg3) / Gmarc;
