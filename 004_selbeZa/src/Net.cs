@@ -88,7 +88,7 @@ namespace selbeZa
                     {
                         c = findArc(sNode, 1);
                         if (c == -1) { break; }
-                        i++; if (i > n) { setError(Err_Internal); }
+                        i++; if (i >= n) { setError(Err_Internal); i--; break; }
                         Percorsi[i] = c; sNode = Archi[c].Node2;
                     }
                     if (i != -1)
