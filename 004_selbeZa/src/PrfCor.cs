@@ -452,7 +452,7 @@ namespace selbeZa
             dati.h = hu;
             dati.sigma = sez.getSigma(hu);
             dati.Qp = sez.getQu(hu, pend);
-            dati.V = Qp / sigma;
+            dati.V = dati.Qp / dati.sigma;
             dati.E = sez.getH(hu, Q);
             dati.J = sez.getJ(hu, Q);
             dati.DE = E; /* { Variazione energetica dal punto di valle}*/
@@ -460,9 +460,9 @@ namespace selbeZa
             dati.DS = DS; /* { Variazione di posizione }*/
             dati.S = S; /* { Progressiva}*/
             dati.zita = sez.getZita(hu);
-            dati.Sp = sez.getSpinta(Q, hu, dati.zita); /*{ Spinta idrodinamica}*/
+            dati.Spinta = sez.getSpinta(Q, hu, dati.zita); /*{ Spinta idrodinamica}*/
             dati.Ep = dati.E;
-            dati.Spinta = Spinta;
+            dati.Sp = Sp;
 
             return dati;
         }
