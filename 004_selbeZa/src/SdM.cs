@@ -19,7 +19,7 @@ namespace selbeZa.core
             else if (uIn == uSdM.m && uOut == uSdM.yd) return value / 0.9144;
             else if (uIn == uSdM.km && uOut == uSdM.mi) return value / 1.6093;
             else if (uIn == uSdM.mq && uOut == uSdM.ftsq) return value / 0.09290304;
-            else if (uIn == uSdM.mmH2O && uOut == uSdM.bar) return value * 0.0980665;
+            else if (uIn == uSdM.mmH2O && uOut == uSdM.bar) return value * 9.80665e-05;
             else if (uIn == uSdM.m && uOut == uSdM.ft) return value / 0.3048;
             else return value;
         }
@@ -227,12 +227,12 @@ namespace selbeZa.core
         public static double[] _convL = new double[] { 1.0, 10.0, 25.4, 304.8, 914.4, 1000, 1000000, 1609344 };
         public static string[] _unitàS = new string[] { "mmq", "cmq", "mq", "kmq", "inchsq", "ftsq", "ydsq", "misq" };
         public static string[] _unitàV = new string[] { "cmc", "cu in", "dmc", "cu ft", "cu yd", "mc" };
-        public static double[] _convV = new double[] { 1.0, Math.Pow(2.54, 3), 10000, Math.Pow(30.48, 3), Math.Pow(91.44, 3), Math.Pow(100, 3) };
+        public static double[] _convV = new double[] { 1.0, Math.Pow(2.54, 3), 1000, Math.Pow(30.48, 3), Math.Pow(91.44, 3), Math.Pow(100, 3) };
         public static string[] _unitàM = new string[] { "g", "N", "kg", "daN", "kN", "t" };
         public static double[] _convM = new double[] { 1.0, 101.971621, 1000, 1019.71621, 101971.621, 1000000 };
 
         public static string[] _unitàE = new string[] { "J", "kJ", "MJ","Wh","kWh","cal","kcal" };
-        public static double[] _convE = new double[] { 1.0, 1000, 1000000, 0.000277778, 2.77778e-07, 0.239006, 0.000239006 };
+        public static double[] _convE = new double[] { 1.0, 1000, 1000000, 3600, 3600000, 4.184, 4184 };
         
 
         public static string getConversionTable(uSdM_Type ut, uSdM u, double value)
@@ -242,7 +242,8 @@ namespace selbeZa.core
                 for (int i = 1; i <= _unitàL.Length; i++)
                 {
                     uSdM uOut = (uSdM)Enum.Parse(typeof(uSdM), _unitàL[i - 1], true);
-                    double cValue = Convert(u, uOut, value);
+                    int iIn = Array.IndexOf(_unitàL, u.ToString());
+                    double cValue = iIn < 0 ? Convert(u, uOut, value) : _convL[iIn] / _convL[i - 1] * value;
                     sb.AppendLine(cValue.ToString() + " " + _unitàL[i - 1]);
                 }
             else
@@ -252,7 +253,7 @@ namespace selbeZa.core
 
         }
         public static string[] _unitàP = new string[] { "kPa", "MPa", "bar", "kg_cmq", "N_mq", "t_mq", "kN_cmq", "atm","mca","mmH20" };
-        public static double[] _convP = new double[] { 1.0, 1000, 1000000, 0.000277778, 2.77778e-07, 0.239006, 0.000239006, 0, 0, 0 };
+        public static double[] _convP = new double[] { 1.0, 1000, 100, 98.0665, 0.001, 9.80665, 10000, 101.325, 9.80665, 0.00980665 };
 
         public static uSdM_L findUnitL(string source, uSdM_L def)
         {
