@@ -49,7 +49,7 @@ namespace selbeZa
 
         public double calcQu(double h)
         {
-            double Q = 0;
+            double Q = this.Qu;
             if(this.Qu==0 && luci.Count>0)
             {
                 foreach (Luce e in luci)
