@@ -124,6 +124,7 @@ namespace selbeZa
                 double h = scabrezza_pr / 1000;
                 if (3.1667253948185113e-6 * D == 0) return 0;
                 Reynolds = 4 * Math.Abs(Q) / (3.1667253948185113e-6 * D);
+                if (Reynolds == 0) return 0;
                 if (Reynolds < REYNOLDS_MIN)
                     lam0 = 64 / Reynolds;
                 else
