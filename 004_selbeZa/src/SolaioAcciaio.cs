@@ -120,7 +120,7 @@ namespace selbeZa
 
             double max2 = 0.004 * (this.luce * 100);
             if (this.ufin > max2)
-                this.verSLE = "deformazione > " + max2.ToString("0.##") + " cm";
+                this.verSLE = this.verSLE + " deformazione > " + max2.ToString("0.##") + " cm";
 
             if (this.verSLE.Equals(""))
                 this.verSLE = "Verifica soddisfatta";
