@@ -71,9 +71,13 @@ namespace selbeZa
         public verStruct getVerificaFUOCO(int t, double x, double xr,double yr)
         {
             verStruct ver = null;
-            sezStructRett sezione = (sezStructRett)getSez(t, x);
-            sezione.B -= xr;
-            sezione.H -= yr;
+            sezStruct sezione = getSez(t, x);
+            sezStructRett rett = sezione as sezStructRett;
+            if (rett != null)
+            {
+                rett.B -= xr;
+                rett.H -= yr;
+            }
             if (x == 0)
                 ver = verStruct.createVerSLU_T(sezione, uSdM.kN, getT1(t));
             else if (x == tratti[t - 1].L)
