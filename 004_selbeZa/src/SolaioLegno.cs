@@ -161,9 +161,9 @@ namespace selbeZa
                     gammaMt = 0.8;
                     break;
                 case 2:
-                    gammaMp = 2;
+                    gammaMp = 0.8;
                     gammaMs = 0.8;
-                    gammaMt = 2;
+                    gammaMt = 0.8;
                     break;
             }
         }
@@ -175,6 +175,7 @@ namespace selbeZa
             {
                 case 0: // Appoggio
                     Km = 8;
+                    Ke = 0;
                     break;
                 case 1: // Incastri
                     Km = 24;
