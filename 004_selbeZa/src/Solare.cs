@@ -54,7 +54,7 @@ namespace selbeZa
 		public static double declinazioneSolare()
 		{
 			int n = getGiornoGiulianeo();
-			double Dec = 23.45 * Math.Sin(360 * (284 + n) / 365 * Math.PI / 180);
+			double Dec = 23.45 * Math.Sin(360.0 * (284 + n) / 365.0 * Math.PI / 180);
 			return Dec;
 		}
 	}
