@@ -52,7 +52,7 @@ namespace selbeZa
         {
             if (distribuzione == DistribuzioneValore._3sigma)
             {
-                double Nm = tab_3s[data.Count - 1];
+                double Nm = data.Count > tab_3s.Length ? _3Nm() : tab_3s[data.Count - 1];
                 double max = -1E10;
                 double min = 1E10;
                 for (int n = 1; n<=data.Count; n++)
@@ -119,15 +119,15 @@ namespace selbeZa
         }
         public static double xmin(double p)
         {
-            return media + Z(p) * devstd;
+            return media + Zp(p) * devstd;
         }
         public static double xmin2(double p)
         {
-            return media + Z(p) * devstd * Math.Sqrt((double)data.Count / (data.Count - 1));
+            return media + Zp(p) * devstd * Math.Sqrt((double)data.Count / (data.Count - 1));
         }
         public static double xm(double p)
         {
-            return media + Z(p) * devstd / Math.Sqrt(data.Count);
+            return media + Zp(p) * devstd / Math.Sqrt(data.Count);
         }
         public static double calcCOV()
         {
@@ -180,7 +180,7 @@ namespace selbeZa
             }
             if (distribuzione == DistribuzioneValore.student)
             {
-                double s = tab_t[data.Count - 1];
+                double s = tab_t[Math.Min(data.Count, tab_t.Length) - 1];
                 if (tipologia == TipologiaValore.media) Vk = media + s * devstd / Math.Sqrt(data.Count);
                 else Vk = media + s * devstd;
             }
