@@ -299,11 +299,11 @@ namespace selbeZa
                 switch (k.tipoSup)
                 {
                     case TipoSuperficie.Commerciale:
-                        k.dati[i-1] = immobili[i-1].supComm.ToString("0.##");
+                        k.dati[i-1] = immobili[i-1].getSupComm().ToString("0.##");
                         if (!immobili[i-1].nome.Equals(Subject))
                         {
-                            k.calc[i-1] = "-(" + immobili[i-1].supComm.ToString("0.##") + "-" + subject.supComm.ToString("0.##") + ") * " + pmSup.ToString("0");
-                            k.pmi[i-1] = -(immobili[i-1].supComm - subject.supComm) * pmSup;
+                            k.calc[i-1] = "-(" + immobili[i-1].getSupComm().ToString("0.##") + "-" + subject.getSupComm().ToString("0.##") + ") * " + pmSup.ToString("0");
+                            k.pmi[i-1] = -(immobili[i-1].getSupComm() - subject.getSupComm()) * pmSup;
                         }
                         break;
                     case TipoSuperficie.Principale:
@@ -408,6 +408,8 @@ namespace selbeZa
                 }
  
             subject.prezzoMCA = 0;
+            prezzoMin = 1000000000.0;
+            prezzoMax = -1000000000.0;
             for (int i = 1; i <= immobili.Count; i++)
                 if (!immobili[i - 1].nome.Equals(Subject))
                 {
