@@ -464,6 +464,13 @@ namespace selbeZa
             return null;
         }
 
+        private cvano getVanoMUnita(string nome, int unita, string tab)
+        {
+            foreach (cvano c in vaniM)
+                if (c.name.Equals(nome) && c.unita == unita && c.tab.Equals(tab)) return c;
+            return null;
+        }
+
         public void calc()
         {
             double t1, t2;
@@ -500,6 +507,8 @@ namespace selbeZa
                                 vano.millesimi = (vano.sup * unità.coeff) / getMillPropU(ml) * 1000;
                             else if (com.coeffVano)
                                 vano.millesimi = vano.getSupVirtuale() / getMillPropV(ml) * 1000;
+                            else
+                                vano.millesimi = vano.sup / getMillSup(ml) * 1000;
                             Log.add("  millesimi=" + vano.millesimi.ToString("0.##"));
                         }
                         else if (com.tipo == 1)
@@ -520,8 +529,8 @@ namespace selbeZa
                         {
                             if (com.tab1 > 0 && com.tab2 > 0)
                             {
-                                cvano a = getVanoM(vano.name, tabs[com.tab1 - 1].name);
-                                cvano b = getVanoM(vano.name, tabs[com.tab2 - 1].name);
+                                cvano a = getVanoMUnita(vano.name, vano.unita, tabs[com.tab1 - 1].name);
+                                cvano b = getVanoMUnita(vano.name, vano.unita, tabs[com.tab2 - 1].name);
                                 vano.millesimi = 0;
                                 if (!Equals(a, null)) vano.millesimi += (tabs[i - 1].percTab1 / 100) * a.millesimi;
                                 if (!Equals(b, null)) vano.millesimi += (tabs[i - 1].percTab2 / 100) * b.millesimi;
@@ -548,13 +557,15 @@ namespace selbeZa
                             area.millesimi = (area.sup * unità.coeff) / getMillPropU(ml) * 1000;
                         else if (com.coeffVano)
                             area.millesimi = area.getSupVirtuale() / getMillPropV(ml) * 1000;
+                        else
+                            area.millesimi = area.sup / getMillSup(ml) * 1000;
                     }
                     else if (com.tipo == 3)//comb
                     {
                         if (com.tab1 > 0 && com.tab2 > 0)
                         {
-                            cvano a = getVanoM(area.name, tabs[com.tab1 - 1].name);
-                            cvano b = getVanoM(area.name, tabs[com.tab2 - 1].name);
+                            cvano a = getVanoMUnita(area.name, area.unita, tabs[com.tab1 - 1].name);
+                            cvano b = getVanoMUnita(area.name, area.unita, tabs[com.tab2 - 1].name);
                             area.millesimi = 0;
                             if (!Equals(a, null)) area.millesimi += (tabs[i - 1].percTab1 / 100) * a.millesimi;
                             if (!Equals(b, null)) area.millesimi += (tabs[i - 1].percTab2 / 100) * b.millesimi;
@@ -596,6 +607,8 @@ namespace selbeZa
                             com2.millesimi =
                                 com.percProp / 100 * (getMillVano(tm) / getMillVano(ml)) * 1000 +
                                 com.percHSuolo / 100 * (Math.Abs(com2.quota_pc - com.quota_ScalaAscensore) / getMillQuota_pc(ml)) * 1000;
+                        else
+                            com2.millesimi = 0;
                     }
                     else
                     {//unità esterna
