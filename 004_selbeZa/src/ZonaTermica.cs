@@ -246,9 +246,9 @@ namespace selbeZa
 
         public double getHv()
         {
-            double Ve = 0.3 * Volume;
             double Vi = Volume * 0.7;
-            double res = 0.34 * Ve * Vi;
+            double Ve = 0.3 * Vi;
+            double res = 0.34 * Ve;
             return res;
         }
 
@@ -299,6 +299,8 @@ namespace selbeZa
             Boolean clima;
             int livello;
             StreamReader sr = new StreamReader(filename);
+            try
+            {
             while((linea = sr.ReadLine()) != null)
             {
                 if (linea.StartsWith(";"))
@@ -412,7 +414,7 @@ namespace selbeZa
                                     cConfine = valori[5];
                                     cOrientamento = valori[6];
                                     U = Convert.ToDouble(valori[7]);
-                                    addElementoOpacoV(cNome, cDescrizione, U, r, s, cOrientamento, cConfine);
+                                    addElementoOpacoV(cNome, cDescrizione, r, s, U, cOrientamento, cConfine);
                                 }
                                 break;
                             case 4:
@@ -425,7 +427,7 @@ namespace selbeZa
                                     p = Convert.ToDouble(valori[4]);
                                     cConfine = valori[5];
                                     U = Convert.ToDouble(valori[6]);
-                                    addElementoOpacoH(cNome, cDescrizione, U, r, s, cConfine);
+                                    addElementoOpacoH(cNome, cDescrizione, r, s, U, cConfine);
                                 }
                                 break;
                             case 5:
@@ -459,7 +461,11 @@ namespace selbeZa
                         }
                     } // else
             }  // while
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
 
         /// <summary>
