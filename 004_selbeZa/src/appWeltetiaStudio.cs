@@ -271,7 +271,7 @@ namespace selbeZa
                 || ext.StartsWith("blanc") || ext.StartsWith("condint"))
                 return "Strutture,Geotecnica";
             else if (ext.Contains("veridr") || ext.Contains("pozz") || ext.Contains("hydrocalc") || ext.Contains("lamina") || ext.Contains("legpio")
-                || ext.Contains("inv") || ext.Contains("dep") || ext.Contains("acq") || ext.Contains("fgn") || ext.Contains("def")
+                || ext.Contains("inv") || (ext.Contains("dep") && !ext.Contains("depura")) || ext.Contains("acq") || ext.Contains("fgn") || ext.Contains("def")
                 || ext.Contains("prfcor"))
                 return "Idraulica";
             else if (ext.Equals("anaprz") || ext.Equals("impresa") || ext.Equals("cantiere") || ext.Contains("studio") || ext.Contains("dicho")
@@ -498,11 +498,11 @@ namespace selbeZa
                 return 11;
             else if (ext.EndsWith("fulmini"))
                 return 12;
-            else if (ext.EndsWith("fgn"))
+            else if (ext.EndsWith("fgn") && !ext.EndsWith("prffgn"))
                 return 13;
             else if (ext.EndsWith("def"))
                 return 14;
-            else if (ext.EndsWith("acq"))
+            else if (ext.EndsWith("acq") && !ext.EndsWith("prfacq"))
                 return 15;
             else if (ext.EndsWith("prfacq"))
                 return 16;
