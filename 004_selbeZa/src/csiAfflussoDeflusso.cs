@@ -91,7 +91,7 @@ namespace selbeZa
 			if (!bTirante) al.AddRange(new string[] { "h", "Htot" });
 			if (!bVolume) al.AddRange(new string[] { "W" });
 			if (getExt().Contains("inv"))al.AddRange(new string[] { "h", "Htot", "W" });
-			else if (getExt().Contains("lamina"))al.AddRange(new string[] { "h", "H", "W" });
+			else if (getExt().Contains("lamina"))al.AddRange(new string[] { "h", "Htot", "W" });
 			return al.ToArray();
 		}
 
