@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.IO.Compression;
 using Newtonsoft.Json.Linq;
 using System.Xml.Linq;
+using System.Globalization;
 
 namespace selbeZa
 {
@@ -28,7 +29,7 @@ namespace selbeZa
         /// Costruttore di default
         /// </summary>
         /// <param name="component">Riferimento al componente cui l'oggetto appartiene</param>
-        public csiAnagrafica(csiComponent component) : base(component, 0) { }
+        public csiAnagrafica(csiComponent component) : base(component, 0) { init(); }
         /// <summary>
         /// Costruttore di default
         /// </summary>
@@ -420,6 +421,8 @@ namespace selbeZa
                     if (!Titolo.Equals("") && !Nome.Equals("") && !Cognome.Equals("")) nome = Titolo + " " + Nome + " " + Cognome;
                     else if (Titolo.Equals("") && !Nome.Equals("") && !Cognome.Equals("")) nome = Nome + " " + Cognome;
                     else if (Titolo.Equals("") && Nome.Equals("") && !Cognome.Equals("")) nome = Cognome;
+                    else if (!Titolo.Equals("") && Nome.Equals("") && !Cognome.Equals("")) nome = Titolo + " " + Cognome;
+                    else if (Titolo.Equals("") && !Nome.Equals("") && Cognome.Equals("")) nome = Nome;
                 }
                 if (nome.Equals("")) nome = Codice; // Se non compare alcuna ragione sociale... Usa il codice (specialmente per aziende mono nominativo)
                 setVar("Nominativo", nome);
@@ -713,7 +716,7 @@ namespace selbeZa
                         an.RagioneSociale = RagioneSociale;
                         an.Indirizzo = Via;
                         an.Comune = Comune;
-                        an.Provincia = Prov;
+                        if (!Prov.Equals("")) an.Provincia = Prov;
                         an.CAP = CAP;
                         an.Telefono = Telefono;
                         an.Fax = Fax;
@@ -727,21 +730,21 @@ namespace selbeZa
                             an.OrdineProfessionale = new InfoIscrizione(an, "OrdineProfessionale");
                             an.OrdineProfessionale.Descrizione = Ordine;
                             an.OrdineProfessionale.Numero = OrdNum;
-                            an.OrdineProfessionale.Data = Convert.ToDateTime(OrdData);
+                            if (!OrdData.Equals("")) an.OrdineProfessionale.Data = Convert.ToDateTime(OrdData);
                         }
                         if (!AlboArtigiani.Equals(""))
                         {
                             an.AlboArtigiani = new InfoIscrizione(an, "AlboArtigiani");
                             an.AlboArtigiani.Descrizione = AlboArtigiani;
                             an.AlboArtigiani.Numero = ArtNum;
-                            an.AlboArtigiani.Data = Convert.ToDateTime(ArtData);
+                            if (!ArtData.Equals("")) an.AlboArtigiani.Data = Convert.ToDateTime(ArtData);
                         }
                         if (!CCIAA.Equals(""))
                         {
                             an.CCIAA = new InfoIscrizione(an, "CCIAA");
                             an.CCIAA.Descrizione = CCIAA;
                             an.CCIAA.Numero = CCIAANum;
-                            an.CCIAA.Data = Convert.ToDateTime(CCIAAData);
+                            if (!CCIAAData.Equals("")) an.CCIAA.Data = Convert.ToDateTime(CCIAAData);
                         }
                     }
                 }
@@ -814,7 +817,7 @@ namespace selbeZa
             }
             public void save()
             {
-                csiObj.setVar(varname, descrizione + ";" + numero + ";" + data.ToShortDateString());
+                csiObj.setVar(varname, descrizione + ";" + numero + ";" + data.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture));
             }
             /// <summary>
             /// Propriï¿½ che visualizza o setta l'ente dell'informazione
