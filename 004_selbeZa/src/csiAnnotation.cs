@@ -146,9 +146,9 @@ namespace selbeZa
                         csiObject objSchema = this.component.getObject(400);
                         if (objSchema != null)
                         {
-                            // The floor is chosen by matching its Z to the first vertex's Y, which
-                            // has already been shifted by the base point above.
-                            csiObject piano = objSchema.selectObject("Z", Y[0]);  // vai al piano
+                            // The floor is chosen by matching its Z to the first vertex's picked Y,
+                            // with the base point shift above added back.
+                            csiObject piano = objSchema.selectObject("Z", Y[0] + rif.y);  // vai al piano
                             if (piano != null)
                                 this.Piano = piano.getVarS("Nome");
                         }
@@ -270,7 +270,10 @@ namespace selbeZa
             {
                 if (coords == null) coords = loadCoords(mode.drawmode);
                 if (coords == null)
+                {
+                    mode.cadView.changeLayer(oldlayer);
                     return;
+                }
                 csiObject objSchema = component.getObject(400);
                 if (objSchema != null)
                 {
@@ -286,7 +289,10 @@ namespace selbeZa
             {//Disegna 3D
                 if (coords == null) coords = loadCoords(mode.drawmode);
                 if (coords == null)
+                {
+                    mode.cadView.changeLayer(oldlayer);
                     return;
+                }
                 // 3D: the reference comes from the object being drawn. When that object is a
                 // floor, the height rises by quota_pc plus h of this annotation's own floor.
                 rif = getRif(obj);
