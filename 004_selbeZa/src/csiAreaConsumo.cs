@@ -157,6 +157,8 @@ namespace selbeZa
             double dy = territorio.getY();
 
             System.IO.StreamReader file = new System.IO.StreamReader(filename);
+            try
+            {
             // Intestazione
             string line = file.ReadLine();
             line = file.ReadLine();
@@ -170,18 +172,21 @@ namespace selbeZa
                 string[] values = line.Split(';');
                 if (values.Length >= 4)
                 {
+                    string[] xy = values[1].Split(',');
+                    if (xy.Length < 4 || xy.Length % 2 != 0)
+                    {
+                        line = file.ReadLine();
+                        continue;
+                    }
                     csiAreaConsumo co = (csiAreaConsumo)component.getObject(538, 0);
                     co.createDataRow();
                     co.setDefault();
                     co.Nome = values[0];
-                    string[] xy = values[1].Split(',');
-                    if (xy.Length < 4 || xy.Length % 2 != 0)
-                        break;
                     point3D[] coords = new point3D[xy.Length / 2];
                     int nn = 0;
                     for (int i = 1; i <= xy.Length; i += 2)
                     {
-                        coords[nn] = new point3D(Convert.ToDouble(xy[i - 1]) * 100, Convert.ToDouble(xy[i]) * 100);
+                        coords[nn] = new point3D(Convert.ToDouble(xy[i - 1], System.Globalization.CultureInfo.InvariantCulture) * 100, Convert.ToDouble(xy[i], System.Globalization.CultureInfo.InvariantCulture) * 100);
                         if (territorio != null)
                         {
                             coords[nn].x -= dx;
@@ -203,7 +208,11 @@ namespace selbeZa
                 }
                 line = file.ReadLine();
             }
-            file.Close();
+            }
+            finally
+            {
+                file.Close();
+            }
             return true;
         }
         // ICsiPolyline
