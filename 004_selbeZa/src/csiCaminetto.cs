@@ -57,7 +57,9 @@ namespace selbeZa
             string s = objectName() + "." + this.Nome;
             if (mode.drawmode == csiDrawMode._drPIANOSUPERIORE)
                 s += " (Z=" + getZ(mode.drawmode).ToString("0.##") + " m)";
-            s += "\r\n" + getTipologia().Nome + " (" + getTipologia().Descrizione + ")";
+            csiTipologia tp = getTipologia();
+            if (!object.Equals(tp, null))
+                s += "\r\n" + tp.Nome + " (" + tp.Descrizione + ")";
             return s;
         }
         public override void copyFrom(csiObject csiObj)
