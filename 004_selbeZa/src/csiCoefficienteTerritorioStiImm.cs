@@ -125,10 +125,10 @@ namespace selbeZa
         }
         public override csiCheck getCheck(checkMode mode)
         {
-            // The insert check counts existing 3054 objects with the same Descrizione whatever
-            // their Tipo, so it does not tell ottimo under Parcheggi from ottimo under Verde; the
+            // The insert check counts existing 3054 objects with the same Descrizione and
+            // Tipo, so it tells ottimo under Parcheggi from ottimo under Verde; the
             // empty test applies in all modes.
-            if (mode == checkMode.insert && component.getDataCount(this.csiType(), "Descrizione", Descrizione) > 0)
+            if (mode == checkMode.insert && component.getDataCount(this.csiType(), "Tipo", Tipo, "Descrizione", Descrizione) > 0)
                 return csiCheck.getFalse("Descrizione già utilizzata");
             else if (Descrizione.Equals(""))
                 return csiCheck.getFalse("Descrizione non assegnata");
