@@ -331,7 +331,9 @@ namespace selbeZa
 
             // Each coefficient goes into _klist under the key UI. followed by the Tipo name, with
             // 0 wherever getCoeffValue finds no value.
-            imm._klist.Add("UI.AltezzaInterna", getCoeffValue(component, "AltezzaInterna",u));
+            // The unit keeps its height description in AltezzaInterna; the records are of Tipo Altezza.
+            csiObject cfAltezza = component.getObject(3051, "Tipo", "Altezza", "Descrizione", u.AltezzaInterna);
+            imm._klist.Add("UI.AltezzaInterna", Object.Equals(cfAltezza, null) ? 0 : cfAltezza.getVarD("Valore"));
             imm._klist.Add("UI.Orientamento", getCoeffValue(component, "Orientamento", u));
             imm._klist.Add("UI.Prospetto", getCoeffValue(component, "Prospetto", u));
             imm._klist.Add("UI.Luminosità", getCoeffValue(component, "Luminosità", u));
