@@ -149,7 +149,7 @@ namespace selbeZa
             if (commandKey.Equals("Diramazioni"))
             {
                 csiActionCommand ac = new csiActionCommand(component, this);
-                ac.ShowListEditor("Elenco diramazioni", getTipoDiramazione(), "Origine='" + getLinkName() + "' AND Tipo<>'ritorno'", 0, true);
+                ac.ShowListEditor("Elenco diramazioni", getTipoDiramazione(), "Origine='" + getLinkName().Replace("'", "''") + "' AND Tipo<>'ritorno'", 0, true);
                 return true;
             }
             return base.ExecuteAction(sender, action, param1, param2, param3);
