@@ -413,7 +413,7 @@ namespace selbeZa
         public double calc_csiLoc(double csi)
         {
             double ro = H2O.ro(T);
-            return csi * ro * V * V / (2 * 9.81);
+            return csi * ro * V * V / 2 / 1000;
         }
 
         public double calc_DHa()
