@@ -22,7 +22,7 @@ namespace selbeZa
         {
             base.init();
             System.Data.DataTable dt = component.getDataTable(csiEdificio.__OT_PIANO);
-            if (dt.Rows.Count > _ListofPiani.Length)
+            if (dt.Rows.Count != _ListofPiani.Length)
                 _ListofPiani = new String[dt.Rows.Count];
             for (int i = 1; i <= dt.Rows.Count; i++)
                 _ListofPiani[i - 1] = (string)dt.Rows[i - 1]["Nome"];
