@@ -332,10 +332,10 @@ namespace selbeZa
                         return false;
                     }
 
-                    // Ict is divided by 100^4 and xct by 100. For example, an Ict of 540000 is
-                    // stored as 0.0054, matching the m4 named in the Ict description.
+                    // Ict is divided by 100^4 and xct is stored in cm as returned. For example, an
+                    // Ict of 540000 is stored as 0.0054, matching the m4 named in the Ict description.
                     setVar("Ict", Ict / Math.Pow(100d, 4d));
-                    setVar("xct", xct / 100d);
+                    setVar("xct", xct);
                     setVar("M1f", M1f / 10000d);
                     setVar("Wk", Wk);
                     setVar("sigmaft", sigmaFt);
