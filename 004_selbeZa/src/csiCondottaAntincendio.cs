@@ -74,7 +74,7 @@ namespace selbeZa
             r.bResult = true;
             r.status = "Verifica soddisfatta";
             bool a = (r.V > r.Vmax);
-            if (r.V > r.Vmax) r.status = "Velocità troppo alta >" + r.Vmax.ToString();
+            if (r.V > r.Vmax) { r.bResult = false; r.status = "Velocità troppo alta >" + r.Vmax.ToString(); }
             setVarS("VerificaIdraulica", r.status);
             return r;
         }
