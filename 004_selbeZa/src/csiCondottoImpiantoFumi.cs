@@ -158,10 +158,10 @@ namespace selbeZa
             if (edifici == null || edifici.Length == 0) return null;
             List<point3D> pts = new List<point3D>();
             // Points run from 1 above the last building's quota_pc, through each building's level
-            // in array order, to 1 below the first one. For buildings at 0 and 3 with count 2 this
-            // gives (20,4), (20,0), (20,3), (20,-1).
+            // in reverse array order, to 1 below the first one. For buildings at 0 and 3 with count 2 this
+            // gives (20,4), (20,3), (20,0), (20,-1).
             pts.Add(new point3D(progr * 10, edifici[edifici.Length - 1].getVarD("quota_pc") + 1));
-            for (int i = 1; i <= edifici.Length; i++)
+            for (int i = edifici.Length; i >= 1; i--)
             {
                 Double x = edifici[i - 1].getVarD("quota_pc");
                 pts.Add(new point3D(progr * 10, x));
