@@ -336,11 +336,11 @@ namespace selbeZa
 								}
 								else if (voce.TipoOperazione.Contains("tipologia"))
 								{
-									obj.setVarS("Tipologia", voce.ValoreOriginale);
+									if (arrObj.Length == 1) obj.setVarS("Tipologia", voce.ValoreOriginale);
 								}
 								else if (voce.TipoOperazione.Contains("Cambia valore"))
 								{
-									obj.setVarS(voce.Proprietà, voce.ValoreOriginale);
+									if (arrObj.Length == 1) obj.setVarS(voce.Proprietà, voce.ValoreOriginale);
 								}
 								else if (voce.TipoOperazione.Contains("Aumenta"))
 								{
