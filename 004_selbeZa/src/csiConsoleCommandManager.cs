@@ -38,6 +38,7 @@ namespace selbeZa
                     procDoc.StartInfo.RedirectStandardOutput = false;
                     procDoc.Start();
                     if (bWait) procDoc.WaitForExit();
+                    procDoc.Dispose();
                 }
             }            
         }
@@ -475,8 +476,9 @@ namespace selbeZa
                 }
 
             }
-            catch (Exception )
+            catch (Exception ex)
             {
+                csiActionCommand.ShowMessage(component, sender,"Impossibile completare il comando grafico: " + ex.Message);
             }
         }
 
