@@ -85,8 +85,9 @@ namespace selbeZa
                             if (File.Exists(fsrc)) File.Copy(fsrc, fdst, true);
 
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        Console.WriteLine(ex.Message);
                     }
                     break;
 
@@ -301,8 +302,9 @@ namespace selbeZa
                                 {
                                     obj3.setVar(action.propertyName,s);
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    Console.WriteLine(ex.Message);
                                 }
                             }
                         }
@@ -327,8 +329,9 @@ namespace selbeZa
                                 {
                                     obj4.setVar(action.propertyName,s);
                                 }
-                                catch
+                                catch (Exception ex)
                                 {
+                                    Console.WriteLine(ex.Message);
                                 }
                             }
                         }
@@ -616,7 +619,7 @@ namespace selbeZa
         }
         private static void getResultsByMapString(string map)
         {
-            string[] lines = map.Split('\n');
+            string[] lines = map.Replace("\r", "").Split('\n');
             if (lines != null)
             {
                 if (lines.Length > 0)
@@ -647,14 +650,16 @@ namespace selbeZa
             startInfo.EnvironmentVariables.Add("CRS", crs);
             startInfo.EnvironmentVariables.Add("FORMAT", "MAP");
             startInfo.Verb = "runas";
-            Process process = new Process();
-            process.StartInfo = startInfo;
-            bool started = process.Start();
-            if (started)
+            using (Process process = new Process())
             {
-                string text = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                getResultsByMapString(text);
+                process.StartInfo = startInfo;
+                bool started = process.Start();
+                if (started)
+                {
+                    string text = process.StandardOutput.ReadToEnd();
+                    process.WaitForExit();
+                    getResultsByMapString(text);
+                }
             }
           
       
@@ -666,14 +671,16 @@ namespace selbeZa
             startInfo.UseShellExecute = false;
             startInfo.RedirectStandardOutput = true;
             startInfo.Verb = "runas";
-            Process process = new Process();
-            process.StartInfo = startInfo;
-            bool started = process.Start(); 
-            if (started)
+            using (Process process = new Process())
             {
-                string text = process.StandardOutput.ReadToEnd();
-                process.WaitForExit();
-                getResultsByMapString(text);
+                process.StartInfo = startInfo;
+                bool started = process.Start(); 
+                if (started)
+                {
+                    string text = process.StandardOutput.ReadToEnd();
+                    process.WaitForExit();
+                    getResultsByMapString(text);
+                }
             }
         }
         private static bool checkRegisterObject(csiComponent component, int ot_type)
