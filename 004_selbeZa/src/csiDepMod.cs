@@ -62,7 +62,7 @@ namespace selbeZa
                 case 115: obj = new csiCollettoreScarico(this, index); break;
                 case 116: obj = new csiPozzettoFogna(this, index); break;
                 case 575: obj = new csiVascaAccumulo(this, index); break;
-                case 174: obj = new csiScaricatore(this); break;
+                case 174: obj = new csiScaricatore(this, index, bInit); break;
                 case 173: obj = new csiSollevamento(this, index); break;
                 case 270: obj = new csiDepGrigliatura(this, index, true); break;
                 case 271: obj = new csiDepDissabbiatura(this, index, true); break;
@@ -322,7 +322,7 @@ namespace selbeZa
                 Etot += impianto.oClorazione.Pass * 24 * 365; // kWh/anno
                 Stot += impianto.oClorazione.NumCanali * impianto.oClorazione.Lcanale * impianto.oClorazione.Bcanale; // mq
             }
-            impianto.setVar("Qfs", 54 * impianto.ab / act_Calculate);                                         // Produzione giornaliera di fango in kg di SST *** 54 gr SST/ab.die
+            impianto.setVar("Qfs", 54 * impianto.ab / 1000.0);                                         // Produzione giornaliera di fango in kg di SST *** 54 gr SST/ab.die
             impianto.setVar("Cfs", 4);                                                   // Percentuale in peso di SST (stima)
             double Rs = 0.3;   // (0.25)
             double Rss = 0.8;   // (0.85)
