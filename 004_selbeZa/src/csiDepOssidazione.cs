@@ -465,7 +465,8 @@ namespace selbeZa
 					double sbmedio = nVasche * sbmedioS;
 					double pB = 1.3 * sbmaxS / NumCompressori;
 					double Pmax = NumCompressori * nVasche * pB;
-					double Etot = sbmedio * 24 * 365;	// Nm3 AF / anno
+					setVar("Pmax", Pmax);
+					double Etot = 1.3 * sbmedio * 24 * 365;	// kWh/anno
 					setVar("Etot", Etot);
 					double Espec = Etot / getImpianto().ab;		// kWh/ab/anno
 					setVar("Espec", Espec);
