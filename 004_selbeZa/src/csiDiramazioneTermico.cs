@@ -572,7 +572,7 @@ namespace selbeZa
             {
                 //calcolo perdita distribuita in diramazione da collettore a origine
                 val = this.DH;
-                ICsiElementoImpianto elori = this.getRecapito();
+                ICsiElementoImpianto elori = this.getOrigine();
                 if (!object.Equals(elori, null))
                 {
                     if (elori.getLinkName() == end.getLinkName()) val += elori.getImpiantoProperty(Name, 0, end); //diramazione
