@@ -396,23 +396,23 @@ namespace selbeZa
                         else if (title.Contains("shuko"))
                             csiDispositivoElettrico.add(component, alloggiamento, "PRE-Shuko", csiDispositivoElettrico._ListofCategoria[1]);
                         else if (title.Contains("RJ11"))
-                            csiDispositivoElettrico.add(component, alloggiamento, "PRE-RJ11", csiDispositivoElettrico._ListofCategoria[1]);
+                            csiDispositivoElettrico.add(component, alloggiamento, "PRE-RJ11", csiDispositivoElettrico._ListofCategoria[3]);
                         else if (title.Contains("interruttore"))
-                            csiDispositivoElettrico.add(component, alloggiamento, "INT-10A", csiDispositivoElettrico._ListofCategoria[1]);
+                            csiDispositivoElettrico.add(component, alloggiamento, "INT-10A", csiDispositivoElettrico._ListofCategoria[0]);
                         else if (title.Contains("deviatore"))
-                            csiDispositivoElettrico.add(component, alloggiamento, "DEV-10A", csiDispositivoElettrico._ListofCategoria[1]);
+                            csiDispositivoElettrico.add(component, alloggiamento, "DEV-10A", csiDispositivoElettrico._ListofCategoria[0]);
                         else if (title.Contains("invertitore"))
-                            csiDispositivoElettrico.add(component, alloggiamento, "INV-10A", csiDispositivoElettrico._ListofCategoria[1]);
+                            csiDispositivoElettrico.add(component, alloggiamento, "INV-10A", csiDispositivoElettrico._ListofCategoria[0]);
                         else if (title.Contains("TV"))
-                            csiDispositivoElettrico.add(component, alloggiamento, "PRE-TV", csiDispositivoElettrico._ListofCategoria[1]);
+                            csiDispositivoElettrico.add(component, alloggiamento, "PRE-TV", csiDispositivoElettrico._ListofCategoria[2]);
                         else if (title.Contains("lampada"))
-                            csiDispositivoElettrico.add(component, alloggiamento, "Alo60W", csiDispositivoElettrico._ListofCategoria[1]);
+                            csiDispositivoElettrico.add(component, alloggiamento, "Alo60W", csiDispositivoElettrico._ListofCategoria[5]);
 			            else if (title.Contains("Pulsante"))
 						    csiDispositivoElettrico.add(component, alloggiamento, "PULS-10A", csiDispositivoElettrico._ListofCategoria[1]);
 			            else if (title.Contains("Relè"))
 						    csiDispositivoElettrico.add(component, alloggiamento, "Relè", csiDispositivoElettrico._ListofCategoria[1]);
                         else if (title.Contains("magnetotermico"))
-							csiDispositivoElettrico.add(component, alloggiamento, "MGM-10A", csiDispositivoElettrico._ListofCategoria[1]);
+							csiDispositivoElettrico.add(component, alloggiamento, "MGM-10A", csiDispositivoElettrico._ListofCategoria[6]);
 				}
 				return true;
 			}
