@@ -210,7 +210,7 @@ namespace selbeZa
 				// Unità. Elements are numbered 1, 2, 3… inside one work.
 				int pos = 0;
 
-				component.executeProcessLabel = "Caricamento dati " + singleOpera.InnerText;
+				component.executeProcessLabel = "Caricamento dati " + (singleOpera.Attributes["Nome"] != null ? singleOpera.Attributes["Nome"].Value : "");
 
 				foreach (XmlAttribute attr in singleOpera.Attributes)
 				{
