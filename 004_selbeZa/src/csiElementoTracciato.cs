@@ -154,21 +154,28 @@ namespace selbeZa
             // The offset from this piece's start, e.g. prog 120 with ProgIni 100 gives 20.
             double DeltaProg = (prog - this.ProgIni);
             csiEMTrasporto o_elem = getElemento();
-            if (this.Tipo.Equals("rettifilo"))
+            if (this.Tipo.ToLower().Equals("rettifilo"))
             {
                 // Walks DeltaProg along the angle that calcAngle returns for T1 to T2, so the
                 // point lies at that distance from T1.
                 double a = geometry.calcAngle(this.xT1, yT1, this.xT2, this.yT2);
                 return new point3D(this.xT1 + DeltaProg * Math.Cos(a), this.yT1 + DeltaProg * Math.Sin(a));
             }
-            else if (this.Tipo.Equals("curva circolare"))
+            else if (this.Tipo.ToLower().Equals("curva circolare"))
             {
                 // Converts arc length to a swept angle, e.g. 50 m on a radius of 200 m gives 0.25
                 // rad.
                 double delta_ang = DeltaProg / this.Raggio;
-                return new point3D(this.xT1 + Math.Cos(delta_ang), this.yT1 + Math.Sin(delta_ang));
+                cerchio c = new cerchio(this.xC, this.yC, this.Raggio);
+                double a1 = c.getAngle(new point2D(this.xT1, this.yT1));
+                double a2 = c.getAngle(new point2D(this.xT2, this.yT2));
+                double d = a2 - a1;
+                if (d > Math.PI) d -= 2 * Math.PI;
+                else if (d < -Math.PI) d += 2 * Math.PI;
+                double ang = a1 + (d >= 0 ? delta_ang : -delta_ang);
+                return new point3D(this.xC + this.Raggio * Math.Cos(ang), this.yC + this.Raggio * Math.Sin(ang));
             }
-            else if (this.Tipo.Equals("clotoide"))
+            else if (this.Tipo.ToLower().Equals("clotoide"))
             {
                 double s = DeltaProg;
                 // The spiral is built from A and the radius and pre-computed with 10 intervals
@@ -178,9 +185,9 @@ namespace selbeZa
                 h.calc(ni);
                 bool bFlip = true;
                 csiElementoTracciato pre = this.getPrevious();
-                // The flip flag stays true unless the preceding piece's Tipo is exactly "curva
-                // circolare", so the spiral's orientation depends on its neighbour.
-                if (pre != null && pre.Tipo == "curva circolare") bFlip = false;
+                // The flip flag stays true unless the preceding piece's Tipo is "curva
+                // circolare", ignoring case, so the spiral's orientation depends on its neighbour.
+                if (pre != null && pre.Tipo.ToLower() == "curva circolare") bFlip = false;
 
                 // The local frame has its origin at T1 and is turned by alfaC. Points from the
                 // spiral are local and must go through Local2Global.
@@ -201,8 +208,8 @@ namespace selbeZa
         {
             // Straight length is the T1 to T2 distance, e.g. (0,0) to (3,4) gives 5. For a spiral
             // no branch matches, so Lunghezza keeps its stored value.
-            if (this.Tipo.Equals("rettifilo")) this.setVar("Lunghezza", geometry.calcDist(this.xT1, this.yT1, this.xT2, yT2));
-            else if (this.Tipo.Equals("curva circolare"))
+            if (this.Tipo.ToLower().Equals("rettifilo")) this.setVar("Lunghezza", geometry.calcDist(this.xT1, this.yT1, this.xT2, yT2));
+            else if (this.Tipo.ToLower().Equals("curva circolare"))
             {
                 cerchio c = new cerchio(this.xC, this.yC, this.Raggio);
                 // Both tangent points are turned into angles about the centre xC,yC, and their
@@ -217,6 +224,7 @@ namespace selbeZa
                     double a = a_min;
                     a_min = a_max;
                     a_max = a;
+                    Dang = 2 * Math.PI - Dang;
                 }
                 // Arc length is radius times swept angle, e.g. R = 100 with angles 0.5 and 1.3 rad
                 // gives Dang 0.8 and length 80.
@@ -417,6 +425,7 @@ namespace selbeZa
                         double a = a_min;
                         a_min = a_max;
                         a_max = a;
+                        Dang = 2 * Math.PI - Dang;
                     }
                     if (mode.viewmodeName.Equals("Planimetria"))
                     {
