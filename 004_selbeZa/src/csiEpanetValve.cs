@@ -74,6 +74,9 @@ namespace selbeZa
             csiEpanetValve obj = new csiEpanetValve(component);
             obj.createDataRow();
             obj.setDefault();
+            obj.Name = Name;
+            obj.StartNode = StartNode;
+            obj.EndNode = EndNode;
 
             component.addNewObject(obj);
 
