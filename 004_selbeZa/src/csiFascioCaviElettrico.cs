@@ -409,14 +409,20 @@ namespace selbeZa
 			if (ContattoOrigine.Equals(""))
 				return 0;
 			else
-				return System.Convert.ToInt16(ContattoOrigine);
+			{
+				short contatto;
+				return short.TryParse(ContattoOrigine, out contatto) ? contatto : 0;
+			}
 		}
 		public int getContattoRecapito()
 		{
 			if (ContattoRecapito.Equals(""))
 				return 0;
 			else
-				return System.Convert.ToInt16(ContattoRecapito);
+			{
+				short contatto;
+				return short.TryParse(ContattoRecapito, out contatto) ? contatto : 0;
+			}
 		}
 		public double getLunghezza()
 		{
