@@ -227,6 +227,11 @@ namespace selbeZa
         }
         void registra()
         {
+            if (Stato.Equals(_ListofStato[1]))
+            {
+                csiActionCommand.ShowMessage(component, this, "La fattura è già in prima nota");
+                return;
+            }
             csiFornitore fornitore = getFornitore();
             if (fornitore == null)
             {
@@ -266,9 +271,9 @@ namespace selbeZa
             DateTime data = DateTime.Today;
             if(!bImmediate)
                 data = csiActionCommand.getInputDate(component, this, "Data operazione");
-            String strTotal = Totale.ToString("0.##");
+            String strTotal = Totale.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
             if(!bTotal)
-                strTotal= csiActionCommand.getInputNumber(component, this, "Importo pagato", "", Totale.ToString("0.##"), 0);
+                strTotal= csiActionCommand.getInputNumber(component, this, "Importo pagato", "", Totale.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture), 0);
             if (strTotal.Equals("") || strTotal.Equals("0")) return;
 
             double val = Convert.ToDouble(strTotal, System.Globalization.CultureInfo.InvariantCulture);
@@ -277,8 +282,8 @@ namespace selbeZa
             {
                 csiVocePrimaNota.add(component, data, "Pagamento fattura n°" + Numero, "", conto2.Nome, 0, val, getLinkName());
                 csiVocePrimaNota.add(component, data, "Pagamento fattura n°" + Numero, conto.Nome, "", val, 0, getLinkName());
+                csiActionCommand.ShowMessage(component, this, "Pagamento registrato");
             }
-            csiActionCommand.ShowMessage(component, this, "Pagamento registrato");
         }
 
         #region Proprietà (VariabileEstesa)
