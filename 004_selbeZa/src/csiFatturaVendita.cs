@@ -574,8 +574,8 @@ namespace selbeZa
 			if(!bImmediate) dt = csiActionCommand.getInputDate(component, this, "Data operazione");
 
 			// importo incassato
-			string s= Netto.ToString("0.##");
-			if (!bTotal) s = csiActionCommand.getInputNumber(component, this, "Importo incassato", "", Netto.ToString("0.##"), 0);
+			string s= Netto.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+			if (!bTotal) s = csiActionCommand.getInputNumber(component, this, "Importo incassato", "", Netto.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture), 0);
 			if (!s.Equals("") && !s.Equals("0"))
 			{
 				double imp = Convert.ToDouble(s, System.Globalization.CultureInfo.InvariantCulture);
@@ -760,7 +760,7 @@ namespace selbeZa
 			get
 			{
 				if (Cliente.Equals("")) return "";
-				csiAnagrafica a = (csiAnagrafica)component.getObject(OBJ_TYPES.ANAGRAFICA, "Nominativo", Cliente);
+				csiAnagrafica a = getAnagraficaCliente();
 				if (Object.Equals(a, null)) return "";
 				setVar("IndirizzoCliente", a.Indirizzo);
 				return a.Indirizzo;
@@ -776,7 +776,7 @@ namespace selbeZa
 			get
 			{
 				if (Cliente.Equals("")) return "";
-				csiAnagrafica a = csiAnagrafica.getAnagraficaByNominativo(component, Cliente);
+				csiAnagrafica a = getAnagraficaCliente();
 				if (Object.Equals(a, null)) return "";
 				setVar("ComuneCliente", a.Comune);
 				return a.Comune;
@@ -792,7 +792,7 @@ namespace selbeZa
 			get
 			{
 				if (Cliente.Equals("")) return "";
-				csiAnagrafica a = csiAnagrafica.getAnagraficaByNominativo(component, Cliente);
+				csiAnagrafica a = getAnagraficaCliente();
 				if (Object.Equals(a, null)) return "";
 				setVar("ProvCliente", a.Provincia);
 				return a.Provincia;
@@ -808,7 +808,7 @@ namespace selbeZa
 			get
 			{
 				if (Cliente.Equals("")) return "";
-				csiAnagrafica a = csiAnagrafica.getAnagraficaByNominativo(component, Cliente);
+				csiAnagrafica a = getAnagraficaCliente();
 				if (Object.Equals(a, null)) return "";
 				setVar("CAPCliente", a.CAP);
 				return a.CAP;
