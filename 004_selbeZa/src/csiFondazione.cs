@@ -105,8 +105,10 @@ namespace selbeZa
                 var = var + "\nAlfa=" + Inclinazione.ToString("0.##") + "°";
             if (Ng != 0 || Nq != 0)
                 var = var + "\nN=" + (Ng + Nq).ToString("0.##") + "kN";
-            if (Tbg != 0 || Tlq != 0)
-                var = var + "\nN=" + (Tbg + Tlq).ToString("0.##") + "kN";
+            if (Tbg != 0 || Tbq != 0)
+                var = var + "\nTb=" + (Tbg + Tbq).ToString("0.##") + "kN";
+            if (Tlg != 0 || Tlq != 0)
+                var = var + "\nTl=" + (Tlg + Tlq).ToString("0.##") + "kN";
             if (!Verifica.Equals(""))
                 var = var + "\n" + Verifica;
             return var;
