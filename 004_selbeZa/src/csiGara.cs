@@ -199,11 +199,11 @@ namespace selbeZa
                 case 99:
                     if (param3.Equals("Durata") || param3.Equals("OffertaTempo"))
                     {
-                        int val1 = ExtStrings.indexOf(this.FormulaPrezzo, _ListofFormulePrezzo);
+                        int val1 = ExtStrings.indexOf(this.FormulaTempo, _ListofFormuleTempo);
                         _ListofFormuleTempo = this.getFormuleTempo();
                         if (val1 > 0)
                             this.FormulaTempo = _ListofFormuleTempo[val1 - 1];
-                        this.FormulaTempo = _ListofFormuleTempo[0];
+                        else this.FormulaTempo = _ListofFormuleTempo[0];
                     }
                     else if (param3.Equals("OffertaEconomica") || param3.Equals("k") || param3.Equals("ImportoGara"))
                     {
@@ -221,7 +221,7 @@ namespace selbeZa
         public string[] getFormuleTempo()
         {
             string[] formuleTempo = new string[1];
-            formuleTempo[0] = "(" + this.Durata + "-Ti)/(" + this.Durata + "Tmin)";
+            formuleTempo[0] = "(" + this.Durata + "-Ti)/(" + this.Durata + "-Tmin)";
             return (formuleTempo);
         }
 
@@ -245,7 +245,7 @@ namespace selbeZa
                 formulePrezzo[2] = oec + "*[Pi-Pmin]/[" + this.ImportoGara.ToString() + "-Pmin]";
             }
             formulePrezzo[3] = oec + "*Pmin/Pi";
-            formulePrezzo[4] = oec + "[*1+(Pmax/" + bal + ")]/[1+Pi/" + this.ImportoGara.ToString() + "]";
+            formulePrezzo[4] = oec + "*[1+(Pmax/" + bal + ")]/[1+Pi/" + this.ImportoGara.ToString() + "]";
             formulePrezzo[5] = "[" + bal + "+Pmin]/[" + bal + "+Pi]";
             return (formulePrezzo);
         }
@@ -440,10 +440,10 @@ namespace selbeZa
                 switch (tipo)
                 {
                     case 1:
-                        part.PunteggioOffertaEconomica = (pb - k * pb) * (pmax - pi) / (pmax - pmin);
+                        part.PunteggioOffertaEconomica = (pmax != pmin) ? (pb - k * pb) * (pmax - pi) / (pmax - pmin) : pb - k * pb;
                         break;
                     case 2:
-                        part.PunteggioOffertaEconomica = (pb - k * pb) * (pi - pmin) / (pmax - pmin);
+                        part.PunteggioOffertaEconomica = (pmax != pmin) ? (pb - k * pb) * (pi - pmin) / (pmax - pmin) : pb - k * pb;
                         break;
                     case 3:
                         part.PunteggioOffertaEconomica = (pb - k * pb) * (pi - pmin) / (ba - pmin);
@@ -463,10 +463,10 @@ namespace selbeZa
 
         public void calcPunteggioOffertaTecnica()
         {
-            this.punteggi = this.component.getObjects(335);
             if (ExtStrings.indexOf(this.AssegnaCoefficienti, _ListofCriterioCoefficienti) == 1)
                 this.calcPunteggiACoppie();
             else this.calcDiscrezionale();
+            this.punteggi = this.component.getObjects(335);
 
             foreach (csiObject elem in this.elementi)
             {
@@ -530,7 +530,9 @@ namespace selbeZa
                             somma_prv += po2.Punteggio;
                     }
                     somma_prv /= this.commissari.Length;
-                    somma_prv /= ee.PunteggioMax;
+                    if (ee.PunteggioMax != 0)
+                        somma_prv /= ee.PunteggioMax;
+                    else somma_prv = 0;
                     po += somma_prv * ee.Punti;
 
                     csiPunteggioElementoOffertaTecnica pe = new csiPunteggioElementoOffertaTecnica(this.component, 0);
@@ -553,6 +555,8 @@ namespace selbeZa
                 soglia++;
 
             csiObject[] items = this.component.getObjectsFS(332, "", "Ribasso");
+            foreach (csiObject item in items)
+                item.setVar("Stato", "");
             for (int i = 1; i <= soglia; i++)
                 items[i - 1].setVar("Stato", "Escluso");
             for (int i = items.Length; i > items.Length - soglia; i--)
@@ -639,7 +643,7 @@ namespace selbeZa
                 else if (this.Criterio.Equals(_ListofCriteri[1]))
                     this.calcOffertaEconomica();
             }
-            else if (name.Equals("ImportoGara")||name.Equals("criterio"))
+            else if (name.Equals("ImportoGara")||name.Equals("Criterio"))
             {
                 setVar("Aggiudicatario", "(non assegnato)");
             }
@@ -1147,17 +1151,17 @@ namespace selbeZa
                         csiPunteggioACoppieOffertaTecnica pun = (csiPunteggioACoppieOffertaTecnica)punteggiCoppie[r - 1];
                         int ca = csiComponent.indexOf(pun.PartecipanteA, partecipanti, "Nominativo"); // riga
                         int cb = csiComponent.indexOf(pun.PartecipanteB, partecipanti, "Nominativo"); // colonna
+                        if (ca == 0 || cb == 0)
+                            continue;
                         if (pun.Punteggio > 0)
                             somme[ca - 1] += System.Convert.ToInt16(pun.Punteggio);
                         else if (pun.Punteggio < 0)
-                            somme[cb - 1] += System.Convert.ToInt16(pun.Punteggio);
+                            somme[cb - 1] -= System.Convert.ToInt16(pun.Punteggio);
                         else if (pun.Punteggio == 0)
                         {
                             somme[ca - 1]++;
                             somme[cb - 1]++;
                         }
-                        if (ca == 0 || cb == 0)
-                            continue;
                         if (pun.Punteggio > 0)
                             doc.setTextTable(ca + 1, cb, csiNumerator.getAAA(ca) + Math.Abs(pun.Punteggio));
                         else if (pun.Punteggio < 0)
