@@ -117,6 +117,8 @@ namespace selbeZa
                             tol.saveCoords(0, pts.ToArray());
                             links.Add(tol.getLink());
                             pts.Clear();
+                            tratto = dp.Tratto;
+                            if (!dp.Tipologia.Trim().Equals("")) tp = dp.Tipologia;
                             tol = getElem(null, tratto, tp);
                         }
                         //genero un punto topografico
