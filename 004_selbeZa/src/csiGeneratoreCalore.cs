@@ -100,7 +100,9 @@ namespace selbeZa
 			// "GeneratoreCalore.<Nome> (Z=120.5 cm)".
 			if (mode.drawmode == 2)
 				toolTip += " (Z=" + getZ(mode.drawmode).ToString("0.##") + " cm)";
-			toolTip += "\r\n" + getTipologia().Nome + " (" + getTipologia().Descrizione + ")";
+			csiTipologia t = getTipologia();
+			if (t != null)
+				toolTip += "\r\n" + t.Nome + " (" + t.Descrizione + ")";
 
 			// Any extension other than "camini" or "gasflux" falls through to the
 			// heating-calculation values, so an unknown extension still gets the flow, head and
@@ -179,7 +181,7 @@ namespace selbeZa
 					if (Twmax == 0 || Twmin == 0)
 						return csiCheck.getFalse("Temperatura uscita fumi minima o massima nulla");
 				}
-				else if (getExt().Equals("thermo"))
+				else if (getExt().Equals("gasflux"))
 				{
 					if (Qn == 0)
                         return csiCheck.getFalse("Potenza nominale nulla");
