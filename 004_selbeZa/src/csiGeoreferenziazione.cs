@@ -88,20 +88,20 @@ namespace selbeZa
                     component.clearData(569);
                     csiGeoControlPoint p1 = csiGeoControlPoint.add(component, "P1",
                         new point3D(maps.bboxOSM[0], maps.bboxOSM[1]));
-                    p1.Latitudine = maps.bboxLatLon[0];
-                    p1.Longitudine = maps.bboxLatLon[1];
+                    p1.Latitudine = maps.bboxLatLon[1];
+                    p1.Longitudine = maps.bboxLatLon[0];
                     csiGeoControlPoint p2 = csiGeoControlPoint.add(component, "P2",
                         new point3D(maps.bboxOSM[2], maps.bboxOSM[1]));
-                    p2.Latitudine = maps.bboxLatLon[2];
-                    p2.Longitudine = maps.bboxLatLon[1];
+                    p2.Latitudine = maps.bboxLatLon[1];
+                    p2.Longitudine = maps.bboxLatLon[2];
                     csiGeoControlPoint p3 = csiGeoControlPoint.add(component, "P3",
                         new point3D(maps.bboxOSM[2], maps.bboxOSM[3]));
-                    p3.Latitudine = maps.bboxLatLon[2];
-                    p3.Longitudine = maps.bboxLatLon[3];
+                    p3.Latitudine = maps.bboxLatLon[3];
+                    p3.Longitudine = maps.bboxLatLon[2];
                     csiGeoControlPoint p4 = csiGeoControlPoint.add(component, "P4",
                         new point3D(maps.bboxOSM[0], maps.bboxOSM[3]));
-                    p4.Latitudine = maps.bboxLatLon[0];
-                    p4.Longitudine = maps.bboxLatLon[3];
+                    p4.Latitudine = maps.bboxLatLon[3];
+                    p4.Longitudine = maps.bboxLatLon[0];
                     SR = "EPSG:3857";
                 }
                 return true;
