@@ -48,7 +48,7 @@ namespace selbeZa
         {
             string msg = "Idrante " + Nome;
             if (Disabilitato) msg += "(disabilitato)";
-            msg += "\r\nH=" + Pt.ToString("0.##") + " mca";
+            msg += "\r\nH=" + H.ToString("0.##") + " mca";
             msg += "\r\nQ=" + Q.ToString("0.##") + " l/min";
             msg += "\r\nP=" + Pt.ToString("0.##") + " mca";
                 msg += "\r\nK=" + K.ToString("0.##");
