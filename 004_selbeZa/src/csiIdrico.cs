@@ -308,13 +308,13 @@ namespace selbeZa
         public int getSistema()
         {
             int sistema = 1;
-            if (getExt().Equals("idrosan"))
+            if (getExt().Equals("reflux"))
             {
                 string sistemaidrico = csiParser.resolve(component, "Progetto.Sistema");
                 if (sistemaidrico.Equals("Sistema I")) sistema = 1;
-                else if (sistemaidrico.Equals("Sistema II")) sistema = 1;
-                else if (sistemaidrico.Equals("Sistema III")) sistema = 1;
-                else if (sistemaidrico.Equals("Sistema IV")) sistema = 1;
+                else if (sistemaidrico.Equals("Sistema II")) sistema = 2;
+                else if (sistemaidrico.Equals("Sistema III")) sistema = 3;
+                else if (sistemaidrico.Equals("Sistema IV")) sistema = 4;
             }
             return sistema;
         }
@@ -506,9 +506,9 @@ namespace selbeZa
         public override void onBeforeGraphCreate(csiNewObjectRequest req)
         {
             if (req.ac.csiObj != null)
-                if (req.query.Equals("") || req.query.Contains("derivazione")) { req.ac.csiObj.setVar("Tipo", _ListofTipo[0]); req.ac.csiObj.setVar("Tipologia","Derivazione"); req.ac.csiObj.setVar("Stile", "ScatolaDerivazione"); }//ordine è per ivello di inclusione (verificare se la linea richiesta è stata catturata da un elemento piu generico poi cercare un elemento piu specifico)
-                else if (req.query.Contains("comando")) { req.ac.csiObj.setVar("Tipo", _ListofTipo[1]); req.ac.csiObj.setVar("Tipologia", "Comandox3"); req.ac.csiObj.setVar("Stile", "CassettaComandi");req.ac.csiObj.setVar("NumPos",3); }
-                else if (req.query.Contains("prese")) { req.ac.csiObj.setVar("Tipo", _ListofTipo[2]); req.ac.csiObj.setVar("Tipologia", "Presax3"); req.ac.csiObj.setVar("Stile", "CassettaPrese"); req.ac.csiObj.setVar("NumPos", 3); }
+                if (req.query.Equals("") || req.query.Contains("derivazione")) { req.ac.csiObj.setVar("Tipo", "Derivazione"); req.ac.csiObj.setVar("Tipologia","Derivazione"); req.ac.csiObj.setVar("Stile", "ScatolaDerivazione"); }//ordine è per ivello di inclusione (verificare se la linea richiesta è stata catturata da un elemento piu generico poi cercare un elemento piu specifico)
+                else if (req.query.Contains("comando")) { req.ac.csiObj.setVar("Tipo", "Comando"); req.ac.csiObj.setVar("Tipologia", "Comandox3"); req.ac.csiObj.setVar("Stile", "CassettaComandi");req.ac.csiObj.setVar("NumPos",3); }
+                else if (req.query.Contains("prese")) { req.ac.csiObj.setVar("Tipo", "Prese"); req.ac.csiObj.setVar("Tipologia", "Presax3"); req.ac.csiObj.setVar("Stile", "CassettaPrese"); req.ac.csiObj.setVar("NumPos", 3); }
         }
         public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
@@ -535,7 +535,7 @@ namespace selbeZa
                         mode.cadView.setTooltip(getTooltip(mode));
                         mode.cadView.setLink(getLink());
                         mode.cadView.setColor(color);
-                        string file = "";
+                        string file = component.getBlocksPath() + "cassetta.dwg";
                         string symbolname = "cassetta.dwg";
                         double sxf = 1, syf = 1;
                         //inserisce simbolo
@@ -638,8 +638,8 @@ namespace selbeZa
                 else if (name.Contains("presa16")) return "presa16";
                 else if (name.Contains("bipasso")) return "bipasso";
                 else if (name.Contains("shuko")) return "shuko";
-                else if (name.Contains("interruttore") || name.Contains("interruttore unipolare")) return "interruttore_unipolare";
                 else if (name.Contains("interruttore bipolare")) return "interruttore bipolare";
+                else if (name.Contains("interruttore") || name.Contains("interruttore unipolare")) return "interruttore_unipolare";
                 else if (name.Contains("deviatore")) return "deviatore";
                 else if (name.Contains("invertitore")) return "invertitore";
                 else if (name.Contains("presa TV")) return "rj11";
