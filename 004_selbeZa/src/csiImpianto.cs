@@ -70,7 +70,7 @@ namespace selbeZa
 		{
 			// In drawmode 4 the label shows up to two decimals, so x=1.5, y=2 gives "1.5,2". Every
 			// other mode gets an empty string.
-			if (mode.drawmode == 4) return x.ToString("0.##") + "," + y.ToString("0.##");
+			if (mode.drawmode == 4) return x.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + "," + y.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
 			return "";
 		}
 
