@@ -598,7 +598,7 @@ namespace selbeZa
                 drawLink(mode, "SollevFiltri", oSollevamento, oFiltroPercolatore);
                 drawLink(mode, "FiltriSed2", oFiltroPercolatore, oSedimentazione2);
                 drawLink(mode, "Sed2Clo", oSedimentazione2, oClorazione);
-                drawLink(mode, "OssDigAer", oFiltroPercolatore, oDigestioneAerobica);
+                drawLink(mode, "OssDigAer", oFiltroPercolatore, oDigestioneAnaerobica);
                 drawLink(mode, "Exit", oClorazione, oUscita);
             }
         }
@@ -1084,17 +1084,17 @@ namespace selbeZa
         [DisplayName("Fango di supero primario")]
         [Description("Fango di supero della sedimentazione primaria")]
         [Category(catRiepilogo)]
-        [TypeConverter(typeof(objStringConverter))]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
         public double Qfs { get { return getVarD("Qfs"); } }
         [DisplayName("Concentrazione fango di supero")]
         [Description("Concentrazione fango di supero")]
         [Category(catRiepilogo)]
-        [TypeConverter(typeof(objStringConverter))]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
         public double Cfs { get { return getVarD("Cfs"); } }
         [DisplayName("Fango di supero secondario")]
         [Description("Fango di supero della sedimentazione secondaria")]
         [Category(catRiepilogo)]
-        [TypeConverter(typeof(objStringConverter))]
+        [TypeConverter(typeof(selneNorDoubleConverter))]
         public double Qfs2 { get { return getVarD("Qfs2"); } }
 
         [TypeConverter(typeof(edsBooleanConverter))]
