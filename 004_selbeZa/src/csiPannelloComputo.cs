@@ -327,7 +327,7 @@ namespace selbeZa
                 // Both a null and an empty name count as a cancelled dialog.
                 if (!Object.Equals(fileName, null) && !fileName.Equals(""))
                 {
-                    csiActionCommand.exportExcel(component, this, 0);
+                    component.exportComputo2Excel(fileName, 0);
                 }
                 return(true);
             }
