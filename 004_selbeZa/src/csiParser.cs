@@ -134,6 +134,7 @@ namespace selbeZa
 			{
 				filterPropName2 = propName;
 				filterPropValue2 = propValue;
+				filterOp2 = "=";
 			}
 		}
 		public void andFilterOp(string propName, string propValue, string Op)
@@ -151,18 +152,24 @@ namespace selbeZa
 		{
 			//esempio: Disciplina='Cls'
 			string[] vars = null;
+			string op = "=";
 			if(filter.IndexOf('=')!=-1)
 			{
-				filterOp = "=";
+				op = "=";
 				vars = filter.Split('=');
 			}
 			else if(filter.IndexOf(" LIKE ")!=-1)
 			{
-				filterOp = "LIKE";
+				op = "LIKE";
 				vars = filter.Split(new string[] { " LIKE " }, StringSplitOptions.None);
 			}
-			if(vars.Length==2)
-				andFilterOp(vars[0], vars[1].Substring(1, vars[1].Length-2),filterOp);
+			if(vars != null && vars.Length==2)
+			{
+				string val = vars[1];
+				if(val.Length >= 2 && val[0] == '\'' && val[val.Length - 1] == '\'')
+					val = val.Substring(1, val.Length - 2);
+				andFilterOp(vars[0], val, op);
+			}
 		}
 		public string getFilterName()
 		{
@@ -778,7 +785,7 @@ namespace selbeZa
 			int op_index = 0;
 			int i;
 			char[] doubleqchars = { '\'', '"'};
-			string[] ops = new string[]{">=","<=","<>", "=", "==", ">", "<"};
+			string[] ops = new string[]{">=","<=","<>", "==", "=", ">", "<"};
 			for (i = 1; i <= 7; i++)
 			{
 				op_index = condition.IndexOf(ops[i - 1]);
@@ -792,7 +799,7 @@ namespace selbeZa
 			if (op_index > 0)
 				var1 = condition.Substring(0, op_index);
 			String var2 = "";
-			if(op_type == 4 || op_type == 6 || op_type == 7 )
+			if(op_type == 5 || op_type == 6 || op_type == 7 )
 			    var2 = condition.Substring(op_index + 1, condition.Length - op_index - 1);
 			else if (op_index > 0)
 				var2 = condition.Substring(op_index + 2, condition.Length - op_index-2);
@@ -880,14 +887,16 @@ namespace selbeZa
 				if (ExtStrings.isTokenVar(espl[i - 1]))
 				{
 					String varRes = parser.parse_var2(espl[i-1]);
-					expression = expression.Replace(espl[i - 1], varRes);
+					expression = Regex.Replace(expression, @"(?<![^ ()+\-*/])" + Regex.Escape(espl[i - 1]) + @"(?![^ ()+\-*/])", m => varRes);
 				}
 			try
 			{
 				result = Evaluator.Evaluate(expression);
 			}
-			catch
-			{ }
+			catch (Exception exc)
+			{
+				component.addWarning("Parser(" + expression + "): " + exc.Message);
+			}
 
 			return result;
 		}
