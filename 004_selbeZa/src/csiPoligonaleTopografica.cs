@@ -116,7 +116,7 @@ namespace selbeZa
           else if(i==X.Length) 
           {
             if (ptsnap.Nome.Equals(punti1)) this.Chiusa = true;
-            else punti2 = punti2 + " " + ptsnap.Nome;
+            else { this.Chiusa = false; punti2 = punti2 + " " + ptsnap.Nome; }
           }
           else punti2 = punti2 + " " + ptsnap.Nome;
         }
