@@ -124,7 +124,7 @@ namespace selbeZa
 		/// <summary>
 		/// lunghezza 
 		/// </summary>
-		[SdMAttribute(uSdM.mq, uSdM.ftsq)]
+		[SdMAttribute(uSdM.m, uSdM.ft)]
 		[Description("Lunghezza")]
 		[Category("A) Generale")]
 		[TypeConverterAttribute(typeof(selneNorDoubleConverter))]
