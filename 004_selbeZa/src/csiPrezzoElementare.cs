@@ -375,6 +375,8 @@ namespace selbeZa
                 return;
             // forza culture invariante
             component.forceCulture(true);
+            try
+            {
             // carica dati
             nodes = xdoc.SelectNodes("ArchivioPrezziElementari/PrezzoElementare");
             foreach (XmlNode node in nodes)
@@ -420,8 +422,12 @@ namespace selbeZa
                 {
                 }
             }
-            // resoocnverte culture
-            component.forceCulture(false);
+            }
+            finally
+            {
+                // resoocnverte culture
+                component.forceCulture(false);
+            }
         }
         /// <summary>
         /// Caricamento da file .csv
@@ -431,6 +437,8 @@ namespace selbeZa
         {
             string line;
             StreamReader sr = new StreamReader(filename);
+            try
+            {
             // esegue finchè c'è stream
             while ((line = sr.ReadLine()) != null)
             {
@@ -452,7 +460,11 @@ namespace selbeZa
                     }
                 }
             }
-            sr.Close();
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
         /// <summary>
         /// Esportazione su file csv
@@ -462,6 +474,8 @@ namespace selbeZa
         {
             // scrive file
             StreamWriter sw = new StreamWriter(filename);
+            try
+            {
             // intesta
             sw.WriteLine("#EDS-PREZZI ELEMENTARI: Articolo;Categoria;Descrizione;UDM;Prezzo");
             // scrive
@@ -471,10 +485,14 @@ namespace selbeZa
                 for (int i = 1; i <= po.Length; i++)
                 {
                     csiPrezzoElementare p = (csiPrezzoElementare)po[i - 1];
-                    sw.WriteLine(p.Articolo + ";" + p.Categoria + ";" + p.Descrizione + ";" + p.UnMisura + ";" + p.Prezzo.ToString("0.##"));
+                    sw.WriteLine(p.Articolo + ";" + p.Categoria + ";" + p.Descrizione.Replace(";", ",") + ";" + p.UnMisura + ";" + p.Prezzo.ToString("0.##"));
                 }
             }
-            sw.Close();
+            }
+            finally
+            {
+                sw.Close();
+            }
             return true;
         }
         #endregion
