@@ -520,7 +520,7 @@ namespace selbeZa
         //Recupero il muro esistente
         public csiMuro getMuroEsistente()
         {
-            if (_muroEsistente != null )
+            if (_muroEsistente != null && MuroEsistente.Equals(_muroEsistente.Nome))
                 return _muroEsistente;
             else
                 return (csiMuro)component.getObject(401, "Nome", MuroEsistente);
@@ -529,7 +529,7 @@ namespace selbeZa
         //Recupero il muro di progetto
         public csiMuro getMuroProgetto()
         {
-            if (_muroProgetto != null)
+            if (_muroProgetto != null && MuroProgetto.Equals(_muroProgetto.Nome))
                 return _muroProgetto;
             else
                 return (csiMuro)component.getObject(401, "Nome", MuroProgetto);
