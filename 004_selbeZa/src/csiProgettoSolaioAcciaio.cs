@@ -296,8 +296,9 @@ namespace selbeZa
                 sezione.getRisultatiSLE();
                 sezione.getRisultatiSLU();
             }
-            catch
+            catch (Exception ex)
             {
+                csiActionCommand.ShowMessage(component, this, "Errore durante il calcolo dello schema: " + ex.Message);
                 return "";
             }
 
