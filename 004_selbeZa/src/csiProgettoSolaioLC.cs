@@ -216,7 +216,7 @@ namespace selbeZa
                     if (csiActionCommand.ShowDataSheet(component, this, "tab 2.5.I", d, null)) tab2_5_I = NTC18.getDataTab2_5_I(d);
                 return true;
             }
-            else if (s.Contains("azioni"))
+            else if (s.Contains("azioni") && !s.Equals("Combinazioni STR"))
             {
                 DataTable d = NTC18.getTableTab2_6_I(tab2_6_I);
                 if (!Object.Equals(d, null))
@@ -581,7 +581,7 @@ namespace selbeZa
             }
             s.Combinazione = 1;
             component.clearData(462);
-            try { s.calculate(); s.getRisultatiSLE(); s.getRisultatiSLU(); } catch { return ""; }
+            try { s.calculate(); s.getRisultatiSLE(); s.getRisultatiSLU(); } catch (Exception ex) { csiActionCommand.ShowMessage(component, this, "Errore nel calcolo dello schema: " + ex.Message); return ""; }
 
             csiPrintDocument d = new csiPrintDocument(component, "SezioneSolaioLC", s.index);
             if (mode == 0) d.formatExt = csiConfig.getValue("Document.ViewFormat", "pdf");
