@@ -52,10 +52,10 @@ namespace selbeZa
             component.registerObject(new csiCarico(component));
             component.registerObject(new csiCaricoElementare(component));
             component.registerObject(new csiSezioneSolaioLegno(component));
-            component.registerObject(new csiSezioneCalcoloSolaioLC(component));
-            component.registerObject(new csiSezioneVerificaSolaioLC(component));
-            component.registerObject(new csiSezioneVerificaSolaioLCSLU(component));
-            component.registerObject(new csiSezioneVerificaSolaioLCSLE(component));
+            component.registerObject(new csiSezioneCalcoloSolaioLegno(component));
+            component.registerObject(new csiSezioneVerificaSolaioLegno(component));
+            component.registerObject(new csiSezioneVerificaSolaioLegnoSLU(component));
+            component.registerObject(new csiSezioneVerificaSolaioLegnoSLE(component));
             component.registerObject(new csiSezioneVerificaSolaioLegnoFUOCO(component));
 
             component.registerObject(new csiTrattoSezioneSolaio(component));
@@ -342,7 +342,11 @@ namespace selbeZa
                 sezione.getRisultatiSLE();
                 sezione.getRisultatiSLU();
             }
-            catch { return ""; }
+            catch (Exception ex)
+            {
+                csiActionCommand.ShowMessage(component, this, "Errore nel calcolo della sezione: " + ex.Message);
+                return "";
+            }
             csiPrintDocument pd = new csiPrintDocument(component, "SezioneSolaio", sezione.index);
             if (mode == 0) pd.formatExt = csiConfig.getValue("Document.ViewFormat", "pdf");
             else pd.formatExt = csiConfig.getValue("Document.EditFormat", "docx");
