@@ -114,8 +114,19 @@ namespace selbeZa
                     //Dobbiamo forzare la cultura in uso
                     CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
                     Thread.CurrentThread.CurrentCulture = component.csiCulture;
-                    obj.Punteggio = Convert.ToDouble(words[3]);
-                    Thread.CurrentThread.CurrentCulture = oldCulture;
+                    try
+                    {
+                        obj.Punteggio = Convert.ToDouble(words[3]);
+                    }
+                    catch
+                    {
+                        stream.Close();
+                        throw;
+                    }
+                    finally
+                    {
+                        Thread.CurrentThread.CurrentCulture = oldCulture;
+                    }
 
                     //vengono inserite le nuovi righe
                     component.addNewObject(obj);
@@ -145,7 +156,7 @@ namespace selbeZa
                 for (int i = 1; i <= objs.Length; i++)
                 {
                     csiPunteggioOffertaTecnica obj = (csiPunteggioOffertaTecnica)objs[i - 1];
-                    stream.WriteLine(obj.Commissario + ";" + obj.ElementoTecnico + ";" + obj.Partecipante + ";" + obj.Punteggio.ToString());
+                    stream.WriteLine(obj.Commissario + ";" + obj.ElementoTecnico + ";" + obj.Partecipante + ";" + obj.Punteggio.ToString(component.csiCulture));
                 }
             }
             stream.Close();
