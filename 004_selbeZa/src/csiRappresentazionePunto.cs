@@ -229,7 +229,7 @@ namespace selbeZa
             csiTipologia tipologia = elem.getTipologia();
             csiStile stile = elem.component.getStile(elem.Stile);
                     
-            if (tipologia == null || stile == null) return null;
+            if (tipologia == null && stile == null) return null;
 
             csiShape3D shp = new csiShape3D();
             shp.setTooltip(elem.getTooltip(mode));
@@ -264,7 +264,10 @@ namespace selbeZa
             if (forma.Equals("Cubo"))
                 shp.makeBoxXY(hLunghezza, hLarghezza, hAltezza);
 
-            shp.translate(rif.x + elem.getX(mode.drawmode), rif.y + elem.getY(mode.drawmode)  , rif.z + elem.getZ(mode.drawmode));
+            if (rif == null)
+                shp.translate(elem.getX(mode.drawmode), elem.getY(mode.drawmode), elem.getZ(mode.drawmode));
+            else
+                shp.translate(rif.x + elem.getX(mode.drawmode), rif.y + elem.getY(mode.drawmode)  , rif.z + elem.getZ(mode.drawmode));
             return shp;
         }
 
