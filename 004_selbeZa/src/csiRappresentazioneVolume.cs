@@ -41,6 +41,7 @@ namespace selbeZa
 
             shp.makePolylineXY(points2, 3, true, true, true);
             if (!object.Equals(rif,null)) shp.translate(rif.x + points[0].x, rif.y + points[0].y, rif.z + points[0].z);
+            else shp.translate(points[0].x, points[0].y, points[0].z);
             shp.setTooltip(elem.getTooltip(mode));
             shp.setLink(elem.csiType(), elem.ID);
             return shp;
