@@ -170,7 +170,7 @@ namespace selbeZa
                     Addetto = a.Codice;
                 }
                 else return false;
-                hOrd = Convert.ToInt16(parameters[2]);
+                hOrd = component.convertToDouble(parameters[2]);
                 return true;
             }
             else
