@@ -141,7 +141,10 @@ namespace selbeZa
 
             c.Data = data;
             
-            c.Beneficiario = Codice;
+            c.Tipo = tipo;
+            c.Beneficiario = Beneficiario;
+            c.Descrizione = Descrizione;
+            c.Riferimento = Riferimento;
        
 
             component.addNewObject(c);
