@@ -472,7 +472,10 @@ namespace selbeZa
                 if (!Object.Equals(dati, null)) giacenzaPre = dati[1];
 
             }
-            catch{}
+            catch
+            {
+                throw;
+            }
 
             return giacenzaPre-qtaTot;
         }
@@ -506,7 +509,10 @@ namespace selbeZa
                 {
                     foreach (csiObject obj in materiali) obj.setVar("Giacenza", calcolaGiacenza(obj.getVarS("Codice")));
                 }
-                catch{}
+                catch (Exception ex)
+                {
+                    csiActionCommand.ShowMessage(component, this, "Impossibile calcolare le giacenze dei materiali: " + ex.Message);
+                }
             }
         }
         #endregion
