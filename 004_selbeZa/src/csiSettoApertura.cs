@@ -91,6 +91,7 @@ namespace selbeZa
 		public override double calcVt()
 		{
 			double v = 0;
+			if (J == 0) return v;
 			double M = calcMe() * 1e+3;
 			double E_0 = E * 100;			
 			double h = H * 100;
@@ -174,7 +175,9 @@ namespace selbeZa
 		{
 			get
 			{
-				return setVarD("t", getMuro().Spessore / 100);
+				var m = getMuro();
+				if (m == null) return getVarD("t");
+				return setVarD("t", m.Spessore / 100);
 			}
 		}
 		[SdMAttributeAttribute(uSdM.mq, uSdM.mq)]
