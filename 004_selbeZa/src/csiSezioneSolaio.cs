@@ -717,7 +717,7 @@ namespace selbeZa
                     double BF = dim[2];
                     double d1 = dim[1];
                     double d3 = dim[3];
-                    if (B == 0) B = tipologia.Forma2D.getLarghezza(uSdM_L.m);
+                    if (B == 0) B = tipologia.Forma2D.getLarghezza(uSdM_L.cm);
                     view.setTooltip(campo.objectName() + campo.Nome);
                     view.setLink(campo.csiType(), campo.ID);
                     double y1 = 0;
@@ -884,7 +884,7 @@ namespace selbeZa
                 csiTipologia myTipologia = appoggio2.getTipologia();
                 double LA = myTipologia.Forma3D.getLarghezza(uSdM_L.cm);
                 double HA = myTipologia.Forma3D.getAltezza(uSdM_L.cm);
-                view.setTooltip(appoggio1.objectName() + appoggio2.Nome);
+                view.setTooltip(appoggio2.objectName() + appoggio2.Nome);
                 view.setLink(appoggio2.csiType(), appoggio2.ID);
                 if (show_app)
                     view.polyline3DStart(csiColor.byLayer, "//", 4);
