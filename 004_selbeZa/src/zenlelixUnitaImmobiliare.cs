@@ -447,7 +447,8 @@ namespace selbeZa
                 for (int i = 1; i <= o.Length; i++)
                 {
                     csiUnitaImmobiliare ui = (csiUnitaImmobiliare)o[i - 1];
-                    file.WriteLine(ui.Nome + sep + ui.Descrizione + sep + ui.getVarS("Piano") + sep + ui.Interno);
+                    string descr = ui.Descrizione.Replace(sep, ",").Replace("\r", " ").Replace("\n", " ");
+                    file.WriteLine(ui.Nome + sep + descr + sep + ui.getVarS("Piano") + sep + ui.Interno);
                 }
             }
 
@@ -872,8 +873,7 @@ namespace selbeZa
                 {
                     Tipo = v.getS("Tipo");
                     if (Tipo.Equals("Camera") || Tipo.Equals("Cucina") ||
-                       Tipo.Equals("Soggiorno") || Tipo.Equals("Pranzo") ||
-                       Tipo.Equals("WC"))
+                       Tipo.Equals("Soggiorno") || Tipo.Equals("Pranzo"))
                         s += v.getD("SupVano");
                 }
             }
@@ -943,7 +943,7 @@ namespace selbeZa
             for (int j = 1; j <= component.getDataCount(400); j++)
             {
                 csiPiano p = (csiPiano)component.getObject(400, j);
-                n += getNVani(p.Nome);
+                if (getNVani(p.Nome) > 0) n++;
             }
             return n;
         }
@@ -1398,7 +1398,7 @@ namespace selbeZa
                             {
                                 csiAreaEsterna u = (csiAreaEsterna)component.getObject(114,
                                     "Nome", sv[1]);
-                                osus[j - 1] = "AreaEsterna." + u.Nome;
+                                if (!Object.Equals(u, null)) osus[j - 1] = "AreaEsterna." + u.Nome;
                             }
                     }
                     return osus;
