@@ -830,7 +830,7 @@ namespace selbeZa
                     for (int k = 1; k <= _unità.AreeEsterne.Length; k++)
                     {
                         string areaEsterna = _unità.AreeEsterne[k - 1];
-                        if (areaEsterna.StartsWith("AreaEsterna."))
+                        if (!Object.Equals(areaEsterna, null) && areaEsterna.StartsWith("AreaEsterna."))
                             areaEsterna = areaEsterna.Substring(12);
                         else continue;
                        
