@@ -56,7 +56,7 @@ namespace selbeZa {
 					if(ac.mode == 0 || ac.mode == 1)
 						ac.columns = "Nome;Diametro;K;Pendenza;" + "Qmax";
 					else if(ac.mode == 2)
-						ac.columns = "Nome;Diametro;K;Pendenza;"  + "Qmax;Q,h";
+						ac.columns = "Nome;Diametro;K;Pendenza;"  + "Qmax;Q;h";
 				}
 				return ac;
 			}
