@@ -174,7 +174,7 @@ namespace selbeZa
                     areaphi += o.getVarD("Superficie") * o.getVarD("Phi");
                 }
                 setVar("Stot", area);
-                setVar("Phi", areaphi / area);
+                setVar("Phi", area > 0 ? areaphi / area : 0);
             }
 
             checkCriticità();
@@ -198,7 +198,7 @@ namespace selbeZa
         [Description("Coefficiente P")]
         [Category(catGenerale)]
         [TypeConverter(typeof(selneNorDoubleConverter))]
-        public double Cp { get { return getVarD("Cp"); } set { setVar("Cp", value); } }
+        public double Cp { get { return getVarD("Cp"); } set { setVar("Cp", value); update(); } }
 
         [SdMAttribute(uSdM.litri_sec_ha, uSdM.litri_sec_ha)]
         [DisplayName("Q.massima scaricabile")]
