@@ -1012,6 +1012,7 @@ namespace selbeZa
             FS                        = o.FS                        ;
             Pv                        = o.Pv                        ;
             FattoreDinamico           = o.FattoreDinamico           ;
+            calcSovrConc              = o.calcSovrConc              ;
             // setVar bypasses the TipoConvoglio setter, which would recompute QmaxRuota and Qc;
             // both are copied as stored right after.
             setVar("TipoConvoglio", o.TipoConvoglio);
@@ -1619,13 +1620,18 @@ namespace selbeZa
 					if(CondInt.bVerificaPress)setVar("VerificaPress","soddisfatta");
 					else setVar("VerificaPress","non soddisfatta: pe>"+Fatt1.ToString("#.00") + " o Qt>"+Fatt2.ToString( "#.00" ));
 				}
+				if(CondInt.bVerifica)setVar("VerificaSL","soddisfatta");
+				else setVar("VerificaSL","non soddisfatta");
 				if( CondInt.FlagPressione == false )
 				{
 					verificaStatica.status = VerificaSL;
 					verificaStatica.bResult = CondInt.bVerifica;
 				}
 				else
+				{
+					verificaStatica.status = "Verifica "+VerificaSL+"-Pressione "+VerificaPress;
 					verificaStatica.bResult = (CondInt.bVerifica && CondInt.bVerificaPress);
+				}
 			}	
 			else if ( tipoCalcolo == 3 ) 
 			{
@@ -1938,11 +1944,12 @@ namespace selbeZa
 				double sp_fondazione=0;
 				double sp_ricoprimento=0;
 				double sp_posa=0;
-				// Reading the layer thicknesses also writes the section's Bo and beta back into
-				// this record. Without a section type all thicknesses stay 0.
+				// Reading the layer thicknesses also writes the section's Bo (divided by 100, as
+				// reload stores it) and beta back into this record. Without a section type all
+				// thicknesses stay 0.
 				if(scavo != null)
 				{
-					Bo = scavo.getParameter("Bo");
+					Bo = scavo.getParameter("Bo")/100.0;
 					beta = scavo.getParameter("beta");
 					sp_usura = scavo.getParameter("sp_usura");
 					sp_binder = scavo.getParameter("sp_binder");
