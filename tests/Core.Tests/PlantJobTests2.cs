@@ -28,13 +28,14 @@ namespace Core.Tests
         public void ThermalZoneEnergyLimitAndClass()
         {
             // G14: GG = 2000 is zone index 6 (1401-2100): S/V = dispersing surface/Vlordo = 100/1000 = 0.1 <= 0.2,
-            // EPi limit = (21.3 + 34)/2 = 27.65 kWh/m2 year, class D (25.2 <= 27.65 < 31.5)
+            // EPi limit interpolated between 1401 (21.3) and 2100 GG (34): 21.3 + 12.7*599/699 = 32.18312 kWh/m2 year,
+            // class E (31.5 <= 32.18312 < 44)
             csiComponent c = Start.Calculator(Start.Record);
             Start.AddObject(c, new csiElementoDisperdente(c)).Superficie = 100;
             csiZonaTermica z = Start.AddObject(c, new csiZonaTermica(c));
             z.GG = 2000; z.Apav = 100; z.Vlordo = 1000;
-            Assert.Equal(27.65, z.Epi_limite, 6);
-            Assert.Equal("D", z.Classe);
+            Assert.Equal(32.18312, z.Epi_limite, 5);
+            Assert.Equal("E", z.Classe);
         }
     }
 }
