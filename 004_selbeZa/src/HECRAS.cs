@@ -187,8 +187,8 @@ namespace selbeZa
                     station.setCrossSection(csez);
                     station.setManning(Kmann, Kmann, Kmann);
                     station.setMainChannel(0.0, B);
-                    x0 += 0.0;
-                    y0 += 0.0;
+                    x0 += dx;
+                    y0 += dy;
                 }
                 return reach;
             }
@@ -229,7 +229,7 @@ namespace selbeZa
             {
                 if (scale != 0.0) return scale;
                 double[] bb = this.getBounds();
-                scale = Math.Max(Math.Abs(bb[2] - bb[0]), Math.Abs(bb[3] - bb[1]));                
+                scale = Math.Max(Math.Abs(bb[1] - bb[0]), Math.Abs(bb[3] - bb[2]));                
                 return scale;        
             }
 
@@ -360,8 +360,8 @@ namespace selbeZa
                         {
                             string station_name = fld[1];
                             Station station = this.addStation(station_name, reach_name);
-                            station.setCrossSection(cutline);
-                            station.setCutLine(point3D.getList3D(pipi));
+                            station.setCrossSection(pipi);
+                            station.setCutLine(point3D.getList3D(cutline));
                         }
                     }
                     data = selbeZa.IniFile.loadKeySection(sr);
