@@ -131,7 +131,7 @@ namespace selbeZa
 
             public bool verify_griglia_intasata(double p, double D) // 100%, 60 % di griglia pulita
             {
-                double li = b * (100 - p) / 100;
+                double li = b * p / 100;
                 if (li <= 0) return false;
                 double B = s + (b - li);
                 double m = li / (li - B);
