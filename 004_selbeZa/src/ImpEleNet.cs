@@ -226,7 +226,7 @@ namespace selbeZa
         }
         public List<Nodo> getDispositiviComando()
         {
-            return Dispositivi.FindAll(nodo => nodo.tipo == tNodo.interruttore);
+            return Dispositivi.FindAll(nodo => nodo.isComando());
         }
         public List<Nodo> getCassetteComando()
         {
