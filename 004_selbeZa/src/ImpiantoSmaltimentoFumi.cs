@@ -571,7 +571,7 @@ namespace selbeZa
                 double ROFUMI_ = ROFUMI(PL, TAmb, gen.co2p);
                 this.M[cc - 1] = LM;
                 double pges = 0;
-                while (Math.Abs(TAmb - Ted) > 0.5)
+                do
                 {
                     ta = this.Test;
                     pt[cc - 1] = this.calcolaPerditaDiCarico(cc, PL, TAmb, gen.co2p);
@@ -596,7 +596,7 @@ namespace selbeZa
                     // step successivo
                     Ted = TAmb;
                     TAmb = this.Tmedia[cc - 1];
-                }
+                } while (Math.Abs(TAmb - Ted) > 0.5);
                 // aggiornamento delle variabili di pressione finali
                 Vel[cc - 1] = calcVel(PL, this.M[cc - 1], this.getArea(), TAmb, gen.co2p);
                 VE = calcVel(PL, this.M[cc - 1], this.getAreaIn(), TAmb, gen.co2p);
@@ -901,7 +901,7 @@ namespace selbeZa
             double ian = Math.Pow(fr1 / fr0, 0.67);
             double nus1 = Math.Pow(pran, 0.4);
             double nus2 = ian * 0.0214 * (Math.Pow(rey, 0.8) - 100) * nus1;
-            nus2 = nus2 * (1 + (Math.Pow(diam / h, 0.67)));
+            if (h != 0) nus2 = nus2 * (1 + (Math.Pow(diam / h, 0.67)));
             return nus2;
         }
         public static double ALFAI(double PL, double diam, double temp, double rug, double co2p, double h, double M)
