@@ -264,7 +264,7 @@ namespace selbeZa
                     double Tn = (FSnv + r4) * System.Math.Cos(delta) + FTaglio * System.Math.Sin(delta);
                     double Tt = FTaglio * System.Math.Cos(delta) - (FSnv + r4) * System.Math.Sin(delta);
                     if (Tt < 0.0001) Fktt = 1000d;
-                    else Fktt = (Tn * System.Math.Tan(StratoFond._fiR()) + d) / Tt * TauGeot;
+                    else Fktt = (Tn * System.Math.Tan(StratoFond._fiR()) + d) / (Tt * TauGeot);
                 }
             }
             AddLog("N=" + FSnv.ToString() + " F=" + Fcoeff.ToString() +
@@ -276,7 +276,7 @@ namespace selbeZa
             CalcolaRisultantiInFondazione(VSGm);
             CalcolaMomentiRS(VSGm);
            
-            if (FMrib < 0.0001) Fkrr = 0d; 
+            if (FMrib < 0.0001) Fkrr = 1000d; 
             else
             {
                 double GamRib = (double)combMuro.condizioni.get("RibMuro", 1.0);
