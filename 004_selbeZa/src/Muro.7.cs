@@ -77,7 +77,8 @@ namespace selbeZa
                 IntersecaRette(m1, m2, q1, q2, Xt, Yt, ref x3, ref y3);
                 if (Lt - (Hestm - 2 * copr) > 0.001) //caso in cui la lunghezza di ancoraggio supera la fine
                 {
-                    q2 = (Vertici[5, 1] - Vertici[6, 1]) / (Vertici[5, 0] - Vertici[6, 0]);
+                    if (Vertici[5, 0] - Vertici[6, 0] != 0) q2 = (Vertici[5, 1] - Vertici[6, 1]) / (Vertici[5, 0] - Vertici[6, 0]);
+                    else q2 = 0;
                     Xt = -1; Yt = Vertici[5, 1] - q2 * Vertici[5, 0] - copr;
                     IntersecaRette(m1, m2, q1, q2, Xt, Yt, ref x4, ref y4);
                     alfam = Math.Atan2(Vertici[5, 0] - Vertici[6, 0], Vertici[5, 1] - Vertici[6, 1]);
@@ -279,7 +280,7 @@ namespace selbeZa
                         IntersecaRette(m1, m2, q1, q2, Xt, Yt, ref x2, ref y2);
                         x1 = x2 + (Lt - (Hestv - 2 * copr)) * Math.Cos(FAlfa * Math.PI / 180);
                         y1 = y2 - (Lt - (Hestv - 2 * copr)) * Math.Sin(FAlfa * Math.PI / 180);
-                        q2 = (Vertici[2, 1] - Vertici[1, 1]) / (Vertici[2, 0] - Vertici[1, 0]); Xt = -1; Yt = Vertici[1, 1] - m1 * Vertici[1, 0] - copr;
+                        q2 = (Vertici[2, 1] - Vertici[1, 1]) / (Vertici[2, 0] - Vertici[1, 0]); Xt = -1; Yt = Vertici[1, 1] - q2 * Vertici[1, 0] - copr;
                         IntersecaRette(m1, m2, q1, q2, Xt, Yt, ref x3, ref y3);
                         m1 = 1; m2 = 0; q1 = -x3 - (Lv + 3 * copr);
                         IntersecaRette(m1, m2, q1, q2, Xt, Yt, ref x4, ref y4);
@@ -287,7 +288,7 @@ namespace selbeZa
                     }
                     else
                     {
-                        m1 = 1; m2 = 0; q1 = 0 - copr; q2 = (Vertici[2, 1] - Vertici[1, 1]) / (Vertici[2, 0] - Vertici[1, 0]); Xt = -1; Yt = Vertici[1, 1] - m1 * Vertici[1, 0] - copr;
+                        m1 = 1; m2 = 0; q1 = 0 - copr; q2 = (Vertici[2, 1] - Vertici[1, 1]) / (Vertici[2, 0] - Vertici[1, 0]); Xt = -1; Yt = Vertici[1, 1] - q2 * Vertici[1, 0] - copr;
                         IntersecaRette(m1, m2, q1, q2, Xt, Yt, ref x2, ref y2);
                         q2 = 0; Xt = 1; Yt = -y2 + Lt;
                         IntersecaRette(m1, m2, q1, q2, Xt, Yt, ref x1, ref y1);
@@ -344,7 +345,7 @@ namespace selbeZa
                         }
                         else
                         {
-                            m1 = 1; m2 = 0; q1 = -Lfond + copr; q2 = 0; Xt = 1; Yt = -y5 + Lt;
+                            m1 = 1; m2 = 0; q1 = -Lfond + copr; q2 = 0; Xt = 1; Yt = -y6 + Lt;
                             IntersecaRette(m1, m2, q1, q2, Xt, Yt, ref x7, ref y7);
                             ferro.setGeometria(7, 3, 6, x1, y1, x2, y2, x3, y3, x4, y4, x5, y5, x6, y6, x7, y7, x8, y8);
                         }
