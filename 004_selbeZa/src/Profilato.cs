@@ -22,7 +22,7 @@ namespace selbeZa {
             if (Nome.StartsWith("IPE"))
             {
                 forma = "IPE";
-                h = Convert.ToDouble(Nome.Substring(4));
+                h = Convert.ToDouble(Nome.Substring(3).Trim());
             }
         }
         /// <summary>
@@ -30,7 +30,7 @@ namespace selbeZa {
         /// </summary>
         /// <returns>Nome del profilato</returns>
         public string getNome() {
-            if (forma.Equals("IPE"))
+            if ("IPE".Equals(forma))
                 return forma + h.ToString();
             else
                 return forma + b.ToString();
