@@ -232,9 +232,9 @@ namespace selbeZa
             double p2 = (Vp * Vp) / (127.0 * (ftmax * Vp + qmax));
             double p3 = R / 3.0;
             double p4 = R;
-            double minimo = p1;
+            double minimo = Math.Max(p1, p2);
 
-            if (p3 < minimo)
+            if (p3 > minimo)
                 minimo = p3;
 
             if (p4 < minimo)
@@ -308,7 +308,7 @@ namespace selbeZa
         {
             // i deve essere in disegno : ==> pendenza%0/00 = abs(i1 - i2)
             double fe = getfe(v, true);
-            return v + v * v / (2.0 * ExtMath._g * (fe + i / 1000.0));
+            return v / 3.6 + (v / 3.6) * (v / 3.6) / (2.0 * ExtMath._g * (fe + i / 1000.0));
         }
         public static double getLraccordo(double pend1, double pend2, double v)
         {
@@ -347,7 +347,7 @@ namespace selbeZa
         }
         public static bool isDosso(double pend1, double pend2)
         {
-            if (pend2 > 0.0 && pend1 < 0.0)
+            if (pend2 > pend1)
                 return false;
             else
                 return true;
@@ -374,9 +374,9 @@ namespace selbeZa
             double p = 0.5;
             double q = 1.0;
             if (D <= L)
-                r = D * D / (2.0 * (p + D * Math.Sin(q)));
+                r = D * D / (2.0 * (p + D * Math.Sin(q * Math.PI / 180.0)));
             else
-                r = 200.0 / Di * (D - 100.0 / Di * (p + D * Math.Sin(q)));
+                r = 200.0 / Di * (D - 100.0 / Di * (p + D * Math.Sin(q * Math.PI / 180.0)));
             if (r > rv_min)
                 return r;
             else
@@ -460,7 +460,7 @@ namespace selbeZa
             clo.calc(10);
             double dbT1 = clo.calcT();
             double dbT2 = dbT1;
-            if (dbT1 + dbT2 > beta)
+            if (dbT1 + dbT2 > alfa)
             {
                 alfaC = 0.0;
                 return null;
