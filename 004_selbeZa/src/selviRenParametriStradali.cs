@@ -64,13 +64,13 @@ namespace selbeZa
 
         private void onChangeRaggio()
         {
-            setVar("Amin", Strade.getAminClotodide(Raggio, Vp, 0, 0));
+            setVar("Amin", Strade.getAminClotodide(Raggio, Vp, Strade.getqmax(Tipo, Ambito), Strade.getfT(Tipo, Ambito, Vp)));
         }
 
 
         private void onChangeVelocità()
         {
-            setVar("Amin", Strade.getAminClotodide(Raggio, Vp, 0, 0));
+            setVar("Amin", Strade.getAminClotodide(Raggio, Vp, Strade.getqmax(Tipo, Ambito), Strade.getfT(Tipo, Ambito, Vp)));
         }
 
         [DisplayName("Ambito territoriale"), Description("Ambito territoriale"), Category(catStrada)]
