@@ -294,7 +294,7 @@ namespace selbeZa
                 x = dx + coords[i - 1].x;
                 y = dy + coords[i - 1].y;
                 z = csiEMTrasporto.territorio.getZ( x,y, uSdM.cm, false);
-                double zmin = zUS - prog * pendenza / 100;
+                double zmin = zUS - prog * pendenza;
                 this.coords[i - 1].z = z - zmin;
             }
             for (int i = 2; i <= this.coords.Length; i++)
@@ -515,7 +515,7 @@ namespace selbeZa
                 if (tip.Forma2D.Tipo.StartsWith("Rettangolare"))
                     sez = new sezRett("S", tip.Forma2D.getLunghezza(uSdM_L.m), tip.Forma2D.getLarghezza(uSdM_L.m), 0, tipoFormula, this.K);
                 else if (tip.Forma2D.Equals("Trapezia"))
-                    sez = new sezTrap("S", tip.Forma2D.getLunghezza(uSdM_L.m), tip.Forma2D.getLarghezza(uSdM_L.m), Math.Tan(tip.Forma2D.getPendenza() * 2 * Math.PI / 180.0), tipoFormula, this.K);
+                    sez = new sezTrap("S", tip.Forma2D.getLunghezza(uSdM_L.m), tip.Forma2D.getLarghezza(uSdM_L.m), Math.Tan(tip.Forma2D.getPendenza() * Math.PI / 180.0), tipoFormula, this.K);
                 else if (tip.Forma2D.Equals("Polilinea"))
                 {
                     this.sez = new sezGen("S", tipoFormula, this.K);
