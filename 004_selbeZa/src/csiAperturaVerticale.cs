@@ -597,8 +597,8 @@ namespace selbeZa
         [Description("Superficie"), Category("D) Calcolo"), TypeConverter(typeof(selneNorDoubleConverter))]
         public double Superficie
         {
-            // Width times height, both in cm, stored on every read. Example: 80 x 210 gives 16800.
-            get { return setVarD("Superficie", getB() * getH()); }
+            // Width times height, both in cm, converted to mq and stored on every read. Example: 80 x 210 gives 1.68.
+            get { return setVarD("Superficie", getB() * getH() / 10000.0); }
         }
 
         [Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor)), DisplayName("Profilato")]
