@@ -121,9 +121,9 @@ namespace selbeZa
         }
         public override csiCheck getCheck(checkMode mode)
         {
-            // Uniqueness is by Descrizione alone, across all three Tipo values, and is tested only
+            // Uniqueness is by Descrizione and Tipo together, and is tested only
             // on insert; an empty Descrizione fails in every mode.
-            if (mode == checkMode.insert && component.getDataCount(this.csiType(), "Descrizione", Descrizione) > 0)
+            if (mode == checkMode.insert && component.getDataCount(this.csiType(), "Tipo", Tipo, "Descrizione", Descrizione) > 0)
                 return csiCheck.getFalse("Descrizione già utilizzata");
             else if (Descrizione.Equals(""))
                 return csiCheck.getFalse("Descrizione non assegnata");
@@ -174,8 +174,7 @@ namespace selbeZa
         }
         public static void checkCoefficienteEdificio(csiComponent component, string Descrizione, string Tipo, double value)
         {
-            // The lookup uses both Descrizione and Tipo, while getCheck compares Descrizione
-            // alone.
+            // The lookup uses both Descrizione and Tipo, as getCheck does.
             csiCoefficienteEdificioStiImm cf = (csiCoefficienteEdificioStiImm)component.getObject(3053, "Descrizione", Descrizione, "Tipo", Tipo);
             if (Object.Equals(cf, null))
             {
