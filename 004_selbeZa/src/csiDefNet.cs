@@ -210,7 +210,7 @@ namespace selbeZa
                     a[0] += c.Lunghezza;
                     a[1] += c.Ac;
                     a[2] += c.Ac * c.Phi;
-                    if (c.pendenza < a[6]) a[6] = c.pendenza;
+                    if (Object.ReferenceEquals(c, Ccanali[0]) || c.pendenza < a[6]) a[6] = c.pendenza;
                     if (c.pendenza > a[7]) a[7] = c.pendenza;
                 }
                 if (a[1] > 0) a[2] /= a[1];
@@ -765,6 +765,7 @@ namespace selbeZa
                 csiCanale cnl = (csiCanale)getObject((int)csiObjectType.Canale, i);
                 string n_id = cnl.objectName() + "." + cnl.Nome;
                 point3D p = csiRappresentazioneMultiLinea.getFirstVertex(cnl);
+                if (Object.Equals(p, null)) continue;
                 string n1 = i.ToString() + "_1";
                 string n2 = i.ToString() + "_2";
                 DefNet.Picchetto centrale1 = defnet.AddNodo(n1, p.x / 100, p.y / 100, p.z);
