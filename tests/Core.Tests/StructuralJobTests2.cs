@@ -92,7 +92,7 @@ namespace Core.Tests
             s.Interferro = 4;
             s.M = 100;
             s.ExecuteAction(null, 99, 0, 0, "M");
-            Assert.Equal(0.28198, s.xct, 4);
+            Assert.Equal(28.198, s.xct, 3);
             Assert.Equal(0.0051008, s.Ict, 6);
             Assert.Equal(103.82, s.sm, 2);
             Assert.Equal(0.1117, s.Wk, 4);
