@@ -268,7 +268,7 @@ namespace selbeZa
                 saveCoords(mode.drawmode, coords);
 
                 //check del vertice iniziale modificato
-                if (coords2 != null && X.Length == coords2.Length && (X[0] != coords2[0].x || Y[0] != coords2[0].y))
+                if (coords2 != null && X.Length == coords2.Length && (X[0] != coords2[0].x + rif.x || Y[0] != coords2[0].y + rif.y))
                 {                    
                     csiEpanetNode obj = csiEpanetNode.find(component, this.StartNode);
                     if (obj != null)
@@ -281,7 +281,7 @@ namespace selbeZa
                     
                 }
                 //check del vertice finale modificato
-                if (coords2 != null && X.Length == coords2.Length && (X[X.Length - 1] != coords2[X.Length - 1].x || Y[X.Length - 1] != coords2[X.Length - 1].y))
+                if (coords2 != null && X.Length == coords2.Length && (X[X.Length - 1] != coords2[X.Length - 1].x + rif.x || Y[X.Length - 1] != coords2[X.Length - 1].y + rif.y))
                 {
                     csiEpanetNode obj = csiEpanetNode.find(component, this.EndNode);
                     if (obj != null)
@@ -812,15 +812,16 @@ namespace selbeZa
 
             double dist = geometry.getDist(x, y, coords[ind - 1].x, coords[ind - 1].y);
             double angl = 0d;
+            double angP = geometry.calcAngle(coords[ind - 1].x, coords[ind - 1].y, x, y);
             if (ind == 1)
             {
                 angl = geometry.calcAngle(coords[ind - 1].x, coords[ind - 1].y, coords[ind].x, coords[ind].y);
-                lun = this.getProg(ind, false) + dist * Math.Cos(angl);
+                lun = this.getProg(ind, false) + dist * Math.Cos(angP - angl);
             }
             else if (ind == this.getNumVertex())
             {
                 angl = geometry.calcAngle(coords[ind - 1].x, coords[ind - 1].y, coords[ind - 2].x, coords[ind - 2].y);
-                lun = this.getProg(ind, false) + dist * Math.Cos(angl);
+                lun = this.getProg(ind, false) - dist * Math.Cos(angP - angl);
             }
             else
             {
@@ -830,7 +831,7 @@ namespace selbeZa
                     angl = geometry.calcAngle(coords[ind - 1].x, coords[ind - 1].y, coords[ind].x, coords[ind].y);
                 else
                     angl = geometry.calcAngle(coords[ind - 1].x, coords[ind - 1].y, coords[ind - 2].x, coords[ind - 2].y);
-                lun = this.getProg(ind, false) + dist * Math.Cos(angl);
+                lun = this.getProg(ind, false) + (dist2 < dist1 ? 1 : -1) * dist * Math.Cos(angP - angl);
             }
 
             return lun;
@@ -840,7 +841,7 @@ namespace selbeZa
 
         public void splitByVertex(csiDrawMode mode, int i)
         {
-            csiElement ele = (csiElement)clone();
+            csiEpanetLink ele = (csiEpanetLink)clone();
             if (!object.Equals(ele,null))
             {
                 ele.setDefault();
