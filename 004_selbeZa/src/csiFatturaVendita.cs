@@ -523,6 +523,11 @@ namespace selbeZa
 		/// </summary>
 		public void registra()
 		{
+			if (Stato.Equals(_ListofStato[2]))
+			{
+				csiActionCommand.ShowMessage(component, this, "La fattura è già in prima nota");
+				return;
+			}
 			// nome del conto
 			string ivaconto= "IVA VENDITE";
 
@@ -587,8 +592,8 @@ namespace selbeZa
 					// registra i movimenti
 					csiVocePrimaNota.add(component, dt, "Incasso fattura n°" + Numero, ic.Nome, "", imp, 0, getLinkName());
 					csiVocePrimaNota.add(component, dt, "Incasso fattura n°" + Numero, "", conto.Nome, 0, imp, getLinkName());
+					csiActionCommand.ShowMessage(component, this, "Incasso registrato");
 				}
-				csiActionCommand.ShowMessage(component, this, "Incasso registrato");
 			}
 
 		}
