@@ -321,7 +321,7 @@ namespace selbeZa
                     line = reader.ReadLine();
                     continue;
                 }
-                string[] lines = line.Split(new char[] { ',', ';' });
+                string[] lines = line.Contains(";") ? line.Replace(',', '.').Split(';') : line.Split(',');
                 double dE, dN, dLat, dLon;
                 if (lines.Length < 4
                     || !double.TryParse(lines[0], NumberStyles.Float, CultureInfo.InvariantCulture, out dE)
