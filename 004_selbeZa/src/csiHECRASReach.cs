@@ -242,7 +242,7 @@ namespace selbeZa
             csiRifInfo rif = new csiRifInfo(0, 0, 0, factor, 0);
             coords = new point3D[X.Length];
             for (int i = 1; i <= X.Length; i++)
-                coords[i - 1] = new point3D(X[i - 1] - rif.x, Y[i - 1] - rif.y);
+                coords[i - 1] = new point3D(X[i - 1] - rif.x, Y[i - 1] - rif.y, Z[i - 1] - rif.z);
             saveCoords(mode.drawmode, coords);
             return true;
         }
@@ -586,16 +586,17 @@ namespace selbeZa
 
             double dist = geometry.getDist(x, y, coords[i - 1].x, coords[i - 1].y);
             double ang = 0; 
+            double angP = geometry.calcAngle(coords[i - 1].x, coords[i - 1].y, x, y);
             
             if (i == 1)
             {
                 ang = geometry.calcAngle(coords[i - 1].x, coords[i - 1].y, coords[i].x, coords[i].y);
-                prog = getProg(i, false) + dist * Math.Cos(ang);
+                prog = getProg(i, false) + dist * Math.Cos(angP - ang);
             }
             else if (i == getNumVertex())
             {
                 ang = geometry.calcAngle(coords[i - 1].x, coords[i - 1].y, coords[i - 2].x, coords[i - 2].y);
-                prog = getProg(i, false) + dist * Math.Cos(ang);
+                prog = getProg(i, false) - dist * Math.Cos(angP - ang);
             }
             else
             {
@@ -603,7 +604,7 @@ namespace selbeZa
                 double d2 = geometry.getDist(x, y, coords[i].x, coords[i].y);
                 if(d2 < d1) ang = geometry.calcAngle(coords[i - 1].x, coords[i - 1].y, coords[i].x, coords[i].y);
                 else ang = geometry.calcAngle(coords[i - 1].x, coords[i - 1].y, coords[i - 2].x, coords[i - 2].y);
-                prog = getProg(i, false) + dist * Math.Cos(ang);
+                prog = getProg(i, false) + (d2 < d1 ? 1 : -1) * dist * Math.Cos(angP - ang);
             }
             return prog;
         }
