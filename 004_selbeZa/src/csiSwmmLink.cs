@@ -673,17 +673,24 @@ namespace selbeZa
             int index = getNearestVertex(mode, coords, x, y,bLocal);
             if (index == 0)
                 return ris;
+            if (!bLocal)
+            {
+                csiRifInfo rif = getRif(component.getDrawObject(mode.cadView));
+                x -= rif.x;
+                y -= rif.y;
+            }
             double dist = geometry.getDist(x, y, coords[index - 1].x, coords[index - 1].y);
             double a = 0;
+            double angP = geometry.calcAngle(coords[index - 1].x, coords[index - 1].y, x, y);
             if (index == 1)
             {
                 a = geometry.calcAngle(coords[index - 1].x, coords[index - 1].y, coords[index].x, coords[index].y);
-                ris = getProg(index, false) + dist * Math.Cos(a);
+                ris = getProg(index, false) + dist * Math.Cos(angP - a);
             }
             else if (index == getNumVertex())
             {
                 a = geometry.calcAngle(coords[index - 1].x, coords[index - 1].y, coords[index - 2].x, coords[index - 2].y);
-                ris = getProg(index, false) + dist * Math.Cos(a);
+                ris = getProg(index, false) - dist * Math.Cos(angP - a);
             }
             else
             {
@@ -694,7 +701,7 @@ namespace selbeZa
                 else
                     a = geometry.calcAngle(coords[index - 1].x, coords[index - 1].y, coords[index - 2].x, coords[index - 2].y);
 
-                ris = getProg(index, false) + dist * Math.Cos(a);
+                ris = getProg(index, false) + (dist2 < dist1 ? 1 : -1) * dist * Math.Cos(angP - a);
             }
             return ris;
         }
