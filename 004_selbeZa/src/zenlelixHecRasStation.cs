@@ -602,11 +602,12 @@ namespace selbeZa
             // calcola la progressiva del vertice
             double dist = geometry.getDist(x, y, coords[index - 1].x, coords[index - 1].y);
             double alfa = 0;
+            double angP = geometry.calcAngle(coords[index - 1].x, coords[index - 1].y, x, y);
             if (index == 1)
             {
                 // analizza il tratto successivo
                 alfa = geometry.calcAngle(coords[index - 1].x, coords[index - 1].y, coords[index - 0].x, coords[index - 0].y);
-                prog = getProg(index, false) + dist * Math.Cos(alfa);
+                prog = getProg(index, false) + dist * Math.Cos(angP - alfa);
             }
             else if (index == getNumVertex())
             {
@@ -615,7 +616,7 @@ namespace selbeZa
                              coords[index - 1].y,
                              coords[index - 2].x,
                              coords[index - 2].y);
-                prog = getProg(index, false) + dist * Math.Cos(alfa);
+                prog = getProg(index, false) - dist * Math.Cos(angP - alfa);
             }
             else
             {
@@ -626,7 +627,7 @@ namespace selbeZa
                     alfa = geometry.calcAngle(coords[index - 1].x, coords[index - 1].y, coords[index - 0].x, coords[index - 0].y);
                 else
                     alfa = geometry.calcAngle(coords[index - 1].x, coords[index - 1].y, coords[index - 2].x, coords[index - 2].y);
-                prog = getProg(index, false) + dist * Math.Cos(alfa);
+                prog = getProg(index, false) + (dist2 < dist1 ? 1 : -1) * dist * Math.Cos(angP - alfa);
             }
             return prog;
         }
