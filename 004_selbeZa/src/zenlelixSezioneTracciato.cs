@@ -634,7 +634,7 @@ namespace selbeZa
             {
                 csiElementoTracciato et = (csiElementoTracciato)elem;
                 res = new point3D[2 * N + 1];
-                if (et.Tipo.Equals("rettifilo"))
+                if (et.Tipo.ToLower().Equals("rettifilo"))
                 {
                     r = new retta(et.xT1, et.yT1, et.xT2, et.yT2, true);
                     double angolo = geometry.calcAngle(et.xT1, et.yT1, et.xT2, et.yT2);
@@ -653,7 +653,7 @@ namespace selbeZa
                         res[i - 1] = new point3D(p.x, p.y, territorio.getZ(p.x, p.y, uSdM.m, false));
                     }
                 }
-                else if (et.Tipo.Equals("curva circolare"))
+                else if (et.Tipo.ToLower().Equals("curva circolare"))
                 {
                     r = new retta(et.xC, et.yC, et.xT1, et.yT1, true);
                     double raggio = et.Raggio;
@@ -678,7 +678,7 @@ namespace selbeZa
                         res[i - 1] = new point3D(p.x, p.y, territorio.getZ(p.x, p.y, uSdM.m, false));
                     }
                 }
-                else if (et.Tipo.Equals("clotoide"))
+                else if (et.Tipo.ToLower().Equals("clotoide"))
                 {
                     double sviluppo = prog - et.ProgIni;
                     if (et.InvertX)
