@@ -158,7 +158,7 @@ namespace selbeZa
                         {
                             csiElementoTracciato el = eltracc[j-1] as csiElementoTracciato;
                             addMessage("** Elemento #" + j.ToString() + ": "+ el.Tipo);
-                            if (el.Tipo.Equals("rettifilo"))
+                            if (el.Tipo.ToLower().Equals("rettifilo"))
                             {
                                 addMessage("Lunghezza: " + ExtConvert.ToString(el.Lunghezza));
                                 double LRmin = Strade.getLRmin(ass.Vmin);
@@ -193,7 +193,7 @@ namespace selbeZa
                         {
                             csiElementoTracciatoAltimetrico el = eltracc[j - 1] as csiElementoTracciatoAltimetrico;
                             addMessage("** Elemento #" + j.ToString() + ": " + el.Tipo);
-                            if (el.Tipo.Equals("livelletta"))
+                            if (el.Tipo.ToLower().Equals("livelletta"))
                             {
                                 addMessage("Lunghezza: " + ExtConvert.ToString(el.Lunghezza));
                                 if (el.Pendenza <= Imax)
