@@ -135,7 +135,7 @@ namespace selbeZa
                         foreach (csiObject oe in elementari)
                         {
                             csiElementoTracciato e = oe as csiElementoTracciato;
-                            if (e.Tipo.Equals("rettifilo"))
+                            if (e.Tipo.ToLower().Equals("rettifilo"))
                             {
                                 if (e.Lunghezza < lrmin)
                                     this.component.addWarning(new csiObjectMsgLink(
@@ -146,7 +146,7 @@ namespace selbeZa
                                         "il rettifilo ha una lunghezza superiore a quella massima: " +
                                         ExtConvert.ToString(e.Lunghezza), e.csiType(), e.ID));
                             }
-                            else if (e.Tipo.Equals("curva circolare"))
+                            else if (e.Tipo.ToLower().Equals("curva circolare"))
                             {
                                 if (e.Raggio < rmin)
                                     this.component.addWarning(new csiObjectMsgLink(
