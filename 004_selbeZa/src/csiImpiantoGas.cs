@@ -610,7 +610,7 @@ namespace selbeZa
          nerrors = component.getCountMessages(csiObjectMsgLink.Tipo.error);
          if (nwarning > 0 || nerrors > 0) component.addWarning("WARNING(" + nwarning.ToString() + ") ERROR(" + nerrors.ToString() + "): sono presenti warning/errori");
          else component.addWarning("Verifica eseguita: " + verifica);
-         this.Calcolato = true;
+         this.Calcolato = (nerrors == 0);
          return this.component.messages;
 		}
 
