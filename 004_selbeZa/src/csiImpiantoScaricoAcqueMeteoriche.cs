@@ -322,7 +322,7 @@ namespace selbeZa
                 }
                  
                 Q = calcQ(S);
-                if (S == 0)
+                if (Q == 0)
                 {
                     component.addError("La portata del massetto." + massetto.Nome + " è nulla", massetto.csiType(), massetto.ID);
                     continue;
@@ -495,7 +495,7 @@ namespace selbeZa
                 }
                 
                 Q = calcQ(S);
-                if (S == 0)
+                if (Q == 0)
                 {
                     component.addError("La portata dell'area " + area.Nome + " è nulla", area.csiType(), area.ID);
                     continue;
@@ -598,7 +598,7 @@ namespace selbeZa
                 {
                     csiCollettoreScarico pluv = (csiCollettoreScarico)component.getObject((int)csiObjectType.oCollettoreScarico, ip);
                     if (pluv.Recapito.Equals(obj.getLinkName()))
-                        q += pluv.Qo;
+                        q += pluv.Qo * 1000;
                 }
                 obj.Qe = q;
 
