@@ -270,8 +270,8 @@ namespace selbeZa
                     sNome = data[0];
                     try
                     {
-                        fx = Convert.ToDouble(data[1]);
-                        fy = Convert.ToDouble(data[2]);
+                        fx = Convert.ToDouble(data[1], System.Globalization.CultureInfo.InvariantCulture);
+                        fy = Convert.ToDouble(data[2], System.Globalization.CultureInfo.InvariantCulture);
                     }
                     catch { line = fn.ReadLine(); continue; }
                 }
