@@ -721,7 +721,7 @@ namespace selbeZa
                     s = strato.s;
                 else
                     s = H - strato.hf;
-                if (muroSostegno.DenteFondazione)
+                if (muroSostegno.DenteFondazione && (strato.hf + strato.s >= H || i == strati.Length))
                     s += muroSostegno.HDente;
                 muroaggio.Strati.Add(new Muro.StratoTerreno(s, strato.gamma / 10, strato.c * 0.1, strato.fi, strato.delta));
                 if (strato.hf + strato.s >= H)
