@@ -132,7 +132,7 @@ namespace selbeZa
                 // la progressiva aumenta da sinistra a destra in entrambi i casi
                 double cx = invSezX(x);
                 double cy = invSezY(y);
-                return " [" + cx.ToString("0.##") + "," + cy.ToString("0.##") + "]";
+                return " [" + cx.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + "," + cy.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) + "]";
 
             }
             else
