@@ -1009,6 +1009,7 @@ namespace selbeZa
                 csiCaratteristicaMCA _objCar = (csiCaratteristicaMCA)objCar[i - 1];
                 if (_objCar.Disabilitato) continue;// scarta caratteristiche disabilitate
                 StiImm.Caratteristica c = stima.getCaratteristica(_objCar.Codice);
+                if (object.Equals(c, null)) continue;// scarta caratteristiche non disponibili
                 r_row = csiTabellaMCA.add(this.component, _objCar.Codice);
 
                 // AC3
