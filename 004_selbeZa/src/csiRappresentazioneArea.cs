@@ -935,12 +935,12 @@ namespace selbeZa
             for (int i = 2; i <= coords.Length; i++)
             {
                 point3D p = coords[i - 1];
-                double pdist = geometry.getDist(p0, p, !b3D);
+                double pdist = geometry.getDist(p0, p, b3D);
                 if (!bSet && (dist + pdist) > prog)
                 {
                     double ldist = prog - dist;
                     double angle = geometry.calcAngle(p0.x, p0.y, p.x, p.y);
-                    point3D np = new point3D(p0.x + ldist * Math.Cos(angle), p0.y + ldist * Math.Sin(angle));
+                    point3D np = new point3D(p0.x + (p.x - p0.x) * ldist / pdist, p0.y + (p.y - p0.y) * ldist / pdist, p0.z + (p.z - p0.z) * ldist / pdist);
                     np.toScale(100);
                     pts.Add(np);
                     bSet = true;
@@ -1032,7 +1032,7 @@ namespace selbeZa
             {
                 if (i > 1)
                     d += geometry.getDist(coords[i - 1], coords[i - 2], b3D);
-                if (d - prog > 0)
+                if (i > 1 && d - prog >= 0)
                 {
                     double ldist = prog - getProg(i - 1, b3D);
                     point3D pr = new point3D(0, 0);
