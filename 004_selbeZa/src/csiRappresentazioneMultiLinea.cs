@@ -651,7 +651,7 @@ namespace selbeZa
                     //allora ricalcolo le coordinate e trovo quelle corrette in modo da inserire il nodo intermedio
                     double pp = prog - dprog;
                     double rot = geometry.calcAngle(ptstart.x, ptstart.y, pt.x, pt.y);
-                    point3D newVt = new point3D(ptstart.x + pp * Math.Cos(rot), ptstart.y + pp * Math.Sin(rot));
+                    point3D newVt = new point3D(ptstart.x + (pt.x - ptstart.x) * pp / d, ptstart.y + (pt.y - ptstart.y) * pp / d, ptstart.z + (pt.z - ptstart.z) * pp / d);
                     newPt.Add(newVt);//aggiungo nuovo vertice
                     bInsert = true;
                     index = i;
@@ -1088,7 +1088,7 @@ namespace selbeZa
         {
             csiObject obj = elem.component.getDrawObject(mode.cadView);
             csiRifInfo rif = elem.getRif(obj);
-            int i = getIndexVertex(elem, x - rif.x, y - rif.y, 5);
+            int i = getIndexVertex(elem, x, y, 5);
             if (i > 0)
                 return Convert.ToString(i);
             return "";
