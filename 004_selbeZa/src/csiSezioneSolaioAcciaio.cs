@@ -618,7 +618,10 @@ namespace selbeZa
                 component.addMessage("Calcolo effettuato con successo");
             }
             else
+            {
                 component.addMessage("Impossibile creare lo schema");
+                return false;
+            }
             return true;
         }
 
