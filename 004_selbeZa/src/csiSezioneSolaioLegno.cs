@@ -1141,7 +1141,10 @@ namespace selbeZa
 					}
 					component.addMessage("Calcolo effettuato con successo");
 				}
-				else component.addMessage("Impossibile creare lo schema");
+				else {
+					component.addMessage("Impossibile creare lo schema");
+					return false;
+				}
 				return true;
 			}
 
