@@ -42,7 +42,7 @@ namespace selbeZa
                 {
                     r = new retta(ferro.x[i - 1], ferro.y[i - 1], ferro.x[i], ferro.y[i], true);
 
-                    if (!r0.interseca2(r).Equals(null)) ret += ferro.num * Math.PI * Math.Pow(ferro.d / 10, 2) / 4;
+                    if (!object.Equals(r0.interseca2(r), null)) ret += ferro.num * Math.PI * Math.Pow(ferro.d / 10, 2) / 4;
                 }
             }
             return ret;
@@ -66,7 +66,7 @@ namespace selbeZa
                 {
                     r = new retta(ferro.x[i - 1], ferro.y[i - 1], ferro.x[i], ferro.y[i], true);
 
-                    if (!r0.interseca2(r).Equals(null)) ret += ferro.num * Math.PI * Math.Pow(ferro.d / 10, 2) / 4;
+                    if (!object.Equals(r0.interseca2(r), null)) ret += ferro.num * Math.PI * Math.Pow(ferro.d / 10, 2) / 4;
                 }
             }
             return ret;

@@ -680,7 +680,10 @@ namespace selbeZa
                 component.addMessage("Dente di fondazione presente");
             }
             else
+            {
+                muroaggio.PosSper = 0;
                 component.addMessage("Dente di fondazione non presente");
+            }
             if (muroSostegno.Pali)
             {
                 component.addMessage("Pali presenti");

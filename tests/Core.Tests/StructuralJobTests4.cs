@@ -194,14 +194,13 @@ namespace Core.Tests
             Assert.Equal("assente", v.Falda);
         }
 
-        [Fact]
-        public void RetainingWallProjectSlidingCheck()
+        static csiProgettoMuroSostegno Wall(out csiComponent c)
         {
             // F11: a .muro project stays behind its licence flag ("Muri di sostegno", off in the default config, no test mode):
             // the objects of the muro domain are registered as OpenCsiComponent registers them, on a library component named .muro
             Start.Program(new appWeltetiaStudio());
             Assert.Null(Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.strucalc").Replace(".strucalc", ".muro")));
-            csiComponent c = csiTaskManager.createDomainByFile(0, true, "");
+            c = csiTaskManager.createDomainByFile(0, true, "");
             c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "progetto.muro");
             c.handleCommand = Start.Record;
             c.subComponents.Add(new edsApp(c));
@@ -227,7 +226,14 @@ namespace Core.Tests
             csiMuroSostegno m = (csiMuroSostegno)c.getObject(458, 1);
             m.TerrenoMonte = "S1";
             m.HParam = 3; m.LsParam = 0.3; m.HeValle = 0.5; m.HiValle = 0.5; m.LValle = 0.5; m.HeMonte = 0.5; m.HiMonte = 0.5; m.LMonte = 1.5;
-            csiProgettoMuroSostegno p = (csiProgettoMuroSostegno)c.getObject(3077, 1);
+            return (csiProgettoMuroSostegno)c.getObject(3077, 1);
+        }
+
+        [Fact]
+        public void RetainingWallProjectSlidingCheck()
+        {
+            csiComponent c;
+            csiProgettoMuroSostegno p = Wall(out c);
             p.ExecuteAction(null, p.getCommands()["Genera combinazioni risultanti"].cmd, 0, 0, "");
             p.ExecuteAction(null, p.getCommands()["Genera armature"].cmd, 0, 0, "");
             Assert.True(p.calculate());   // "Calcola" hands calculate to the host's process runner
@@ -240,6 +246,21 @@ namespace Core.Tests
             // Fellenius on the critical circle's 25 strips (weights W, base angles alpha as saved):
             // sum W cos(alpha) tan(phi_d) = 102.767 kN, sum W sin(alpha) = 90.785 kN: k = 102.767/1.1/90.785 = 1.0291
             Assert.Equal(1.0291, c.getObject(501, "Nome", "Statica5").getVarD("k"), 4);
+        }
+
+        [Fact]
+        public void RetainingWallWithAFoundationToothIsCalculated()
+        {
+            // the same wall with a tooth 0.5 m high, 0.3 m wide under its footing: the stem's reinforcement is read at heights
+            // where some bars do not pass, and the calculation runs to its checks
+            csiComponent c;
+            csiProgettoMuroSostegno p = Wall(out c);
+            csiMuroSostegno m = (csiMuroSostegno)c.getObject(458, 1);
+            m.DenteFondazione = true; m.HDente = 0.5; m.BDente = 0.3;
+            p.ExecuteAction(null, p.getCommands()["Genera combinazioni risultanti"].cmd, 0, 0, "");
+            p.ExecuteAction(null, p.getCommands()["Genera armature"].cmd, 0, 0, "");
+            Assert.True(p.calculate());
+            Assert.True(c.getObject(501, "Nome", "Statica2").getVarD("k") > 1.1855);
         }
 
         [Fact]
