@@ -173,7 +173,7 @@ namespace selbeZa
                                             addMessage("La lunghezza è superiore al valore massimo: " + ExtConvert.ToString(LRmax));
                                 }
                             }
-                            else if (el.Tipo.StartsWith("curva"))
+                            else if (el.Tipo.ToLower().StartsWith("curva"))
                             {
                                 addMessage("Raggio: " + ExtConvert.ToString(el.Raggio) + " Lunghezza: " + ExtConvert.ToString(el.Lunghezza));
                                 double Rmin = Strade.getRmin(ass.Tipo, ass.Ambito);
@@ -201,7 +201,7 @@ namespace selbeZa
                                 else
                                     addMessage("La pendenza è superiore al valore massimo: " + ExtConvert.ToString(Imax));
                             }
-                            else if (el.Tipo.StartsWith("curva"))
+                            else if (el.Tipo.ToLower().StartsWith("curva"))
                             {
                                 addMessage("Raggio: " + ExtConvert.ToString(el.Raggio) + " Lunghezza: " + ExtConvert.ToString(el.Lunghezza));
                             }
