@@ -203,6 +203,8 @@ namespace selbeZa
             //
             double k1 = 0.0;
             double k2 = 0.0;
+            double kDR = 0.0;
+            double kTk = 0.0;
             double num;
             double pjm1;
             double den1;
@@ -221,6 +223,8 @@ namespace selbeZa
                 fact2IM1 = ExtMath.fact(2 * J - 1);
                 k1 += num * pjm1 / (den1 * fact2I);
                 k2 += num * pjm2 / (den2 * fact2IM1);
+                kDR += num * 6.0 * pjm1 / ((4.0 * J - 1.0) * ExtMath.fact(2 * J));
+                kTk += num * pjm2 / ExtMath.fact(2 * J);
             }
             //
             P.x = A * Math.Sqrt(2.0 * dbtau) * k1;
@@ -228,14 +232,6 @@ namespace selbeZa
             if (bInvertY)
                 P.y *= -1;
             //
-            double kDR = 0.0;
-            double kTk = 0.0;
-            for (int J = 1; J <= n; J++)
-            {
-                num = Math.Pow(-1, (J + 1));
-                kDR += num * 6.0 * Math.Pow(dbtau, (2 * J - 2)) / ((4.0 * J - 1.0) * ExtMath.fact(2 * J));
-                kTk += num * Math.Pow(dbtau, (2 * J - 1)) / ExtMath.fact(2 * J);
-            }
             DR = Math.Pow(A, 4) / (24.0 * Math.Pow(R, 3)) * kDR;
             //
             Tk = A * Math.Sqrt(2.0 * dbtau) / 2.0 * (k2 / kTk);
