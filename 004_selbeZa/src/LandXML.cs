@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace selbeZa
 {
@@ -565,11 +564,11 @@ namespace selbeZa
                 node.Attributes.Append(att);
 
                 att = node.OwnerDocument.CreateAttribute("elevRim");
-                att.Value = elevRim.ToString(CultureInfo.InvariantCulture);
+                att.Value = ExtConvert.ToString(elevRim);
                 node.Attributes.Append(att);
 
                 att = node.OwnerDocument.CreateAttribute("elevSump");
-                att.Value = elevSump.ToString(CultureInfo.InvariantCulture);
+                att.Value = ExtConvert.ToString(elevSump);
                 node.Attributes.Append(att);
 
                 foreach (Invert invert in inverts)
@@ -577,7 +576,7 @@ namespace selbeZa
                     XmlNode invertNode = node.OwnerDocument.CreateElement("Invert", node.NamespaceURI);
 
                     att = node.OwnerDocument.CreateAttribute("elev");
-                    att.Value = invert.elev.ToString(CultureInfo.InvariantCulture);
+                    att.Value = ExtConvert.ToString(invert.elev);
                     invertNode.Attributes.Append(att);
                     att = node.OwnerDocument.CreateAttribute("flowDir");
                     att.Value = invert.flowDir.ToString();
@@ -589,7 +588,7 @@ namespace selbeZa
                     node.AppendChild(invertNode);
                 }
                 XmlNode node2 = node.OwnerDocument.CreateElement("Center", node.NamespaceURI);
-                node2.InnerText = xc.ToString(CultureInfo.InvariantCulture) + " " + yc.ToString(CultureInfo.InvariantCulture);
+                node2.InnerText = ExtConvert.ToString(xc) + " " + ExtConvert.ToString(yc);
                 node.AppendChild(node2);
             }
         }
@@ -618,10 +617,10 @@ namespace selbeZa
                 XmlNode node0 = node.OwnerDocument.CreateElement("CircStruct", node.NamespaceURI);
                 XmlAttribute att;
                 att = node0.OwnerDocument.CreateAttribute("diameter");
-                att.Value = diameter.ToString(CultureInfo.InvariantCulture);
+                att.Value = ExtConvert.ToString(diameter);
                 node0.Attributes.Append(att);
                 att = node0.OwnerDocument.CreateAttribute("thickness");
-                att.Value = thickness.ToString(CultureInfo.InvariantCulture);
+                att.Value = ExtConvert.ToString(thickness);
                 node0.Attributes.Append(att);
                 node.AppendChild(node0);
             }
@@ -742,11 +741,11 @@ namespace selbeZa
                 node.Attributes.Append(att);
 
                 att = node.OwnerDocument.CreateAttribute("length");
-                att.Value = length.ToString(CultureInfo.InvariantCulture);
+                att.Value = ExtConvert.ToString(length);
                 node.Attributes.Append(att);
 
                 att = node.OwnerDocument.CreateAttribute("slope");
-                att.Value = slope.ToString(CultureInfo.InvariantCulture);
+                att.Value = ExtConvert.ToString(slope);
                 node.Attributes.Append(att);       
            }
         }
@@ -783,10 +782,10 @@ namespace selbeZa
                 XmlNode node0 = node.OwnerDocument.CreateElement("CircPipe", node.NamespaceURI);
                 XmlAttribute att;
                 att = node0.OwnerDocument.CreateAttribute("diameter");
-                att.Value = diameter.ToString(CultureInfo.InvariantCulture);
+                att.Value = ExtConvert.ToString(diameter);
                 node0.Attributes.Append(att);
                 att = node0.OwnerDocument.CreateAttribute("thickness");
-                att.Value = thickness.ToString(CultureInfo.InvariantCulture);
+                att.Value = ExtConvert.ToString(thickness);
                 node0.Attributes.Append(att);
                 node.AppendChild(node0);
             }
