@@ -457,17 +457,10 @@ namespace selbeZa
             return millTotali[8];
         }
 
-        public cvano getVanoM(string nome, string tab)
+        public cvano getVanoM(string nome, int unita, string tab)
         {
             foreach (cvano c in vaniM)
-                if (@c.name.Equals(nome) && @c.tab.Equals(tab)) return c;
-            return null;
-        }
-
-        private cvano getVanoMUnita(string nome, int unita, string tab)
-        {
-            foreach (cvano c in vaniM)
-                if (c.name.Equals(nome) && c.unita == unita && c.tab.Equals(tab)) return c;
+                if (@c.name.Equals(nome) && @c.unita == unita && @c.tab.Equals(tab)) return c;
             return null;
         }
 
@@ -529,8 +522,8 @@ namespace selbeZa
                         {
                             if (com.tab1 > 0 && com.tab2 > 0)
                             {
-                                cvano a = getVanoMUnita(vano.name, vano.unita, tabs[com.tab1 - 1].name);
-                                cvano b = getVanoMUnita(vano.name, vano.unita, tabs[com.tab2 - 1].name);
+                                cvano a = getVanoM(vano.name, vano.unita, tabs[com.tab1 - 1].name);
+                                cvano b = getVanoM(vano.name, vano.unita, tabs[com.tab2 - 1].name);
                                 vano.millesimi = 0;
                                 if (!Equals(a, null)) vano.millesimi += (tabs[i - 1].percTab1 / 100) * a.millesimi;
                                 if (!Equals(b, null)) vano.millesimi += (tabs[i - 1].percTab2 / 100) * b.millesimi;
@@ -564,8 +557,8 @@ namespace selbeZa
                     {
                         if (com.tab1 > 0 && com.tab2 > 0)
                         {
-                            cvano a = getVanoMUnita(area.name, area.unita, tabs[com.tab1 - 1].name);
-                            cvano b = getVanoMUnita(area.name, area.unita, tabs[com.tab2 - 1].name);
+                            cvano a = getVanoM(area.name, area.unita, tabs[com.tab1 - 1].name);
+                            cvano b = getVanoM(area.name, area.unita, tabs[com.tab2 - 1].name);
                             area.millesimi = 0;
                             if (!Equals(a, null)) area.millesimi += (tabs[i - 1].percTab1 / 100) * a.millesimi;
                             if (!Equals(b, null)) area.millesimi += (tabs[i - 1].percTab2 / 100) * b.millesimi;
