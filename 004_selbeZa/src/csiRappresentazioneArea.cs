@@ -939,7 +939,6 @@ namespace selbeZa
                 if (!bSet && (dist + pdist) > prog)
                 {
                     double ldist = prog - dist;
-                    double angle = geometry.calcAngle(p0.x, p0.y, p.x, p.y);
                     point3D np = new point3D(p0.x + (p.x - p0.x) * ldist / pdist, p0.y + (p.y - p0.y) * ldist / pdist, p0.z + (p.z - p0.z) * ldist / pdist);
                     np.toScale(100);
                     pts.Add(np);

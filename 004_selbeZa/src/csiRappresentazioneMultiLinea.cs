@@ -650,7 +650,6 @@ namespace selbeZa
                     //nel caso in cui la progressiva indicata non coincida esattamente con il nodo della polilinea
                     //allora ricalcolo le coordinate e trovo quelle corrette in modo da inserire il nodo intermedio
                     double pp = prog - dprog;
-                    double rot = geometry.calcAngle(ptstart.x, ptstart.y, pt.x, pt.y);
                     point3D newVt = new point3D(ptstart.x + (pt.x - ptstart.x) * pp / d, ptstart.y + (pt.y - ptstart.y) * pp / d, ptstart.z + (pt.z - ptstart.z) * pp / d);
                     newPt.Add(newVt);//aggiungo nuovo vertice
                     bInsert = true;
@@ -1086,8 +1085,6 @@ namespace selbeZa
         /// <returns></returns>
         public static string getLabelCoordsExtra(csiProduct elem,csiDrawMode mode, double x,double y)
         {
-            csiObject obj = elem.component.getDrawObject(mode.cadView);
-            csiRifInfo rif = elem.getRif(obj);
             int i = getIndexVertex(elem, x, y, 5);
             if (i > 0)
                 return Convert.ToString(i);
