@@ -400,7 +400,7 @@ namespace selbeZa
                 point2D[] terreno = new point2D[2];
                 terreno[0] = new point2D(-3000,0);
                 terreno[1] = new point2D(3000, 0);
-                point2D[] Pointi = drawSezione(mode, 0, new csiRifInfo(0.0, 0.0, 0.0, 1.0, 0.0), 0, null,false);
+                point2D[] Pointi = drawSezione(mode, 0, new csiRifInfo(0.0, 0.0, 0.0, 1.0, 0.0), 0, terreno,false);
             }
             mode.cadView.changeLayer(prevLayer);
         }        
