@@ -118,6 +118,8 @@ namespace selbeZa
 				this.setVar("Kmod",1);
 				double fmk = 1;
 				double fvk = 1.25;
+				this.setVar("fmd",this.Kmod*fmk);
+				this.setVar("fvd",this.Kmod*fvk);
 				string s = "";
 				// Compares the stored stresses with the stored fmd and fvd, and each failing check
 				// appends a message. Both failing gives "sigma>fmd tau>fvd". Only shear failing
