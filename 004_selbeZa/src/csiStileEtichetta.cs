@@ -204,6 +204,7 @@ namespace selbeZa
             Colore = pt.Colore;
             ScalaTesto = pt.ScalaTesto;
             Tipo = pt.Tipo;
+            Vista = pt.Vista;
         }
 
         
