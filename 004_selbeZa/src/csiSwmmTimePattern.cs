@@ -1,7 +1,7 @@
 /*
  * Holds one named time pattern as a Name and a Parameters string edited through edsPatternEditor,
  * with add and getParametersRow working as in the time series class. save empties the pattern list
- * of the given SWMM object, then walks the component's objects of type 1111, splitting each
+ * of the given SWMM object, then walks the component's objects of type 1014, splitting each
  * Parameters string on semicolons and parsing the numbers in groups of at most six.
  */
 using System;
@@ -127,7 +127,7 @@ namespace selbeZa
         public static void save(csiComponent component, SWMM swmm)
         {
             swmm.patterns.Clear();
-            csiObject[] objs = component.getObjects(1111);
+            csiObject[] objs = component.getObjects(1014);
             if (objs != null)
             {
                 foreach (csiObject obj in objs)
@@ -146,13 +146,12 @@ namespace selbeZa
                         }
                         else
                         {
-                            // With more than six fields, n counts the full groups of six and e the
-                            // leftover; only the leftover fields are parsed, from index n*6. For
-                            // 14 fields, n is 2 and e is 2, so fields 12 and 13 are read.
-                            var n = fields.Length / 6;
-                            var e = fields.Length % 6;
-                            if (e > 0)
+                            // With more than six fields, n walks the groups of six and e counts the
+                            // fields in each group; the last group may hold fewer than six. For
+                            // 14 fields, groups 0 and 1 hold six fields and group 2 holds two.
+                            for (var n = 0; n * 6 < fields.Length; n++)
                             {
+                                var e = Math.Min(6, fields.Length - n * 6);
                                 double[] f = new double[6];
                                 for (var r = 1; r <= e; r++)
                                     f[r - 1] = Convert.ToDouble(fields[n * 6 + (r - 1)]);
