@@ -255,7 +255,7 @@ namespace selbeZa
         public static csiApplicationInfo getDomainApplicationByExt(string ext)
         {
             foreach (csiDomainInfo info in DomainsInfo)
-                if (ext.Contains(info.extension))
+                if (ext.TrimStart('.').Equals(info.extension))
                     return info.applications[0];
             return null;
         }
