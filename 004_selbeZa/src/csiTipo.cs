@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Drawing;
 using System.IO;
 using System.Threading;
+using System.Security;
 
 namespace selbeZa
 {
@@ -487,10 +488,11 @@ namespace selbeZa
 			{
                 csiActionCommand.ShowMessage(component, this, "Errore di importazione: " + e.Message);
 				doc = null;
+				Thread.CurrentThread.CurrentCulture = oldCulture;
 				return false;
 			}
 			XmlNodeList cns = doc.SelectNodes("ArchivioTipi"); //elementi radice
-			if (cns.Count == 0) return true;
+			if (cns.Count == 0) { Thread.CurrentThread.CurrentCulture = oldCulture; return true; }
 			cns = doc.SelectNodes("ArchivioTipi/Set"); //variabili settate
 			foreach (XmlNode cn in cns)
 			{
@@ -564,13 +566,19 @@ namespace selbeZa
                 if (Object.Equals(objs, null))
                     return false;
                 StreamWriter writer = new StreamWriter(filename);
+                try
+                {
                 writer.WriteLine("EDS-Tipi: Nome;Categoria");
                 for (int i = 1; i <= objs.Length; i++)
                 {
-                    csiTipologia o = (csiTipologia)objs[i - 1];
+                    csiTipo o = (csiTipo)objs[i - 1];
                     writer.WriteLine(o.Nome + ";" + o.Categoria);
                 }
+                }
+                finally
+                {
                 writer.Close();
+                }
             }
             else if (filename.Contains(".xml"))
             {
@@ -585,7 +593,7 @@ namespace selbeZa
                 for (int i = 1; i <= objs.Length; i++)
                 {
                     csiTipo o = (csiTipo)objs[i - 1];
-                    writer.WriteLine("<Tipo Name=\"" + o.Nome + "\" Description=\"" + o.Descrizione + "\" Categoria=\"" + o.Categoria + "\">");
+                    writer.WriteLine("<Tipo Name=\"" + SecurityElement.Escape(o.Nome) + "\" Description=\"" + SecurityElement.Escape(o.Descrizione) + "\" Categoria=\"" + SecurityElement.Escape(o.Categoria) + "\">");
                     string[] cpars = o.getCategoryParameters();
                     if (!Object.Equals(cpars, null))
                     {
