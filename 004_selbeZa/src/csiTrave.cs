@@ -75,7 +75,8 @@ namespace selbeZa
         }
         public override string getTooltip(csiDrawMode drawmode)
         {
-            string st = Nome + "\r\n"+ getTipologia().Forma2D.Tipo + " " + Larghezza.ToString("0.##") + "x" + H.ToString("0.##");
+            csiTipologia t = getTipologia();
+            string st = Nome + "\r\n"+ (object.Equals(t, null) ? "" : t.Forma2D.Tipo) + " " + Larghezza.ToString("0.##") + "x" + H.ToString("0.##");
             return st;
         }
         public override csiRifInfo getRif()
@@ -88,12 +89,13 @@ namespace selbeZa
         public override bool checkSection(csiSection section)
         {
             double angle = Math.Abs(this.getRotZ() - section.rotZ);
-            return (Math.Cos(angle) < 0.001);
+            return (Math.Abs(Math.Cos(angle)) < 0.001);
         }
         public override point3D[] loadCoords(int drawmode)
         {
             double lunghezza = Math.Sqrt(Math.Pow(getX2(drawmode) - getX(drawmode), 2) + Math.Pow(getY2(drawmode) - getY(drawmode), 2));
-            double altezza = getTipologia().Forma2D.getLunghezza(uSdM_L.m);
+            csiTipologia t = getTipologia();
+            double altezza = object.Equals(t, null) ? 0 : t.Forma2D.getLunghezza(uSdM_L.m);
             if (altezza == 0)
                 altezza = 0.4;
             double rotZ = getRotZ();
@@ -129,7 +131,7 @@ namespace selbeZa
             if (X2 - X != 0)
                 return Math.Atan2(Y2 - Y, X2 - X);
             else
-                return Math.PI / 2;
+                return (Y2 - Y < 0) ? -Math.PI / 2 : Math.PI / 2;
         }
 
         public virtual double getlarghezza(uSdM_L u)
@@ -162,13 +164,13 @@ namespace selbeZa
         {
             csiPiano piano = getPiano();
             csiTipologia tipologia = getTipologia();
-            if (object.Equals(tipologia, null))
+            if (object.Equals(tipologia, null) || object.Equals(piano, null))
                 return null;
 
             double h = tipologia.Forma2D.getLarghezza(uSdM_L.m);
             double lunghezza = getLunghezza(mode.drawmode);
 
-            double h_trave_t = getPiano().h - h;
+            double h_trave_t = piano.h - h;
             csiShape3D shape = tipologia.getShape3D(mode,null);
             shape.setTooltip(getTooltip(mode));
             shape.setLink(csiType(), ID);
@@ -221,6 +223,8 @@ namespace selbeZa
                     rif = mode.rif;
 
                 csiTipologia tipologia = getTipologia();
+                if (object.Equals(tipologia, null))
+                    return;
                 mode.cadView.setTooltip(objectName() + Nome);
                 mode.cadView.setLink(csiType(), ID);
                 double pw = mode.cadView.getPenWidth();
