@@ -449,7 +449,7 @@ namespace selbeZa
         public bool ProprietàEstese { get {
                 string val = getVarS("ProprietàEstese");
                 if (val.Equals("") || val.Equals("0"))
-                    return true;
+                    return false;
                 return getVarB("ProprietàEstese");
             } set { setVar("ProprietàEstese", value); } }
         public csiDataEditInfo(csiComponent component) : base(component)
