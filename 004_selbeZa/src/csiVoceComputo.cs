@@ -192,7 +192,7 @@ namespace selbeZa
                 Num = Convert.ToInt16(component.getNextName(csiType(), "Num", ""));
 
             DataTable cat = component.getDataTable(121);
-            _ListofCategorie = new string[cat.Rows.Count + 1];
+            _ListofCategorie = new string[(object.Equals(cat, null) ? 0 : cat.Rows.Count) + 1];
             _ListofCategorie[0] = "(non assegnato)";
             if (!object.Equals(cat, null))
             {
