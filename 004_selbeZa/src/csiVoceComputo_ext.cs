@@ -136,11 +136,11 @@ namespace selbeZa
 
                     var _elemVCItem = doc.CreateElement("VCItem");
                     _elemVCItem.SetAttribute("ID", _voce.ID.ToString());
-                    _elemVociComputo.AppendChild(_elemVCItem);
 
                     var _art = component.getObject(101, "Articolo", _voce.Articolo);
                     if (_art == null)
                         continue;
+                    _elemVociComputo.AppendChild(_elemVCItem);
 
                     var _elemEP = doc.CreateElement("IDEP");
                     _elemEP.AppendChild(doc.CreateTextNode(_art.ID.ToString()));
@@ -191,7 +191,7 @@ namespace selbeZa
                                     _elemAlt.AppendChild(doc.CreateTextNode(_Alt.ToString(CultureInfo.InvariantCulture)));
 
                                 _elemQta = doc.CreateElement("Quantita");
-                                _elemQta.AppendChild(doc.CreateTextNode(_voce.calcQta().ToString(CultureInfo.InvariantCulture)));
+                                _elemQta.AppendChild(doc.CreateTextNode(_rigo.getQta().ToString(CultureInfo.InvariantCulture)));
 
                                 _elemRGItem.AppendChild(_elemDescrizione);
                                 _elemRGItem.AppendChild(_elemNPS);
@@ -239,8 +239,9 @@ namespace selbeZa
             {
                 doc.Save(filename);
             }
-            catch
+            catch (Exception ex)
             {
+                csiActionCommand.ShowMessage(component, this, "Errore nel salvataggio del file: " + ex.Message);
                 return false;
             }
 
