@@ -8,6 +8,7 @@ using DocumentFormat.OpenXml.Office2010.Drawing;
 using selbeZa;
 using DocumentFormat.OpenXml.Drawing;
 using System.Security.Cryptography;
+using System.Globalization;
 
 namespace selbeZa
 {
@@ -207,6 +208,8 @@ namespace selbeZa
             int k = 0;
             StreamReader r;
             r = new StreamReader(filename);
+            try
+            {
             string line = r.ReadLine();
             line = r.ReadLine();
 
@@ -233,13 +236,14 @@ namespace selbeZa
                 string[] coord = l[1].Split(new char[] { ',' });
                 if (coord.Length < 4 || coord.Length % 2 != 0)
                 {
-                    break;
+                    line = r.ReadLine();
+                    continue;
                 }
                 point3D[] p = new point3D[coord.Length / 2];
                 int j = 0;
                 for (int i = 1; i <= coord.Length; i += 2)
                 {
-                    p[j] = new point3D(Convert.ToDouble(coord[i - 1])*100, Convert.ToDouble(coord[i])*100);
+                    p[j] = new point3D(Convert.ToDouble(coord[i - 1], CultureInfo.InvariantCulture)*100, Convert.ToDouble(coord[i], CultureInfo.InvariantCulture)*100);
                     if (!Equals(territorio, null))
                     {
                         p[j].x -= xT;
@@ -256,7 +260,11 @@ namespace selbeZa
                 component.addNewObject(c);
                 line = r.ReadLine();
             }
-            r.Close();
+            }
+            finally
+            {
+                r.Close();
+            }
             return true;
         }
 
