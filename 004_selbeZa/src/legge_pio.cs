@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 
 namespace selbeZa
@@ -221,6 +222,8 @@ namespace selbeZa
 			long totsize = fi.Length;
 			
 			StreamReader sr = new StreamReader(filename);
+			try
+			{
 			string line = sr.ReadLine();
 			int i = 0;
 			while (!object.Equals(line,null))
@@ -273,7 +276,11 @@ namespace selbeZa
 				i++;
 				line= sr.ReadLine();
 			}
-			sr.Close();
+			}
+			finally
+			{
+				sr.Close();
+			}
 			return true;	
 
 		}
@@ -965,10 +972,12 @@ namespace selbeZa
 			
 			StreamReader sr= new StreamReader(filename);
 			component.forceCulture(true);
+			try
+			{
 			string line=sr.ReadLine();
-			line = sr.ReadLine();
 			if (!object.Equals(line,null))
 				numBytes+=line.Length+2;
+			line = sr.ReadLine();
 			int i=0;
 			while(!object.Equals(line,null))
 			{
@@ -1007,8 +1016,12 @@ namespace selbeZa
 				i++;
 				line=sr.ReadLine();
 			}
-			sr.Close();
-			component.forceCulture(false);
+			}
+			finally
+			{
+				sr.Close();
+				component.forceCulture(false);
+			}
 			return true;	
         }
 
@@ -1034,15 +1047,15 @@ namespace selbeZa
 					csiMassimiAnnualiPioggia obj=(csiMassimiAnnualiPioggia)mass[i-1];
 					sw.WriteLine(
 						obj.Anno.ToString() + ";" + 
-						obj.h1.ToString("0.##")+ ";" + 
-						obj.h3.ToString("0.##")+ ";" + 
-						obj.h6.ToString("0.##")+ ";" + 
-						obj.h12.ToString("0.##")+ ";" + 
-						obj.h24.ToString("0.##")+ ";" + 
-						obj.h15m.ToString("0.##")+ ";" + 
-						obj.h30m.ToString("0.##")+ ";" + 
-						obj.h45m.ToString("0.##")+ ";" + 
-						obj.h60m.ToString("0.##")+ ";");
+						obj.h1.ToString("0.##", CultureInfo.InvariantCulture)+ ";" + 
+						obj.h3.ToString("0.##", CultureInfo.InvariantCulture)+ ";" + 
+						obj.h6.ToString("0.##", CultureInfo.InvariantCulture)+ ";" + 
+						obj.h12.ToString("0.##", CultureInfo.InvariantCulture)+ ";" + 
+						obj.h24.ToString("0.##", CultureInfo.InvariantCulture)+ ";" + 
+						obj.h15m.ToString("0.##", CultureInfo.InvariantCulture)+ ";" + 
+						obj.h30m.ToString("0.##", CultureInfo.InvariantCulture)+ ";" + 
+						obj.h45m.ToString("0.##", CultureInfo.InvariantCulture)+ ";" + 
+						obj.h60m.ToString("0.##", CultureInfo.InvariantCulture)+ ";");
 				}
 			}
 			sw.Close();
