@@ -138,8 +138,8 @@ namespace selbeZa
         public static double calc_QcunettaT2(double y, double b1, double b2, double J1, double J2, double Ks, double i)
         {
             
-            double A1 = b1 * y / 2;
-            double A2 = b2 * y / 2;
+            double A1 = (y + (y - b1 * J1)) * b1 / 2;
+            double A2 = (y - b1 * J1) * b2 / 2;
             double V1 = calc_V1cunettaT2(y, b1, b2, J1, J2, Ks, i);
             double V2 = calc_V2cunettaT2(y, b1, b2, J1, J2, Ks, i);
             double Q1 = V1 * A1;
@@ -237,7 +237,7 @@ namespace selbeZa
             double us = y;
             double E = us + v*v / (2 * _g);
             double m = 0.6;
-            double f1 = 1 / Math.Sin(Math.Sqrt(us/E));
+            double f1 = Math.Asin(Math.Sqrt(us/E));
             double f2 =3 / Math.Sqrt((us/E)*(1- us / E));
             double L = (E / (2 * m * p))*(f1+f2);
             return L;
