@@ -22,15 +22,17 @@ namespace selbeZa
             oInfo.UseShellExecute = false;
             oInfo.RedirectStandardOutput = true;
             oInfo.Verb = "runas";
-            Process p = new Process();
-            p.StartInfo = oInfo;
-            bool bok = p.Start();
-            if (bok)
+            using (Process p = new Process())
             {
-                string outp2 = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                string[] sp2 = outp2.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
-                return sp2;
+                p.StartInfo = oInfo;
+                bool bok = p.Start();
+                if (bok)
+                {
+                    string outp2 = p.StandardOutput.ReadToEnd();
+                    p.WaitForExit();
+                    string[] sp2 = outp2.Split(new string[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+                    return sp2;
+                }
             }
             return null;
         }
