@@ -81,7 +81,7 @@ namespace selbeZa//da4 120
         {
             // File-dialog filter: the text before the bar is the label, and *.xml after it is the
             // pattern.
-            return objectListName() + "File xml|*.xml";
+            return objectListName() + " File xml|*.xml";
         }
         //da5 fine
         public override Boolean loadExternalData(String filename)//da4 182
