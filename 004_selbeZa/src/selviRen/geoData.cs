@@ -75,8 +75,8 @@ namespace selbeZa
        if (codiceReg.Equals("E")) return "Trentino-Alto Adige"; else
        if (codiceReg.Equals("F")) return "Friuli-Venezia Giulia"; else
        if (codiceReg.Equals("G")) return "Liguria"; else
-       if (codiceReg.Equals("H")) return "Bologna"; else
-       if (codiceReg.Equals("I")) return "Firenze"; else
+       if (codiceReg.Equals("H")) return "Emilia-Romagna"; else
+       if (codiceReg.Equals("I")) return "Toscana"; else
        if (codiceReg.Equals("H")) return "Marche"; else
        if (codiceReg.Equals("L")) return "Umbria"; else
        if (codiceReg.Equals("M")) return "Lazio"; else
