@@ -77,6 +77,7 @@ namespace selbeZa
                 csiTipologia x = (csiTipologia)csiActionCommand.SelectByListEditor(component, (selviRenObject)this, "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.caloriferi'", true, component, false);
                 if (x != null)
                 {
+                    Tipologia = x.Nome;
                     loadParametriTipologia();
                     return x.Nome;
                 }
