@@ -169,8 +169,8 @@ namespace selbeZa
 			setVar("PeCAM", impianto.pt);
 
 			setVar("Tiob", impianto.tiob);
-			setVar("PZ", impianto.pz);
-			setVar("PZE", impianto.pze);
+			setVar("pz", impianto.pz);
+			setVar("pze", impianto.pze);
 			
 			// The dew-point temperature comes from a static helper and depends only on the CO2
 			// content passed to the model.
@@ -182,8 +182,8 @@ namespace selbeZa
 			else setVar("CasoA_P1", "NON VERIFICATO");
 			
 			// The check needs Tiob and Tg to be stored first, because both are read back from the
-			// store. It is also strict, so Tiob equal to Tg fails.
-			if(Tiob > Tg) setVar("CasoC_T1", "VERIFICATO");
+			// store. Tiob equal to Tg passes, as the Tiob>=Tg requirement states.
+			if(Tiob >= Tg) setVar("CasoC_T1", "VERIFICATO");
 			else setVar("CasoC_T1", "NON VERIFICATO");
 
 			// The method returns true on every path; an exception thrown by calcola is not caught
