@@ -116,10 +116,12 @@ namespace selbeZa
 			// The result is written through setVar because the Qti property is read-only.
 			setVar("Qti", qti);
 
-			// This guard avoids dividing by zero. When Superficie is 0, Qtis is not written and
-			// keeps any earlier value. For example, qti 3000 with Superficie 100 gives Qtis 30.
+			// This guard avoids dividing by zero. When Superficie is 0, Qtis is written as 0.
+			// For example, qti 3000 with Superficie 100 gives Qtis 30.
 			if (Superficie > 0)
 				setVar("Qtis", qti / Superficie);
+			else
+				setVar("Qtis", 0.0);
 
             // Reports success on every run, and the name argument is not used.
             return true;
@@ -383,8 +385,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Computed as Qti divided by Superficie. It can be stale after a recalc with Superficie 0,
-        /// because that case skips writing it.
+        /// Computed as Qti divided by Superficie. A recalc with Superficie 0 sets it to 0.
         /// </summary>
         [SdMAttribute(uSdM.W_mq, uSdM.W_mq)]
         [DisplayName("Carico termico specifico invernale")]
