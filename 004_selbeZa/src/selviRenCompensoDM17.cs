@@ -106,8 +106,8 @@ namespace selbeZa
         public override bool recalc(string name)
         {
             if (name.Equals("@create")) return true;
-            UpdateDestinazione();
             UpdateCategoria();
+            UpdateDestinazione();
             UpdateOpera();
 
             double Tgen = 0;
@@ -190,7 +190,7 @@ namespace selbeZa
             if (QdI04) p4 += CompensiDM17.getPercentualeParziale("QdI04", Categoria);
             if (QdI05) p4 += CompensiDM17.getPercentualeParziale("QdI05", Categoria);
             //percentuale generale
-            Tgen += p4;
+            Tgen += p4 * 100.0;
             
             //Esecuzione dei lavori
             double p5;
@@ -210,7 +210,7 @@ namespace selbeZa
             if (QcI12) p5 += CompensiDM17.getPercentualeParziale("QcI12", Categoria);
             if (QcI13) p5 += CompensiDM17.getPercentualeParziale("QcI13", Categoria);
             //percentuale generale
-            Tgen += p5;
+            Tgen += p5 * 100.0;
 
             //Monitoraggi
             double p6;
@@ -219,7 +219,7 @@ namespace selbeZa
             if (QeI01) p6 += CompensiDM17.getPercentualeParziale("QeI01", Categoria);
             if (QeI02) p6 += CompensiDM17.getPercentualeParziale("QeI02", Categoria);
             //percentuale generale
-            Tgen += p6;
+            Tgen += p6 * 100.0;
             
             setVar("PercentualeCompenso",Tgen);
             setVar("Compenso", Importo * Percentuale / 100 * PercentualeCompenso / 100 * GradoComplessità);
@@ -1407,6 +1407,9 @@ namespace selbeZa
             {
                 //gestisco e debbo gestire le varie lista valori che si proporranno a schermo in funzione della proprietà
                 if (context.PropertyDescriptor.Name.Equals("Categoria")) return new TypeConverter.StandardValuesCollection(CompensiDM17._Categorie);
+                selviRenCompensoDM17 obj = context.Instance as selviRenCompensoDM17;
+                if (obj != null && context.PropertyDescriptor.Name.Equals("Destinazione")) return new TypeConverter.StandardValuesCollection(CompensiDM17.getDestinazione(obj.Categoria));
+                if (obj != null && context.PropertyDescriptor.Name.Equals("Opera")) return new TypeConverter.StandardValuesCollection(CompensiDM17.getOpera(obj.Destinazione));
                 if (context.PropertyDescriptor.Name.Equals("Destinazione")) return new TypeConverter.StandardValuesCollection(_ListofDestinazioni);
                 if (context.PropertyDescriptor.Name.Equals("Opera")) return new TypeConverter.StandardValuesCollection(_ListofOpere);
                 return null;
