@@ -222,11 +222,12 @@ namespace selbeZa
 
 				// The three marks must appear in the order degree, minute, second. In 30°30'45"
 				// they sit at indices 2, 5 and 8. Otherwise no result is changed.
-				if (secondi > minuti && minuti > gradi)
+				double nGradi = 0, nMinuti = 0, nSecondi = 0;
+				if (gradi >= 0 && secondi > minuti && minuti > gradi
+					&& double.TryParse(this.Valore.Substring(0, gradi), out nGradi)
+					&& double.TryParse(this.Valore.Substring(gradi + 1, minuti - gradi - 1), out nMinuti)
+					&& double.TryParse(this.Valore.Substring(minuti + 1, secondi - minuti - 1), out nSecondi))
 				{
-					double nGradi = System.Convert.ToDouble(this.Valore.Substring(0, gradi));
-					double nMinuti = System.Convert.ToDouble(this.Valore.Substring(gradi + 1, minuti - gradi - 1));
-					double nSecondi = System.Convert.ToDouble(this.Valore.Substring(minuti + 1, secondi - minuti - 1));
 					// For 30°30'45": 45/60 = 0.75, plus 30 gives 30.75, divided by 60 gives
 					// 0.5125, and plus 30 gives 30.5125 degrees.
 					Sessadecimali = ((((nSecondi / 60d) + nMinuti) / 60d) + nGradi);
