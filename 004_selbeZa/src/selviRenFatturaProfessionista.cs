@@ -222,6 +222,8 @@ namespace selbeZa
             else
             {
               anagrafica = getIntestatario();
+              if (Object.Equals(anagrafica, null))
+                return "";
               setVar("IndirizzoIntestatario", anagrafica.Indirizzo);
               return anagrafica.Indirizzo;
             }
@@ -238,6 +240,8 @@ namespace selbeZa
             else
             {
               anagrafica = getIntestatario();
+              if (Object.Equals(anagrafica, null))
+                return "";
               setVar("ComuneIntestatario", anagrafica.Comune);
               return anagrafica.Comune;
             }
@@ -254,6 +258,8 @@ namespace selbeZa
             else
             {
               anagrafica = getIntestatario();
+              if (Object.Equals(anagrafica, null))
+                return "";
               setVar("ProvIntestatario", anagrafica.Provincia);
               return anagrafica.Provincia;
             }
@@ -270,6 +276,8 @@ namespace selbeZa
             else
             {
               anagrafica = getIntestatario();
+              if (Object.Equals(anagrafica, null))
+                return "";
               setVar("CAPIntestatario", anagrafica.CAP);
               return anagrafica.CAP;
             }
@@ -287,6 +295,8 @@ namespace selbeZa
             else
             {
               anagrafica = getIntestatario();
+              if (Object.Equals(anagrafica, null))
+                return "";
               setVar("PIVAIntestatario", anagrafica.PIVA);
               return anagrafica.PIVA;
             }
@@ -303,6 +313,8 @@ namespace selbeZa
             else
             {
               anagrafica = getIntestatario();
+              if (Object.Equals(anagrafica, null))
+                return "";
               setVar("CF", anagrafica.CF);
               return anagrafica.CF;
             }
@@ -319,6 +331,8 @@ namespace selbeZa
             else
             {
               anagrafica = getIntestatario();
+              if (Object.Equals(anagrafica, null))
+                return "";
               setVar("Email", anagrafica.Email);
               return anagrafica.Email;
             }
@@ -335,6 +349,8 @@ namespace selbeZa
             else
             {
               anagrafica = getIntestatario();
+              if (Object.Equals(anagrafica, null))
+                return "";
               setVar("Telefono", anagrafica.Telefono);
               return anagrafica.Telefono;
             }
@@ -351,6 +367,8 @@ namespace selbeZa
             else
             {
               anagrafica = getIntestatario();
+              if (Object.Equals(anagrafica, null))
+                return "";
               setVar("Fax", anagrafica.Fax);
               return anagrafica.Fax;
             }
@@ -453,6 +471,8 @@ namespace selbeZa
             else
             {
               anagrafica = getCliente();
+              if (Object.Equals(anagrafica, null))
+                return "";
               setVar("PIVACliente", anagrafica.PIVA);
               return anagrafica.PIVA;
             }
