@@ -92,14 +92,15 @@ namespace selbeZa
             if (Rt == 0 || Rs == 0)
             {
                 // Rt comes from the tipologia but Rs is only entered by hand, so either can still
-                // be zero here; the message is shown and recalc returns true without writing any
-                // result, so earlier results stay in place.
+                // be zero here; the message is shown and recalc returns false without writing any
+                // result.
                 csiActionCommand.ShowMessage(component, this, "Parametri di resistenza non corretti");
-                return true;
+                return false;
             }
             // q must be positive because Q is q times Superficie, for example 80 W/m² on 15 m²
             // gives Q = 1200 W; q was either entered or recomputed from Qmin/Qmax just above.
-            if (q <= 0) { csiActionCommand.ShowMessage(component, this, "Valore del flusso verso l'alto specifico (q) non corretto"); return true; }
+            if (q <= 0) { csiActionCommand.ShowMessage(component, this, "Valore del flusso verso l'alto specifico (q) non corretto"); return false; }
+            if (Interasse == 0) { csiActionCommand.ShowMessage(component, this, "Interasse tra i tubi del pannello non corretto"); return false; }
 
             // m -->  q espresso in W/m2
             // la sommatoria degli apporti  è stato travasato in Superficie
