@@ -25,7 +25,7 @@ namespace selbeZa
         /// <param name="component"></param>
         public selviRenSLUSezTCAFS(csiComponent component, int index, bool bInit) : base(component, index)
         {
-            init();
+            if (bInit) init();
         }
 
         /// <summary>
@@ -139,6 +139,10 @@ namespace selbeZa
                     setVar("xc", Math.Round(s.xcl[0],2));
                     setVar("Mu", Math.Round(s.Mu[0]/100/100,4));
                     setVar("Ks", Math.Round(s.Ks[s.ver_coeffmin],2));
+                } else {
+                    setVar("xc", 0.0);
+                    setVar("Mu", 0.0);
+                    setVar("Ks", 0.0);
                 }
                 
             } catch {}
