@@ -122,7 +122,7 @@ namespace selbeZa {
 					Mab_sd[0]=Q*Math.Pow(L,2)/8;
 					Mb_sd[0]=0;
 					Va_sd[0]=Q*L/2;
-					Vb_sd[0]=Q*L/2;
+					Vb_sd[0]=-Q*L/2;
 					Ra[0]=Q*L/2;
 					Rb[0]=Q*L/2;
 					
@@ -139,6 +139,8 @@ namespace selbeZa {
 					Mb_sd[0]=Ma_sd[0];
 					Va_sd[0]=Q*L/2;
 					Vb_sd[0]=-Va_sd[0];
+					Ra[0]=Q*L/2;
+					Rb[0]=Q*L/2;
 				} else if (VincoloA=="Appoggio" && VincoloB=="Incastro") {
 					Ma_sd[0]=0;
 					Mb_sd[0]=-(Q*Math.Pow(L,2)/8);
@@ -161,6 +163,7 @@ namespace selbeZa {
 					Mab_sd[0]=0;
 					Va_sd[0]=Q*L;
 					Vb_sd[0]=0;
+					Ra[0]=Q*L;
 				} else {
 					throw new Exception("schema non supportato");
 				}
@@ -169,8 +172,8 @@ namespace selbeZa {
 					
 				} else if (SbalzoSx && !SbalzoDx) {
 					if (VincoloA=="Appoggio" && VincoloB=="Appoggio") {
-						Ra[0]=Q*(L+Ls)/(2*L);
-						Rb[0]=Q*(L-Ls)/(2*L);
+						Ra[0]=Q*(L+Ls)*(L+Ls)/(2*L);
+						Rb[0]=Q*(L+Ls)*(L-Ls)/(2*L);
 						Ma_sd[0]=-(0.5*Q*Ls*Ls);
 						Mab_sd[0]=0.5*Rb[0]*Rb[0]/Q;
 						Va_sd[0]=-(Q*Ls);
@@ -226,7 +229,7 @@ namespace selbeZa {
 					
 				} else if (SbalzoSx && !SbalzoDx) {
 					if (VincoloA=="Appoggio" && VincoloB=="Appoggio") {
-						if (x<=Ls) result=Q*x/2+Ra*x-Mab_sd; else x=0;
+						result=Ra*x-Q*(x+Ls)*(x+Ls)/2;
 					}
 				} else if (!SbalzoSx && SbalzoDx) {
 					
