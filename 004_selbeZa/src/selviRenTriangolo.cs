@@ -355,8 +355,8 @@ namespace selbeZa {
 			setVar("Perimetro", AC + AB + BC);
 
 			// Recalc punti 
-			EstB = EstA + AB * Math.Sin(AngoloA * Math.PI / 200);
-			NordB = NordA + AB * Math.Cos(AngoloA * Math.PI / 200);
+			EstB = EstA + AB * Math.Cos(AngoloA * Math.PI / 200);
+			NordB = NordA + AB * Math.Sin(AngoloA * Math.PI / 200);
 
 			EstC = EstA + AC;
 			NordC = NordA;
