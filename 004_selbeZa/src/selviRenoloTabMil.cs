@@ -614,7 +614,7 @@ namespace selbeZa
 
         public void calcCoeffVano(csiVano vano)
         {
-            if (component.getDataCount(tabCoeffUnitaMillesimi) > 0)
+            if (component.getDataCount(tabCoeffVanoMillesimi) > 0)
             {
                 vano.CoeffOrientamento = getCoeffVano("Orientamento", vano.Orientamento);
                 vano.CoeffAltezzaInterna = getCoeffVano("Altezza", vano.AltezzaInterna);
@@ -644,6 +644,7 @@ namespace selbeZa
             if (numUnit==0)
             {
                 csiActionCommand.ShowMessage(component, this, "Non sono presenti unità immobiliari!");
+                component.setSyncronize(true);
                 return false;
             }
 
@@ -651,6 +652,7 @@ namespace selbeZa
             if (numVani==0)
             {
                 csiActionCommand.ShowMessage(component, this, "Non sono presenti vani!");
+                component.setSyncronize(true);
                 return false;
             }
 
@@ -688,7 +690,7 @@ namespace selbeZa
                     component.addWarning("All'unità " + _unità.Nome + " non è stata assegnata la posizione del piano", _unità.csiType(), _unità.ID);
                 if (_unità.Destinazione.Equals("(non assegnato)"))
                     component.addWarning("All'unità " + _unità.Nome + " non è stata assegnata la destinazione", _unità.csiType(), _unità.ID);
-                if (_unità.getNumVani()==0 && (Object.Equals(_unità.AreeEsterne, null)|| _unità.AreeEsterne.Equals("")))
+                if (_unità.getNumVani()==0 && (Object.Equals(_unità.AreeEsterne, null)|| _unità.AreeEsterne.Length == 0))
                     component.addWarning("L'unità " + _unità.Nome + " non ha alcun vano o pertinenza assegnati", _unità.csiType(), _unità.ID);
                
                 component.executeProcess = Convert.ToInt16(((Convert.ToDouble(numVani + i) / (numVani + numUnit)) * 100));
@@ -913,7 +915,8 @@ namespace selbeZa
             }catch (Exception e)
             {
                 component.addError("Impossibile calcolare: " + e.Message);
-             
+                Log.stop();
+                return false;
             }
             component.executeProcess = 90;
             component.executeProcessLabel = "Millesimi vani";
