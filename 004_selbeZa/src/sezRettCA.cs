@@ -321,6 +321,8 @@ namespace selbeZa
                     As1 = As1n;
                 }
             }
+            Afc = As1;
+            Aft = As2;
         }
         public void TA(double N, double Mx, double My)
         {
