@@ -237,26 +237,26 @@ namespace selbeZa
             {
                 if (condSL == slLC.CaratteristicaRara)
                 {
-                    if (iOpt_ArmFess == 0) return 0.3;    //poco sensibile
-                    if (iOpt_ArmFess == 1) return 0.4;    //sensibile
+                    if (iOpt_ArmFess == 0) return 0.4;    //poco sensibile
+                    if (iOpt_ArmFess == 1) return 0.3;    //sensibile
                 }
                 else if (condSL == slLC.QuasiPermanente)
                 {
-                    if (iOpt_ArmFess == 0) return 0.2;       //poco sensibile
-                    if (iOpt_ArmFess == 1) return 0.3;    //sensibile
+                    if (iOpt_ArmFess == 0) return 0.3;       //poco sensibile
+                    if (iOpt_ArmFess == 1) return 0.2;    //sensibile
                 }
             }
             else if (iOpt_AmbFess == 1) //AMBIENTE AGGRESSIVO
             {
                 if (condSL == slLC.CaratteristicaRara)
                 {
-                    if (iOpt_ArmFess == 0) return 0.2;   //poco sensibile
-                    if (iOpt_ArmFess == 1) return 0.3;   //sensibile
+                    if (iOpt_ArmFess == 0) return 0.3;   //poco sensibile
+                    if (iOpt_ArmFess == 1) return 0.2;   //sensibile
                 }
                 else if (condSL == slLC.QuasiPermanente)
                 {
-                    if (iOpt_ArmFess == 0) return 0.0;   //poco sensibile
-                    if (iOpt_ArmFess == 1) return 0.2;   //sensibile
+                    if (iOpt_ArmFess == 0) return 0.2;   //poco sensibile
+                    if (iOpt_ArmFess == 1) return 0.0;   //sensibile
                 }
 
             }
@@ -264,13 +264,13 @@ namespace selbeZa
             {
                 if (condSL == slLC.CaratteristicaRara)
                 {
-                    if (iOpt_ArmFess == 0) return 0;   //poco sensibile
-                    if (iOpt_ArmFess == 1) return 0.2;   //sensibile
+                    if (iOpt_ArmFess == 0) return 0.2;   //poco sensibile
+                    if (iOpt_ArmFess == 1) return 0;   //sensibile
                 }
                 else if (condSL == slLC.QuasiPermanente)
                 {
-                    if (iOpt_ArmFess == 0) return 0;   //poco sensibile
-                    if (iOpt_ArmFess == 1) return 0.2;   //sensibile
+                    if (iOpt_ArmFess == 0) return 0.2;   //poco sensibile
+                    if (iOpt_ArmFess == 1) return 0;   //sensibile
                 }
 
             }
@@ -592,7 +592,7 @@ namespace selbeZa
                         if (((sezStructCA)ver1.sez).GetBmin() > b) b = ((sezStructCA)ver1.sez).GetBmin();
                     }
                     if(l < tratti[tSx-1].L - appoggi[app-1].B/2 && b > sez.GetBmin()) 
-                        setFasciaAppoggio(app,-(tratti[tSx-1].L + l) , b);
+                        setFasciaAppoggio(app,-(tratti[tSx-1].L - l) , b);
                 }
                 if(tDx > 0)
                 {
@@ -874,7 +874,7 @@ namespace selbeZa
                     x2 = 0;
                     for (; x2 >= x1; x2 -= 0.1)
                     {
-                        if (Math.Abs( getInvSupMtrasl(tSx, tratti[tSx - 1].L + x2, tCombinazione.ultima) ) <= Math.Abs( Mb))
+                        if (Math.Abs( getInvSupMtrasl(tSx, tratti[tSx - 1].L + x2, tCombinazione.ultima) / fOutMomenti ) <= Math.Abs( Mb))
                         {
                             break;
                         }
@@ -883,7 +883,7 @@ namespace selbeZa
                     x4 = 0;
                     for (; x4 < x3; x4 += 0.1)
                     {
-                        if (Math.Abs( getInvSupMtrasl(tDx, x4, tCombinazione.ultima) ) <= Math.Abs( Mb))
+                        if (Math.Abs( getInvSupMtrasl(tDx, x4, tCombinazione.ultima) / fOutMomenti ) <= Math.Abs( Mb))
                         {
                             break;
                         }
@@ -895,7 +895,7 @@ namespace selbeZa
                         Afmin = s1.getFlsAfmin(Math.Abs(Mb*1000*100), 50)/10000;
                     else
                     {
-                        s2 = getSezCA(tSx, tratti[tSx-1].L-x1); 
+                        s2 = getSezCA(tSx, tratti[tSx-1].L+x1); 
                         Afminx = s2.getFlsAfmin(Math.Abs(Mb*1000*100), 50)/10000;
                         s3 = getSezCA(tDx,x3);
                         AfMin_sup = s3.getFlsAfmin(Math.Abs(Mb*1000*100), 50)/10000 ;
@@ -910,9 +910,9 @@ namespace selbeZa
                     if (tSx == 0) Afmin = s1.getFlsAfmin(Math.Abs(Ms*1000*100), 50)/10000;
                     else
                     {
-                        s4 = getSezCA(tSx,tratti[tSx-1].L-x2); 
+                        s4 = getSezCA(tSx,tratti[tSx-1].L+x2); 
                         Afminx = s4.getFlsAfmin(Math.Abs(Ms*1000*100), 50)/10000 ;
-                        s5 = getSezCA(tDx,x3);
+                        s5 = getSezCA(tDx,x4);
                         AfMin_sup = s5.getFlsAfmin(Math.Abs(Ms*1000*100), 50)/10000 ;
                         Afmin = Math.Max(Afminx , AfMin_sup);
                     }
