@@ -62,7 +62,8 @@ namespace selbeZa {
             this.Mx = ver.Mx;
             this.My = ver.My;
             this.T = ver.T;
-            if (ver.verifica == tv.SLU)
+            this.Tlim = ver.Tlim;
+            if (ver.verifica == tv.SLU && this.sez != null)
                 ((sezStructCA)this.sez).SLU(SN, Mx, My);
         }
 
