@@ -463,7 +463,7 @@ namespace selbeZa
                 if (!sFileName.Equals(""))
                 {
                     string sAcqFileName = component.getActiveFileName(0);
-                    File.Copy(sAcqFileName, sFileName);
+                    File.Copy(sAcqFileName, sFileName, true);
                     if (File.Exists(sAcqFileName + ".default")) File.Copy(sAcqFileName + ".default", sFileName + ".default",true);
                     csiActionCommand.openComponent(component, this, sFileName);
                 }
@@ -554,7 +554,8 @@ namespace selbeZa
             if (!File.Exists(filename)) return false;
             FileInfo fileInfo = new FileInfo(filename);
             long fileLength = fileInfo.Length;
-            StreamReader sRead = new StreamReader(filename);
+            using (StreamReader sRead = new StreamReader(filename))
+            {
             string t = sRead.ReadLine();
             int index = 0;
             while (!object.Equals(t, null))
@@ -575,6 +576,7 @@ namespace selbeZa
                 t = sRead.ReadLine();
             }
             sRead.Close();
+            }
             return true;
         }
         [DescriptionAttribute("Ambito della rete")]
