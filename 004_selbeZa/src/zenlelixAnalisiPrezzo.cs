@@ -448,9 +448,8 @@ namespace selbeZa
         [TypeConverter(typeof(selneNorDoubleConverter))]
         public double IncidenzaManodopera
         {
-            // With labour at 400 out of 1000, this gives 40. When Costi is 0, double division
-            // returns NaN or infinity instead of throwing.
-            get { return setVarD("IncidenzaManodopera", CostiManodopera / Costi * 100.0); }
+            // With labour at 400 out of 1000, this gives 40. When Costi is 0, the share is 0.
+            get { double c = Costi; return setVarD("IncidenzaManodopera", c != 0.0 ? CostiManodopera / c * 100.0 : 0.0); }
         }
 
         /// <summary>
