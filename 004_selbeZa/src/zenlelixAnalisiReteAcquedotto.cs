@@ -176,7 +176,7 @@ namespace selbeZa
     [Json(true)]
     public int NumApparecchiature
     {
-      get { return setVarI("NumApparecchiature", component.getDataCount(151)); }
+      get { return getVarI("NumApparecchiature"); }
     }
     [System.ComponentModel.DisplayName("Pozzetti di pompe")]
     [System.ComponentModel.Description("Numero di pompe")]
@@ -184,7 +184,7 @@ namespace selbeZa
     [Json(true)]
     public int NumPompe
     {
-      get { return setVarI("NumPompe", component.getDataCount(148)); }
+      get { return getVarI("NumPompe"); }
     }
     [System.ComponentModel.DisplayName("Blocchi di ancoraggio")]
     [System.ComponentModel.Description("Numero di blocchi di ancoraggio")]
@@ -192,7 +192,7 @@ namespace selbeZa
     [Json(true)]
     public int NumBlocchiAncoraggio
     {
-      get { return setVarI("NumBlocchiAncoraggio", component.getDataCount(152)); }
+      get { return getVarI("NumBlocchiAncoraggio"); }
     }
     [System.ComponentModel.DisplayName("Pezzi speciali")]
     [System.ComponentModel.Description("Numero di pezzi speciali")]
@@ -200,7 +200,7 @@ namespace selbeZa
     [Json(true)]
     public int NumPezziSpeciali
     {
-      get { return setVarI("NumPezziSpeciali", component.getDataCount(153)); }
+      get { return getVarI("NumPezziSpeciali"); }
     }
 
     [SdMAttribute(uSdM.m, uSdM.ft)]
