@@ -134,7 +134,7 @@ public static csiAperturaVano add(csiComponent component, csiObject sender,Strin
 			ret.setVarS("Stile",ret.objectName());
 		ret.Tipo=tipo;
 		ret.setVar("X",X);
-		ret.setVar("Z",Z);
+		ret.setVar("Y",Z);
 		component.addNewObject(ret);
 	}
 	return ret;
