@@ -381,7 +381,9 @@ namespace selbeZa {
     public double getAreaCmq() {
       double A = 0;
 
-      A = getTipologia().Forma2D.getLunghezza(uSdM_L.cm) * getTipologia().Forma2D.getLarghezza(uSdM_L.cm);
+      csiTipologia kT = getTipologia();
+      if (kT != null)
+        A = kT.Forma2D.getLunghezza(uSdM_L.cm) * kT.Forma2D.getLarghezza(uSdM_L.cm);
 
       return A;
     }
