@@ -154,6 +154,7 @@ namespace selbeZa
             cu = obj.cu;
             gamma = obj.gamma;
 
+            QlimSup = obj.QlimSup;
             TauSup = obj.TauSup;
             StabPendioFondSup = obj.StabPendioFondSup;
 
