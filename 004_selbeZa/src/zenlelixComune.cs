@@ -69,8 +69,6 @@ namespace selbeZa
 
             StreamReader sr = new StreamReader(filename);
             string line = sr.ReadLine();
-            if (line != null)
-                total += line.Length + 2;
             int i = 0;
             while (!object.Equals(line, null))
             {
