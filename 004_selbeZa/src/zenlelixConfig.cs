@@ -49,7 +49,7 @@ namespace selbeZa
                 if (Equals(kvccKeyValue, null)) return defaultValue;
 
                 String value = kvccKeyValue.Value;
-                return Convert.ToInt16(value);
+                return Convert.ToInt32(value);
             }
             catch
             {
