@@ -848,10 +848,10 @@ namespace selbeZa
                 if (Tipo.Equals(_ListofTipo[1]))
                 {
                     /*Calcola grafico ad area cumulata Gantt*/
-                    for (int gg = 1; gg < durata; gg++)
+                    for (int gg = 1; gg <= durata; gg++)
                     {
-                        double xC1 = getCostoProgressivo(DataInizio.AddDays(gg));
-                        double xC2 = getCostoProgressivo(DataInizio.AddDays(gg+1));
+                        double xC1 = getCostoProgressivo(DataInizio.AddDays(gg - 1));
+                        double xC2 = getCostoProgressivo(DataInizio.AddDays(gg));
 
                         double percP1 = xC1 / costoTotale;
                         double percP2 = xC2 / costoTotale;
