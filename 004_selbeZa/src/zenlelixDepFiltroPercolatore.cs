@@ -64,7 +64,7 @@ namespace selbeZa
                     setVar("Vmin1", Vm / nVasche);
                 double Vmx = Vm / nVasche / Altezza; //Superficie minima
                 Forma = "circolare";
-                Diametro = System.Math.Round(System.Math.Sqrt(Vmx), 1) + 0.1;
+                Diametro = System.Math.Round(System.Math.Sqrt(4 * Vmx / System.Math.PI), 1) + 0.1;
                 setVar("Superficie", System.Math.PI * System.Math.Pow(Diametro, 2) / 4);
                 setVar("Volume", Superficie * Altezza);
                 setVar("Cis", Qmax / (nVasche * Superficie));
