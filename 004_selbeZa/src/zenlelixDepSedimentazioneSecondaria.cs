@@ -75,7 +75,7 @@ namespace selbeZa
             }
             else if (name.Equals("@calc"))
             {
-                nVasche = 2;
+                if (nVasche <= 0) nVasche = 2;
                 double t_Div_min = 0.8333333333333334;
                 double h = 2;
                 double V_ric = 7.5;
