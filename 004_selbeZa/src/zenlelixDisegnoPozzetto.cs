@@ -183,8 +183,8 @@ namespace selbeZa
 				mode.cadView.addRectangle3D(mg+SpessorePareti, mg+SpessorePareti, SpessorePlatea, Lunghezza, Larghezza, Altezza, 0);
 
 				List<point3D> Vp=new List<point3D>();
-				Vp.Add(new point3D(0,0,Hcam/2));
-				Vp.Add(new point3D(Lcam,0,Hcam/2));
+				Vp.Add(new point3D(mg,mg+Wcam/2,Hcam/2));
+				Vp.Add(new point3D(mg+Lcam,mg+Wcam/2,Hcam/2));
 				mode.cadView.add3DPipe(point3D.toMatrix3D(Vp.ToArray()), Diametro/2/1000);
 			}
 			mode.cadView.changeLayer(prvLayerName);
