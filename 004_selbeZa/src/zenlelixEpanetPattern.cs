@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Drawing.Design;
+using System.Globalization;
 using Microsoft.Win32;
 
 namespace selbeZa
@@ -129,7 +130,7 @@ namespace selbeZa
 						if ( parameters.Length <= 6 )
 						{
 							double  [] partial = new double[6];
-							for ( int i =1; i <= parameters.Length; i++) partial[i-1] = Convert.ToDouble( parameters[i-1] );
+							for ( int i =1; i <= parameters.Length; i++) partial[i-1] = Convert.ToDouble( parameters[i-1], CultureInfo.InvariantCulture );
 							epanet.patterns.Add( new EPANET.Pattern( pattern.Name, partial [0], partial [1], partial [2], partial [3], partial [4], partial [5] ) );
 						}
 						else
@@ -140,11 +141,11 @@ namespace selbeZa
 							int m = parameters.Length / 6;
 							int n = parameters.Length % 6;
 							for ( int i = 1; i <= m; i++ )
-								epanet.patterns.Add( new EPANET.Pattern( pattern.Name, Convert.ToDouble( parameters[ (i-1) * 6 ] ), Convert.ToDouble( parameters[ (i-1) * 6 + 1] ), Convert.ToDouble( parameters[ (i-1) * 6 + 2 ] ), Convert.ToDouble( parameters[ (i-1) * 6 + 3 ] ), Convert.ToDouble( parameters[ (i-1) * 6 + 4 ] ), Convert.ToDouble( parameters[ (i-1) * 6 + 5 ] ) ) );
+								epanet.patterns.Add( new EPANET.Pattern( pattern.Name, Convert.ToDouble( parameters[ (i-1) * 6 ], CultureInfo.InvariantCulture ), Convert.ToDouble( parameters[ (i-1) * 6 + 1], CultureInfo.InvariantCulture ), Convert.ToDouble( parameters[ (i-1) * 6 + 2 ], CultureInfo.InvariantCulture ), Convert.ToDouble( parameters[ (i-1) * 6 + 3 ], CultureInfo.InvariantCulture ), Convert.ToDouble( parameters[ (i-1) * 6 + 4 ], CultureInfo.InvariantCulture ), Convert.ToDouble( parameters[ (i-1) * 6 + 5 ], CultureInfo.InvariantCulture ) ) );
 							if ( n > 0 )
 							{
 								double  [] partial = new double[6];
-								for ( int i =1; i <= n; i++) partial[i-1] = Convert.ToDouble( parameters[ m*6 + (i-1) ] );
+								for ( int i =1; i <= n; i++) partial[i-1] = Convert.ToDouble( parameters[ m*6 + (i-1) ], CultureInfo.InvariantCulture );
 								epanet.patterns.Add( new EPANET.Pattern( pattern.Name, partial [0], partial [1], partial [2], partial [3], partial [4], partial [5] ) );
 							}
 						}
