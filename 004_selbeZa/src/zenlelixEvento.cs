@@ -127,7 +127,8 @@ namespace selbeZa
             int iRow = 0;
             component.executeProcess = 0;
             component.executeProcessLabel = "Caricamento dati";
-            StreamReader sr = new StreamReader(filename);
+            using (StreamReader sr = new StreamReader(filename))
+            {
             string sLine;
             while ((sLine = sr.ReadLine()) != null)
             {
@@ -153,16 +154,19 @@ namespace selbeZa
                         // get sData
                         string sData = sSplit[1];
                         // The date is year, month, day in that order, split on slash or dash, e.g.
-                        // 2021-03-05 or 2021/3/5; Convert.ToInt16 throws on a non-numeric part.
+                        // 2021-03-05 or 2021/3/5; a non-numeric part is logged as an invalid date.
                         string[] sSplitDate = sSplit[1].Split(new char[] { '/', '-' });
                         if (sSplitDate.Length == 3)
                         {
-                            Int16 iYear = System.Convert.ToInt16(sSplitDate[0]);
-                            Int16 iMonth = System.Convert.ToInt16(sSplitDate[1]);
-                            Int16 iDay = System.Convert.ToInt16(sSplitDate[2]);
-                            // Years outside 1900 to 3000, months outside 1 to 12 and days outside
-                            // 1 to 31 are logged and the loop moves to the next line.
-                            if (iYear < 1900 || iYear > 3000 || iMonth < 1 || iMonth > 12 || iDay < 1 || iDay > 31)
+                            Int16 iYear, iMonth, iDay;
+                            if (!Int16.TryParse(sSplitDate[0], out iYear) || !Int16.TryParse(sSplitDate[1], out iMonth) || !Int16.TryParse(sSplitDate[2], out iDay))
+                            {
+                                component.addWarning("(" + iRow.ToString() + ") Data non valida: " + sLine);
+                                continue;
+                            }
+                            // Years outside 1900 to 3000, months outside 1 to 12 and days not in
+                            // that month are logged and the loop moves to the next line.
+                            if (iYear < 1900 || iYear > 3000 || iMonth < 1 || iMonth > 12 || iDay < 1 || iDay > DateTime.DaysInMonth(iYear, iMonth))
                             {
                                 component.addWarning("(" + iRow.ToString() + ") Data non valida: " + sLine);
                                 continue;
@@ -193,12 +197,14 @@ namespace selbeZa
                             newObj.Descrizione = sDescrizione;
                             component.addNewObject(newObj);
                         }
-                        else component.addWarning("(" + iRow.ToString() + ") Contatto sconosciuto: " + sLine);
+                        else component.addWarning("(" + iRow.ToString() + ") Data non valida: " + sLine);
                     }
+                    else component.addWarning("(" + iRow.ToString() + ") Contatto sconosciuto: " + sLine);
                 }
                 else component.addWarning("(" + iRow.ToString() + ") Numero di dati non valido: " + sLine);
             }
             sr.Close();
+            }
             return true;
         }
 
