@@ -205,7 +205,10 @@ namespace selbeZa
         {
             get
             {
-                return getCheckString("Recapito2", _ListofRecapiti[0]);
+                if (_ListofRecapiti != null)
+                    return getCheckString("Recapito2", _ListofRecapiti[0]);
+                else
+                    return "(non assegnato)";
             }
             set
             {
