@@ -516,6 +516,8 @@ namespace selbeZa
             else
             {
                 StreamReader reader = new StreamReader(filename);
+                try
+                {
                 string line = reader.ReadLine();
                 int objCount = 0;
                 while (!Object.Equals(line, null))
@@ -527,7 +529,7 @@ namespace selbeZa
                     }
                     else
                     {
-                        string[] data = line.Split(new char[] { ',', ';' });
+                        string[] data = line.Split(line.IndexOf(';') >= 0 ? new char[] { ';' } : new char[] { ',' });
                         if (data.Length >= 6)
                         {
                             csiVocePrimaNota vp = (csiVocePrimaNota)component.getObject(314, 0);
@@ -548,7 +550,8 @@ namespace selbeZa
                         line = reader.ReadLine();
                     }
                 }
-                reader.Close();
+                }
+                finally { reader.Close(); }
                 return true;
             }
         }
