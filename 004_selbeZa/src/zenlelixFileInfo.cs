@@ -103,7 +103,7 @@ namespace selbeZa
             int iTerritorio = component.app.getModeArchivio(ext, "territorio");
             // Territorio is hidden only by its getModeArchivio result; no mode string applies to
             // it.
-            if (iTerritorio == -1) h.Add("Territorio");
+            if (iTerritorio == -1) h.Add("territorio");
             // An unused archive hides both its mode and its file; a mode of interno hides only the
             // file, so the file row shows only for condiviso or misto. Example: prezzi at -1 and
             // tipoanagrafica interno hide tipoprezzi, prezzi and anagrafica.
