@@ -220,8 +220,8 @@ namespace selbeZa
             if (srPRJ != null)
             {
                 HECRAS hecras = new HECRAS();
-                hecras.importProjectFile(srPRJ);
-                srPRJ.Close();
+                try { hecras.importProjectFile(srPRJ); }
+                finally { srPRJ.Close(); }
 
                 if (!hecras.getCurGeom().file.Equals(""))
                 {
@@ -235,8 +235,8 @@ namespace selbeZa
 
                     if (srPRJ != null)
                     {
-                        hecras.getCurGeom().import(srPRJ);
-                        srPRJ.Close();
+                        try { hecras.getCurGeom().import(srPRJ); }
+                        finally { srPRJ.Close(); }
                     }
                 }
 
@@ -255,7 +255,7 @@ namespace selbeZa
             string[] log=null;
             try
             { log = hecras_o.getAsPrjFile();  }
-            catch (Exception) { }
+            catch (Exception) { return false; }
 
             if(log!=null)
                 File.WriteAllLines(filename, log);
