@@ -218,7 +218,7 @@ namespace selbeZa
         }
         private double getKS4()
         {
-            return 1d / getUW();
+            return 1d / ExtStrings.lookup(UW, _ListofUw, _Uw);
         }
         /// <summary>
         /// Cpc - parte c 
@@ -261,7 +261,7 @@ namespace selbeZa
 
         public int rangelrs()
         {
-            int vlrs = (int)getLrs();
+            double vlrs = getLrs();
 
             if (vlrs <= 20 && vlrs > 5) return 0;
             if (vlrs <= 5 && vlrs > 1) return 1;
@@ -274,8 +274,8 @@ namespace selbeZa
         /// </summary>
         public double calcPLD()
         {
-            if (getLsShield() && getLBond())
-                return _PLD[getUW(), rangelrs()];
+            if (getLsShield() && getLBond() && getLrs() <= 20)
+                return _PLD[Array.IndexOf(_ListofUw, UW), rangelrs()];
             return 1;
         }
         /// <summary>
@@ -336,7 +336,7 @@ namespace selbeZa
 
         public double calcPLI()
         {
-            return _PLI[getUW(), getLtype()];
+            return _PLI[Array.IndexOf(_ListofUw, UW), getLtype()];
         }
         public double calcPZ()
         {
