@@ -136,7 +136,7 @@ namespace selbeZa
         /// <summary>
         /// Calcolo della portata entrante in funzione del tempo
         /// </summary>
-        /// <param name="t">tempo in secondi</param>
+        /// <param name="t">tempo in minuti</param>
         /// <returns>L/s</returns>
         public virtual double calcQin(double t)
         {
@@ -698,7 +698,7 @@ namespace selbeZa
             if (TipoQe.Contains("costante"))
             {
                 ret = Qe;
-                if (t > Te * 60) ret = 0;
+                if (t > Te) ret = 0;
             }
             else if (TipoQe.Contains("Legge") && t <= Tp * 60)
             {
@@ -774,7 +774,7 @@ namespace selbeZa
                 initCalc();
                 for (int tSec = 1; tSec <= Qt; tSec++)
                 {
-                    double t = tSec;//sec
+                    double t = tSec;//min
                     Qin = calcQin(t);//in centrale il valore di t
                     Qinf2 = calcft(t / 60, K, H * 1000, psi* 1000)/ 1000 /3600;
                     Qinf = Qinf2 * getAreaInf();
@@ -787,9 +787,9 @@ namespace selbeZa
                     VolInf += Qinf * 60;
                     if (H == 0 && VolInf > VolIn) VolInf = VolIn;
                     VolOut += Qout * 60;
-                    sVolIn += VolIn;
-                    sVolInf += VolInf;
-                    sVolOut += VolOut;
+                    sVolIn += Qin * 60;
+                    sVolInf += Qinf * 60;
+                    sVolOut += Qout * 60;
                     //Calcolo tirante
                     k = sVolIn - sVolInf - sVolOut;
                     if (k > maxV) maxV = k;
