@@ -175,7 +175,6 @@ namespace selbeZa
                 string v = getVarS("Recapito");
                 if (_ListofRecapiti != null && !ExtStrings.existsString(v, _ListofRecapiti))
                 {
-                    setVar("Recapito", _ListofRecapiti[0]);
                     return _ListofRecapiti[0];
                 }
                 return v;
