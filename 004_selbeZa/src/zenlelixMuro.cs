@@ -117,8 +117,11 @@ namespace selbeZa
             
             string info = objectName() + "." + Nome;
             info += "\n" + Tipo;
-            info += "\n" + tip.Nome + "(" + tip.Descrizione + ")";
-            info += "\nL=" + getLunghezza(mode.drawmode).ToString("0.##") + " m B=" + tip.Forma3D.getLarghezza(uSdM_L.cm).ToString() + " cm";
+            if (!object.Equals(tip, null))
+            {
+                info += "\n" + tip.Nome + "(" + tip.Descrizione + ")";
+                info += "\nL=" + getLunghezza(mode.drawmode).ToString("0.##") + " m B=" + tip.Forma3D.getLarghezza(uSdM_L.cm).ToString() + " cm";
+            }
             return info;
         }
         public override csiRifInfo getRif()
@@ -895,7 +898,7 @@ namespace selbeZa
         {
             get
             {
-                return setVarD("Superficie", getLunghezza(0) / 100);
+                return setVarD("Superficie", getLunghezza(0) * Spessore / 100);
             }
         }
         [SdM(uSdM.mc, uSdM.mc)]
@@ -922,7 +925,7 @@ namespace selbeZa
             get
             {
                 double h = getVarD("H");
-                if (h == 0) setVar("H", getH());
+                if (h == 0) setVar("H", h = getH());
                 return h;
             }
             set
@@ -939,7 +942,7 @@ namespace selbeZa
             get
             {
                 double h = getVarD("H2");
-                if (h == 0) setVar("H2", getH());
+                if (h == 0) setVar("H2", h = getH());
                 return h;
             }
             set
