@@ -151,7 +151,9 @@ namespace selbeZa
 
             // An empty parameter or "0" means there is no curve, and the caller gets an empty
             // array.
-            string sP = getTipologia().getParameterS("CurvaPompa");
+            csiTipologia tip = getTipologia();
+            if (Object.Equals(tip, null)) return (lCurva.ToArray());
+            string sP = tip.getParameterS("CurvaPompa");
             if (sP.Equals("") || sP.Equals("0")) return (lCurva.ToArray());
 
             // Both '#' and ',' act as separators, so "0#50,10#40" yields the tokens 0, 50, 10, 40.
@@ -159,7 +161,7 @@ namespace selbeZa
             if (ss.Length < 2) return (lCurva.ToArray());
 
             // Tokens are read in pairs: each odd index k gives x from ss[k-1] and y from ss[k].
-            for (int k = 1; k <= ss.Length; k = k + 2)
+            for (int k = 1; k < ss.Length; k = k + 2)
             {
                 x = Convert.ToDouble(ss[k - 1]);
                 y = Convert.ToDouble(ss[k]);
@@ -275,8 +277,9 @@ namespace selbeZa
             List<point2D> pCurva = new List<point2D>();
 
             string sP = getTipologia().getParameterS("CurvaPompa");
+            if (sP.Equals("") || sP.Equals("0")) return ("");
             String[] ss = sP.Split(new char[] { '#', ',' });
-            for (int k = 1; k <= ss.Length; k = k + 2)
+            for (int k = 1; k < ss.Length; k = k + 2)
             {
                 x = Convert.ToDouble(ss[k - 1]);
                 y = Convert.ToDouble(ss[k]);
