@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.IO;
+using System.Globalization;
 namespace selbeZa
 {
 	public class csiPozzettoAcquedotto : csiPozzetto, ICsiElementoImpianto
@@ -321,6 +322,8 @@ namespace selbeZa
 		public override bool loadExternalData( string filename )
 		{
 			StreamReader sr = new StreamReader(filename);
+			try
+			{
 			string line = sr.ReadLine();
 			line = sr.ReadLine(); // Nome,X,Y,Z,Q
 			component.clearData(csiEntities.csiPozzettoAcquedotto);
@@ -338,17 +341,21 @@ namespace selbeZa
 					else if ( values[1].StartsWith("e") ) p.Funzione = "erogazione";
 					else if ( values[1].StartsWith("p") ) p.Funzione = "presa";
 					else if ( values[1].StartsWith("a") ) p.Funzione = "alimentazione";
-					p.X = Convert.ToDouble(values[2])*100;
-					p.Y  = Convert.ToDouble(values[3])*100;
-					p.Z = Convert.ToDouble(values[4]);
-					if ( p.Funzione.Equals("erogazione") || p.Funzione.Equals("alimentazione") ) p.Q = Convert.ToDouble(values[5]);
-					else if ( p.Funzione.Equals("presa") ) p.H = Convert.ToDouble(values[5]);
+					p.X = Convert.ToDouble(values[2],CultureInfo.InvariantCulture)*100;
+					p.Y  = Convert.ToDouble(values[3],CultureInfo.InvariantCulture)*100;
+					p.Z = Convert.ToDouble(values[4],CultureInfo.InvariantCulture);
+					if ( p.Funzione.Equals("erogazione") || p.Funzione.Equals("alimentazione") ) p.Q = Convert.ToDouble(values[5],CultureInfo.InvariantCulture);
+					else if ( p.Funzione.Equals("presa") ) p.H = Convert.ToDouble(values[5],CultureInfo.InvariantCulture);
 					component.addNewObject(p);
 					p.findElements();
 				}
 				line = sr.ReadLine();
 			}
-			sr.Close();
+			}
+			finally
+			{
+				sr.Close();
+			}
 			return true;
 		}
 
@@ -365,11 +372,11 @@ namespace selbeZa
 				for ( int i=1; i<=pozzetti.Length; i++ )
 				{
 					csiPozzettoAcquedotto p = (csiPozzettoAcquedotto)pozzetti[i-1];
-					point3D pt = new point3D(p.X,p.Y,p.Z);
+					point3D pt = new point3D(p.X/100,p.Y/100,p.Z);
 					double val = 0;
 					if ( p.Funzione.Equals("presa") ) val = p.H;
 					else if ( p.Funzione.Equals("erogazione") || p.Funzione.Equals("alimentazione") ) val = p.Q;
-					sw.WriteLine(p.Nome+separator+pt.x.ToString("0.##")+separator+pt.y.ToString("0.##")+separator+pt.z.ToString("0.##")+separator+val.ToString());
+					sw.WriteLine(p.Nome+separator+p.Funzione+separator+pt.x.ToString("0.##",CultureInfo.InvariantCulture)+separator+pt.y.ToString("0.##",CultureInfo.InvariantCulture)+separator+pt.z.ToString("0.##",CultureInfo.InvariantCulture)+separator+val.ToString(CultureInfo.InvariantCulture));
 				}
 			sw.Close();
 			return true;
