@@ -91,7 +91,7 @@ namespace selbeZa
                         if ((S >= pp0.S) && (S <= pp1.S))
                         { h = pp0.h + Dh / DS * (S - pp0.S); }
                     }
-                    else
+                    else if (DS < 0)
                     {
                         if ((S >= pp1.S) && (S <= pp0.S))
                         { h = pp1.h + Dh / DS * (S - pp1.S); }
