@@ -104,8 +104,8 @@ namespace selbeZa
                 setVar("Vrd", Avz * (sezione.fyk * 100) / (GamMo * Math.Sqrt(3)) / 1000);
 
                 string sVer = "";
-                if (M > Mrd) sVer += "M>Mrd";
-                if (T>Vrd) sVer += " T>Trd";
+                if (Math.Abs(M) > Mrd) sVer += "M>Mrd";
+                if (Math.Abs(T)>Vrd) sVer += " T>Trd";
                 if (sVer.Equals("")) sVer = "sezione verificata";
 
                 setVar("Verifica", sVer);
