@@ -127,7 +127,9 @@ namespace selbeZa
                 {
                     string[] ss = OraInizio.Split(new char[] { ':' });
                     int hours = System.Convert.ToInt16(ss[0]);
-                    int minutes = System.Convert.ToInt16(ss[1]);
+                    int minutes = 0;
+                    if (ss.Length > 1)
+                        minutes = System.Convert.ToInt16(ss[1]);
                     int seconds = 0;
                     if (ss.Length > 2)
                         seconds = System.Convert.ToInt16(ss[2]);
@@ -150,7 +152,9 @@ namespace selbeZa
                 {
                     string[] ss = OraFine.Split(new char[] { ':' });
                     int hours = System.Convert.ToInt16(ss[0]);
-                    int minutes = System.Convert.ToInt16(ss[1]);
+                    int minutes = 0;
+                    if (ss.Length > 1)
+                        minutes = System.Convert.ToInt16(ss[1]);
                     int seconds = 0;
                     if (ss.Length > 2)
                         seconds = System.Convert.ToInt16(ss[2]);
@@ -320,8 +324,8 @@ namespace selbeZa
                         string varvalue = simrec.getVarS("value");
                         o.setVar(varname, varvalue);
                     }
-                    serie.addPoint(t, System.Math.Round(obj.getVarD(var), 2));
                 }
+                serie.addPoint(t, System.Math.Round(obj.getVarD(var), 2));
             }
             chart.addSeries(serie);
             return chart;
