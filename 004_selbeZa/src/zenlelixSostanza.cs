@@ -92,8 +92,8 @@ namespace selbeZa//da4 120
                     {
                         if (!pNome.Equals(""))
                         {
-                            // A null result skips the entry; a cast failure is caught by the empty
-                            // catch, so the loop moves on to the next entry.
+                            // A null result skips the entry; a cast failure is caught by the catch,
+                            // which adds a warning, so the loop moves on to the next entry.
                             csiSostanza objNew = (csiSostanza)component.getObject(237, 0);
                             if (!Object.Equals(objNew, null))
                             {
@@ -105,8 +105,9 @@ namespace selbeZa//da4 120
                                 component.addNewObject(objNew);
                             }
                         }
-                    } catch
+                    } catch (Exception excErr)
                     {
+                        component.addWarning("Errore nel caricamento sostanza " + pNome + ": " + excErr.Message);
                     }
                 }
                 // Returns true even when no substance was added.
