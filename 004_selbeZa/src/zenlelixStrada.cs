@@ -110,7 +110,17 @@ namespace selbeZa
 			else if(Tipo.Equals(Strade._ListofTipoStrada[2])) _ListofAmbito = Strade._ListofAmbitoStradaC;
 			else if(Tipo.Equals(Strade._ListofTipoStrada[3])) _ListofAmbito = Strade._ListofAmbitoStradaD;
 			else if(Tipo.Equals(Strade._ListofTipoStrada[4])) _ListofAmbito = Strade._ListofAmbitoStradaE;
-			Ambito = _ListofAmbito[0];
+			Ambito = getListofAmbito()[0];
+		}
+		
+		private string[] getListofAmbito()
+		{
+			string t = Tipo;
+			if(t.Equals(Strade._ListofTipoStrada[1])) return Strade._ListofAmbitoStradaB;
+			if(t.Equals(Strade._ListofTipoStrada[2])) return Strade._ListofAmbitoStradaC;
+			if(t.Equals(Strade._ListofTipoStrada[3])) return Strade._ListofAmbitoStradaD;
+			if(t.Equals(Strade._ListofTipoStrada[4])) return Strade._ListofAmbitoStradaE;
+			return Strade._ListofAmbitoStradaA;
 		}
 		
 		private void onChangeAmbito()
@@ -298,7 +308,7 @@ namespace selbeZa
 		[System.ComponentModel.TypeConverter(typeof(objStringConverter))]
 		public string Ambito
 		{
-			get { return getCheckString("Ambito", _ListofAmbito[0]); }
+			get { return getCheckString("Ambito", getListofAmbito()[0]); }
 			set 
 			{ 
 				setVar("Ambito", value); 				
@@ -335,7 +345,10 @@ namespace selbeZa
 				if (context.PropertyDescriptor.Name.Equals("Tipo"))
 					return new TypeConverter.StandardValuesCollection(Strade._ListofTipoStrada);
 				else if (context.PropertyDescriptor.Name.Equals("Ambito"))
-					return new TypeConverter.StandardValuesCollection(_ListofAmbito);
+				{
+					csiStrada s = context.Instance as csiStrada;
+					return new TypeConverter.StandardValuesCollection(s != null ? s.getListofAmbito() : _ListofAmbito);
+				}
 				else if (context.PropertyDescriptor.Name.Equals("Sensi"))
 					return new TypeConverter.StandardValuesCollection(Strade._ListofTipoSensiStrada);									
 				else
