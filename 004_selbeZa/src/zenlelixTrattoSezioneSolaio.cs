@@ -62,9 +62,9 @@ namespace selbeZa
 
 				csiSezioneSolaio sez = getSezione();
 
-				if (!Appoggio1.Equals("") && sez != null)
+				if (!Appoggio1.Equals("") && sez != null && component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio1) is csiProduct)
 					luce -= ((csiProduct)component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio1)).getTipologia().Forma2D.getLunghezza(uSdM_L.m) / 2.0;
-				if (!Appoggio2.Equals("") && sez != null)
+				if (!Appoggio2.Equals("") && sez != null && component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio2) is csiProduct)
 					luce -= ((csiProduct)component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio2)).getTipologia().Forma2D.getLunghezza(uSdM_L.m) / 2.0;
 
 				return setVarD(csiTag.LuceNetta, luce);
