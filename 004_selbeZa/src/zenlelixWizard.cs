@@ -158,7 +158,11 @@ namespace selbeZa
                 ediLx = 35.0;
                 ediLy = 15.0;
                 nPiani = 1;
+                bInterrato = false;
+                bMansarda = false;
+                nUnità = 1;
                 hPiano = 450.0;
+                hSolaio = 30.0;
             }
         }
     }
