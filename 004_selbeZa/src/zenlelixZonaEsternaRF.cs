@@ -307,11 +307,11 @@ namespace selbeZa
 		// Nd
 		public double getNd()
 		{
-			return this.getStruttura().Nd;
+			return ((_str = getStruttura()) != null ? _str.Nd : 0);
 		}
 
 		// Formula 3
-		public double percPersone() { return (double)R1nz / (double)this.getR1nt(); }
+		public double percPersone() { return this.getR1nt() != 0 ? (double)R1nz / (double)this.getR1nt() : 0; }
 
 		// Formula 4
 		public double percPresenza() { return (double)R1tz / 8760; }
@@ -328,7 +328,7 @@ namespace selbeZa
 		// Perdita economici per folgorazione - Q4
 		public double calcR4LA()
 		{
-			if (RAL) return getRt() * R4LT * ((double)R4ca / (double)getR4ct()); else return 0;
+			if (RAL && getR4ct() != 0) return getRt() * R4LT * ((double)R4ca / (double)getR4ct()); else return 0;
 		}
 
 		// Perdite per scarica atmosferica;
