@@ -239,7 +239,8 @@ namespace selbeZa
         }
         public double percPersone()
         {
-            return (double)R1nz / (double)getR1nt();
+            int nt = getR1nt();
+            return (nt == 0) ? 0.0 : (double)R1nz / (double)nt;
         }
         public double percPresenza()
         {
@@ -404,7 +405,7 @@ namespace selbeZa
             double ND = getNd();
             double PB = getPb();
             if (R == 1)
-                return ND * PB * calcR1LBV();
+                return ND * PB * calcR1LBVT();
             else if (R == 2)
                 return ND * PB * calcR2LBV();
             else if (R == 3)
@@ -825,7 +826,7 @@ namespace selbeZa
         [TypeConverter(typeof(objStringConverter))]
         public string R3Lf
         {
-            get { return getCheckString("R3Lf", _ListofRisDanni[0]); }
+            get { return getCheckString("R3Lf", _ListofRD2[0]); }
             set { setVar("R3Lf", value); }
         }
 
@@ -1008,6 +1009,8 @@ namespace selbeZa
                     return new TypeConverter.StandardValuesCollection(_ListofRisDanni);
                 else if (context.PropertyDescriptor.Name.Equals("R2Lo"))
                     return new TypeConverter.StandardValuesCollection(_ListofRisDanni);
+                else if (context.PropertyDescriptor.Name.Equals("R3Lf"))
+                    return new TypeConverter.StandardValuesCollection(_ListofRD2);
                 else if (context.PropertyDescriptor.Name.Equals("R4Lf"))
                     return new TypeConverter.StandardValuesCollection(_ListofRisDanni2);
                 else if (context.PropertyDescriptor.Name.Equals("R4Lo"))
