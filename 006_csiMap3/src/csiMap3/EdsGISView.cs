@@ -15,6 +15,8 @@ namespace csiMap3
         csiComponent component;
 
         Point center;
+        MemoryLayer pozzettiLayer;
+        MemoryLayer collettoriLayer;
 
         public EdsGISView(MapControl mapControl)
         {
@@ -230,6 +232,10 @@ namespace csiMap3
 
 
             // Points
+            if (pozzettiLayer != null) mapControl.Map.Layers.Remove(pozzettiLayer);
+            if (collettoriLayer != null) mapControl.Map.Layers.Remove(collettoriLayer);
+            pozzettiLayer = null;
+            collettoriLayer = null;
             List<Mapsui.Providers.Feature> features = new List<Mapsui.Providers.Feature>();
 
             var objs = component.getObjects((int)selbeZa.objType.OT_BACK_POZZETTO_FOGNA);
@@ -255,6 +261,7 @@ namespace csiMap3
                         MinVisible = 0
                     };
                     mapControl.Map.Layers.Add(layer);
+                    pozzettiLayer = layer;
                 }
             }
 
@@ -287,6 +294,7 @@ namespace csiMap3
                         MinVisible = 0
                     };
                     mapControl.Map.Layers.Add(layer);
+                    collettoriLayer = layer;
                 }
             }
 
