@@ -59,7 +59,8 @@ namespace vdConverterInstall
             foreach (DirectoryInfo di in dir.GetDirectories())
             {
                 ClearFolder(di.FullName);
-                di.Delete();
+                if (Directory.Exists(di.FullName))
+                    di.Delete();
             }
             // Runs only after all files and subfolders are gone, since deleting a non-empty
             // directory throws.
