@@ -11,9 +11,9 @@ namespace doc2pdf
             {
                 Word2Pdf objWord2Pdf = new Word2Pdf();
                 object FilePath = args[0];
-                string fileDirectory = Path.GetDirectoryName(args[0]);
+                string fileDirectory = Path.GetDirectoryName(Path.GetFullPath(args[0]));
                 string fileName = Path.GetFileName(args[0]);
-                string extension = Path.GetExtension(fileName);
+                string extension = Path.GetExtension(fileName).ToLowerInvariant();
                 string outputFileName = Path.ChangeExtension(fileName, ".pdf");
 
 
