@@ -99,6 +99,7 @@ namespace VectorDraw.Professional.vdFigures
         public gPoint Center = new gPoint();
         public double MajorLength;
         public double MinorLength;
+        public double MajorAngle;
         public double StartAngle;
         public double EndAngle;
 

@@ -285,6 +285,7 @@ namespace OpenVDF
                     flag = false;
                     doc.RaiseGenericError("vdDocument.Open", ex.Message);
                 }
+                g.Dispose();
                 GDI.DeleteDC(hdc);
                 hdc = System.IntPtr.Zero;
                 doc.MeterProgress.stop();
@@ -702,13 +703,13 @@ namespace OpenVDF
                                 break;
                             }
                             int x = emr[0], y = emr[1], radius = emr[2];
-                            double startAngle = emr[3], sweepAngle = emr[4];
+                            double startAngle = BitConverter.ToSingle(BitConverter.GetBytes(emr[3]), 0) * Math.PI / 180.0, sweepAngle = BitConverter.ToSingle(BitConverter.GetBytes(emr[4]), 0) * Math.PI / 180.0;
 
                             vdArc arc = new vdArc(doc);
                             arc.Center = new gPoint(x, y, 0);
                             arc.Radius = radius;
-                            arc.StartAngle = startAngle;
-                            arc.EndAngle = sweepAngle;
+                            arc.StartAngle = -Math.Max(startAngle, startAngle + sweepAngle);
+                            arc.EndAngle = -Math.Min(startAngle, startAngle + sweepAngle);
                             updateCurrentFill(hdc, arc, false);
                             updateCurrentPen(hdc, arc);
                             AddFigure(arc);
@@ -732,6 +733,10 @@ namespace OpenVDF
                             elp.Center = new gPoint((left + right) / 2, (top + bottom) / 2, 0);
                             elp.MajorLength = Math.Max((right - left) / 2, (bottom - top) / 2);
                             elp.MinorLength = Math.Min((right - left) / 2, (bottom - top) / 2);
+                            if (bottom - top > right - left)
+                            {
+                                elp.MajorAngle = Math.PI / 2.0;
+                            }
 
                             updateCurrentFill(hdc, elp, false);
                             updateCurrentPen(hdc, elp);
@@ -934,6 +939,10 @@ namespace OpenVDF
                                 break;
                             vdPolyhatch lplHatch = (vdPolyhatch)plHatch.Clone(doc);
                             updateCurrentFill(hdc, lplHatch, recordType == EmfPlusRecordType.EmfFillPath);
+                            if (recordType == EmfPlusRecordType.EmfStrokePath)
+                            {
+                                lplHatch.HatchProperties = new vdHatchProperties();
+                            }
                             updateCurrentPen(hdc, lplHatch);
                             AddFigure(lplHatch);
                             break;
@@ -1080,16 +1089,16 @@ namespace OpenVDF
                             if (!IsInRecord(dataSize, (long)offBmiSrc - 8, 40))
                                 break;
                             BITMAPINFO hd = (BITMAPINFO)Marshal.PtrToStructure(new IntPtr(data.ToInt64() + offBmiSrc - 8), typeof(BITMAPINFO));
-                            int usedsize = GDI.IMAGE_STRIDE_WIDTH(hd.bmiHeader.biWidth, hd.bmiHeader.biBitCount) * hd.bmiHeader.biHeight + hd.bmiHeader.biClrUsed * 4 + 40 + 72;
+                            int usedsize = GDI.IMAGE_STRIDE_WIDTH(hd.bmiHeader.biWidth, hd.bmiHeader.biBitCount) * hd.bmiHeader.biHeight + hd.bmiHeader.biClrUsed * 4 + 40 + (offBmiSrc - 8);
                             if (dataSize < usedsize) break;
                             MemoryStream ms = new MemoryStream();
                             BinaryWriter br = new BinaryWriter(ms);
                             br.Write((Int16)19778);
-                            br.Write(14 + dataSize - 72);
+                            br.Write(14 + dataSize - (offBmiSrc - 8));
                             br.Write((Int16)0);
                             br.Write((Int16)0);
-                            br.Write(14 + dataSize - cbBmiSrc - 72);
-                            br.Write(array, 72, dataSize - 72);
+                            br.Write(14 + dataSize - cbBmiSrc - (offBmiSrc - 8));
+                            br.Write(array, offBmiSrc - 8, dataSize - (offBmiSrc - 8));
                             br.Flush();
                             br.Seek(0, SeekOrigin.Begin);
 
@@ -1181,7 +1190,7 @@ namespace OpenVDF
                                 POINTS[] lstPoints = p.apts(data);
                                 POINTS start = lstPoints[0];
 
-                                for (int i = 0; i < p.cpts - 2; i += 3)
+                                for (int i = 1; i < p.cpts - 2; i += 3)
                                 {
                                     pl.VertexList.AddRange(getBezierPoints(start, lstPoints[i], lstPoints[i + 1], lstPoints[i + 2]));
                                     start = lstPoints[i + 2];
@@ -1199,7 +1208,7 @@ namespace OpenVDF
                                 POINT[] lstPoints = p.aptl(data);
                                 POINT start = lstPoints[0];
 
-                                for (int i = 0; i < p.cptl - 2; i += 3)
+                                for (int i = 1; i < p.cptl - 2; i += 3)
                                 {
                                     pl.VertexList.AddRange(getBezierPoints(start, lstPoints[i], lstPoints[i + 1], lstPoints[i + 2]));
                                     start = lstPoints[i + 2];
@@ -1527,14 +1536,14 @@ namespace OpenVDF
             TA_BASELINE = 24
         }
 
-        [StructLayout(LayoutKind.Sequential)]
+        [StructLayout(LayoutKind.Sequential, Pack = 4)]
         private struct EMRSMALLTEXTOUTA
         {
             public POINT ptlReference;
             public Int32 nChars;
             public TextOptions fOptions;
             public Int32 iGraphicsMode;
-            [MarshalAs(UnmanagedType.I1)]
+            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
             public byte[] values;
             public IntPtr cString;
         }
