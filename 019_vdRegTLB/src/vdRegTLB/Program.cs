@@ -101,9 +101,10 @@ namespace vdRegTLB
           Console.Out.WriteLine("supportPath : " + supportPath);
           if (option.StartsWith("-r", System.StringComparison.InvariantCultureIgnoreCase))
           {
+            bOverAllRet = true;
             foreach (string FileName in arrfilenames)
             {
-              bOverAllRet |= RegisterFile(option, FileName, supportPath);
+              bOverAllRet &= RegisterFile(option, FileName, supportPath);
             }
           }
           else if (option.StartsWith("-u", System.StringComparison.InvariantCultureIgnoreCase))
