@@ -191,6 +191,11 @@ namespace vdRegTLB
 
     public static void runcommand(string workdir, string FullPathCommandName, string parameters)
     {
+      runcommandExitCode(workdir, FullPathCommandName, parameters);
+    }
+
+    private static int runcommandExitCode(string workdir, string FullPathCommandName, string parameters)
+    {
       try
       {
         var processInfo = new System.Diagnostics.ProcessStartInfo(FullPathCommandName, parameters);
@@ -199,8 +204,13 @@ namespace vdRegTLB
         processInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
         var process = System.Diagnostics.Process.Start(processInfo);
         process.WaitForExit();
+        return process.ExitCode;
       }
-      catch { }
+      catch (Exception e)
+      {
+        Console.Out.WriteLine("runcommand Failed " + e.Message);
+        return -1;
+      }
     }
 
     /// <summary>
@@ -226,12 +236,12 @@ namespace vdRegTLB
       string strTemp = string.Format("AddGAC : FileName = {0}", AssemblyFullPath);
       Console.Out.WriteLine(strTemp);
       var nameonly = Path.GetFileNameWithoutExtension(filename);
-      runcommand(
-        Path.GetDirectoryName(filename),
+      int exitCode = runcommandExitCode(
+        Path.GetDirectoryName(AssemblyFullPath),
         gacutilfullpath,
         "/i \"" + nameonly + ".dll\""
         );
-      return true;
+      return exitCode == 0;
     }
 
     /// <summary>
@@ -257,12 +267,12 @@ namespace vdRegTLB
       string strTemp = string.Format("RemoveGAC : FileName = {0}", AssemblyFullPath);
       Console.Out.WriteLine(strTemp);
       var nameonly = Path.GetFileNameWithoutExtension(filename);
-      runcommand(
+      int exitCode = runcommandExitCode(
         Path.GetDirectoryName(filename),
         gacutilfullpath,
         "/u \"" + nameonly + "\""
         );
-      return true;
+      return exitCode == 0;
     }
 
     /// <summary> 
@@ -322,6 +332,7 @@ namespace vdRegTLB
       catch (Exception e)
       {
         Console.Out.WriteLine("CreateAssemblyTLB Failed " + e.Message);
+        tlb = null;
       }
       return tlb;
     }
@@ -512,6 +523,7 @@ namespace vdRegTLB
         IntPtr MyHandle = LoadLibrary(filename);
         if (MyHandle == System.IntPtr.Zero)
         {
+          OleUninitialize();
           return false;
         }
         IntPtr MyProcInPtr = GetProcAddress(MyHandle, "DllRegisterServer");
@@ -555,6 +567,7 @@ namespace vdRegTLB
         IntPtr MyHandle = LoadLibrary(filename);
         if (MyHandle == System.IntPtr.Zero)
         {
+          OleUninitialize();
           return false;
         }
         IntPtr MyProcInPtr = GetProcAddress(MyHandle, "DllUnregisterServer");
