@@ -299,6 +299,8 @@ namespace selbeZa
                 node = component.getObject(1007, "Name", Inlet);
             if (object.Equals(node, null))
                 node = component.getObject(1009, "Name", Inlet);
+            if (object.Equals(node, null))
+                node = component.getObject(1008, "Name", Inlet);
             return node;
         }
         public csiObject getNode2()
@@ -308,6 +310,8 @@ namespace selbeZa
                 node = component.getObject(1007, "Name", Outlet);
             if (object.Equals(node, null))
                 node = component.getObject(1009, "Name", Outlet);
+            if (object.Equals(node, null))
+                node = component.getObject(1008, "Name", Outlet);
             return node;
         }
         //draw
@@ -916,6 +920,8 @@ namespace selbeZa
         {
             csiRifInfo rif = getRif();
             coords = loadCoords(0);
+            if (object.Equals(coords, null))
+                return;
             for (int i = 1; i <= coords.Length; i++)
             {
                 csiVertice new_vertex = new csiVertice(component);
