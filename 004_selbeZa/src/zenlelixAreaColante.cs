@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using System.Drawing.Design;
 using System.ComponentModel;
 using System.Drawing.Imaging;
+using System.Globalization;
 using selbeZa;
 
 namespace selbeZa
@@ -583,7 +584,7 @@ namespace selbeZa
 							ac.columns = "Nome;StazionePioggia;Area;slope;width;Recapito";
 						else
 						if (ac.mode == 2)
-							ac.columns = "Nome;rainfall;evap_tot;infil;runoff";
+							ac.columns = "Nome;rainfall;evap;infil;runoff";
 						else
 						if (ac.mode == 3)
 							ac.columns = "Nome;rainfall_tot;evap_tot;infil_tot;runoff_tot";
@@ -834,7 +835,7 @@ namespace selbeZa
 					int n = 0;
 					for (int i = 1; i <= str_coords.Length; i += 2)
 					{
-						coords[n] = new point3D(Convert.ToDouble(str_coords[i - 1]) * 100, Convert.ToDouble(str_coords[i]) * 100);
+						coords[n] = new point3D(Convert.ToDouble(str_coords[i - 1], CultureInfo.InvariantCulture) * 100, Convert.ToDouble(str_coords[i], CultureInfo.InvariantCulture) * 100);
 						if (territorio != null)
 						{
 							coords[n].x -= territorio.getX();
