@@ -125,8 +125,8 @@ namespace selbeZa
             try
             {
             string line = ifs.ReadLine();//intestazione
-            line = ifs.ReadLine();
             if (!object.Equals(line, null)) rdlen += line.Length + 2;
+            line = ifs.ReadLine();
             int n=0;
             while (!object.Equals(line, null))
             {
