@@ -17,7 +17,7 @@ namespace selbeZa {
             this.Mx = ver.Mx;
             this.My = ver.My;
             this.T = ver.T;
-            if (ver.verifica == tv.SLU)
+            if (ver.verifica == tv.SLU && this.sez != null)
                 ((sezStructCA)this.sez).SLU(SN, Mx, My);
         }
 
