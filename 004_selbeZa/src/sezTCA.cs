@@ -83,7 +83,7 @@ namespace selbeZa {
         /// </summary>
         /// <returns>Area ideale di calcolo della sezione</returns>
         public override double GetAi() {
-            return GetAreaTot() + coeff_n * (Afc + Afc);
+            return GetAreaTot() + coeff_n * (Afc + Aft);
         }
         /// <summary>
         /// Trova il momento statico rispetto all'asse X
