@@ -118,7 +118,7 @@ namespace selbeZa
                     double val = Convert.ToDouble(_data.Rows[i - 1][0]);
                     // normalizzo val
                     double x = val;
-                    if (FD.Contains("tangente")) x = Math.Round(Math.Tan(val * 180 / Math.PI),2);
+                    if (FD.Contains("tangente")) x = Math.Round(Math.Tan(val * Math.PI / 180),2);
                     else if (FD.Contains("logaritmo")) x = Math.Round(Math.Log(val),2);
 
                     double p = Stat.p(x); s.addPoint(x, p);
