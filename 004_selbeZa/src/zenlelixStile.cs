@@ -345,6 +345,7 @@ namespace selbeZa
             FrecciaPianta = sorgente.FrecciaPianta;
             ScalaFrecciaPianta = sorgente.ScalaFrecciaPianta;
             ColoreLineaPianta = sorgente.ColoreLineaPianta;
+            RiempimentoUtentePianta = sorgente.RiempimentoUtentePianta;
             VistaSchema = sorgente.VistaSchema;
             BloccoSchema = sorgente.BloccoSchema;
             ScalaBloccoSchema = sorgente.ScalaBloccoSchema;
@@ -443,7 +444,7 @@ namespace selbeZa
                 _ListofTipoVistaSchema = _ListofTipoVistaSchemaLINEA;
 
             loadGeometrie(getElemento());
-            this.Nome = Elemento;
+            if (string.IsNullOrEmpty(this.Nome)) this.Nome = Elemento;
 
         }
         public string getTipoElemento(string viewtype)
