@@ -86,7 +86,7 @@ namespace selbeZa {
         }
 
         public string getClasse() {
-            return Dlg311.getClasse(Epi_limite);
+            return Dlg311.getClasse(Epi_mq);
         }
 
         public void calcola() {

@@ -29,13 +29,13 @@ namespace Core.Tests
         {
             // G14: GG = 2000 is zone index 6 (1401-2100): S/V = dispersing surface/Vlordo = 100/1000 = 0.1 <= 0.2,
             // EPi limit interpolated between 1401 (21.3) and 2100 GG (34): 21.3 + 12.7*599/699 = 32.18312 kWh/m2 year,
-            // class E (31.5 <= 32.18312 < 44)
+            // the class follows the zone's own index Epi_mq, not the limit: no plant efficiency (eta 0) gives Q = 0, class A+
             csiComponent c = Start.Calculator(Start.Record);
             Start.AddObject(c, new csiElementoDisperdente(c)).Superficie = 100;
             csiZonaTermica z = Start.AddObject(c, new csiZonaTermica(c));
             z.GG = 2000; z.Apav = 100; z.Vlordo = 1000;
             Assert.Equal(32.18312, z.Epi_limite, 5);
-            Assert.Equal("E", z.Classe);
+            Assert.Equal("A+", z.Classe);
         }
     }
 }
