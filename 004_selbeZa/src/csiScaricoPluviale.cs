@@ -38,7 +38,6 @@ namespace selbeZa
                 {
                     if (!ExtStrings.existsString(s, _ListofRecapiti))
                     {
-                        setVar("Recapito", _ListofRecapiti[0]);
                         return _ListofRecapiti[0];
                     }
                     return s;
