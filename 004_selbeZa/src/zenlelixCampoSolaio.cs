@@ -272,7 +272,8 @@ namespace selbeZa
 
         public double getInclinazione(int dir)
         {
-            point3D[] pnts = null;
+            point3D[] pnts = loadCoords(0);
+            if (object.Equals(pnts, null) || pnts.Length < 2) return 0;
 
             if (dir == 0)//X
             {
@@ -370,8 +371,8 @@ namespace selbeZa
             coords = loadCoords(0);
             if (object.Equals(coords, null)) return pRet;
             
-            pRet.x = coords[0].x;
-            pRet.y = coords[0].y;
+            pRet.x = coords[0].x - getX(0);
+            pRet.y = coords[0].y - getY(0);
 
             if (coords.Length != 4) return pRet;
 
