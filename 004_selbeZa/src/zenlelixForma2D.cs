@@ -301,8 +301,7 @@ namespace selbeZa
             }
             else if (Tipo.Equals("Poligonale aperta"))
             {
-                double a = 1;
-                if (u == uSdM_L.cm) a = 100;
+                double a = SdM.Convert(uSdM_L.m, u, 1);
                 ret.AddRange(point2D.getList2D(Punti, a, a));
             }
       
@@ -377,7 +376,9 @@ namespace selbeZa
         /// </summary>
         public bool isAperta()
         {
-            if (Tipo.StartsWith("Circolare") || Tipo.Equals("Ovoidale") || Tipo.Equals("Scatolare"))
+            if (Tipo.StartsWith("Circolare") || Tipo.Equals("Ovoidale") || Tipo.StartsWith("Scatolare")
+                || Tipo.Equals("Poligonale chiusa") || Tipo.Equals("Rettangolare piena") || Tipo.Equals("Rettangolare cava")
+                || Tipo.Equals("Coassiale"))
                 return false;
             return true;
         }
