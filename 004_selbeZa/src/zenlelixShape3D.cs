@@ -221,7 +221,7 @@ namespace selbeZa
                     pz = z1;
                     points.Add(new point3D(px, py, pz));
                 }
-                int o = (j - 1) * 2 * (n + 1);
+                int o = points.Count - 2 * (n + 1);
                 for (int k = 1; k <= n; k++) faces.Add(new face3D(o + k, o + k + 1, o + n + 1 + k + 1, o + n + 1 + k, color, bShowEdge));
             }
         }
@@ -342,7 +342,8 @@ namespace selbeZa
                         foreach (Polygon q in p)
                         {
                             if (!q.isTriangle()) continue;
-                            int i0 = getPointIndex(q.vertici[0], Lzi[0]), i1 = getPointIndex(q.vertici[1], Lzi[1]), i2 = getPointIndex(q.vertici[2], Lzi[2]);
+                            int b0 = (getPointIndex(q.vertici[0], 0) - 1) % n, b1 = (getPointIndex(q.vertici[1], 0) - 1) % n, b2 = (getPointIndex(q.vertici[2], 0) - 1) % n;
+                            int i0 = getPointIndex(q.vertici[0], Lzi[b0]), i1 = getPointIndex(q.vertici[1], Lzi[b1]), i2 = getPointIndex(q.vertici[2], Lzi[b2]);
                             faces.Add(new face3D(i0, i1, i2, i0, color, bShowEdge));
                         }
                     }
