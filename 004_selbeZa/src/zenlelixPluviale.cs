@@ -300,7 +300,7 @@ namespace selbeZa
 
         public double calcQpluviale()
         {
-             return libf_QMeteoriche.calcQmaxPluviale(De, coeffRiemp, 0.25);
+             return libf_QMeteoriche.calcQmaxPluviale(De, csiParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.GradoRiempPluviali"), 0.25);
         }
         public double calcQimbocco()
         {
@@ -316,7 +316,7 @@ namespace selbeZa
             }
             if (h==0 || b==0 || s==0)
             {
-                  h = W; b = 1; s = 1;
+                  h = csiParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.Wimbocco"); b = 1; s = 1;
             }
             double Di = De;//diametro imbocco
             if (TipoImbocco.Equals("conico")) Di = Do;
