@@ -397,7 +397,9 @@ namespace selbeZa
         {
             if (filename.EndsWith(".xpwe"))
             {
-                Task t =saveXPWE(filename);
+                Task<bool> t =saveXPWE(filename);
+                if (!t.GetAwaiter().GetResult())
+                    throw new IOException("Impossibile salvare il file " + filename);
             }
             else if (filename.EndsWith(".csv") || filename.EndsWith(".txt"))
                 saveCSV(filename);
@@ -413,6 +415,7 @@ namespace selbeZa
             if (filename.EndsWith(".xpwe", StringComparison.OrdinalIgnoreCase))
             {
                 Task t =loadXPWE(filename);
+                t.GetAwaiter().GetResult();
             }
             else if (filename.EndsWith(".csv", StringComparison.OrdinalIgnoreCase) || filename.EndsWith(".txt", StringComparison.OrdinalIgnoreCase))
                 loadCSV(filename);
@@ -471,11 +474,11 @@ namespace selbeZa
             if (vect != null && vect.Length > 0)
             {
                 StreamWriter writer = new StreamWriter(filename);
-                writer.WriteLine("#Categoria;Tariffa;Articolo;Descrizione;UnMisura;Prezzo");
+                writer.WriteLine("#Categoria;Tariffa;Articolo;Descrizione;UnMisura;Prezzo;pQta");
                 foreach (csiObject elem in vect)
                 {
                     csiVoceElencoPrezzi el = elem as csiVoceElencoPrezzi;
-                    writer.WriteLine(el.Categoria + ";" + el.Tariffa + ";" + el.Articolo + ";" + el.Descrizione + ";" + el.UnMisura + ";" + ExtConvert.ToString(el.Prezzo));
+                    writer.WriteLine(el.Categoria + ";" + el.Tariffa + ";" + el.Articolo + ";" + el.Descrizione + ";" + el.UnMisura + ";" + ExtConvert.ToString(el.Prezzo) + ";" + ExtConvert.ToString(el.pQta));
                 }
                 writer.Close();
             }
