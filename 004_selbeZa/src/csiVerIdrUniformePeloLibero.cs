@@ -288,10 +288,14 @@ namespace selbeZa {
 						createSez();
 				double passo = 0.1;
 				csiVerIdrData.sez = sez;
-				for(double h = passo; h <= sez.getHTot(); h += passo) {
+				double hTot = sez.getHTot();
+				for(int i = 1; Math.Round(i * passo, 4) <= hTot; i++) {
+					double h = Math.Round(i * passo, 4);
 					double Q = sez.getQu(h, Pendenza / 100);
 					csiVerIdrData D = csiVerIdrData.add(component, h, Q, Pendenza);
 				}
+				if(hTot > 0 && hTot < passo)
+					csiVerIdrData.add(component, hTot, sez.getQu(hTot, Pendenza / 100), Pendenza);
 			}
 
 			#region /// PROPERTIES ///
