@@ -63,6 +63,11 @@ namespace selbeZa
 
             coords[0].x = X[0] - rif.x;
             coords[0].y = Y[0] - rif.y;
+            if (X.Length > 1 && Y.Length > 1)
+            {
+                coords[1].x = X[1] - rif.x;
+                coords[1].y = Y[1] - rif.y;
+            }
             saveCoords(mode, coords);
             return true;
             
