@@ -164,7 +164,7 @@ namespace selbeZa
         setVar("VolumeTrincea", BTrincea * LTrincea * zTrincea * nr);
         initCalc();
         for (int t = 1; t <= Durata; t++)
-        {//itera in secondi
+        {//itera in minuti
           double tS = t;
           Qin = calcQin(tS);//calcola idrogramma entrata
           Qinf = calcQinf();//calcola idrogramma uscita
@@ -198,14 +198,14 @@ namespace selbeZa
 
     /// <summary> Calcolo della portata in ingresso all'invaso
     /// </summary>
-    /// <param name="t">tempo in secondi</param>
+    /// <param name="t">tempo in minuti</param>
     /// <returns>portata in ingresso al nodo [mc/2]</returns>
     public override double calcQin(double t)
     {
       double Qin = 0;
       if (TipoQe.Contains("costante"))
       {Qin = Qe;
-        if (t > Te * 60) Qin = 0;
+        if (t > Te) Qin = 0;
       }
       else if (TipoQe.Contains("Legge"))
       { if (t <= Tp * 60)
