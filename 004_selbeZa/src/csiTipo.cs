@@ -464,12 +464,12 @@ namespace selbeZa
         }
         public override string getFilterImportData(int mode)
         {
-            return objectListName() + "File xml|*.xml";
+            return objectListName() + " File xml|*.xml";
         }
 
         public override string getFilterExportData(int mode)
         {
-            return objectListName() + "File xml|*.xml";
+            return objectListName() + " File xml|*.xml";
         }
         public override bool loadExternalData(string filename)
         {
