@@ -177,7 +177,7 @@ namespace selbeZa
 
         private csiLineaRF getLinea()
         {
-            return (csiLineaRF)component.getObject((int)csiApp.Types.cLIN, "Num", Linea.ToString());
+            return (csiLineaRF)component.getObject((int)csiApp.Types.cLIN, "Numero", Linea.ToString());
         }
         private double getLrs()
         {
