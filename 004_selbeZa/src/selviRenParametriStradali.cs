@@ -51,17 +51,7 @@ namespace selbeZa
             else if (Tipo.Equals(Strade._ListofTipoStrada[4]))
                 _ListofAmbito = Strade._ListofAmbitoStradaE;
 
-            Ambito = getListofAmbito()[0];
-        }
-
-        private String[] getListofAmbito()
-        {
-            String tipo = Tipo;
-            if (tipo.Equals(Strade._ListofTipoStrada[1])) return Strade._ListofAmbitoStradaB;
-            if (tipo.Equals(Strade._ListofTipoStrada[2])) return Strade._ListofAmbitoStradaC;
-            if (tipo.Equals(Strade._ListofTipoStrada[3])) return Strade._ListofAmbitoStradaD;
-            if (tipo.Equals(Strade._ListofTipoStrada[4])) return Strade._ListofAmbitoStradaE;
-            return Strade._ListofAmbitoStradaA;
+            Ambito = Strade.getListofAmbito(Tipo)[0];
         }
 
         private void onChangeAmbito()
@@ -86,7 +76,7 @@ namespace selbeZa
         [DisplayName("Ambito territoriale"), Description("Ambito territoriale"), Category(catStrada)]
         [TypeConverter(typeof(objStringConverter))]
         [Position(-1, 1, -1)]
-        public String Ambito { get { return getCheckString("Ambito", getListofAmbito()[0]); } set { setVar("Ambito", value); onChangeAmbito(); } }
+        public String Ambito { get { return getCheckString("Ambito", Strade.getListofAmbito(Tipo)[0]); } set { setVar("Ambito", value); onChangeAmbito(); } }
 
         [DisplayName("Tipo di strada"), Description("Tipo di strada di progetto"), Category(catStrada)]
         [TypeConverter(typeof(objStringConverter))]
@@ -132,7 +122,7 @@ namespace selbeZa
                 else if (context.PropertyDescriptor.Name.Equals("Ambito"))
                 {
                     selviRenParametriStradali obj = context.Instance as selviRenParametriStradali;
-                    return new TypeConverter.StandardValuesCollection(obj != null ? obj.getListofAmbito() : _ListofAmbito);
+                    return new TypeConverter.StandardValuesCollection(obj != null ? Strade.getListofAmbito(obj.Tipo) : _ListofAmbito);
                 }
 
                 return null;

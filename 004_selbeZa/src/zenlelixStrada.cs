@@ -110,17 +110,7 @@ namespace selbeZa
 			else if(Tipo.Equals(Strade._ListofTipoStrada[2])) _ListofAmbito = Strade._ListofAmbitoStradaC;
 			else if(Tipo.Equals(Strade._ListofTipoStrada[3])) _ListofAmbito = Strade._ListofAmbitoStradaD;
 			else if(Tipo.Equals(Strade._ListofTipoStrada[4])) _ListofAmbito = Strade._ListofAmbitoStradaE;
-			Ambito = getListofAmbito()[0];
-		}
-		
-		private string[] getListofAmbito()
-		{
-			string t = Tipo;
-			if(t.Equals(Strade._ListofTipoStrada[1])) return Strade._ListofAmbitoStradaB;
-			if(t.Equals(Strade._ListofTipoStrada[2])) return Strade._ListofAmbitoStradaC;
-			if(t.Equals(Strade._ListofTipoStrada[3])) return Strade._ListofAmbitoStradaD;
-			if(t.Equals(Strade._ListofTipoStrada[4])) return Strade._ListofAmbitoStradaE;
-			return Strade._ListofAmbitoStradaA;
+			Ambito = Strade.getListofAmbito(Tipo)[0];
 		}
 		
 		private void onChangeAmbito()
@@ -308,7 +298,7 @@ namespace selbeZa
 		[System.ComponentModel.TypeConverter(typeof(objStringConverter))]
 		public string Ambito
 		{
-			get { return getCheckString("Ambito", getListofAmbito()[0]); }
+			get { return getCheckString("Ambito", Strade.getListofAmbito(Tipo)[0]); }
 			set 
 			{ 
 				setVar("Ambito", value); 				
@@ -347,7 +337,7 @@ namespace selbeZa
 				else if (context.PropertyDescriptor.Name.Equals("Ambito"))
 				{
 					csiStrada s = context.Instance as csiStrada;
-					return new TypeConverter.StandardValuesCollection(s != null ? s.getListofAmbito() : _ListofAmbito);
+					return new TypeConverter.StandardValuesCollection(s != null ? Strade.getListofAmbito(s.Tipo) : _ListofAmbito);
 				}
 				else if (context.PropertyDescriptor.Name.Equals("Sensi"))
 					return new TypeConverter.StandardValuesCollection(Strade._ListofTipoSensiStrada);									
