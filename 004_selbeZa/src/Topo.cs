@@ -40,6 +40,10 @@ namespace selbeZa
         public static point2D calcCerchio3p(point2D A, point2D B, point2D C, out double Raggio)
         {
             Raggio = 0;
+            // punti allineati o coincidenti (seno dell'angolo in A nullo): nessun cerchio
+            double det = (B.x - A.x) * (C.y - A.y) - (B.y - A.y) * (C.x - A.x);
+            if (Math.Abs(det) <= 1e-9 * A.getDist(B) * A.getDist(C))
+                return null;
             point2D ret = new point2D();
 
             Matrix M = new Matrix(3, 3, 1);

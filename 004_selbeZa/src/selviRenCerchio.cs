@@ -277,13 +277,7 @@ namespace selbeZa
             point2D B = new point2D(EstB, NordB);
             point2D C = new point2D(EstC, NordC);
             double r = 0;
-            // punti allineati o coincidenti (seno dell'angolo in A nullo): nessun cerchio
-            double det = (B.x - A.x) * (C.y - A.y) - (B.y - A.y) * (C.x - A.x);
-            double lAB = Math.Sqrt((B.x - A.x) * (B.x - A.x) + (B.y - A.y) * (B.y - A.y));
-            double lAC = Math.Sqrt((C.x - A.x) * (C.x - A.x) + (C.y - A.y) * (C.y - A.y));
-            point2D P = null;
-            if (Math.Abs(det) > 1e-9 * lAB * lAC)
-                P = Topo.calcCerchio3p(A,B,C,out r);
+            point2D P = Topo.calcCerchio3p(A,B,C,out r);
 
             if(Equals(P,null)==false)
             {
