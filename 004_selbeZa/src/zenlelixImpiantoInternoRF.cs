@@ -208,9 +208,9 @@ namespace selbeZa
         {
             return ExtStrings.lookup(Cldi, _ListofCldi, _Cli);
         }
-        private int getUW()
+        private double getUW()
         {
-            return (int)ExtStrings.lookup(UW, _ListofUw, _Uw);
+            return ExtStrings.lookup(UW, _ListofUw, _Uw);
         }
         private double getKS3()
         {
@@ -218,7 +218,7 @@ namespace selbeZa
         }
         private double getKS4()
         {
-            return 1d / ExtStrings.lookup(UW, _ListofUw, _Uw);
+            return 1d / getUW();
         }
         /// <summary>
         /// Cpc - parte c 
