@@ -205,10 +205,7 @@ namespace selbeZa
         {
             get
             {
-                if (_ListofRecapiti != null)
-                    return getCheckString("Recapito2", _ListofRecapiti[0]);
-                else
-                    return "(non assegnato)";
+                return getCheckString("Recapito2", _ListofRecapiti);
             }
             set
             {
