@@ -311,7 +311,7 @@ namespace selbeZa
 		}
 
 		// Formula 3
-		public double percPersone() { return this.getR1nt() != 0 ? (double)R1nz / (double)this.getR1nt() : 0; }
+		public double percPersone() { int nt = this.getR1nt(); return nt != 0 ? (double)R1nz / (double)nt : 0; }
 
 		// Formula 4
 		public double percPresenza() { return (double)R1tz / 8760; }
