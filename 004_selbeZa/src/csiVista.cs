@@ -446,12 +446,7 @@ namespace selbeZa
 
         [TypeConverter(typeof(edsBooleanConverter))]
         [Description("Visualizza prorpietà estese"), Category("W) Visualizzazione")]
-        public bool ProprietàEstese { get {
-                string val = getVarS("ProprietàEstese");
-                if (val.Equals("") || val.Equals("0"))
-                    return false;
-                return getVarB("ProprietàEstese");
-            } set { setVar("ProprietàEstese", value); } }
+        public bool ProprietàEstese { get { return getVarB("ProprietàEstese"); } set { setVar("ProprietàEstese", value); } }
         public csiDataEditInfo(csiComponent component) : base(component)
         {
         }
