@@ -277,7 +277,6 @@ namespace selbeZa
             List<point2D> pCurva = new List<point2D>();
 
             string sP = getTipologia().getParameterS("CurvaPompa");
-            if (sP.Equals("") || sP.Equals("0")) return ("");
             String[] ss = sP.Split(new char[] { '#', ',' });
             for (int k = 1; k < ss.Length; k = k + 2)
             {
