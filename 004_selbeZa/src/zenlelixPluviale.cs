@@ -329,8 +329,6 @@ namespace selbeZa
 
         public double calcQmax()
         {
-            W=csiParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.Wimbocco");
-            coeffRiemp = csiParser.resolveD(component, "ImpiantoScaricoAcqueMeteoriche.GradoRiempPluviali");
             //trova tipologia (diametro)
             double qpluv = calcQpluviale();
             double qimbocco = calcQimbocco();
