@@ -59,8 +59,6 @@ namespace vdConverterInstall
             foreach (DirectoryInfo di in dir.GetDirectories())
             {
                 ClearFolder(di.FullName);
-                if (Directory.Exists(di.FullName))
-                    di.Delete();
             }
             // Runs only after all files and subfolders are gone, since deleting a non-empty
             // directory throws.
