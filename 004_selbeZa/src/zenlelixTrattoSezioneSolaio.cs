@@ -62,10 +62,12 @@ namespace selbeZa
 
 				csiSezioneSolaio sez = getSezione();
 
-				if (!Appoggio1.Equals("") && sez != null && component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio1) is csiProduct)
-					luce -= ((csiProduct)component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio1)).getTipologia().Forma2D.getLunghezza(uSdM_L.m) / 2.0;
-				if (!Appoggio2.Equals("") && sez != null && component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio2) is csiProduct)
-					luce -= ((csiProduct)component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio2)).getTipologia().Forma2D.getLunghezza(uSdM_L.m) / 2.0;
+				csiProduct app = !Appoggio1.Equals("") && sez != null ? component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio1) as csiProduct : null;
+				if (app != null)
+					luce -= app.getTipologia().Forma2D.getLunghezza(uSdM_L.m) / 2.0;
+				app = !Appoggio2.Equals("") && sez != null ? component.getObject((int)sez.getTipoAppoggio(), csiConst.Nome, Appoggio2) as csiProduct : null;
+				if (app != null)
+					luce -= app.getTipologia().Forma2D.getLunghezza(uSdM_L.m) / 2.0;
 
 				return setVarD(csiTag.LuceNetta, luce);
 			}
