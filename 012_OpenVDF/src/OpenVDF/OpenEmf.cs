@@ -938,11 +938,12 @@ namespace OpenVDF
                             if (plHatch == null)
                                 break;
                             vdPolyhatch lplHatch = (vdPolyhatch)plHatch.Clone(doc);
-                            updateCurrentFill(hdc, lplHatch, recordType == EmfPlusRecordType.EmfFillPath);
                             if (recordType == EmfPlusRecordType.EmfStrokePath)
                             {
                                 lplHatch.HatchProperties = new vdHatchProperties();
                             }
+                            else
+                                updateCurrentFill(hdc, lplHatch, recordType == EmfPlusRecordType.EmfFillPath);
                             updateCurrentPen(hdc, lplHatch);
                             AddFigure(lplHatch);
                             break;
@@ -1543,8 +1544,8 @@ namespace OpenVDF
             public Int32 nChars;
             public TextOptions fOptions;
             public Int32 iGraphicsMode;
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8)]
-            public byte[] values;
+            public float exScale;
+            public float eyScale;
             public IntPtr cString;
         }
 
