@@ -189,12 +189,7 @@ namespace vdRegTLB
       return null;
     }
 
-    public static void runcommand(string workdir, string FullPathCommandName, string parameters)
-    {
-      runcommandExitCode(workdir, FullPathCommandName, parameters);
-    }
-
-    private static int runcommandExitCode(string workdir, string FullPathCommandName, string parameters)
+    public static int runcommand(string workdir, string FullPathCommandName, string parameters)
     {
       try
       {
@@ -236,7 +231,7 @@ namespace vdRegTLB
       string strTemp = string.Format("AddGAC : FileName = {0}", AssemblyFullPath);
       Console.Out.WriteLine(strTemp);
       var nameonly = Path.GetFileNameWithoutExtension(filename);
-      int exitCode = runcommandExitCode(
+      int exitCode = runcommand(
         Path.GetDirectoryName(AssemblyFullPath),
         gacutilfullpath,
         "/i \"" + nameonly + ".dll\""
@@ -267,7 +262,7 @@ namespace vdRegTLB
       string strTemp = string.Format("RemoveGAC : FileName = {0}", AssemblyFullPath);
       Console.Out.WriteLine(strTemp);
       var nameonly = Path.GetFileNameWithoutExtension(filename);
-      int exitCode = runcommandExitCode(
+      int exitCode = runcommand(
         Path.GetDirectoryName(filename),
         gacutilfullpath,
         "/u \"" + nameonly + "\""
