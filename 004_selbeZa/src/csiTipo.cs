@@ -598,7 +598,7 @@ namespace selbeZa
                     if (!Object.Equals(cpars, null))
                     {
                         for (int j = 1; j <= cpars.Length; j++)
-                            writer.WriteLine(" <Parametro Nome=\"" + cpars[j - 1] + "\" Valore=\"" + o.getParameterS(cpars[j - 1]) + "\" />");
+                            writer.WriteLine(" <Parametro Nome=\"" + SecurityElement.Escape(cpars[j - 1]) + "\" Valore=\"" + SecurityElement.Escape(o.getParameterS(cpars[j - 1])) + "\" />");
                     }
                     writer.WriteLine("</Tipo>");
                     writer.WriteLine("");
