@@ -1,5 +1,5 @@
 // Stand-in for SpreadsheetLight's SLDocument (the library is not to be had here): only the members
-// that 001_Cmp2Xls calls. It keeps the sheets, cells, styles and column widths in memory and SaveAs
+// that Cmp2Xls calls. It keeps the sheets, cells, styles and column widths in memory and SaveAs
 // writes them as a real .xlsx workbook through DocumentFormat.OpenXml.
 namespace SpreadsheetLight
 {

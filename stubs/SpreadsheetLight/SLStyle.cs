@@ -1,5 +1,5 @@
 // Stand-in for SpreadsheetLight's SLStyle (the library is not to be had here): only the members
-// that 001_Cmp2Xls calls. It holds the cell format that SLDocument writes through DocumentFormat.OpenXml.
+// that Cmp2Xls calls. It holds the cell format that SLDocument writes through DocumentFormat.OpenXml.
 namespace SpreadsheetLight
 {
     using DocumentFormat.OpenXml.Spreadsheet;

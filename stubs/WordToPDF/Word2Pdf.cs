@@ -1,5 +1,5 @@
 // Stand-in for WordToPDF.Word2Pdf (Word automation, not to be had here): only the members that
-// 011_doc2pdf calls. Word2PdfCOnversion hands the conversion on to LibreOffice
+// doc2pdf calls. Word2PdfCOnversion hands the conversion on to LibreOffice
 // (`libreoffice --headless --convert-to pdf`, Debian package libreoffice-writer-nogui).
 namespace WordToPDF
 {

@@ -62,7 +62,7 @@ using selbeZa.core;
 
 
 namespace selbeZa {
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiUtenzaGas : csiFlowTerminal, ICsiNodoImpianto {
         private const string catACS = "C) ACS";
         private const string catElettrico = "E) Alimentazione";

@@ -8,7 +8,7 @@ using System.Drawing.Design;
 namespace selbeZa
 {
 
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiDiramazioneGas : csiDiramazioneImpianto
     {
         private const string catRaccordi = "C.2) Raccordi";
@@ -388,7 +388,7 @@ namespace selbeZa
     }
 #endif
 
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiRaccordoGas : csiRaccordoImpianto
     {
 
@@ -452,7 +452,7 @@ namespace selbeZa
     }
 #endif
 
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiValvolaGAS : csiValvolaImpianto
     {
         public csiValvolaGAS(csiComponent component) :
@@ -590,7 +590,7 @@ namespace selbeZa
         }
 
     }
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiCanalePluviale :
     csiDistributionFlowElement, ICsiTrattoImpianto
     {

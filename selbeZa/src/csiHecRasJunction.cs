@@ -310,7 +310,7 @@ namespace selbeZa
     }
 
 
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiHECRASOptions : csiObject
     {
         private const string catGeneral = "A) General";
@@ -387,7 +387,7 @@ namespace selbeZa
     }
 #endif
 
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiHECRASProject : csiObject
     {
         private string filenameRpt;

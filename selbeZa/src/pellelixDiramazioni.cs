@@ -542,7 +542,7 @@ namespace selbeZa
     }
 
    
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiDiramazioneScarico : csiDiramazioneImpianto
     {
         public csiDiramazioneScarico(csiComponent component)
@@ -869,7 +869,7 @@ namespace selbeZa
 
 
 
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiDiramazioneVentilazioneSecondaria : csiElement
     {
         public csiDiramazioneVentilazioneSecondaria(csiComponent component)

@@ -10,7 +10,7 @@ namespace  selbeZa
 {
 #region edsConvertor
 
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
 	public class edsMultilineStringConverter: StringConverter 
 	{
 
@@ -29,7 +29,7 @@ namespace  selbeZa
 	}
 #endif
 
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     /// <summary>
     /// Double converter showing at most 2 decimal digits.
     /// </summary>
@@ -67,7 +67,7 @@ namespace  selbeZa
     #endregion
 
     #region swapData
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiSwapData
     {
         public string title;
@@ -78,7 +78,7 @@ namespace  selbeZa
 
 
     #region tipologie
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class edsForma2DEditor : UITypeEditor
     {
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
@@ -103,7 +103,7 @@ namespace  selbeZa
     }
 #endif
 
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class edsForma3DEditor : UITypeEditor
     {
         public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)

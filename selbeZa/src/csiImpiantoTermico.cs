@@ -9,7 +9,7 @@ using selbeZa.core;
 
 namespace selbeZa
 {
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiDiramazioneTermico : csiDiramazioneImpianto
     {
         public static string[] _ListofTipo =
@@ -571,7 +571,7 @@ namespace selbeZa
     }
 #endif
 
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiCollettoreTermico : csiCollettoreImpianto
     {
 

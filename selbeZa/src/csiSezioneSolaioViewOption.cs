@@ -7,7 +7,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-#if DUPLICATE_OF_004
+#if DUPLICATE_IN_SELBEZA
     public class csiTrattoSezioneSolaioLC : csiTrattoSezioneSolaio
     {
         public csiTrattoSezioneSolaioLC(csiComponent component) : base(component)
