@@ -110,7 +110,7 @@ namespace pririZo
             if (exp_CalcoloFognatura)
             {
                 Excel.AddWorksheet(doc, "Calcolo");
-                selviRenoloReteFognatura cf = (selviRenoloReteFognatura)component.getObject(3134, 1);
+                csiCalcoloReteFognatura cf = (csiCalcoloReteFognatura)component.getObject(3134, 1);
                 if (cf != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -487,7 +487,7 @@ namespace pririZo
             if (exp_CalcoloAcquedotto)
             {
                 Excel.AddWorksheet(doc, "Calcolo");
-                selviRenoloReteFognatura cf = (selviRenoloReteFognatura)component.getObject(3134, 1);
+                csiCalcoloReteFognatura cf = (csiCalcoloReteFognatura)component.getObject(3134, 1);
                 if (cf != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;

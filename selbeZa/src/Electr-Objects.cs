@@ -1,8 +1,8 @@
 /*
  * Three property-sheet calculators share one pattern: each input property reads and writes a named
  * variable through the base class (`getVar*`/`setVar`), and `recalc` turns the current inputs into
- * read-only result variables shown on the same sheet. `selviRenCorrugato` and `selviRenDVLinea`
- * recompute on every call by passing their inputs to `libf_Electr`. `selviRenFotovoltaico` clears
+ * read-only result variables shown on the same sheet. `csiCalcCorrugato` and `csiCalcDVLinea`
+ * recompute on every call by passing their inputs to `libf_Electr`. `csiCalcFotovoltaico` clears
  * its results on most edits and fills them only on the `@calc` request, from the yearly and
  * monthly figures returned by `PVCalc.Service`. Nested `StringConverter` classes turn string
  * properties into fixed drop-down lists. Defaults are applied in `init`, which only some
@@ -18,7 +18,7 @@ namespace selbeZa
     /// Computes a minimum corrugated conduit diameter from the number of cables, the cable
     /// cross-section and a flag for bends or longer runs, and stores it in `Dmin`.
     /// </summary>
-    public class selviRenCorrugato : selviRenObject
+    public class csiCalcCorrugato : csiCalcObject
     {
         public const string catGenerale = "A) Generale";
 
@@ -26,11 +26,11 @@ namespace selbeZa
         /// This constructor does not call `init`, so `NumCavi` keeps whatever is stored, possibly
         /// 0, until `init` is called separately.
         /// </summary>
-        public selviRenCorrugato(csiComponent component) : base(component, 0)
+        public csiCalcCorrugato(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenCorrugato(csiComponent component, int index) : base(component, index)
+        public csiCalcCorrugato(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -39,7 +39,7 @@ namespace selbeZa
         /// With `bInit` false the object is built without defaults, for example when the stored
         /// values are to be loaded afterwards.
         /// </summary>
-        public selviRenCorrugato(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcCorrugato(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -160,21 +160,21 @@ namespace selbeZa
     /// percentage by querying `PVCalc.Service`, then exposes the yearly total and twelve monthly
     /// values in the Produzione category.
     /// </summary>
-    public class selviRenFotovoltaico : selviRenObject
+    public class csiCalcFotovoltaico : csiCalcObject
     {
         public const string catCalcolo = "C) Calcolo";
         public const string catProduzione = "P) Produzione";
 
-        public selviRenFotovoltaico(csiComponent component) : base(component, 0)
+        public csiCalcFotovoltaico(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenFotovoltaico(csiComponent component, int index) : base(component, index)
+        public csiCalcFotovoltaico(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public selviRenFotovoltaico(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcFotovoltaico(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -554,21 +554,21 @@ namespace selbeZa
     /// cross-section, length, frequency and power factor, and gives it both in volts and as a
     /// percentage of the nominal voltage.
     /// </summary>
-    public class selviRenDVLinea : selviRenObject
+    public class csiCalcDVLinea : csiCalcObject
     {
         public const string catGenerale = "A) Generale";
         public const string catCalcolo = "C) Calcolo";
 
-        public selviRenDVLinea(csiComponent component) : base(component, 0)
+        public csiCalcDVLinea(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenDVLinea(csiComponent component, int index) : base(component, index)
+        public csiCalcDVLinea(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public selviRenDVLinea(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcDVLinea(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }

@@ -1,6 +1,6 @@
 namespace selbeZa
 {
-    internal interface ISelviRen
+    internal interface ICsiCalc
     {
         void csiSetData(string jsonData);
         void selbeZa(string jsonCmd);

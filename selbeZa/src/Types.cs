@@ -173,7 +173,7 @@ namespace selbeZa
         OldAcqNet = -4,
         OldDefNet = -28
     };
-    public enum selviRenAction
+    public enum csiCalcAction
     {
         ot_VerificaIdraulica = 1001,
         ot_CheckVerificaIdraulica = 1002,

@@ -6,7 +6,7 @@ namespace selbeZa
     /// <summary>
     /// Caratteristiche dei tronchi idraulici
     /// </summary>
-    public class VerIdr : ISelviRen
+    public class VerIdr : ICsiCalc
     {
         // precisione dimensioni sezione
         const double PREC = 0.000001;

@@ -25,7 +25,7 @@ namespace selbeZa
             registerObject(new csiAnalisiReteAcquedotto(this));
             registerObject(new csiComputoReteAcquedotto(this));
             registerObject(new csiGeneraAcquedotto(this));
-            registerObject(new selviRenoloReteAcquedotto(this));
+            registerObject(new csiCalcoloReteAcquedotto(this));
             registerObject(new valdaTroManagerReteAcquedotto(this));
 
             if (!Object.Equals(wizardData, null)) wizardData = null;
@@ -60,7 +60,7 @@ namespace selbeZa
                 case 3170: o = new csiAnalisiReteAcquedotto(this, index, bInit); break;
                 case 3172: o = new csiComputoReteAcquedotto(this, index); break;
                 case 3123: o = new csiGeneraAcquedotto(this, index); break;
-                case 3132: o = new selviRenoloReteAcquedotto(this, index); break;
+                case 3132: o = new csiCalcoloReteAcquedotto(this, index); break;
                 case 296: o = new valdaTroManagerReteAcquedotto(this, index); break;
                 default: o = base.getObject(ot_type, index, bInit); break;
             }

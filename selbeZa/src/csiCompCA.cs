@@ -1,6 +1,6 @@
 /*
  * Defines property-grid components for rectangular reinforced-concrete sections: one class holding
- * geometry and reinforcement, and four checks built on selviRenRettCA. Each class reads and stores
+ * geometry and reinforcement, and four checks built on csiCalcRettCA. Each class reads and stores
  * its inputs and results by name through getVarD, getVarS and setVar. A check's recalc builds a
  * new sezRettCA from Base, Altezza and the tensile and compressed steel areas. It then sets
  * material values and covers on sezStructCA, runs one calculation and writes the results back with
@@ -21,21 +21,21 @@ namespace selbeZa
     /// Holds section geometry, the two covers and the two reinforcement objects. setDefault seeds a
     /// 30 by 60 section with a cover of 3 on each face, in the cm units the SdM attributes declare.
     /// </summary>
-    public class selviRenSezTCA : selviRenVerCA
+    public class csiCalcSezTCA : csiCalcVerCA
     {
         // *************************************************************
         //                   Constructor
         // *************************************************************
-        public selviRenSezTCA(csiComponent component)
+        public csiCalcSezTCA(csiComponent component)
             : base(component, 0)
         {
 
         }
-        public selviRenSezTCA(csiComponent component, int index)
+        public csiCalcSezTCA(csiComponent component, int index)
             : base(component, index)
         {
         }
-        public selviRenSezTCA(csiComponent component, int index, bool bInit)
+        public csiCalcSezTCA(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -225,21 +225,21 @@ namespace selbeZa
     /// of the section without tensile concrete, the steel stress, the first-cracking moment, the
     /// mean crack spacing, the mean steel strain and the crack width.
     /// </summary>
-    public class selviRenSLERettCAFE : selviRenRettCA
+    public class csiCalcSLERettCAFE : csiCalcRettCA
     {
         // *************************************************************
         //                   Constructor
         // *************************************************************
-        public selviRenSLERettCAFE(csiComponent component)
+        public csiCalcSLERettCAFE(csiComponent component)
             : base(component, 0)
         {
 
         }
-        public selviRenSLERettCAFE(csiComponent component, int index)
+        public csiCalcSLERettCAFE(csiComponent component, int index)
             : base(component, index)
         {
         }
-        public selviRenSLERettCAFE(csiComponent component, int index, bool bInit)
+        public csiCalcSLERettCAFE(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -487,21 +487,21 @@ namespace selbeZa
     /// Serviceability stress check under the applied moment: it reports the neutral axis depth, the
     /// concrete stress, and the tensile and compressed steel stresses.
     /// </summary>
-    public class selviRenSLERettCAFS : selviRenRettCA
+    public class csiCalcSLERettCAFS : csiCalcRettCA
     {
         // *************************************************************
         //                   Constructor
         // *************************************************************
-        public selviRenSLERettCAFS(csiComponent component)
+        public csiCalcSLERettCAFS(csiComponent component)
             : base(component, 0)
         {
 
         }
-        public selviRenSLERettCAFS(csiComponent component, int index)
+        public csiCalcSLERettCAFS(csiComponent component, int index)
             : base(component, index)
         {
         }
-        public selviRenSLERettCAFS(csiComponent component, int index, bool bInit)
+        public csiCalcSLERettCAFS(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -671,21 +671,21 @@ namespace selbeZa
     /// Ultimate bending check: runs the section's SLU routine for the applied moment and reports
     /// the neutral axis, the ultimate moment and the safety factor.
     /// </summary>
-    public class selviRenSLURettCAFS : selviRenRettCA
+    public class csiCalcSLURettCAFS : csiCalcRettCA
     {
         // *************************************************************
         //                   Constructor
         // *************************************************************
-        public selviRenSLURettCAFS(csiComponent component)
+        public csiCalcSLURettCAFS(csiComponent component)
             : base(component, 0)
         {
 
         }
-        public selviRenSLURettCAFS(csiComponent component, int index)
+        public csiCalcSLURettCAFS(csiComponent component, int index)
             : base(component, index)
         {
         }
-        public selviRenSLURettCAFS(csiComponent component, int index, bool bInit)
+        public csiCalcSLURettCAFS(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }
@@ -701,7 +701,7 @@ namespace selbeZa
         {
             base.setDefault();
 
-            // Seeds the same default geometry and covers as selviRenSezTCA.
+            // Seeds the same default geometry and covers as csiCalcSezTCA.
             Base = 30;
             Altezza = 60;
             c = 3;
@@ -842,7 +842,7 @@ namespace selbeZa
     /// Shear check for the applied axial load: computes the resistance without shear reinforcement
     /// and, when stirrups are given, the resistance with them.
     /// </summary>
-    public class selviRenSLURettCAT : selviRenRettCA
+    public class csiCalcSLURettCAT : csiCalcRettCA
     {
         // *************************************************************
         //                   private member
@@ -852,16 +852,16 @@ namespace selbeZa
         // *************************************************************
         //                   Constructor
         // *************************************************************
-        public selviRenSLURettCAT(csiComponent component)
+        public csiCalcSLURettCAT(csiComponent component)
             : base(component, 0)
         {
 
         }
-        public selviRenSLURettCAT(csiComponent component, int index)
+        public csiCalcSLURettCAT(csiComponent component, int index)
             : base(component, index)
         {
         }
-        public selviRenSLURettCAT(csiComponent component, int index, bool bInit)
+        public csiCalcSLURettCAT(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
         }

@@ -865,8 +865,6 @@ namespace selbeZa {
         public void registerObject(string typename, bool bCheckSingle) {
             try {
                 Type type = System.Type.GetType("selbeZa.csi" + typename);
-                if (type == null && typename.StartsWith("Calc"))   // calculators: csiCalc* spelt selviRen*
-                    type = System.Type.GetType("selbeZa.selviRen" + typename.Substring(4));
                 if (type == null && typename.StartsWith("Param"))   // csiParam* spelt obbeLia*
                     type = System.Type.GetType("selbeZa.obbeLia" + typename.Substring(5));
                 if (type != null) {

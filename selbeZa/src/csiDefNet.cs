@@ -18,7 +18,7 @@ namespace selbeZa
         private csiObject[] areeColanti = null;
         private csiObject[] canali = null;
         private csiLeggePioggia lp = null;
-        private selviRenoloReteDeflusso calcOptions = null;
+        private csiCalcoloReteDeflusso calcOptions = null;
         private csiSwmmOptions swmmOptions = null;
         private csiSimulazioneReteDeflusso simulOptions = null;
         private string curRainGage = "";
@@ -36,9 +36,9 @@ namespace selbeZa
             registerObject(new csiReteDeflusso(this));
             registerObject(new csiSollevamento(this), "Materiali.apparecchiature.pompe", "Sollevamento");
             registerObject(new csiScaricatore(this), "Manufatti.scaricatori", "Scolmatore");
-            registerObject(new selviRenoloReteDeflusso(this));
+            registerObject(new csiCalcoloReteDeflusso(this));
             registerObject(new csiLeggePioggia(this));
-            registerObject(new selviRenoloReteDeflusso(this));
+            registerObject(new csiCalcoloReteDeflusso(this));
             registerObject(new csiAnalisiReteDeflusso(this));
             registerObject(new csiProgettoReteDeflusso(this));
             registerObject(new csiComputoReteDeflusso(this));
@@ -87,7 +87,7 @@ namespace selbeZa
                     o = new csiLeggePioggia(this, index);
                     break;
                 case (int)csiObjectType.CalcoloReteDeflusso:
-                    o = new selviRenoloReteDeflusso(this, index);
+                    o = new csiCalcoloReteDeflusso(this, index);
                     break;
                 case (int)csiObjectType.VerificaReteDeflusso:
                     o = new csiAnalisiReteDeflusso(this, index);
@@ -185,9 +185,9 @@ namespace selbeZa
             return (csiReteDeflusso)getObject((int)csiObjectType.ReteDeflusso, 1);
         }
 
-        public selviRenoloReteDeflusso getCalcoloRete()
+        public csiCalcoloReteDeflusso getCalcoloRete()
         {
-            return (selviRenoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
+            return (csiCalcoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
         }
 
         public string getNomeRete()
@@ -260,7 +260,7 @@ namespace selbeZa
         {
             territorio = (csiTerritorio)getTerritorio();
             rete = getRete();
-            selviRenoloReteDeflusso calcolo = getCalcoloRete();
+            csiCalcoloReteDeflusso calcolo = getCalcoloRete();
             csiLeggePioggia legpio = (csiLeggePioggia)getObject((int)csiObjectType.LeggePioggia, 1);
             clearMessages();
             string filename = path + "\\territorio.txt";
@@ -307,7 +307,7 @@ namespace selbeZa
         private SWMM makeModelSWMM()
         {
             territorio = (csiTerritorio)getTerritorio();
-            calcOptions = (selviRenoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
+            calcOptions = (csiCalcoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
             simulOptions = (csiSimulazioneReteDeflusso)getObject((int)csiObjectType.SimulazioneReteDeflusso, 1);
             swmmOptions = (csiSwmmOptions)getObject((int)csiObjectType.SwmmOptions, 1);
             areeColanti = getObjects((int)csiObjectType.AreaColante);
@@ -610,7 +610,7 @@ namespace selbeZa
         private HECRAS makeModelHECRAS()
         {
             territorio = (csiTerritorio)getTerritorio();
-            calcOptions = (selviRenoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
+            calcOptions = (csiCalcoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
             simulOptions = (csiSimulazioneReteDeflusso)getObject((int)csiObjectType.SimulazioneReteDeflusso, 1);
             hecrasPlan = (csiHecRasPlan)getObject((int)csiObjectType.HecRasPlan, 1);
             hecrasSteadyFlow = (csiHecRasSteadyFlow)getObject((int)csiObjectType.HecRasSteadyFlow, 1);
@@ -809,7 +809,7 @@ namespace selbeZa
             }
             clearMessages();
             addMessage("#PARAMETRI DELLA RETE");
-            selviRenoloReteDeflusso calcoloRete = (selviRenoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
+            csiCalcoloReteDeflusso calcoloRete = (csiCalcoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
             if (Object.Equals(calcoloRete, null)) return null;
             int nch = getDataCount((int)csiObjectType.Canale);
             if (nch == 0)

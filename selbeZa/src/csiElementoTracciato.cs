@@ -661,7 +661,7 @@ namespace selbeZa
                 // The values of A and Raggio are copied into the calculator object before its
                 // editor opens. When no calculator exists, nothing opens, but the action still
                 // counts as handled.
-                selviRenClotoide o_calc = (selviRenClotoide)component.getObject(3296, 1);
+                csiCalcClotoide o_calc = (csiCalcClotoide)component.getObject(3296, 1);
                 if (o_calc != null)
                 {
                     o_calc.A = this.A;

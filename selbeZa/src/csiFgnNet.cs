@@ -32,7 +32,7 @@ namespace selbeZa
             registerObject(new csiSwmmRainGage(this));
             registerObject(new csiGeneraFognatura(this));
             registerObject(new csiGeneraPozzetti(this));
-            registerObject(new selviRenoloReteFognatura(this));
+            registerObject(new csiCalcoloReteFognatura(this));
             registerObject(new valdaTroManagerReteFognatura(this));
 
             if (!Object.Equals(wizardData, null)) wizardData = null;
@@ -69,7 +69,7 @@ namespace selbeZa
                 case 1003: o = new csiSwmmRainGage(this, index); break;
                 case 3120: o = new csiGeneraFognatura(this, index); break;
                 case 3175: o = new csiGeneraPozzetti(this, index); break;
-                case 3134: o = new selviRenoloReteFognatura(this, index); break;
+                case 3134: o = new csiCalcoloReteFognatura(this, index); break;
                 case 6018: o = new valdaTroManagerReteFognatura(this, index); break;
                 default: o = base.getObject(ot_type, index, bInit); break;
             }

@@ -307,7 +307,7 @@ namespace selbeZa
         {
             if (varname.Equals("Carlim"))
             {
-                selviRenQlim c = (selviRenQlim)component.getObject(3292, 1);
+                csiCalcQlim c = (csiCalcQlim)component.getObject(3292, 1);
                 if (!object.Equals(c, null))
                 {
                     c.Formula = "Terzaghi";
@@ -362,7 +362,7 @@ namespace selbeZa
 
         public void verificaQlim()
         {
-            selviRenQlim c = (selviRenQlim)component.getObject(3292, 1);
+            csiCalcQlim c = (csiCalcQlim)component.getObject(3292, 1);
             if (c != null)
             {
                 c.Formula = "Terzaghi";
@@ -507,7 +507,7 @@ namespace selbeZa
             }
             else if (key.Equals("Carico limite"))
             {
-                selviRenQlim c = (selviRenQlim)component.getObject(3292, 1);
+                csiCalcQlim c = (csiCalcQlim)component.getObject(3292, 1);
                 if (!object.Equals(c, null))
                 {
                     c.Formula = "Terzaghi";

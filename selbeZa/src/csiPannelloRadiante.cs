@@ -439,7 +439,7 @@ namespace selbeZa
             string itemName = component.getCommandKey(getCommands(), action);
             if (itemName.Equals("Dimensiona"))
             {//dimensionamento
-                selviRenPannelloRadiante cal = (selviRenPannelloRadiante)component.getObject(3288, 1);
+                csiCalcPannelloRadiante cal = (csiCalcPannelloRadiante)component.getObject(3288, 1);
                 if (cal != null)
                 {
                     cal.Qamb = Qfab;
@@ -453,7 +453,7 @@ namespace selbeZa
             }
             else if (itemName.Equals("Carico termico"))
             {//carico termico
-                selviRenCarichiTermici cal = (selviRenCarichiTermici)component.getObject(3286, 1);
+                csiCalcCarichiTermici cal = (csiCalcCarichiTermici)component.getObject(3286, 1);
                 if (cal != null)
                 {
                     csiActionCommand ac = new csiActionCommand(component, this);

@@ -122,9 +122,9 @@ namespace selbeZa
             component.registerObject(new csiSezioneVerificaSolaioAcciaioSLE(component));
             component.registerObject(new csiSezioneVerificaSolaioAcciaioFUOCO(component));
             component.registerObject(new csiTrattoSezioneSolaio(component));
-            component.registerObject(new selviRenAzioniVento(component));
-            component.registerObject(new selviRenAzioniSisma(component));
-            component.registerObject(new selviRenAzioniNeve(component));
+            component.registerObject(new csiCalcAzioniVento(component));
+            component.registerObject(new csiCalcAzioniSisma(component));
+            component.registerObject(new csiCalcAzioniNeve(component));
             csiTrattoSezioneSolaio.specialized_parent = 595;
         }
 
@@ -141,9 +141,9 @@ namespace selbeZa
                 case 631: obj = new csiSezioneVerificaSolaioAcciaioSLE(component, index, bInit); break;
                 case 593: obj = new csiSezioneVerificaSolaioAcciaioFUOCO(component, index, bInit); break;
                 case 462: obj = new csiTrattoSezioneSolaio(component, index); break;
-                case 3273: obj = new selviRenAzioniVento(component, index); break;
-                case 3275: obj = new selviRenAzioniSisma(component, index); break;
-                case 3274: obj = new selviRenAzioniNeve(component, index); break;
+                case 3273: obj = new csiCalcAzioniVento(component, index); break;
+                case 3275: obj = new csiCalcAzioniSisma(component, index); break;
+                case 3274: obj = new csiCalcAzioniNeve(component, index); break;
                 case 136: obj = new csiCarico(component, index); break;
                 case 199: obj = new csiCaricoElementare(component, index); break;
                 default:

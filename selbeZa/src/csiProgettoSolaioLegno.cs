@@ -60,9 +60,9 @@ namespace selbeZa
 
             component.registerObject(new csiTrattoSezioneSolaio(component));
 
-            component.registerObject(new selviRenAzioniVento(component));
-            component.registerObject(new selviRenAzioniSisma(component));
-            component.registerObject(new selviRenAzioniNeve(component));
+            component.registerObject(new csiCalcAzioniVento(component));
+            component.registerObject(new csiCalcAzioniSisma(component));
+            component.registerObject(new csiCalcAzioniNeve(component));
 
         }
         public static csiObject getObject(csiComponent component, int ot_type, int index, bool bInit)
@@ -95,14 +95,14 @@ namespace selbeZa
                 case csiTrattoSezioneSolaio.ot_Type:
                     obj = new csiTrattoSezioneSolaio(component, index);
                     break;
-                case selviRenAzioniVento.ot_Type:
-                    obj = new selviRenAzioniVento(component, index);
+                case csiCalcAzioniVento.ot_Type:
+                    obj = new csiCalcAzioniVento(component, index);
                     break;
-                case selviRenAzioniSisma.ot_Type:
-                    obj = new selviRenAzioniSisma(component, index);
+                case csiCalcAzioniSisma.ot_Type:
+                    obj = new csiCalcAzioniSisma(component, index);
                     break;
-                case selviRenAzioniNeve.ot_Type:
-                    obj = new selviRenAzioniNeve(component, index);
+                case csiCalcAzioniNeve.ot_Type:
+                    obj = new csiCalcAzioniNeve(component, index);
                     break;
                 case csiCarico.ot_Type:
                     obj = new csiCarico(component, index);

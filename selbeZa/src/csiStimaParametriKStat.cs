@@ -5,7 +5,7 @@ using System.Data;
 
 namespace selbeZa
 {
-    public class csiStimaParametriKStat : selviRenObject
+    public class csiStimaParametriKStat : csiCalcObject
     {
         // Liste
         #region csiLists

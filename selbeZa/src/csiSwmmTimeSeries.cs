@@ -28,7 +28,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Unlike the three-argument constructor of selviRenSollevamentoFogna, this one never calls
+        /// Unlike the three-argument constructor of csiCalcSollevamentoFogna, this one never calls
         /// init, whatever bInit holds.
         /// </summary>
         public csiSwmmTimeSeries(csiComponent component, int index, bool bInit)

@@ -443,7 +443,7 @@ namespace selbeZa
     {
         public const int csiCombinazioneCaricoGEO_code = 140;
         public const int csiStimaParametriKStat_code = 3285;
-        public const int selviRenTiranti_code = 3280;
+        public const int csiCalcTiranti_code = 3280;
     }
 
     public static class csiObjectsType
@@ -603,9 +603,9 @@ namespace selbeZa
     public static class e_xom
     {
         public const int csiUserPnt = 6200;
-        public const int selviRenPothenot = 6051;
-        public const int selviRenTriangolo = 6053;
-        public const int selviRenTrilaterazione = 6054;
+        public const int csiCalcPothenot = 6051;
+        public const int csiCalcTriangolo = 6053;
+        public const int csiCalcTrilaterazione = 6054;
     }
 
     public static class edsCsiType
@@ -724,7 +724,7 @@ namespace selbeZa
         public const int csiCombinazioneGEO = 140;
         public const int csiSondaggio = 175;
         public const int csiStratoTerreno = 134;
-        public const int selviRenQlim = 3292;
+        public const int csiCalcQlim = 3292;
     }
 
     public static class typeObject

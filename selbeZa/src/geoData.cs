@@ -116,4 +116,4 @@ namespace selbeZa
         return "";
     } // getITRegionByProv
   } // GeoData
-} // selviRen
+} // selbeZa

@@ -83,7 +83,7 @@ namespace selbeZa
         public double Q;
         public double Qlim;
 
-        // azione del comando di verifica statica degli oggetti (csiActionCommand.action), dopo le azioni delle verifiche idrauliche (selviRenAction)
+        // azione del comando di verifica statica degli oggetti (csiActionCommand.action), dopo le azioni delle verifiche idrauliche (csiCalcAction)
         public enum enAction
         {
             eaVerificaStatica = 1003

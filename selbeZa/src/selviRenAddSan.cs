@@ -2,15 +2,15 @@ using System;
 using System.ComponentModel;
 
 namespace selbeZa {
-    public class selviRenAddSan : selviRenObject {
+    public class csiCalcAddSan : csiCalcObject {
         private const string catApp = "B) Apparecchi sanitari";
         private const string catDirFredda = "C.1) Diramazione acqua fredda";
         private const string catDirCalda = "C.2) Diramazione acqua calda";
         private const string catDirFC = "C.3) Diramazione acqua fredda + calda";
 
-        public selviRenAddSan(csiComponent component) : base(component, 0) { init(); }
-        public selviRenAddSan(csiComponent component, int index) : base(component, index) { init(); }
-        public selviRenAddSan(csiComponent component, int index, bool bInit) : base(component, index) {
+        public csiCalcAddSan(csiComponent component) : base(component, 0) { init(); }
+        public csiCalcAddSan(csiComponent component, int index) : base(component, index) { init(); }
+        public csiCalcAddSan(csiComponent component, int index, bool bInit) : base(component, index) {
             if (bInit) init();
         }
         public override void init() {

@@ -4,24 +4,24 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class selviRenAutoclave : selviRenObject
+    public class csiCalcAutoclave : csiCalcObject
     {
         #region METODI DI CLASSE
         public const string catImpianto = "B) Impianto";
         public const string catPompaggio = "C) Gruppo di pompaggio";
         public const string catAutoclave = "D) Autoclave";
 
-        public selviRenAutoclave(csiComponent component)
+        public csiCalcAutoclave(csiComponent component)
             : base(component, 0)
         {
             init();
         }
-        public selviRenAutoclave(csiComponent component,int index)
+        public csiCalcAutoclave(csiComponent component,int index)
             : base(component,index)
         {
             init();
         }
-        public selviRenAutoclave(csiComponent component, int index, bool bInit)
+        public csiCalcAutoclave(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -67,7 +67,7 @@ namespace selbeZa
         [RangeAttribute("[10;100]")]
         [DisplayName("Pressione acquedotto")]
         [Description("Pressione dall'acquedotto")]
-        [Category(selviRenAutoclave.catImpianto)]
+        [Category(csiCalcAutoclave.catImpianto)]
         public double Pa
         {
             get { return getVarD("Pa"); }
@@ -77,7 +77,7 @@ namespace selbeZa
         [RangeAttribute("[0;100]")]
         [DisplayName("Perdite di carico")]
         [Description("Perdite di carico nel tratto di monte")]
-        [Category(selviRenAutoclave.catImpianto)]
+        [Category(csiCalcAutoclave.catImpianto)]
         public double DY
         {
             get { return getVarD("DY"); }
@@ -86,7 +86,7 @@ namespace selbeZa
         [SdMAttribute(uSdM.mca, uSdM.mca)]
         [DisplayName("Pressione a monte pompa")]
         [Description("Pressione a monte della pompa")]
-        [Category(selviRenAutoclave.catImpianto)]
+        [Category(csiCalcAutoclave.catImpianto)]
         public double Pmonte
         {
             get { return setVarD("Pmonte", Pa-DY); }
@@ -97,7 +97,7 @@ namespace selbeZa
         [RangeAttribute("[10;100]")]
         [DisplayName("Pressione minima di attacco")]
         [Description("Pressione minima che attacca la pompa")]
-        [Category(selviRenAutoclave.catPompaggio)]
+        [Category(csiCalcAutoclave.catPompaggio)]
         public double Pmin
         {
             get { return getVarD("Pmin"); }
@@ -107,7 +107,7 @@ namespace selbeZa
         [RangeAttribute("[10;100]")]
         [DisplayName("Pressione massima di stacco")]
         [Description("Pressione massima di stacco")]
-        [Category(selviRenAutoclave.catPompaggio)]
+        [Category(csiCalcAutoclave.catPompaggio)]
         public double Pmax
         {
             get { return getVarD("Pmax"); }
@@ -117,7 +117,7 @@ namespace selbeZa
         [RangeAttribute("[1;10]")]
         [DisplayName("Portata gruppo")]
         [Description("Portata del gruppo di pompaggio")]
-        [Category(selviRenAutoclave.catPompaggio)]
+        [Category(csiCalcAutoclave.catPompaggio)]
         public double Q
         {
             get { return getVarD("Q"); }
@@ -127,7 +127,7 @@ namespace selbeZa
         [SdMAttribute(uSdM.m, uSdM.m)]
         [DisplayName("Prevalenza gruppo")]
         [Description("Prevalenza del gruppo di pompaggio")]
-        [Category(selviRenAutoclave.catPompaggio)]
+        [Category(csiCalcAutoclave.catPompaggio)]
         public double H
         {
             get { return setVarD("H", Pmax-Pmonte); }
@@ -138,7 +138,7 @@ namespace selbeZa
         [RangeAttribute("[0;100]")]
         [DisplayName("Potenza gruppo")]
         [Description("Potenza della pompa")]
-        [Category(selviRenAutoclave.catPompaggio)]
+        [Category(csiCalcAutoclave.catPompaggio)]
         [TypeConverter(typeof(selneNorDoubleConverter))]
         public double Potenza
         {
@@ -149,7 +149,7 @@ namespace selbeZa
         [RangeAttribute("[1;30]")]
         [DisplayName("Attacchi/stacchi orari")]
         [Description("Numero di attacchi/stacchi orario della pompa")]
-        [Category(selviRenAutoclave.catPompaggio)]
+        [Category(csiCalcAutoclave.catPompaggio)]
         public double Sh
         {
             get { return getVarD("Sh"); }
@@ -159,7 +159,7 @@ namespace selbeZa
         #region Autoclave
         [SdMAttribute(uSdM.litri, uSdM.litri)]
         [Description("Volume autoclave")]
-        [Category(selviRenAutoclave.catAutoclave)]
+        [Category(csiCalcAutoclave.catAutoclave)]
         public double Volume
         {
             get { return getVarD("Volume"); }

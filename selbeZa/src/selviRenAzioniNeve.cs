@@ -7,9 +7,9 @@ using System.Data.SqlTypes;
 namespace selbeZa
 {
     /// <summary>
-    /// Final class selviRenAzioniNeve derived by csiObject : Calcolo azioni neve
+    /// Final class csiCalcAzioniNeve derived by csiObject : Calcolo azioni neve
     /// </summary>
-    public class selviRenAzioniNeve : csiObject
+    public class csiCalcAzioniNeve : csiObject
     {
         public const int ot_Type = 3274;
         #region costanti della classe
@@ -41,21 +41,21 @@ namespace selbeZa
         /// construttore
         /// </summary>
         /// <param name="component"></param>
-        public selviRenAzioniNeve(csiComponent component) : base(component, 0) { }
+        public csiCalcAzioniNeve(csiComponent component) : base(component, 0) { }
 
         /// <summary>
         /// construttore
         /// </summary>
         /// <param name="component"></param>
         /// <param name="index"></param>
-        public selviRenAzioniNeve(csiComponent component, int index) : base(component, index) { }
+        public csiCalcAzioniNeve(csiComponent component, int index) : base(component, index) { }
 
         /// <summary>
         /// costruttore per short code
         /// </summary>
         /// <param name="component"></param>
         /// <param name="index"></param>
-        public selviRenAzioniNeve(csiComponent component, int index, bool bInit) : base(component, index) { }
+        public csiCalcAzioniNeve(csiComponent component, int index, bool bInit) : base(component, index) { }
 
         #endregion
 

@@ -13,9 +13,9 @@ using System.ComponentModel;
 namespace selbeZa
 {
 	/// <summary>
-	/// Descrizione di riepilogo per selviRenAzioniSisma.
+	/// Descrizione di riepilogo per csiCalcAzioniSisma.
 	/// </summary>
-	public class selviRenAzioniSisma: csiObject
+	public class csiCalcAzioniSisma: csiObject
 	{
 		public const int ot_Type = 3275;
 		/// <summary>
@@ -29,12 +29,12 @@ namespace selbeZa
 		private const string catEdificio = "E) Edificio";
 
 		#region <Costruttori>
-		public selviRenAzioniSisma(csiComponent component):base(component,0){}
-		public selviRenAzioniSisma(csiComponent component,int index):base(component,index){}
+		public csiCalcAzioniSisma(csiComponent component):base(component,0){}
+		public csiCalcAzioniSisma(csiComponent component,int index):base(component,index){}
 		/// <summary>
 		/// bInit is not passed to the base, so this overload behaves like the two-argument one.
 		/// </summary>
-		public selviRenAzioniSisma(csiComponent component,int index,bool bInit):base(component,index){}
+		public csiCalcAzioniSisma(csiComponent component,int index,bool bInit):base(component,index){}
 		#endregion
 
 		#region <overrides>

@@ -3,15 +3,15 @@ using selbeZa;
 
 namespace selbeZa
 {
-    public class selviRenAzioniVento : csiObject
+    public class csiCalcAzioniVento : csiObject
     {
         public const int ot_Type = 3273;
         private const string catVento = "A) Vento di riferimento";
         private const string catEdificio = "E) Vento su edificio";
         NTC18.Vento vento = null;
-        public selviRenAzioniVento(csiComponent component) : base(component, 0) { }
-        public selviRenAzioniVento(csiComponent component, int index) : base(component, index) { }
-        public selviRenAzioniVento(csiComponent component, int index, bool bInit) : base(component, index) { }
+        public csiCalcAzioniVento(csiComponent component) : base(component, 0) { }
+        public csiCalcAzioniVento(csiComponent component, int index) : base(component, index) { }
+        public csiCalcAzioniVento(csiComponent component, int index, bool bInit) : base(component, index) { }
         public override void init()
         {
             base.init();

@@ -2,24 +2,24 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class selviRenBoiler : selviRenObject
+    public class csiCalcBoiler : csiCalcObject
     {
         #region METODI DI CLASSE
         public const string catBoiler = "B) Boiler";
         public const string catSerpentina = "C) Serpentina";
         public const string catCaldaia = "D) Caldaia";
 
-        public selviRenBoiler(csiComponent component)
+        public csiCalcBoiler(csiComponent component)
             : base(component, 0)
         {
             init();
         }
-        public selviRenBoiler(csiComponent component,int index)
+        public csiCalcBoiler(csiComponent component,int index)
             : base(component,index)
         {
             init();
         }
-        public selviRenBoiler(csiComponent component, int index, bool bInit)
+        public csiCalcBoiler(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -116,7 +116,7 @@ namespace selbeZa
         [RangeAttribute("[50;70]")]
         [DisplayName("Temperatura accumulo")]
         [Description("temperatura di accumulo")]
-        [Category(selviRenBoiler.catBoiler)]
+        [Category(csiCalcBoiler.catBoiler)]
         public double ta
         {
             get { return getVarD("ta"); }
@@ -126,7 +126,7 @@ namespace selbeZa
         [RangeAttribute("[1;3]")]
         [DisplayName("Periodo di preriscaldamento")]
         [Description("periodo di preriscaldamento. Tipicamente 2h")]
-        [Category(selviRenBoiler.catBoiler)]
+        [Category(csiCalcBoiler.catBoiler)]
         public double tpr
         {
             get { return getVarD("tpr"); }
@@ -135,7 +135,7 @@ namespace selbeZa
         [SdMAttribute(uSdM.litri, uSdM.litri)]
         [DisplayName("Volume boiler")]
         [Description("Volume del boiler")]
-        [Category(selviRenBoiler.catBoiler)]
+        [Category(csiCalcBoiler.catBoiler)]
         [TypeConverter(typeof(selneNorDoubleConverter))]
         public double Volume
         {
@@ -147,7 +147,7 @@ namespace selbeZa
         [RangeAttribute("[50;80]")]
         [DisplayName("Temperatura media")]
         [Description("temperatura media del fluido scaldante (media tra entrata e uscita)")]
-        [Category(selviRenBoiler.catSerpentina)]
+        [Category(csiCalcBoiler.catSerpentina)]
         public double tms
         {
             get { return getVarD("tms"); }
@@ -156,7 +156,7 @@ namespace selbeZa
         [RangeAttribute("[400;600]")]
         [DisplayName("Coeff.di scambio termico")]
         [Description("Coefficiente di scambio termico (500=tubi in ferro,520=tubi in rame) [kcal/h/mq/°C]")]
-        [Category(selviRenBoiler.catSerpentina)]
+        [Category(csiCalcBoiler.catSerpentina)]
         public double K
         {
             get { return getVarD("K"); }
@@ -165,7 +165,7 @@ namespace selbeZa
         [SdMAttribute(uSdM.mq, uSdM.mq)]
         [DisplayName("Superficie")]
         [Description("Superficie")]
-        [Category(selviRenBoiler.catSerpentina)]
+        [Category(csiCalcBoiler.catSerpentina)]
         [TypeConverter(typeof(selneNorDoubleConverter))]
         public double S
         {
@@ -176,7 +176,7 @@ namespace selbeZa
         [SdMAttribute(uSdM.kcal_h, uSdM.kcal_h)]
         [DisplayName("Calore orario")]
         [Description("Calore orario")]
-        [Category(selviRenBoiler.catCaldaia)]
+        [Category(csiCalcBoiler.catCaldaia)]
         public double Qh
         {
             get { return getVarD("Qh"); }

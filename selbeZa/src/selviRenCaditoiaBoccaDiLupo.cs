@@ -14,7 +14,7 @@ using Newtonsoft.Json;
 
 namespace selbeZa
 {
-    public class selviRenCaditoiaBoccaDiLupo : selviRenObject
+    public class csiCalcCaditoiaBoccaDiLupo : csiCalcObject
     {
         /// <summary>
         /// The letter prefixes make the property grid, which orders categories alphabetically, list
@@ -25,13 +25,13 @@ namespace selbeZa
         public const string catGeometria = "C) Geometria";
         public const string catRisultati = "D) Risultati";
 
-        public selviRenCaditoiaBoccaDiLupo(csiComponent component) : base(component, 0)
+        public csiCalcCaditoiaBoccaDiLupo(csiComponent component) : base(component, 0)
         { }
 
-        public selviRenCaditoiaBoccaDiLupo(csiComponent component, int index) : base(component, index)
+        public csiCalcCaditoiaBoccaDiLupo(csiComponent component, int index) : base(component, index)
         { }
 
-        public selviRenCaditoiaBoccaDiLupo(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcCaditoiaBoccaDiLupo(csiComponent component, int index, bool bInit) : base(component, index)
         { }
 
         /// <summary>

@@ -15,7 +15,7 @@ using Newtonsoft.Json;
 
 namespace selbeZa
 {
-    public class selviRenCaditoiaGriglia : selviRenObject
+    public class csiCalcCaditoiaGriglia : csiCalcObject
     {
         /// <summary>
         /// The letter prefixes make the property grid, which orders categories alphabetically, list
@@ -31,13 +31,13 @@ namespace selbeZa
         /// </summary>
         public static string[] _ListofTipoPosizione = { "in direzione della corrente", "trasversale alla corrente" };
 
-        public selviRenCaditoiaGriglia(csiComponent component) : base(component, 0)
+        public csiCalcCaditoiaGriglia(csiComponent component) : base(component, 0)
         { }
 
-        public selviRenCaditoiaGriglia(csiComponent component, int index) : base(component, index)
+        public csiCalcCaditoiaGriglia(csiComponent component, int index) : base(component, index)
         { }
 
-        public selviRenCaditoiaGriglia(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcCaditoiaGriglia(csiComponent component, int index, bool bInit) : base(component, index)
         { }
 
         /// <summary>

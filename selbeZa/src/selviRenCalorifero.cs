@@ -6,20 +6,20 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class selviRenCalorifero : selviRenObject
+    public class csiCalcCalorifero : csiCalcObject
     {
         #region METODI DI CLASSE
         public const string catAmbiente = "B) Ambiente";
         public const string catRadiatore = "C) Calorifero";
         public const string catProgetto = "D) Progetto";
         public const string catCalcolo = "E) Calcolo";
-        public selviRenCalorifero(csiComponent component) : base(component, 0) { }
-        public selviRenCalorifero(csiComponent component,int index)
+        public csiCalcCalorifero(csiComponent component) : base(component, 0) { }
+        public csiCalcCalorifero(csiComponent component,int index)
             : base(component,index)
         {
             init();
         }
-        public selviRenCalorifero(csiComponent component, int index, bool bInit)
+        public csiCalcCalorifero(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -74,7 +74,7 @@ namespace selbeZa
         {
             if (varname.Equals("Tipologia"))
             {
-                csiTipologia x = (csiTipologia)csiActionCommand.SelectByListEditor(component, (selviRenObject)this, "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.caloriferi'", true, component, false);
+                csiTipologia x = (csiTipologia)csiActionCommand.SelectByListEditor(component, (csiCalcObject)this, "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.caloriferi'", true, component, false);
                 if (x != null)
                 {
                     Tipologia = x.Nome;
@@ -115,7 +115,7 @@ namespace selbeZa
         [RangeAttribute("[0;100000]")]
         [DisplayName("Fabbisogno termico")]
         [Description("Potenza richiesta dall'ambiente")]
-        [Category(selviRenCalorifero.catAmbiente)]
+        [Category(csiCalcCalorifero.catAmbiente)]
         public double Qamb
         {
             get { return getVarD("Qamb"); }
@@ -125,7 +125,7 @@ namespace selbeZa
         [SdMAttribute(uSdM.grado_c, uSdM.grado_c)]
         [DisplayName("Temperatura ambiente")]
         [Description("Temperatura ambiente")]
-        [Category(selviRenCalorifero.catAmbiente)]
+        [Category(csiCalcCalorifero.catAmbiente)]
         public double Ta
         {
             get { return getVarD("Ta"); }
@@ -137,7 +137,7 @@ namespace selbeZa
         [RangeAttribute("[50;80]")]
         [DisplayName("Temperatura entrata")]
         [Description("Temperatura di entrata nel radiatore")]
-        [Category(selviRenCalorifero.catProgetto)]
+        [Category(csiCalcCalorifero.catProgetto)]
         public double Te
         {
             get { return getVarD("Te"); }
@@ -147,7 +147,7 @@ namespace selbeZa
         [RangeAttribute("[50;80]")]
         [DisplayName("Temperatura uscita")]
         [Description("Temperatura di uscita dal radiatore")]
-        [Category(selviRenCalorifero.catProgetto)]
+        [Category(csiCalcCalorifero.catProgetto)]
         public double Tr
         {
             get { return getVarD("Tr"); }
@@ -156,14 +156,14 @@ namespace selbeZa
         [SdMAttribute(uSdM.grado_c, uSdM.grado_c)]
         [DisplayName("Temperatura media")]
         [Description("Temperatura media")]
-        [Category(selviRenCalorifero.catProgetto)]
+        [Category(csiCalcCalorifero.catProgetto)]
         public double Tm
         {
             get { return setVarD("Tm", (Te + Tr) / 2); }
         }
         [DisplayName("Salto termico")]
         [Description("Salto termico")]
-        [Category(selviRenCalorifero.catProgetto)]
+        [Category(csiCalcCalorifero.catProgetto)]
         public double DT
         {
             get { return setVarD("DT", Tm - Ta); }
@@ -173,7 +173,7 @@ namespace selbeZa
         [Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor))]
         [DisplayName("Tipologia")]
         [Description("Tipologia del pannello")]
-        [Category(selviRenCalorifero.catRadiatore)]
+        [Category(csiCalcCalorifero.catRadiatore)]
         public string Tipologia
         {
             get { return getVarS("Tipologia"); }
@@ -182,7 +182,7 @@ namespace selbeZa
         [SdMAttribute(uSdM.mm, uSdM.mm)]
         [DisplayName("Altezza elemento")]
         [Description("Altezza dell'elemento")]
-        [Category(selviRenCalorifero.catRadiatore)]
+        [Category(csiCalcCalorifero.catRadiatore)]
         public double H
         {
             get { return getVarD("H"); }
@@ -191,7 +191,7 @@ namespace selbeZa
         [SdMAttribute(uSdM.mm, uSdM.mm)]
         [DisplayName("Larghezza elemento")]
         [Description("Larghezza dell'elemento")]
-        [Category(selviRenCalorifero.catRadiatore)]
+        [Category(csiCalcCalorifero.catRadiatore)]
         public double B
         {
             get { return getVarD("B"); }
@@ -200,7 +200,7 @@ namespace selbeZa
         [SdMAttribute(uSdM.litri, uSdM.litri)]
         [DisplayName("Contenuto di acqua")]
         [Description("Contenuto d'acqua dell'elemento")]
-        [Category(selviRenCalorifero.catRadiatore)]
+        [Category(csiCalcCalorifero.catRadiatore)]
         public double H2O
         {
             get { return getVarD("H2O"); }
@@ -210,7 +210,7 @@ namespace selbeZa
         [RangeAttribute("[0;1000]")]
         [DisplayName("Potenza nominale")]
         [Description("Potenza nominale per singolo elemento con DT=50°C \r\n(da tabelle del costruttore secondo le EN442)")]
-        [Category(selviRenCalorifero.catRadiatore)]
+        [Category(csiCalcCalorifero.catRadiatore)]
         public double Q50
         {
             get { return getVarD("Q50"); }
@@ -219,7 +219,7 @@ namespace selbeZa
         [RangeAttribute("[1.2;1.4]")]
         [DisplayName("Coeff.n")]
         [Description("Valore dell'esponente n\r\n(da tabelle del costruttore mediamente 1.3)")]
-        [Category(selviRenCalorifero.catRadiatore)]
+        [Category(csiCalcCalorifero.catRadiatore)]
         public double n
         {
             get { return getVarD("n"); }
@@ -230,14 +230,14 @@ namespace selbeZa
         [SdMAttribute(uSdM.W, uSdM.W)]
         [DisplayName("Potenza effettiva")]
         [Description("Potenza effettiva per singolo elemento\r\nQ=Qn*(DT/50)^n")]
-        [Category(selviRenCalorifero.catCalcolo)]
+        [Category(csiCalcCalorifero.catCalcolo)]
         public double Qe
         {
             get { return getVarD("Qe"); }
         }
         [DisplayName("Numero di elementi")]
         [Description("Numero di elementi richiesti")]
-        [Category(selviRenCalorifero.catCalcolo)]
+        [Category(csiCalcCalorifero.catCalcolo)]
         public int Elementi
         {
             get { return getVarI("Elementi"); }
@@ -245,7 +245,7 @@ namespace selbeZa
         [SdMAttribute(uSdM.W, uSdM.W)]
         [DisplayName("Potenza totale")]
         [Description("Potenza totale emessa dal radiatore")]
-        [Category(selviRenCalorifero.catCalcolo)]
+        [Category(csiCalcCalorifero.catCalcolo)]
         public double Q
         {
             get { return getVarD("Q"); }
@@ -253,13 +253,13 @@ namespace selbeZa
         [SdMAttribute(uSdM.mm, uSdM.mm)]
         [DisplayName("Lunghezza totale")]
         [Description("Lunghezza totale del calorifero")]
-        [Category(selviRenCalorifero.catCalcolo)]
+        [Category(csiCalcCalorifero.catCalcolo)]
         public double Lt
         {
             get { return getVarD("Lt"); }
         }
         [Description("Verifica")]
-        [Category(selviRenCalorifero.catCalcolo)]
+        [Category(csiCalcCalorifero.catCalcolo)]
         public string Verifica
         {
             get { return getVarS("Verifica"); }

@@ -8,7 +8,7 @@
  * converter supplies fixed drop-down lists for the four string choices.
  */
 //*************************************************
-//		selviRenCannaFumaria
+//		csiCalcCannaFumaria
 //*************************************************
 
 using System;
@@ -16,10 +16,10 @@ using System;
 namespace selbeZa
 {
 	/// <summary>
-	/// Classe di calcolo della canna fumaria derivata da selviRenObject
+	/// Classe di calcolo della canna fumaria derivata da csiCalcObject
 	/// </summary>
 
-	public class selviRenCannaFumaria: selviRenObject
+	public class csiCalcCannaFumaria: csiCalcObject
 	{
 		const string catGeneratore = "B) Generatore";
 		const string catCanaleFumo = "C) Canale da fumo";
@@ -41,29 +41,29 @@ namespace selbeZa
 		
 		
 		/// <summary>
-		/// Inizializza una nuova istanza della classe <see cref="selviRenCannaFumaria"/>.
+		/// Inizializza una nuova istanza della classe <see cref="csiCalcCannaFumaria"/>.
 		/// </summary>
 		/// <param name="component">componete padre</param>
-		public selviRenCannaFumaria( csiComponent component):base(component,0)
+		public csiCalcCannaFumaria( csiComponent component):base(component,0)
 		{
 		}
 
 		/// <summary>
-		/// Inizializza una nuova istanza della classe <see cref="selviRenCannaFumaria"/> specificia l'indice.
+		/// Inizializza una nuova istanza della classe <see cref="csiCalcCannaFumaria"/> specificia l'indice.
 		/// </summary>
 		/// <param name="component">componete padre</param>
 		/// <param name="index">indice dell'oggetto</param>
-		public selviRenCannaFumaria( csiComponent component, int index):base(component,index)
+		public csiCalcCannaFumaria( csiComponent component, int index):base(component,index)
 		{
 		}
 
 		/// <summary>
-		/// Inizializza una nuova istanza della classe <see cref="selviRenCannaFumaria"/>.
+		/// Inizializza una nuova istanza della classe <see cref="csiCalcCannaFumaria"/>.
 		/// </summary>
 		/// <param name="component">componete padre</param>
 		/// <param name="index">indice dell'oggetto</param>
 		/// <param name="bInit">parametro non utilizzato</param>
-		public selviRenCannaFumaria( csiComponent component, int index, bool bInit):base(component,index)
+		public csiCalcCannaFumaria( csiComponent component, int index, bool bInit):base(component,index)
 		{
 		}
 

@@ -12,7 +12,7 @@ using selbeZa;
 
 namespace selbeZa
 {
-    public class selviRenCarichiTermici : selviRenObject
+    public class csiCalcCarichiTermici : csiCalcObject
     {
 		// category 
         private const string catSupOpacheV = "B.1) Superfici opache verticali";
@@ -25,17 +25,17 @@ namespace selbeZa
         /// Builds the object with index 0 for the base class; the other constructors pass the given
         /// index instead.
         /// </summary>
-        public selviRenCarichiTermici(csiComponent component) : base(component, 0)
+        public csiCalcCarichiTermici(csiComponent component) : base(component, 0)
         {
 
         }
 
-        public selviRenCarichiTermici(csiComponent component, int index) : base(component,index)
+        public csiCalcCarichiTermici(csiComponent component, int index) : base(component,index)
         {
 
         }
 
-        public selviRenCarichiTermici(csiComponent component, int index, bool bInit) : base(component,index)
+        public csiCalcCarichiTermici(csiComponent component, int index, bool bInit) : base(component,index)
         {
 
         }

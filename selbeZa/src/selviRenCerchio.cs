@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace selbeZa
 {
-    public class selviRenCerchio : selviRenObject
+    public class csiCalcCerchio : csiCalcObject
     {
         public static string[] _ListofInput = {"AB,BC,AC","AB,BC,b","AB,BC,a","AB,a,b","AB,a,c"};
         const string catPuntoA = "B) Punto A";
@@ -18,17 +18,17 @@ namespace selbeZa
         const string errData = "Dati non validi";
         const string errInput = "Input non valido";
 
-        public selviRenCerchio(csiComponent component) : base(component, 0)
+        public csiCalcCerchio(csiComponent component) : base(component, 0)
         {
 
         }
 
-        public selviRenCerchio(csiComponent component, int index) : base(component, index)
+        public csiCalcCerchio(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public selviRenCerchio(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcCerchio(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit)
                 init();

@@ -4,13 +4,13 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class selviRenClotoide : selviRenObject
+    public class csiCalcClotoide : csiCalcObject
     {
-        public selviRenClotoide(csiComponent component) : base(component, 0)
+        public csiCalcClotoide(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenClotoide(csiComponent component, int index) : base(component, index)
+        public csiCalcClotoide(csiComponent component, int index) : base(component, index)
         {
             init();
         }

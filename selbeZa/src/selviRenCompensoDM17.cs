@@ -8,7 +8,7 @@ namespace selbeZa
     /// Calculation object for professionals fees, DM 17/06/2016
     /// Permette di calcolare i compensi di un professionista presente anche nelle terne con identificazione "DM17"
     /// </summary>
-    public class selviRenCompensoDM17 : selviRenObject
+    public class csiCalcCompensoDM17 : csiCalcObject
     {
         public static string[] _ListofDestinazioni;
         public static string[] _ListofOpere;
@@ -41,8 +41,8 @@ namespace selbeZa
         //et voilà..........prego...si potrà fare di meglio
         #endregion
 
-        public selviRenCompensoDM17(csiComponent component) : base(component, 0) { }
-        public selviRenCompensoDM17(csiComponent component, int index) : base(component, index) { init(); }
+        public csiCalcCompensoDM17(csiComponent component) : base(component, 0) { }
+        public csiCalcCompensoDM17(csiComponent component, int index) : base(component, index) { init(); }
         //impostazioni di default
         public override void setDefault()
         {
@@ -1407,7 +1407,7 @@ namespace selbeZa
             {
                 //gestisco e debbo gestire le varie lista valori che si proporranno a schermo in funzione della proprietà
                 if (context.PropertyDescriptor.Name.Equals("Categoria")) return new TypeConverter.StandardValuesCollection(CompensiDM17._Categorie);
-                selviRenCompensoDM17 obj = context.Instance as selviRenCompensoDM17;
+                csiCalcCompensoDM17 obj = context.Instance as csiCalcCompensoDM17;
                 if (obj != null && context.PropertyDescriptor.Name.Equals("Destinazione")) return new TypeConverter.StandardValuesCollection(CompensiDM17.getDestinazione(obj.Categoria));
                 if (obj != null && context.PropertyDescriptor.Name.Equals("Opera")) return new TypeConverter.StandardValuesCollection(CompensiDM17.getOpera(obj.Destinazione));
                 if (context.PropertyDescriptor.Name.Equals("Destinazione")) return new TypeConverter.StandardValuesCollection(_ListofDestinazioni);

@@ -12,7 +12,7 @@ using System.Windows.Forms;
 
 namespace selbeZa
 {
-	public class selviRenConversioniAngoli : csiObject
+	public class csiCalcConversioniAngoli : csiObject
 	{
 		const string catInput = "A) Input";
 		const string catRisultati = "B) Risultati" ;
@@ -119,13 +119,13 @@ namespace selbeZa
 			set { setVar("Sessagesimali", value); }
 		}
 
-		public selviRenConversioniAngoli(csiComponent component) : base(component, 0)
+		public csiCalcConversioniAngoli(csiComponent component) : base(component, 0)
 		{ }
 
-		public selviRenConversioniAngoli(csiComponent component, int index) : base(component, index)
+		public csiCalcConversioniAngoli(csiComponent component, int index) : base(component, index)
 		{ }
 
-		public selviRenConversioniAngoli(csiComponent component, int index, bool bInit) : base(component, index)
+		public csiCalcConversioniAngoli(csiComponent component, int index, bool bInit) : base(component, index)
 		{ }
 
 		public override void setDefault()

@@ -9,7 +9,7 @@ using static selbeZa.core.GIS;
 
 namespace selbeZa
 {
-    public class selviRenConversioniGeo : csiObject
+    public class csiCalcConversioniGeo : csiObject
     {
         private static string[] _ListofTipoTrasformazione = { "WGS84.LatLon->UTM", "WGS84.UTM->LatLon" };
         const string catGenerale = "A) Generale";
@@ -18,17 +18,17 @@ namespace selbeZa
         ConversioneWGS84 conv;
         geoPoint3D geoP;
 
-        public selviRenConversioniGeo(csiComponent component) : base(component,0)
+        public csiCalcConversioniGeo(csiComponent component) : base(component,0)
         {
 
         }
 
-        public selviRenConversioniGeo(csiComponent component, int index) : base(component, index)
+        public csiCalcConversioniGeo(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public selviRenConversioniGeo(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcConversioniGeo(csiComponent component, int index, bool bInit) : base(component, index)
         {
             init();
         }

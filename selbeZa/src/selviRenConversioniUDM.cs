@@ -8,15 +8,15 @@ using System.ComponentModel;
 #endif
 namespace selbeZa
 {
-    public class selviRenConversioniUDM : csiObject
+    public class csiCalcConversioniUDM : csiObject
     {
         private const string catGenerale = "A) Generale";
         private const string catOrigine = "B) Origine";
         private const string catDestinazione = "C) Destinazione";
-        public selviRenConversioniUDM(csiComponent component) : base(component, 0)
+        public csiCalcConversioniUDM(csiComponent component) : base(component, 0)
         {
         }
-        public selviRenConversioniUDM(csiComponent component, int index) : base(component, index)
+        public csiCalcConversioniUDM(csiComponent component, int index) : base(component, index)
         {
         }
         public override void setDefault()
@@ -139,9 +139,9 @@ namespace selbeZa
             {
                 if (context.PropertyDescriptor.Name == "Origine" || context.PropertyDescriptor.Name == "Destinazione")
                 {
-                    return new TypeConverter.StandardValuesCollection(selviRenConversioniUDM._ListofValues);
+                    return new TypeConverter.StandardValuesCollection(csiCalcConversioniUDM._ListofValues);
                 }
-                else if (context.PropertyDescriptor.Name == "Tipo") return new TypeConverter.StandardValuesCollection(selviRenConversioniUDM._ListofTypeUDM);
+                else if (context.PropertyDescriptor.Name == "Tipo") return new TypeConverter.StandardValuesCollection(csiCalcConversioniUDM._ListofTypeUDM);
                 else return null;
             }
         }

@@ -5,7 +5,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class selviRenCunettaStradaleTriangolare : selviRenObject
+    public class csiCalcCunettaStradaleTriangolare : csiCalcObject
     {
         public const string catGenerale = "A) Generale";
         public const string catSezione = "B) Sezione";
@@ -13,15 +13,15 @@ namespace selbeZa
         public const string catRisultati = "D) Risultati";
         public sezIdr sez = null;
 
-        public selviRenCunettaStradaleTriangolare(csiComponent component) : base(component, 0)
+        public csiCalcCunettaStradaleTriangolare(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenCunettaStradaleTriangolare(csiComponent component, int index) : base(component, index)
+        public csiCalcCunettaStradaleTriangolare(csiComponent component, int index) : base(component, index)
         {
         }
 
-        public selviRenCunettaStradaleTriangolare(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcCunettaStradaleTriangolare(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 
@@ -136,7 +136,7 @@ namespace selbeZa
 
             public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
             {
-                if (context.PropertyDescriptor.Name.Equals("Tipo")) return new StandardValuesCollection(selviRenCunettaStradaleTriangolare._ListofTipo);
+                if (context.PropertyDescriptor.Name.Equals("Tipo")) return new StandardValuesCollection(csiCalcCunettaStradaleTriangolare._ListofTipo);
                 else return null;
             }
         }

@@ -17,19 +17,19 @@ namespace selbeZa
     /// <summary>
     /// Deflusso su strada (sommaria)
     /// </summary>
-    public class selviRenDeflussoStradale : selviRenObject
+    public class csiCalcDeflussoStradale : csiCalcObject
 	{
         public const string catGenerale = "A) Generale";
         public const string catTroncoStradale = "B) Tronco stradale";
         public const string catDeflusso = "C) Deflusso";
 
-        public selviRenDeflussoStradale(csiComponent component) : base(component, 0)
+        public csiCalcDeflussoStradale(csiComponent component) : base(component, 0)
 		{
 		}
-        public selviRenDeflussoStradale(csiComponent component, int index) : base(component, index)
+        public csiCalcDeflussoStradale(csiComponent component, int index) : base(component, index)
 		{
 		}
-		public selviRenDeflussoStradale(csiComponent component, int index, bool bInit) : base(component, index)
+		public csiCalcDeflussoStradale(csiComponent component, int index, bool bInit) : base(component, index)
 		{
 		}
 

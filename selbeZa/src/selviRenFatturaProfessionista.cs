@@ -11,7 +11,7 @@ namespace selbeZa
     /// <summary>
     /// Calcolo fattura professionista
     /// </summary>
-    public class selviRenFatturaProfessionista : csiObject
+    public class csiCalcFatturaProfessionista : csiObject
     {
         private csiAnagrafica anagrafica;
 
@@ -43,16 +43,16 @@ namespace selbeZa
                 else if (context.PropertyDescriptor.Name == "Cliente")
                     return new TypeConverter.StandardValuesCollection(csiComponent._ListofAnagrafica);
                 else if (context.PropertyDescriptor.Name == "Modello")
-                    return new TypeConverter.StandardValuesCollection(selviRenFatturaProfessionista._ListofModelli);
+                    return new TypeConverter.StandardValuesCollection(csiCalcFatturaProfessionista._ListofModelli);
                 else
                     return null;
             }
         }
 
 
-        public selviRenFatturaProfessionista(csiComponent component) : base(component, 0) { }
+        public csiCalcFatturaProfessionista(csiComponent component) : base(component, 0) { }
 
-        public selviRenFatturaProfessionista(csiComponent component, int index) : base(component, index) 
+        public csiCalcFatturaProfessionista(csiComponent component, int index) : base(component, index) 
         { 
           init();
         }

@@ -10,21 +10,21 @@ using selbeZa;
 
 namespace selbeZa
 {
-    public class selviRenGronde : selviRenObject
+    public class csiCalcGronde : csiCalcObject
     {
         /// <summary>
         /// Shared category name that groups the gutter geometry and the capacity result apart from
         /// the "A) Generale" inputs.
         /// </summary>
         private const string catGronda = "B) Gronda";
-        public selviRenGronde(csiComponent component) : base(component)
+        public csiCalcGronde(csiComponent component) : base(component)
         {
         }
 
-        public selviRenGronde(csiComponent component, int index) : base(component, index)
+        public csiCalcGronde(csiComponent component, int index) : base(component, index)
         {
         }
-        public selviRenGronde(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcGronde(csiComponent component, int index, bool bInit) : base(component, index)
         {
         }
 

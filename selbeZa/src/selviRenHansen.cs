@@ -5,13 +5,13 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class selviRenHansen : selviRenIntersezione
+    public class csiCalcHansen : csiCalcIntersezione
     {
-        public selviRenHansen(csiComponent component) : base(component, 0)
+        public csiCalcHansen(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenHansen(csiComponent component, int index) : base(component, index)
+        public csiCalcHansen(csiComponent component, int index) : base(component, index)
         {
             init();
         }

@@ -4,13 +4,13 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class selviRenIntersezione : selviRenObject
+    public class csiCalcIntersezione : csiCalcObject
     {
-        public selviRenIntersezione(csiComponent component) : base(component, 0)
+        public csiCalcIntersezione(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenIntersezione(csiComponent component, int index) : base(component, index)
+        public csiCalcIntersezione(csiComponent component, int index) : base(component, index)
         {
             init();
         }

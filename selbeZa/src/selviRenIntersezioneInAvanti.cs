@@ -2,13 +2,13 @@ using System;
 
 namespace selbeZa
 {
-    public class selviRenIntersezioneInAvanti : selviRenIntersezione
+    public class csiCalcIntersezioneInAvanti : csiCalcIntersezione
     {
-        public selviRenIntersezioneInAvanti(csiComponent component) : base(component, 0)
+        public csiCalcIntersezioneInAvanti(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenIntersezioneInAvanti(csiComponent component, int index) : base(component, index)
+        public csiCalcIntersezioneInAvanti(csiComponent component, int index) : base(component, index)
         {
             init();
         }

@@ -2,13 +2,13 @@ using System;
 
 namespace selbeZa
 {
-    public class selviRenIntersezioneLaterale : selviRenIntersezione
+    public class csiCalcIntersezioneLaterale : csiCalcIntersezione
     {
-        public selviRenIntersezioneLaterale(csiComponent component) : base(component, 0)
+        public csiCalcIntersezioneLaterale(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenIntersezioneLaterale(csiComponent component, int index) : base(component, index)
+        public csiCalcIntersezioneLaterale(csiComponent component, int index) : base(component, index)
         {
             init();
         }

@@ -16,7 +16,7 @@ using System.Web.UI.Design;
 
 namespace selbeZa
 {
-    public class selviRenInvarianza : selviRenObject
+    public class csiCalcInvarianza : csiCalcObject
     {
         /// <summary>
         /// The letter prefixes of these category labels follow the order in which recalc works
@@ -31,13 +31,13 @@ namespace selbeZa
         public const string catTubo = "F) Tubazione di scarico";
         public const string catPeriodoT = "G) Verifica per trasformazioni significative";
 
-        public selviRenInvarianza(csiComponent component) : base(component, 0) { }
-        public selviRenInvarianza(csiComponent component, int index) : base(component, index) { }
+        public csiCalcInvarianza(csiComponent component) : base(component, 0) { }
+        public csiCalcInvarianza(csiComponent component, int index) : base(component, index) { }
         /// <summary>
         /// Only this overload runs init, and only when bInit is true; the other two leave the
         /// object with the base construction alone.
         /// </summary>
-        public selviRenInvarianza(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcInvarianza(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }

@@ -4,7 +4,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-	public class selviRenMuroCA : selviRenObject
+	public class csiCalcMuroCA : csiCalcObject
 	{
 		private const string catTerreno			= "B) Caratteristiche del terreno";
         private const string catGeometriaMuro   = "C) Geometria del muro";
@@ -19,9 +19,9 @@ namespace selbeZa
         private const string catVerifiche		= "V) Verifiche";
 
 
-        public selviRenMuroCA(csiComponent component) : base(component,0){}
-        public selviRenMuroCA(csiComponent component, int index) : base(component, index) { }
-        public selviRenMuroCA(csiComponent component, int index, bool bInit) : base(component, index) { }
+        public csiCalcMuroCA(csiComponent component) : base(component,0){}
+        public csiCalcMuroCA(csiComponent component, int index) : base(component, index) { }
+        public csiCalcMuroCA(csiComponent component, int index, bool bInit) : base(component, index) { }
 
         public bool bStart = true;
 

@@ -8,14 +8,14 @@ using System;
 using System.Collections.Generic;
 namespace selbeZa
 {
-    public class selviRenObject : csiObject
+    public class csiCalcObject : csiObject
     {
         public const string catGenerale = "A) Generale";
-        public selviRenObject(csiComponent component) : base(component, 0)
+        public csiCalcObject(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenObject(csiComponent component, int index) : base(component, index)
+        public csiCalcObject(csiComponent component, int index) : base(component, index)
         {
         }
 

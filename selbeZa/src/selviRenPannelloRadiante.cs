@@ -16,11 +16,11 @@ using System.Data.SqlClient;
 namespace selbeZa
 {
     // ================================
-    // class selviRenPannelloRadiante
+    // class csiCalcPannelloRadiante
     // ================================
     // oggetto di calcolo del calcolo del pannello radiante
     // ================================
-    public class selviRenPannelloRadiante : selviRenObject
+    public class csiCalcPannelloRadiante : csiCalcObject
 	{
 		// costanti interne
         public const string catAmbiente = "B) Ambiente";
@@ -34,19 +34,19 @@ namespace selbeZa
         public const string catCalcolo = "F) Calcolo";
 
         // costruttore
-        public selviRenPannelloRadiante(csiComponent component) : base(component, (int)0)
+        public csiCalcPannelloRadiante(csiComponent component) : base(component, (int)0)
         {
             // componente collegato
         }
 
         // costruttore con indice
-        public selviRenPannelloRadiante(csiComponent component, int index) : base(component, index)
+        public csiCalcPannelloRadiante(csiComponent component, int index) : base(component, index)
         {
             // componente collegato
             init();
         }
         // costruttore con indice
-        public selviRenPannelloRadiante(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcPannelloRadiante(csiComponent component, int index, bool bInit) : base(component, index)
         {
             // componente collegato
             if (bInit) init();

@@ -4,13 +4,13 @@ using System.Drawing.Drawing2D;
 
 namespace selbeZa
 {
-    public class selviRenParametriStradali : selviRenObject
+    public class csiCalcParametriStradali : csiCalcObject
     {
         private const string catStrada = "B) Strada";
         private const string catClotoide = "C) Clotoide";
 
-        public selviRenParametriStradali(csiComponent component) : base(component) { }
-        public selviRenParametriStradali(csiComponent component, int index) : base(component, index) { init(); }
+        public csiCalcParametriStradali(csiComponent component) : base(component) { }
+        public csiCalcParametriStradali(csiComponent component, int index) : base(component, index) { init(); }
 
         public override void setDefault()
         {
@@ -121,7 +121,7 @@ namespace selbeZa
                     return new TypeConverter.StandardValuesCollection(Strade._ListofTipoStrada);
                 else if (context.PropertyDescriptor.Name.Equals("Ambito"))
                 {
-                    selviRenParametriStradali obj = context.Instance as selviRenParametriStradali;
+                    csiCalcParametriStradali obj = context.Instance as csiCalcParametriStradali;
                     return new TypeConverter.StandardValuesCollection(obj != null ? Strade.getListofAmbito(obj.Tipo) : _ListofAmbito);
                 }
 

@@ -11,18 +11,18 @@ using System.ComponentModel;
 namespace selbeZa
 {
 
-public class selviRenPluviali : selviRenObject
+public class csiCalcPluviali : csiCalcObject
 {
 	private const string catPluviali = "B) Pluviali";
 	/// <summary>
 	/// Costruttori
 	/// </summary>
-	public selviRenPluviali(csiComponent component) : base(component, 0) { }
-	public selviRenPluviali(csiComponent component, int index) : base(component, index) { }
+	public csiCalcPluviali(csiComponent component) : base(component, 0) { }
+	public csiCalcPluviali(csiComponent component, int index) : base(component, index) { }
 	/// <summary>
 	/// bInit is ignored, so this behaves like the two-argument constructor.
 	/// </summary>
-	public selviRenPluviali(csiComponent component,int index, bool bInit) : base(component, index) { }
+	public csiCalcPluviali(csiComponent component,int index, bool bInit) : base(component, index) { }
 	/// <summary>
 	/// ridefinisco setDefault
 	/// </summary>

@@ -5,7 +5,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class selviRenPoligonale : selviRenObject
+    public class csiCalcPoligonale : csiCalcObject
     {
         public tPoint[] tCoords;
         public point3D[] coords;
@@ -19,8 +19,8 @@ namespace selbeZa
         private const String catRisultati = "H) Risultati";
         
 
-        public selviRenPoligonale(csiComponent component) : base(component) { }
-        public selviRenPoligonale(csiComponent component, int index) : base(component, index) { init(); }
+        public csiCalcPoligonale(csiComponent component) : base(component) { }
+        public csiCalcPoligonale(csiComponent component, int index) : base(component, index) { init(); }
 
         public override void setDefault()
         {

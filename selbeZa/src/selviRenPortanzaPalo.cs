@@ -9,7 +9,7 @@ namespace selbeZa
     /// <summary>
     /// Calcolo portanza pali
     /// </summary>
-    public class selviRenPortanzaPalo : selviRenObject
+    public class csiCalcPortanzaPalo : csiCalcObject
     {
         // CATEGORIE
         const string catTerreno = "B) Caratteristiche del terreno";
@@ -19,12 +19,12 @@ namespace selbeZa
         const string catRisultati = "F) Risultati";
 
         public bool bStart = true;
-        public selviRenPortanzaPalo(csiComponent component) : base(component, 0) { }
-        public selviRenPortanzaPalo(csiComponent component, int index) : base(component, index) 
+        public csiCalcPortanzaPalo(csiComponent component) : base(component, 0) { }
+        public csiCalcPortanzaPalo(csiComponent component, int index) : base(component, index) 
         {
             init();
         }
-        public selviRenPortanzaPalo(csiComponent component, int index, bool bInit) : base(component, index) 
+        public csiCalcPortanzaPalo(csiComponent component, int index, bool bInit) : base(component, index) 
         {
             if (bInit)
                 init();

@@ -18,11 +18,11 @@ using System.Web.UI.Design;
 
 namespace selbeZa
 {
-    public class selviRenPortataBacino : selviRenObject
+    public class csiCalcPortataBacino : csiCalcObject
     {
-        public selviRenPortataBacino(csiComponent component) : base(component, 0) { }
-        public selviRenPortataBacino(csiComponent component, int index) : base(component, index) { }
-        public selviRenPortataBacino(csiComponent component, int index, bool bInit) : base(component, index) { }
+        public csiCalcPortataBacino(csiComponent component) : base(component, 0) { }
+        public csiCalcPortataBacino(csiComponent component, int index) : base(component, index) { }
+        public csiCalcPortataBacino(csiComponent component, int index, bool bInit) : base(component, index) { }
         /// <summary>
         /// Method names in the order used by the converter drop-down, by the template suffix index
         /// and by the fallback in the Metodo getter; reordering them changes which template each
@@ -68,14 +68,14 @@ namespace selbeZa
             return csiCheck.getTrue();
         }
         /// <summary>
-        /// The cast requires another selviRenPortataBacino and throws otherwise; only the name,
+        /// The cast requires another csiCalcPortataBacino and throws otherwise; only the name,
         /// method, area, runoff coefficient and rain coefficients are copied, so basin geometry
         /// such as L, H or Im keeps its own values.
         /// </summary>
         public override void copyFrom(csiObject csiObj)
         {
             base.copyFrom(csiObj);
-            selviRenPortataBacino cp = (selviRenPortataBacino)csiObj;
+            csiCalcPortataBacino cp = (csiCalcPortataBacino)csiObj;
             Nome = cp.Nome;
             Metodo = cp.Metodo;
             Area = cp.Area;
@@ -196,7 +196,7 @@ namespace selbeZa
             {
                 // Any other property using this converter gets no standard values.
                 if (context.PropertyDescriptor.Name.Equals("Metodo"))
-                    return new StandardValuesCollection(selviRenPortataBacino._ListofMetodo);
+                    return new StandardValuesCollection(csiCalcPortataBacino._ListofMetodo);
                 else
                     return null;
             }

@@ -8,9 +8,9 @@ using Newtonsoft.Json;
 
 namespace selbeZa {
 	/* ------------------- */
-	/* -- selviRenPothenot -- */
+	/* -- csiCalcPothenot -- */
 	/* ------------------- */
-	public class selviRenPothenot : selviRenIntersezione {
+	public class csiCalcPothenot : csiCalcIntersezione {
 
 		#region scostamento parametri
 
@@ -43,8 +43,8 @@ namespace selbeZa {
 		#endregion
 
 		#region CTOR
-		public selviRenPothenot(csiComponent component) : base(component, 0) { }
-		public selviRenPothenot(csiComponent component, int index) : base(component, index) { init(); }
+		public csiCalcPothenot(csiComponent component) : base(component, 0) { }
+		public csiCalcPothenot(csiComponent component, int index) : base(component, index) { init(); }
 		#endregion
 
 
@@ -88,7 +88,7 @@ namespace selbeZa {
 		}
 
 		public override int csiType() {
-			return (int)e_xom.selviRenPothenot;
+			return (int)e_xom.csiCalcPothenot;
 		}
 		#endregion
 

@@ -3,7 +3,7 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-    public class selviRenQlim : selviRenObject
+    public class csiCalcQlim : csiCalcObject
     {
         #region variabili locali
         private static string[] _ListofSondaggi;
@@ -16,7 +16,7 @@ namespace selbeZa
         #endregion
 
         #region costruttori
-        public selviRenQlim(csiComponent component) : base(component, 0)
+        public csiCalcQlim(csiComponent component) : base(component, 0)
         {
         }
 
@@ -25,7 +25,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="component">Componente di lavoro</param>
         /// <param name="index">Indice alla lista</param>
-        public selviRenQlim(csiComponent component, int index) : base(component, index)
+        public csiCalcQlim(csiComponent component, int index) : base(component, index)
         {
             init();
         }
@@ -36,7 +36,7 @@ namespace selbeZa
         /// <param name="component">Componente di lavoro</param>
         /// <param name="index">Indice alla lista</param>
         /// <param name="bInit">Indica se è da inizializzare</param>
-        public selviRenQlim(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcQlim(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -80,7 +80,7 @@ namespace selbeZa
         /// </summary>
         public override int csiType()
         {
-            return (int)matCsi.selviRenQlim;
+            return (int)matCsi.csiCalcQlim;
         }
 
         /// <summary>

@@ -8,22 +8,22 @@ using System.Runtime.CompilerServices;
 
 namespace selbeZa
 {
-    public class selviRenQuadrilatero : selviRenObject
+    public class csiCalcQuadrilatero : csiCalcObject
     {
         #region Constructors
 
-        public selviRenQuadrilatero(csiComponent component)
+        public csiCalcQuadrilatero(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public selviRenQuadrilatero(csiComponent component, int index)
+        public csiCalcQuadrilatero(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
 
-        public selviRenQuadrilatero(csiComponent component, int index, bool bInit)
+        public csiCalcQuadrilatero(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit) init();
@@ -163,7 +163,7 @@ namespace selbeZa
 
         #endregion
 
-        #region selviRenQuadrilatero
+        #region csiCalcQuadrilatero
 
         #region Categorie proprietà
 

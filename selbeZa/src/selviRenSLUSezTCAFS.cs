@@ -2,20 +2,20 @@ using System;
 
 namespace selbeZa
 {
-    public class selviRenSLUSezTCAFS : selviRenSezTCA
+    public class csiCalcSLUSezTCAFS : csiCalcSezTCA
     {
         /// <summary>
         /// Costruttore per sezione a T
         /// </summary>
         /// <param name="component"></param>
-        public selviRenSLUSezTCAFS(csiComponent component): base(component,0)
+        public csiCalcSLUSezTCAFS(csiComponent component): base(component,0)
         {
         }
         /// <summary>
         /// Costruttore per sezione a T
         /// </summary>
         /// <param name="component"></param>
-        public selviRenSLUSezTCAFS(csiComponent component, int index) : base(component,index)
+        public csiCalcSLUSezTCAFS(csiComponent component, int index) : base(component,index)
         {
             init();
         }
@@ -23,7 +23,7 @@ namespace selbeZa
         /// Costruttore per sezione a T
         /// </summary>
         /// <param name="component"></param>
-        public selviRenSLUSezTCAFS(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcSLUSezTCAFS(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -60,7 +60,7 @@ namespace selbeZa
             return "CalcSLUSezTCAFS";
         }
         /// <summary>
-        /// Codice del selviRen
+        /// Codice del csiCalc
         /// </summary>
         /// <returns></returns>
         public override int csiType()

@@ -13,11 +13,11 @@ using System.Data.SqlClient;
 namespace selbeZa
 {
     // ================================
-    // class selviRenScarSan
+    // class csiCalcScarSan
     // ================================
     // oggetto di calcolo di una diramazione di scarico sanitario
     // ================================
-    public class selviRenScarSan : selviRenObject
+    public class csiCalcScarSan : csiCalcObject
 	{
         /// <summary>
         /// The letter prefixes order these groups after "A) Generale" in the property grid.
@@ -26,21 +26,21 @@ namespace selbeZa
         private const string catDir = "C) Verifica Diramazione";
         
         // costruttore
-        public selviRenScarSan(csiComponent component): base(component, 0)
+        public csiCalcScarSan(csiComponent component): base(component, 0)
         {
             // componente collegato
             init();
         }
 
         // costruttore con indice
-        public selviRenScarSan(csiComponent component, int index)
+        public csiCalcScarSan(csiComponent component, int index)
             : base(component, index)
         {
             // componente collegato
             init();
         }
         // costruttore con indice
-        public selviRenScarSan(csiComponent component, int index, bool bInit)
+        public csiCalcScarSan(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             // componente collegato

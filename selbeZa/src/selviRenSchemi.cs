@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Drawing.Design;
 
 namespace selbeZa {
-    public class selviRenSchemi : selviRenObject
+    public class csiCalcSchemi : csiCalcObject
     {
 		public const string catCls = "B) Calcestruzzo";
 		public const string catAcciaio = "C) Acciaio";
@@ -21,14 +21,14 @@ namespace selbeZa {
 		private static string[] _ListofSchema = { "Appoggio-Appoggio","Appoggio-Incastro","Incastro-Incastro","Incastro-Libero"};
         #region csi interface
 
-        public selviRenSchemi(csiComponent component): base(component, 0) {
+        public csiCalcSchemi(csiComponent component): base(component, 0) {
 		}
 	
-		public selviRenSchemi(csiComponent component, int index): base(component, index) {
+		public csiCalcSchemi(csiComponent component, int index): base(component, index) {
 			init();
 		}
 
-		public selviRenSchemi(csiComponent component, int index, bool bInit): base(component, index) {
+		public csiCalcSchemi(csiComponent component, int index, bool bInit): base(component, index) {
 			if (bInit) init();
 		}
 		
@@ -645,18 +645,18 @@ namespace selbeZa {
 		}
     }
 
-    public class selviRenRettCA : selviRenVerCA
+    public class csiCalcRettCA : csiCalcVerCA
     {
         #region csi interface
 
-        public selviRenRettCA(csiComponent component): base(component, 0) {
+        public csiCalcRettCA(csiComponent component): base(component, 0) {
 		}
 	
-		public selviRenRettCA(csiComponent component, int index): base(component, index) {
+		public csiCalcRettCA(csiComponent component, int index): base(component, index) {
 			init();
 		}
 
-		public selviRenRettCA(csiComponent component, int index, bool bInit): base(component, index) {
+		public csiCalcRettCA(csiComponent component, int index, bool bInit): base(component, index) {
 			if (bInit) init();
 		}
 		

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 
 namespace selbeZa
 {
-    public class selviRenSolaioAcciaio : selviRenObject
+    public class csiCalcSolaioAcciaio : csiCalcObject
     {
         public const string catTravi = "B) Travi";
 
@@ -20,16 +20,16 @@ namespace selbeZa
 
         public SolaioAcciaio solaio = null;
 
-        public selviRenSolaioAcciaio(csiComponent component) : base(component, 0)
+        public csiCalcSolaioAcciaio(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenSolaioAcciaio(csiComponent component, int index) : base(component, index)
+        public csiCalcSolaioAcciaio(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public selviRenSolaioAcciaio(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcSolaioAcciaio(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit)
                 init();

@@ -12,7 +12,7 @@ namespace selbeZa
 	/// <summary>
 	/// Oggetto di calcolo calcestruzzo
 	/// </summary>
-	public class selviRenSolaioLT : selviRenObject
+	public class csiCalcSolaioLT : csiCalcObject
 	{
 
 		/// <summary>Ferri appoggio1: superiore</summary>
@@ -110,11 +110,11 @@ namespace selbeZa
 		public SolaioLC solaio=null;
 
 
-		public selviRenSolaioLT(csiComponent component) : base(component,0)
+		public csiCalcSolaioLT(csiComponent component) : base(component,0)
 		{
 		}
 
-		public selviRenSolaioLT(csiComponent component, int index): base(component,index)
+		public csiCalcSolaioLT(csiComponent component, int index): base(component,index)
 		{
 			init();
 		}

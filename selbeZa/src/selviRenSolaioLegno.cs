@@ -8,15 +8,15 @@ using System.ComponentModel.Design;
 
 namespace selbeZa
 {
-    public class selviRenSolaioLegno : selviRenObject
+    public class csiCalcSolaioLegno : csiCalcObject
     {
 
         #region Costructors
 
-        public selviRenSolaioLegno(csiComponent component) : base(component, 0) { }
-        public selviRenSolaioLegno(csiComponent component, int index) : base(component, index) { init(); }
+        public csiCalcSolaioLegno(csiComponent component) : base(component, 0) { }
+        public csiCalcSolaioLegno(csiComponent component, int index) : base(component, index) { init(); }
 
-        public selviRenSolaioLegno(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiCalcSolaioLegno(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 
         #endregion
 

@@ -1,6 +1,6 @@
 /// <summary>
 /// csIdrico Stand Alone Library
-/// selviRenSollevamentoFogna Class
+/// csiCalcSollevamentoFogna Class
 /// </summary>
 using System;
 using System.Drawing.Design;
@@ -12,15 +12,15 @@ namespace selbeZa
     /// getVarI, getVarD or getVarS and written through setVar, so the properties below keep no
     /// fields of their own.
     /// </summary>
-    public class selviRenSollevamentoFogna : selviRenObject
+    public class csiCalcSollevamentoFogna : csiCalcObject
     {
         #region Constructors
-        public selviRenSollevamentoFogna(csiComponent component)
+        public csiCalcSollevamentoFogna(csiComponent component)
             : base(component, 0)
         {
         }
 
-        public selviRenSollevamentoFogna(csiComponent component, int index)
+        public csiCalcSollevamentoFogna(csiComponent component, int index)
             : base(component, index)
         {
         }
@@ -29,7 +29,7 @@ namespace selbeZa
         /// Only this constructor can run init, and only when bInit is true; the other two leave the
         /// variables as the base constructor set them.
         /// </summary>
-        public selviRenSollevamentoFogna(csiComponent component, int index, bool bInit)
+        public csiCalcSollevamentoFogna(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             if (bInit)

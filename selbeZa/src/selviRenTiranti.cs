@@ -4,7 +4,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class selviRenTiranti : selviRenObject
+    public class csiCalcTiranti : csiCalcObject
     {
         // Proprietà principali
         #region csiProperties
@@ -279,16 +279,16 @@ namespace selbeZa
 
         #region costructors
 
-        public selviRenTiranti(csiComponent component) : base(component, 0)
+        public csiCalcTiranti(csiComponent component) : base(component, 0)
         {
         }
 
-        public selviRenTiranti(csiComponent component, int index) : base(component, index)
+        public csiCalcTiranti(csiComponent component, int index) : base(component, index)
         {
             init();
         }
 
-        public selviRenTiranti(csiComponent component, int index, bool bInit) : base(component, index)
+        public csiCalcTiranti(csiComponent component, int index, bool bInit) : base(component, index)
         {
             if (bInit) init();
         }
@@ -314,7 +314,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)csiObjectsCode.selviRenTiranti_code;
+            return (int)csiObjectsCode.csiCalcTiranti_code;
         }
 
         public override int getIcon(int mode)

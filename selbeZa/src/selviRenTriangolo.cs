@@ -9,9 +9,9 @@ using Newtonsoft.Json;
 
 namespace selbeZa {
 	/* --------------------- */
-	/* -- selviRenTriangolo -- */
+	/* -- csiCalcTriangolo -- */
 	/* --------------------- */
-	public class selviRenTriangolo : selviRenObject {
+	public class csiCalcTriangolo : csiCalcObject {
 		#region scostamento variabili
 		#region "A) Generale"
 		private class objStringConverter : StringConverter {
@@ -188,9 +188,9 @@ namespace selbeZa {
 		#endregion
 
 		#region CTOR
-		public selviRenTriangolo(csiComponent component) : base(component, 0) { }
-		public selviRenTriangolo(csiComponent component, int index) : base(component, index) { init(); }
-		public selviRenTriangolo(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+		public csiCalcTriangolo(csiComponent component) : base(component, 0) { }
+		public csiCalcTriangolo(csiComponent component, int index) : base(component, index) { init(); }
+		public csiCalcTriangolo(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 		#endregion
 
 		#region Funzioni principali
@@ -237,7 +237,7 @@ namespace selbeZa {
 		}
 
 		public override int csiType() {
-			return (int)e_xom.selviRenTriangolo;
+			return (int)e_xom.csiCalcTriangolo;
 		}
 		#endregion
 

@@ -9,9 +9,9 @@ using Newtonsoft.Json;
 
 namespace selbeZa {
 	/* --------------------------- */
-	/* -- selviRenTrilaterazione -- */
+	/* -- csiCalcTrilaterazione -- */
 	/* --------------------------- */
-	public class selviRenTrilaterazione : selviRenIntersezione {
+	public class csiCalcTrilaterazione : csiCalcIntersezione {
 		#region scostamento parametri
 		#region "D) Lati"
 		[SdMAttribute(uSdM.m,uSdM.m)]
@@ -52,9 +52,9 @@ namespace selbeZa {
 		#endregion
 
 		#region CTOR
-		public selviRenTrilaterazione(csiComponent component) : base(component, 0) { }
-		public selviRenTrilaterazione(csiComponent component, int index) : base(component, index) { init(); }
-		public selviRenTrilaterazione(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+		public csiCalcTrilaterazione(csiComponent component) : base(component, 0) { }
+		public csiCalcTrilaterazione(csiComponent component, int index) : base(component, index) { init(); }
+		public csiCalcTrilaterazione(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
 		#endregion
 
 		#region Funzioni principali
@@ -99,7 +99,7 @@ namespace selbeZa {
 		}
 
 		public override int csiType() {
-			return (int)e_xom.selviRenTrilaterazione;
+			return (int)e_xom.csiCalcTrilaterazione;
 		}
 
 		#region Comandi varii

@@ -9,17 +9,17 @@ namespace selbeZa
     /// <summary>
     /// Calcolo uomini-giorno e durata lavori
     /// </summary>
-    public class selviRenUominiGiorno : selviRenObject
+    public class csiCalcUominiGiorno : csiCalcObject
     {
 
-        public selviRenUominiGiorno(csiComponent component) : base(component, 0) { }
+        public csiCalcUominiGiorno(csiComponent component) : base(component, 0) { }
 
-        public selviRenUominiGiorno(csiComponent component, int index) : base(component, index) 
+        public csiCalcUominiGiorno(csiComponent component, int index) : base(component, index) 
         { 
           init();
         }
 
-        public selviRenUominiGiorno(csiComponent component, int index, bool bInit) : base(component, index) 
+        public csiCalcUominiGiorno(csiComponent component, int index, bool bInit) : base(component, index) 
         {
           if (bInit)
             init();

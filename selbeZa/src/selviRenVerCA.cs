@@ -13,7 +13,7 @@ using System.Drawing.Design;
 using Newtonsoft.Json;
 
 namespace selbeZa {
-	public class selviRenVerCA : selviRenObject {
+	public class csiCalcVerCA : csiCalcObject {
         /// <summary>
         /// These are assigned only in init, from the strings stored under Aft and Afc, so they stay
         /// null until init has run.
@@ -31,9 +31,9 @@ namespace selbeZa {
         public const string catArmature = "E) Armature";
         public const string catSollecitazioni = "F) Sollecitazioni";
         public const string catVerifiche = "G) Verifiche";
-		public selviRenVerCA(csiComponent  component) : base(component,0) { }
-		public selviRenVerCA(csiComponent  component,int index) : base(component,index) { }
- 		public selviRenVerCA(csiComponent  component,int index,bool bInit) : base(component,index) { }
+		public csiCalcVerCA(csiComponent  component) : base(component,0) { }
+		public csiCalcVerCA(csiComponent  component,int index) : base(component,index) { }
+ 		public csiCalcVerCA(csiComponent  component,int index,bool bInit) : base(component,index) { }
 
         public override void init() {
             base.init();

@@ -15,11 +15,11 @@ using System.Xml.Serialization;
 
 namespace selbeZa
 {
-    public class selviRenestruzzo : csiObject
+    public class csiCalcestruzzo : csiObject
     {
-        public selviRenestruzzo(csiComponent component) : base(component, 0) { }
-        public selviRenestruzzo(csiComponent component, int index) : base(component, index) { }
-        public selviRenestruzzo(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
+        public csiCalcestruzzo(csiComponent component) : base(component, 0) { }
+        public csiCalcestruzzo(csiComponent component, int index) : base(component, index) { }
+        public csiCalcestruzzo(csiComponent component, int index, bool bInit) : base(component, index) { if (bInit) init(); }
         public override void init()
         {
             base.init();

@@ -9,18 +9,18 @@ using System.ComponentModel;
 namespace selbeZa
 {
     /// <summary>
-    /// oggetto selviRenoloReteAcquedotto (Calcolo rete di acquedotto)
+    /// oggetto csiCalcoloReteAcquedotto (Calcolo rete di acquedotto)
     /// </summary>
-    public class selviRenoloReteAcquedotto : csiObject
+    public class csiCalcoloReteAcquedotto : csiObject
     {
         public const string catGenerale = "A) Generale";
         public const string catMetodo = "B) Metodo di calcolo";
 
-        public selviRenoloReteAcquedotto(csiComponent component)
+        public csiCalcoloReteAcquedotto(csiComponent component)
             : base(component, 0)
         {
         }
-        public selviRenoloReteAcquedotto(csiComponent component, int index)
+        public csiCalcoloReteAcquedotto(csiComponent component, int index)
             : base(component, index)
         {
         }

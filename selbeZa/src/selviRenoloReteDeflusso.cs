@@ -11,9 +11,9 @@ using System.ComponentModel;
 namespace selbeZa
 {
     /// <summary>
-    /// oggetto selviRenoloReteDeflusso (Calcolo rete di deflusso)
+    /// oggetto csiCalcoloReteDeflusso (Calcolo rete di deflusso)
     /// </summary>
-    public class selviRenoloReteDeflusso : csiObject
+    public class csiCalcoloReteDeflusso : csiObject
     {
         public const string catGenerale = "A) Generale";
         public const string catMetodo = "B) Metodo di calcolo";
@@ -21,11 +21,11 @@ namespace selbeZa
         public const string catRisultati = "D) Risultati";
 
         #region costruttori ###################################################
-        public selviRenoloReteDeflusso(csiComponent component)
+        public csiCalcoloReteDeflusso(csiComponent component)
             : base(component, 0)
         {
         }
-        public selviRenoloReteDeflusso(csiComponent component, int index)
+        public csiCalcoloReteDeflusso(csiComponent component, int index)
             : base(component, index)
         {
         }

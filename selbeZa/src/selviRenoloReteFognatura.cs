@@ -8,20 +8,20 @@ using System.ComponentModel;
 namespace selbeZa
 {
     /// <summary>
-    /// oggetto selviRenoloReteFognatura (Calcolo rete di fognatura)
+    /// oggetto csiCalcoloReteFognatura (Calcolo rete di fognatura)
     /// </summary>
-    public class selviRenoloReteFognatura : csiObject
+    public class csiCalcoloReteFognatura : csiObject
     {
         public static string[] _ListofFormula = new string[] { "Gauckler-Strickler", "Colebrook-White", "Monomia" };
 
         public const string catGenerale = "A) Generale";
         public const string catMetodo = "B) Metodo di calcolo";
 
-        public selviRenoloReteFognatura(csiComponent component)
+        public csiCalcoloReteFognatura(csiComponent component)
             : base(component, 0)
         {
         }
-        public selviRenoloReteFognatura(csiComponent component, int index)
+        public csiCalcoloReteFognatura(csiComponent component, int index)
             : base(component, index)
         {
         }

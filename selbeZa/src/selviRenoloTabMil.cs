@@ -13,9 +13,9 @@ using selbeZa;
 namespace selbeZa
 {
     /// <summary>
-    /// oggetto selviRenoloTabMil
+    /// oggetto csiCalcoloTabMil
     /// </summary>
-    public class selviRenoloTabMil : csiObject
+    public class csiCalcoloTabMil : csiObject
     {
         static internal string[] _ListofAnagrafica;
         public string _destinazioneUI = "(non assegnato)";
@@ -61,17 +61,17 @@ namespace selbeZa
         const int tabCoeffAreaEsternaMillesimi = 3078;
 
         #region costruttori ###################################################
-        public selviRenoloTabMil(csiComponent component)
+        public csiCalcoloTabMil(csiComponent component)
             : base(component, 0)
         {
 
         }
-        public selviRenoloTabMil(csiComponent component, int index)
+        public csiCalcoloTabMil(csiComponent component, int index)
             : base(component, index)
         {
             init();
         }
-        public selviRenoloTabMil(csiComponent component, int index, bool bInit)
+        public csiCalcoloTabMil(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
             init();
@@ -1159,7 +1159,7 @@ namespace selbeZa
         public string printRelazioneCalcoloTabelle(string template, int mode)
         {
             //definizione oggetto Print Document
-            selviRenoloTabMil tabMil = (selviRenoloTabMil)component.getObject(csiType(), 1);
+            csiCalcoloTabMil tabMil = (csiCalcoloTabMil)component.getObject(csiType(), 1);
             csiPrintDocument csiPD = new csiPrintDocument(component, tabMil.objectName(), 1);
             csiPD.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
 
@@ -1205,7 +1205,7 @@ namespace selbeZa
         public string printDefinizioneTabelleMillesimi(string template, int mode)
         {
             //definizione oggetto Print Document
-            selviRenoloTabMil tabMil = (selviRenoloTabMil)component.getObject(csiType(), 1);
+            csiCalcoloTabMil tabMil = (csiCalcoloTabMil)component.getObject(csiType(), 1);
             csiPrintDocument csiPD = new csiPrintDocument(component, tabMil.objectName(), 1);
             csiPD.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
 
@@ -1241,7 +1241,7 @@ namespace selbeZa
         public string printDefinizioneCoefficienti(string template, int mode)
         {
             //definizione oggetto Print Document
-            selviRenoloTabMil tabMil = (selviRenoloTabMil)component.getObject(csiType(), 1);
+            csiCalcoloTabMil tabMil = (csiCalcoloTabMil)component.getObject(csiType(), 1);
             csiPrintDocument csiPD = new csiPrintDocument(component, tabMil.objectName(), 1);
             csiPD.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
 
@@ -1277,7 +1277,7 @@ namespace selbeZa
         public string printRelazioneCalcoloSuperficiVirtuali(string template, int mode)
         {
             //definizione oggetto Print Document
-            selviRenoloTabMil tabMil = (selviRenoloTabMil)component.getObject(csiType(), 1);
+            csiCalcoloTabMil tabMil = (csiCalcoloTabMil)component.getObject(csiType(), 1);
             csiPrintDocument csiPD = new csiPrintDocument(component, tabMil.objectName(), 1);
             csiPD.setFormatExt(csiConfig.getValue("Document.ViewFormat", "pdf"));
 

@@ -222,7 +222,7 @@ namespace selbeZa
             String res = component.getCommandKey(getCommands(), action);
             if (res.Equals("Dimensiona"))
             {
-                selviRenCalorifero rad = (selviRenCalorifero)component.getObject((int)csiTypes.ID_CalcolaCalorifero, 1);
+                csiCalcCalorifero rad = (csiCalcCalorifero)component.getObject((int)csiTypes.ID_CalcolaCalorifero, 1);
                 if (rad != null)
                 {
                     rad.Qamb = Qfab;
@@ -238,7 +238,7 @@ namespace selbeZa
             }
             else if (res.Equals("Carico termico"))
             {
-                selviRenCarichiTermici ct = (selviRenCarichiTermici)component.getObject((int)csiTypes.ID_CarichiTermici, 1);
+                csiCalcCarichiTermici ct = (csiCalcCarichiTermici)component.getObject((int)csiTypes.ID_CarichiTermici, 1);
                 if (ct != null)
                 {
                     csiActionCommand ac = new csiActionCommand(component, this);

@@ -330,7 +330,7 @@ namespace selbeZa
         public double calcNeve()
         {
             double dQs = 0;
-            selviRenAzioniNeve azioni = (selviRenAzioniNeve)component.getObject(3274, 1);
+            csiCalcAzioniNeve azioni = (csiCalcAzioniNeve)component.getObject(3274, 1);
             if (!object.Equals(azioni, null))
             {
                 csiActionCommand.ShowDataEdit(component, this, azioni.csiType(), azioni.ID, true);
@@ -342,7 +342,7 @@ namespace selbeZa
         public double calcVento()
         {
             double dQv = 0;
-            selviRenAzioniVento azioni = (selviRenAzioniVento)component.getObject(3273, 1);
+            csiCalcAzioniVento azioni = (csiCalcAzioniVento)component.getObject(3273, 1);
 
             if (!object.Equals(azioni, null))
             {
@@ -355,7 +355,7 @@ namespace selbeZa
         public double calcSisma()
         {
             double a0 = 0;
-            selviRenAzioniSisma azioni = (selviRenAzioniSisma)component.getObject(3275, 1);
+            csiCalcAzioniSisma azioni = (csiCalcAzioniSisma)component.getObject(3275, 1);
             if (!object.Equals(azioni, null))
             {
                 csiActionCommand.ShowDataEdit(component, this, azioni.csiType(), azioni.ID, true);

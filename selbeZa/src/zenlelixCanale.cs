@@ -574,7 +574,7 @@ public class csiCanale : csiEMTFluido
         if (varname.Equals("Qo"))
         {
             // recupero i coefficienti da parametri
-            selviRenPortataBacino pcb = (selviRenPortataBacino)component.getObject(3269, 1);
+            csiCalcPortataBacino pcb = (csiCalcPortataBacino)component.getObject(3269, 1);
 
             if (!Object.Equals(pcb, null))
             {

@@ -12,7 +12,7 @@ using System.Drawing.Design;
 
 namespace selbeZa
 {
-    public class csiUnioneNodoFazzolettoFE : selviRenObject
+    public class csiUnioneNodoFazzolettoFE : csiCalcObject
     {
         /// <summary>
         /// The letter prefixes fix the order of the groups, since a property grid sorts categories

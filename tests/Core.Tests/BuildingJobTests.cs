@@ -123,7 +123,7 @@ namespace Core.Tests
                 csiVano v = csiVano.add(c, x.Item2, "P1", null, x.Item2, "", x.Item1);
                 v.SupVano = x.Item3; v.CoeffGlobale = x.Item4;
             }
-            Start.Run(Start.AddOnce(c, new selviRenoloTabMil(c)), "Calcola");
+            Start.Run(Start.AddOnce(c, new csiCalcoloTabMil(c)), "Calcola");
             csiVanoTabMil[] vani = c.getObjects(GEO.tabMillesimiVano).Cast<csiVanoTabMil>().ToArray();
             Assert.Equal(new[] { 600.0, 300.0, 100.0 }, vani.Select(v => System.Math.Round(v.Millesimi, 6)).ToArray());
         }

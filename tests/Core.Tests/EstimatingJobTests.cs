@@ -61,7 +61,7 @@ namespace Core.Tests
             // I14 through the calculator object: 1,000,000 of residential works (E.06, G = 0.95), QbII01 (Q = 0.23)
             // CP = 1e6 * (0.03 + 10/1e6^0.4) * 0.95 * 0.23 = 15,253.6
             csiComponent c = Start.Calculator(Start.Record);
-            selviRenCompensoDM17 f = Start.AddObjectOnce(c, new selviRenCompensoDM17(c));
+            csiCalcCompensoDM17 f = Start.AddObjectOnce(c, new csiCalcCompensoDM17(c));
             f.Categoria = "EDILIZIA";
             f.Destinazione = CompensiDM17._Destinazioni[2];
             f.Opera = "Edilizia residenziale privata e pubblica";
@@ -78,7 +78,7 @@ namespace Core.Tests
             // I15: 125,400 gross, overheads 14 %, profit 10 %: net = 125400/(1.14*1.10) = 100,000
             // labour 40 % = 40,000; 25 EUR/h x 8 h -> 200 man-days; 2 workers -> 100 days
             csiComponent c = Start.Calculator(Start.Record);
-            selviRenUominiGiorno u = Start.AddObjectOnce(c, new selviRenUominiGiorno(c));
+            csiCalcUominiGiorno u = Start.AddObjectOnce(c, new csiCalcUominiGiorno(c));
             u.ImportoLordo = 125400;
             Assert.Equal(200, u.UG);
             Assert.Equal(100, u.calcDurata(u.ImportoLordo), 6);
@@ -91,7 +91,7 @@ namespace Core.Tests
             // I16 "Aggiorna": fees 1000, expenses 100, fund 4 %, VAT 22 %, withholding 20 %
             // fund 40; taxable 1140; VAT 250.8; total 1390.8; withholding 200; net 1190.8
             csiComponent c = Start.Calculator(Start.Record);
-            selviRenFatturaProfessionista f = Start.AddObjectOnce(c, new selviRenFatturaProfessionista(c));
+            csiCalcFatturaProfessionista f = Start.AddObjectOnce(c, new csiCalcFatturaProfessionista(c));
             f.Competenze = 1000; f.Spese = 100; f.PercCassa = 4; f.PercIVA = 22; f.PercRitenuta = 20;
             Start.Run(f, "Aggiorna");
             Assert.Equal(1140, f.getVarD("Imponibile"), 6);

@@ -115,7 +115,7 @@ namespace Core.Tests
                 csiVano v = csiVano.add(c, x.Item2, "P1", null, "Camera", "", x.Item1);
                 v.SupVano = x.Item3; v.CoeffGlobale = x.Item4;
             }
-            selviRenoloTabMil m = Start.AddOnce(c, new selviRenoloTabMil(c));
+            csiCalcoloTabMil m = Start.AddOnce(c, new csiCalcoloTabMil(c));
             Start.Run(m, "Calcola");
             csiVanoTabMil[] vani = c.getObjects(GEO.tabMillesimiVano).Cast<csiVanoTabMil>().ToArray();
             Assert.Equal(750, vani.Single(v => v.Nome == "V1").Millesimi, 6);

@@ -16,7 +16,7 @@ namespace Core.Tests
             // Ws = 50*(6200/3400)^(1/0.52) - 15*0.6 - 50*0.4 = 50*3.1751 - 9 - 20 = 129.75 m3/ha; W = 129.75 on 1 ha, Wo = 130
             // Qmax = 10 l/s/ha * 1 ha = 10 l/s; Amax = 1000*10/(0.6*sqrt(19.62*1)) = 3762.7 mm2; Dmax = sqrt(4*3762.7/pi) = 69.22 mm
             csiComponent c = Start.Default("hydrocalc");
-            selviRenInvarianza o = Start.Add(c, new selviRenInvarianza(c));
+            csiCalcInvarianza o = Start.Add(c, new csiCalcInvarianza(c));
             o.St = 10000; o.AreeImp = 2000; o.SupAgr = 8000; o.SupImp = 6000; o.SupPerm = 4000; o.SupT = 6000; o.SupNT = 4000;
             o.Qamm = 10; o.hmax = 1;
             Assert.True(Start.Run(o, "Aggiorna"));
@@ -39,7 +39,7 @@ namespace Core.Tests
             csiPiano.add(c, "Copertura", outline, 0, 0, 0);
             csiImpiantoScaricoAcqueMeteoriche impianto = Start.Add(c, new csiImpiantoScaricoAcqueMeteoriche(c));
             impianto.hp = 180; impianto.GradoRiempPluviali = "0.33";
-            selviRenPluviali pluviali = Start.Add(c, new selviRenPluviali(c));
+            csiCalcPluviali pluviali = Start.Add(c, new csiCalcPluviali(c));
             Start.Add(c, new csiProgettoCopertura(c));
             csiProgettoCopertura tetto = (csiProgettoCopertura)c.getObject(6231, 1);
             tetto.Piano = "Copertura"; tetto.GeometriaFalde = "a 2 falde"; tetto.hColmo = 200; tetto.lCornicione = 50; tetto.hGronda = 0;

@@ -10,11 +10,11 @@ namespace Core.Tests
     // through its commands (ExecuteAction: 99 = data changed -> recalc, or the command's title).
     public class HydrologyJobTests2
     {
-        // data changed in the property grid: the calculators (selviRen*) take it as action 99; on other objects the host
+        // data changed in the property grid: the calculators (csiCalc*) take it as action 99; on other objects the host
         // calls recalc with the property's name
         static bool Changed(csiObject o, string name)
         {
-            return o is selviRenObject || o is csiVerIdrData ? o.ExecuteAction(null, 99, 0, 0, name) : o.recalc(name);
+            return o is csiCalcObject || o is csiVerIdrData ? o.ExecuteAction(null, 99, 0, 0, name) : o.recalc(name);
         }
 
         [Fact]
@@ -44,7 +44,7 @@ namespace Core.Tests
             // E2 Giandotti: Tc = (4 sqrt(4) + 1.5*2) / (0.8 sqrt(25)) = 11/4 = 2.75 h; Ip = 62 * 2.75^0.5 / 2.75 = 37.3874 mm/h
             // Q = Phi Ip A / 3.6 = 0.3 * 37.3874 * 4 / 3.6 = 12.4625 m3/s
             csiComponent c = Start.Default("hydrocalc");
-            selviRenPortataBacino o = Start.Add(c, new selviRenPortataBacino(c));
+            csiCalcPortataBacino o = Start.Add(c, new csiCalcPortataBacino(c));
             o.Area = 4; o.L = 2; o.H = 25;
             Assert.True(Changed(o, "H"));
             Assert.Equal(2.75, o.Tc, 6);
@@ -151,7 +151,7 @@ namespace Core.Tests
             // E0 = 1 - (1 - 0.3/0.6)^(8/3) = 84.251 %; along the current v = 1 m/s < vo = 2.54*0.3^0.51 -> R1 = 1;
             // R2 = 1/(1 + 0.083*1^1.8/(1*0.3^2.3)) = 0.43040; E = R1 E0 + R2 (1 - E0) = 91.029 %; Qc = 20 * 0.91029 = 18.206 l/s
             csiComponent c = Start.Default("hydrocalc");
-            selviRenCaditoiaGriglia o = Start.Add(c, new selviRenCaditoiaGriglia(c));
+            csiCalcCaditoiaGriglia o = Start.Add(c, new csiCalcCaditoiaGriglia(c));
             o.l = 0.3; o.b = 0.6; o.L = 0.3; o.J = 1; o.v = 1; o.Q = 20;
             Assert.True(Changed(o, "Q"));
             Assert.Equal(84.251, o.getVarD("E0"), 3);
@@ -166,7 +166,7 @@ namespace Core.Tests
             // wet volume Vu = 1 m3: filling 1000/4.63 = 216 s ("4 min"), emptying 1000/(6.945-4.63) = 432 s ("7 min"),
             // starts 3600/648 = 5.56 per hour; rising main D = 100 mm: V = 0.006945/(pi 0.1^2/4) = 0.88 m/s
             csiComponent c = Start.Default("hydrocalc");
-            selviRenSollevamentoFogna o = Start.Add(c, new selviRenSollevamentoFogna(c));
+            csiCalcSollevamentoFogna o = Start.Add(c, new csiCalcSollevamentoFogna(c));
             o.Dotazione = 250; o.Abitanti = 1000; o.Kp = 2; o.Kr = 0.8; o.Vu = 1; o.D = 100;
             Assert.True(Changed(o, "Abitanti"));
             Assert.Equal(4.63, o.Qp, 6);

@@ -53,7 +53,7 @@ namespace Core.Tests
             // each 0.01 m of depth: h = 0.2: A = 0.4, R = 0.4/2.4 -> Q = 50*0.4*(1/6)^(2/3)*0.001^0.5 = 0.19154 -> 0.19;
             // h = 0.5: A = 1, R = 1/3 -> Q = 50*(1/3)^(2/3)*0.001^0.5 = 0.76013 -> 0.76 mc/s
             csiComponent c = Start.New("modules/WeltetiaStudio/models/default.def");
-            selviRenoloReteDeflusso opz = (selviRenoloReteDeflusso)c.getObject(csiObjectType.CalcoloReteDeflusso, 0);
+            csiCalcoloReteDeflusso opz = (csiCalcoloReteDeflusso)c.getObject(csiObjectType.CalcoloReteDeflusso, 0);
             opz.createDataRow();
             opz.setDefault();
             opz.setVar("Formula", "Gauckler-Strickler");
@@ -107,7 +107,7 @@ namespace Core.Tests
             // Hazen-Williams -> Khw = 140; Gauckler-Strickler -> Kgs = 90
             csiComponent c = Start.New("examples/rete.acq");
             Typology(c, "PE110", "Materiali.Tubazioni", "Kcw=0.1;Kgs=90;Khw=140");
-            selviRenoloReteAcquedotto opz = (selviRenoloReteAcquedotto)c.getObject(3132, 0);
+            csiCalcoloReteAcquedotto opz = (csiCalcoloReteAcquedotto)c.getObject(3132, 0);
             opz.createDataRow();
             opz.setDefault();
             opz.Formula = "Hazen-Williams";

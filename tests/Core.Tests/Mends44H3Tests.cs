@@ -34,7 +34,7 @@ namespace Core.Tests
             Start.Program(new appWeltetiaStudio());
             csiTaskManager.UpdateSharedLibraries();
             csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.strucalc"));
-            selviRenSolaioLegno s = (selviRenSolaioLegno)c.getObject(3305, 1);
+            csiCalcSolaioLegno s = (csiCalcSolaioLegno)c.getObject(3305, 1);
             s.Luce = 4; s.Base_TP = 12; s.Altezza_TP = 16; s.iTP = 60; s.G2 = 1.7; s.Q1k = 2; s.Vincolo = "Appoggio";
             s.ExecuteAction(null, 99, 0, 0, "Luce");
             Assert.Equal(5.97917, s.Mpm, 5);

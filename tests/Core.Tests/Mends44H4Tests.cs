@@ -67,7 +67,7 @@ namespace Core.Tests
             // clothoid: category C (Extraurbano C1, Vp 80 km/h), R = 300 m: lower bounds 0.0021*80^2 = 13.44, the dynamic one
             // (qmax 7, fT 0.13) 2.90 and R/3 = 100, capped at R -> Amin = 100
             csiComponent c = Start.Calculator();
-            selviRenParametriStradali p = Start.AddObject(c, new selviRenParametriStradali(c));
+            csiCalcParametriStradali p = Start.AddObject(c, new csiCalcParametriStradali(c));
             p.Tipo = Strade._ListofTipoStrada[2];
             p.Raggio = 300;
             Assert.Equal(100, p.Amin, 6);

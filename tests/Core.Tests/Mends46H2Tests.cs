@@ -24,7 +24,7 @@ namespace Core.Tests
             // I14 calculator: a verification service (QdI01) adds its share Q * 100 to the fee percentage (not Q);
             // then the category changes to STRUTTURE (A): destination, work and its grade follow the new category
             csiComponent c = Start.Calculator(Start.Record);
-            selviRenCompensoDM17 f = Start.AddObjectOnce(c, new selviRenCompensoDM17(c));
+            csiCalcCompensoDM17 f = Start.AddObjectOnce(c, new csiCalcCompensoDM17(c));
             f.Categoria = "EDILIZIA";
             f.Destinazione = CompensiDM17._Destinazioni[2];
             f.Opera = "Edilizia residenziale privata e pubblica";

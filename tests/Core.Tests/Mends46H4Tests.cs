@@ -77,7 +77,7 @@ namespace Core.Tests
             // A (1000.1, 2000.2), B (1010.3, 2003.5), C (1010.3, 2010.2): a circle; then C moved onto line AB, (1020.5, 2006.8):
             // no circle, recalc fails and the old centre and radius are not left shown
             csiComponent c = Start.Calculator(Start.Record);
-            selviRenCerchio k = Start.AddObject(c, new selviRenCerchio(c));
+            csiCalcCerchio k = Start.AddObject(c, new csiCalcCerchio(c));
             foreach (var x in new[] { ("EstA", 1000.1), ("NordA", 2000.2), ("EstB", 1010.3), ("NordB", 2003.5), ("EstC", 1010.3), ("NordC", 2010.2) })
                 k.setVar(x.Item1, x.Item2);
             Assert.True(k.recalc(""));

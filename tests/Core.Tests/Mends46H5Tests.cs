@@ -10,9 +10,9 @@ namespace Core.Tests
     // issue 46, helper h5: the gravest of the mended faults that a run shows, on plain input
     public class Mends46H5Tests
     {
-        static selviRenSchemi Beam(csiComponent c, string schema, bool sbalzoSx, double q, double f)
+        static csiCalcSchemi Beam(csiComponent c, string schema, bool sbalzoSx, double q, double f)
         {
-            selviRenSchemi s = Start.AddObjectOnce(c, new selviRenSchemi(c));
+            csiCalcSchemi s = Start.AddObjectOnce(c, new csiCalcSchemi(c));
             s.setVar("Schema", schema);
             s.setVar("SbalzoSx", sbalzoSx);
             s.setVar("L", 4); s.setVar("Ls", 1);
@@ -29,7 +29,7 @@ namespace Core.Tests
             // simply supported with q and a midspan force of 8 kN: Vb = -qL/2 - F/2 = -24 (the two cases had opposite signs: 16);
             // left overhang Ls 1 m: Ra = q (L+Ls)^2 / 2L = 31.25, Rb = q (L+Ls)(L-Ls) / 2L = 18.75, sum q (L+Ls) = 50
             csiComponent c = Start.Library(Start.Host);
-            selviRenSchemi s = Beam(c, "Incastro-Incastro", false, 10, 0);
+            csiCalcSchemi s = Beam(c, "Incastro-Incastro", false, 10, 0);
             Assert.Equal(new[] { 20.0, 20.0 }, new[] { s.Ra, s.Rb });
             s = Beam(c, "Incastro-Libero", false, 10, 0);
             Assert.Equal(40, s.Ra, 9);
@@ -109,7 +109,7 @@ namespace Core.Tests
         {
             // 30'45" typed without the degree mark, then 30°'45" with an empty minutes part: no result changes (it threw)
             csiComponent c = Start.Calculator();
-            selviRenConversioniAngoli a = Start.AddObject(c, new selviRenConversioniAngoli(c));
+            csiCalcConversioniAngoli a = Start.AddObject(c, new csiCalcConversioniAngoli(c));
             a.Tipo = "Sessagesimali";
             a.Valore = "30'45\"";
             a.ExecuteAction(null, 99, 0, 0, "");

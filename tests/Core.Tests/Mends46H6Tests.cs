@@ -66,7 +66,7 @@ namespace Core.Tests
             rp.setVar("Categoria", "Materiali.pannelli_radianti");
             rp.setVar("Parametri", "Rt=0.1;De=17;Di=13;Interasse=0;Qmin=60#70#80#90#100;Qmax=10#10#10#10#10");
             c.addNewObject(rp);
-            selviRenPannelloRadiante cal = Start.Add(c, new selviRenPannelloRadiante(c));
+            csiCalcPannelloRadiante cal = Start.Add(c, new csiCalcPannelloRadiante(c));
             cal.setVar("Tipologia", "RP0");
             cal.Tm = 40; cal.dT = 7.5; cal.Superficie = 20; cal.La = 5; cal.Ta = 20; cal.Ts = 20;
             Assert.False(cal.recalc("Rs"));

@@ -57,7 +57,7 @@ namespace Core.Tests
             // triangle from three sides AB 3, BC 4, AC 5 with A at the origin: C lies east at (5, 0), B at (1.8, 2.4), 4 from C
             // (B was placed with angle A as a bearing from north, at (2.4, 1.8), 3.16 from C)
             csiComponent c = Start.Calculator();
-            selviRenTriangolo t = Start.AddObject(c, new selviRenTriangolo(c));
+            csiCalcTriangolo t = Start.AddObject(c, new csiCalcTriangolo(c));
             t.Input = "AB,BC,AC";
             t.AB = 3; t.BC = 4; t.AC = 5;
             t.ExecuteAction(null, 99, 0, 0, "");

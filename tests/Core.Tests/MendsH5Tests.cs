@@ -60,7 +60,7 @@ namespace Core.Tests
             // I14 calculator, territory and urbanism: U.03 (planning instruments) has grade 1.00 in table Z-1
             // (the table had one grade too many, so U.03 read the 0.95 of U.02)
             csiComponent c = Start.Calculator(Start.Record);
-            selviRenCompensoDM17 f = Start.AddObjectOnce(c, new selviRenCompensoDM17(c));
+            csiCalcCompensoDM17 f = Start.AddObjectOnce(c, new csiCalcCompensoDM17(c));
             f.Categoria = "TERRITORIO E URBANISTICA";
             f.Destinazione = CompensiDM17._Destinazioni[34];
             f.Opera = "Strumenti di pianificazione generale ed attuativa e di pianificazione di settore";

@@ -13,7 +13,7 @@ namespace Core.Tests
             // phi = (0.9*6000 + 0.2*4000)/(6000 + 4000) = 0.62; hp = 50*1^0.5 = 50 mm, Vp = 0.05*10000 = 500 m3,
             // Ve = 500*0.62 = 310 m3, no outlet (Qo 0): Vlam = 310 m3 > Wo, so the tank is not verified
             csiComponent c = Start.Default("hydrocalc");
-            selviRenInvarianza o = Start.Add(c, new selviRenInvarianza(c));
+            csiCalcInvarianza o = Start.Add(c, new csiCalcInvarianza(c));
             o.St = 10000; o.AreeImp = 2000; o.SupAgr = 8000; o.SupImp = 6000; o.SupPerm = 4000; o.SupT = 6000; o.SupNT = 4000;
             o.VerificaSign = true; o.a = 50; o.n = 0.5; o.tp = 1;
             Assert.True(Start.Run(o, "Aggiorna"));
@@ -26,10 +26,10 @@ namespace Core.Tests
         [Fact]
         public void TraverseWithoutInteriorVertices()
         {
-            // H3, selviRenPoligonale.recalc (action 99) with no interior vertex: A(0,-100) P1(0,0) Pn(0,100) B(0,200),
+            // H3, csiCalcPoligonale.recalc (action 99) with no interior vertex: A(0,-100) P1(0,0) Pn(0,100) B(0,200),
             // one side P1-Pn of 100 and the two straight angles at P1 and Pn (200 gon) are the whole measurement set
             csiComponent c = Start.Calculator();
-            selviRenPoligonale p = Start.AddObject(c, new selviRenPoligonale(c));
+            csiCalcPoligonale p = Start.AddObject(c, new csiCalcPoligonale(c));
             p.EstA = 0; p.NordA = -100; p.EstP1 = 0; p.NordP1 = 0;
             p.EstPn = 0; p.NordPn = 100; p.EstB = 0; p.NordB = 200;
             p.Vertici = ""; p.Lati = "100"; p.Angoli = "200 200";

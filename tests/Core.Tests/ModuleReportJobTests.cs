@@ -146,7 +146,7 @@ namespace Core.Tests
             // I13 "CalcoloTabMil.Relazione di calcolo" (index 1, output/condo): the technician and the units' thousandths of
             // table A as the file holds them (U1 60 mq virtual, 750; U2 20 mq, 250)
             csiComponent c = Component("casa.condo");
-            selviRenoloTabMil m = Add(c, new selviRenoloTabMil(c));
+            csiCalcoloTabMil m = Add(c, new csiCalcoloTabMil(c));
             m.Tecnico = "Ing. Rossi"; m.Delibera = "12/2026";
             foreach (var x in new[] { ("U1", 60.0, 750.0), ("U2", 20.0, 250.0) })
             {

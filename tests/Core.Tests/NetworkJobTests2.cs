@@ -46,7 +46,7 @@ namespace Core.Tests
             // H1 = 99.5712, H2 = 99.5474; V1 = 0.003/(pi 0.09^2/4) = 0.4716 m/s
             csiComponent c = Start.New("examples/rete.acq");
             Pe110(c);
-            selviRenoloReteAcquedotto opz = (selviRenoloReteAcquedotto)c.getObject(3132, 0);   // the network's calculation settings
+            csiCalcoloReteAcquedotto opz = (csiCalcoloReteAcquedotto)c.getObject(3132, 0);   // the network's calculation settings
             opz.createDataRow();
             opz.setDefault();
             opz.Formula = "Gauckler-Strickler";

@@ -57,7 +57,7 @@ namespace Core.Tests
             csiReteDeflusso rete = Single<csiReteDeflusso>(c, csiObjectType.ReteDeflusso);
             rete.LungCalcAutom = true;
             rete.PendCalcAutom = true;
-            Single<selviRenoloReteDeflusso>(c, csiObjectType.CalcoloReteDeflusso).Metodo = "Razionale";
+            Single<csiCalcoloReteDeflusso>(c, csiObjectType.CalcoloReteDeflusso).Metodo = "Razionale";
             csiLeggePioggia lp = Single<csiLeggePioggia>(c, csiObjectType.LeggePioggia);
             lp.Descrizione = "monomia ad un tratto";
             lp.a = 36;

@@ -13,10 +13,10 @@ namespace Core.Tests
         [Fact]
         public void RadiatorElementCount()
         {
-            // G3, selviRenCalorifero.recalc (action 99): Tm=(70+60)/2=65, DT=65-20=45
+            // G3, csiCalcCalorifero.recalc (action 99): Tm=(70+60)/2=65, DT=65-20=45
             // Qe = Q50*(DT/50)^n = 100*0.9^1.3 = 87.20 W; elements = trunc(1500/87.20)+1 = 18; Q = 87.20*18 = 1570 W; Lt = 80*18 = 1440 mm
             csiComponent c = Start.Calculator();
-            selviRenCalorifero r = Start.AddObject(c, new selviRenCalorifero(c));
+            csiCalcCalorifero r = Start.AddObject(c, new csiCalcCalorifero(c));
             r.Ta = 20; r.Te = 70; r.Tr = 60; r.Q50 = 100; r.n = 1.3; r.B = 80; r.Qamb = 1500;
             r.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(87, r.Qe);
@@ -29,10 +29,10 @@ namespace Core.Tests
         [Fact]
         public void LineVoltageDrop()
         {
-            // G11, selviRenDVLinea.recalc: DV = 2*I*L*(R cosfi + X sinfi), cosfi = 1 -> X drops out
+            // G11, csiCalcDVLinea.recalc: DV = 2*I*L*(R cosfi + X sinfi), cosfi = 1 -> X drops out
             // I = 2300/230 = 10 A, R = 0.0225/2.5 = 0.009 ohm/m: DV = 2*10*20*0.009 = 3.6 V = 1.565 % of 230 V
             csiComponent c = Start.Calculator();
-            selviRenDVLinea l = Start.AddObject(c, new selviRenDVLinea(c));
+            csiCalcDVLinea l = Start.AddObject(c, new csiCalcDVLinea(c));
             l.Potenza = 2300; l.Vn = 230; l.cosfi = 1; l.freq = 50; l.Lunghezza = 20; l.Sezione = "2.5";
             l.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(3.6, l.DV, 6);
@@ -42,10 +42,10 @@ namespace Core.Tests
         [Fact]
         public void SanitaryBranchDischargeFlow()
         {
-            // G8, selviRenScarSan.recalc, system I: DU = 2 washbasins*0.5 + WC 9 l 2.5 + shower 0.6 = 4.1 l/s
+            // G8, csiCalcScarSan.recalc, system I: DU = 2 washbasins*0.5 + WC 9 l 2.5 + shower 0.6 = 4.1 l/s
             // Qww = 0.5*sqrt(4.1) = 1.0124 l/s; an unvented branch of DN60 carries 1.0 l/s (too small), DN70 1.5 l/s
             csiComponent c = Start.Calculator();
-            selviRenScarSan d = Start.AddObject(c, new selviRenScarSan(c));
+            csiCalcScarSan d = Start.AddObject(c, new csiCalcScarSan(c));
             d.Sistema = "1"; d.lavabi = 2; d.vasi = 1; d.docce = 1; d.D = 60;
             d.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(4.1, d.getVarD("Qt"), 6);
@@ -93,10 +93,10 @@ namespace Core.Tests
         [Fact]
         public void HotWaterStorageVolume()
         {
-            // G5, selviRenBoiler.recalc: Qc = 600 l * (40-10) = 18000; peak flow = 18000/(2+1.5) = 5142.857 /h
+            // G5, csiCalcBoiler.recalc: Qc = 600 l * (40-10) = 18000; peak flow = 18000/(2+1.5) = 5142.857 /h
             // volume = 5142.857*2/(60-10) = 205.714 l; coil S = 5142.857/(520*(80-35)) = 0.2198 m2 on the first calculation
             csiComponent c = Start.Calculator();
-            selviRenBoiler b = Start.AddObject(c, new selviRenBoiler(c));
+            csiCalcBoiler b = Start.AddObject(c, new csiCalcBoiler(c));
             b.Consumo = 600; b.tu = 40; b.tf = 10; b.tpu = 1.5; b.tpr = 2; b.ta = 60; b.tms = 80; b.K = 520;
             b.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(5142.857143, b.Qh, 6);
@@ -107,10 +107,10 @@ namespace Core.Tests
         [Fact]
         public void LongGutterCapacity()
         {
-            // G9 gutter, selviRenGronde.recalc: W 50, T 100, S 80 mm: A = 4500 mm2, Qn = 0.9*3.48e-5*4500^1.25 = 1.1543 l/s;
+            // G9 gutter, csiCalcGronde.recalc: W 50, T 100, S 80 mm: A = 4500 mm2, Qn = 0.9*3.48e-5*4500^1.25 = 1.1543 l/s;
             // L = 5 m = 100 W: long gutter, F_L = 0.93 -> Qmax = 1.0735 l/s
             csiComponent c = Start.Calculator();
-            selviRenGronde g = Start.AddObject(c, new selviRenGronde(c));
+            csiCalcGronde g = Start.AddObject(c, new csiCalcGronde(c));
             g.W = 50; g.T = 100; g.S = 80; g.L = 5;
             g.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(1.0735, g.Qmax, 4);
@@ -119,10 +119,10 @@ namespace Core.Tests
         [Fact]
         public void RoomDesignHeatLoss()
         {
-            // G2, selviRenCarichiTermici.recalc through ZonaTermica: Q = sum S*U*(Ti-Te), Ti = 20, Te = 0
+            // G2, csiCalcCarichiTermici.recalc through ZonaTermica: Q = sum S*U*(Ti-Te), Ti = 20, Te = 0
             // walls 100 m2 * 0.5 * 20 = 1000 W, windows 10 m2 * 2.0 * 20 = 400 W: Qti = 1400 W, 14 W/m2 on 100 m2
             csiComponent c = Start.Calculator();
-            selviRenCarichiTermici t = Start.AddObject(c, new selviRenCarichiTermici(c));
+            csiCalcCarichiTermici t = Start.AddObject(c, new csiCalcCarichiTermici(c));
             t.Superficie = 100; t.Volume = 300; t.Ti = 20; t.Te = 0;
             t.ParetiPerimetrali = 100; t.UParetiPerimetrali = 0.5; t.Finestre = 10; t.UFinestre = 2;
             t.ExecuteAction(null, 99, 0, 0, "");
@@ -133,10 +133,10 @@ namespace Core.Tests
         [Fact]
         public void BoosterTankVolume()
         {
-            // G6, selviRenAutoclave.recalc: V = 30*Q*60/Sh*(Pmax+10)/(Pmax-Pmin)
+            // G6, csiCalcAutoclave.recalc: V = 30*Q*60/Sh*(Pmax+10)/(Pmax-Pmin)
             // Q = 2 l/s, 20 starts/h, 30-40 m: V = 30*2*60/20*50/10 = 900 l
             csiComponent c = Start.Calculator();
-            selviRenAutoclave a = Start.AddObject(c, new selviRenAutoclave(c));
+            csiCalcAutoclave a = Start.AddObject(c, new csiCalcAutoclave(c));
             a.Q = 2; a.Sh = 20; a.Pmin = 30; a.Pmax = 40;
             a.ExecuteAction(null, 99, 0, 0, "");
             Assert.Equal(900, a.Volume, 6);

@@ -10,11 +10,11 @@ namespace Core.Tests
         [Fact]
         public void FlueMassFlowAndDewPoint()
         {
-            // G12, selviRenCannaFumaria.recalc on the flue engine: 24 kW boiler, efficiency 90 %, CO2 9 %
+            // G12, csiCalcCannaFumaria.recalc on the flue engine: 24 kW boiler, efficiency 90 %, CO2 9 %
             // M = 0.001*(3.75/9 + 0.053)*(24*100/90) = 0.012524 kg/s
             // dew point: a = 100/(1+57/9)+1.1 = 14.736; p = 970*a = 14294; Tg = 4078/(23.6448 - ln p) - 236.67 = 53.02 C
             csiComponent c = Start.Calculator(Start.Record);
-            selviRenCannaFumaria f = Start.AddObject(c, new selviRenCannaFumaria(c));
+            csiCalcCannaFumaria f = Start.AddObject(c, new csiCalcCannaFumaria(c));
             f.Altitudine = 100; f.Te = -5; f.Pgen = 24; f.Rgen = 90; f.CO2 = 9; f.Tw = 160; f.Pw = 0;
             f.DiamCF = 100; f.spessCF = 1; f.rugCF = 1; f.AltCF = 1; f.LenCF = 1; f.kCF = 1;
             f.DiamCAM = 150; f.spessCAM = 30; f.rugCAM = 1; f.AltCAM = 8; f.LenCAM = 8; f.kCAM = 1;

@@ -48,7 +48,7 @@ namespace Core.Tests
             // radiator "Dimensiona": the radiator calculator takes the radiator's load and typology, the user's data change
             // recalculates it: Tm = (70+60)/2 = 65, DT = 45; Qe = 120*(45/50)^1.3 = 104.63 W; E = trunc(900/104.63)+1 = 9;
             // element width B = 0.1 m of the typology's shape = 100 mm: Lt = 100*9 = 900 mm
-            selviRenCalorifero calc = Start.Add(c, new selviRenCalorifero(c));
+            csiCalcCalorifero calc = Start.Add(c, new csiCalcCalorifero(c));
             Assert.True(Start.Run(r1, "Dimensiona"));
             Assert.Equal(900, calc.Qamb, 6);
             calc.ExecuteAction(null, 99, 0, 0, "Qamb");

@@ -26,7 +26,7 @@ namespace Core.Tests
             c.addNewObject(rp);
             csiPannelloRadiante p = Start.Add(c, new csiPannelloRadiante(c));
             p.Qfab = 1400; p.Tipologia = "RP20";
-            selviRenPannelloRadiante cal = Start.Add(c, new selviRenPannelloRadiante(c));
+            csiCalcPannelloRadiante cal = Start.Add(c, new csiCalcPannelloRadiante(c));
             Assert.True(p.ExecuteAction(null, p.getCommands()["Dimensiona"].cmd, 0, 0, ""));
             Assert.Equal(1400, cal.Qamb, 6);
             cal.Rs = 1; cal.Tm = 40; cal.dT = 7.5; cal.Superficie = 20; cal.La = 5; cal.Ta = 20; cal.Ts = 20;

@@ -183,7 +183,7 @@ namespace Core.Tests
             tip.setVar("Forma2D", "Circolare cava;0.11;10");
             tip.setVar("Parametri", "Kgs=90");
             c.addNewObject(tip);
-            selviRenoloReteAcquedotto opz = (selviRenoloReteAcquedotto)c.getObject(3132, 0);
+            csiCalcoloReteAcquedotto opz = (csiCalcoloReteAcquedotto)c.getObject(3132, 0);
             opz.createDataRow();
             opz.setDefault();
             opz.Formula = "Gauckler-Strickler";

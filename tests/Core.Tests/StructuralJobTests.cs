@@ -32,7 +32,7 @@ namespace Core.Tests
             // normal topography Ce=1, Ct=1, flat roof mu=0.8: qs = 3.2102
             csiComponent c = Library();
             c.checkSingleObj(255).setVar("Altitudine", 1000d);
-            selviRenAzioniNeve n = (selviRenAzioniNeve)Calculator(new selviRenAzioniNeve(c));
+            csiCalcAzioniNeve n = (csiCalcAzioniNeve)Calculator(new csiCalcAzioniNeve(c));
             n.Zona = "Zona I - Alpina";
             n.Esposizione = "Topografia normale";
             n.ExecuteAction(null, 99, 0, 0, "Zona");
@@ -50,7 +50,7 @@ namespace Core.Tests
         {
             // F4: 30x60, c=3 (defaults), As=10 cm2; C25: fcd=25/1.5*0.85=14.167 MPa, B450: fyd=450/1.15=391.30 MPa
             // 0.8*x*b*fcd = As*fyd: x = 39130/(0.8*30*141.67) = 11.51 cm; Mu = 39130*(57-0.4*11.51) = 2,050,270 daNcm = 205.03 kNm
-            selviRenSLURettCAFS s = (selviRenSLURettCAFS)Calculator(new selviRenSLURettCAFS(Library()));
+            csiCalcSLURettCAFS s = (csiCalcSLURettCAFS)Calculator(new csiCalcSLURettCAFS(Library()));
             s.fck = 25; s.fyk = 450; s.Es = 210000;
             s.Aft.area = 10;
             s.M = 150;

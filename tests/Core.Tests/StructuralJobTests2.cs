@@ -15,7 +15,7 @@ namespace Core.Tests
             return o;
         }
 
-        static T Section<T>(int ot_type) where T : selviRenVerCA
+        static T Section<T>(int ot_type) where T : csiCalcVerCA
         {
             // C25/30 and B450C as the material picker fills them; 30x60 cm, covers 3 cm (defaults)
             T s = Calc<T>(Start.Default("strucalc"), ot_type);
@@ -28,7 +28,7 @@ namespace Core.Tests
         {
             // F2: zone 1 at 0 m: vref = 25 m/s, Tr = 50 years: alfa_r = 1, qb = 0.5*1.25*25^2 = 390.625 N/m2
             // exposure II (kr 0.19, z0 0.05): ce(10) = 0.19^2*ln(200)*(7+ln(200)) = 2.3523; windward wall pe = qb*ce*0.8 = 735.09
-            selviRenAzioniVento v = Calc<selviRenAzioniVento>(Start.Default("strucalc"), 3273);
+            csiCalcAzioniVento v = Calc<csiCalcAzioniVento>(Start.Default("strucalc"), 3273);
             v.Esposizione = "II";
             v.z = 10;
             v.ExecuteAction(null, 99, 0, 0, "z");
@@ -43,7 +43,7 @@ namespace Core.Tests
             // F3: ag = 0.25 g, soil C, Tc* = 0.3 s: Ss = 1.7-0.6*2.2*0.25 = 1.37, Cc = 1.25*0.3^-0.33 = 1.8598,
             // Tc = 0.558 -> 0.56, Tb = 0.186 -> 0.19, Td = 4*0.25+1.6 = 2.6; H = 10 m: T1 = 0.075*10^0.75 = 0.4218 (Tb<T1<Tc),
             // q = 3*1.05*0.8 = 2.52: Sd = 2.4525*1.37*2.2/2.52 = 2.9333 m/s2; W = 1000 kN: Fh = 2.9333*1000*0.75/9.81 = 224.26 kN
-            selviRenAzioniSisma s = Calc<selviRenAzioniSisma>(Start.Default("strucalc"), 3275);
+            csiCalcAzioniSisma s = Calc<csiCalcAzioniSisma>(Start.Default("strucalc"), 3275);
             s.ag = 0.25 * 9.81; s.Tc_star = 0.3; s.Suolo = "C";
             s.Altezza = 10; s.W = 1000;
             s.ExecuteAction(null, 99, 0, 0, "W");
@@ -59,7 +59,7 @@ namespace Core.Tests
         {
             // F5: d = 570 mm, stirrups f8/20 2 legs (default: 1.01 cm2), cot(theta) = 1:
             // VRsd = 0.9*570*101/200*391.30 = 101.37 kN; VRcd = 0.9*570*300*0.5*14.167*0.5 = 545.06 kN: VRd = 101.37 kN
-            selviRenSLURettCAT s = Section<selviRenSLURettCAT>(3310);
+            csiCalcSLURettCAT s = Section<csiCalcSLURettCAT>(3310);
             s.Aft.area = 10;
             s.ExecuteAction(null, 99, 0, 0, "N");
             Assert.Equal(101.37, s.Vrd, 2);
@@ -70,7 +70,7 @@ namespace Core.Tests
         {
             // F6: n = 15, As = 10 cm2, d = 57: x = 5*(-1+sqrt(1+2*30*57/150)) = 19.393 cm, J = 30x^3/3+150(57-x)^2;
             // M = 100 kNm: sigma_c = M/J*x = 6.80 MPa, sigma_s = 15*M/J*(d-x) = 197.88 MPa
-            selviRenSLERettCAFS s = Section<selviRenSLERettCAFS>(3309);
+            csiCalcSLERettCAFS s = Section<csiCalcSLERettCAFS>(3309);
             s.Aft.area = 10;
             s.M = 100;
             s.ExecuteAction(null, 99, 0, 0, "M");
@@ -87,7 +87,7 @@ namespace Core.Tests
             // cracked: sigma_s = 196.95 MPa; at cracking (fctm/1.2/1.2) the steel-level stress 112.32 MPa:
             // eps_m = 196.95/210000*(1-(112.32/196.95)^2) = 0.000633; hc,ef = min(30+7.5*16, (600-193.9)/2) = 150 mm,
             // rho = 1005/(300*150): s_m = 2*(30+40/10)+0.4*0.125*16/rho = 103.82 mm; wk = 1.7*eps_m*s_m = 0.1117 mm
-            selviRenSLERettCAFE s = Section<selviRenSLERettCAFE>(3311);
+            csiCalcSLERettCAFE s = Section<csiCalcSLERettCAFE>(3311);
             s.Aft.ferri = "5f16";
             s.Interferro = 4;
             s.M = 100;
@@ -103,7 +103,7 @@ namespace Core.Tests
         {
             // F8: flange 60 x 15, web 30, H = 60, As = 20 cm2: 0.8*x*60*14.167 = 20*391.30 -> x = 11.51 cm (0.8x < 15)
             // Mu = 20*3913*(57-0.4*11.51) = 4,100,589 daNcm = 410.06 kNm; M = 300: Ks = 1.37
-            selviRenSLUSezTCAFS s = Section<selviRenSLUSezTCAFS>(3308);
+            csiCalcSLUSezTCAFS s = Section<csiCalcSLUSezTCAFS>(3308);
             s.Base = 60; s.s_ala = 15; s.s_nervatura = 30;
             s.Aft.area = 20;
             s.M = 300;
@@ -130,7 +130,7 @@ namespace Core.Tests
             // Qb,lim = pi*0.6^2/4*(19*10*1 + 9*50) = 0.282743*640 = 180.956 kN; Rck = 180.956/1.7 = 106.44; Rd = 106.44/1.35 = 78.84 kN
             csiComponent c = Start.Default("geocalc");
             Soil(c, 10, 19, 0, 50);
-            selviRenPortanzaPalo p = Calc<selviRenPortanzaPalo>(c, 3279);
+            csiCalcPortanzaPalo p = Calc<csiCalcPortanzaPalo>(c, 3279);
             p.D = 600; p.L = 10; p.Terreno = "S1"; p.Combinazione = "A1+M1+R3";
             p.ExecuteAction(null, 99, 0, 0, "L");
             Assert.Equal(1, p.getVarD("Nq"), 6);
@@ -149,7 +149,7 @@ namespace Core.Tests
             Soil(c, 20, 18, 30, 0);
             csiTipo.add(c, "C20_25", "C20/25", "Calcestruzzi", "fck=20;fctk=1.5;gamma=25;sigma_amm_c=6");
             csiTipo.add(c, "B450C", "B450C", "Acciai.ca", "fyk=450;sigma_amm_f=255");
-            selviRenMuroCA m = Calc<selviRenMuroCA>(c, 3281);
+            csiCalcMuroCA m = Calc<csiCalcMuroCA>(c, 3281);
             m.H = 3; m.sp_muro = 0.3; m.Hfond = 0.5; m.Lmonte = 1.5; m.Lvalle = 0.5;
             m.TerrenoMonte = "S1"; m.Combinazione = "A1+M1+R3"; m.Verifica = "scorrimento"; m.Analisi = "statica";
             m.ExecuteAction(null, 99, 0, 0, "H");

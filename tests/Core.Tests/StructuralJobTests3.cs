@@ -27,7 +27,7 @@ namespace Core.Tests
             csiStratoTerreno st = Start.AddRegistered(c, new csiStratoTerreno(c));
             st.Sondaggio = "S1"; st.hf = 0; st.s = 10; st.gamma = 18; st.fi = 30; st.c = 0;
             Combination(c);
-            selviRenQlim q = (selviRenQlim)c.getObject(3292, 1);
+            csiCalcQlim q = (csiCalcQlim)c.getObject(3292, 1);
             q.Terreno = "S1"; q.Combinazione = "A1+M1+R3"; q.Formula = "Terzaghi";
             q.B = 200; q.L = 200; q.H = 50; q.D = 100;
             q.ExecuteAction(null, 99, 0, 0, "B");
@@ -43,7 +43,7 @@ namespace Core.Tests
             // L1 = 410000/(pi*180*0.11574) = 6.26 m; L2 = 410000/(pi*100*2) = 0.65 m; L3 = 410000/(pi*15.2*4*2) = 1.07 m: Lmin = 6.26 m
             csiComponent c = Start.Default("geocalc");
             Combination(c);
-            selviRenTiranti t = (selviRenTiranti)c.getObject(3280, 1);
+            csiCalcTiranti t = (csiCalcTiranti)c.getObject(3280, 1);
             t.Combinazione = "A1+M1+R3"; t.TipoTirante = "permanenti";
             t.Ng = 200; t.Nq = 100;
             t.D = 150; t.alfa = 1.2; t.sk_med = 0.3; t.sk_min = 0.25; t.Csi3 = 1.8; t.Csi4 = 1.8;

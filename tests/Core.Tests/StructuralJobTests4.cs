@@ -26,7 +26,7 @@ namespace Core.Tests
             // F9: the picker of the concrete record lists the concrete classes of the shared types archive; the user picks
             // the first (C25/30, ID 1): the class name comes back and Rck is the class's Rck
             csiComponent c = Open("strucalc");
-            selviRenestruzzo k = (selviRenestruzzo)c.getObject(911, 1);
+            csiCalcestruzzo k = (csiCalcestruzzo)c.getObject(911, 1);
             csiComponent a = c.getCmpArchivio("tipologie");
             string filter = null;
             a.handleCommand = delegate (csiActionCommand ac)
@@ -51,7 +51,7 @@ namespace Core.Tests
         {
             // F15: span 4 m, main beams 12x16 cm at 60 cm, simply supported; self weight G1 = 3.2*0.12*0.16/0.6 = 0.1024 kN/m2
             // Q = 1.1*0.1024 + 1.1*1.7 + 1.5*2 = 4.98264 kN/m2, q = 0.6*Q = 2.98958 kN/m; M = qL^2/8 = 5.97917 kNm, T = qL/2 = 5.97917 kN
-            selviRenSolaioLegno s = (selviRenSolaioLegno)Open("strucalc").getObject(3305, 1);
+            csiCalcSolaioLegno s = (csiCalcSolaioLegno)Open("strucalc").getObject(3305, 1);
             s.Luce = 4; s.Base_TP = 12; s.Altezza_TP = 16; s.iTP = 60; s.G2 = 1.7; s.Q1k = 2; s.Vincolo = "Appoggio";
             s.ExecuteAction(null, 99, 0, 0, "Luce");
             Assert.Equal(0.1024, s.G1, 6);
@@ -66,7 +66,7 @@ namespace Core.Tests
             // F16: IPE 200 (Wpl 220.6 cm3, Avz 14 cm2, 22.4 kg/m) in S275 from the shared archive, span 5 m, beams at 1 m, simply supported
             // Q = 1.3*0.2 + 1.5*1.7 + 1.5*2 = 5.81 kN/m: Msd = 5.81*25/8 = 18.156 kNm, Mrd = 220.6*275/1.05/1000 = 57.776 kNm
             // Vsd = 5.81*5/2 = 14.525 kN, Vrd = 1400*275/(1.05*sqrt3)/1000 = 211.695 kN
-            selviRenSolaioAcciaio s = (selviRenSolaioAcciaio)Open("strucalc").getObject(3314, 1);
+            csiCalcSolaioAcciaio s = (csiCalcSolaioAcciaio)Open("strucalc").getObject(3314, 1);
             s.Profilato = "IPE 200"; s.Acciaio = "S275";
             s.Luce = 5; s.Interasse = 1; s.G1 = 0.2; s.G2 = 1.7; s.Q1k = 2; s.Vincolo = "Appoggio";
             s.ExecuteAction(null, 99, 0, 0, "Luce");
@@ -164,7 +164,7 @@ namespace Core.Tests
             }
             csiCombinazioneCaricoGEO k = Start.AddRegistered(c, new csiCombinazioneCaricoGEO(c));
             k.Descrizione = "A1+M1+R3"; k.QbPaliTriv = 1.35; k.QlcPaliTriv = 1.15;
-            selviRenPortanzaPalo p = (selviRenPortanzaPalo)c.getObject(3279, 1);
+            csiCalcPortanzaPalo p = (csiCalcPortanzaPalo)c.getObject(3279, 1);
             p.D = 600; p.L = 10; p.Terreno = "S1"; p.Combinazione = "A1+M1+R3";
             p.ExecuteAction(null, 99, 0, 0, "L");
             Assert.Equal(179.82, p.getVarD("Qblim"), 2);

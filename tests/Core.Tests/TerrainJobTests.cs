@@ -12,10 +12,10 @@ namespace Core.Tests
         [Fact]
         public void ResectionPothenot()
         {
-            // H4, selviRenPothenot.recalc: A=(-100,100), B=(0,100), C=(100,100) seen from P=(0,0):
+            // H4, csiCalcPothenot.recalc: A=(-100,100), B=(0,100), C=(100,100) seen from P=(0,0):
             // APB = BPC = 45 deg = 50 gon -> P=(0,0)
             csiComponent c = Start.Calculator();
-            selviRenPothenot p = Start.AddObject(c, new selviRenPothenot(c));
+            csiCalcPothenot p = Start.AddObject(c, new csiCalcPothenot(c));
             p.EstA = -100; p.NordA = 100; p.EstB = 0; p.NordB = 100; p.EstC = 100; p.NordC = 100;
             p.BAP = 50; p.ABP = 50;
             p.ExecuteAction(null, 99, 0, 0, "");
@@ -26,10 +26,10 @@ namespace Core.Tests
         [Fact]
         public void TriangleFromThreeSides()
         {
-            // H5, selviRenTriangolo.recalc, input "AB,BC,AC" = 3, 4, 5: B = 100 gon (right angle),
+            // H5, csiCalcTriangolo.recalc, input "AB,BC,AC" = 3, 4, 5: B = 100 gon (right angle),
             // cosA = (25+9-16)/30 = 0.6 -> A = 53.130 deg = 59.0334 gon; area = 3*4/2 = 6, perimeter 12
             csiComponent c = Start.Calculator();
-            selviRenTriangolo t = Start.AddObject(c, new selviRenTriangolo(c));
+            csiCalcTriangolo t = Start.AddObject(c, new csiCalcTriangolo(c));
             t.Input = "AB,BC,AC";
             t.AB = 3; t.BC = 4; t.AC = 5;
             t.ExecuteAction(null, 99, 0, 0, "");
@@ -42,10 +42,10 @@ namespace Core.Tests
         [Fact]
         public void RoadParametersByCategory()
         {
-            // H7, selviRenParametriStradali setters: category C -> first setting "Extraurbano C1": speeds 60..100 km/h,
+            // H7, csiCalcParametriStradali setters: category C -> first setting "Extraurbano C1": speeds 60..100 km/h,
             // design speed (60+100)/2 = 80, max gradient 7 %
             csiComponent c = Start.Calculator();
-            selviRenParametriStradali p = Start.AddObject(c, new selviRenParametriStradali(c));
+            csiCalcParametriStradali p = Start.AddObject(c, new csiCalcParametriStradali(c));
             p.Tipo = Strade._ListofTipoStrada[2];
             Assert.Equal("Extraurbano C1", p.Ambito);
             Assert.Equal(80, p.Vp);
@@ -55,10 +55,10 @@ namespace Core.Tests
         [Fact]
         public void LatLonToUtm()
         {
-            // H10, selviRenConversioniGeo.recalc("@calc"): 45 N, 9 E lies on zone 32's central meridian (band T):
+            // H10, csiCalcConversioniGeo.recalc("@calc"): 45 N, 9 E lies on zone 32's central meridian (band T):
             // E = 500000, N = k0 * meridian arc(45 deg) = 0.9996 * 4984944.38 = 4982950.40
             csiComponent c = Start.Calculator();
-            selviRenConversioniGeo g = Start.AddObject(c, new selviRenConversioniGeo(c));
+            csiCalcConversioniGeo g = Start.AddObject(c, new csiCalcConversioniGeo(c));
             g.Trasformazione = "WGS84.LatLon->UTM";
             g.WGS84_Lat = 45; g.WGS84_Lon = 9;
             g.ExecuteAction(null, 99, 0, 0, "@calc");
@@ -70,9 +70,9 @@ namespace Core.Tests
         [Fact]
         public void SexagesimalAngleConverted()
         {
-            // H11, selviRenConversioniAngoli.recalc: 30°30'45" = 30 + (45/60 + 30)/60 = 30.5125 deg = 33.90278 gon
+            // H11, csiCalcConversioniAngoli.recalc: 30°30'45" = 30 + (45/60 + 30)/60 = 30.5125 deg = 33.90278 gon
             csiComponent c = Start.Calculator();
-            selviRenConversioniAngoli a = Start.AddObject(c, new selviRenConversioniAngoli(c));
+            csiCalcConversioniAngoli a = Start.AddObject(c, new csiCalcConversioniAngoli(c));
             a.Tipo = "Sessagesimali";
             a.Valore = "30°30'45\"";
             a.ExecuteAction(null, 99, 0, 0, "");
