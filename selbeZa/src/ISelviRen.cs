@@ -3,7 +3,7 @@ namespace selbeZa
     internal interface ICsiCalc
     {
         void csiSetData(string jsonData);
-        void selbeZa(string jsonCmd);
+        void csiCalc(string jsonCmd);
         string csiGetResult();
     }
 }

@@ -84,7 +84,7 @@ namespace selbeZa
 		public void csiSetData(string jsonData)		// agg. 2.7.4
 		{
 		}
-		public void selbeZa(string jsonCmd)		// agg. 2.7.4
+		public void csiCalc(string jsonCmd)		// agg. 2.7.4
 		{
 		}
 		public string csiGetResult()		// agg. 2.7.4
