@@ -8,7 +8,7 @@ namespace selbeZa
     public class maps
     {
 
-        public static string gardaDex = "";
+        public static string mapExePath = "";
         public static double[] bboxLatLon = new double[4];
         public static double[] bboxOSM = new double[4];
         public static double[] pointLatLon = new double[2];
@@ -16,8 +16,8 @@ namespace selbeZa
         
         public static string[] ExecuteMap(string service)
         {
-            ProcessStartInfo oInfo = new ProcessStartInfo(gardaDex);
-            oInfo.WorkingDirectory = Path.GetDirectoryName(gardaDex);
+            ProcessStartInfo oInfo = new ProcessStartInfo(mapExePath);
+            oInfo.WorkingDirectory = Path.GetDirectoryName(mapExePath);
             oInfo.Arguments = service;
             oInfo.UseShellExecute = false;
             oInfo.RedirectStandardOutput = true;
