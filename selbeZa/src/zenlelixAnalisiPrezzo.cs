@@ -109,7 +109,7 @@ namespace selbeZa
         /// <summary>
         /// Copia attributi
         /// </summary>
-        /// <param name="zenlelixObj">Oggetto</param>
+        /// <param name="csiObj">Oggetto</param>
         public override void copyFrom(csiObject csiObj)
         {
             // The cast throws InvalidCastException if the argument is another zenlelixObject type,
@@ -152,7 +152,7 @@ namespace selbeZa
         /// <summary>
         /// Comandi dell'albero di navigazione
         /// 
-        /// <seealso cref="T:selbeZa.zenlelixActionCommand"/>
+        /// <seealso cref="T:selbeZa.csiActionCommand"/>
         /// </summary>
         /// <returns>Comandi</returns>
         public override Dictionary<string, csiActionCommand> getCommands()

@@ -1031,7 +1031,7 @@ namespace selbeZa
         /// <summary>
         /// chiama l'overriding function dell'intero subcomponents, passando nel caso overriding
         /// </summary>
-        /// <param name="zenlelixObj">oggetto target</param>
+        /// <param name="csiObj">oggetto target</param>
         /// <param name="propertyName">la proprieta' da richiedere</param>
         /// <returns>ritorna il valore della proprieta' se esistente, altrimenti null</returns>
         public virtual string getExtendedProperty(csiObject csiObj, string propertyName, string parameters)

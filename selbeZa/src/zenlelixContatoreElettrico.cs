@@ -72,7 +72,7 @@ namespace selbeZa
         /// <summary>
         /// Copia l'oggetto corrente in quello passato.
         /// </summary>
-        /// <param name="zenlelixObj">Oggetto da copiare </param>
+        /// <param name="csiObj">Oggetto da copiare </param>
         public override void copyFrom(csiObject csiObj)
         {
             base.copyFrom(csiObj);

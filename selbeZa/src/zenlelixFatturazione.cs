@@ -213,7 +213,7 @@ namespace selbeZa
         /// <summary>
         /// Copia le proprietà da un altro oggetto
         /// </summary>
-        /// <param name="zenlelixObj">Oggetto da cui copiare i dati</param>
+        /// <param name="csiObj">Oggetto da cui copiare i dati</param>
         public override void copyFrom(csiObject csiObj)
         {
             base.copyFrom(csiObj);

@@ -55,12 +55,12 @@ namespace selbeZa
             if (bInit) init();
         }
 
-        /// <inheritdoc cref="zenlelixObject.setDefault"/>
+        /// <inheritdoc cref="csiObject.setDefault"/>
         public override void setDefault()
         {
             base.setDefault();
         }
-        /// <inheritdoc cref="zenlelixObject.init"/>
+        /// <inheritdoc cref="csiObject.init"/>
         public override void init()
         {
             base.init();
@@ -70,13 +70,13 @@ namespace selbeZa
             if (passo == 0) passo = 60;
         }
         // proprietà generali dell'oggetto
-        /// <inheritdoc cref="zenlelixObject.objectName"/>
+        /// <inheritdoc cref="csiObject.objectName"/>
         public override string objectName() { return "Laminazione"; }
-        /// <inheritdoc cref="zenlelixObject.zenlelixType"/>
+        /// <inheritdoc cref="csiObject.csiType"/>
         public override int csiType() { return 619; }
-        /// <inheritdoc cref="zenlelixObject.getIcon"/>
+        /// <inheritdoc cref="csiObject.getIcon"/>
         public override int getIcon(int mode) { return 1166; }
-        /// <inheritdoc cref="zenlelixObject.isSingle"/>
+        /// <inheritdoc cref="csiObject.isSingle"/>
         public override bool isSingle() { return true; }
         /// Proprietà da nascondere nell'editor
         public override string[] getHideProperties()
@@ -100,7 +100,7 @@ namespace selbeZa
         }
 
         // Comandi e azioni
-        /// <inheritdoc cref="zenlelixObject.getCommands"/>
+        /// <inheritdoc cref="csiObject.getCommands"/>
         public override Dictionary<string, csiActionCommand> getCommands()
         {
             Dictionary<string, csiActionCommand> vCommands = new Dictionary<string, csiActionCommand>();
@@ -118,7 +118,7 @@ namespace selbeZa
             return vCommands;
         }
 
-        /// <inheritdoc cref="zenlelixObject.ExecuteAction"/>
+        /// <inheritdoc cref="csiObject.ExecuteAction"/>
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
         {
             string key = component.getCommandKey(getCommands(), action);
@@ -235,7 +235,7 @@ namespace selbeZa
             double Fi = calcFt(t, K, H, psi);
             return K * (Fi + (nt - getTheta()) * (H + psi)) / Fi;
         }
-        /// <inheritdoc cref="zenlelixLaminazioneAreaVerdePermeabile.getAreaInf"/>
+        /// <inheritdoc cref="csiLaminazioneAreaVerdePermeabile.getAreaInf"/>
         public virtual double getAreaInf()
         {
             return 0;
@@ -626,22 +626,22 @@ namespace selbeZa
             if (bInit) init();
         }
 
-        /// <inheritdoc cref="zenlelixObject.setDefault"/>
+        /// <inheritdoc cref="csiObject.setDefault"/>
         public override void setDefault()
         {
             base.setDefault();
         }
-        /// <inheritdoc cref="zenlelixObject.init"/>
+        /// <inheritdoc cref="csiObject.init"/>
         public override void init()
         {
             base.init();
         }
         // proprietà generali dell'oggetto
-        /// <inheritdoc cref="zenlelixObject.objectName"/>
+        /// <inheritdoc cref="csiObject.objectName"/>
         public override string objectName() { return "LaminazioneAreaVerdePermeabile"; }
-        /// <inheritdoc cref="zenlelixObject.zenlelixType"/>
+        /// <inheritdoc cref="csiObject.csiType"/>
         public override int csiType() { return 621; }
-        /// <inheritdoc cref="zenlelixObject.getIcon"/>
+        /// <inheritdoc cref="csiObject.getIcon"/>
         public override int getIcon(int mode) { return 1074; }
         /// Proprietà da nascondere nell'editor
         public override string[] getHideProperties()
@@ -652,7 +652,7 @@ namespace selbeZa
         }
         
         // Comandi e azioni
-        /// <inheritdoc cref="zenlelixObject.getCommands"/>
+        /// <inheritdoc cref="csiObject.getCommands"/>
         public override Dictionary<string, csiActionCommand> getCommands()
         {
             Dictionary<string, csiActionCommand > vCommands = base.getCommands();
@@ -668,7 +668,7 @@ namespace selbeZa
             return vCommands;
         }
 
-        /// <inheritdoc cref="zenlelixObject.ExecuteAction"/>
+        /// <inheritdoc cref="csiObject.ExecuteAction"/>
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
         {
             string key = component.getCommandKey(getCommands(), action);
@@ -684,14 +684,14 @@ namespace selbeZa
                 return base.ExecuteAction(sender, action, param1, param2, param3);
         }
 
-        /// <inheritdoc cref="zenlelixLaminazione.getAreaInf"/>
+        /// <inheritdoc cref="csiLaminazione.getAreaInf"/>
         public override double getAreaInf()
         {
             return this.AreaPerm;
         }
         // RICALCOLI
 
-        /// <inheritdoc cref="zenlelixLaminazione.calcQin"/>
+        /// <inheritdoc cref="csiLaminazione.calcQin"/>
         public override double calcQin(double t)
         {
             double ret = 0;
@@ -707,7 +707,7 @@ namespace selbeZa
             return ret;
         }
 
-        /// <inheritdoc cref="zenlelixLaminazione.calcQu"/>
+        /// <inheritdoc cref="csiLaminazione.calcQu"/>
         public override double calcQu(double h)
         {
             return Qu / 1000;
@@ -737,7 +737,7 @@ namespace selbeZa
                 csiAfflussoDeflusso.bPioggia = true;
             }
         }
-        /// <inheritdoc cref="zenlelixLaminazione.changeData"/>
+        /// <inheritdoc cref="csiLaminazione.changeData"/>
         public override void changeData()
         {
             base.changeData();
@@ -753,7 +753,7 @@ namespace selbeZa
         {
             return 0;
         }
-        /// <inheritdoc cref="zenlelixLaminazione.recalc"/>
+        /// <inheritdoc cref="csiLaminazione.recalc"/>
         public override bool recalc(string name)
         {
             if (!needRecalc(name)) return true;

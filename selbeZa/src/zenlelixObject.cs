@@ -587,7 +587,7 @@ namespace selbeZa
         /// <summary>
         /// copia i campi dell'oggetto passato
         /// </summary>
-        /// <param name="zenlelixObj"></param>
+        /// <param name="csiObj"></param>
         public virtual void copyFrom(csiObject csiObj)
         {
             if (Object.Equals(csiObj, null)) return;
@@ -1001,7 +1001,7 @@ namespace selbeZa
         /// <summary>
         /// comportamento dell'oggetto per plugin esterni quando si richiede l'esecuzione di un' azione
         /// </summary>
-        /// <param name="zenlelixViewOptionObject">opzione di esecuzione da plugin esterni</param>
+        /// <param name="csiViewOptionObject">opzione di esecuzione da plugin esterni</param>
         /// <returns></returns>
         public virtual bool ExecuteAction(object csiViewOptionObject)
         {
@@ -2310,7 +2310,7 @@ namespace selbeZa
         /// <summary>
         /// restituisce la coordinata con riferimento al padre
         /// </summary>
-        /// <param name="zenlelixObj">zenlelixObjetc (superiore)</param>
+        /// <param name="csiObj">csiObject (superiore)</param>
         /// <param name="pt">coordinate sul' sistema locale dell'oggetto superiore</param>
         /// <returns></returns>
         public virtual point3D getGlobalCoords(csiObject csiObj, point3D pt)
@@ -2322,7 +2322,7 @@ namespace selbeZa
         /// <summary>
         /// restituisce la coordinata con riferimento al padre per modalità vista
         /// </summary>
-        /// <param name="zenlelixObj">zenlelixObjetc (superiore)</param>
+        /// <param name="csiObj">csiObject (superiore)</param>
         /// <param name="pt">coordinate sul' sistema locale dell'oggetto superiore</param>
         /// <returns></returns>
         public virtual point3D getGlobalCoords(csiDrawMode mode, csiObject csiObj, point3D pt)
@@ -3836,7 +3836,7 @@ namespace selbeZa
 		/// <summary>
 		/// restituisce il tipo di oggetto che nel container corrispondente determina la copia degli elementi children dell'oggetto corrente
 		/// </summary>
-		/// <param name="zenlelixObj"></param>
+		/// <param name="csiObj"></param>
 		public virtual void copyChildrenFrom(csiObject csiObj)
 		{
 

@@ -118,7 +118,7 @@ namespace selbeZa
         //This method can be used for an object to "inherit" the property of another
         
         /// <summary>Assegna le proprietà in ogni sua variabile da un'oggetto preesistente</summary>
-        /// <param name="zenlelixObj">Prende un oggetto dello stesso tipo da cui prendere le proprietà</param>
+        /// <param name="csiObj">Prende un oggetto dello stesso tipo da cui prendere le proprietà</param>
         public override void copyFrom(csiObject csiObj)
         {
             base.copyFrom(csiObj);
