@@ -26,7 +26,7 @@ namespace selbeZa
             registerObject(new csiComputoReteAcquedotto(this));
             registerObject(new csiGeneraAcquedotto(this));
             registerObject(new csiCalcoloReteAcquedotto(this));
-            registerObject(new valdaTroManagerReteAcquedotto(this));
+            registerObject(new csiBIMManagerReteAcquedotto(this));
 
             if (!Object.Equals(wizardData, null)) wizardData = null;
             if (this.GetType().Name.Equals("csiAcqNet"))
@@ -61,7 +61,7 @@ namespace selbeZa
                 case 3172: o = new csiComputoReteAcquedotto(this, index); break;
                 case 3123: o = new csiGeneraAcquedotto(this, index); break;
                 case 3132: o = new csiCalcoloReteAcquedotto(this, index); break;
-                case 296: o = new valdaTroManagerReteAcquedotto(this, index); break;
+                case 296: o = new csiBIMManagerReteAcquedotto(this, index); break;
                 default: o = base.getObject(ot_type, index, bInit); break;
             }
             if (!Object.Equals(o, null)) o.createDataRow();

@@ -33,7 +33,7 @@ namespace selbeZa
             registerObject(new csiGeneraFognatura(this));
             registerObject(new csiGeneraPozzetti(this));
             registerObject(new csiCalcoloReteFognatura(this));
-            registerObject(new valdaTroManagerReteFognatura(this));
+            registerObject(new csiBIMManagerReteFognatura(this));
 
             if (!Object.Equals(wizardData, null)) wizardData = null;
             if (this.GetType().Name.Equals("csiFgnNet"))
@@ -70,7 +70,7 @@ namespace selbeZa
                 case 3120: o = new csiGeneraFognatura(this, index); break;
                 case 3175: o = new csiGeneraPozzetti(this, index); break;
                 case 3134: o = new csiCalcoloReteFognatura(this, index); break;
-                case 6018: o = new valdaTroManagerReteFognatura(this, index); break;
+                case 6018: o = new csiBIMManagerReteFognatura(this, index); break;
                 default: o = base.getObject(ot_type, index, bInit); break;
             }
             if (!Object.Equals(o, null)) o.createDataRow();

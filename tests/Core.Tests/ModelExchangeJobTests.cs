@@ -50,7 +50,7 @@ namespace Core.Tests
             // C9: the BIM manager's "Importa modello Ifc" sends the host the IFC service request "import"
             // (LaunchIfcService: /csiIfc:2:<app code>), as "Esplora" sends "explore"
             csiComponent c = Start.Rete();
-            valdaTroManager m = Start.AddObjectOnce(c, new valdaTroManagerReteFognatura(c));
+            csiBIMManager m = Start.AddObjectOnce(c, new csiBIMManagerReteFognatura(c));
             Assert.True(Start.Run(m, "Importa modello Ifc"));
             Assert.Equal(new[] { "import" }, Start.Requests.Where(r => r.cmd == csiActionCommand.CSI_ACTION_EXECUTE_SERVICE).Select(r => r.title).ToArray());
         }

@@ -6,7 +6,7 @@ using selbeZa;
 namespace selbeZa
 {
   // BIMManager
-  public class valdaTroManager : csiObject
+  public class csiBIMManager : csiObject
   {
     [DisplayName("Ambiente BIM")]
     [Description("Attiva/Disattiva le funzioni BIM in tutti gli elementi"), Category("A) Generale")]
@@ -16,8 +16,8 @@ namespace selbeZa
       set { setVar("AmbienteBIM", value); } }
 
 
-    public valdaTroManager(csiComponent component) : base(component, 0) { }
-    public valdaTroManager(csiComponent component, int index) :
+    public csiBIMManager(csiComponent component) : base(component, 0) { }
+    public csiBIMManager(csiComponent component, int index) :
       base(component, index) { init(); }
 
     public override void setDefault()

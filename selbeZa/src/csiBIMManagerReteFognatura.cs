@@ -9,10 +9,10 @@ using selbeZa.core;
 namespace selbeZa
 {
     [Serializable()]
-    public class valdaTroManagerReteFognatura: valdaTroManager {
+    public class csiBIMManagerReteFognatura: csiBIMManager {
         #region ManagerReteFognatura
-        public valdaTroManagerReteFognatura(csiComponent component) : base(component, 0) { }
-        public valdaTroManagerReteFognatura(csiComponent component, int index) : base(component, index) { init(); }
+        public csiBIMManagerReteFognatura(csiComponent component) : base(component, 0) { }
+        public csiBIMManagerReteFognatura(csiComponent component, int index) : base(component, index) { init(); }
         public override void init() {
             base.init();
         }   // end init

@@ -5,10 +5,10 @@ namespace selbeZa
   //***********************************************************************************************
   //BIMManagerReteAcquedotto
   //***********************************************************************************************
-  public class valdaTroManagerReteAcquedotto : valdaTroManager
+  public class csiBIMManagerReteAcquedotto : csiBIMManager
   {
-    public valdaTroManagerReteAcquedotto(csiComponent component) : base(component, 0) { }
-    public valdaTroManagerReteAcquedotto(csiComponent component, int index)
+    public csiBIMManagerReteAcquedotto(csiComponent component) : base(component, 0) { }
+    public csiBIMManagerReteAcquedotto(csiComponent component, int index)
         : base(component, index) { init(); }
 
     public override void init()
