@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing.Printing;
 
 using selbeZa;
-using tordeNex = obbeLiaeter;
 
 namespace selbeZa
 {
@@ -559,7 +558,7 @@ namespace selbeZa
         }
 
         public void addCombinazione(string Nome, string verifica, string analisi,
-                                    tordeNex.ParametersList condizioni, tordeNex.ParametersList opzioniSismiche)
+                                    csiParameter.ParametersList condizioni, csiParameter.ParametersList opzioniSismiche)
         {
             CombinazioneMuro comb = new CombinazioneMuro();
             comb.Nome = Nome;
@@ -571,7 +570,7 @@ namespace selbeZa
             CombinazioniMuro.Add(comb);
         }
 
-        public tordeNex.ParametersList getParametersCombinazione(string Nome)
+        public csiParameter.ParametersList getParametersCombinazione(string Nome)
         {
             CombinazioneMuro c=null;
 
@@ -588,7 +587,7 @@ namespace selbeZa
 
             if (c == null) return null;
 
-            tordeNex.ParametersList pmtr = new tordeNex.ParametersList(Nome);
+            csiParameter.ParametersList pmtr = new csiParameter.ParametersList(Nome);
 
 
             pmtr.set("Xb", c.Xb);

@@ -626,8 +626,8 @@ namespace selbeZa
             public TipoAnalisi analisi;
 
 
-            public obbeLiaeter.ParametersList condizioni;
-            public obbeLiaeter.ParametersList opzioniSismiche;
+            public csiParameter.ParametersList condizioni;
+            public csiParameter.ParametersList opzioniSismiche;
 
 
 

@@ -415,7 +415,7 @@ namespace selbeZa
         /// <summary> Dati materiali
         /// Lista di tutti parametri per descrivere calcestruzzo, acciaio e pietrame
         /// </summary>
-        public obbeLiaeter.ParametersList Cls, Acciaio, Pietrame;
+        public csiParameter.ParametersList Cls, Acciaio, Pietrame;
         /// <summary> Calcestruzzo
         /// Descrizione stringa come presente nel database
         /// </summary>

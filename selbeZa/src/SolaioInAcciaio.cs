@@ -1,4 +1,4 @@
-using obbeLiaeter;
+using csiParameter;
 
 namespace selbeZa
 {

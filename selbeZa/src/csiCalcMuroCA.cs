@@ -196,7 +196,7 @@ namespace selbeZa
             {
                 muro.Calculate();
                 // Setto le variabili per le combinazioni calcolate
-                obbeLiaeter.ParametersList risultati = muro.getParametersCombinazione("C0");
+                csiParameter.ParametersList risultati = muro.getParametersCombinazione("C0");
                 if (!Object.Equals(risultati, null))
                 {
                     setVar("ka", risultati.get("ka", 0));

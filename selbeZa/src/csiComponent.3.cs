@@ -435,7 +435,7 @@ namespace selbeZa {
             if (tArchivio.Equals("") || tArchivio.Equals("tipibase")) {
                 registerObject(new csiCategoriaTipo(this));
                 registerObject(new csiTipo(this));
-                registerObject(new obbeLiaetro(this));
+                registerObject(new csiParametro(this));
                 registerObject(new csiSostanza(this));
             }
             if (tArchivio.Equals("manutenzione")) {
@@ -477,7 +477,7 @@ namespace selbeZa {
             registerObject(new csiCategoriaRiferimento(this));
             registerObject(new csiConfigurazione(this));
 			registerObject(new csiVoceConfigurazione(this));
-			registerObject(new obbeLiaetroConfigurazione(this));
+			registerObject(new csiParametroConfigurazione(this));
 			registerObject(new csiTimePattern(this));
 			registerObject(new csiTimeSerie(this));
 			registerObject(new csiCurveTab(this));
@@ -560,7 +560,7 @@ namespace selbeZa {
                     obj = new csiFileInfo(this, index);
                     break;
                 case 225:
-                    obj = new obbeLiaetro(this, index);
+                    obj = new csiParametro(this, index);
                     break;
                 case 226:
                     obj = new csiCategoriaTipologia(this, index);
@@ -743,7 +743,7 @@ namespace selbeZa {
                     obj = new csiVoceConfigurazione(this, index);
                     break;
                 case 253:
-                    obj = new obbeLiaetroConfigurazione(this, index);
+                    obj = new csiParametroConfigurazione(this, index);
                     break;
                 case 182:
                     obj = new csiTimePattern(this, index);
@@ -865,8 +865,6 @@ namespace selbeZa {
         public void registerObject(string typename, bool bCheckSingle) {
             try {
                 Type type = System.Type.GetType("selbeZa.csi" + typename);
-                if (type == null && typename.StartsWith("Param"))   // csiParam* spelt obbeLia*
-                    type = System.Type.GetType("selbeZa.obbeLia" + typename.Substring(5));
                 if (type != null) {
                     object o = Activator.CreateInstance(type, new object[] { this });
                     if (o != null)

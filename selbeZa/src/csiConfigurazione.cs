@@ -136,7 +136,7 @@ namespace selbeZa
 			}
 			else if (thisAction.Contains("Parametri"))
 			{
-				obbeLiaetroConfigurazione model = (obbeLiaetroConfigurazione)component.getObject((int)csiObjectsType.cso_parametroConfigurazione);
+				csiParametroConfigurazione model = (csiParametroConfigurazione)component.getObject((int)csiObjectsType.cso_parametroConfigurazione);
 				if (!Object.Equals(model, null))
 				{
 					model.createDataRow(false); model.init(); model.setDefault();
@@ -404,7 +404,7 @@ namespace selbeZa
 
 			for (int i = 1; i <= params_.Length; i++)
 			{
-				obbeLiaetroConfigurazione param = params_[i - 1] as obbeLiaetroConfigurazione;
+				csiParametroConfigurazione param = params_[i - 1] as csiParametroConfigurazione;
 				values = new string[dt.Columns.Count];
 				values[0] = param.TipoElemento + "." + param.Elemento + "." + param.Proprietà ;
 				values[1] = "0";
@@ -423,7 +423,7 @@ namespace selbeZa
 			{
 				for (int i = 1; i <= params_.Length; i++)
 				{
-					obbeLiaetroConfigurazione param = params_[i - 1] as obbeLiaetroConfigurazione;
+					csiParametroConfigurazione param = params_[i - 1] as csiParametroConfigurazione;
 					csiObject obj = csiObjectLink.getCsiObjectByName(component, param.TipoElemento+"."+param.Elemento);
 					if (obj != null)
 					{
@@ -449,7 +449,7 @@ namespace selbeZa
 			if (configs != null && params_ != null)
 			{
 				List<string> lu = new List<string>();
-				foreach (obbeLiaetroConfigurazione param in params_)
+				foreach (csiParametroConfigurazione param in params_)
 				{
 					lu.Clear();
 					lu.Add(param.TipoElemento + "." + param.Elemento + "->" + param.Proprietà);
@@ -471,7 +471,7 @@ namespace selbeZa
 			{
 				for (int i = 1; i <= params_.Length; i++)
 				{
-					obbeLiaetroConfigurazione param = params_[i - 1] as obbeLiaetroConfigurazione;
+					csiParametroConfigurazione param = params_[i - 1] as csiParametroConfigurazione;
 					csiObject obj = csiObjectLink.getCsiObjectByName(component, param.TipoElemento + "." + param.Elemento);
 					if (obj != null)
 					{
@@ -772,23 +772,23 @@ namespace selbeZa
 	}
 	#endregion
 
-	#region obbeLiaetroConfigurazione
-	public class obbeLiaetroConfigurazione : csiObject
+	#region csiParametroConfigurazione
+	public class csiParametroConfigurazione : csiObject
 	{
-		#region obbeLiaetroConfigurazione(csiComponent component) &&
-		public obbeLiaetroConfigurazione(csiComponent component)
+		#region csiParametroConfigurazione(csiComponent component) &&
+		public csiParametroConfigurazione(csiComponent component)
 			 : base(component, 0)
 		{
 		}
 		#endregion
-		#region obbeLiaetroConfigurazione(csiComponent component, int index) &&
-		public obbeLiaetroConfigurazione(csiComponent component, int index)
+		#region csiParametroConfigurazione(csiComponent component, int index) &&
+		public csiParametroConfigurazione(csiComponent component, int index)
 			 : base(component, index)
 		{
 			init();
 		}
 
-		public obbeLiaetroConfigurazione(csiComponent component, int index, bool bInit)
+		public csiParametroConfigurazione(csiComponent component, int index, bool bInit)
 			: base(component, index)
 		{
 			if (bInit) init();
@@ -837,7 +837,7 @@ namespace selbeZa
 		#region copyFrom(csiObject csiObj) &&
 		public override void copyFrom(csiObject csiObj)
 		{
-			obbeLiaetroConfigurazione param = (obbeLiaetroConfigurazione)csiObj;
+			csiParametroConfigurazione param = (csiParametroConfigurazione)csiObj;
 			TipoElemento = param.TipoElemento;
 		}
 		#endregion

@@ -58,9 +58,9 @@ namespace selbeZa
             NTC18.Sisma.calc();
         }
 
-        public override obbeLiaeter.ParametersList getParameters()
+        public override csiParameter.ParametersList getParameters()
         {
-            obbeLiaeter.ParametersList p = new obbeLiaeter.ParametersList("Sisma");
+            csiParameter.ParametersList p = new csiParameter.ParametersList("Sisma");
             p.set("ag_SLV", ag_SLV);
             p.set("ag_SLD", ag_SLD);
             return p;

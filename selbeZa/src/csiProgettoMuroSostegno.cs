@@ -596,7 +596,7 @@ namespace selbeZa
             component.clearMessages();
             component.addMessage("******** VERIFICA MURO ********");
             this.IsCalc = false;
-            obbeLiaeter.ParametersList l2k = null; // dati esportati
+            csiParameter.ParametersList l2k = null; // dati esportati
             csiCombinazioneMuroSostegno comb = null;// temporaneo
             component.addMessage("#MATERIALI");
             csiOpzioniMateriali op = (csiOpzioniMateriali)component.getObject(3147, 1);
@@ -780,7 +780,7 @@ namespace selbeZa
                     if (!comb.Disabilitato)
                     {
                         // recupera parametri specifici
-                        obbeLiaeter.ParametersList coefficienti = comb.getParameters();
+                        csiParameter.ParametersList coefficienti = comb.getParameters();
                         if (coefficienti.dati.Count == 0)
                         {
                             component.addError("Combinazione di carico non corretta: " + comb.Nome);
@@ -978,7 +978,7 @@ namespace selbeZa
             for (int i = 1; i <= N; i++)
             {
                 Muro.MensolaRes rs = muroaggio.getDatiParamento(i);
-                obbeLiaentoMuroSostegno pmws = new obbeLiaentoMuroSostegno(component);
+                csiParamentoMuroSostegno pmws = new csiParamentoMuroSostegno(component);
                 pmws.createDataRow(true);
                 pmws.setDefault();
                 pmws.setVar("z", Math.Round(rs.z, 2));

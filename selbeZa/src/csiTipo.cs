@@ -285,7 +285,7 @@ namespace selbeZa
                             double.TryParse(strk[1], out d);
                         else
                         {
-                            obbeLiaetro por = (obbeLiaetro)component.getObject(225, "Nome", strk[0]);
+                            csiParametro por = (csiParametro)component.getObject(225, "Nome", strk[0]);
                             if (por != null) double.TryParse(por.Default, out d);
                         }
                         return d;
@@ -447,9 +447,9 @@ namespace selbeZa
             return Categoria;
         }
 
-        public override obbeLiaeter.ParametersList getParameters()
+        public override csiParameter.ParametersList getParameters()
         {
-            obbeLiaeter.ParametersList pl = new obbeLiaeter.ParametersList(Nome);
+            csiParameter.ParametersList pl = new csiParameter.ParametersList(Nome);
             string stipo = Parametri;
             string[] sparms = stipo.Split(new char[] { ';' });
             for (int i = 1; i <= sparms.Length; i++)

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using selbeZa.core;
-using complex = obbeLiaeter.ParametersList;
+using complex = csiParameter.ParametersList;
 
 namespace selbeZa {
     public class ferroCA : point2D {

@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms.Design;
-using obbeLiaeter;
+using csiParameter;
 
 namespace selbeZa
 {

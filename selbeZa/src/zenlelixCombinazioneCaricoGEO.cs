@@ -234,9 +234,9 @@ namespace selbeZa
             return obj;
         }
 
-        public override obbeLiaeter.ParametersList getParameters()
+        public override csiParameter.ParametersList getParameters()
         {
-            obbeLiaeter.ParametersList csiPar = new obbeLiaeter.ParametersList(Nome);
+            csiParameter.ParametersList csiPar = new csiParameter.ParametersList(Nome);
 
             csiPar.set("G1_fav", G1_fav);
             csiPar.set("G1_sfav", G1_sfav);

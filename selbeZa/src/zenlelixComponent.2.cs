@@ -999,10 +999,10 @@ namespace selbeZa
         /// </summary>
         public void checkParametro(string Nome, string Categoria, string Descrizione, string Udm, string Tipo, string Limiti, string Default)
         {
-            obbeLiaetro par = (obbeLiaetro)getObject((int)ot_cost.ot_parametro, "Nome", Nome);
+            csiParametro par = (csiParametro)getObject((int)ot_cost.ot_parametro, "Nome", Nome);
             if (par == null)
             {
-                par = new obbeLiaetro(this);
+                par = new csiParametro(this);
                 par.createDataRow();
                 par.setDefault();
                 par.Nome = Nome;

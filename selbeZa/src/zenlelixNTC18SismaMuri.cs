@@ -78,9 +78,9 @@ namespace selbeZa
             setVar("Kv_SLD", Math.Round(NTC18.Sisma.Kv, 4));
         }
 
-        public override obbeLiaeter.ParametersList getParameters()
+        public override csiParameter.ParametersList getParameters()
         {
-            obbeLiaeter.ParametersList p = new obbeLiaeter.ParametersList("Sisma");
+            csiParameter.ParametersList p = new csiParameter.ParametersList("Sisma");
             p.set("ag_SLV", ag_SLV);
             p.set("Kh_SLV", Kh_SLV);
             p.set("Kv_SLV", Kv_SLV);

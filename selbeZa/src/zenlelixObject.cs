@@ -4494,10 +4494,10 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// restituisce la obbeLiaeter.ParametersList per eventuali oggetti caricati dichiarati all'oggetto
+        /// restituisce la csiParameter.ParametersList per eventuali oggetti caricati dichiarati all'oggetto
         /// </summary>
         /// <returns></returns>
-        public virtual obbeLiaeter.ParametersList getParameters()
+        public virtual csiParameter.ParametersList getParameters()
         {
             return null;
         }

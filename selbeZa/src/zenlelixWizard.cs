@@ -513,8 +513,8 @@ namespace selbeZa
                 {
                     string value = tipologia.getParameterS(par);
                     string desc = par;
-                    obbeLiaetro parametro =
-                            (obbeLiaetro)component.getObject(225, "Nome", par);
+                    csiParametro parametro =
+                            (csiParametro)component.getObject(225, "Nome", par);
                     if (parametro != null)
                         desc = parametro.Descrizione;
 

@@ -133,7 +133,7 @@ namespace Core.Tests
             Start.Program(new appEvnoVoIdraulica());
             csiComponent c = Start.Open(Start.Copy("examples/rete.fgn"));
             Assert.True(c != null, string.Join("|", Start.Messages()));
-            Start.Register(c, new csiConfigurazione(c), new csiVoceConfigurazione(c), new obbeLiaetroConfigurazione(c), new csiVoceConfronto(c));
+            Start.Register(c, new csiConfigurazione(c), new csiVoceConfigurazione(c), new csiParametroConfigurazione(c), new csiVoceConfronto(c));
             List<csiVoceConfigurazione> voci = new List<csiVoceConfigurazione>();
             foreach (var x in new[] { ("C1", "Aumenta il valore ad una proprietà", "0.3"), ("C2", "Moltiplica il valore di una proprietà", "2") })
             {
@@ -143,7 +143,7 @@ namespace Core.Tests
                 v.TipoOperazione = x.Item2; v.Proprietà = "Salto"; v.Valore = x.Item3;
                 voci.Add(v);
             }
-            obbeLiaetroConfigurazione p = Start.AddOnce(c, new obbeLiaetroConfigurazione(c));
+            csiParametroConfigurazione p = Start.AddOnce(c, new csiParametroConfigurazione(c));
             p.TipoElemento = "PozzettoFogna"; p.Elemento = "F2"; p.Proprietà = "Salto";
             c.clearMessages();   // the messages of a former calculation
             Start.Run(c.getObject(new csiConfigurazione(c).csiType(), 1), "Raffronta");

@@ -93,7 +93,7 @@ namespace Core.Tests
             v.TipoOperazione = "Cambia valore di una proprietà"; v.Proprietà = "Tipologia"; v.Valore = "X";
             csiObject f2 = c.getObject(116, "Nome", "F2");
             f2.setVar("Tipologia", "P100");
-            obbeLiaetroConfigurazione p = Start.AddOnce(c, new obbeLiaetroConfigurazione(c));
+            csiParametroConfigurazione p = Start.AddOnce(c, new csiParametroConfigurazione(c));
             p.TipoElemento = "PozzettoFogna"; p.Elemento = "F2"; p.Proprietà = "Salto";
             Start.Run(c.getObject(new csiConfigurazione(c).csiType(), 1), "Raffronta");
             Assert.Equal("P100", f2.getVarS("Tipologia"));

@@ -108,7 +108,7 @@ namespace Core.Tests
                 "<Tipo>int</Tipo></Parametro><Parametro><Descrizione>senza nome</Descrizione></Parametro></EdsDataSet>");
             Assert.False(par.loadExternalData(Path.ChangeExtension(xml, "XML")));
             Assert.True(par.loadExternalData(xml));
-            obbeLiaetro p = (obbeLiaetro)c.getObjects(225).Single();
+            csiParametro p = (csiParametro)c.getObjects(225).Single();
             Assert.Equal("Pressione [bar] ", p.ToString());
             Assert.Equal("int", p.Tipo);
         }

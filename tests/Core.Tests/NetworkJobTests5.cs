@@ -78,7 +78,7 @@ namespace Core.Tests
             csiVoceConfigurazione v = Start.AddOnce(c, new csiVoceConfigurazione(c));
             v.Configurazione = "C1"; v.TipoElemento = "PozzettoFogna"; v.Filtro = "F2";
             v.TipoOperazione = "Moltiplica il valore di una proprietà"; v.Proprietà = "Salto"; v.Valore = "2";
-            obbeLiaetroConfigurazione p = Start.AddOnce(c, new obbeLiaetroConfigurazione(c));
+            csiParametroConfigurazione p = Start.AddOnce(c, new csiParametroConfigurazione(c));
             p.TipoElemento = "PozzettoFogna"; p.Elemento = "F2"; p.Proprietà = "Salto";
             Start.Run(c.getObject(new csiConfigurazione(c).csiType(), 1), "Raffronta");
             csiObject r = c.getObject(new csiVoceConfronto(c).csiType(), 1);

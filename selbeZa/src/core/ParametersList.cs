@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 
-namespace obbeLiaeter
+namespace csiParameter
 {
     /// <summary>
     /// elenco di parametri con nome (numeri o testi), es. i coefficienti di una combinazione o le caratteristiche di un materiale

@@ -1,3 +1,3 @@
 namespace selbeZa.core { }
-namespace obbeLiaeter { }
+namespace csiParameter { }
 namespace selbeZa.Properties { }

@@ -117,9 +117,9 @@ namespace selbeZa
         #endregion
 
         #region Parameters
-        public override obbeLiaeter.ParametersList getParameters()
+        public override csiParameter.ParametersList getParameters()
         {
-            obbeLiaeter.ParametersList list = new obbeLiaeter.ParametersList(Nome);
+            csiParameter.ParametersList list = new csiParameter.ParametersList(Nome);
             // Carichi in fondazione 
             csiCombinazioneCaricoGEO cm = (csiCombinazioneCaricoGEO)component.getObject(140, "Nome", Combinazione);
             if (!Equals(cm, null))

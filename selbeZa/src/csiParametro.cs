@@ -13,12 +13,12 @@ using System.Xml;//da4 117
 
 namespace selbeZa//da4 120
 {
-    public class obbeLiaetro : csiObject//da4 121
+    public class csiParametro : csiObject//da4 121
     {
-        public obbeLiaetro(csiComponent component)//da4 122
+        public csiParametro(csiComponent component)//da4 122
             : base(component, 0)//da4 123
         { }//da4 124
-        public obbeLiaetro(csiComponent component, int index)//da4 125
+        public csiParametro(csiComponent component, int index)//da4 125
             : base(component, index)//da4 126
         { }//da4 127      
 
@@ -154,7 +154,7 @@ namespace selbeZa//da4 120
                             // A null result skips the entry; if the result is another type, the
                             // cast throws and the empty catch skips the entry, so the loop always
                             // moves on to the next one.
-                            obbeLiaetro objNew = (obbeLiaetro)component.getObject(225, 0);
+                            csiParametro objNew = (csiParametro)component.getObject(225, 0);
                             if (!Object.Equals(objNew, null))
                             {
                                 objNew.createDataRow();

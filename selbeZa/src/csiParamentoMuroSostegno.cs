@@ -2,20 +2,20 @@ using System.ComponentModel;
 
 namespace selbeZa
 {
-	public class obbeLiaentoMuroSostegno : csiStrutturaAMensolaMuroSostegno
+	public class csiParamentoMuroSostegno : csiStrutturaAMensolaMuroSostegno
 	{
-		public obbeLiaentoMuroSostegno(csiComponent component)
+		public csiParamentoMuroSostegno(csiComponent component)
 			: base(component, 0)
 		{
 		}
 
-		public obbeLiaentoMuroSostegno(csiComponent component, int index)
+		public csiParamentoMuroSostegno(csiComponent component, int index)
 			: base(component, index)
 		{
 			init();
 		}
 
-		public obbeLiaentoMuroSostegno(csiComponent component, int index, bool bInit)
+		public csiParamentoMuroSostegno(csiComponent component, int index, bool bInit)
 			: base(component, index)
 		{
 			if (bInit)
