@@ -21,7 +21,7 @@ namespace CADLibraries
                 return 1;
             }
 
-            // 014: the French print dialog, shown and closed.
+            // vdFormsRes.fr: the French print dialog, shown and closed.
             using (vdFormsRes.frmPrintManager dialog = new vdFormsRes.frmPrintManager())
             {
                 dialog.Show();
@@ -30,12 +30,12 @@ namespace CADLibraries
                 dialog.Close();
             }
 
-            // 012: the EMF file and its header, which the import works from. The import itself
+            // OpenVDF: the EMF file and its header, which the import works from. The import itself
             // (EmfManage.Import) needs gdi32 and Graphics.EnumerateMetafile, which Mono lacks.
             EmfManage emf = new EmfManage(new vdDocument(), args[0]);
             Console.WriteLine("OpenVDF: " + args[0] + ": EMF " + emf.Emf_header.IsEmf() + ", " + emf.Emf_header.MetafileSize + " bytes, bounds " + emf.Emf_header.Bounds);
 
-            // 017: a handler of the coordinate event, called as a control calls it when the cursor moves.
+            // vdControls: a handler of the coordinate event, called as a control calls it when the cursor moves.
             vdControls.ChangeCoordEventHandler changeCoord = delegate (short stype, double x, double y, double z, ref string NewString)
             {
                 NewString = string.Format("X {0:0.00}  Y {1:0.00}", x, y);
@@ -44,7 +44,7 @@ namespace CADLibraries
             changeCoord(0, 1234.5, 678.25, 0, ref coord);
             Console.WriteLine("vdControls: ChangeCoord gave \"" + coord + "\"");
 
-            // 009: the wrapper with a handler on its ChangeCoord event; Mono cannot create the ActiveX control behind it.
+            // AxVDrawLib5: the wrapper with a handler on its ChangeCoord event; Mono cannot create the ActiveX control behind it.
             using (AxVDraw vdraw = new AxVDraw())
             {
                 vdraw.ChangeCoord += delegate (object sender, _DVdrawEvents_ChangeCoordEvent e) { e.newString = e.x + ", " + e.y; };

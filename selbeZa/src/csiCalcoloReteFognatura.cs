@@ -1,7 +1,7 @@
 /*
  * Opzioni di calcolo della rete di fognatura ("CalcoloReteFognatura", tipo 3134): metodo di calcolo delle
  * portate, Cotecchia (invaso-Iannelli), formula del coefficiente K, formula di resistenza e precisione
- * delle iterazioni. Le leggono i comandi della rete e l'esportazione in Excel (002 Xls).
+ * delle iterazioni. Le leggono i comandi della rete e l'esportazione in Excel (Xls di pririZo).
  */
 using System.ComponentModel;
 

@@ -1,5 +1,5 @@
 /*
- * Icon numbers of the steady gradually varied flow checks (the literals of their 003 twins).
+ * Icon numbers of the steady gradually varied flow checks (the literals of their selneNor twins).
  */
 namespace selbeZa
 {

@@ -7,7 +7,7 @@ namespace selbeZa
         // base delle icone del modello (4 * 256, le icone 1024..1279)
         public const int _ICO_MODELLO = 4 * 256;
 
-        // icone dei comandi del progetto di solaio in legno (valori del gemello 003)
+        // icone dei comandi del progetto di solaio in legno (valori del gemello in selneNor)
         public enum Icon
         {
             obj_PROGETTO_SOLAIO_LEGNO = 1037,

@@ -1,6 +1,6 @@
 // STAND-IN for the outside tool Cmp2Xpwe.exe (Computo -> XPWE), which is not in the repo and cannot be had here.
 // The core starts it as: Cmp2Xpwe _240364 "<model file>" "<target .xpwe>" (csiComponent.exportComputo2Xpwe, no wait).
-// It reads the model file as a DataSet, like 001 Cmp2Xls, and writes its price list (VoceElencoPrezzi) and its items
+// It reads the model file as a DataSet, like Cmp2Xls, and writes its price list (VoceElencoPrezzi) and its items
 // (VoceComputo) as PweDocumento/PweMisurazioni/PweElencoPrezzi/EPItem and .../PweVociComputo/VCItem, one child
 // element per column of the model (the core's property names), the layout that the core's LoadXPWE reads.
 namespace Cmp2Xpwe

@@ -1,6 +1,6 @@
 // STAND-IN for the outside tool Def2Xls.exe (drainage network -> Excel), which is not in the repo and cannot be had here.
 // The core starts it as: Def2Xls _240364 "<model .def>" "<target .xlsx>" (csiDefNet.export2Excel, no wait).
-// It reads the model file as a DataSet, like 001 Cmp2Xls, and writes one sheet per table of the model through the
+// It reads the model file as a DataSet, like Cmp2Xls, and writes one sheet per table of the model through the
 // SpreadsheetLight stand-in: the column names in the first row, then one row per element (numbers as numbers).
 namespace Def2Xls
 {

@@ -1,4 +1,4 @@
-// Stand-in for the Mapsui 2.x layers, data providers and styles (not served for net48). Only the members 006 csiMap3 calls.
+// Stand-in for the Mapsui 2.x layers, data providers and styles (not served for net48). Only the members csiMap3 calls.
 // The layers hold their features; the web layers (OpenStreetMap tiles, WMS maps) are plain stand-ins that fetch nothing.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for the Mapsui 2.x map (not served for net48): the map with its layers and zoom levels, the viewport and
-// the navigator that move the view, the screen-to-world lookup. Only the members 006 csiMap3 calls. Nothing is drawn.
+// the navigator that move the view, the screen-to-world lookup. Only the members csiMap3 calls. Nothing is drawn.
 using System;
 using System.Collections.Generic;
 using System.Linq;

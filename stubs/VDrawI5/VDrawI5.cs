@@ -1,5 +1,5 @@
 // Stand-in for the COM type library VDrawI5 of the CAD control, which cannot be had here.
-// 009 AxVDrawLib5 and 018 VDrawLib5 only pass these types along (parameters of events and
+// AxVDrawLib5 and VDrawLib5 only pass these types along (parameters of events and
 // properties) and call none of their members, so each is an opaque type with no members.
 namespace VDrawI5
 {

@@ -1,5 +1,5 @@
 // Stand-in for the outside CAD engine (not the engine itself): the enums of VectorDraw.Professional.Constants
-// that 012 OpenVDF uses.
+// that OpenVDF uses.
 namespace VectorDraw.Professional.Constants
 {
     public enum VdConstFill { VdFillModeNone = 0, VdFillModeSolid = 1, VdFillModeImage = 2 }

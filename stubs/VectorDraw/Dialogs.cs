@@ -1,5 +1,5 @@
 // Stand-in for the outside CAD engine (not the engine itself): the two system dialogs of
-// VectorDraw.Professional.Dialogs whose captions parts 014-016 translate. Each is a plain form that lays out,
+// VectorDraw.Professional.Dialogs whose captions vdFormsRes.fr/.de/.el translate. Each is a plain form that lays out,
 // in English, the controls those parts set; it does no printing and assigns no pens.
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,5 +1,5 @@
 // Stand-in for the outside CAD engine (not the engine itself): the gdi32 wrapper of VectorDraw.Render.GDIDraw
-// that 012 OpenVDF calls. Each member hands on to the Windows gdi32 function of the same name; where there is
+// that OpenVDF calls. Each member hands on to the Windows gdi32 function of the same name; where there is
 // no gdi32 (Mono on Linux maps it to libgdiplus, which lacks these), the call fails as the platform reports.
 using System;
 using System.Runtime.InteropServices;

@@ -1,5 +1,5 @@
 // Stand-in for the outside CAD engine (not the engine itself): the geometry types of VectorDraw.Geometry
-// that 012 OpenVDF calls (points, vectors, a 4x4 matrix), doing plain arithmetic.
+// that OpenVDF calls (points, vectors, a 4x4 matrix), doing plain arithmetic.
 using System;
 using System.Collections.Generic;
 

@@ -1,5 +1,5 @@
 // Stand-in for the outside CAD engine (not the engine itself): the collections of
-// VectorDraw.Professional.vdCollections that 012 OpenVDF fills (entities, tables of blocks, text styles, images).
+// VectorDraw.Professional.vdCollections that OpenVDF fills (entities, tables of blocks, text styles, images).
 using VectorDraw.Generics;
 using VectorDraw.Professional.vdFigures;
 using VectorDraw.Professional.vdObjects;

@@ -1,5 +1,5 @@
 // Stand-in for the outside CAD engine (not the engine itself): the figures of VectorDraw.Professional.vdFigures
-// that 012 OpenVDF builds (polylines, arcs, ellipses, texts, block inserts, images, poly-hatches).
+// that OpenVDF builds (polylines, arcs, ellipses, texts, block inserts, images, poly-hatches).
 // Each keeps its defining data; Transformby moves its points through the matrix.
 using System.Collections.Generic;
 using VectorDraw.Generics;

@@ -1,5 +1,5 @@
 // Stand-in for the outside CAD engine (not the engine itself): VectorDraw.Professional.vdObjects.vdDocument,
-// a plain drawing document that holds what 012 OpenVDF puts in it. No drawing, undo or progress display:
+// a plain drawing document that holds what OpenVDF puts in it. No drawing, undo or progress display:
 // those members only keep their state.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
 // Stand-in for the outside CAD engine (not the engine itself): VectorDraw.Professional.vdPrimaries,
-// the figure base, colours, hatch properties, text styles, blocks and image definitions that 012 OpenVDF uses.
+// the figure base, colours, hatch properties, text styles, blocks and image definitions that OpenVDF uses.
 using System;
 using System.Drawing;
 using VectorDraw.Geometry;

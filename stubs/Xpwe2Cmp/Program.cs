@@ -1,6 +1,6 @@
 // STAND-IN for the outside tool Xpwe2Cmp.exe (XPWE -> Computo), which is not in the repo and cannot be had here.
 // The core starts it as: Xpwe2Cmp _240364 "<model file>" "<source .xpwe>" (csiComponent.importComputoFromXpwe, waits).
-// It reads the model file as a DataSet, like 001 Cmp2Xls, puts the EPItem and VCItem of the XPWE document (attributes,
+// It reads the model file as a DataSet, like Cmp2Xls, puts the EPItem and VCItem of the XPWE document (attributes,
 // then child elements, as the core's LoadXPWE reads them) in place of the rows of VoceElencoPrezzi and VoceComputo,
 // and writes the model file back with its other tables as they were.
 namespace Xpwe2Cmp

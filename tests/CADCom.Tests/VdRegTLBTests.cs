@@ -7,7 +7,7 @@ namespace CADCom.Tests
 {
     public class VdRegTLBTests
     {
-        // Runs the program on the interop assembly built from 018 and on a control file: it starts,
+        // Runs the program on the interop assembly built from VDrawLib5 and on a control file: it starts,
         // finds both in the given folder, reports each Windows-only registration as failed and
         // writes the whole report to vdreg.log beside the exe.
         [Fact]
