@@ -21,7 +21,7 @@ namespace Core.Tests
         [Fact]
         public void TextListExportAndImportThroughConvertIni()
         {
-            // C1: PuntoTopografico.saveExternalData(.txt) -> csiConvertTxt.Export with [Export.PuntoTopografico.txt] of
+            // PuntoTopografico.saveExternalData(.txt) -> csiConvertTxt.Export with [Export.PuntoTopografico.txt] of
             // modules\WeltetiaStudio\etc\convert.ini; loadExternalData(.txt) -> Import: a ';' line (numbers set as Double)
             // and a NEW/END block each add one point (2 + 2 = 4)
             csiComponent c = Start.Fgn("examples/rete.fgn");
@@ -39,7 +39,7 @@ namespace Core.Tests
         [Fact]
         public void ComputoToExcelRunsCmp2XlsWithTheHelperKey()
         {
-            // C4 + L11: exportComputo2Excel starts bin\Cmp2Xls.exe with the key, the model file and the target (no wait):
+            // exportComputo2Excel starts bin\Cmp2Xls.exe with the key, the model file and the target (no wait):
             // the workbook gets its sheets; 004's csiPannelloComputo passes the placeholder, which the tool refuses (no file)
             Environment.SetEnvironmentVariable("MONO_PATH", Path.Combine(Start.Root, "bin")); // Mono: the tool's libraries beside it
             csiComponent c = Start.Fgn("examples/rete.fgn");
@@ -57,7 +57,7 @@ namespace Core.Tests
         [Fact]
         public void XpweReaderAddsPricesAndItems()
         {
-            // C5: LoadXPWE reads PweElencoPrezzi/EPItem and PweVociComputo/VCItem; names matching a property are set
+            // LoadXPWE reads PweElencoPrezzi/EPItem and PweVociComputo/VCItem; names matching a property are set
             // (attributes first, then child elements), other names are skipped
             csiComponent c = Start.Fgn("examples/esempio.fgn");
             string xpwe = Path.Combine(Start.Dir(c), "computo.xpwe");
@@ -76,7 +76,7 @@ namespace Core.Tests
         [Fact]
         public void EpanetInpImportedAndWrittenBack()
         {
-            // C10: importINP fills junctions, reservoir and pipes (LPS: SI lengths as read); exportINP writes them back
+            // importINP fills junctions, reservoir and pipes (LPS: SI lengths as read); exportINP writes them back
             csiComponent c = TestModel("modules/WeltetiaStudio/models/default.epanet");
             csiEpanetProject p = (csiEpanetProject)c.getObject(comp.csiEpanet, 1);
             string inp = Path.Combine(Start.Dir(c), "rete.inp");
@@ -98,7 +98,7 @@ namespace Core.Tests
         [Fact]
         public void HecRasProjectImported()
         {
-            // C12: importPRJ reads the .prj header (title, the files it names) and the geometry file (.g01): fill() adds
+            // importPRJ reads the .prj header (title, the files it names) and the geometry file (.g01): fill() adds
             // the title, one river per river name and the reach with its Reach XY points (exportPRJ writes makeModelHECRAS,
             // which is empty in the code: not tested)
             csiComponent c = TestModel("modules/WeltetiaStudio/models/default.hecras");

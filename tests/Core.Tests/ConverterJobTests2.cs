@@ -25,7 +25,7 @@ namespace Core.Tests
         [Fact]
         public void DrainageNetworkFromSwmmInpAndBack()
         {
-            // C11: ImportFromSwmmInp fills rain gauges and subcatchments (polygon scaled by toScale(.., 100));
+            // ImportFromSwmmInp fills rain gauges and subcatchments (polygon scaled by toScale(.., 100));
             // SaveAsSWMMInp writes the gauges back through makeModelSWMM, titled after the network's simulation
             csiDefNet c = (csiDefNet)Model(28, "modules/WeltetiaStudio/models/default.def");
             string inp = Path.Combine(Start.Dir(c), "bacino.inp");
@@ -49,7 +49,7 @@ namespace Core.Tests
         [Fact]
         public void BuildingTablesExportedAsOneDocument()
         {
-            // C15 exportEdificio: the building, floor and unit tables written one after the other, then joined
+            // exportEdificio: the building, floor and unit tables written one after the other, then joined
             // under one EdiModDataSet root (the per-table roots dropped): the file reads back as one XML document
             csiComponent c = Model(92, "modules/WeltetiaStudio/models/default.costr");
             csiEdificio e = Start.AddObjectOnce(c, new csiEdificio(c));
@@ -65,7 +65,7 @@ namespace Core.Tests
         [Fact]
         public void MunicipalitiesImportedAndExported()
         {
-            // C16: loadExternalData keeps only 18-field rows and takes the name from field 15;
+            // loadExternalData keeps only 18-field rows and takes the name from field 15;
             // saveExternalData writes the header and one ';' line per municipality
             csiComponent c = Model(0, "modules/WeltetiaStudio/models/default.hydrocalc");
             csiComune first = Start.AddObjectOnce(c, new csiComune(c));

@@ -19,7 +19,7 @@ namespace Core.Tests
         [Fact]
         public void ScheduleSetsItsDatesAndDrawsTheGanttBars()
         {
-            // I10: works 01 (1-10 March 2024, 10 days, 1000) and 02 (11-30 March, 20 days, 2000) on a library file;
+            // works 01 (1-10 March 2024, 10 days, 1000) and 02 (11-30 March, 20 days, 2000) on a library file;
             // "Imposta date" spans the schedule 1-30 March (30 days); "Reset" gives a diagram 200 long, 20 high, rows 20/10 = 2:
             // one day = 200/30, bar 01 at x 0, y -2, 10*200/30 = 66.667 long; bar 02 at x 66.667, y -4, 133.333 long
             csiComponent c = Start.Library(Start.Record, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lavori.studio"));
@@ -54,7 +54,7 @@ namespace Core.Tests
         [Fact]
         public void LabelsGeneratedFromTheManholesFieldsAndRedrawnWithTheirStyle()
         {
-            // K4: "Genera" on the labels of pozzetti with style "Nome" ({Nome}: {Funzione}, 2 right and 3 up): one label a pozzetto
+            // "Genera" on the labels of pozzetti with style "Nome" ({Nome}: {Funzione}, 2 right and 3 up): one label a pozzetto
             // in the plan view, F2 (50, 0) drawn as a leader from (50, 0) to (52, 3) reading "F2: Salto";
             // a new text of the style redraws the labels that use it (redrawStile): "F2 salto 0.5"
             csiComponent c = Start.Rete();
@@ -79,7 +79,7 @@ namespace Core.Tests
         [Fact]
         public void ViewBackgroundDrawingKeptAsADocumentReference()
         {
-            // J7: the CAD host links a background drawing to the network's plan view (context "0.0"): a DocReference "sfondo";
+            // the CAD host links a background drawing to the network's plan view (context "0.0"): a DocReference "sfondo";
             // a file that does not exist is not linked; a second file replaces the first in the same reference; the 3D view has none
             csiComponent c = Start.Rete();
             csiObject net = c.getObject(c.getCsiTypeByName("Fognatura"), 1);
@@ -100,7 +100,7 @@ namespace Core.Tests
         [Fact]
         public void GanttCalendarSpansTheChartLength()
         {
-            // I10 csiGantt: chart 100 long after a text area 20, 30 days: day i starts at 20 + (i-1)*100/30 (day 30 at 116.667),
+            // csiGantt: chart 100 long after a text area 20, 30 days: day i starts at 20 + (i-1)*100/30 (day 30 at 116.667),
             // weeks 30/7 = 4 at 100/4 = 25 (week 4 at 95), months 30/30 = 1 at 20
             csiComponent c = Start.Library(Start.Record, System.IO.Path.Combine(System.IO.Path.GetTempPath(), "gantt.studio"));
             csiGantt g = Start.AddObject(c, new csiGantt(c));

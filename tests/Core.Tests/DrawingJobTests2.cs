@@ -27,7 +27,7 @@ namespace Core.Tests
         [Fact]
         public void ChannelAndManholeDrawnIn2DAnd3D()
         {
-            // K1: channel C1 of esempio.fgn, vertices (10,20) -> (40,60), typology T1 (Forma3D Cubo 1 x 2 x 3) and the channel's
+            // channel C1 of esempio.fgn, vertices (10,20) -> (40,60), typology T1 (Forma3D Cubo 1 x 2 x 3) and the channel's
             // style (plan: polyline); manholes at (10,20) and (40,60) with the manhole style (3D: Forma3D Cubo 0.8 x 0.8 x 1) and the default
             // block that the install tree ships, models/blocks/nodo.dwg (blank). 2D: C1 is its polyline through its two vertices, each manhole
             // that block at its own point, (10,20) and (40,60);

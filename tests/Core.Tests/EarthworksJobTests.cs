@@ -10,7 +10,7 @@ namespace Core.Tests
         [Fact]
         public void TrenchVolumesOfASewerProfileStretch()
         {
-            // H9: collector C1 (PVC DN400: D 0.4 m, pipe area pi 0.4^2/4 = 0.125664 m2), vertices (0,0) and (10,0) with cover z 1.0 / 1.5 m;
+            // collector C1 (PVC DN400: D 0.4 m, pipe area pi 0.4^2/4 = 0.125664 m2), vertices (0,0) and (10,0) with cover z 1.0 / 1.5 m;
             // trench type S1: Bo 80 cm, walls at 45 deg (tan = 1), bedding 10, cover 20, base 10, binder 7, wear 3 cm.
             // Ground from the survey points P1 (0,0,10) and P3 (10,0,9.8): Qt 10 / 9.8; bottom Qfs = Qt - z - 0.4 - 0.1 = 8.5 / 7.8,
             // depth 1.5 / 2.0: Ascavo = (0.8 + 0.8 + 2 dy) dy / 2 = 3.45 / 5.6 -> Vscavo = (3.45 + 5.6) / 2 x 10 = 45.25 m3, no fill.

@@ -21,7 +21,7 @@ namespace Core.Tests
         [Fact]
         public void ComputoPanelUpdatesSummaryAndCategories()
         {
-            // I2: "Aggiorna" on the sewer computo panel: rete.fgn prices F.01 at 80 and lists 50 m of it
+            // "Aggiorna" on the sewer computo panel: rete.fgn prices F.01 at 80 and lists 50 m of it
             // summary F.01: 50 x 80 = 4000; the item's category totals 4000 too
             csiComponent c = Rete();
             csiVoceComputo v = (csiVoceComputo)c.getObject(csiConst.ot_VoceComputo, 1);
@@ -41,7 +41,7 @@ namespace Core.Tests
         [Fact]
         public void ClearingTheItemsEmptiesTheSummaryOnlyAfterYes()
         {
-            // I3 "Azzera voci": the program asks first; without a yes nothing changes, after the user's yes
+            // "Azzera voci": the program asks first; without a yes nothing changes, after the user's yes
             // the item's quantity is 0 and the rebuilt summary has no item
             csiComponent c = Rete();
             csiPannelloComputo p = Start.AddObjectOnce(c, new csiComputoReteFognatura(c));
@@ -58,7 +58,7 @@ namespace Core.Tests
         [Fact]
         public void ProfessionalFeeObjectForDesignPhase()
         {
-            // I14 through the calculator object: 1,000,000 of residential works (E.06, G = 0.95), QbII01 (Q = 0.23)
+            // through the calculator object: 1,000,000 of residential works (E.06, G = 0.95), QbII01 (Q = 0.23)
             // CP = 1e6 * (0.03 + 10/1e6^0.4) * 0.95 * 0.23 = 15,253.6
             csiComponent c = Start.Calculator(Start.Record);
             csiCalcCompensoDM17 f = Start.AddObjectOnce(c, new csiCalcCompensoDM17(c));
@@ -75,7 +75,7 @@ namespace Core.Tests
         [Fact]
         public void ManDaysFromGrossAmount()
         {
-            // I15: 125,400 gross, overheads 14 %, profit 10 %: net = 125400/(1.14*1.10) = 100,000
+            // 125,400 gross, overheads 14 %, profit 10 %: net = 125400/(1.14*1.10) = 100,000
             // labour 40 % = 40,000; 25 EUR/h x 8 h -> 200 man-days; 2 workers -> 100 days
             csiComponent c = Start.Calculator(Start.Record);
             csiCalcUominiGiorno u = Start.AddObjectOnce(c, new csiCalcUominiGiorno(c));
@@ -88,7 +88,7 @@ namespace Core.Tests
         [Fact]
         public void ProfessionalInvoiceTotals()
         {
-            // I16 "Aggiorna": fees 1000, expenses 100, fund 4 %, VAT 22 %, withholding 20 %
+            // "Aggiorna": fees 1000, expenses 100, fund 4 %, VAT 22 %, withholding 20 %
             // fund 40; taxable 1140; VAT 250.8; total 1390.8; withholding 200; net 1190.8
             csiComponent c = Start.Calculator(Start.Record);
             csiCalcFatturaProfessionista f = Start.AddObjectOnce(c, new csiCalcFatturaProfessionista(c));

@@ -12,7 +12,7 @@ namespace Core.Tests
         [Fact]
         public void GenerateItemsFromProfileStretchesByCriterion()
         {
-            // I1 "Genera voci": application.xml marks TrattoProfilo computable for the sewer app; a criterion
+            // "Genera voci": application.xml marks TrattoProfilo computable for the sewer app; a criterion
             // TrattoProfilo -> F.01 with Qtà "Vscavo" gives one automatic item with one row per stretch: 30 + 20 = 50 m3.
             // A second run replaces the automatic item and keeps the one written in rete.fgn (50 m):
             // summary F.01 (50 + 50) x 80 = 8000
@@ -37,7 +37,7 @@ namespace Core.Tests
         [Fact]
         public void PriceListCsvImportAddsAndUpdatesAndExports()
         {
-            // I4 loadExternalData(.csv): a 5-field line Articolo;Categoria;Descrizione;UdM;Prezzo adds A.02 and
+            // loadExternalData(.csv): a 5-field line Articolo;Categoria;Descrizione;UdM;Prezzo adds A.02 and
             // updates F.01 (80 -> 85); saveExternalData(.csv) writes Categoria;Tariffa;Articolo;Descrizione;UnMisura;Prezzo
             csiComponent c = Start.Fgn("examples/rete.fgn");
             csiVoceElencoPrezzi ep = (csiVoceElencoPrezzi)c.getObject(csiConst.ot_VoceElencoPrezzi, 1);
@@ -57,7 +57,7 @@ namespace Core.Tests
         [Fact]
         public void PriceAnalysisFromElementaryPrices()
         {
-            // I5: elementary prices from an ArchivioPrezziElementari XML; analysis with 10 h labour at 30 and 7 units at 100:
+            // elementary prices from an ArchivioPrezziElementari XML; analysis with 10 h labour at 30 and 7 units at 100:
             // costs 1000, overheads 15 % = 150, profit 10 % on 1150 = 115 -> price 1265; labour share 300/1000 = 30 %
             csiComponent c = Start.Calculator(Start.Record);
             csiPrezzoElementare pe = Start.AddObjectOnce(c, new csiPrezzoElementare(c, 0));

@@ -39,7 +39,7 @@ namespace Core.Tests
         [Fact]
         public void TenderMostAdvantageousOfferScores()
         {
-            // I6 "@calc", most advantageous offer, discretionary coefficients: tech 70 (E1 40 + E2 30), time 10, price 20, k = 0
+            // "@calc", most advantageous offer, discretionary coefficients: tech 70 (E1 40 + E2 30), time 10, price 20, k = 0
             // A: 80,000 in 80 days, coefficients E1 0.8, E2 0.5; B: 90,000 in 90 days, E1 0.4, E2 1.0; base 100,000 in 100 days
             // tech (max E1 0.8, E2 1.0): A 0.8/0.8*40 + 0.5*30 = 55, B 0.4/0.8*40 + 1.0*30 = 50
             // time (BA-Ti)/(BA-Tmin): A 1, B 0.5; price Pb*Pmin/Pi: A 20, B 20*80/90 = 17.78 -> totals A 76, B 68.28
@@ -83,7 +83,7 @@ namespace Core.Tests
         [Fact]
         public void PurchaseInvoiceRegisteredAndPaid()
         {
-            // I8 "1N->registra & paga": invoice 12 of supplier F01, 1000 + VAT 220 on COSTI; paid from BANCA (picked from the list)
+            // "1N->registra & paga": invoice 12 of supplier F01, 1000 + VAT 220 on COSTI; paid from BANCA (picked from the list)
             // prima nota: COSTI dare 1000, IVA ACQUISTI dare 220, FORNITORI.F01 avere 1220; BANCA avere 1220, FORNITORI.F01 dare 1220
             // paid = dare on the supplier's account for this invoice = 1220, balance 0
             csiComponent c = Component(".studio");
@@ -106,7 +106,7 @@ namespace Core.Tests
         [Fact]
         public void AccountsBalancesRefreshedForTheReport()
         {
-            // I7 printDocument (studio file: account types 128, 343) refreshes the balances before the report goes to print:
+            // printDocument (studio file: account types 128, 343) refreshes the balances before the report goes to print:
             // entries CLIENTI.C01 dare 500, CLIENTI.C02 dare 300 and avere 100, BANCA avere 200
             // CLIENTI (parent, rolls up its sub-accounts): dare 800, avere 100, saldo 700; CLIENTI.C02 saldo 200; BANCA (avere) 200
             csiComponent c = Component(".studio");
@@ -132,7 +132,7 @@ namespace Core.Tests
         [Fact]
         public void ActivityCostsSumTheLinkedCostItems()
         {
-            // I17 "Costi" on activity A1 opens the cost list for it: new cost items take the activity's link
+            // "Costi" on activity A1 opens the cost list for it: new cost items take the activity's link
             // items: 16 h x 1 resource x 30 = 480 (16 h); 100 + 2 x 50 = 200 -> cost 680, duration 16 h / 8 = 2 days
             csiComponent c = Component(".studio");
             Register(c, new csiActivityCost(c));

@@ -29,7 +29,7 @@ namespace Core.Tests
         [Fact]
         public void SiteWorkerHoursRecordedAndSurveyed()
         {
-            // I9 "Registra" (Addetti) from Fri 2 to Tue 6 Jan 2026, 8 h a day at 25: weekend skipped -> 3 records (Fri, Mon, Tue)
+            // "Registra" (Addetti) from Fri 2 to Tue 6 Jan 2026, 8 h a day at 25: weekend skipped -> 3 records (Fri, Mon, Tue)
             // survey over the same period: 3 x 8 = 24 h, 3 x 8 x 25 = 600 of labour; the worker's costs 600
             csiComponent c = Component(".studio");
             Start.Register(c, new csiRegistrazioneAddettoCantiere(c), new csiRilevazioneCantiere(c), new csiAddetto(c));
@@ -53,7 +53,7 @@ namespace Core.Tests
         [Fact]
         public void SafetyPlanSectionTakesTheRiskSheets()
         {
-            // I11 generaSezionePOS(4) on output/object.DocPOS.docx -> section template object.DocPOS.4.docx, fields merged;
+            // generaSezionePOS(4) on output/object.DocPOS.docx -> section template object.DocPOS.4.docx, fields merged;
             // with "Rischi lavorazioni" the risk sheet of each work's class is appended from models/sicurezza/<class>.docx:
             // Scavi has a sheet, Intonaci none -> one sheet appended
             csiComponent c = Component(".studio");
@@ -79,7 +79,7 @@ namespace Core.Tests
         [Fact]
         public void IncomeApproachDiscountsTheYearlyFlows()
         {
-            // I12 "Calcola stima", capitalisation of income over 2 years at r = 0.05: flows 10,500 and 110,250
+            // "Calcola stima", capitalisation of income over 2 years at r = 0.05: flows 10,500 and 110,250
             // discounted 10500/1.05 = 10,000 and 110250/1.05^2 = 100,000 -> value 110,000, the unit's price
             csiComponent c = Component(".stima");
             Start.Register(c, new csiFlussoAnnuale(c), new csiUnitaImmobiliare(c), new csiTerritorio(c), new csiEdificio(c), new csiCoefficienteUnitaStiImm(c),
@@ -100,7 +100,7 @@ namespace Core.Tests
         [Fact]
         public void OwnershipThousandthsByVirtualArea()
         {
-            // I13 "Calcola": table A (ownership, room coefficients only); U1 has V1 60 m2 (coeff 1), U2 has V2 40 m2 (cellar, coeff 0.5)
+            // "Calcola": table A (ownership, room coefficients only); U1 has V1 60 m2 (coeff 1), U2 has V2 40 m2 (cellar, coeff 0.5)
             // virtual areas 60 and 20 of 80 -> V1 750, V2 250 thousandths; the units take their rooms' 750 and 250
             csiComponent c = Component(".condo");
             Start.Register(c, new csiPiano(c), new csiVano(c), new csiEdificio(c), new csiUnitaImmobiliare(c), new csiTabellaTabMil(c), new csiVanoTabMil(c), new csiUnitaTabMil(c));
@@ -127,7 +127,7 @@ namespace Core.Tests
         [Fact]
         public void ConfigurationsAppliedAndRestoredForTheComparison()
         {
-            // I18 "Raffronta" on rete.fgn: configuration C1 raises the drop of manhole F2 by 0.3, C2 doubles it; the compared
+            // "Raffronta" on rete.fgn: configuration C1 raises the drop of manhole F2 by 0.3, C2 doubles it; the compared
             // parameter PozzettoFogna.F2 Salto. Each configuration is applied (the item keeps the original 0.5), the network
             // recalculated (act_Calculate: no engine here, it changes nothing) and undone: 0.5 + 0.3 - 0.3, 0.5 x 2 / 2 -> 0.5
             Start.Program(new appEvnoVoIdraulica());

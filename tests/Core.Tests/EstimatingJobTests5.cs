@@ -34,7 +34,7 @@ namespace Core.Tests
         [Fact]
         public void VatSettlementOfFebruaryPrinted()
         {
-            // I7 act 166 "Contabilita.Liquidazione IVA mensile" on a new .studio file, its domain's types (application.xml)
+            // act 166 "Contabilita.Liquidazione IVA mensile" on a new .studio file, its domain's types (application.xml)
             // registered as OpenCsiComponent registers them: sales VAT 110 + 110 = 220 (IVA vendite), purchase VAT 88
             // (IVA acquisti) in February -> the February row of output/studio/object.Template.1.docx: saldo 220 - 88 = 132
             csiComponent c = Component(".studio");
@@ -59,7 +59,7 @@ namespace Core.Tests
         [Fact]
         public void SalesInvoiceRegisteredAndCollected()
         {
-            // I8 "1N->registra & incassa": invoice 1 of customer C01 entered by its totals, 2500 + VAT 550 = 3050 on RICAVI, no
+            // "1N->registra & incassa": invoice 1 of customer C01 entered by its totals, 2500 + VAT 550 = 3050 on RICAVI, no
             // withholding; the host recalculates it as its data change (netto = 3050 - 0); collected on BANCA (picked)
             // prima nota: RICAVI avere 2500, IVA VENDITE avere 550, CLIENTI.C01 dare 3050; BANCA dare 3050, CLIENTI.C01 avere 3050
             // collected = avere on the customer's account for this invoice = 3050
@@ -83,7 +83,7 @@ namespace Core.Tests
         [Fact]
         public void SafetyPlanPrintedWithItsSections()
         {
-            // I11 printObject(0) of a .pos file after generaSezionePOS: output/object.DocPOS.docx, then the works list section
+            // printObject(0) of a .pos file after generaSezionePOS: output/object.DocPOS.docx, then the works list section
             // (object.DocPOS.4.docx) appended; both merge revision 2; the committente/impresa/cantiere types have no objects here
             csiComponent c = Component(".pos");
             csiDocPOS pos = Start.AddOnce(c, new csiDocPOS(c));

@@ -8,7 +8,7 @@ namespace Core.Tests
         [Fact]
         public void CondominiumThousandthsWithUnitAndRoomCoefficients()
         {
-            // I13, as csiCalcoloTabMil.calculate: addTabellaProprietà, addUnità, addVano, calc(), read unitaM millesimi
+            // as csiCalcoloTabMil.calculate: addTabellaProprietà, addUnità, addVano, calc(), read unitaM millesimi
             // virtual area x unit coeff: U1 100*1.0*1.0 = 100, U2 100*0.5*1.2 = 60, total 160
             // U1 = 100/160*1000 = 625, U2 = 60/160*1000 = 375
             TabMil ms = new TabMil();
@@ -25,7 +25,7 @@ namespace Core.Tests
         [Fact]
         public void ProfessionalFeeForOneService()
         {
-            // I14, as csiCalcCompensoDM17.recalc: Importo * calcP*100/100 * Q * G
+            // as csiCalcCompensoDM17.recalc: Importo * calcP*100/100 * Q * G
             // V = 1,000,000: P = 0.03 + 10/V^0.4 = 0.03 + 10/251.19 = 0.069811
             // E.06 residential: G = 0.95; QbII01 for EDILIZIA: Q = 0.23
             // CP = 1e6 * 0.069811 * 0.95 * 0.23 = 15,253.6

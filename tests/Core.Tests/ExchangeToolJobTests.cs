@@ -27,7 +27,7 @@ namespace Core.Tests
         [Fact]
         public void ComputoExportedToXpweAndImportedIntoAnotherModel()
         {
-            // C5: rete.fgn holds price item F.01 (m, 80) and computo item 1 (F.01, 50 m); exportComputo2Xpwe writes them
+            // rete.fgn holds price item F.01 (m, 80) and computo item 1 (F.01, 50 m); exportComputo2Xpwe writes them
             // (Cmp2Xpwe, no wait), importComputoFromXpwe puts them in esempio.fgn (Xpwe2Cmp, waits): the reloaded model
             // holds F.01 at 80 and 50 m of it, besides its own channels C1, C2
             csiComponent c = Start.Fgn("examples/rete.fgn");
@@ -50,7 +50,7 @@ namespace Core.Tests
         [Fact]
         public void DrainageNetworkExportedToExcel()
         {
-            // C6: export2Excel saves the .def and starts Def2Xls (no wait): a sheet per table of the model, the column
+            // export2Excel saves the .def and starts Def2Xls (no wait): a sheet per table of the model, the column
             // names in row 1; the channel K1 (pendenza 0.1) is row 2 of sheet Canale, the only table the new model saves
             Environment.SetEnvironmentVariable("MONO_PATH", Path.Combine(Start.Root, "bin")); // Mono: the tool's libraries beside it
             csiComponent c = Start.New("modules/WeltetiaStudio/models/default.def");

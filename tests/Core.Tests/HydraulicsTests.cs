@@ -8,7 +8,7 @@ namespace Core.Tests
         [Fact]
         public void CircularPipeNormalDepthForGivenFlow()
         {
-            // E6, as csiVerIdrUniformePeloLiberoCirc: sezCirc(D, Gauckler-Strickler, K), h = gethu(Q, i)
+            // as csiVerIdrUniformePeloLiberoCirc: sezCirc(D, Gauckler-Strickler, K), h = gethu(Q, i)
             // hand: D=1 m half full -> A=pi/8=0.3927, P=pi/2, R=0.25, R^(2/3)=0.39685
             //       Q = A*Ks*R^(2/3)*sqrt(i) = 0.3927*70*0.39685*0.1 = 1.0909 m3/s  -> h = 0.5 m
             sezCirc sez = new sezCirc("C", 1.0, sezIdr.TipoFormulaPL.GS, 70);
@@ -19,7 +19,7 @@ namespace Core.Tests
         [Fact]
         public void PressurePipeHazenWilliamsHeadLoss()
         {
-            // E8/D2 with formula "Hazen-Williams": J = 10.67 Q^1.852 / (C^1.852 D^4.87)
+            // with formula "Hazen-Williams": J = 10.67 Q^1.852 / (C^1.852 D^4.87)
             // hand: D=0.2 m, C=130, Q=0.03 m3/s -> J = 0.00497 m/m
             sezCirc sez = new sezCirc("C", 0.2, sezIdr.TipoFormulaPR.HW, 130);
             Assert.Equal(0.00497, sez.getJ(0.03), 5);
@@ -28,7 +28,7 @@ namespace Core.Tests
         [Fact]
         public void RainLawFittedFromAnnualMaxima()
         {
-            // E1, as zenlelixLeggePioggia.calcola: Stazione.addAnno(...), Calculate(K1..K5), read Kt
+            // as zenlelixLeggePioggia.calcola: Stazione.addAnno(...), Calculate(K1..K5), read Kt
             // two years h(d)=20*d^0.4 and 40*d^0.4 (d=1,3,6,12,24 h): mean 30*d^0.4, s=10*d^0.4, cv=1/3 for every d
             // Kp = 1.795*cv/(1-0.45*cv) = 0.59833/0.85 = 0.70392
             // Kt(T) = (1 - Kp*log10(ln(T/(T-1))))/(1+0.251*Kp):  T=2 -> 0.9451,  T=100 -> (1+0.70392*1.99782)/1.17668 = 2.0450

@@ -12,7 +12,7 @@ namespace Core.Tests
         [Fact]
         public void InvarianceStorageVolumeAndOrifice()
         {
-            // E3 "Aggiorna": phiAnte = 0.9*2000 + 0.2*8000 = 3400, phiPost = 0.9*6000 + 0.2*4000 = 6200
+            // "Aggiorna": phiAnte = 0.9*2000 + 0.2*8000 = 3400, phiPost = 0.9*6000 + 0.2*4000 = 6200
             // Ws = 50*(6200/3400)^(1/0.52) - 15*0.6 - 50*0.4 = 50*3.1751 - 9 - 20 = 129.75 m3/ha; W = 129.75 on 1 ha, Wo = 130
             // Qmax = 10 l/s/ha * 1 ha = 10 l/s; Amax = 1000*10/(0.6*sqrt(19.62*1)) = 3762.7 mm2; Dmax = sqrt(4*3762.7/pi) = 69.22 mm
             csiComponent c = Start.Default("hydrocalc");
@@ -28,7 +28,7 @@ namespace Core.Tests
         [Fact]
         public void RoofPitchesScreedsAndDownpipes()
         {
-            // E12 on a 10 x 8 m building (cm) whose roof floor has the same outline
+            // on a 10 x 8 m building (cm) whose roof floor has the same outline
             csiComponent c = Start.Default("hydrocalc");
             point3D[] outline = { new point3D(0, 0, 0), new point3D(1000, 0, 0), new point3D(1000, 800, 0), new point3D(0, 800, 0) };
             Start.Add(c, new csiEdificio(c)).saveCoords(0, outline);

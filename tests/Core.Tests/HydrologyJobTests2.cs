@@ -20,7 +20,7 @@ namespace Core.Tests
         [Fact]
         public void RainLawGrowthFactorsFromAnnualMaxima()
         {
-            // E1 calcola: two years at station S, the second year three times the first for every duration:
+            // calcola: two years at station S, the second year three times the first for every duration:
             // mean h = 2 h1, population s = h1 -> cv = 0.5 for each duration; Kp = 1.795*0.5/(1 - 0.45*0.5) = 1.15806
             // Kt(T) = (1 - Kp log10 ln(T/(T-1))) / (1 + 0.251 Kp): K1 = 1 -> 1; K2 = 20 -> 1.93219; K3 = 30 -> 2.09356
             csiComponent c = Start.Default("hydrocalc");
@@ -41,7 +41,7 @@ namespace Core.Tests
         [Fact]
         public void BasinPeakFlowGiandotti()
         {
-            // E2 Giandotti: Tc = (4 sqrt(4) + 1.5*2) / (0.8 sqrt(25)) = 11/4 = 2.75 h; Ip = 62 * 2.75^0.5 / 2.75 = 37.3874 mm/h
+            // Giandotti: Tc = (4 sqrt(4) + 1.5*2) / (0.8 sqrt(25)) = 11/4 = 2.75 h; Ip = 62 * 2.75^0.5 / 2.75 = 37.3874 mm/h
             // Q = Phi Ip A / 3.6 = 0.3 * 37.3874 * 4 / 3.6 = 12.4625 m3/s
             csiComponent c = Start.Default("hydrocalc");
             csiCalcPortataBacino o = Start.Add(c, new csiCalcPortataBacino(c));
@@ -54,7 +54,7 @@ namespace Core.Tests
         [Fact]
         public void InvarianceRainOnlyMethodMinimumVolume()
         {
-            // E4 on one draining area of 10000 m2, Phi 0.5; constant outflow Qmax = 10 l/s/ha -> Qu = 1 ha * 0.5 * 10 = 5 l/s
+            // on one draining area of 10000 m2, Phi 0.5; constant outflow Qmax = 10 l/s/ha -> Qu = 1 ha * 0.5 * 10 = 5 l/s
             // Dw = (Qmax / (2.78 Phi a n))^(1/(n-1)) = (10/34.75)^-2 = 12.0756 h; Wmin = 10*0.5*50*Dw^0.5 - 3.6*10*Dw
             // = 868.75 - 434.7225 = 434.0275 m3/ha -> Vmin_calc = 434.0275 m3; to = 100 m3 / (5*3.6) = 5.5556 h
             csiComponent c = Start.Default("hydrocalc");
@@ -72,7 +72,7 @@ namespace Core.Tests
         [Fact]
         public void DetentionBasinVolumesUnderConstantInflow()
         {
-            // E5 "Calcolo volumi": 5 x 2 m basin, inflow 0.01 m3/s for 30 steps of a minute, outlet weir above the top (no
+            // "Calcolo volumi": 5 x 2 m basin, inflow 0.01 m3/s for 30 steps of a minute, outlet weir above the top (no
             // outflow): volume 0.01*60*30 = 18 m3 (H = 1.8 m); design volume 10 m2 * 2 m = 20 m3 -> "Volume sufficiente"
             csiComponent c = Start.Default("hydrocalc");
             c.registerObject(new csiAfflussoDeflusso(c));
@@ -88,7 +88,7 @@ namespace Core.Tests
         [Fact]
         public void OpenChannelCircularHalfFullAndRatingTable()
         {
-            // E6 circular D = 1 m, Gauckler-Strickler K = 70, slope 1 %, h = 0.5 m: A = pi/8 = 0.392699, R = D/4 = 0.25
+            // circular D = 1 m, Gauckler-Strickler K = 70, slope 1 %, h = 0.5 m: A = pi/8 = 0.392699, R = D/4 = 0.25
             // Q = 70 * 0.392699 * 0.25^(2/3) * 0.01^0.5 = 1.09090 m3/s; V = Q/A = 2.77795 m/s; filling 50 %
             csiComponent c = Start.Default("hydrocalc");
             c.registerObject(new csiVerIdrData(c));
@@ -101,7 +101,7 @@ namespace Core.Tests
             Assert.Equal(2.77795, o.V, 4);
             Assert.Equal(50, o.getVarD("Gr"), 6);
 
-            // E6 "Scala di Deflusso - Tabella" / E9: one data row each 0.1 m up to the top; E9 recalc of a row (h = 0.5)
+            // "Scala di Deflusso - Tabella" / E9: one data row each 0.1 m up to the top; E9 recalc of a row (h = 0.5)
             // gives the same flow and velocity (its Q from the table, V from the section)
             Assert.True(Start.Run(o, "Scala di Deflusso - Tabella"));
             Assert.Equal(10, c.getDataCount(3196));
@@ -115,7 +115,7 @@ namespace Core.Tests
         [Fact]
         public void GraduallyVariedFlowRectangularProfile()
         {
-            // E7 rectangular B = 2 m, Gauckler-Strickler K = 70, slope 0.1 %, Q = 2 m3/s: critical depth (Q^2/(g B^2))^(1/3)
+            // rectangular B = 2 m, Gauckler-Strickler K = 70, slope 0.1 %, Q = 2 m3/s: critical depth (Q^2/(g B^2))^(1/3)
             // = (4/(9.81*4))^(1/3) = 0.46714 m; normal depth from 70 * 2h (2h/(2+2h))^(2/3) 0.001^0.5 = 2: hu = 0.78221 m (> hc)
             // "Risultati" from ho = 1 m: the profile starts at E = 1 + (2/(2*1))^2/(2*9.81) = 1.05097 m
             csiComponent c = Start.Default("hydrocalc");
@@ -134,7 +134,7 @@ namespace Core.Tests
         [Fact]
         public void PressurePipeHeadLoss()
         {
-            // E8 Gauckler-Strickler Ks = 100, D = 0.2 m, Q = 20 l/s, L = 1000 m:
+            // Gauckler-Strickler Ks = 100, D = 0.2 m, Q = 20 l/s, L = 1000 m:
             // J = 10.294 / Ks^2 / D^5.33 * Q^2 = 10.294e-4 / 0.2^5.33 * 0.02^2 = 0.0021885; DH = J L = 2.1885 m
             csiComponent c = Start.Default("hydrocalc");
             csiVerIdrPermanentePressioneCirc o = Start.Add(c, new csiVerIdrPermanentePressioneCirc(c));
@@ -147,7 +147,7 @@ namespace Core.Tests
         [Fact]
         public void GratedInletEfficiency()
         {
-            // E10 grate 0.3 x 0.3 m (width l and length L share one field of the data row) on a 0.6 m gutter:
+            // grate 0.3 x 0.3 m (width l and length L share one field of the data row) on a 0.6 m gutter:
             // E0 = 1 - (1 - 0.3/0.6)^(8/3) = 84.251 %; along the current v = 1 m/s < vo = 2.54*0.3^0.51 -> R1 = 1;
             // R2 = 1/(1 + 0.083*1^1.8/(1*0.3^2.3)) = 0.43040; E = R1 E0 + R2 (1 - E0) = 91.029 %; Qc = 20 * 0.91029 = 18.206 l/s
             csiComponent c = Start.Default("hydrocalc");
@@ -162,7 +162,7 @@ namespace Core.Tests
         [Fact]
         public void SewageLiftStationCycle()
         {
-            // E11 1000 inhabitants * 250 l/d, Kp = 2, Kr = 0.8: Qp = 250*1000*2*0.8/86400 = 4.63 l/s, pumps Q = 1.5 Qp = 6.945 l/s
+            // 1000 inhabitants * 250 l/d, Kp = 2, Kr = 0.8: Qp = 250*1000*2*0.8/86400 = 4.63 l/s, pumps Q = 1.5 Qp = 6.945 l/s
             // wet volume Vu = 1 m3: filling 1000/4.63 = 216 s ("4 min"), emptying 1000/(6.945-4.63) = 432 s ("7 min"),
             // starts 3600/648 = 5.56 per hour; rising main D = 100 mm: V = 0.006945/(pi 0.1^2/4) = 0.88 m/s
             csiComponent c = Start.Default("hydrocalc");

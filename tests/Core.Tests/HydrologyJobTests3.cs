@@ -26,7 +26,7 @@ namespace Core.Tests
         [Fact]
         public void CharacteristicValueStudentFromMeasures()
         {
-            // E13 "Misure" (the host's data sheet gives 10, 12, 14), then data changed: mean 12, s = sqrt((4+0+4)/2) = 2,
+            // "Misure" (the host's data sheet gives 10, 12, 14), then data changed: mean 12, s = sqrt((4+0+4)/2) = 2,
             // COV = 2/12 = 0.16667; Student, population, n = 3: t = -2.353 -> Vk = 12 - 2.353*2 = 7.294
             csiComponent c = Start.Default("hydrocalc");
             csiStimaParametriKStat o = Start.Add(c, new csiStimaParametriKStat(c));
@@ -49,7 +49,7 @@ namespace Core.Tests
         [Fact]
         public void ChannelRatingCurve()
         {
-            // E14 "Scala di Deflusso" of an open rectangular channel 2 x 1 m, Gauckler-Strickler Ks = 50, slope 0.1 %, one point
+            // "Scala di Deflusso" of an open rectangular channel 2 x 1 m, Gauckler-Strickler Ks = 50, slope 0.1 %, one point
             // each 0.01 m of depth: h = 0.2: A = 0.4, R = 0.4/2.4 -> Q = 50*0.4*(1/6)^(2/3)*0.001^0.5 = 0.19154 -> 0.19;
             // h = 0.5: A = 1, R = 1/3 -> Q = 50*(1/3)^(2/3)*0.001^0.5 = 0.76013 -> 0.76 mc/s
             csiComponent c = Start.New("modules/WeltetiaStudio/models/default.def");
@@ -82,7 +82,7 @@ namespace Core.Tests
         [Fact]
         public void InflowOutflowGraphsFollowTheSteps()
         {
-            // E15 "Grafici" on two steps of 60 s: the flow chart (second of i/Q/V) shows Qin and Qout per step, the volume
+            // "Grafici" on two steps of 60 s: the flow chart (second of i/Q/V) shows Qin and Qout per step, the volume
             // chart Vin and Vout
             csiComponent c = Start.Default("hydrocalc");
             c.registerObject(new csiAfflussoDeflusso(c));
@@ -103,7 +103,7 @@ namespace Core.Tests
         [Fact]
         public void PressureMainRoughnessFromTypologyByFormula()
         {
-            // E16 recalc("Formula"): the pipe's K is the typology's parameter of the network's formula:
+            // recalc("Formula"): the pipe's K is the typology's parameter of the network's formula:
             // Hazen-Williams -> Khw = 140; Gauckler-Strickler -> Kgs = 90
             csiComponent c = Start.New("examples/rete.acq");
             Typology(c, "PE110", "Materiali.Tubazioni", "Kcw=0.1;Kgs=90;Khw=140");
@@ -126,7 +126,7 @@ namespace Core.Tests
         [Fact]
         public void PumpCurveThroughThreePoints()
         {
-            // E17 "Curva pompa" chart from the typology's curve (0,50) (10,40) (20,10): n = ln(10/40)/ln(10/20) = 2,
+            // "Curva pompa" chart from the typology's curve (0,50) (10,40) (20,10): n = ln(10/40)/ln(10/20) = 2,
             // k = (50-40)/10^2 = 0.1 -> H = 50 - 0.1 Q^2; ten samples from 0 to 18 l/s: H(4) = 48.4, H(18) = 17.6
             csiComponent c = Start.New("examples/rete.acq");
             Typology(c, "P1", "Materiali.Pompe", "CurvaPompa=0#50,10#40,20#10");

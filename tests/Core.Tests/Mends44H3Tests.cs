@@ -29,7 +29,7 @@ namespace Core.Tests
         [Fact]
         public void SimplySupportedTimberBeamHasNoEndMoment()
         {
-            // F15 floor, span 4 m, main beams 12x16 cm at 60 cm, simply supported ("Appoggio"): q = 2.98958 kN/m,
+            // floor, span 4 m, main beams 12x16 cm at 60 cm, simply supported ("Appoggio"): q = 2.98958 kN/m,
             // midspan M = qL^2/8 = 5.97917 kNm and no end moment (it was qL^2/12 = 3.98611 kNm with its stress check)
             Start.Program(new appWeltetiaStudio());
             csiTaskManager.UpdateSharedLibraries();

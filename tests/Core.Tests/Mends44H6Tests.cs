@@ -86,7 +86,7 @@ namespace Core.Tests
         [Fact]
         public void TenderWithOneBidderScoresItsPrice()
         {
-            // I6 "@calc", most advantageous offer with price formula 1 (linear between Pmax and Pmin), k = 0, price 20 points:
+            // "@calc", most advantageous offer with price formula 1 (linear between Pmax and Pmin), k = 0, price 20 points:
             // a single bidder is both the highest and the lowest offer and takes the 20 points (0/0 gave NaN scores and
             // totals); tech E1 0.8/0.8*70 = 70, time 1 -> total 91
             csiComponent c = Library("");
@@ -112,7 +112,7 @@ namespace Core.Tests
         [Fact]
         public void LowestPriceAwardRecalculatedAfterAnOfferChanges()
         {
-            // I6 "@calc", lowest price, base 100,000: discounts A 10, B 20, C 30 % -> the lowest and the highest are excluded,
+            // "@calc", lowest price, base 100,000: discounts A 10, B 20, C 30 % -> the lowest and the highest are excluded,
             // B is awarded; A's offer becomes 75,000 (25 %) and "@calc" runs again: B and C are excluded, A is awarded (A kept
             // its old "Escluso" and nobody was awarded, B stayed the awardee)
             csiComponent c = Library("");
@@ -137,7 +137,7 @@ namespace Core.Tests
         [Fact]
         public void PurchaseInvoiceRegisteredTwicePostsOnce()
         {
-            // I8 "1N->registra" run twice on invoice 12 of supplier F01 (1000 + VAT 220 on COSTI): the second run finds it
+            // "1N->registra" run twice on invoice 12 of supplier F01 (1000 + VAT 220 on COSTI): the second run finds it
             // "in prima nota" and posts nothing, so the journal keeps its 3 entries (it held 6)
             csiComponent c = Library(".studio");
             foreach (csiObject o in new csiObject[] { new csiConto(c), new csiVocePrimaNota(c), new csiFornitore(c) })
@@ -157,7 +157,7 @@ namespace Core.Tests
         [Fact]
         public void ControlPointsImportedWithDecimalCommas()
         {
-            // H2 control-point import of a file written with decimal commas and ';' between the fields (as a spreadsheet in
+            // control-point import of a file written with decimal commas and ';' between the fields (as a spreadsheet in
             // an Italian locale writes it): 500,5;250,25;45,1;9,2 -> E 500.5, N 250.25, Lat 45.1, Lon 9.2 (each number was cut
             // in two fields: E 500, N 5, Lat 250, Lon 25)
             csiComponent c = Start.Default("hydrocalc");

@@ -21,7 +21,7 @@ namespace Core.Tests
         [Fact]
         public void FeeCountsVerificationServicesAndFollowsANewCategory()
         {
-            // I14 calculator: a verification service (QdI01) adds its share Q * 100 to the fee percentage (not Q);
+            // calculator: a verification service (QdI01) adds its share Q * 100 to the fee percentage (not Q);
             // then the category changes to STRUTTURE (A): destination, work and its grade follow the new category
             csiComponent c = Start.Calculator(Start.Record);
             csiCalcCompensoDM17 f = Start.AddObjectOnce(c, new csiCalcCompensoDM17(c));
@@ -60,7 +60,7 @@ namespace Core.Tests
         [Fact]
         public void LabourShareOfAnAnalysisWithoutCostsIsZero()
         {
-            // I5: a price analysis with no entries yet costs 0: its labour share is 0 (not NaN)
+            // a price analysis with no entries yet costs 0: its labour share is 0 (not NaN)
             csiComponent c = Start.Calculator(Start.Record);
             csiAnalisiPrezzo ap = Start.AddObjectOnce(c, new csiAnalisiPrezzo(c));
             ap.Articolo = "AP.0";

@@ -64,7 +64,7 @@ namespace Core.Tests
         [Fact]
         public void ThermalZoneClassFollowsItsOwnIndex()
         {
-            // G14: GG 2000, floor 100 m2, 1000 m3, dispersing surface 100 m2 with SxU 5 W/K: QT = 0.22 x 2000 x 5 = 2200,
+            // GG 2000, floor 100 m2, 1000 m3, dispersing surface 100 m2 with SxU 5 W/K: QT = 0.22 x 2000 x 5 = 2200,
             // eta 0.8 -> Q = 2750, Epi_mq = 27.5 kWh/m2 year -> class D (25.2 <= 27.5 < 31.5); the limit 32.18312 would give E
             csiComponent c = Start.Calculator(Start.Record);
             csiElementoDisperdente e = Start.AddObject(c, new csiElementoDisperdente(c));
@@ -79,7 +79,7 @@ namespace Core.Tests
         [Fact]
         public void LightningRiskOfAnInternalZoneWithExternalRiskAndCulturalHeritage()
         {
-            // F24 "Calcola": structure as in StructuralJobTests5 (Nd = 0.0193097 /year, Pb = 1), no people count given (R1nt 0),
+            // "Calcola": structure as in StructuralJobTests5 (Nd = 0.0193097 /year, Pb = 1), no people count given (R1nt 0),
             // external risk LFE 1 for 876 h a year; internal zone with the external-risk flag, no protection (rp 1),
             // ordinary fire risk (rf 0.01), heritage 100 of 1000, R3Lf left at its default (first of its list, LF 0.1):
             // R1 = Nd Pb (LBV 0 + LBVE 1 x 876/8760) = 1.93097e-3 (it was NaN: 0 people / 0); R3 = Nd Pb rp rf LF 100/1000 = 1.93097e-6
@@ -103,7 +103,7 @@ namespace Core.Tests
         [Fact]
         public void TricklingFilterDefaultDiameterGivesTheMinimumSurface()
         {
-            // D13 default plant (.depura) with a trickling filter: "@default" sizes 2 circular filters 3 m high from the minimum
+            // default plant (.depura) with a trickling filter: "@default" sizes 2 circular filters 3 m high from the minimum
             // volume Vm = QBOD5 / 0.4 = 262.5 / 0.4 = 656.25 m3 (328.125 each): minimum surface Vmx = 656.25 / 2 / 3 = 109.375 m2,
             // D = round(sqrt(4 Vmx / pi), 1) + 0.1 = 11.9 m, V = pi 11.9^2 / 4 x 3 = 333.66 m3 >= 328.125: verified
             // (it was D = round(sqrt(Vmx), 1) + 0.1 = 10.6 m, V = 264.7 m3: not verified)
@@ -122,7 +122,7 @@ namespace Core.Tests
         [Fact]
         public void ScreedKeepsItsDrainTargetWhenTheListIsOld()
         {
-            // E12: the screed's list of drain targets was built before downpipe P1 existed; the user sets P1 as the target:
+            // the screed's list of drain targets was built before downpipe P1 existed; the user sets P1 as the target:
             // reading the property (the list does not hold P1) keeps the stored assignment (it was overwritten with "(non assegnato)")
             csiComponent c = Start.Default("hydrocalc");
             c.registerObject(new csiPiano(c));

@@ -11,7 +11,7 @@ namespace Core.Tests
         [Fact]
         public void GenerateItemsFromProfileStretchesByFillVolume()
         {
-            // I1 "Genera voci" with a criterion TrattoProfilo -> F.01 on Qtà "Vriporto" (not Vscavo): each stretch's row takes
+            // "Genera voci" with a criterion TrattoProfilo -> F.01 on Qtà "Vriporto" (not Vscavo): each stretch's row takes
             // its fill volume, 30 + 20 = 50 m3 (the row was written with quantity 0)
             csiComponent c = Start.Fgn("examples/rete.fgn");
             foreach (double v in new[] { 30.0, 20.0 })
@@ -41,7 +41,7 @@ namespace Core.Tests
         [Fact]
         public void TextListImportKeepsTheFieldsAfterAnEmptyOne()
         {
-            // C1 loadExternalData(.txt): a ';' line with an empty field (X) keeps Y and Z in their own columns
+            // loadExternalData(.txt): a ';' line with an empty field (X) keeps Y and Z in their own columns
             csiComponent c = Start.Fgn("examples/rete.fgn");
             int ot = c.getCsiTypeByName("PuntoTopografico");
             string txt = Path.Combine(Start.Dir(c), "punti.txt");

@@ -13,7 +13,7 @@ namespace Core.Tests
         [Fact]
         public void ExportedControlPointsImportAgainWithTheirDegrees()
         {
-            // H2 control points: export (header E,N,Lat,Lon, then E;N;Lat;Lon) and import the same file again: the header is
+            // control points: export (header E,N,Lat,Lon, then E;N;Lat;Lon) and import the same file again: the header is
             // skipped, not parsed as numbers, and latitude/longitude keep their decimals (not rounded to 0.01 degrees)
             csiComponent c = Start.Default("hydrocalc");
             csiGeoreferenziazione g = (csiGeoreferenziazione)c.checkSingleObj(257);
@@ -33,7 +33,7 @@ namespace Core.Tests
         [Fact]
         public void RainwaterPlantWithWarningsOnlyReportsThem()
         {
-            // G9 "Verifica": downpipe P1 (100 m2) into manhole PZ1 and no collector: the calculation warns "Non sono presenti
+            // "Verifica": downpipe P1 (100 m2) into manhole PZ1 and no collector: the calculation warns "Non sono presenti
             // collettori" and finds no error, so its outcome counts the warnings instead of saying "Verifica OK"
             csiComponent c = Start.Library(Start.Host);
             c.FileName = Path.Combine(Path.GetTempPath(), "casa.meteor");
@@ -53,7 +53,7 @@ namespace Core.Tests
         [Fact]
         public void RadiatorStopsAtTheMaximumElementCount()
         {
-            // G1: room V1 4 x 5 x 3 m = 60 m3, QwSpec 100 W/m3 -> 6000 W on one radiator of 120 W per element: 50 elements
+            // room V1 4 x 5 x 3 m = 60 m3, QwSpec 100 W/m3 -> 6000 W on one radiator of 120 W per element: 50 elements
             // would be needed, the plant allows at most 24 (its default), so the radiator gets 24, not 25
             csiComponent c = Start.Library(Start.Host);
             csiTipologia rad = new csiTipologia(c);

@@ -25,7 +25,7 @@ namespace Core.Tests
         [Fact]
         public void SuccessfulIncomeEstimateReportsNoErrors()
         {
-            // I12 "Calcola stima", capitalisation of income over 2 years at r = 0.05 (value 110,000): the discount rate and the
+            // "Calcola stima", capitalisation of income over 2 years at r = 0.05 (value 110,000): the discount rate and the
             // total net income are information, not errors
             csiComponent c = Component(".stima");
             Start.Register(c, new csiFlussoAnnuale(c), new csiUnitaImmobiliare(c), new csiTerritorio(c), new csiEdificio(c), new csiCoefficienteUnitaStiImm(c),
@@ -46,7 +46,7 @@ namespace Core.Tests
         [Fact]
         public void NodeImportSkipsALineWithoutNumericCoordinates()
         {
-            // F18 node import (Nome;X;Y;TipoVincolo): the heading line has no numbers; it made a node "Nome" at 0,0 on top of
+            // node import (Nome;X;Y;TipoVincolo): the heading line has no numbers; it made a node "Nome" at 0,0 on top of
             // the real nodes; only N1 (0,0) and N2 (4,0) come in, and the file is closed afterwards
             csiComponent c = Component(".capriata");
             Start.Register(c, new csiNodoStruttura(c), new csiCaricoNodoStruttura(c));

@@ -14,7 +14,7 @@ namespace Core.Tests
         [Fact]
         public void SwmmConduitVertexMoveKeepsItsVertices()
         {
-            // D6 with vertices: C1 (J1 (0, 0) -> J2 (50, 0)) bends through (20, 5) and (30, 5); imported, the conduit keeps the two
+            // with vertices: C1 (J1 (0, 0) -> J2 (50, 0)) bends through (20, 5) and (30, 5); imported, the conduit keeps the two
             // vertices as the file gives them; moving vertex 2 (20, 5) by 1 m (100 drawing units) in x keeps 4 points: the vertex
             // at (21, 5), stored in file units
             Start.Program(new appEvnoVoIdraulica(), true);
@@ -38,7 +38,7 @@ namespace Core.Tests
         [Fact]
         public void TwoEstimationsKeepTheirOwnMeasures()
         {
-            // E13 on two estimation objects: the first measures 10, 12, 14 (mean 12), the second 20, 22, 24; the first, recalculated
+            // on two estimation objects: the first measures 10, 12, 14 (mean 12), the second 20, 22, 24; the first, recalculated
             // after the second was measured, still has its own three measures and mean 12
             csiComponent c = Start.Default("hydrocalc");
             Queue<double[]> sheets = new Queue<double[]>(new[] { new[] { 10.0, 12, 14 }, new[] { 20.0, 22, 24 } });

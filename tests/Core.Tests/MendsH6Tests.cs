@@ -8,7 +8,7 @@ namespace Core.Tests
         [Fact]
         public void ForwardIntersectionOnANorthSouthBase()
         {
-            // H4 forward intersection, A(0,0) B(0,100): AB 100 m at 0 gon, 50 gon at A and at B -> right angle at P,
+            // forward intersection, A(0,0) B(0,100): AB 100 m at 0 gon, 50 gon at A and at B -> right angle at P,
             // AP = 100*sin(50)/sin(100) = 70.71 at 50 gon -> P(50,50) (the side was dE/sin(AB) = 0/0, NaN)
             csiComponent c = Start.Calculator();
             csiCalcIntersezioneInAvanti i = Start.AddObject(c, new csiCalcIntersezioneInAvanti(c));
@@ -21,7 +21,7 @@ namespace Core.Tests
         [Fact]
         public void FlueChannelOutletTemperatureIgnoresTheChimneyDiameter()
         {
-            // G12, csiCalcCannaFumaria.recalc: the flue channel (DiamCF 100) is computed before the chimney and with its own
+            // csiCalcCannaFumaria.recalc: the flue channel (DiamCF 100) is computed before the chimney and with its own
             // diameter, so its outlet temperature TuCF is the same for a chimney of 150 or 250 mm (the insulation term and the
             // cooling factor took the chimney diameter)
             csiComponent c = Start.Calculator(Start.Record);

@@ -9,7 +9,7 @@ namespace Core.Tests
         [Fact]
         public void InvarianceCheckFailsWhenTheRunoffExceedsTheTank()
         {
-            // E3 "Aggiorna" with the rainfall check: as InvarianceStorageVolumeAndOrifice, Wo = 130 m3;
+            // "Aggiorna" with the rainfall check: as InvarianceStorageVolumeAndOrifice, Wo = 130 m3;
             // phi = (0.9*6000 + 0.2*4000)/(6000 + 4000) = 0.62; hp = 50*1^0.5 = 50 mm, Vp = 0.05*10000 = 500 m3,
             // Ve = 500*0.62 = 310 m3, no outlet (Qo 0): Vlam = 310 m3 > Wo, so the tank is not verified
             csiComponent c = Start.Default("hydrocalc");
@@ -26,7 +26,7 @@ namespace Core.Tests
         [Fact]
         public void TraverseWithoutInteriorVertices()
         {
-            // H3, csiCalcPoligonale.recalc (action 99) with no interior vertex: A(0,-100) P1(0,0) Pn(0,100) B(0,200),
+            // csiCalcPoligonale.recalc (action 99) with no interior vertex: A(0,-100) P1(0,0) Pn(0,100) B(0,200),
             // one side P1-Pn of 100 and the two straight angles at P1 and Pn (200 gon) are the whole measurement set
             csiComponent c = Start.Calculator();
             csiCalcPoligonale p = Start.AddObject(c, new csiCalcPoligonale(c));

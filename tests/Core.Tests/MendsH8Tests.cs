@@ -12,7 +12,7 @@ namespace Core.Tests
         [Fact]
         public void GasRiserInAProjectWithNoFloorsLeavesTheUsersPressure()
         {
-            // G10 "Verifica" as PlantJobTests4.GasBranchPressureDropThroughThePlant, with a riser M1 from joint J1 and no floors
+            // "Verifica" as PlantJobTests4.GasBranchPressureDropThroughThePlant, with a riser M1 from joint J1 and no floors
             // defined: the riser adds no stretch (no floor to climb), U1 keeps 20 - 0.38118 = 19.61883 mbar
             csiComponent c = Start.GasPlant();
             csiImpiantoGas imp = Start.Add(c, new csiImpiantoGas(c));
@@ -39,7 +39,7 @@ namespace Core.Tests
         [Fact]
         public void ThermalZoneSurfaceToVolumeIsTheDispersingSurfaceOverTheVolume()
         {
-            // G14: dispersing element of 300 m2, floor area 100 m2, gross volume 1000 m3: S/V = 300/1000 = 0.3
+            // dispersing element of 300 m2, floor area 100 m2, gross volume 1000 m3: S/V = 300/1000 = 0.3
             csiComponent c = Start.Calculator(Start.Record);
             Start.AddObject(c, new csiElementoDisperdente(c)).Superficie = 300;
             csiZonaTermica z = Start.AddObject(c, new csiZonaTermica(c));

@@ -7,13 +7,13 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // C8 LandXML export of the sewer network; C9 BIM manager commands
+    // LandXML export of the sewer network; C9 BIM manager commands
     public class ModelExchangeJobTests
     {
         [Fact]
         public void SewerNetworkExportedToLandXml()
         {
-            // C8: ExportLandXML "Esporta" hands export2LandXML to the host's process window; the sewer network writes
+            // ExportLandXML "Esporta" hands export2LandXML to the host's process window; the sewer network writes
             // one PipeNetwork: collector C1 F1 -> F2 (L 50 m) as a Pipe, the manholes as Structs at the collector's ends.
             // Terrain (a Territorio added) from the topographic points P1 (0,0,10), P2 (50,0,9.5); cover z 1.2 / 1.5 m;
             // its typology "PVC DN400" is not in the model (H 0):
@@ -47,7 +47,7 @@ namespace Core.Tests
         [Fact]
         public void BimManagerImportAsksForTheIfcImportService()
         {
-            // C9: the BIM manager's "Importa modello Ifc" sends the host the IFC service request "import"
+            // the BIM manager's "Importa modello Ifc" sends the host the IFC service request "import"
             // (LaunchIfcService: /csiIfc:2:<app code>), as "Esplora" sends "explore"
             csiComponent c = Start.Rete();
             csiBIMManager m = Start.AddObjectOnce(c, new csiBIMManagerReteFognatura(c));

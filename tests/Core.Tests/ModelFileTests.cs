@@ -21,7 +21,7 @@ namespace Core.Tests
         [Fact]
         public void ObjectsAddedAreSavedAndLoadedBack()
         {
-            // B2/B3: add through the component, Save to its XML file, open the file again, the objects are there
+            // add through the component, Save to its XML file, open the file again, the objects are there
             csiComponent c = Start.Fgn("examples/esempio.fgn");
             AddCanale(c, "C3");
             c.Save();
@@ -35,7 +35,7 @@ namespace Core.Tests
         [Fact]
         public void DefaultModelOfTheModuleOpens()
         {
-            // B5: CSI_MODEL_OPEN_DEFAULT opens modules\<app>\models\default.<ext>
+            // CSI_MODEL_OPEN_DEFAULT opens modules\<app>\models\default.<ext>
             csiComponent c = Start.Fgn("examples/esempio.fgn");
             csiActionCommand ac = new csiActionCommand(c, null);
             ac.cmd = csiActionCommand.CSI_MODEL_OPEN_DEFAULT;
@@ -47,7 +47,7 @@ namespace Core.Tests
         [Fact]
         public void ChannelsExportedAsJson()
         {
-            // B7: SaveAsJson writes the channel list (type 127), one entry per channel (Canale marks no property [Json])
+            // SaveAsJson writes the channel list (type 127), one entry per channel (Canale marks no property [Json])
             csiComponent c = Start.Fgn("examples/esempio.fgn");
             string f = Path.ChangeExtension(c.getActiveFileName(0), "json");
             c.SaveAsJson(f);
@@ -59,7 +59,7 @@ namespace Core.Tests
         [Fact]
         public void ModelExportedAsSql()
         {
-            // B8: schema and data of the registered types
+            // schema and data of the registered types
             csiComponent c = Start.Fgn("examples/esempio.fgn");
             StringWriter sw = new StringWriter();
             c.ExportSQL(sw, true, true);
@@ -72,7 +72,7 @@ namespace Core.Tests
         [Fact]
         public void ListExportedAsHtmlPage()
         {
-            // B9: the page of a list, titled with the list's name (the rows are written by the objects that export them)
+            // the page of a list, titled with the list's name (the rows are written by the objects that export them)
             csiComponent c = Start.Fgn("examples/esempio.fgn");
             string f = Path.ChangeExtension(c.getActiveFileName(0), "html");
             using (StreamWriter sw = new StreamWriter(f))
@@ -85,7 +85,7 @@ namespace Core.Tests
         [Fact]
         public void LanguageFileListsThePropertyNames()
         {
-            // B13: one line <object>.<property>=<display name>;<description> per property of each registered object
+            // one line <object>.<property>=<display name>;<description> per property of each registered object
             csiComponent c = Start.Fgn("examples/esempio.fgn");
             string f = Path.ChangeExtension(c.getActiveFileName(0), "lang");
             using (StreamWriter fw = new StreamWriter(f))

@@ -35,7 +35,7 @@ namespace Core.Tests
         [Fact]
         public void UserSettingsSavedToTheAppsUserFile()
         {
-            // B4: LoadShared reads bin\<app>.user.xml into the user dataset, Save writes it back there (SaveShared)
+            // LoadShared reads bin\<app>.user.xml into the user dataset, Save writes it back there (SaveShared)
             csiComponent c = Calc();
             string f = Path.Combine(Start.Root, "bin", "WeltetiaStudio.user.xml");
             File.WriteAllText(f, "<NewDataSet><Finestra><Nome>Lista</Nome></Finestra></NewDataSet>");
@@ -49,7 +49,7 @@ namespace Core.Tests
         [Fact]
         public void OpenViewsRememberedWithTheModel()
         {
-            // B6: Save records the open list window (createOpenViews -> OpenViewInfo 228, with the file name);
+            // Save records the open list window (createOpenViews -> OpenViewInfo 228, with the file name);
             // on the next open loadOpenViews asks the host for the same list (CSI_LIST_EDIT of its type)
             csiComponent c = Start.Fgn("examples/esempio.fgn");
             int t = c.getCsiTypeByName("Canale");
@@ -66,7 +66,7 @@ namespace Core.Tests
         [Fact]
         public void CostCategoriesImportedAndExported()
         {
-            // B11 (CategoriaComputo): only one-field lines become categories (comments and "Scavi;x" skipped);
+            // (CategoriaComputo): only one-field lines become categories (comments and "Scavi;x" skipped);
             // the export writes the "#" header and one description per line
             csiComponent c = Calc();
             csiObject cat = c.getObject(121, 0);
@@ -81,7 +81,7 @@ namespace Core.Tests
         [Fact]
         public void StandardFilesImportedIntoTheDrainageNetwork()
         {
-            // B12: act 168 -> csiDefNet.importStandardFiles(folder): punti.txt read through [Import.PuntoTopografico.txt]
+            // act 168 -> csiDefNet.importStandardFiles(folder): punti.txt read through [Import.PuntoTopografico.txt]
             // (Nome;X;Y;Z) replaces the points -> 2 points, "Importazione eseguita con successo"
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(28, true, "");      // .def behind BON.1: after the gate
@@ -99,7 +99,7 @@ namespace Core.Tests
         [Fact]
         public void ParametersImportedFromAnEdsDataSet()
         {
-            // B14: each EdsDataSet/Parametro with a Nome becomes a parameter (225); one without Nome is skipped;
+            // each EdsDataSet/Parametro with a Nome becomes a parameter (225); one without Nome is skipped;
             // a name not ending in ".xml" is refused
             csiComponent c = Calc();
             csiObject par = c.getObject(225, 0);
@@ -116,7 +116,7 @@ namespace Core.Tests
         [Fact]
         public void ClipboardActionsAskTheHost()
         {
-            // B16: 192 copy (type, ID of the object), 191 paste, 170 paste format (mode 1, target ID), 181 clear:
+            // 192 copy (type, ID of the object), 191 paste, 170 paste format (mode 1, target ID), 181 clear:
             // each is a CSI_LINK_* request to the host (the headless handler keeps no clipboard)
             csiComponent c = Start.Fgn("examples/esempio.fgn");
             int t = c.getCsiTypeByName("Canale");
@@ -137,7 +137,7 @@ namespace Core.Tests
         [Fact]
         public void LandXmlPointsImported()
         {
-            // C8: the importer's file change counts what the file holds (2 points, 1 network); the component's
+            // the importer's file change counts what the file holds (2 points, 1 network); the component's
             // importFromLandXML adds the CgPoints as PuntoTopografico (name, x y z)
             csiComponent c = Start.Fgn("examples/rete.fgn");
             int n = c.getObjects(csiPuntoTopografico.CSI_TYPE).Length;

@@ -103,7 +103,7 @@ namespace Core.Tests
         [Fact]
         public void OpeningsReportComparesTheWallsAndAppendsTheirCards()
         {
-            // F23 "ProgettoAperturaVani.Relazione di calcolo" (index 1, output/apevani) after the calculation of StructuralJobTests4:
+            // "ProgettoAperturaVani.Relazione di calcolo" (index 1, output/apevani) after the calculation of StructuralJobTests4:
             // Ke 189393.94, Kp 195652.17 kN/m, +3.3 %; the two walls' cards (output/object.Muro.docx) are appended to the report
             csiComponent c = Component("vani.apevani");
             foreach (csiObject o in new csiObject[] { new csiProgettoAperturaVani(c), new csiMuro(c), new csiAperturaMuro(c), new csiSettoMurario(c), new csiSettoApertura(c) })
@@ -143,7 +143,7 @@ namespace Core.Tests
         [Fact]
         public void CondominiumThousandthsReport()
         {
-            // I13 "CalcoloTabMil.Relazione di calcolo" (index 1, output/condo): the technician and the units' thousandths of
+            // "CalcoloTabMil.Relazione di calcolo" (index 1, output/condo): the technician and the units' thousandths of
             // table A as the file holds them (U1 60 mq virtual, 750; U2 20 mq, 250)
             csiComponent c = Component("casa.condo");
             csiCalcoloTabMil m = Add(c, new csiCalcoloTabMil(c));
@@ -161,7 +161,7 @@ namespace Core.Tests
         [Fact]
         public void RcFloorReportListsTheUltimateChecks()
         {
-            // F17 "ProgettoSolaioLC.Relazione di calcolo" (index 1, output/solca): the one schema S1 on beams T1, T2 is calculated
+            // "ProgettoSolaioLC.Relazione di calcolo" (index 1, output/solca): the one schema S1 on beams T1, T2 is calculated
             // by the print; joists every 50 cm: q = (1.3 x 1 + 1.5 x 2) x 0.5 = 2.15 kN/m, M = 2.15 x 4^2 / 8 = 4.3 kNm at 2 m
             csiComponent c = Component("solaio.solca");
             foreach (csiObject o in new csiObject[] { new csiTipo(c), new csiCarico(c), new csiTrattoSezioneSolaio(c), new csiSezioneVerificaSolaioLCSLU(c), new csiSezioneVerificaSolaioLCSLE(c) })
@@ -186,7 +186,7 @@ namespace Core.Tests
         [Fact]
         public void TimberFloorReportOfTheSingleWarping()
         {
-            // F15 "ProgettoSolaioLegno.Relazione di calcolo": single warping prints output/sollgn/object.Template.1a.docx; two
+            // "ProgettoSolaioLegno.Relazione di calcolo": single warping prints output/sollgn/object.Template.1a.docx; two
             // 30 cm walls; joists 10 x 20 cm every 50 cm: M = 4.3 kNm at 2 m (as the RC floor), sigma = M / (100 x 200^2 / 6)
             // = 4.3e6 / 666667 = 6.45 N/mm2
             csiComponent c = Component("solaio.sollgn");
@@ -206,7 +206,7 @@ namespace Core.Tests
         [Fact]
         public void SteelFloorReportListsOneSpanAndItsChecks()
         {
-            // F16 "ProgettoSolaioAcciaio.Relazione di calcolo": type "Semplice" prints output/solacc/object.Template.1a.docx; IPE 200
+            // "ProgettoSolaioAcciaio.Relazione di calcolo": type "Semplice" prints output/solacc/object.Template.1a.docx; IPE 200
             // every 50 cm on two 30 cm walls: M = 4.3 kNm at 2 m; the span and the three checks are listed once
             csiComponent c = Component("solaio.solacc");
             foreach (csiObject o in new csiObject[] { new csiCarico(c), new csiTrattoSezioneSolaio(c), new csiSezioneVerificaSolaioAcciaioSLU(c), new csiSezioneVerificaSolaioAcciaioSLE(c) })
@@ -226,7 +226,7 @@ namespace Core.Tests
         [Fact]
         public void SalesInvoicePrintsWithItsModel()
         {
-            // I8 a sales invoice takes its "Modello" from output/modelli_fattura (the first model, not "(non assegnato)"); printed
+            // a sales invoice takes its "Modello" from output/modelli_fattura (the first model, not "(non assegnato)"); printed
             // (act 184) with "Fattura di vendita": items 1 x 1000 and 2 x 100 -> taxable 1200, VAT 22 % 264, total 1464
             csiComponent c = Component("conti.studio");
             csiCodiceImposta iva = Add(c, new csiCodiceImposta(c));
@@ -249,7 +249,7 @@ namespace Core.Tests
         [Fact]
         public void WaterPlantMaterialsAndDeclarationReports()
         {
-            // G7 "ImpiantoIdrico" index 2 lists the typologies in use (MS16 on the one branch, not MS20) and index 3 merges the file's
+            // "ImpiantoIdrico" index 2 lists the typologies in use (MS16 on the one branch, not MS20) and index 3 merges the file's
             // declaration of conformity (output/idrosan/object.Template.2 and .3)
             csiComponent c = Component("casa.idrosan");
             Tipologia(c, "MS16", "Descrizione", "Multistrato 16 mm");
@@ -269,7 +269,7 @@ namespace Core.Tests
         [Fact]
         public void WaterNetworkCheckReport()
         {
-            // J4 "Acquedotto.Verifica" (index 3, printVerifica, output/acq/object.Template.3.docx) on examples/rete.acq as read:
+            // "Acquedotto.Verifica" (index 3, printVerifica, output/acq/object.Template.3.docx) on examples/rete.acq as read:
             // not calculated (the host goes on); pipe T1, PEAD DN110, at 0.8 m/s
             csiComponent c = Start.New("examples/rete.acq");
             try { c.Load(c.FileName, false); } catch (System.Exception) { } // as OpenCsiComponent: the data stays read
@@ -281,7 +281,7 @@ namespace Core.Tests
         [Fact]
         public void InvarianceProjectPrintsWithItsEmptyingPart()
         {
-            // E4 print object (act 184) of the rain-only method (624) on a .invarianza file, values of HydrologyJobTests2:
+            // print object (act 184) of the rain-only method (624) on a .invarianza file, values of HydrologyJobTests2:
             // Vmin 434.0275 mc, Dw 12.075625 h, Qu 5 l/s, to 100 / (5 x 3.6) = 5.5556 h; constant outflow fills
             // output/invarianza/Progetto.1.docx into Progetto.docx, then object.Template.2_Gen.docx is printed
             csiComponent c = Component("lotto.invarianza");
@@ -299,7 +299,7 @@ namespace Core.Tests
         [Fact]
         public void TreatmentPlantReportAppendsTheCardsOfItsUnits()
         {
-            // J4 "ImpiantoDepurazione.Relazione di calcolo" on default.depura (test mode only): the type "fanghi attivi classico"
+            // "ImpiantoDepurazione.Relazione di calcolo" on default.depura (test mode only): the type "fanghi attivi classico"
             // (recalc "Tipo") switches on 8 units; their cards (edit mode: output/object.Dep<Unit>1.docx) follow the report in
             // the plant's order; grit tank 5 x 2 x 1.5 m: volume 5 x 2 x 1.5 = 15 mc
             Start.Program(new appEvnoVoIdraulica(), true);

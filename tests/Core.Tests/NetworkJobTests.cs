@@ -27,7 +27,7 @@ namespace Core.Tests
         [Fact]
         public void SewerCheckFindsTheCollectorWithoutOutlet()
         {
-            // D1: Fognatura "Check rete" -> csiFgnNet action 2001 -> check(): C1 has no Recapito
+            // Fognatura "Check rete" -> csiFgnNet action 2001 -> check(): C1 has no Recapito
             csiComponent c = Start.Rete();
             Command(c.getMainObject(), "Check rete");
             string[] m = Start.Texts(c);
@@ -38,7 +38,7 @@ namespace Core.Tests
         [Fact]
         public void SewerStatistics()
         {
-            // D14: calcStatisticheRete on rete.fgn: 2 manholes, 1 drop manhole of 0.5 m, 1 collector, Ac 5000, phi 0.6, Qmax 0.12
+            // calcStatisticheRete on rete.fgn: 2 manholes, 1 drop manhole of 0.5 m, 1 collector, Ac 5000, phi 0.6, Qmax 0.12
             double[] a = Start.Rete().calcStatisticheRete(false);
             Assert.Equal(2, a[4]);
             Assert.Equal(1, a[5]);
@@ -52,7 +52,7 @@ namespace Core.Tests
         [Fact]
         public void WaterCheckAndCalculationNeedAnIntakeManhole()
         {
-            // D2: Acquedotto "Check" -> action 2001; "Calcolo" -> 2002 hands calculate to the host's process runner,
+            // Acquedotto "Check" -> action 2001; "Calcolo" -> 2002 hands calculate to the host's process runner,
             // which a headless host runs itself: rete.acq has no intake (presa) manhole
             csiComponent c = Acq();
             c.ExecuteAction(c.getMainObject(), 2001, 0, 0, "Check rete");   // what Acquedotto's "Check" does (the command itself is not published)
@@ -64,7 +64,7 @@ namespace Core.Tests
         [Fact]
         public void SwmmProjectImportsRunsAndStoresTheSimulation()
         {
-            // D6: .swmm (test mode): importINP(examples/rete.inp) fills the model (fill carries only units and infiltration of
+            // .swmm (test mode): importINP(examples/rete.inp) fills the model (fill carries only units and infiltration of
             // the options: the analysis period is set as a user does), run(0) writes the .inp, runs SWMM\swmm5.exe (a stand-in:
             // results all zero), reads the .out back and writes the .simul: 00:00-01:00 by 00:15 = 4 periods, period 4 at 00:45
             Start.Program(new appEvnoVoIdraulica(), true);

@@ -71,7 +71,7 @@ namespace Core.Tests
         [Fact]
         public void WaterSchemeGeneratorChainsThePipes()
         {
-            // D4 "Genera" (csiGeneraAcquedotto.generaSchema) from the origin along x: A 50 m then B 30 m,
+            // "Genera" (csiGeneraAcquedotto.generaSchema) from the origin along x: A 50 m then B 30 m,
             // in drawing units of 100 per m: A from (0,0) to (5000,0), B from (5000,0) to (8000,0)
             csiComponent c = Start.New("examples/rete.acq");
             Pe110(c);   // the pipe types offered (Materiali.Tubazioni)

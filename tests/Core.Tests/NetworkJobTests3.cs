@@ -12,7 +12,7 @@ namespace Core.Tests
         [Fact]
         public void EpanetProjectImportsRunsAndLoadsTheResults()
         {
-            // D7: .epanet (test mode): importINP(examples/acquedotto.inp), run(0) writes the .inp, runs EPANET\epanet2d.exe
+            // .epanet (test mode): importINP(examples/acquedotto.inp), run(0) writes the .inp, runs EPANET\epanet2d.exe
             // (a stand-in: demand = base demand, head = elevation), reads the .out and loads the .simul into the records (178):
             // 0:00-2:00 by 1:00 = 3 periods, J1 draws 2 l/s
             Start.Program(new appEvnoVoIdraulica(), true);
@@ -34,7 +34,7 @@ namespace Core.Tests
         [Fact]
         public void TreatmentPlantSizesThePrimarySettling()
         {
-            // D13: .depura (test mode only): the plant type set (data changed: recalc("Tipo")) switches the units on and sizes them,
+            // .depura (test mode only): the plant type set (data changed: recalc("Tipo")) switches the units on and sizes them,
             // csiDepMod.calculate reports them. 1000 ab x 200 l/(ab d) x phi 0.8 / 24 = Qn 6.667 mc/h; primary settling in 2 tanks at
             // 0.4 m/h: S = 6.667 / (2 x 0.4) = 8.333 mq each, L = B = 2.887 m, H = (6.667 / 2) / 8.333 = 0.4 m, V = 3.333 mc
             Start.Program(new appEvnoVoIdraulica(), true);
@@ -58,7 +58,7 @@ namespace Core.Tests
         [Fact]
         public void MultiModelDomainIsCreatedFromItsFile()
         {
-            // D12: .condo ("Millesimi 3D", not in the default config: the gate stays, the test begins behind it):
+            // .condo ("Millesimi 3D", not in the default config: the gate stays, the test begins behind it):
             // createDomain(91 MultiModel, the driver name) must give the multi-model component (class csiMultiComponent)
             Start.Program(new appEvnoVoIdraulica());
             string file = Start.Copy("modules/WeltetiaStudio/models/default.condo");

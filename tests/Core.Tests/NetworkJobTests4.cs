@@ -23,7 +23,7 @@ namespace Core.Tests
         [Fact]
         public void DrainageNetworkRationalFlowUnderConstantIntensity()
         {
-            // D3 csiDefNet.calculate, rational method: one channel 500 m at 0.1 %, open rectangular 2 x 1 m, Ks 50,
+            // csiDefNet.calculate, rational method: one channel 500 m at 0.1 %, open rectangular 2 x 1 m, Ks 50,
             // Ac 10 ha, phi 0.5; rain law a = 36 mm/h, n = 1 -> i = a t^(n-1) = 36 mm/h whatever the duration:
             // Q = phi i Ac / 360 = 0.5 * 36 * 10 / 360 = 0.5 mc/s, u = Q/Ac = 50 l/s/ha;
             // uniform flow: 50 * 2h * (2h/(2+2h))^(2/3) * 0.001^0.5 = 0.5 -> h = 0.37565 m, V = 0.5/(2h) = 0.66551 m/s
@@ -67,7 +67,7 @@ namespace Core.Tests
         [Fact]
         public void WaterSurfaceProfileFirstStepFromTheDownstreamDepth()
         {
-            // D5 "Risultati" (PrfCor, gradually varied flow): rectangular B 2 m, Gauckler-Strickler Ks 50, slope 0.1 %,
+            // "Risultati" (PrfCor, gradually varied flow): rectangular B 2 m, Gauckler-Strickler Ks 50, slope 0.1 %,
             // Q 2 mc/s, L 100 m, ho 1.5 m: hu = 1.003 > hc = 0.467 (mild) and ho > hu -> profile from downstream, dh = -0.01;
             // E = h + Q^2/(2g A^2): E(1.5) = 1.522653, E(1.49) = 1.512958; J = Q^2/(Ks^2 A^2 R^(4/3)): 0.00035130, 0.00035730
             // DS = (E(1.49) - E(1.5)) / (i - Jm) = -0.0096949 / (0.001 - 0.0003543) = -15.0146 -> S = 100 - 15.0146 = 84.9854
@@ -89,7 +89,7 @@ namespace Core.Tests
         [Fact]
         public void SimulationPlayerStepsThroughTheRecordings()
         {
-            // D9 player step (simulateNext) on rete.fgn: 00:00-01:00 by 00:15, recordings of collector C1's Qo at 00:00 (1)
+            // player step (simulateNext) on rete.fgn: 00:00-01:00 by 00:15, recordings of collector C1's Qo at 00:00 (1)
             // and 00:30 (3), linked by the collector's key (its name C1): from 00:00 the first step plays [00:00, 00:15] -> Qo = 1,
             // the second [00:15, 00:30] -> Qo = 3
             csiComponent c = Start.Rete();
@@ -109,7 +109,7 @@ namespace Core.Tests
         [Fact]
         public void RealTimeHubPollsUntilStopped()
         {
-            // D10 "Start": polling every second, each tick adds the polling interval to the elapsed time (Durata);
+            // "Start": polling every second, each tick adds the polling interval to the elapsed time (Durata);
             // "Stop" ends the hub run and the timer: Durata back to 0 and no more ticks
             csiComponent c = Start.Rete();
             csiRTManager rt = Start.Add(c, new csiRTManager(c));
@@ -127,7 +127,7 @@ namespace Core.Tests
         [Fact]
         public void RoadAnalysisChecksStraightLengthAndGrade()
         {
-            // D11 AnalisiTracciati on a road model (test mode): axis S1, Vmin 60, Vmax 100 km/h, type A: straight of 40 m
+            // AnalisiTracciati on a road model (test mode): axis S1, Vmin 60, Vmax 100 km/h, type A: straight of 40 m
             // against LRmin(60) = 50 (table 3.4.7) and LRmax = 22 * 100 = 2200; grade 7 % against Imax(A, extra-urban) = 5
             Start.Program(new appWeltetiaStudio(), true);
             csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.road"));

@@ -48,7 +48,7 @@ namespace Core.Tests
         [Fact]
         public void DrainageNetworkCalculationReport()
         {
-            // J4 "ReteDeflusso.Relazione di calcolo" (index 1) after the rational calculation of one channel (as D3: Q = 0.5 mc/s,
+            // "ReteDeflusso.Relazione di calcolo" (index 1) after the rational calculation of one channel (as D3: Q = 0.5 mc/s,
             // h = 0.37565 m): the default run (Razionale, Giandotti, Gauckler-Strickler, rain law "monomia ad un tratto") merges
             // LeggePioggia1.docx into LeggePioggia.docx, copies Metodo3a.docx and formulaResistenza1.docx, includes the three in
             // object.Template.1.docx and fills its table of channels: <model>.Relazione di calcolo.pdf beside the model
@@ -93,7 +93,7 @@ namespace Core.Tests
         [Fact]
         public void DrainageNetworkRainLawReport()
         {
-            // J4 "ReteDeflusso.Relazione legge di pioggia" (index 5): the rain law of station S from two years of annual maxima,
+            // "ReteDeflusso.Relazione legge di pioggia" (index 5): the rain law of station S from two years of annual maxima,
             // the second three times the first (as E1): growth factor for K2 = 20 years Kt2 = 1.93219, merged into
             // object.Template.5.docx with the law as default object: <model>.Relazione legge di pioggia.pdf
             csiComponent c = Start.New("modules/WeltetiaStudio/models/default.def");
@@ -114,7 +114,7 @@ namespace Core.Tests
         [Fact]
         public void InvarianceCheckAttachment()
         {
-            // J4 "VerificaInvarianzaLombardia.Allegato" (index 4) on a .invarianza file: one draining area of 10000 mq, Phi 0.5,
+            // "VerificaInvarianzaLombardia.Allegato" (index 4) on a .invarianza file: one draining area of 10000 mq, Phi 0.5,
             // area A (criticità alta): 800 mc/ha, Vmin = 1 ha * 0.5 * 800 mc/ha * P 1 = 400 mc, Qmax 10 l/s/ha; the attachment
             // merges output/invarianza/object.Template.4.docx with the minimum requirements (608, recalculated) as default object
             string file = Path.Combine(Path.GetTempPath(), "coretests-" + System.Guid.NewGuid().ToString("N"), "lotto.invarianza");

@@ -13,7 +13,7 @@ namespace Core.Tests
         [Fact]
         public void RadiatorElementCount()
         {
-            // G3, csiCalcCalorifero.recalc (action 99): Tm=(70+60)/2=65, DT=65-20=45
+            // csiCalcCalorifero.recalc (action 99): Tm=(70+60)/2=65, DT=65-20=45
             // Qe = Q50*(DT/50)^n = 100*0.9^1.3 = 87.20 W; elements = trunc(1500/87.20)+1 = 18; Q = 87.20*18 = 1570 W; Lt = 80*18 = 1440 mm
             csiComponent c = Start.Calculator();
             csiCalcCalorifero r = Start.AddObject(c, new csiCalcCalorifero(c));
@@ -29,7 +29,7 @@ namespace Core.Tests
         [Fact]
         public void LineVoltageDrop()
         {
-            // G11, csiCalcDVLinea.recalc: DV = 2*I*L*(R cosfi + X sinfi), cosfi = 1 -> X drops out
+            // csiCalcDVLinea.recalc: DV = 2*I*L*(R cosfi + X sinfi), cosfi = 1 -> X drops out
             // I = 2300/230 = 10 A, R = 0.0225/2.5 = 0.009 ohm/m: DV = 2*10*20*0.009 = 3.6 V = 1.565 % of 230 V
             csiComponent c = Start.Calculator();
             csiCalcDVLinea l = Start.AddObject(c, new csiCalcDVLinea(c));
@@ -42,7 +42,7 @@ namespace Core.Tests
         [Fact]
         public void SanitaryBranchDischargeFlow()
         {
-            // G8, csiCalcScarSan.recalc, system I: DU = 2 washbasins*0.5 + WC 9 l 2.5 + shower 0.6 = 4.1 l/s
+            // csiCalcScarSan.recalc, system I: DU = 2 washbasins*0.5 + WC 9 l 2.5 + shower 0.6 = 4.1 l/s
             // Qww = 0.5*sqrt(4.1) = 1.0124 l/s; an unvented branch of DN60 carries 1.0 l/s (too small), DN70 1.5 l/s
             csiComponent c = Start.Calculator();
             csiCalcScarSan d = Start.AddObject(c, new csiCalcScarSan(c));
@@ -60,7 +60,7 @@ namespace Core.Tests
         [Fact]
         public void GasBranchPressureDrop()
         {
-            // G10, ImpGasNet as csiImpiantoGas.calculate joins it (supply node, inner node, users, stretches, Calculate).
+            // ImpGasNet as csiImpiantoGas.calculate joins it (supply node, inner node, users, stretches, Calculate).
             // The plant's own calculate needs the building's floors and the pipes' placed points (csiPiano, csiTerritorio): not built here.
             // two users of 19.081 kW on a 10 m DN20 trunk: Qv = 2*19.081*3600/38162 = 3.6 m3/h
             // Re = 0.000354*3.6/(0.02*1.65e-5) = 3861.8; lambda = 0.0072 + 0.612/Re^0.35 + 0.00029*Re^0.109/0.02 = 0.07687
@@ -84,7 +84,7 @@ namespace Core.Tests
         [Fact]
         public void RainDownpipeCapacity()
         {
-            // G9, libf_QMeteoriche.calcQmaxPluviale as csiPluviale.calcQpluviale calls it (De, plant's filling grade, kb = 0.25 mm);
+            // libf_QMeteoriche.calcQmaxPluviale as csiPluviale.calcQpluviale calls it (De, plant's filling grade, kb = 0.25 mm);
             // the downpipe's De comes from its typology in the typologies archive. Wyly-Eaton:
             // Q = 2.5e-4 * kb^(-1/6) * di^(8/3) * f^(5/3) = 2.5e-4 * 1.25992 * 215443.5 * 0.157604 = 10.694 l/s (DN100, f = 0.33)
             Assert.Equal(10.694, libf_QMeteoriche.calcQmaxPluviale(100, 0.33, 0.25), 2);
@@ -93,7 +93,7 @@ namespace Core.Tests
         [Fact]
         public void HotWaterStorageVolume()
         {
-            // G5, csiCalcBoiler.recalc: Qc = 600 l * (40-10) = 18000; peak flow = 18000/(2+1.5) = 5142.857 /h
+            // csiCalcBoiler.recalc: Qc = 600 l * (40-10) = 18000; peak flow = 18000/(2+1.5) = 5142.857 /h
             // volume = 5142.857*2/(60-10) = 205.714 l; coil S = 5142.857/(520*(80-35)) = 0.2198 m2 on the first calculation
             csiComponent c = Start.Calculator();
             csiCalcBoiler b = Start.AddObject(c, new csiCalcBoiler(c));
@@ -107,7 +107,7 @@ namespace Core.Tests
         [Fact]
         public void LongGutterCapacity()
         {
-            // G9 gutter, csiCalcGronde.recalc: W 50, T 100, S 80 mm: A = 4500 mm2, Qn = 0.9*3.48e-5*4500^1.25 = 1.1543 l/s;
+            // gutter, csiCalcGronde.recalc: W 50, T 100, S 80 mm: A = 4500 mm2, Qn = 0.9*3.48e-5*4500^1.25 = 1.1543 l/s;
             // L = 5 m = 100 W: long gutter, F_L = 0.93 -> Qmax = 1.0735 l/s
             csiComponent c = Start.Calculator();
             csiCalcGronde g = Start.AddObject(c, new csiCalcGronde(c));
@@ -119,7 +119,7 @@ namespace Core.Tests
         [Fact]
         public void RoomDesignHeatLoss()
         {
-            // G2, csiCalcCarichiTermici.recalc through ZonaTermica: Q = sum S*U*(Ti-Te), Ti = 20, Te = 0
+            // csiCalcCarichiTermici.recalc through ZonaTermica: Q = sum S*U*(Ti-Te), Ti = 20, Te = 0
             // walls 100 m2 * 0.5 * 20 = 1000 W, windows 10 m2 * 2.0 * 20 = 400 W: Qti = 1400 W, 14 W/m2 on 100 m2
             csiComponent c = Start.Calculator();
             csiCalcCarichiTermici t = Start.AddObject(c, new csiCalcCarichiTermici(c));
@@ -133,7 +133,7 @@ namespace Core.Tests
         [Fact]
         public void BoosterTankVolume()
         {
-            // G6, csiCalcAutoclave.recalc: V = 30*Q*60/Sh*(Pmax+10)/(Pmax-Pmin)
+            // csiCalcAutoclave.recalc: V = 30*Q*60/Sh*(Pmax+10)/(Pmax-Pmin)
             // Q = 2 l/s, 20 starts/h, 30-40 m: V = 30*2*60/20*50/10 = 900 l
             csiComponent c = Start.Calculator();
             csiCalcAutoclave a = Start.AddObject(c, new csiCalcAutoclave(c));

@@ -10,7 +10,7 @@ namespace Core.Tests
         [Fact]
         public void FlueMassFlowAndDewPoint()
         {
-            // G12, csiCalcCannaFumaria.recalc on the flue engine: 24 kW boiler, efficiency 90 %, CO2 9 %
+            // csiCalcCannaFumaria.recalc on the flue engine: 24 kW boiler, efficiency 90 %, CO2 9 %
             // M = 0.001*(3.75/9 + 0.053)*(24*100/90) = 0.012524 kg/s
             // dew point: a = 100/(1+57/9)+1.1 = 14.736; p = 970*a = 14294; Tg = 4078/(23.6448 - ln p) - 236.67 = 53.02 C
             csiComponent c = Start.Calculator(Start.Record);
@@ -27,7 +27,7 @@ namespace Core.Tests
         [Fact]
         public void ThermalZoneEnergyLimitAndClass()
         {
-            // G14: GG = 2000 is zone index 6 (1401-2100): S/V = dispersing surface/Vlordo = 100/1000 = 0.1 <= 0.2,
+            // GG = 2000 is zone index 6 (1401-2100): S/V = dispersing surface/Vlordo = 100/1000 = 0.1 <= 0.2,
             // EPi limit interpolated between 1401 (21.3) and 2100 GG (34): 21.3 + 12.7*599/699 = 32.18312 kWh/m2 year,
             // the class follows the zone's own index Epi_mq, not the limit: no plant efficiency (eta 0) gives Q = 0, class A+
             csiComponent c = Start.Calculator(Start.Record);

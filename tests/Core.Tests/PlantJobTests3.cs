@@ -15,7 +15,7 @@ namespace Core.Tests
         [Fact]
         public void HeatingPlantAssignsLoadsAndSizesRadiators()
         {
-            // G1: floor P1 h = 3 m, room V1 4 x 5 m: V = 60 m3; QwSpec 30 W/m3 -> "Assegna carichi": Qtermico = 1800 W
+            // floor P1 h = 3 m, room V1 4 x 5 m: V = 60 m3; QwSpec 30 W/m3 -> "Assegna carichi": Qtermico = 1800 W
             // "Dimensiona caloriferi" (yes: share the room load): 2 radiators -> Qfab = 900 W each;
             // typology RAD Q50 = 120 W per element (80 x 100 x 600 mm): Qnom = 120*E >= 900 -> E = 8 (960 W)
             csiComponent c = Start.Library(Start.Host);
@@ -60,7 +60,7 @@ namespace Core.Tests
         [Fact]
         public void WaterSupplyPlantBranchDemand()
         {
-            // G7 "Verifica" -> calculate: collector C1 feeds a washbasin (UCf 1) and a WC (UCf 3) through cold-water branches;
+            // "Verifica" -> calculate: collector C1 feeds a washbasin (UCf 1) and a WC (UCf 3) through cold-water branches;
             // UC of a branch = UC of the fixture it feeds, C1 UCf = 1 + 3 = 4; Q = UC/10 up to the 6 UC peak: 0.1 and 0.3 l/s;
             // branches of 16 mm (MS16), under VmaxDir 1.5 m/s: V = 0.0003/(pi*0.016^2/4) = 1.492 m/s
             csiComponent c = Start.Library(Start.Host);
@@ -90,7 +90,7 @@ namespace Core.Tests
         [Fact]
         public void WaterSupplyPlantRiserAndSupplyPipe()
         {
-            // G7 "Verifica": intake manhole PA (head 12 m) -> pipe T1 (25 m, 25 mm) -> delivery manhole PE -> riser M1 -> collector C1
+            // "Verifica": intake manhole PA (head 12 m) -> pipe T1 (25 m, 25 mm) -> delivery manhole PE -> riser M1 -> collector C1
             // on floor P1 (3 m) -> two washbasins (UCf 1), branches of no length. M1 UC = 2, Qo = 2/10 = 0.2 l/s, carried by T1:
             // V = 0.0002/(pi*0.025^2/4) = 0.40744 m/s, Re = 0.40744*0.025/1.14e-6 = 8935, Colebrook (k 2 mm):
             // lambda = 0.092047, DH = 0.092047/0.025*0.40744^2/19.62*25 = 0.7788 m: PE head = 11.2212; one floor, no local loss:
@@ -144,7 +144,7 @@ namespace Core.Tests
         [Fact]
         public void WaterSupplyPlantBranchFedByTheDeliveryManhole()
         {
-            // G7 "Verifica": PA (head 45 m) -> T1 (25 m, 40 mm) -> PE -> branch d0 (10 m, 25 mm) -> collector C1 on P1 (3 m)
+            // "Verifica": PA (head 45 m) -> T1 (25 m, 40 mm) -> PE -> branch d0 (10 m, 25 mm) -> collector C1 on P1 (3 m)
             // -> washbasin and bidet (UCf 1). d0 UC = C1 UCf = 2, Qo = 0.2 l/s; PE takes d0's UC as its flow: T1 Q = 2 l/s,
             // V = 1.5915 m/s, Re = 55844, Colebrook (k 2 mm) lambda = 0.071873, DH = 5.7995 m: PE head = 39.2005;
             // d0 (Kcw 1 mm): V = 0.40744 m/s, Re = 8935, lambda = 0.067410, J = 0.022814: DH = 0.22814 m;
@@ -193,7 +193,7 @@ namespace Core.Tests
         [Fact]
         public void DwellingUnitGivesItsRoomsVolumeToTheThermalZone()
         {
-            // G17: unit U1 with a bedroom (16 m2, 43.2 m3) and a bathroom (6 m2, 16.2 m3) on floor P1;
+            // unit U1 with a bedroom (16 m2, 43.2 m3) and a bathroom (6 m2, 16.2 m3) on floor P1;
             // "Zona termica" hands the zone the unit's volume 43.2 + 16.2 = 59.4 m3 and the degree days 2190
             csiComponent c = Start.Library(Start.Host);
             c.FileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "casa.edi");
@@ -214,7 +214,7 @@ namespace Core.Tests
         [Fact]
         public void GasPlantReportsAPipeThatFeedsNoUser()
         {
-            // G10 "Verifica" -> calculate on the model: the gas data come from the plant's gas type (methane), delivery C1 (20 mbar)
+            // "Verifica" -> calculate on the model: the gas data come from the plant's gas type (methane), delivery C1 (20 mbar)
             // -> pipe T1 10 m -> joint J1 and no user downstream: the network carries no flow and T1 is reported disconnected
             // (a branch from J1 to a user cannot be joined: the branch's origin list holds boilers, valves and fittings, the
             // calculation takes risers, joints and fittings)

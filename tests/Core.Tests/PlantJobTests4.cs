@@ -18,7 +18,7 @@ namespace Core.Tests
         [Fact]
         public void GasBranchPressureDropThroughThePlant()
         {
-            // G10 "Verifica": delivery C1 (20 mbar) -> pipe T1 10 m DN20 -> joint J1; fitting R1 at the joint -> branch D1 2 m DN20 -> user U1 19.081 kW
+            // "Verifica": delivery C1 (20 mbar) -> pipe T1 10 m DN20 -> joint J1; fitting R1 at the joint -> branch D1 2 m DN20 -> user U1 19.081 kW
             // Qv = 19.081*3600/38162 = 1.8 m3/h; Re = 0.000354*1.8/(0.02*1.65e-5) = 1930.9;
             // lambda = 0.0072 + 0.612/Re^0.35 + 0.00029*Re^0.109/0.02 = 0.083601; V = 0.0005/(pi*0.02^2/4) = 1.5915 m/s
             // dp(T1) = lambda*V^2*0.6*10/(200*0.02) = 0.31765 mbar, dp(D1) = 0.06353 mbar: U1 at 20 - 0.38118 = 19.61883 mbar
@@ -48,7 +48,7 @@ namespace Core.Tests
         [Fact]
         public void RainwaterPlantFlowsToTheFinalManhole()
         {
-            // G9 "Verifica" -> calculate on the ImpScar network: hp = 72 mm/h, C = 1, Cr = 1: 0.02 l/s per m2
+            // "Verifica" -> calculate on the ImpScar network: hp = 72 mm/h, C = 1, Cr = 1: 0.02 l/s per m2
             // downpipes P1 (100 m2) and P2 (50 m2) into manhole PZ1: 2 and 1 l/s; collector K1 PZ1 -> PZ2 carries 3 l/s (0.003 m3/s);
             // PZ2 is the final outlet: 150 m2, 3 l/s. K1 in DN50 (Kgs 80) at 1 %, 70 % full: theta = 2 acos(-0.4) = 3.96463,
             // A = 0.05^2/8 (theta - sin theta) = 0.00146808 m2, R = A / (0.05 theta / 2) = 0.0148118: Qmax = 80 A R^(2/3) 0.1 = 0.708 l/s < 3 l/s
@@ -79,7 +79,7 @@ namespace Core.Tests
         [Fact]
         public void StorageTankLetsItsOutflowIntoTheOutletCollector()
         {
-            // G9 "Verifica" with Invarianza: downpipe P1 (100 m2, 2 l/s) -> PZ1 -> K1 -> tank V1 -> K2 -> PZ2; the tank lets out
+            // "Verifica" with Invarianza: downpipe P1 (100 m2, 2 l/s) -> PZ1 -> K1 -> tank V1 -> K2 -> PZ2; the tank lets out
             // Qu = 0.5 l/s (as entered, circular opening given no size), so K2 carries 0.0005 m3/s like the other collectors (K1 0.002)
             csiComponent c = Component("vasca.meteor");
             csiImpiantoScaricoAcqueMeteoriche imp = Start.Add(c, new csiImpiantoScaricoAcqueMeteoriche(c));

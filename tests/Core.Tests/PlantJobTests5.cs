@@ -11,7 +11,7 @@ namespace Core.Tests
         [Fact]
         public void RadiantPanelSizedFromItsTypology()
         {
-            // G4: panel P1 (load 1400 W, typology RP20) "Dimensiona" hands load and typology to the calculator; the user enters
+            // panel P1 (load 1400 W, typology RP20) "Dimensiona" hands load and typology to the calculator; the user enters
             // Rs = 1 m2K/W, Tm = 40 C, dT = 7.5 C, S = 20 m2, La = 5 m, Ta = Ts = 20 C; the data change recalculates:
             // typology: Rt = 0.1, Interasse 20 cm; q = Qmin - Qmax*(dT-5)/5 at Tm = 40: 80 - 10*0.5 = 75 W/m2; Q = 75*20 = 1500 W >= 1400
             // Tu: (40-Tu)/ln(20/(Tu-20)) = 7.5 -> Tu = 21.756 (bisection to 0.2 %); Tp = 20 + (75/8.92)^(1/1.1) = 26.9284 C

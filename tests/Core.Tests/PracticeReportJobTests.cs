@@ -41,7 +41,7 @@ namespace Core.Tests
         [Fact]
         public void ValuationReportByIncomeCapitalisation()
         {
-            // I12/J4 act 166 "ProgettoStiImm.Stima" -> printDocument(1): capitalisation over 2 years (Durata > 0) prints from
+            // act 166 "ProgettoStiImm.Stima" -> printDocument(1): capitalisation over 2 years (Durata > 0) prints from
             // output/stima/object.Template.1_capN.docx; flows 10,500 and 110,250 at r = 0.05 discounted to 10,000 and 100,000
             // -> value 110,000 (as EstimatingJobTests4); the flows' table expands to one row a year
             csiComponent c = Component(".stima");
@@ -66,7 +66,7 @@ namespace Core.Tests
         [Fact]
         public void TenderAwardReportAtTheLowestPrice()
         {
-            // I6/J4 act 166 "Gara.Verbale di aggiudicazione" -> printDocument(1) prints output/gare/object.Template.1.docx after
+            // act 166 "Gara.Verbale di aggiudicazione" -> printDocument(1) prints output/gare/object.Template.1.docx after
             // "@calc" at the lowest price: base 100,000; offers A 90,000, B 85,000, C 80,000 -> discounts 10, 15, 20 %;
             // wings ceil(3 x 0.1) = 1 each side: A and C excluded; mean of the rest 15, no deviation above it -> threshold 15 %,
             // B (15, not above the threshold) wins with 15 %
@@ -90,7 +90,7 @@ namespace Core.Tests
         [Fact]
         public void PaymentStatusReportTakesTheRefreshedBalances()
         {
-            // I7/J4 act 166 "Contabilita.Stato incassi/pagamenti" -> printDocument(4) refreshes the balances and prints
+            // act 166 "Contabilita.Stato incassi/pagamenti" -> printDocument(4) refreshes the balances and prints
             // output/studio/object.Template.4.docx through printStatoPagamenti (a pdf: the code sets no other format), one row an
             // account: CLIENTI (DARE) with 500 dare and 100 avere -> saldo 400; BANCA (AVERE) with 200 avere -> saldo 200
             csiComponent c = Component(".studio");

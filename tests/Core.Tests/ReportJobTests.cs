@@ -40,7 +40,7 @@ namespace Core.Tests
         [Fact]
         public void ObjectCardPrintedToPdfAndDocx()
         {
-            // J1: act 184 on pozzetto ID 2 -> printObject(0) on output/object.PozzettoFogna.docx -> pdf (LibreOffice) shown by the host
+            // act 184 on pozzetto ID 2 -> printObject(0) on output/object.PozzettoFogna.docx -> pdf (LibreOffice) shown by the host
             csiComponent c = Fgn();
             c.ExecuteAction(null, csiComponent.act_PrintObject, Pozzetto(c), 2, "");
             csiActionCommand show = Start.Requests.Last(a => a.cmd == csiActionCommand.CSI_ACTION_EDIT_DOCUMENT);
@@ -54,7 +54,7 @@ namespace Core.Tests
         [Fact]
         public void ListPrintTakesTheFilter()
         {
-            // J2: list.PozzettoFogna.docx, row 1 {List.PozzettoFogna}, row 3 repeated per pozzetto
+            // list.PozzettoFogna.docx, row 1 {List.PozzettoFogna}, row 3 repeated per pozzetto
             csiComponent c = Fgn();
             csiObject p = c.getObject(Pozzetto(c));
             string[][] all = Rows(p.printList("", 1));
@@ -70,7 +70,7 @@ namespace Core.Tests
         [Fact]
         public void TemplateIfBlockFollowsTheObject()
         {
-            // J3: printTemplate on the mode-1 card: {IF Salto>0 THEN ...} kept for F2 (0.5), dropped for F1 (0)
+            // printTemplate on the mode-1 card: {IF Salto>0 THEN ...} kept for F2 (0.5), dropped for F1 (0)
             csiComponent c = Fgn();
             csiObject f2 = c.getObject(Pozzetto(c), "ID", "2");
             string template = f2.getDataEditTemplate(1);
@@ -82,7 +82,7 @@ namespace Core.Tests
         [Fact]
         public void HtmlViewOfAnObject()
         {
-            // J6: exportHTMLDataEdit finds the object by name and writes its page
+            // exportHTMLDataEdit finds the object by name and writes its page
             csiComponent c = Fgn();
             using (MemoryStream ms = new MemoryStream())
             {
@@ -111,7 +111,7 @@ namespace Core.Tests
         [Fact]
         public void ObjectDrawsItsEntitiesOnTheCadView()
         {
-            // K1: draw(csiDrawMode) of the circular-section uniform flow check, D = 1 m half full (h = 0.5):
+            // draw(csiDrawMode) of the circular-section uniform flow check, D = 1 m half full (h = 0.5):
             // the free surface is the chord through the centre, from (-0.5, 0) to (0.5, 0); the data texts start at HTot + 0.1 = 1.1
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(0, true, "");

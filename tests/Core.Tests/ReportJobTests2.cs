@@ -43,7 +43,7 @@ namespace Core.Tests
         [Fact]
         public void HeatingPlantCalculationReport()
         {
-            // J4: act 166 "ImpiantoTermico.Relazione di calcolo" -> printDocument(1) hands the host printRelazioneCalcolo with
+            // act 166 "ImpiantoTermico.Relazione di calcolo" -> printDocument(1) hands the host printRelazioneCalcolo with
             // output/thermo/object.Template.1.docx; an independent (not centralised) plant prints from object.Template.1a.docx
             // into <model>.Relazione di calcolo.pdf next to the model
             csiComponent c = Thermo();
@@ -64,7 +64,7 @@ namespace Core.Tests
         [Fact]
         public void RadiatorInsertionStopsAtTheObjectLimit()
         {
-            // K2/L7: at most 2 radiators; with 1 in the model act 187 asks the host to draw a new one (request 8 with the
+            // at most 2 radiators; with 1 in the model act 187 asks the host to draw a new one (request 8 with the
             // new radiator, style and typology of a new graphic radiator); with 2 only the limit message, no draw request
             csiComponent c = Thermo();
             c.setAccessObject(new csiObjectAccess(csiFactory.TIPO_CALORIFERO, true, true, true, 2));
@@ -99,7 +99,7 @@ namespace Core.Tests
         [Fact]
         public void RadiatorDrawnAsItsStyleBoxIn3D()
         {
-            // K5: a point element drawn in 3D with a style whose 3D view is a "Cubo" 0.8 x 0.1 x 0.6 m: one polyface of
+            // a point element drawn in 3D with a style whose 3D view is a "Cubo" 0.8 x 0.1 x 0.6 m: one polyface of
             // 8 vertices (0..0.8 along x) and 6 faces, moved by the view to the radiator's place (2, 3) on floor P1
             csiComponent c = Thermo();
             c.registerObject(new csiPiano(c));

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // C2: shapefile import/export of an object list, through the objects' external data commands as the program joins them
+    // shapefile import/export of an object list, through the objects' external data commands as the program joins them
     public class ShapefileJobTests
     {
         [Fact]

@@ -11,7 +11,7 @@ namespace Core.Tests
         [Fact]
         public void DomainsArchivesAndToolsFromApplicationXml()
         {
-            // A2: etc\application.xml -> DomainsInfo, Archives (default file per kind), ToolsInfo (only tools found in bin\)
+            // etc\application.xml -> DomainsInfo, Archives (default file per kind), ToolsInfo (only tools found in bin\)
             Start.Program(new appWeltetiaStudio());
             Assert.Equal("FgnNet", csiTaskManager.getDomainDriver(2));
             Assert.Equal("road", csiTaskManager.getDomainExtension("RoadNet"));
@@ -23,7 +23,7 @@ namespace Core.Tests
         [Fact]
         public void OpensTheSewerExampleWithTheShippedConfiguration()
         {
-            // A6: EvnoVo Idraulica's default config (FGN.1, modeller) enables .fgn: the list loads, no error reaches the host
+            // EvnoVo Idraulica's default config (FGN.1, modeller) enables .fgn: the list loads, no error reaches the host
             Start.Program(new appEvnoVoIdraulica());
             csiComponent c = Start.Open(Start.Copy("examples/esempio.fgn"));
             Assert.IsType<csiFgnNet>(c);
@@ -36,7 +36,7 @@ namespace Core.Tests
         [Fact]
         public void DomainNotInTheLicenceIsRefused()
         {
-            // L4: WelteTia Studio's own config (StruCalc only) does not enable the sewer module
+            // WelteTia Studio's own config (StruCalc only) does not enable the sewer module
             Start.Program(new appWeltetiaStudio());
             Assert.Null(Start.Open(Start.Copy("examples/esempio.fgn")));
         }
@@ -44,7 +44,7 @@ namespace Core.Tests
         [Fact]
         public void MissingOrWrongFileIsAnsweredWithTheProgramsMessages()
         {
-            // A6 refusals: not a model -> "Il file non è valido"; a model of no configured domain -> "Impossibile caricare il file";
+            // refusals: not a model -> "Il file non è valido"; a model of no configured domain -> "Impossibile caricare il file";
             // a missing file is taken as a library (type 0) whose Load fails -> "Impossibile leggere il file: ..."
             Start.Program(new appEvnoVoIdraulica());
             string f = Start.Copy("examples/esempio.fgn");
@@ -62,7 +62,7 @@ namespace Core.Tests
         [Fact]
         public void DomainComponentCreatedByModuleCode()
         {
-            // A7: createDomain builds selbeZa.csi<Module> by name; a code without a class gives no component
+            // createDomain builds selbeZa.csi<Module> by name; a code without a class gives no component
             Start.Program(new appWeltetiaStudio());
             Assert.IsType<csiDefNet>(csiTaskManager.createDomain((int)csiModules.DefNet, false, ""));
             Assert.Null(csiTaskManager.createDomainByFile((int)csiModules.GasNet, false, ""));
@@ -72,7 +72,7 @@ namespace Core.Tests
         [Fact]
         public void TestModeOpensTheRoadModelAndRegistersItsConfiguredObjects()
         {
-            // A8 + L3: .road is enabled only in the program's test mode; its RegisterObj types (application.xml) are registered by name
+            // .road is enabled only in the program's test mode; its RegisterObj types (application.xml) are registered by name
             Start.Program(new appWeltetiaStudio(), true);
             csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.road"));
             Assert.NotNull(c);
@@ -85,7 +85,7 @@ namespace Core.Tests
         [Fact]
         public void SharedArchiveOpensFromTheSharedFolder()
         {
-            // A9: UpdateSharedLibraries seeds shared\ from etc\, openArchivio loads the library component
+            // UpdateSharedLibraries seeds shared\ from etc\, openArchivio loads the library component
             Start.Program(new appWeltetiaStudio());
             csiTaskManager.UpdateSharedLibraries();
             csiComponent a = csiTaskManager.openArchivio("anagrafica");
@@ -97,7 +97,7 @@ namespace Core.Tests
         [Fact]
         public void ConsoleDispatcherOpensAModelAndPrintsErrors()
         {
-            // A10: CSI_MODEL_OPEN opens the file into newComponent; CSI_ACTION_ERROR is written to the console
+            // CSI_MODEL_OPEN opens the file into newComponent; CSI_ACTION_ERROR is written to the console
             Start.Program(new appEvnoVoIdraulica());
             csiComponent c = Start.Open(Start.Copy("examples/esempio.fgn"));
             csiActionCommand ac = new csiActionCommand(c, null);
@@ -117,7 +117,7 @@ namespace Core.Tests
         [Fact]
         public void ComponentActionsSaveAndAskForTheList()
         {
-            // A11: act_Save (194) writes the model file; act_ShowListEditor (193) sends the list request to the host
+            // act_Save (194) writes the model file; act_ShowListEditor (193) sends the list request to the host
             Start.Program(new appEvnoVoIdraulica());
             string f = Start.Copy("examples/esempio.fgn");
             csiComponent c = Start.Open(f);
@@ -134,7 +134,7 @@ namespace Core.Tests
         [Fact]
         public void LicenceModeIsWrittenAndReadBack()
         {
-            // A12: registerLicenseMode writes HKLM\SOFTWARE\SS2022 Mode, checkRegister reads it (Mono's registry, sandboxed)
+            // registerLicenseMode writes HKLM\SOFTWARE\SS2022 Mode, checkRegister reads it (Mono's registry, sandboxed)
             string reg = Path.Combine(Path.GetTempPath(), "coretests-reg-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", reg);
             Start.Program(new appWeltetiaStudio());
@@ -150,7 +150,7 @@ namespace Core.Tests
         [Fact]
         public void OpeningAModelCountsItsUse()
         {
-            // A13: app.onOpen(ext) at the end of OpenCsiComponent counts the opens of the module
+            // app.onOpen(ext) at the end of OpenCsiComponent counts the opens of the module
             appWeltetiaStudio app = (appWeltetiaStudio)Start.Program(new appWeltetiaStudio());
             csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.hydrocalc"));
             Assert.NotNull(c);

@@ -12,7 +12,7 @@ namespace Core.Tests
         [Fact]
         public void SelfTestWritesTheOutcomeOfTheChecksToTheLog()
         {
-            // A14: execTest opens modules\<app>\models\default.<ext> of each enabled domain with a test\<ext>.test and runs
+            // execTest opens modules\<app>\models\default.<ext> of each enabled domain with a test\<ext>.test and runs
             // testStandard; test\strucalc.test holds 2 snow-load tests (CalcAzioniNeve), 4 checks each, at 0 m of altitude:
             // zone III, normal exposure, flat roof: qsk = 0.60, Ce = 1, qs = 0.8*0.60 = 0.48, half load 0.24;
             // zone II, windswept (Ce 0.9), 45 deg: mu = 0.8*(60-45)/30 = 0.4, qs = 0.4*1.00*0.9 = 0.36; 60 deg: qs2 = 0
@@ -27,7 +27,7 @@ namespace Core.Tests
         [Fact]
         public void ScriptAddsTheObjectsItsLinesDescribe()
         {
-            // B10: "#ADD Type;v1;v2..." -> setData of a new object; a worker's timesheet line takes the worker's hourly cost;
+            // "#ADD Type;v1;v2..." -> setData of a new object; a worker's timesheet line takes the worker's hourly cost;
             // a line naming an unknown worker, an unknown type or not starting with # adds nothing -> "Add(1)"
             Start.Program(new appWeltetiaStudio());
             string f = Start.Copy("modules/WeltetiaStudio/models/default.hydrocalc");
@@ -56,7 +56,7 @@ namespace Core.Tests
         [Fact]
         public void DefaultConfigEnablesOnlyItsOwnModules()
         {
-            // L4: WelteTia Studio's own config (1 = StruCalc) enables the calculators, not the licensed modules
+            // WelteTia Studio's own config (1 = StruCalc) enables the calculators, not the licensed modules
             // (sewers, DTM, timber floors); the road project only in the program's test mode
             csiApp app = Start.Program(new appWeltetiaStudio());
             Assert.True(app.getDomainEnabled("strucalc"));
@@ -71,7 +71,7 @@ namespace Core.Tests
         [Fact]
         public void ObjectCountLimitRefusesANewObject()
         {
-            // L7: the access schema's nMax for channels = 2, the example has 2: insert (act 187) is refused with the limit message;
+            // the access schema's nMax for channels = 2, the example has 2: insert (act 187) is refused with the limit message;
             // nMax = 3 lets one more in
             Start.Program(new appEvnoVoIdraulica());
             csiComponent c = Start.Open(Start.Copy("examples/esempio.fgn"));

@@ -28,7 +28,7 @@ namespace Core.Tests
         [Fact]
         public void SnowLoadForZoneAndAltitude()
         {
-            // F1: altitude from the site node; Zona I - Alpina, a_s=1000 m: qsk = 1.39*(1+(1000/728)^2) = 4.0127 kN/m2,
+            // altitude from the site node; Zona I - Alpina, a_s=1000 m: qsk = 1.39*(1+(1000/728)^2) = 4.0127 kN/m2,
             // normal topography Ce=1, Ct=1, flat roof mu=0.8: qs = 3.2102
             csiComponent c = Library();
             c.checkSingleObj(255).setVar("Altitudine", 1000d);
@@ -48,7 +48,7 @@ namespace Core.Tests
         [Fact]
         public void RectangularRCSectionBendingThroughItsObject()
         {
-            // F4: 30x60, c=3 (defaults), As=10 cm2; C25: fcd=25/1.5*0.85=14.167 MPa, B450: fyd=450/1.15=391.30 MPa
+            // 30x60, c=3 (defaults), As=10 cm2; C25: fcd=25/1.5*0.85=14.167 MPa, B450: fyd=450/1.15=391.30 MPa
             // 0.8*x*b*fcd = As*fyd: x = 39130/(0.8*30*141.67) = 11.51 cm; Mu = 39130*(57-0.4*11.51) = 2,050,270 daNcm = 205.03 kNm
             csiCalcSLURettCAFS s = (csiCalcSLURettCAFS)Calculator(new csiCalcSLURettCAFS(Library()));
             s.fck = 25; s.fyk = 450; s.Es = 210000;

@@ -26,7 +26,7 @@ namespace Core.Tests
         [Fact]
         public void WindPressureOnBuilding()
         {
-            // F2: zone 1 at 0 m: vref = 25 m/s, Tr = 50 years: alfa_r = 1, qb = 0.5*1.25*25^2 = 390.625 N/m2
+            // zone 1 at 0 m: vref = 25 m/s, Tr = 50 years: alfa_r = 1, qb = 0.5*1.25*25^2 = 390.625 N/m2
             // exposure II (kr 0.19, z0 0.05): ce(10) = 0.19^2*ln(200)*(7+ln(200)) = 2.3523; windward wall pe = qb*ce*0.8 = 735.09
             csiCalcAzioniVento v = Calc<csiCalcAzioniVento>(Start.Default("strucalc"), 3273);
             v.Esposizione = "II";
@@ -40,7 +40,7 @@ namespace Core.Tests
         [Fact]
         public void SeismicSpectrumAndStaticForce()
         {
-            // F3: ag = 0.25 g, soil C, Tc* = 0.3 s: Ss = 1.7-0.6*2.2*0.25 = 1.37, Cc = 1.25*0.3^-0.33 = 1.8598,
+            // ag = 0.25 g, soil C, Tc* = 0.3 s: Ss = 1.7-0.6*2.2*0.25 = 1.37, Cc = 1.25*0.3^-0.33 = 1.8598,
             // Tc = 0.558 -> 0.56, Tb = 0.186 -> 0.19, Td = 4*0.25+1.6 = 2.6; H = 10 m: T1 = 0.075*10^0.75 = 0.4218 (Tb<T1<Tc),
             // q = 3*1.05*0.8 = 2.52: Sd = 2.4525*1.37*2.2/2.52 = 2.9333 m/s2; W = 1000 kN: Fh = 2.9333*1000*0.75/9.81 = 224.26 kN
             csiCalcAzioniSisma s = Calc<csiCalcAzioniSisma>(Start.Default("strucalc"), 3275);
@@ -57,7 +57,7 @@ namespace Core.Tests
         [Fact]
         public void RectangularRCSectionShearWithStirrups()
         {
-            // F5: d = 570 mm, stirrups f8/20 2 legs (default: 1.01 cm2), cot(theta) = 1:
+            // d = 570 mm, stirrups f8/20 2 legs (default: 1.01 cm2), cot(theta) = 1:
             // VRsd = 0.9*570*101/200*391.30 = 101.37 kN; VRcd = 0.9*570*300*0.5*14.167*0.5 = 545.06 kN: VRd = 101.37 kN
             csiCalcSLURettCAT s = Section<csiCalcSLURettCAT>(3310);
             s.Aft.area = 10;
@@ -68,7 +68,7 @@ namespace Core.Tests
         [Fact]
         public void RectangularRCSectionServiceStresses()
         {
-            // F6: n = 15, As = 10 cm2, d = 57: x = 5*(-1+sqrt(1+2*30*57/150)) = 19.393 cm, J = 30x^3/3+150(57-x)^2;
+            // n = 15, As = 10 cm2, d = 57: x = 5*(-1+sqrt(1+2*30*57/150)) = 19.393 cm, J = 30x^3/3+150(57-x)^2;
             // M = 100 kNm: sigma_c = M/J*x = 6.80 MPa, sigma_s = 15*M/J*(d-x) = 197.88 MPa
             csiCalcSLERettCAFS s = Section<csiCalcSLERettCAFS>(3309);
             s.Aft.area = 10;
@@ -82,7 +82,7 @@ namespace Core.Tests
         [Fact]
         public void RectangularRCSectionCrackWidth()
         {
-            // F7: 5f16 (10.05 cm2, De 16 mm), bar spacing 4 cm, fctm 2.56 MPa, M = 100 kNm
+            // 5f16 (10.05 cm2, De 16 mm), bar spacing 4 cm, fctm 2.56 MPa, M = 100 kNm
             // uncracked (n 15, tension concrete n1 0.5): xct = 28.198 cm, Ict = 510,083 cm4 = 0.0051008 m4;
             // cracked: sigma_s = 196.95 MPa; at cracking (fctm/1.2/1.2) the steel-level stress 112.32 MPa:
             // eps_m = 196.95/210000*(1-(112.32/196.95)^2) = 0.000633; hc,ef = min(30+7.5*16, (600-193.9)/2) = 150 mm,
@@ -101,7 +101,7 @@ namespace Core.Tests
         [Fact]
         public void TSectionBendingWithNeutralAxisInTheFlange()
         {
-            // F8: flange 60 x 15, web 30, H = 60, As = 20 cm2: 0.8*x*60*14.167 = 20*391.30 -> x = 11.51 cm (0.8x < 15)
+            // flange 60 x 15, web 30, H = 60, As = 20 cm2: 0.8*x*60*14.167 = 20*391.30 -> x = 11.51 cm (0.8x < 15)
             // Mu = 20*3913*(57-0.4*11.51) = 4,100,589 daNcm = 410.06 kNm; M = 300: Ks = 1.37
             csiCalcSLUSezTCAFS s = Section<csiCalcSLUSezTCAFS>(3308);
             s.Base = 60; s.s_ala = 15; s.s_nervatura = 30;
@@ -126,7 +126,7 @@ namespace Core.Tests
         [Fact]
         public void BoredPileBaseCapacityInClay()
         {
-            // F12: clay (phi 0, c 50 kPa, 19 kN/m3) down to the pile tip, D = 600 mm, L = 10 m: Nc = 9, Nq = 1
+            // clay (phi 0, c 50 kPa, 19 kN/m3) down to the pile tip, D = 600 mm, L = 10 m: Nc = 9, Nq = 1
             // Qb,lim = pi*0.6^2/4*(19*10*1 + 9*50) = 0.282743*640 = 180.956 kN; Rck = 180.956/1.7 = 106.44; Rd = 106.44/1.35 = 78.84 kN
             csiComponent c = Start.Default("geocalc");
             Soil(c, 10, 19, 0, 50);
@@ -141,7 +141,7 @@ namespace Core.Tests
         [Fact]
         public void CantileverWallThrustAndSliding()
         {
-            // F10: sand (phi 30, delta 20, 18 kN/m3), vertical back, level ground, static, A1+M1 factors 1; stem 3 x 0.3 m,
+            // sand (phi 30, delta 20, 18 kN/m3), vertical back, level ground, static, A1+M1 factors 1; stem 3 x 0.3 m,
             // footing 0.5 m thick, heel 1.5, toe 0.5: Coulomb ka = sin(120)^2/(sin(70)*(1+sqrt(sin(50)*sin(30)/sin(70)))^2) = 0.29731
             // S = 0.5*ka*18*3.5^2 = 32.779: H = S*cos20 = 30.802, V = S*sin20 = 11.211; wall 22.5+2.3*0.5*25 = 51.25, soil 1.5*3*18 = 81
             // N = 51.25+81+11.211 = 143.461; sliding Rd = N*tan20 = 52.216: k = 52.216/30.802 = 1.695

@@ -19,7 +19,7 @@ namespace Core.Tests
         [Fact]
         public void ShallowFoundationBearingCapacityTerzaghi()
         {
-            // F13: borehole S1, one sand layer from the ground (phi 30, c 0, 18 kN/m3); footing 2 x 2 m at D = 1 m, Terzaghi:
+            // borehole S1, one sand layer from the ground (phi 30, c 0, 18 kN/m3); footing 2 x 2 m at D = 1 m, Terzaghi:
             // Nq = e^(2(3pi/4-phi/2)tan phi)/(2cos^2(45+phi/2)) = 22.456, Ng = 2(Nq+1)tan phi/(1+0.4 sin 4phi) = 20.116
             // qlim = q Nq + 0.5 gamma B Ng sg = 18*22.456 + 0.5*18*2*20.116*0.8 = 693.87 kPa; Rd = 693.87*4/2.3 = 1206.74 kN
             csiComponent c = Start.Default("geocalc");
@@ -39,7 +39,7 @@ namespace Core.Tests
         [Fact]
         public void TieRodMinimumBondLength()
         {
-            // F14: Nt = 1.3*200 + 1.5*100 = 410 kN; bulb Ds = 150*1.2 = 180 mm, sd = min(0.30/1.8, 0.25/1.8)/1.2 = 0.11574 MPa
+            // Nt = 1.3*200 + 1.5*100 = 410 kN; bulb Ds = 150*1.2 = 180 mm, sd = min(0.30/1.8, 0.25/1.8)/1.2 = 0.11574 MPa
             // L1 = 410000/(pi*180*0.11574) = 6.26 m; L2 = 410000/(pi*100*2) = 0.65 m; L3 = 410000/(pi*15.2*4*2) = 1.07 m: Lmin = 6.26 m
             csiComponent c = Start.Default("geocalc");
             Combination(c);
@@ -59,7 +59,7 @@ namespace Core.Tests
         [Fact]
         public void DefaultGeotechnicalCombinationsReplaceTheList()
         {
-            // F25: "Genera combinazioni di default" on the combinations list of a geocalc file clears the list and writes
+            // "Genera combinazioni di default" on the combinations list of a geocalc file clears the list and writes
             // the one NTC 2018 combination of a calculator file: SLU A1+M1+R3 (G1 1.3, G2 1.5, Q 1.5; walls R 1.4, sliding 1.1)
             csiComponent c = Start.Default("geocalc");
             Combination(c);
@@ -77,7 +77,7 @@ namespace Core.Tests
         [Fact]
         public void BoltedGussetJointChecks()
         {
-            // F19: the gusset calculator (no calculator file registers it: added to a library file as a project registers it)
+            // the gusset calculator (no calculator file registers it: added to a library file as a project registers it)
             // N = 100 kN, T = 50 kN on 4 bolts M16 8.8: R = sqrt(25000^2+12500^2) = 27951 N; FvRd = 0.5*800*201.06/1.25 = 64340 N
             // plate 10 mm, holes 17 mm, ftk 360: FvRd = 360*17*10/1.25 = 48960 N; welds 2 x 80 x 10 at 15 deg:
             // to = (100000 sin15 + 50000 cos15)/1600 = 46.36 MPa, tp = (100000 cos15 - 50000 sin15)/1600 = 52.28 MPa, beta1 fyk = 306

@@ -23,7 +23,7 @@ namespace Core.Tests
         [Fact]
         public void ConcreteClassStrengthFromTheTypesArchive()
         {
-            // F9: the picker of the concrete record lists the concrete classes of the shared types archive; the user picks
+            // the picker of the concrete record lists the concrete classes of the shared types archive; the user picks
             // the first (C25/30, ID 1): the class name comes back and Rck is the class's Rck
             csiComponent c = Open("strucalc");
             csiCalcestruzzo k = (csiCalcestruzzo)c.getObject(911, 1);
@@ -49,7 +49,7 @@ namespace Core.Tests
         [Fact]
         public void TimberFloorMainBeamActions()
         {
-            // F15: span 4 m, main beams 12x16 cm at 60 cm, simply supported; self weight G1 = 3.2*0.12*0.16/0.6 = 0.1024 kN/m2
+            // span 4 m, main beams 12x16 cm at 60 cm, simply supported; self weight G1 = 3.2*0.12*0.16/0.6 = 0.1024 kN/m2
             // Q = 1.1*0.1024 + 1.1*1.7 + 1.5*2 = 4.98264 kN/m2, q = 0.6*Q = 2.98958 kN/m; M = qL^2/8 = 5.97917 kNm, T = qL/2 = 5.97917 kN
             csiCalcSolaioLegno s = (csiCalcSolaioLegno)Open("strucalc").getObject(3305, 1);
             s.Luce = 4; s.Base_TP = 12; s.Altezza_TP = 16; s.iTP = 60; s.G2 = 1.7; s.Q1k = 2; s.Vincolo = "Appoggio";
@@ -63,7 +63,7 @@ namespace Core.Tests
         [Fact]
         public void SteelFloorBeamFromTheProfileAndSteelArchive()
         {
-            // F16: IPE 200 (Wpl 220.6 cm3, Avz 14 cm2, 22.4 kg/m) in S275 from the shared archive, span 5 m, beams at 1 m, simply supported
+            // IPE 200 (Wpl 220.6 cm3, Avz 14 cm2, 22.4 kg/m) in S275 from the shared archive, span 5 m, beams at 1 m, simply supported
             // Q = 1.3*0.2 + 1.5*1.7 + 1.5*2 = 5.81 kN/m: Msd = 5.81*25/8 = 18.156 kNm, Mrd = 220.6*275/1.05/1000 = 57.776 kNm
             // Vsd = 5.81*5/2 = 14.525 kN, Vrd = 1400*275/(1.05*sqrt3)/1000 = 211.695 kN
             csiCalcSolaioAcciaio s = (csiCalcSolaioAcciaio)Open("strucalc").getObject(3314, 1);
@@ -81,7 +81,7 @@ namespace Core.Tests
         [Fact]
         public void SteelFloorSectionWithTheSteelPickedFromTheBaseTypes()
         {
-            // F16: a new .solacc opened by the host; the beams' steel picked from the base types archive (S275, Es 210000);
+            // a new .solacc opened by the host; the beams' steel picked from the base types archive (S275, Es 210000);
             // wall | field (IPE 200 every 100 cm, span 6 m, G1 1.5, Qk 2) | wall: q = 1.3*1.5 + 1.5*2 = 4.95 kN/m,
             // M = 4.95*36/8 = 22.28 kNm, T = 4.95*6/2 = 14.85 kN; Mrd = 220.6e3*275/1.05/1e6 = 57.78 kNm,
             // Vrd = 1400*275/(1.05*sqrt3)/1000 = 211.70 kN; deflection under G1 5*1.5*6000^4/(384*210000*1943e4) = 6.20 mm
@@ -151,7 +151,7 @@ namespace Core.Tests
         [Fact]
         public void PileInTwoLayersTakesTheSoilDownToTheTip()
         {
-            // F12 (layer depths): borehole S1, clay 18 kN/m3 from 0 to 4 m (adhesion 20 kPa), clay 19 kN/m3 c 50 kPa from 4 to 14 m
+            // (layer depths): borehole S1, clay 18 kN/m3 from 0 to 4 m (adhesion 20 kPa), clay 19 kN/m3 c 50 kPa from 4 to 14 m
             // (adhesion 40 kPa); D = 600 mm, L = 10 m: at the tip sigma_v = 18*4 + 19*6 = 186, Qb = pi*0.6^2/4*(186 + 9*50) = 179.82 kN
             // shaft (adhesion only) Ql = pi*0.6*(20*4 + 40*6) = 603.19 kN
             csiComponent c = Open("geocalc");
@@ -174,7 +174,7 @@ namespace Core.Tests
         [Fact]
         public void BuriedFlexiblePipeSpangler()
         {
-            // F21: a flexible pipe check added to a calculator file: De 500 mm, wall 20 mm, 25 kN/m3; trench 1 m with vertical
+            // a flexible pipe check added to a calculator file: De 500 mm, wall 20 mm, 25 kN/m3; trench 1 m with vertical
             // walls, cover 2 m, soil 18 kN/m3 phi 30 (Ka = tan^2 30 = 1/3), no water. b = 1 <= 2De and Hr >= 1.5b: narrow trench,
             // Cd = (1-e^(-2Ka(Hr/b)tan30))/(2Ka tan30) = 1.39489: Qst = Cd*18*1*0.5 = 12.554 kN/m
             // d = 0.48, s = 0.02: Gc = 25*pi*0.48*0.02 = 0.75398, Gw = 9.8*pi*0.46^2/4 = 1.62866; H0 = 18*2*0.5*Ka = 6, Ht = 18*0.5^2*Ka/2 = 0.75
@@ -196,7 +196,7 @@ namespace Core.Tests
 
         static csiProgettoMuroSostegno Wall(out csiComponent c)
         {
-            // F11: a .muro project stays behind its licence flag ("Muri di sostegno", off in the default config, no test mode):
+            // a .muro project stays behind its licence flag ("Muri di sostegno", off in the default config, no test mode):
             // the objects of the muro domain are registered as OpenCsiComponent registers them, on a library component named .muro
             Start.Program(new appWeltetiaStudio());
             Assert.Null(Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.strucalc").Replace(".strucalc", ".muro")));
@@ -266,7 +266,7 @@ namespace Core.Tests
         [Fact]
         public void ThrustBlockWeightAndPassiveThrust()
         {
-            // F20: thrust-block files (.blanc) stay behind their licence flag ("Blocchi di ancoraggio"): a block check and its GEO
+            // thrust-block files (.blanc) stay behind their licence flag ("Blocchi di ancoraggio"): a block check and its GEO
             // combination on a library component named .blanc, registered as a project registers them;
             // end cap on a 300 mm pipe, block 2 x 2 m in plan (hi 1, hs 0.5), 0.5 m below and 0.5 m above the pipe, 2 m deep;
             // no concrete chosen: 22 kN/m3. Volume = 2*1*0.5 + 2*0.5*(0.5+0.3) = 1.8 m3, G = 39.6 kN; r = 2 - 1.3 = 0.7 m,
@@ -303,7 +303,7 @@ namespace Core.Tests
         [Fact]
         public void SteelRoofTrussMemberForces()
         {
-            // F18: roof-truss files (.capriata) stay behind their licence flag ("Capriate in acciaio"): the truss objects on a library
+            // roof-truss files (.capriata) stay behind their licence flag ("Capriate in acciaio"): the truss objects on a library
             // component named .capriata, registered as the plane-structure family registers them. Nodes 1 (0,0) pinned, 2 (4,0) roller,
             // 3 (2,2) loaded with Fy = -10 kN; bars IPE 200 1-2, 1-3, 2-3: reactions 5 kN, diagonals N = -5/sin45 = -7.071 kN
             // (compression), tie N = 7.071*cos45 = 5 kN
@@ -344,7 +344,7 @@ namespace Core.Tests
         [Fact]
         public void OpeningInABearingWallStiffness()
         {
-            // F23: openings projects (.apevani) stay behind their licence flag ("Apertura vani"): the project, walls and openings
+            // openings projects (.apevani) stay behind their licence flag ("Apertura vani"): the project, walls and openings
             // on a library component named .apevani, registered as the project registers them. Masonry E 1500, G 500, 30 cm thick,
             // CM = FC = 1: existing wall 5 m x 3 m, one pier: K = G A E L^2/(H^3 G + 1.2 H E L^2) (cm, E/10, G/10)*100
             // = 50*15000*150*500^2/(300^3*50 + 1.2*300*150*500^2)*100 = 189393.9; project wall with a 1 m opening at 2 m

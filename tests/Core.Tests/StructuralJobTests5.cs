@@ -20,7 +20,7 @@ namespace Core.Tests
         [Fact]
         public void LightningRiskR1OfAnOutdoorZone()
         {
-            // F24 "Calcola": NG = 4 /km2 year, isolated structure (CD = 1) 20 x 10 x 10 m, no LPS (Pb = 1), 10 people;
+            // "Calcola": NG = 4 /km2 year, isolated structure (CD = 1) 20 x 10 x 10 m, no LPS (Pb = 1), 10 people;
             // Ad = 20*10 + 6*10*(20+10) + 9*pi*10^2 = 4827.43 m2, Nd = 4*4827.43e-6 = 0.0193097 /year;
             // outdoor zone: 10 people all year (8760 h) on grass (rt = 0.01), no measures (PTA = 1): Pa = 1,
             // LA = 0.01*0.01*10/10*8760/8760 = 1e-4: R1 = Nd*Pa*LA = 1.93097e-6 <= 1e-5 tolerable; R2, R3 none; R4 0 (no animals)
@@ -42,7 +42,7 @@ namespace Core.Tests
         [Fact]
         public void LightningRiskR2OfAnInternalZone()
         {
-            // F24 "Calcola": the structure above (Nd = 0.0193097 /year, Pb = 1) serving 400 users, tolerable R2 1e-3; an internal
+            // "Calcola": the structure above (Nd = 0.0193097 /year, Pb = 1) serving 400 users, tolerable R2 1e-3; an internal
             // zone serving 100 of them, no protection measures (rp = 1), ordinary fire risk (rf = 0.01), gas/water/power service
             // lost (LF = 0.1), no installations: RB = Nd*Pb*rp*rf*LF*100/400 = 0.0193097*0.01*0.1*0.25 = 4.82743e-6 = R2 <= 1e-3
             csiComponent c = Component();

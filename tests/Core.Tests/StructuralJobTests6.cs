@@ -52,7 +52,7 @@ namespace Core.Tests
         [Fact]
         public void OneSpanLCFloorUltimateMoment()
         {
-            // F17 csiSezioneSolaioLC.calculate: section across beam T1 | field F1 | beam T2 (two supports, one span).
+            // csiSezioneSolaioLC.calculate: section across beam T1 | field F1 | beam T2 (two supports, one span).
             // field typology LC20: joists Ht 20 + slab Hc 4 cm, spacing It 50 cm; field outline 500 long (its span is read as cm): L = 5 m, one joist carries
             // 50 cm: G1 = 3 kN/m2 -> 1.5 kN/m, Qk = 2 kN/m2 (cat. A, psi0 0.7) -> 1.0 kN/m, G2 none.
             // ULS: q = 1.3*1.5 + 1.5*(0.7*1.0 + 0.3*1.0) = 3.45 kN/m; simply supported: M = q L^2/8 = 3.45*25/8 = 10.78125 kNm,
@@ -87,7 +87,7 @@ namespace Core.Tests
         [Fact]
         public void TwoSpanLCFloorResistsWithTheFieldsAndSupportsBars()
         {
-            // F17 csiSezioneSolaioLC.calculate hands SolaioLC the bars (FerroCA) linked to each field (bottom) and support (top):
+            // csiSezioneSolaioLC.calculate hands SolaioLC the bars (FerroCA) linked to each field (bottom) and support (top):
             // T1 | F1 (5 m) | T2 | F2 (4 m) | T3, LC20 (H 24 cm, It 50 cm), G1 3, Qk 2; 2f12 along F1 and F2, 2f14 over T2 (-100..+100 cm).
             // Med: span 1 loaded (3.45 kN/m), span 2 1.0 x 1.5: MB = (3.45 x 125 + 1.5 x 64)/72 = 7.32, RA = 8.625 - 7.32/5 = 7.16,
             // M = 7.16^2/(2 x 3.45) = 7.43 kNm at 2.08 m; both loaded: MB = 3.45 x (125 + 64)/72 = 9.06 kNm.

@@ -8,7 +8,7 @@ namespace Core.Tests
         [Fact]
         public void RectangularRCSectionBendingCapacity()
         {
-            // F4, as csiCalcSLURettCAFS.recalc: units daN, cm; SLU(0, 0, M*1e4); read xcl[0], Mu[0]/1e4 (kNm)
+            // as csiCalcSLURettCAFS.recalc: units daN, cm; SLU(0, 0, M*1e4); read xcl[0], Mu[0]/1e4 (kNm)
             // b=30, H=60, c=3 -> d=57; As=10 cm2, fyd=391.3 MPa, fcd=14.17 MPa
             // equilibrium 0.8*x*b*fcd = As*fyd: x = 39130/(0.8*30*141.7) = 11.506 cm (x/d=0.20: steel yielded, full block)
             // Mu = As*fyd*(d-0.4x) = 39130*(57-4.602) = 2,050,316 daN cm = 205.03 kNm
@@ -28,7 +28,7 @@ namespace Core.Tests
         [Fact]
         public void RectangularRCSectionUnderAxialTensionCountsOnlyItsSteel()
         {
-            // F4, pure axial load (Mx = My = 0) in tension, N < 0: the concrete carries none of it, Nu = (As + As') * fyd
+            // pure axial load (Mx = My = 0) in tension, N < 0: the concrete carries none of it, Nu = (As + As') * fyd
             // = (10 + 5) * 3913 = 58695 daN; Ks = Nu / |N| = 58695 / 20000 = 2.935 (with the concrete block it would count 255060 more)
             sezStructCA.Rb_primo = 14.17 * 10;
             sezStructCA.Ra_star = 391.3 * 10;

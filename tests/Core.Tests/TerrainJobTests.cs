@@ -12,7 +12,7 @@ namespace Core.Tests
         [Fact]
         public void ResectionPothenot()
         {
-            // H4, csiCalcPothenot.recalc: A=(-100,100), B=(0,100), C=(100,100) seen from P=(0,0):
+            // csiCalcPothenot.recalc: A=(-100,100), B=(0,100), C=(100,100) seen from P=(0,0):
             // APB = BPC = 45 deg = 50 gon -> P=(0,0)
             csiComponent c = Start.Calculator();
             csiCalcPothenot p = Start.AddObject(c, new csiCalcPothenot(c));
@@ -26,7 +26,7 @@ namespace Core.Tests
         [Fact]
         public void TriangleFromThreeSides()
         {
-            // H5, csiCalcTriangolo.recalc, input "AB,BC,AC" = 3, 4, 5: B = 100 gon (right angle),
+            // csiCalcTriangolo.recalc, input "AB,BC,AC" = 3, 4, 5: B = 100 gon (right angle),
             // cosA = (25+9-16)/30 = 0.6 -> A = 53.130 deg = 59.0334 gon; area = 3*4/2 = 6, perimeter 12
             csiComponent c = Start.Calculator();
             csiCalcTriangolo t = Start.AddObject(c, new csiCalcTriangolo(c));
@@ -42,7 +42,7 @@ namespace Core.Tests
         [Fact]
         public void RoadParametersByCategory()
         {
-            // H7, csiCalcParametriStradali setters: category C -> first setting "Extraurbano C1": speeds 60..100 km/h,
+            // csiCalcParametriStradali setters: category C -> first setting "Extraurbano C1": speeds 60..100 km/h,
             // design speed (60+100)/2 = 80, max gradient 7 %
             csiComponent c = Start.Calculator();
             csiCalcParametriStradali p = Start.AddObject(c, new csiCalcParametriStradali(c));
@@ -55,7 +55,7 @@ namespace Core.Tests
         [Fact]
         public void LatLonToUtm()
         {
-            // H10, csiCalcConversioniGeo.recalc("@calc"): 45 N, 9 E lies on zone 32's central meridian (band T):
+            // csiCalcConversioniGeo.recalc("@calc"): 45 N, 9 E lies on zone 32's central meridian (band T):
             // E = 500000, N = k0 * meridian arc(45 deg) = 0.9996 * 4984944.38 = 4982950.40
             csiComponent c = Start.Calculator();
             csiCalcConversioniGeo g = Start.AddObject(c, new csiCalcConversioniGeo(c));
@@ -70,7 +70,7 @@ namespace Core.Tests
         [Fact]
         public void SexagesimalAngleConverted()
         {
-            // H11, csiCalcConversioniAngoli.recalc: 30°30'45" = 30 + (45/60 + 30)/60 = 30.5125 deg = 33.90278 gon
+            // csiCalcConversioniAngoli.recalc: 30°30'45" = 30 + (45/60 + 30)/60 = 30.5125 deg = 33.90278 gon
             csiComponent c = Start.Calculator();
             csiCalcConversioniAngoli a = Start.AddObject(c, new csiCalcConversioniAngoli(c));
             a.Tipo = "Sessagesimali";
@@ -83,7 +83,7 @@ namespace Core.Tests
         [Fact]
         public void TopographicPolygonOnSurveyedPoints()
         {
-            // H12/H13, csiPoligonaleTopografica.add on surveyed points (csiPuntoTopografico) of a 10 m square:
+            // csiPoligonaleTopografica.add on surveyed points (csiPuntoTopografico) of a 10 m square:
             // the polygon takes the points' names; (5,5) lies inside, (15,5) outside
             csiComponent c = Start.Calculator();
             point3D[] pts = { new point3D(0, 0, 0), new point3D(10, 0, 0), new point3D(10, 10, 0), new point3D(0, 10, 0) };

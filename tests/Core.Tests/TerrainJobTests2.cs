@@ -13,7 +13,7 @@ namespace Core.Tests
         [Fact]
         public void TerrainModelBehindItsFlagThenElevationRange()
         {
-            // H1: the DTM's "Aggiorna" needs the "DTM" licence flag, which the default config doesn't give;
+            // the DTM's "Aggiorna" needs the "DTM" licence flag, which the default config doesn't give;
             // the triangulation itself is drawn by the CAD host (addGroundSurface). After the gate, update reads the
             // surveyed points: 4 points at 101.5, 99.2, 104.0, 100.0 -> Zmin 99.2, Zmax 104.0
             csiComponent c = Start.Default("hydrocalc");
@@ -31,7 +31,7 @@ namespace Core.Tests
         [Fact]
         public void StandardControlPointsAndImportedPoint()
         {
-            // H2: "Crea punti standard" -> P1..P4 on the 1000 m square; the control-point import (E,N,Lat,Lon) adds one point
+            // "Crea punti standard" -> P1..P4 on the 1000 m square; the control-point import (E,N,Lat,Lon) adds one point
             // for each line of 4 values (comment and short lines skipped), so the model no longer has the 4 corners
             csiComponent c = Start.Default("hydrocalc");
             csiGeoreferenziazione g = (csiGeoreferenziazione)c.checkSingleObj(257);
@@ -52,7 +52,7 @@ namespace Core.Tests
         [Fact]
         public void VerticalAlignmentSplitKeepsTheGradeLine()
         {
-            // H8: on a road model (test mode), the vertical element 0-200 m of axis S1 from 100 m at +2 %: "Dividi" asks for the
+            // on a road model (test mode), the vertical element 0-200 m of axis S1 from 100 m at +2 %: "Dividi" asks for the
             // chainage (the host answers the proposed half, 100) -> 0-100 and 100-200 from 100 + 100*2/100 = 102;
             // the design level at 150 m = 102 + 50*2/100 = 103
             Start.Program(new appWeltetiaStudio(), true);

@@ -11,7 +11,7 @@ namespace Core.Tests
         [Fact]
         public void FillAreasOfTwoSectionsThenVolumeByAverageEndAreas()
         {
-            // H9: road S1 (0,0)-(200,0) on flat ground at 100 (no surveyed points), grade line from 101 at +1 %;
+            // road S1 (0,0)-(200,0) on flat ground at 100 (no surveyed points), grade line from 101 at +1 %;
             // section type T1: 7 m lane, 45 deg side slopes. "Ricalcola aree" at 0 m: fill 1 m -> (7+9)/2*1 = 8 m2;
             // at 100 m: fill 2 m -> (7+11)/2*2 = 18 m2. The stretch between them (L 100 m): Vriporto = (8+18)/2*100 = 1300 m3, Vscavo 0
             Start.Program(new appWeltetiaStudio(), true);
@@ -50,7 +50,7 @@ namespace Core.Tests
         [Fact]
         public void OpenedModelTakesItsGroundLevelsFromItsOwnPoints()
         {
-            // H13: rete.fgn with a Territorio, saved and opened again after another terrain was in use: on load the territory
+            // rete.fgn with a Territorio, saved and opened again after another terrain was in use: on load the territory
             // collects the model's points P1 (0,0,10), P2 (50,0,9.5), so the nearest level at (49,0) is 9.5
             csiComponent c = Start.Rete();
             Start.AddObjectOnce(c, new csiTerritorio(c));

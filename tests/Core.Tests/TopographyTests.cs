@@ -8,7 +8,7 @@ namespace Core.Tests
         [Fact]
         public void ClothoidEndPointAndShift()
         {
-            // H6, as csiCalcClotoide.recalc: new Clotoide(A, R), calc(10), read P.x, P.y, DR
+            // as csiCalcClotoide.recalc: new Clotoide(A, R), calc(10), read P.x, P.y, DR
             // A=100, R=100: L=A^2/R=100, tau=L^2/(2A^2)=0.5
             // X = A*sqrt(2tau)*(1 - tau^2/10 + tau^4/216) = 97.529
             // Y = A*sqrt(2tau)*(tau/3 - tau^3/42 + tau^5/1320) = 16.371
@@ -23,7 +23,7 @@ namespace Core.Tests
         [Fact]
         public void ForwardIntersection()
         {
-            // H4, as csiCalcIntersezioneInAvanti: Topo.calcIntersezioneInAvanti(A, B, BAP, ABP) in gon
+            // as csiCalcIntersezioneInAvanti: Topo.calcIntersezioneInAvanti(A, B, BAP, ABP) in gon
             // A=(0,0), B=(100,0), both angles 50 gon (45 deg): right isosceles triangle below AB -> P=(50,-50)
             tPoint p = Topo.calcIntersezioneInAvanti(new tPoint(0, 0), new tPoint(100, 0), new tAngle(50), new tAngle(50));
             Assert.Equal(50, p.E(), 6);

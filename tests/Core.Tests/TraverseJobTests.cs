@@ -8,7 +8,7 @@ namespace Core.Tests
         [Fact]
         public void TraverseClosedOnKnownPoints()
         {
-            // H3, csiCalcPoligonale.recalc (action 99) -> Topo.calcPoligonaleApertaVincolata, gon, bearings from north clockwise
+            // csiCalcPoligonale.recalc (action 99) -> Topo.calcPoligonaleApertaVincolata, gon, bearings from north clockwise
             // A(0,-100) P1(0,0) V1(100,0) V2(100,100) Pn(200,100) B(150,50); true bearings 0, 100, 0, 100, 250
             // readings (clockwise back->fore = next - prev + 200): 300 100 300 350, the first read 0.004 too much; sides 100 100 100, the first read 100.06
             // bearings 0+α-200: 100.004 0.004 100.004 250.004; known Pn->B = atan2(-50,-50) = -150 -> ea = 400.004 mod 400 = 0.004
@@ -56,7 +56,7 @@ namespace Core.Tests
         [Fact]
         public void LateralIntersectionAndTrilaterationOffTheAxis()
         {
-            // H4 lateral: A(1000,2000) B(1300,2100), 40 gon at A, 90 at P: AB 316.228 at 79.517 gon, angle at B 70 gon,
+            // lateral: A(1000,2000) B(1300,2100), 40 gon at A, 90 at P: AB 316.228 at 79.517 gon, angle at B 70 gon,
             // AP = 316.228*sin(70)/sin(90) = 285.273 at 119.517 gon -> P(1271.97, 1913.91)
             csiComponent c = Start.Calculator();
             csiCalcIntersezioneLaterale l = Start.AddObject(c, new csiCalcIntersezioneLaterale(c));
@@ -64,7 +64,7 @@ namespace Core.Tests
             Assert.True(l.recalc(""));
             Assert.Equal(1271.97, l.EstP, 2);
             Assert.Equal(1913.91, l.NordP, 2);
-            // H5 trilateration: A(10,20) B(70,100), AB = 100 along 53.13 deg, AP 60, BP 80: angle at A 53.13 deg to the right -> P(70,20)
+            // trilateration: A(10,20) B(70,100), AB = 100 along 53.13 deg, AP 60, BP 80: angle at A 53.13 deg to the right -> P(70,20)
             csiCalcTrilaterazione t = Start.AddObject(c, new csiCalcTrilaterazione(c));
             t.EstA = 10; t.NordA = 20; t.EstB = 70; t.NordB = 100; t.AP = 60; t.BP = 80;
             Assert.True(t.recalc(""));
