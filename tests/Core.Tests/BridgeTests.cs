@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 5: the command bridge. A job's request (csiActionCommand) reaches the component's handler with what the
+    // the command bridge. A job's request (csiActionCommand) reaches the component's handler with what the
     // handler needs, and the job uses the answer the handler gives under the key the code reads.
     public class BridgeTests
     {

@@ -36,7 +36,7 @@ namespace Core.Tests
         [Fact]
         public void UnitCommercialSurfaceFromItsRooms()
         {
-            // issue 26: unit U1 (ornament coefficient 0.3 entered) with Soggiorno 24, Camera 16, Bagno 6, Balcone 10 m2, each surface
+            // unit U1 (ornament coefficient 0.3 entered) with Soggiorno 24, Camera 16, Bagno 6, Balcone 10 m2, each surface
             // entered (data changed: the room's SupComm). The unit's "Commerciale", as its editor asks it (calc):
             // main 24 + 16 and secondary 6 at 1, ornament 10 x 0.3, walls 0 -> 49
             csiComponent c = Model(92, Start.Copy("modules/WeltetiaStudio/models/default.costr"));
@@ -59,7 +59,7 @@ namespace Core.Tests
         [Fact]
         public void UnitCommercialSurfaceAfterItsCoefficientChanges()
         {
-            // issue 32: unit U2 (240000, ornament 0.35, service 0.25), eight rooms; Terrazzo turned into a Balcone (its SupComm at 0.35),
+            // unit U2 (240000, ornament 0.35, service 0.25), eight rooms; Terrazzo turned into a Balcone (its SupComm at 0.35),
             // then the ornament coefficient set to 0.5: "Aggiorna vani e superfici" recomputes the rooms at the unit's coefficients:
             // main 28 + 12 + 14 = 54, secondary 7 + 5 = 12, ornament (8 + 6) x 0.5 = 7, service 10 x 0.25 = 2.5 -> 75.5 (not 73.4);
             // 240000 / 75.5 = 3178.81
@@ -84,14 +84,14 @@ namespace Core.Tests
         [Fact]
         public void CondominiumBuildingsAndThousandths()
         {
-            // issue 27: a new condominium adds PalazzinaA and PalazzinaB on a lot of four vertices: each gets its .costr (copy of
+            // a new condominium adds PalazzinaA and PalazzinaB on a lot of four vertices: each gets its .costr (copy of
             // EdsDIR\models\default.costr) and a Modelli row; with a fence (explored in the Costruzioni domain) and a reference in each
             // building, makeElements and makeReferences give both.
             // "Calcola" (table A, room coefficients): U1 Camera 30 m2 and Balcone 25 m2, U2 Cantina 10 m2, each with the code's
             // use coefficient (Camera 1, Balcone 0.6, Cantina 0.5) as CoeffGlobale (a full condominium skips the check that sets it):
             // virtual areas 30, 15, 5 of 50 -> 600, 300, 100 thousandths
             csiMultiComponent c = (csiMultiComponent)Model(91, Start.Copy("modules/WeltetiaStudio/models/default.condo"));
-            // issue 32: PalazzinaB on its own lot; each saved building keeps its lot in its territory (the template's), relative to
+            // PalazzinaB on its own lot; each saved building keeps its lot in its territory (the template's), relative to
             // its first vertex: A (100,200) (120,200) (120,215) (100,215) -> (0,0) (20,0) (20,15) (0,15);
             // B (130,200) (155,200) (155,218) (130,218) -> (0,0) (25,0) (25,18) (0,18)
             foreach (var (b, x0, y0, w, h) in new[] { ("PalazzinaA", 100.0, 200.0, 20.0, 15.0), ("PalazzinaB", 130.0, 200.0, 25.0, 18.0) })

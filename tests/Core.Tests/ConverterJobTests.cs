@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family C: import/export converters, through the components and their objects as the program joins them
+    // import/export converters, through the components and their objects as the program joins them
     public class ConverterJobTests
     {
         // a model of a domain the program opens only in its test mode (EvnoVo Idraulica: getDomainTest)
@@ -40,7 +40,7 @@ namespace Core.Tests
         public void ComputoToExcelRunsCmp2XlsWithTheHelperKey()
         {
             // exportComputo2Excel starts bin\Cmp2Xls.exe with the key, the model file and the target (no wait):
-            // the workbook gets its sheets; 004's csiPannelloComputo passes the placeholder, which the tool refuses (no file)
+            // the workbook gets its sheets; csiPannelloComputo passes the placeholder, which the tool refuses (no file)
             Environment.SetEnvironmentVariable("MONO_PATH", Path.Combine(Start.Root, "bin")); // Mono: the tool's libraries beside it
             csiComponent c = Start.Fgn("examples/rete.fgn");
             string refused = Path.Combine(Start.Dir(c), "refused.xlsx");

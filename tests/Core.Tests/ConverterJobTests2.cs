@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family C (second part): import/export converters, through the components and their objects as the program joins them
+    // second part: import/export converters, through the components and their objects as the program joins them
     public class ConverterJobTests2
     {
         // a component as OpenCsiComponent builds it, for a domain the default licence does not enable

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family I (schedule), K (labels) and J (view references) on the host's CAD view, which is not here:
+    // schedule, labels and view references on the host's CAD view, which is not here:
     // ReportJobTests2.RecordingView records the calls and answers the view's object (getCsiObject)
     public class DrawingJobTests
     {

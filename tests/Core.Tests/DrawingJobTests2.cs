@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family K on the host's CAD view, which is not here: ReportJobTests2.RecordingView records the calls
+    // drawing on the host's CAD view, which is not here: ReportJobTests2.RecordingView records the calls
     public class DrawingJobTests2
     {
         // act 188/179 asks the host to draw an object (DRAW with its type, ID and drawmode); the host calls its draw with its view

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family H9 (earthworks), the sewer branch: a profile stretch between two vertices of a collector of examples/rete.fgn
+    // earthworks, the sewer branch: a profile stretch between two vertices of a collector of examples/rete.fgn
     public class EarthworksJobTests
     {
         [Fact]

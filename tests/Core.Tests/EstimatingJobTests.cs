@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family I: estimating, tenders and practice management, through the objects as the program joins them
+    // estimating, tenders and practice management, through the objects as the program joins them
     public class EstimatingJobTests
     {
         // the sewer model as OpenCsiComponent builds it (without the tree-view configuration): component by module, objects, Load
@@ -58,7 +58,7 @@ namespace Core.Tests
         [Fact]
         public void ProfessionalFeeObjectForDesignPhase()
         {
-            // through the calculator object: 1,000,000 of residential works (E.06, G = 0.95), QbII01 (Q = 0.23)
+            // the fee through the calculator object: 1,000,000 of residential works (E.06, G = 0.95), QbII01 (Q = 0.23)
             // CP = 1e6 * (0.03 + 10/1e6^0.4) * 0.95 * 0.23 = 15,253.6
             csiComponent c = Start.Calculator(Start.Record);
             csiCalcCompensoDM17 f = Start.AddObjectOnce(c, new csiCalcCompensoDM17(c));

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family I (second part): estimating, tenders and practice management, through the objects as the program joins them
+    // second part: estimating, tenders and practice management, through the objects as the program joins them
     public class EstimatingJobTests2
     {
         [Fact]

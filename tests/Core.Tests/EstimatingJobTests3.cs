@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family I (third part): tenders, accounting, invoicing, site records, POS, valuation, thousandths, activities, configurations.
+    // third part: tenders, accounting, invoicing, site records, POS, valuation, thousandths, activities, configurations.
     // The objects live in library files (code 0) whose types the component has no case for: the component is made with the
     // steps OpenCsiComponent takes once a domain is enabled, edsApp included (it builds those types).
     public class EstimatingJobTests3

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family I (fourth part): site records, POS, valuation, thousandths, configurations. The objects live in library files
+    // fourth part: site records, POS, valuation, thousandths, configurations. The objects live in library files
     // (code 0): the component is made with the steps OpenCsiComponent takes once a domain is enabled, edsApp included;
     // the test is the host: it runs the processes the program hands it and answers yes.
     public class EstimatingJobTests4

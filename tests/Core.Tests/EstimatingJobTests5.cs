@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family I (fifth part): VAT settlement, sales invoice collection, safety-plan print. The objects live in library files
+    // fifth part: VAT settlement, sales invoice collection, safety-plan print. The objects live in library files
     // (code 0): the component is made with the steps OpenCsiComponent takes once a domain is enabled, edsApp included;
     // the test is the host: it takes the print processes, answers yes and picks Selected from a list.
     public class EstimatingJobTests5

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family C: the exchange tools the core starts from bin\ (Cmp2Xpwe, Xpwe2Cmp, Def2Xls) with the helper key
+    // the exchange tools the core starts from bin\ (Cmp2Xpwe, Xpwe2Cmp, Def2Xls) with the helper key
     public class ExchangeToolJobTests
     {
         // a tool the core does not wait for: its file, once written

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family E: hydrology and hydraulics calculators, on the hydraulic calculator file (.hydrocalc, a library file that
+    // hydrology and hydraulics calculators, on the hydraulic calculator file (.hydrocalc, a library file that
     // appWeltetiaStudio's own config opens) as the host opens it; the calculator objects are registered on the component
     // and added through it as the program adds a new object, then run through their commands (ExecuteAction).
     public class HydrologyJobTests

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family E (second part): hydrology and hydraulics calculators on the hydraulic calculator file (.hydrocalc) as the host
+    // second part: hydrology and hydraulics calculators on the hydraulic calculator file (.hydrocalc) as the host
     // opens it; each object is registered on the component and added through it as the program adds a new object, then run
     // through its commands (ExecuteAction: 99 = data changed -> recalc, or the command's title).
     public class HydrologyJobTests2
@@ -101,7 +101,7 @@ namespace Core.Tests
             Assert.Equal(2.77795, o.V, 4);
             Assert.Equal(50, o.getVarD("Gr"), 6);
 
-            // "Scala di Deflusso - Tabella" / E9: one data row each 0.1 m up to the top; E9 recalc of a row (h = 0.5)
+            // "Scala di Deflusso - Tabella": one data row each 0.1 m up to the top; the recalc of a row (h = 0.5)
             // gives the same flow and velocity (its Q from the table, V from the section)
             Assert.True(Start.Run(o, "Scala di Deflusso - Tabella"));
             Assert.Equal(10, c.getDataCount(3196));

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family E (third part): statistical estimation, inflow/outflow graphs, pressure main and pump curve through their objects
+    // third part: statistical estimation, inflow/outflow graphs, pressure main and pump curve through their objects
     public class HydrologyJobTests3
     {
         static csiTipologia Typology(csiComponent c, string nome, string categoria, string parametri, string forma = "Circolare cava;0.11;10")

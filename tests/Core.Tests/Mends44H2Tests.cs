@@ -135,7 +135,7 @@ namespace Core.Tests
         [Fact]
         public void ChlorinationContactTankUsesItsOwnHeight()
         {
-            // plant (NetworkJobTests3): chlorination contact tank 1.8 m high by default, mixing tank 1.5 m: Q 20 mc/h,
+            // treatment plant (as NetworkJobTests3): chlorination contact tank 1.8 m high by default, mixing tank 1.5 m: Q 20 mc/h,
             // 20 min -> Vc 6.667 mc, Sc = 6.667 / 1.8 = 3.7037 mq (not / 1.5); the mixing height stays 1.5
             Start.Program(new appEvnoVoIdraulica(), true);
             csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.depura"), true);

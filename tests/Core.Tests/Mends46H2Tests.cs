@@ -21,7 +21,7 @@ namespace Core.Tests
         [Fact]
         public void FeeCountsVerificationServicesAndFollowsANewCategory()
         {
-            // calculator: a verification service (QdI01) adds its share Q * 100 to the fee percentage (not Q);
+            // fee calculator: a verification service (QdI01) adds its share Q * 100 to the fee percentage (not Q);
             // then the category changes to STRUTTURE (A): destination, work and its grade follow the new category
             csiComponent c = Start.Calculator(Start.Record);
             csiCalcCompensoDM17 f = Start.AddObjectOnce(c, new csiCalcCompensoDM17(c));

@@ -14,7 +14,7 @@ namespace Core.Tests
         [Fact]
         public void SwmmConduitVertexMoveKeepsItsVertices()
         {
-            // with vertices: C1 (J1 (0, 0) -> J2 (50, 0)) bends through (20, 5) and (30, 5); imported, the conduit keeps the two
+            // SWMM import with vertices: C1 (J1 (0, 0) -> J2 (50, 0)) bends through (20, 5) and (30, 5); imported, the conduit keeps the two
             // vertices as the file gives them; moving vertex 2 (20, 5) by 1 m (100 drawing units) in x keeps 4 points: the vertex
             // at (21, 5), stored in file units
             Start.Program(new appEvnoVoIdraulica(), true);

@@ -57,7 +57,7 @@ namespace Core.Tests
         [Fact]
         public void FeeComplexityGradeOfAnUrbanPlanningWork()
         {
-            // calculator, territory and urbanism: U.03 (planning instruments) has grade 1.00 in table Z-1
+            // fee calculator, territory and urbanism: U.03 (planning instruments) has grade 1.00 in table Z-1
             // (the table had one grade too many, so U.03 read the 0.95 of U.02)
             csiComponent c = Start.Calculator(Start.Record);
             csiCalcCompensoDM17 f = Start.AddObjectOnce(c, new csiCalcCompensoDM17(c));

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // LandXML export of the sewer network; C9 BIM manager commands
+    // LandXML export of the sewer network; BIM manager commands
     public class ModelExchangeJobTests
     {
         [Fact]

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family B: model files, data lists and configuration, on a model opened as the host opens it
+    // model files, data lists and configuration, on a model opened as the host opens it
     public class ModelFileTests
     {
         static csiObject AddCanale(csiComponent c, string nome)

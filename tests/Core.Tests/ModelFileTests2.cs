@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family B (second part): settings, views, lists, standard files, parameters, clipboard; C8 LandXML
+    // second part: settings, views, lists, standard files, parameters, clipboard; LandXML
     public class ModelFileTests2
     {
         static csiComponent Calc()

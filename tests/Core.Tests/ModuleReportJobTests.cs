@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family J4, the module reports whose templates ship with this job (output/<model ext>/object.Template.<n>.docx and
+    // the module reports whose templates ship under output/ (output/<model ext>/object.Template.<n>.docx and
     // their parts): the objects live in library files (code 0) made with the steps OpenCsiComponent takes once a domain is
     // enabled; the test is the host: it keeps the print processes, runs the others and answers yes. Each report is asked
     // as a command asks it (act 166 "Object.Title", act 184 print object) and read back from the document it writes.

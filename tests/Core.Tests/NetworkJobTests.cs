@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family D: networks, analysis and simulation, through the components and their objects as the program joins them
+    // networks, analysis and simulation, through the components and their objects as the program joins them
     public class NetworkJobTests
     {
         // water model: ACQ.1 is a licence feature the default config does not enable (the gate stays);

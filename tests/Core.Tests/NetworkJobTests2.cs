@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family D (second part): networks, analysis and simulation, through the components and their objects
+    // second part: networks, analysis and simulation, through the components and their objects
     public class NetworkJobTests2
     {
         // the model's pipe typology PE110: section 110 x 10 mm, Gauckler-Strickler Ks = 90

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family D (third part): networks, analysis and simulation, through the components and their objects
+    // third part: networks, analysis and simulation, through the components and their objects
     public class NetworkJobTests3
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family D (fourth part) and H9: drainage network, water-surface profile, simulation player, real-time hub,
+    // fourth part: drainage network, water-surface profile, simulation player, real-time hub,
     // road-network analysis, earthworks
     public class NetworkJobTests4
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family D (fifth part): water-network shift, road file load, new treatment plant, configuration comparison
+    // fifth part: water-network shift, road file load, new treatment plant, configuration comparison
     public class NetworkJobTests5
     {
         [Fact]

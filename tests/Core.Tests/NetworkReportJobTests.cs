@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family J4 (module reports) on the drainage network (.def, templates in output/def) and on the Lombardy invariance
+    // module reports on the drainage network (.def, templates in output/def) and on the Lombardy invariance
     // check (.invarianza, templates in output/invarianza): the test is the host, it runs the print processes it is handed
     // and answers yes; each report is asked by act 166 ("Object.Title", view mode) and then printed again editable (docx)
     public class NetworkReportJobTests
@@ -48,7 +48,7 @@ namespace Core.Tests
         [Fact]
         public void DrainageNetworkCalculationReport()
         {
-            // "ReteDeflusso.Relazione di calcolo" (index 1) after the rational calculation of one channel (as D3: Q = 0.5 mc/s,
+            // "ReteDeflusso.Relazione di calcolo" (index 1) after the rational calculation of one channel (as NetworkJobTests4.DrainageNetworkRationalFlowUnderConstantIntensity: Q = 0.5 mc/s,
             // h = 0.37565 m): the default run (Razionale, Giandotti, Gauckler-Strickler, rain law "monomia ad un tratto") merges
             // LeggePioggia1.docx into LeggePioggia.docx, copies Metodo3a.docx and formulaResistenza1.docx, includes the three in
             // object.Template.1.docx and fills its table of channels: <model>.Relazione di calcolo.pdf beside the model
@@ -94,7 +94,7 @@ namespace Core.Tests
         public void DrainageNetworkRainLawReport()
         {
             // "ReteDeflusso.Relazione legge di pioggia" (index 5): the rain law of station S from two years of annual maxima,
-            // the second three times the first (as E1): growth factor for K2 = 20 years Kt2 = 1.93219, merged into
+            // the second three times the first (as HydrologyJobTests2.RainLawGrowthFactorsFromAnnualMaxima): growth factor for K2 = 20 years Kt2 = 1.93219, merged into
             // object.Template.5.docx with the law as default object: <model>.Relazione legge di pioggia.pdf
             csiComponent c = Start.New("modules/WeltetiaStudio/models/default.def");
             c.handleCommand = Host;

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family G: building-services plants. The plant modules (.thermo, .gasflux, .meteor, .elektrico, .idrosan, .reflux, .camini)
+    // building-services plants. The plant modules (.thermo, .gasflux, .meteor, .elektrico, .idrosan, .reflux, .camini)
     // stay behind their licence flags (appWeltetiaStudio's own config enables none of them, and no test mode opens them):
     // the tests start after the gate, on a component created as the task manager creates it, with the plant objects
     // registered and added through the component as the program does.

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family G (second part): plant calculators on a component created behind the modules' licence gate (see PlantJobTests)
+    // second part: plant calculators on a component created behind the modules' licence gate (see PlantJobTests)
     public class PlantJobTests2
     {
         [Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family G (third part): the plants on a component created behind the modules' licence gate (.thermo, .idrosan, ... stay
+    // third part: the plants on a component created behind the modules' licence gate (.thermo, .idrosan, ... stay
     // behind their flags) with the steps OpenCsiComponent takes once a domain is enabled, edsApp included (it builds the types
     // the component has no case for); the test is the host: it runs the processes the program hands it and answers yes.
     public class PlantJobTests3

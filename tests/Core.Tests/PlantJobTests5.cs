@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family G (fifth part): the radiant panel on a component created behind the modules' licence gate, as PlantJobTests3 sets it up
+    // fifth part: the radiant panel on a component created behind the modules' licence gate, as PlantJobTests3 sets it up
     // (edsApp builds the types the component has no case for; the test is the host and runs the processes it is handed).
     public class PlantJobTests5
     {

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family J4: the calculation reports of the water network, thrust blocks and plants, chosen by index (act 166 "Obj.Title"):
+    // the calculation reports of the water network, thrust blocks and plants, chosen by index (act 166 "Obj.Title"):
     // printDocument hands the host the print process with output/<model ext>/object.Template.<n>.docx; the test is the host
     // (as ReportJobTests2): it keeps the print process, runs the calculate processes and answers yes, then runs the print
     // process in edit mode (the docx) and reads the merged document.

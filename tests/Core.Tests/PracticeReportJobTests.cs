@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family J4 for the practice modules (valuation, tenders, accounting): the objects live in library files
+    // module reports for the practice modules (valuation, tenders, accounting): the objects live in library files
     // (code 0), made with the steps OpenCsiComponent takes once a domain is enabled, edsApp included; the test is the host:
     // it runs the print processes the program hands it and answers yes.
     public class PracticeReportJobTests

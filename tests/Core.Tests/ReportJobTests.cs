@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // families J (reports and printing) and K (drawing and views), on examples/rete.fgn opened as the host opens it:
+    // reports and printing, drawing and views, on examples/rete.fgn opened as the host opens it:
     // pozzetti F1 (Ispezione, salto 0) and F2 (Salto, salto 0.5). The templates are the ones shipped under output/.
     public class ReportJobTests
     {

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // families J (reports) and K (drawing), second part, on a heating plant model (.thermo): the module stays behind its
+    // reports and drawing, second part, on a heating plant model (.thermo): the module stays behind its
     // licence flag, the test begins behind the gate with the steps OpenCsiComponent takes (edsApp included) and is the host:
     // it runs the processes the program hands it, answers yes and keeps the document requests.
     public class ReportJobTests2

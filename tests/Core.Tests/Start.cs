@@ -7,7 +7,7 @@ using Xunit;
 namespace Core.Tests
 {
     /// <summary>
-    /// Starts the program for a test as a host does it (005 csiList: init + load):
+    /// Starts the program for a test as a host does it (csiList: init + load):
     /// EdsDIR = the install folder (the repository root), csiTaskManager.app with its own code,
     /// loadDomains(""), then csiTaskManager.OpenCsiComponent on a copy of a model file.
     /// The licence checks stay as they are: the app keeps the config its constructor gives it

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family A: start-up, hosting and dispatch, through csiTaskManager as a host joins it
+    // start-up, hosting and dispatch, through csiTaskManager as a host joins it
     public class StartTests
     {
         [Fact]

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family A (self-test), B10 (script import) and the licence checks the jobs rest on (§L), as a host joins them
+    // self-test, script import and the licence checks, as a host joins them
     public class StartTests2
     {
         [Fact]

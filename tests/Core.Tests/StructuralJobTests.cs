@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family F: structural calculators through their objects, as a calculator model (a library component) holds them
+    // structural calculators through their objects, as a calculator model (a library component) holds them
     public class StructuralJobTests
     {
         // a calculator model: the library component, the calculator registered (as the projects do) and created once (checkSingleObj)

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family F: structural and geotechnical calculators, on the calculator files (.strucalc, .geocalc: library files whose
+    // structural and geotechnical calculators, on the calculator files (.strucalc, .geocalc: library files whose
     // domain registers the calculators, created once on open) opened as the host opens them; the calculator is the
     // component's object, run as the property grid runs it (data changed: action 99)
     public class StructuralJobTests2

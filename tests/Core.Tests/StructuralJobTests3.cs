@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family F (F13-F25): geotechnical and structural calculators and projects, on the files the host opens
+    // geotechnical and structural calculators and projects, on the files the host opens
     // (.geocalc: the library domain registers its calculators and the GEO combinations), run as the property grid runs them
     public class StructuralJobTests3
     {

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family F (F9, F11, F15-F18, F20-F23): materials, floors, walls and pipes, on the files the host opens (.strucalc, .geocalc:
+    // materials, floors, walls and pipes, on the files the host opens (.strucalc, .geocalc:
     // library domains registering their calculators; the strucalc reads the shared types archive, seeded from etc\ at start)
     public class StructuralJobTests4
     {
@@ -211,7 +211,7 @@ namespace Core.Tests
             foreach (csiConfigObject cfg in csiTaskManager.getDomainApplicationConfigObjs(0, "muro", 1))
                 if (cfg.bCheckSingle)
                     c.checkSingleObj(c.getCsiTypeByName(cfg.typename));
-            // the wall of F10 (stem 3 x 0.3 m, footing 0.5 m, heel 1.5, toe 0.5; sand phi 30, delta 20, 18 kN/m3), default combinations,
+            // the wall of StructuralJobTests2.CantileverWallThrustAndSliding (stem 3 x 0.3 m, footing 0.5 m, heel 1.5, toe 0.5; sand phi 30, delta 20, 18 kN/m3), default combinations,
             // reinforcement generated: "Statica2" (sliding, SLU_A1_M1_R3: G1 1.3 unfavourable, 1.0 favourable, gamma_R 1.1)
             // ka = 0.29731, H = 1.3*30.802 = 40.043, N = 51.25 + 81 + 11.211 = 143.461: k = 143.461*tan20/1.1/40.043 = 1.1855
             csiCombinazioneCaricoGEO g = (csiCombinazioneCaricoGEO)c.getObject(140);

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family F (F17, F24): lightning-risk files (.fulm) stay behind their licence flag: the tests start after the gate, on a
+    // lightning-risk files (.fulm) stay behind their licence flag: the tests start after the gate, on a
     // component created as the task manager creates it, the objects registered and added through the component
     public class StructuralJobTests5
     {

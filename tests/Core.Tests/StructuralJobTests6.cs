@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family F (F17): the RC floor (.solai stays behind its licence flag): the test starts after the gate, on a component created
+    // the RC floor (.solai stays behind its licence flag): the test starts after the gate, on a component created
     // as the task manager creates it (edsApp builds the types the component has no case for), the model added through the component
     public class StructuralJobTests6
     {

@@ -4,9 +4,9 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family H: topography, terrain and roads, through the calculator and territory objects as the program joins them:
+    // topography, terrain and roads, through the calculator and territory objects as the program joins them:
     // a calculator file's component (createDomainByFile + registerObjects), objects added through it, data changed = action 99.
-    // TopographyTests already covers the clothoid engine (H6) and the forward intersection (H4).
+    // TopographyTests already covers the clothoid engine and the forward intersection.
     public class TerrainJobTests
     {
         [Fact]

@@ -6,8 +6,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family H (terrain model, georeferencing, road project) on a model opened as the host opens it.
-    // TerrainJobTests covers the calculators (H4, H5, H7, H10, H11) and the topographic polygon (H12/H13).
+    // terrain model, georeferencing, road project, on a model opened as the host opens it.
+    // TerrainJobTests covers the calculators and the topographic polygon.
     public class TerrainJobTests2
     {
         [Fact]

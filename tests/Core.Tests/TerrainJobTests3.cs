@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // family H9 (earthworks) on a road model opened in test mode, as TerrainJobTests2 does for H8.
+    // earthworks on a road model opened in test mode, as TerrainJobTests2 opens it for the vertical alignment.
     public class TerrainJobTests3
     {
         [Fact]

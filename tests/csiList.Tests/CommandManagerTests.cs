@@ -7,9 +7,9 @@ using Xunit;
 
 namespace csiList.Tests
 {
-    // issue 5: the WinForms handler csiList sets (edsForms.edsCommandManager.handleCommand) runs the process a job hands it
-    // issue 19: a view command of a row in the list window (frmDataGridEditor) goes to that handler as a list request
-    // issue 34: a property edited in the row's properties dialog is sent to the object as action 99 with the property's name
+    // the WinForms handler csiList sets (edsForms.edsCommandManager.handleCommand) runs the process a job hands it
+    // a view command of a row in the list window (frmDataGridEditor) goes to that handler as a list request
+    // a property edited in the row's properties dialog is sent to the object as action 99 with the property's name
     public class CommandManagerTests
     {
         static readonly string Root = FindRoot();

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace csiList.Tests
 {
-    // issue 12: bin\csiList.exe <SS|EI> <model> <ot_type> starts the core (loadDomains, OpenCsiComponent) and shows the list
+    // bin\csiList.exe <SS|EI> <model> <ot_type> starts the core (loadDomains, OpenCsiComponent) and shows the list
     public class CsiListTests
     {
         static readonly string Root = FindRoot();

@@ -10,11 +10,11 @@ using Xunit;
 namespace pririZo.Tests
 {
     /// <summary>
-    /// 002's conversion jobs (Xls) on the models of the repository (examples/rete.fgn, examples/rete.acq), as its windows call them.
+    /// pririZo's conversion jobs (Xls) on the models of the repository (examples/rete.fgn, examples/rete.acq), as its windows call them.
     /// </summary>
     public class XlsTests
     {
-        // 002's start, once (a second loadDomains would add the archives again); the install folder here is the repository,
+        // pririZo's start, once (a second loadDomains would add the archives again); the install folder here is the repository,
         // not the parent of the test's bin folder
         static XlsTests()
         {
