@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 46, helper h7: the gravest of the mended faults that a run shows, on plain input
-    public class Mends46H7Tests
+    // the gravest of the mended faults that a run shows, on plain input
+    public class DetentionSimulationAndSteelFloorTests
     {
         [Fact]
         public void DetentionBasinInflowStopsAtItsDuration()

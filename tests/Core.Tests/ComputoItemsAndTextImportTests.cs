@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 42, helper h1: faults that a run shows in the built core, on the models of the repository
-    public class MendsH1Tests
+    // faults that a run shows in the built core, on the models of the repository
+    public class ComputoItemsAndTextImportTests
     {
         [Fact]
         public void GenerateItemsFromProfileStretchesByFillVolume()

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    public class MendsH7Tests
+    public class InvarianceTraverseAndBoxTests
     {
         [Fact]
         public void InvarianceCheckFailsWhenTheRunoffExceedsTheTank()

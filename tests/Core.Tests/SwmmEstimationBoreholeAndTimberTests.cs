@@ -7,9 +7,9 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 42, helper h4: the gravest of the mended faults that a run shows (SWMM link vertices, statistical estimation,
+    // the gravest of the mended faults that a run shows (SWMM link vertices, statistical estimation,
     // borehole layers, timber floor kmod)
-    public class MendsH4Tests
+    public class SwmmEstimationBoreholeAndTimberTests
     {
         [Fact]
         public void SwmmConduitVertexMoveKeepsItsVertices()

@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 46, helper h5: the gravest of the mended faults that a run shows, on plain input
-    public class Mends46H5Tests
+    // the gravest of the mended faults that a run shows, on plain input
+    public class BeamsInflowsPumpsAndAnglesTests
     {
         static csiCalcSchemi Beam(csiComponent c, string schema, bool sbalzoSx, double q, double f)
         {

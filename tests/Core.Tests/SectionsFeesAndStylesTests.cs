@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 46, helper h2: faults that a run shows in the built core
-    public class Mends46H2Tests
+    // faults that a run shows in the built core
+    public class SectionsFeesAndStylesTests
     {
         [Fact]
         public void TSectionIdealAreaCountsBothSteels()

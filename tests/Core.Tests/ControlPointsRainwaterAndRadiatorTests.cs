@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 42, helper h2: the gravest faults of the batch that a run shows, each on plain input
-    public class MendsH2Tests
+    // the gravest faults that a run shows, each on plain input
+    public class ControlPointsRainwaterAndRadiatorTests
     {
         static point3D[] Rect(double x, double y) { return new[] { new point3D(0, 0, 0), new point3D(x, 0, 0), new point3D(x, y, 0), new point3D(0, y, 0) }; }
 

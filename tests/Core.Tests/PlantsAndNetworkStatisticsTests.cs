@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 44, helper h5: the gravest of the mended faults that a run shows, on plain input
-    public class Mends44H5Tests
+    // the gravest of the mended faults that a run shows, on plain input
+    public class PlantsAndNetworkStatisticsTests
     {
         [Fact]
         public void RiserLocalLossIsInKPa()

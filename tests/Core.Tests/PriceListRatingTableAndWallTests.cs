@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 46, helper h8: faults that a run shows in the built core
-    public class Mends46H8Tests
+    // faults that a run shows in the built core
+    public class PriceListRatingTableAndWallTests
     {
         [Fact]
         public void PriceListCsvExportReadsBackIntoAnotherModel()

@@ -4,8 +4,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 44, helper h3: the gravest of the mended faults that a run shows, on plain input
-    public class Mends44H3Tests
+    // the gravest of the mended faults that a run shows, on plain input
+    public class UnitConverterHeadLossAndTimberBeamTests
     {
         [Fact]
         public void EnergyAndVolumeConversionsOfTheUnitConverter()

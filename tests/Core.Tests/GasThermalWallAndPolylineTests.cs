@@ -6,8 +6,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 42, batch h8: the gravest faults of the built twins, on plain input
-    public class MendsH8Tests
+    // the gravest faults of the built twins, on plain input
+    public class GasThermalWallAndPolylineTests
     {
         [Fact]
         public void GasRiserInAProjectWithNoFloorsLeavesTheUsersPressure()

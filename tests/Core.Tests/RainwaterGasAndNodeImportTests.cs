@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 44, helper h7: the gravest of the mended faults that a run shows, on plain input
-    public class Mends44H7Tests
+    // the gravest of the mended faults that a run shows, on plain input
+    public class RainwaterGasAndNodeImportTests
     {
         [Fact]
         public void RainwaterManholeTakesCollectorAndDownpipeFlowsInLitres()

@@ -5,9 +5,9 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 44, helper h4: the gravest of the mended faults that a run shows (statistics over 30 values, thousandths tables,
+    // the gravest of the mended faults that a run shows (statistics over 30 values, thousandths tables,
     // road design values, thermal zone, registry import, valuation height coefficient)
-    public class Mends44H4Tests
+    public class StatisticsThousandthsAndRoadTests
     {
         [Fact]
         public void CharacteristicValueWithMoreThanThirtyValues()

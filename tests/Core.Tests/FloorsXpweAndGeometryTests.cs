@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 46, helper h4: faults that a run shows in the built core
-    public class Mends46H4Tests
+    // faults that a run shows in the built core
+    public class FloorsXpweAndGeometryTests
     {
         [Fact]
         public void LCFloorCrackLimitsFollowTheReinforcementSensitivity()

@@ -6,8 +6,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 42, helper h5: the gravest of the mended faults that a run shows, on plain input
-    public class MendsH5Tests
+    // the gravest of the mended faults that a run shows, on plain input
+    public class TankSwmmPriceListAndFeeTests
     {
         [Fact]
         public void StorageTankOutletFlowFollowsTorricelli()

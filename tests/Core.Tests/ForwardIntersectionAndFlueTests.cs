@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Core.Tests
 {
-    public class MendsH6Tests
+    public class ForwardIntersectionAndFlueTests
     {
         [Fact]
         public void ForwardIntersectionOnANorthSouthBase()

@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 44, helper h8: the gravest faults of the group's mends that a run shows, on plain input
-    public class Mends44H8Tests
+    // the gravest faults that a run shows, on plain input
+    public class ProgressivesScoresAndSiteRecordsTests
     {
         // a library file (code 0) as EstimatingJobTests4 makes it: the site records and tender scores live there
         static csiComponent Library()

@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 46, helper h3: faults that a run shows in the built core
-    public class Mends46H3Tests
+    // faults that a run shows in the built core
+    public class LightningThermalAndTreatmentTests
     {
         static string TempFile(string name)
         {

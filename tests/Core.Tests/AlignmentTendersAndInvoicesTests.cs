@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 44, helper h6: faults that a run shows in the built core, on the models of the repository
-    public class Mends44H6Tests
+    // faults that a run shows in the built core, on the models of the repository
+    public class AlignmentTendersAndInvoicesTests
     {
         static csiComponent Model(string model)
         {

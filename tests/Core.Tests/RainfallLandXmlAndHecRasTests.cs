@@ -10,8 +10,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 44, helper h2: the gravest faults of the group that a run shows, each on plain input
-    public class Mends44H2Tests
+    // the gravest faults that a run shows, each on plain input
+    public class RainfallLandXmlAndHecRasTests
     {
         static string TempFile(string name)
         {

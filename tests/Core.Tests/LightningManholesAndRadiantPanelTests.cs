@@ -5,8 +5,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 46, helper h6: faults that a run shows in the built core
-    public class Mends46H6Tests
+    // faults that a run shows in the built core
+    public class LightningManholesAndRadiantPanelTests
     {
         [Fact]
         public void LightningInternalSystemUsesTheWithstandVoltageValueAndItsRow()

@@ -6,8 +6,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 42, helper h3: the gravest of the mended faults that a run shows, on plain input
-    public class MendsH3Tests
+    // the gravest of the mended faults that a run shows, on plain input
+    public class IncomeEstimateAndNodeImportTests
     {
         static csiComponent Component(string ext)
         {

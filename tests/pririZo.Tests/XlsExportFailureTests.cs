@@ -8,12 +8,12 @@ using Xunit;
 namespace pririZo.Tests
 {
     /// <summary>
-    /// issue 42, helper h1: 002's sewer export (Xls.exportFgn) when it fails half-way, as its window calls it.
+    /// pririZo's sewer export (Xls.exportFgn) when it fails half-way, as its window calls it.
     /// </summary>
-    public class MendsH1Tests
+    public class XlsExportFailureTests
     {
-        // 002's start, once: XlsTests' (a second AppStart.init would add the archives again)
-        static MendsH1Tests()
+        // pririZo's start, once: XlsTests' (a second AppStart.init would add the archives again)
+        static XlsExportFailureTests()
         {
             System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(XlsTests).TypeHandle);
         }

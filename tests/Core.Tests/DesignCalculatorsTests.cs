@@ -7,8 +7,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 44, helper h1: faults that a run shows in the built core
-    public class Mends44H1Tests
+    // faults that a run shows in the built core
+    public class DesignCalculatorsTests
     {
         static csiComponent Building()
         {

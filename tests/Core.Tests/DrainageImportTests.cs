@@ -8,8 +8,8 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // issue 46, helper h1: faults that a run shows (event import, draining-area import, SWMM links to a divider)
-    public class Mends46H1Tests
+    // faults that a run shows (event import, draining-area import, SWMM links to a divider)
+    public class DrainageImportTests
     {
         [Fact]
         public void EventImportWarnsOnBadRowsAndGoesOn()
