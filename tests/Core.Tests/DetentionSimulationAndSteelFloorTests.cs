@@ -33,7 +33,7 @@ namespace Core.Tests
             csiComponent c = Start.Library(Start.Host);
             csiTipo t = Start.Add(c, new csiTipo(c));
             t.Nome = "S275"; t.Categoria = "Acciai";
-            string file = Path.Combine(Path.GetTempPath(), "mends46h7-" + Guid.NewGuid().ToString("N") + ".csv");
+            string file = Path.Combine(Path.GetTempPath(), "detentionsimulation-" + Guid.NewGuid().ToString("N") + ".csv");
             Assert.True(t.saveExternalData(file, ""));
             Assert.Equal(new[] { "EDS-Tipi: Nome;Categoria", "S275;Acciai" }, File.ReadAllLines(file));
             File.Delete(file);

@@ -11,7 +11,7 @@ namespace Core.Tests
     {
         static csiComponent Component(string ext)
         {
-            return Start.Library(Host, Path.Combine(Path.GetTempPath(), "mendsh3" + ext));
+            return Start.Library(Host, Path.Combine(Path.GetTempPath(), "incomeestimate" + ext));
         }
 
         static Dictionary<string, string> Host(csiActionCommand a)
@@ -50,7 +50,7 @@ namespace Core.Tests
             // the real nodes; only N1 (0,0) and N2 (4,0) come in, and the file is closed afterwards
             csiComponent c = Component(".capriata");
             Start.Register(c, new csiNodoStruttura(c), new csiCaricoNodoStruttura(c));
-            string file = Path.Combine(Path.GetTempPath(), "mendsh3_nodi.csv");
+            string file = Path.Combine(Path.GetTempPath(), "incomeestimate_nodi.csv");
             File.WriteAllText(file, "Nome;X;Y;TipoVincolo\nN1;0;0;11\nN2;4;0;01\n");
             Assert.True(csiComponent.loadExternalData(c, 3234, file));
             csiObject[] nodi = c.getObjects(3234);

@@ -15,7 +15,7 @@ namespace Core.Tests
     {
         static string TempFile(string name)
         {
-            string dir = Path.Combine(Path.GetTempPath(), "mends44h2");
+            string dir = Path.Combine(Path.GetTempPath(), "rainfalllandxml");
             Directory.CreateDirectory(dir);
             return Path.Combine(dir, name);
         }

@@ -17,7 +17,7 @@ namespace Core.Tests
             // "Verifica" as RainwaterPlantFlowsToTheFinalManhole: hp 72 mm/h, 0.02 l/s per m2; P1 (100 m2) -> PZ1 -> K1 -> PZ2,
             // P2 (50 m2) straight into PZ2, PZ2 -> K2 -> PZ3 (the outlet): K1 carries 2 l/s (0.002 m3/s), so PZ2 takes 2 + 1 = 3 l/s
             csiComponent c = Start.Library(Start.Host);
-            c.FileName = Path.Combine(Path.GetTempPath(), "mends44h7.meteor");
+            c.FileName = Path.Combine(Path.GetTempPath(), "rainwatergas.meteor");
             csiImpiantoScaricoAcqueMeteoriche imp = Start.Add(c, new csiImpiantoScaricoAcqueMeteoriche(c));
             imp.hp = 72; imp.C = 1; imp.Cr = 1; imp.GradoRiempPluviali = "0.33"; imp.GradoRiempCollettori = "0.70";
             csiPozzettoFogna pz1 = Start.Add(c, new csiPozzettoFogna(c)), pz2 = Start.Add(c, new csiPozzettoFogna(c)), pz3 = Start.Add(c, new csiPozzettoFogna(c));
@@ -39,9 +39,9 @@ namespace Core.Tests
         {
             // node import (Nome;X;Y;TipoVincolo) of a file with dot decimals, on a machine with the Italian culture:
             // N2 lies at 4.5, 1.25 (not 45, 125)
-            csiComponent c = Start.Library(Start.Host, Path.Combine(Path.GetTempPath(), "mends44h7.capriata"));
+            csiComponent c = Start.Library(Start.Host, Path.Combine(Path.GetTempPath(), "rainwatergas.capriata"));
             Start.Register(c, new csiNodoStruttura(c), new csiCaricoNodoStruttura(c));
-            string file = Path.Combine(Path.GetTempPath(), "mends44h7_nodi.csv");
+            string file = Path.Combine(Path.GetTempPath(), "rainwatergas_nodi.csv");
             File.WriteAllText(file, "Nome;X;Y;TipoVincolo\nN1;0;0;11\nN2;4.5;1.25;01\n");
             CultureInfo old = Thread.CurrentThread.CurrentCulture;
             try
