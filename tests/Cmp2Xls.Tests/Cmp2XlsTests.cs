@@ -11,7 +11,7 @@ namespace Cmp2Xls.Tests
 {
     public class Cmp2XlsTests
     {
-        // The key the core passes as first argument (003 csiComponent.2.cs:386).
+        // The key the core passes as first argument (csiComponent.exportComputo2Excel).
         const string Key = "_240364";
 
         static string Run(params string[] args)
