@@ -874,8 +874,8 @@ namespace selbeZa
             String prevLayerName = mode.cadView.changeLayer(objectName());
 
             csiRifInfo rif = null;
-            if (objRif.GetType().Name.Equals("zenlelixTerritorio") || objRif.GetType().Name.Equals("zenlelixEdificio")
-                || objRif.GetType().Name.Equals("zenlelixImpiantoScaricoAcqueMeteoriche"))
+            if (objRif.GetType().Name.Equals("csiTerritorio") || objRif.GetType().Name.Equals("csiEdificio")
+                || objRif.GetType().Name.Equals("csiImpiantoScaricoAcqueMeteoriche"))
             {
                 csiPiano p = csiPiano.getLastPiano(component);
                 rif = getRif(p);
@@ -884,7 +884,7 @@ namespace selbeZa
             else
             {
                 rif = getRif(objRif);
-                if (objRif.GetType().Name.Equals("zenlelixPiano"))
+                if (objRif.GetType().Name.Equals("csiPiano"))
                 {
                     piano = (csiPiano)component.getObject(400, "Nome", Piano);
                     if (!Equals(piano, null))
