@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using selbeZa.core;
-using complex = csiParameter.ParametersList;
 
 namespace selbeZa {
     public class ferroCA : point2D {
@@ -103,7 +102,7 @@ namespace selbeZa {
     public class sezStructCA:sezStruct {
         public List<ferroCA> Ferri;
         public Polygon VerticiR;
-        public static complex Cls, Acciaio;
+        public static csiParameter.ParametersList Cls, Acciaio;
         public static double Ea = 2.1e+06;
         public static double Ra_star = 3826.0;
         public static double Rb_primo = 110.0;
@@ -142,7 +141,7 @@ namespace selbeZa {
             this.Ferri = sez.Ferri.ToList<ferroCA>();
         }
 
-        public static void AssegnaMateriali(complex Cls, complex Acciaio) {
+        public static void AssegnaMateriali(csiParameter.ParametersList Cls, csiParameter.ParametersList Acciaio) {
             sezStructCA.Cls = Cls; sezStructCA.Acciaio = Acciaio;
             sezStructCA.Ea = 2.1e+06; sezStructCA.Ra_star = 3826.0;
             sezStructCA.Rb_primo = 110.0; sezStructCA.sluKs = 1.5;
