@@ -52,7 +52,7 @@ namespace selbeZa
         public override void init()
         {
             // Assegna i dati del territorio
-            territorio = (csiTerritorio)component.getObject(113, 1);
+            territorio = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
             coords = loadCoords(0);
             component.setDefault(this);
 
@@ -477,7 +477,7 @@ namespace selbeZa
         {
             if (varname.Equals("Costruttore"))
             {
-                csiAnagrafica ana = (csiAnagrafica)csiActionCommand.SelectByListEditor(this.component.getCmpBase("anagrafica"), this, "Seleziona da lista anagrafica", 100, "", true, this.component.getCmpArchivio("anagrafica"),false);
+                csiAnagrafica ana = (csiAnagrafica)csiActionCommand.SelectByListEditor(this.component.getCmpBase("anagrafica"), this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", true, this.component.getCmpArchivio("anagrafica"),false);
                 if (!object.Equals(ana,(object)null))
                     return ana.Nominativo;
                 else
@@ -542,10 +542,10 @@ namespace selbeZa
         {
             DataSet ds = component.getDataSet(csiType());
             DataTable tab255 = component.getDataTable(255);
-            DataTable tab113 = component.getDataTable(113);
+            DataTable tab113 = component.getDataTable(csiTerritorio.CSI_TYPE);
             DataTable tab408 = component.getDataTable(408);
             DataTable tab114 = component.getDataTable(114);
-            DataTable tab523 = component.getDataTable(523);
+            DataTable tab523 = component.getDataTable(csiPuntoTopografico.CSI_TYPE);
             DataTable tab406 = component.getDataTable(406);
             DataTable tab400 = component.getDataTable(400);
             DataTable tab544 = component.getDataTable(544);
@@ -1305,7 +1305,7 @@ namespace selbeZa
         public override void draw(csiDrawMode mode)
         {
             if (object.Equals(this.territorio, null))
-                territorio = (csiTerritorio)component.getObject(113, 1);
+                territorio = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
             
             csiObject parent = component.getDrawObject(mode.cadView);
             Boolean _territorioDrawing = (parent.csiType()==this.csiType());

@@ -155,7 +155,7 @@ namespace selbeZa
                 }
                 if (a[8] == 0) a[2] = 0;
             }
-            csiObject[] pozzetti = getObjects(143);
+            csiObject[] pozzetti = getObjects(csiEntities.csiPozzettoAcquedotto);
             if (pozzetti != null)
             {
                 foreach (csiObject p in pozzetti)
@@ -193,7 +193,7 @@ namespace selbeZa
             clearMessages();
             if (getDataCount(124) == 0)
                 addCheckMessage("Non sono presenti condotte");
-            if (getDataCount(143, "Funzione", "presa") == 0)
+            if (getDataCount(csiEntities.csiPozzettoAcquedotto, "Funzione", "presa") == 0)
                 addCheckMessage("Non sono presenti pozzetti di presa");
             for (int i = 1; i <= getDataCount(124); i++)
             {
@@ -218,7 +218,7 @@ namespace selbeZa
             if (object.Equals(link, null) || link.Equals("") || link.Equals("(non assegnato)")) return false;
             string[] a = link.Split('.');
             if (a.Length != 2 || !a[0].Equals("PozzettoAcquedotto")) return false;
-            return getDataCount(143, "Nome", a[1]) > 0;
+            return getDataCount(csiEntities.csiPozzettoAcquedotto, "Nome", a[1]) > 0;
         }
 
         /// <summary>
@@ -238,7 +238,7 @@ namespace selbeZa
             addMessage("Formula di resistenza: " + formula);
             sezIdr.TipoFormulaPR tipoFormula = AcqNet.getTipoFormula(formula);
 
-            csiObject[] pozzetti = getObjects(143);
+            csiObject[] pozzetti = getObjects(csiEntities.csiPozzettoAcquedotto);
             csiObject[] condotte = getObjects(124);
             if (pozzetti == null || pozzetti.Length == 0 || condotte == null || condotte.Length == 0)
             {

@@ -189,7 +189,7 @@ namespace selbeZa
         }
         public override StringBuilder childrenToJson(StringBuilder strJson)
         {
-            strJson = component.childrenToJson(strJson, "Pozzetti", 143, "", "");
+            strJson = component.childrenToJson(strJson, "Pozzetti", csiEntities.csiPozzettoAcquedotto, "", "");
             strJson = component.childrenToJson(strJson, "Condotte", 124, "", "");
             return strJson;
         }
@@ -487,7 +487,7 @@ namespace selbeZa
             {
                 if (sCommand.Equals("Pozzetto di presa"))
                 {
-                    csiPozzettoAcquedotto pozzetto = (csiPozzettoAcquedotto)component.getObject(143, "ID", param2.ToString());
+                    csiPozzettoAcquedotto pozzetto = (csiPozzettoAcquedotto)component.getObject(csiEntities.csiPozzettoAcquedotto, "ID", param2.ToString());
                     if (!object.Equals(pozzetto, null))
                     {
                         pozzetto.Nome = component.getNextName(pozzetto.csiType(), "P");

@@ -25,7 +25,7 @@ namespace selbeZa
     public override void init()
     {
       base.init();
-      territorio = (csiTerritorio)component.getObject(113, 1);
+      territorio = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
     }
     public override string objectName() { return "AllacciamentoAcquedotto"; }
     public override string objectListName() { return "Allacciamenti"; }
@@ -151,7 +151,7 @@ namespace selbeZa
     public override string find(Object sender, string varname, string value)
     {
       if (varname.Equals("Pozzetto"))
-        return component.selectPropertyValueByList(csiType(), varname, 143, 143);
+        return component.selectPropertyValueByList(csiType(), varname, csiEntities.csiPozzettoAcquedotto, csiEntities.csiPozzettoAcquedotto);
       else
         return value;
     }

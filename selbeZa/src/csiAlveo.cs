@@ -1036,7 +1036,7 @@ namespace selbeZa
 
                 if (calc != null)
                 {
-                    csiObject tempTcCalc = component.getObject(3122, 1);
+                    csiObject tempTcCalc = component.getObject(ListCsi.csiLeggePioggia, 1);
                     if (tempTcCalc != null)
                     {
                         calc.setVar("a", tempTcCalc.getVarD("a"));

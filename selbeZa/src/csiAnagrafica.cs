@@ -63,7 +63,7 @@ namespace selbeZa
             iCCIAA = new InfoIscrizione(this, "CCIAA");
             iAlboArt = new InfoIscrizione(this, "AlboArtigiani");
             // Caricamento array di descrizioni categoria anagrafica
-            System.Data.DataTable dt = component.getDataTable(120); // Tabella delle categorie anagrafiche
+            System.Data.DataTable dt = component.getDataTable((int)csiTypes.CSI_CATEGORIA_ANAGRAFICA); // Tabella delle categorie anagrafiche
             if (dt != null)
             {
                 _ListofCategorie = new string[dt.Rows.Count];

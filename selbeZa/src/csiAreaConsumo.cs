@@ -234,7 +234,7 @@ namespace selbeZa
         {
             List<string> l = new List<string>();
             l.Add("(non assegnato)");
-            csiObject[] arc = component.getObjects(143);
+            csiObject[] arc = component.getObjects(csiEntities.csiPozzettoAcquedotto);
 
             if (!Equals(arc, null))
             {

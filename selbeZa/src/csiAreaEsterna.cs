@@ -39,9 +39,9 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            territorio = (csiTerritorio)component.getObject(113, 1);
+            territorio = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
             coords = loadCoords(0);
-            System.Data.DataTable dtab = component.getDataTable(116);
+            System.Data.DataTable dtab = component.getDataTable(csiPozzettoFogna.__OT_POZZETTO_FOGNA);
             if (dtab != null)
             {
                 _ListofRecapiti = new string[dtab.Rows.Count + 1];
@@ -319,7 +319,7 @@ namespace selbeZa
         public override System.Collections.Generic.List<csiObjectEvent> getListener()
         {
             List<csiObjectEvent> l = base.getListener();
-            l.Add(new csiObjectEvent(event_type.changeProperty, this.csiType(), 116, "Nome"));
+            l.Add(new csiObjectEvent(event_type.changeProperty, this.csiType(), csiPozzettoFogna.__OT_POZZETTO_FOGNA, "Nome"));
             return l;
         }
         public override void onEvent(csiObjectEvent objEvent)

@@ -121,7 +121,7 @@ namespace selbeZa
 
 		public override csiObject getMainObject()
 		{
-			return this.getObject(113, 1);
+			return this.getObject(csiTerritorio.CSI_TYPE, 1);
 		}
 
 		public override String getStatusInfo()

@@ -50,7 +50,7 @@ namespace selbeZa
                 //nodi
                 if( nsel > 0)
                 {
-                    csiObject[] P = component.getSelectionObjects("c$", 523);
+                    csiObject[] P = component.getSelectionObjects("c$", csiPuntoTopografico.CSI_TYPE);
                     if(Equals(P,null)==false && P.Length>0)
                     {
                         if( P[0].csiType() == 523 )
@@ -201,19 +201,19 @@ namespace selbeZa
             string callerView = component.getCommandKey(getCommands(), action);
             if (callerView.Equals("Aggiorna"))
             {
-                csiPuntoTopografico P = (csiPuntoTopografico)component.getObject(523, "Nome", NomeA);
+                csiPuntoTopografico P = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeA);
                 if(Equals(P,null)==false)
                 {
                     EstA = P.X;
                     NordA = P.Y;
                 }
-                P = (csiPuntoTopografico)component.getObject(523, "Nome", NomeB);
+                P = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeB);
                 if (Equals(P, null) == false)
                 {
                     EstB = P.X;
                     NordB = P.Y;
                 }
-                P = (csiPuntoTopografico)component.getObject(523, "Nome", NomeC);
+                P = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeC);
                 if (Equals(P, null) == false)
                 {
                     EstC = P.X;
@@ -225,7 +225,7 @@ namespace selbeZa
                 IEdsCADView cadview = component.getAssociateCADView(csiType());
                 if (Equals(cadview, null) == false)
                 {
-                    csiPuntoTopografico A = (csiPuntoTopografico)component.getObject(523, "Nome", NomeA);
+                    csiPuntoTopografico A = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeA);
                     if (Equals(A, null))
                     {
                         A = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA));
@@ -236,7 +236,7 @@ namespace selbeZa
                         A.X = EstA;
                         A.Y = NordA;
                     }
-                    csiPuntoTopografico B = (csiPuntoTopografico)component.getObject(523, "Nome", NomeB);
+                    csiPuntoTopografico B = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeB);
                     if (Equals(B, null))
                     {
                         B = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB));
@@ -247,7 +247,7 @@ namespace selbeZa
                         B.X = EstB;
                         B.Y = NordB;
                     }
-                    csiPuntoTopografico C = (csiPuntoTopografico)component.getObject(523, "Nome", NomeC);
+                    csiPuntoTopografico C = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeC);
                     if (Equals(C, null))
                     {
                         C = csiPuntoTopografico.add(component, "", new point3D(EstC, NordC));

@@ -221,7 +221,7 @@ namespace selbeZa
             }
             else if (key.StartsWith("Disegna"))
             {
-                csiElementoTracciato elem = (csiElementoTracciato)component.getObject(198, "ID", "1");
+                csiElementoTracciato elem = (csiElementoTracciato)component.getObject(csiObjectType.ElementoTracciato, "ID", "1");
                 if (elem != null)
                 {
                     elem.Tipo = "Clotoide";
@@ -231,7 +231,7 @@ namespace selbeZa
                     elem.setVar("yC", Yo);
                     elem.setVar("alfaC", alfa);
 
-                    csiActionCommand.ShowCAD(component, this, 198, 1, 0);
+                    csiActionCommand.ShowCAD(component, this, csiObjectType.ElementoTracciato, 1, 0);
                 }
                 return true;
             }          

@@ -140,7 +140,7 @@ namespace selbeZa
           if (varname.Equals("Intestatario") || varname.Equals("Cliente"))
           {
             csiAnagrafica a = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"), this, "Seleziona da lista anagrafica",
-                                                                                 100, "", true, component.getCmpArchivio("anagrafica"), false);
+                                                                                 (int)csiTypes.CSI_ANAGRAFICA, "", true, component.getCmpArchivio("anagrafica"), false);
             if (!Object.Equals(a, null))
               return a.Nominativo;
             else
@@ -190,12 +190,12 @@ namespace selbeZa
 
         private csiAnagrafica getIntestatario()
         {
-          return (csiAnagrafica)component.getObject(100, "Nominativo", Intestatario);
+          return (csiAnagrafica)component.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", Intestatario);
         }
 
         private csiAnagrafica getCliente()
         {
-          return (csiAnagrafica)component.getObject(100, "Nominativo", Cliente);
+          return (csiAnagrafica)component.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", Cliente);
         }
 
 
@@ -386,7 +386,7 @@ namespace selbeZa
               return "";
             else
             {
-              csiAnagrafica a = (csiAnagrafica)component.getObject(100, "Nominativo", Cliente);
+              csiAnagrafica a = (csiAnagrafica)component.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", Cliente);
               if (Object.Equals(a, null))
                 return "";
               else
@@ -407,7 +407,7 @@ namespace selbeZa
               return "";
             else
             {
-              csiAnagrafica a = (csiAnagrafica)component.getObject(100, "Nominativo", Cliente);
+              csiAnagrafica a = (csiAnagrafica)component.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", Cliente);
               if (Object.Equals(a, null))
                 return "";
               else
@@ -428,7 +428,7 @@ namespace selbeZa
               return "";
             else
             {
-              csiAnagrafica a = (csiAnagrafica)component.getObject(100, "Nominativo", Cliente);
+              csiAnagrafica a = (csiAnagrafica)component.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", Cliente);
               if (Object.Equals(a, null))
                 return "";
               else
@@ -449,7 +449,7 @@ namespace selbeZa
               return "";
             else
             {
-              csiAnagrafica a = (csiAnagrafica)component.getObject(100, "Nominativo", Cliente);
+              csiAnagrafica a = (csiAnagrafica)component.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", Cliente);
               if (Object.Equals(a, null))
                 return "";
               else

@@ -30,7 +30,7 @@ namespace selbeZa
                 int nSel = component.getCountSelection("c$");
                 if (nSel > 0)
                 {
-                    csiObject[] obj = component.getSelectionObjects("c$", 523);
+                    csiObject[] obj = component.getSelectionObjects("c$", csiPuntoTopografico.CSI_TYPE);
                     if (!object.Equals(obj, null))
                     {
                         if (obj.Length > 0 && obj[0].csiType() == 523)
@@ -210,7 +210,7 @@ namespace selbeZa
         public override void Draw(IEdsCADView cadView)
         {
             if (object.Equals(cadView, null)) return;
-            csiPuntoTopografico PA = (csiPuntoTopografico)component.getObject(523, "Nome", NomeA);
+            csiPuntoTopografico PA = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeA);
             if (object.Equals(PA, null))
             {
                 PA = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
@@ -221,7 +221,7 @@ namespace selbeZa
                 PA.X = EstA;
                 PA.Y = NordA;
             }
-            csiPuntoTopografico PB = (csiPuntoTopografico)component.getObject(523, "Nome", NomeB);
+            csiPuntoTopografico PB = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeB);
             if (object.Equals(PB, null))
             {
                 PB = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
@@ -232,7 +232,7 @@ namespace selbeZa
                 PB.X = EstB;
                 PB.Y = NordB;
             }
-            csiPuntoTopografico PP = (csiPuntoTopografico)component.getObject(523, "Nome", NomeP);
+            csiPuntoTopografico PP = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeP);
             if (object.Equals(PP, null))
             {
                 PP = csiPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
@@ -243,7 +243,7 @@ namespace selbeZa
                 PP.X = EstP;
                 PP.Y = NordP;
             }
-            csiPuntoTopografico PQ = (csiPuntoTopografico)component.getObject(523, "Nome", NomeQ);
+            csiPuntoTopografico PQ = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeQ);
             if (object.Equals(PQ, null))
             {
                 PQ = csiPuntoTopografico.add(component, "", new point3D(EstQ, NordQ, 0));

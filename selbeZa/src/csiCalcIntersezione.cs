@@ -29,7 +29,7 @@ namespace selbeZa
                 int nSel = component.getCountSelection("c$");
                 if (nSel > 0)
                 {
-                    csiObject[] obj = component.getSelectionObjects("c$", 523);
+                    csiObject[] obj = component.getSelectionObjects("c$", csiPuntoTopografico.CSI_TYPE);
                     if (!object.Equals(obj, null))
                     {
                         if (obj.Length > 0 && !object.Equals(obj[0],null) && obj[0].csiType() == 523)
@@ -238,13 +238,13 @@ namespace selbeZa
             if (key.Equals("Aggiorna"))
             {
                 // aggiornamento punti da component
-                csiPuntoTopografico obj = (csiPuntoTopografico)component.getObject(523, "Nome", NomeA);
+                csiPuntoTopografico obj = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeA);
                 if (!object.Equals(obj, null))
                 {
                     EstA = obj.X;
                     NordA = obj.Y;
                 }
-                obj = (csiPuntoTopografico)component.getObject(523, "Nome", NomeB);
+                obj = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeB);
                 if (!object.Equals(obj, null))
                 {
                     EstB = obj.X;
@@ -263,7 +263,7 @@ namespace selbeZa
         public virtual void Draw(IEdsCADView cadView)
         {
             if (object.Equals(cadView, null)) return;
-            csiPuntoTopografico PA = (csiPuntoTopografico)component.getObject(523, "Nome", NomeA);
+            csiPuntoTopografico PA = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeA);
             if (object.Equals(PA, null))
             {
                 PA = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
@@ -274,7 +274,7 @@ namespace selbeZa
                 PA.X = EstA;
                 PA.Y = NordA;
             }
-            csiPuntoTopografico PB = (csiPuntoTopografico)component.getObject(523, "Nome", NomeB);
+            csiPuntoTopografico PB = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeB);
             if (object.Equals(PB, null))
             {
                 PB = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
@@ -285,7 +285,7 @@ namespace selbeZa
                 PB.X = EstB;
                 PB.Y = NordB;
             }
-            csiPuntoTopografico PP = (csiPuntoTopografico)component.getObject(523, "Nome", NomeP);
+            csiPuntoTopografico PP = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeP);
             if (object.Equals(PP, null))
             {
                 PP = csiPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));

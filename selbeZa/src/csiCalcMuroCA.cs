@@ -100,7 +100,7 @@ namespace selbeZa
 			if (name.Equals("@create"))
 				return true;
 
-            csiNTC18Sisma sisma = (csiNTC18Sisma)component.getObject(3114, 1);
+            csiNTC18Sisma sisma = (csiNTC18Sisma)component.getObject(csiTipoObject.NTCSISMA, 1);
             if (Object.Equals(sisma, null))
             {
                 csiActionCommand.ShowMessage(component, this, "Opzioni sisma non assegnate");

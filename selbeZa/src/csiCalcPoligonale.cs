@@ -37,7 +37,7 @@ namespace selbeZa
 
                 if (nSel > 0)
                 {
-                    csiObject[] objs = component.getSelectionObjects("c$", 523);
+                    csiObject[] objs = component.getSelectionObjects("c$", csiPuntoTopografico.CSI_TYPE);
 
                     if (objs != null)
                     {
@@ -379,7 +379,7 @@ namespace selbeZa
                 point3D[] crds = new point3D[coords.Length - 2];
                 for (int ii = 2; ii < coords.Length; ii++) crds[ii - 2] = coords[ii - 1];
 
-                csiPuntoTopografico pt = (csiPuntoTopografico)component.getObject(523, "Nome", NomeA);
+                csiPuntoTopografico pt = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeA);
                 if (pt == null)
                 {
                     pt = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
@@ -392,7 +392,7 @@ namespace selbeZa
                 }
                 pt.redraw(cadView.getCsiDrawMode());
 
-                pt = (csiPuntoTopografico)component.getObject(523, "Nome", NomeB);
+                pt = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeB);
                 if (pt == null)
                 {
                     pt = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
@@ -405,7 +405,7 @@ namespace selbeZa
                 }
                 pt.redraw(cadView.getCsiDrawMode());
 
-                pt = (csiPuntoTopografico)component.getObject(523, "Nome", NomeP1);
+                pt = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomeP1);
                 if (pt == null)
                 {
                     pt = csiPuntoTopografico.add(component, "", new point3D(EstP1, NordP1, 0));
@@ -418,7 +418,7 @@ namespace selbeZa
                 }
                 pt.redraw(cadView.getCsiDrawMode());
 
-                pt = (csiPuntoTopografico)component.getObject(523, "Nome", NomePn);
+                pt = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", NomePn);
                 if (pt == null)
                 {
                     pt = csiPuntoTopografico.add(component, "", new point3D(EstPn, NordPn, 0));
@@ -438,7 +438,7 @@ namespace selbeZa
                     for (int ii = 1; ii <= vert.Length; ii++)
                     {
                         point3D pc = crds[ii].toScale(0.01);
-                        pt = (csiPuntoTopografico)component.getObject(523, "Nome", vert[ii - 1]);
+                        pt = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", vert[ii - 1]);
                         if (pt == null)
                         {
                             pt = csiPuntoTopografico.add(component, "", new point3D(pc.x, pc.y, 0));

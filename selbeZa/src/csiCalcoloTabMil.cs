@@ -95,7 +95,7 @@ namespace selbeZa
         {
 
 
-            DataTable dt = component.getDataTable(100);
+            DataTable dt = component.getDataTable((int)csiTypes.CSI_ANAGRAFICA);
             if (dt != null)
             {
                 _ListofAnagrafica = new string[dt.Rows.Count];

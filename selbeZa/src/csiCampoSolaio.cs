@@ -430,7 +430,7 @@ namespace selbeZa
             {
                 string sLink = getLink() + "|G2";
                 csiCaricoElementare.LinkDefault = sLink;
-                csiActionCommand.ShowListEditor(component, this, 199, "Carichi Permanenti non strutturali", true, "Link='" + sLink + "'");
+                csiActionCommand.ShowListEditor(component, this, csiEnums.ot_type.CARICO_ELEMENTARE, "Carichi Permanenti non strutturali", true, "Link='" + sLink + "'");
                 return value;
             }
             if (varname.Equals("Qneve"))

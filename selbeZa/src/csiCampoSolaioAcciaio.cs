@@ -67,7 +67,7 @@ namespace selbeZa
 
         public override void createAnalisiCarichi(string tipo)
         {
-            component.clearData(199, "Link", csiCaricoElementare.LinkDefault);
+            component.clearData(csiEnums.ot_type.CARICO_ELEMENTARE, "Link", csiCaricoElementare.LinkDefault);
             csiTipologia t = getTipologia();
             csiCaricoElementare.add(component, "pavimentazione", 0.4, csiCaricoElementare.LinkDefault);
             csiCaricoElementare.add(component, "malta di allettamento 2cm a 19kN/mc", 0.38, csiCaricoElementare.LinkDefault);

@@ -583,7 +583,7 @@ public class csiCanale : csiEMTFluido
                 string sMetodo = csiParser.resolve(component, "CalcoloReteDeflusso.FormulaQ");
                 pcb.Metodo = sMetodo;
 
-                csiObject par = component.getObject(3122, 1);
+                csiObject par = component.getObject(ListCsi.csiLeggePioggia, 1);
                 if (!Object.Equals(par, null))
                 {
                 	pcb.setVar("a", par.getVarD("a"));

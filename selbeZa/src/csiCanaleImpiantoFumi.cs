@@ -205,7 +205,7 @@ namespace selbeZa
                 foreach (csiObject obj in oColl)
                     l.Add(((csiProduct)obj).getLinkName());
             }
-            oColl = component.getObjects(587);
+            oColl = component.getObjects(csiObj._Caminetto);
             if (!object.Equals(oColl, null))
             {
                 foreach (csiObject obj in oColl)
@@ -221,7 +221,7 @@ namespace selbeZa
             csiObject[] oColl = null;
             System.Collections.Generic.List<string> l = new System.Collections.Generic.List<string>();
             l.Add("(non assegnato)");
-            oColl = component.getObjects(585);
+            oColl = component.getObjects(OggettoType.OT_CondottoImpiantoFumi);
             if (!object.Equals(oColl, null))
             {
                 foreach (csiObject obj in oColl)

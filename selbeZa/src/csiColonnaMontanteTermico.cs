@@ -22,7 +22,7 @@ namespace selbeZa
         {
             base.init();
             _ListofTipo = new string[] { "mandata/ritorno", "mandata", "ritorno" };
-            _ListofOrigini = component.fillStringList(_ListofOrigini, 143, "Nome", true);
+            _ListofOrigini = component.fillStringList(_ListofOrigini, csiEntities.csiPozzettoAcquedotto, "Nome", true);
             if (!Equals(_ListofOrigini, null))
             {
                 for(int i = 2; i <= _ListofOrigini.Length; i++)
@@ -196,7 +196,7 @@ namespace selbeZa
 
         public override csiObject getImpianto()
         {
-            return component.getObject(801, 1);
+            return component.getObject(csiFactory.TIPO_IMPIANTOTERMICO, 1);
         }
 
         public override double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end)

@@ -39,7 +39,7 @@ namespace selbeZa
         }
         public csiTerritorio getTerritorio()
         {
-            return (csiTerritorio)getObject(113, 1);
+            return (csiTerritorio)getObject(csiTerritorio.CSI_TYPE, 1);
         }
         public static int indexOf(string entry, csiObject[] list, String varname)
         {
@@ -125,9 +125,9 @@ namespace selbeZa
         }
         public void checkConfigurazioneBase()
         {
-            if (this.getDataCount(156) == 0)
+            if (this.getDataCount(csiObjectsType.cso_configurazione) == 0)
             {
-                csiConfigurazione conf = (csiConfigurazione)this.getObject(156, 0);
+                csiConfigurazione conf = (csiConfigurazione)this.getObject(csiObjectsType.cso_configurazione, 0);
                 conf.createDataRow();
                 conf.setDefault();
                 conf.Nome = "Base";

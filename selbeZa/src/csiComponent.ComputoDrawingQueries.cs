@@ -20,10 +20,10 @@ namespace selbeZa
 		{
 			if (nominativo.Equals("") || nominativo.Equals("0")) return null;
             if (nominativo.Equals("(non assegnato)")) return null;
-			csiAnagrafica a = (csiAnagrafica)getCmpBase("anagrafica").getObject(100, "Nominativo", nominativo);
+			csiAnagrafica a = (csiAnagrafica)getCmpBase("anagrafica").getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", nominativo);
 
 			if(Equals(a, null) && !Equals(cmpAnagrafica, null)) 
-				a  = (csiAnagrafica)cmpAnagrafica.getObject(100, "Nominativo", nominativo); //verifico nella anagrafica associata se ho trovato l'anagrafica
+				a  = (csiAnagrafica)cmpAnagrafica.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", nominativo); //verifico nella anagrafica associata se ho trovato l'anagrafica
 
 			return a;
 

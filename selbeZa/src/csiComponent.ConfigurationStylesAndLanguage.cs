@@ -552,7 +552,7 @@ namespace selbeZa
 
         public void setConfigurationModel(string configName)
         {
-            csiConfigurazione cfg = (csiConfigurazione)getObject(156, "Nome", configName);
+            csiConfigurazione cfg = (csiConfigurazione)getObject(csiObjectsType.cso_configurazione, "Nome", configName);
             if (cfg != null)
             {
                 csiObject[] objs = getObjects(csiComponent.act_EditPasteFormat, "Configurazione", configName);
@@ -620,7 +620,7 @@ namespace selbeZa
 
         public void restoreModel(string configName)
         {
-            csiConfigurazione cfg = (csiConfigurazione)getObject(156, "Nome", configName);
+            csiConfigurazione cfg = (csiConfigurazione)getObject(csiObjectsType.cso_configurazione, "Nome", configName);
             if (cfg != null)
             {
                 csiObject[] objs = getObjects(csiComponent.act_EditPasteFormat, "Configurazione", configName);

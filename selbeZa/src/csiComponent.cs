@@ -1488,12 +1488,12 @@ namespace selbeZa
                 keyName = "Codice";
             }
 
-            _ListofAnagrafica = fillStringList(_ListofAnagrafica, 100, keyName, bNotAssigned);
+            _ListofAnagrafica = fillStringList(_ListofAnagrafica, (int)csiTypes.CSI_ANAGRAFICA, keyName, bNotAssigned);
         }
 
         public void checkCategoriaAnagrafica(string Descrizione)
         {
-            csiCategoriaAnagrafica csiCategoriaAnagrafica =(csiCategoriaAnagrafica) getObject(120, "Descrizione", Descrizione);
+            csiCategoriaAnagrafica csiCategoriaAnagrafica =(csiCategoriaAnagrafica) getObject((int)csiTypes.CSI_CATEGORIA_ANAGRAFICA, "Descrizione", Descrizione);
             if (csiCategoriaAnagrafica == null)
             {
                 csiCategoriaAnagrafica = new csiCategoriaAnagrafica(this);
@@ -1507,7 +1507,7 @@ namespace selbeZa
         public csiAnagrafica createAnagrafica(string Categoria, string Codice)
         {
             checkCategoriaAnagrafica(Categoria);
-            csiAnagrafica csiAnagrafica = (csiAnagrafica)getObject(100, "Codice", Codice);
+            csiAnagrafica csiAnagrafica = (csiAnagrafica)getObject((int)csiTypes.CSI_ANAGRAFICA, "Codice", Codice);
             if (csiAnagrafica == null)
             {
                 csiAnagrafica = new csiAnagrafica(this);
@@ -1524,7 +1524,7 @@ namespace selbeZa
         public csiAnagrafica createAnagrafica(csiAnagrafica an)
         {
             checkCategoriaAnagrafica(an.Categoria);
-            csiAnagrafica csiAnagrafica = (csiAnagrafica)getObject(100, "Codice", an.Codice);
+            csiAnagrafica csiAnagrafica = (csiAnagrafica)getObject((int)csiTypes.CSI_ANAGRAFICA, "Codice", an.Codice);
             if (csiAnagrafica == null)
             {
                 csiAnagrafica = new csiAnagrafica(this);
@@ -1539,10 +1539,10 @@ namespace selbeZa
 
         public csiAnagrafica getAnagraficaByID(int ID)
         {
-            csiAnagrafica csiAnagrafica = (csiAnagrafica)getCmpBase("anagrafica").getObject(100, ID);
+            csiAnagrafica csiAnagrafica = (csiAnagrafica)getCmpBase("anagrafica").getObject((int)csiTypes.CSI_ANAGRAFICA, ID);
             if (csiAnagrafica == null && cmpAnagrafica != null)
             {
-                csiAnagrafica = (csiAnagrafica)cmpAnagrafica.getObject(100, ID);
+                csiAnagrafica = (csiAnagrafica)cmpAnagrafica.getObject((int)csiTypes.CSI_ANAGRAFICA, ID);
             }
 
             return csiAnagrafica;
@@ -1555,10 +1555,10 @@ namespace selbeZa
                 return null;
             }
 
-            csiAnagrafica csiAnagrafica = (csiAnagrafica)getCmpBase("anagrafica").getObject(100, "Codice", Codice);
+            csiAnagrafica csiAnagrafica = (csiAnagrafica)getCmpBase("anagrafica").getObject((int)csiTypes.CSI_ANAGRAFICA, "Codice", Codice);
             if (csiAnagrafica == null && cmpAnagrafica != null)
             {
-                csiAnagrafica = (csiAnagrafica)cmpAnagrafica.getObject(100, "Codice", Codice);
+                csiAnagrafica = (csiAnagrafica)cmpAnagrafica.getObject((int)csiTypes.CSI_ANAGRAFICA, "Codice", Codice);
             }
 
             return csiAnagrafica;

@@ -96,7 +96,7 @@ namespace selbeZa
     [Browsable(false)]
     public int Caminetto
     {
-      get { return (setVarI("Caminetto", component.getDataCount(587))); }
+      get { return (setVarI("Caminetto", component.getDataCount(csiObj._Caminetto))); }
     }
 	}
 }

@@ -29,7 +29,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-           territorio = (csiTerritorio)component.getObject(113, 1);
+           territorio = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
         }
 
 

@@ -65,7 +65,7 @@ namespace selbeZa
                 if (varname.Equals("Responsabile"))
                 {
                     csiAnagrafica ret = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"),
-                            this, "Seleziona da lista", 100, "", true, component.getCmpArchivio("anagrafica"), false);
+                            this, "Seleziona da lista", (int)csiTypes.CSI_ANAGRAFICA, "", true, component.getCmpArchivio("anagrafica"), false);
                     if (ret != null)
                         return ret.Nominativo;
                     else
@@ -75,7 +75,7 @@ namespace selbeZa
                     if (varname.Equals("Cliente"))
                     {
                         csiCliente ret = (csiCliente)csiActionCommand.SelectByListEditor(component,
-                                this, "Seleziona da lista", 641, "", true, null, false);
+                                this, "Seleziona da lista", OBJ_TYPES.CLIENTI, "", true, null, false);
                         if (ret != null)
                             return ret.Codice;
                         else
@@ -191,7 +191,7 @@ namespace selbeZa
         }
         public int getNumAttività()
         {
-            int n = component.getDataCount(310, "Link", getLink());
+            int n = component.getDataCount(coObjectType.cotLavorazione, "Link", getLink());
             return n;
         }
 
@@ -204,7 +204,7 @@ namespace selbeZa
         public int getNumAddetti()
         {
             int n = 0;
-            csiObject[] objs = component.getObjects(310, "Link", getLink());
+            csiObject[] objs = component.getObjects(coObjectType.cotLavorazione, "Link", getLink());
             if (objs != null)
             {
                 foreach (csiObject obj in objs)

@@ -143,11 +143,11 @@ namespace selbeZa
         /// </summary>
         public void updateDocumenti()
         {
-            int count1 = component.getDataCount(305);
+            int count1 = component.getDataCount(enumCsiType.FatturaAcquisto);
             int count2 = component.getDataCount(306);
             _ListofDocumenti = new string[count1 + count2 + 1];
             _ListofDocumenti[0] = "(non assegnato)"; 
-            csiObject[] csiCOs = component.getObjects(305);
+            csiObject[] csiCOs = component.getObjects(enumCsiType.FatturaAcquisto);
             if (!object.Equals(csiCOs, null))
             {
                 for (int i = 1; i <= csiCOs.Length; i++)
@@ -250,10 +250,10 @@ namespace selbeZa
                 sWhere = "Data>=#" + datai.ToString("yyyy-MM-dd") + "# AND Data<=#" + dataf.ToString("yyyy-MM-dd") + "#";
                 if (tipo == 1) arTot = component.getStatisticData(314, var, sWhere);
                 else if (tipo == 2) arTot = component.getStatisticData(306, var, sWhere);
-                else if (tipo == 3) arTot = component.getStatisticData(305, var, sWhere);
+                else if (tipo == 3) arTot = component.getStatisticData(enumCsiType.FatturaAcquisto, var, sWhere);
                 if (tipo2 == 1) arTot2 = component.getStatisticData(314, var2, sWhere);
                 else if (tipo2 == 2) arTot2 = component.getStatisticData(306, var2, sWhere);
-                else if (tipo2 == 3) arTot2 = component.getStatisticData(305, var2, sWhere);
+                else if (tipo2 == 3) arTot2 = component.getStatisticData(enumCsiType.FatturaAcquisto, var2, sWhere);
 
                 csiVoceRiepilogo csiVE = new csiVoceRiepilogo(component);
                 csiVE.createDataRow();

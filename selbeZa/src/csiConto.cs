@@ -316,7 +316,7 @@ namespace selbeZa
             string key = component.getCommandKey(getCommands(), action);
             if (key.Contains("CLIENTE"))
             {
-                csiCliente csiObj = (csiCliente)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 641, "", true);
+                csiCliente csiObj = (csiCliente)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", OBJ_TYPES.CLIENTI, "", true);
                 // Client accounts are named CLIENTI.<Codice>, are debit-normal and use the code as
                 // their description; supplier accounts below use the FORNITORI. prefix and are
                 // credit-normal.
@@ -325,7 +325,7 @@ namespace selbeZa
             }
             if (key.Contains("FORNITORE"))
             {
-                csiFornitore csiObj = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 398, "", true);
+                csiFornitore csiObj = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", enumCsiType.Fornitore, "", true);
                 if (csiObj != null) csiConto.add(csiObj.component, "FORNITORI." + csiConto.getContoName(csiObj), csiObj.Codice, "AVERE", csiObj.getLinkName()); // Niente Subnasted
                 return true;
             }

@@ -120,7 +120,7 @@ namespace selbeZa
             setVar("Zmin", 0);
             setVar("Zmax", 0);
 
-            csiObject[] obj = component.getObjects(523);
+            csiObject[] obj = component.getObjects(csiPuntoTopografico.CSI_TYPE);
             if (obj != null && obj.Length > 0)
             {
                 setVar("Zmin", obj[0].getVarD("Z"));
@@ -211,9 +211,9 @@ namespace selbeZa
 
         public void generateContorno()
         {
-            point3D[] ptpoints = this.getPunti(this.component.getSelectionObjects("c$", 523));
+            point3D[] ptpoints = this.getPunti(this.component.getSelectionObjects("c$", csiPuntoTopografico.CSI_TYPE));
             if (Object.Equals(ptpoints, null) || ptpoints.Length == 0)
-                ptpoints = this.getPunti(this.component.getObjects(523));
+                ptpoints = this.getPunti(this.component.getObjects(csiPuntoTopografico.CSI_TYPE));
 
             if (!Object.Equals(ptpoints, null) && ptpoints.Length > 0)
             {
@@ -261,7 +261,7 @@ namespace selbeZa
 
         [Description("Punti del piano quotato definiti dall'utente")]
         [Category(csiDTM.catInterpolazione)]
-        public int Punti { get { return setVarI("Punti", component.getDataCount(523)); } }
+        public int Punti { get { return setVarI("Punti", component.getDataCount(csiPuntoTopografico.CSI_TYPE)); } }
         [DisplayName("Curve di livello")]
         [Description("Curve di livello definite dall'utente")]
         [Category(csiDTM.catInterpolazione)]
@@ -270,7 +270,7 @@ namespace selbeZa
         [DisplayName("Punti")]
         [Description("Punti del piano quotato definiti dall'utente")]
         [Category(csiDTM.catTIN)]
-        public int PuntiTIN { get { return setVarI("PuntiTIN", component.getDataCount(523)); } }
+        public int PuntiTIN { get { return setVarI("PuntiTIN", component.getDataCount(csiPuntoTopografico.CSI_TYPE)); } }
         [DisplayName("Curve di livello")]
         [Description("Curve di livello calcolate in base ai punti topografici")]
         [Category(csiDTM.catTIN)]

@@ -49,7 +49,7 @@ namespace selbeZa
             if (varname.Equals("Committente") || varname.Equals("Progettista"))
             {
                 csiAnagrafica elemento = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"),
-                    this, "Seleziona da lista anagrafica", 100, "", false, component.getCmpArchivio("anagrafica"), false);
+                    this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", false, component.getCmpArchivio("anagrafica"), false);
                 if (!Object.Equals(elemento, null)) return elemento.Nominativo;
                 else return "";
             }

@@ -87,23 +87,23 @@ namespace selbeZa
         {
             base.onLoad(bNew);
             // verifica degli oggetti singoli
-            checkSingleObj(5037);
+            checkSingleObj(enum_OT.IMPIANTODEPURAZIONE);
             checkSingleObj(823);
-            checkSingleObj(270);
-            checkSingleObj(271);
+            checkSingleObj(csiCsiType.DEP_GRIGLIATURA);
+            checkSingleObj(eEntityType.CSI_DEP_DISSAB);
             checkSingleObj(272);
             checkSingleObj(274);
-            checkSingleObj(276);
+            checkSingleObj(csiCsiType.DEP_OSSIDAZIONE);
             checkSingleObj(275);
             checkSingleObj(273);
             checkSingleObj(281);
-            checkSingleObj(277);
+            checkSingleObj(csiCsiType.DEP_PREISPESSIMENTO);
             checkSingleObj(278);
             checkSingleObj(279);
             checkSingleObj(280);
             // imposta lo stato dell'ultimo oggetto acceduto
-            setCurrentObject(5037, 1);
-            mainObject = getObject(5037, 1);
+            setCurrentObject(enum_OT.IMPIANTODEPURAZIONE, 1);
+            mainObject = getObject(enum_OT.IMPIANTODEPURAZIONE, 1);
             setModified(false);
         }
 
@@ -144,7 +144,7 @@ namespace selbeZa
 
         public override csiObject getMainObject()
         {
-            return getObject(5037, 1);
+            return getObject(enum_OT.IMPIANTODEPURAZIONE, 1);
         }
 
         public override bool canAddNode(csiDataNode node)
@@ -181,8 +181,8 @@ namespace selbeZa
         {
             // legge le tabelle esterne: da verificare se occorre caricare i dati dalle tabelle esterne oppure se è già stata eseguita al gioco
             // l'associazione tra i componenti
-            if (Object.Equals(impianto, null)) impianto = (csiImpiantoDepurazione)getObject(5037, 1);
-            if (Object.Equals(territorio, null)) territorio = (csiTerritorio)getObject(113, 1);
+            if (Object.Equals(impianto, null)) impianto = (csiImpiantoDepurazione)getObject(enum_OT.IMPIANTODEPURAZIONE, 1);
+            if (Object.Equals(territorio, null)) territorio = (csiTerritorio)getObject(csiTerritorio.CSI_TYPE, 1);
         }
 
         public List<csiObjectMsgLink> check()
@@ -195,7 +195,7 @@ namespace selbeZa
 
         public List<csiObjectMsgLink> calculate(int mode)
         {
-            csiImpiantoDepurazione impianto = (csiImpiantoDepurazione)getObject(5037, 1);
+            csiImpiantoDepurazione impianto = (csiImpiantoDepurazione)getObject(enum_OT.IMPIANTODEPURAZIONE, 1);
             if (impianto == null) return null;
             // imposta i link agli oggetti (i.e.: collettori attualmente) per ora non essendoci collettori gli effetti sono quelli di pulisce i dati
             // ogni volta che viene chiamato il calcolo

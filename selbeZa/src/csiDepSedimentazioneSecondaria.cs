@@ -60,7 +60,7 @@ namespace selbeZa
                 Ca = 4;
                 if (this.getImpianto().Ossidazione)
                 {
-                    csiDepOssidazione Ossidazione = (csiDepOssidazione)this.component.getObject(276, 1);
+                    csiDepOssidazione Ossidazione = (csiDepOssidazione)this.component.getObject(csiCsiType.DEP_OSSIDAZIONE, 1);
                     if (Ossidazione != null)
                         Ca = Ossidazione.Ca;
                 }

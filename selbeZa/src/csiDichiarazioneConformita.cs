@@ -62,7 +62,7 @@ namespace selbeZa
 
 			if (varname.Equals("Committente") || varname.Equals("Progettista") || varname.Equals("Proprietario") || varname.Equals("ResponsabileTecnico") || varname.Equals("Impresa"))
 			{
-				anagrafica = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
+				anagrafica = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", true);
 				if (!object.Equals(anagrafica, null))
 					return anagrafica.Nominativo;
 				else return "";

@@ -198,7 +198,7 @@ namespace selbeZa
         /// <returns></returns>
         public override csiObject getImpianto()
         {
-            return component.getObject(801, 1);
+            return component.getObject(csiFactory.TIPO_IMPIANTOTERMICO, 1);
         }
         /// <summary>
         /// Stringa con il nome da visualizzare per la creazione di un nuovo oggetto
@@ -313,7 +313,7 @@ namespace selbeZa
                     if (((ICsiElementoImpianto)o).getNomePiano().Equals(nomepiano)) list.Add(((csiProduct)o).getLinkName());
                 }
             }
-            objs = component.getObjects(535); //raccordo semplice impianto termico
+            objs = component.getObjects((int)csiTypes.ID_Calorifero); //raccordo semplice impianto termico
             if (!Object.Equals(objs, null))
             {
                 foreach (csiObject o in objs)
@@ -335,7 +335,7 @@ namespace selbeZa
             csiObject[] objs = null;
             List<string> list = new List<string>();
             list.Add("(non assegnato)");
-            objs = component.getObjects(535); //raccordo termico
+            objs = component.getObjects((int)csiTypes.ID_Calorifero); //raccordo termico
             if (!Object.Equals(objs, null))
             {
                 foreach (csiObject o in objs)

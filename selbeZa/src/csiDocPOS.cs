@@ -331,7 +331,7 @@ namespace selbeZa
             if (!getDataEditOutput().Equals(""))
                 print.setOutput(getDataEditOutput());
             if (s == 4 && RischiLavorazioni)
-                insertSchedeRischio(print, 310);
+                insertSchedeRischio(print, coObjectType.cotLavorazione);
             else
             if (s == 5 && RischiAttrezzature)
                 insertSchedeRischio(print, 318);
@@ -405,7 +405,7 @@ namespace selbeZa
             }
             else
             if (RischiLavorazioni)
-                insertSchedeRischio(print, 310);
+                insertSchedeRischio(print, coObjectType.cotLavorazione);
 
             if (ElencoAttrezzature)
             {

@@ -219,7 +219,7 @@ namespace selbeZa
 		public virtual double getNumSalti(int v, bool bFinoAlVertice)
 		{
 			double salti = 0;
-			csiObject[] pozzetti = component.getObjects(116, "Link", getLink());
+			csiObject[] pozzetti = component.getObjects(csiPozzettoFogna.__OT_POZZETTO_FOGNA, "Link", getLink());
 			if (Object.Equals(pozzetti, null))
 				return 0;
 			foreach (csiObject p in pozzetti)
@@ -341,10 +341,10 @@ namespace selbeZa
 				// link is used.
 				if(indexV>=1)
 					link += "." + indexV.ToString();
-				csiObject verObj = component.getObject(3124, "Link", link);
+				csiObject verObj = component.getObject(constants._CN_VERIFICA_STATICA_TUBO, "Link", link);
 				// If no object has this link, it falls back to the one with ID "1".
 				if(Object.Equals(verObj,null))
-					verObj= component.getObject(3124, "ID", "1");
+					verObj= component.getObject(constants._CN_VERIFICA_STATICA_TUBO, "ID", "1");
 				if (!Object.Equals(verObj, null))
 				{
 					string nomeOrigine = verObj.getVarS("Nome");

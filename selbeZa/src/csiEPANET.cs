@@ -145,19 +145,19 @@ namespace selbeZa
         {
             base.onLoad(bNew);
 
-            checkSingleObj(1103); // progetto EPANET
-            checkSingleObj(1102); // opzioni simulazione EPANET
+            checkSingleObj(comp.csiEpanet); // progetto EPANET
+            checkSingleObj(comp.csiEpanetOptions); // opzioni simulazione EPANET
 
             setModified(false);
         }
         public override selbeZa.csiObject getMainObject()
         {
-            return getObject(1103, 1);
+            return getObject(comp.csiEpanet, 1);
         }
 
         public selbeZa.csiEpanetProject getProject()
         {
-            return (selbeZa.csiEpanetProject)getObject(1103, 1);
+            return (selbeZa.csiEpanetProject)getObject(comp.csiEpanet, 1);
         }
     }
 }

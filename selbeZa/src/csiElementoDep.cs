@@ -88,7 +88,7 @@ namespace selbeZa
 
         public csiImpiantoDepurazione getImpianto()
         {
-            return (csiImpiantoDepurazione)component.getObject(5037, 1);
+            return (csiImpiantoDepurazione)component.getObject(enum_OT.IMPIANTODEPURAZIONE, 1);
         }
 
         public virtual double getW()

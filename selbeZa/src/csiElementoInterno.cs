@@ -37,7 +37,7 @@ namespace selbeZa
 		{
 			base.init();
 			
-			territorio = (csiTerritorio)component.getObject(113, 1);
+			territorio = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
 		}
 				
 		public override string objectName()

@@ -39,7 +39,7 @@ namespace selbeZa
         {
             base.init();
 
-            map = (csiTerritorio)component.getObject(113, 1);
+            map = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
 
             _ListofStili = component.fillStringList(_ListofStili, 258, "Nome", "Elemento", objectName(), true);
 
@@ -247,7 +247,7 @@ namespace selbeZa
                 }
             }
 
-            csiEpanetProject p = (csiEpanetProject)component.getObject(1103, 1);
+            csiEpanetProject p = (csiEpanetProject)component.getObject(comp.csiEpanet, 1);
             if (p != null && p.LungCalcAutom)
                 this.Length = geometry.calcLenPolilinea(loadCoords(0));
 
@@ -304,7 +304,7 @@ namespace selbeZa
                     if (obj != null) this.EndNode = obj.Name;
                 }
 
-                csiEpanetProject p = (csiEpanetProject)component.getObject(1103, 1);
+                csiEpanetProject p = (csiEpanetProject)component.getObject(comp.csiEpanet, 1);
                 if (p != null && p.LungCalcAutom)
                     this.Length = geometry.calcLenPolilinea(loadCoords(0));
             }

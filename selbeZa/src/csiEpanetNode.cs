@@ -26,7 +26,7 @@ namespace selbeZa
 
         public override void init() {
             base.init();
-            map = (csiTerritorio)component.getObject(113, 1);
+            map = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
             _ListofStili = component.fillStringList(_ListofStili, 258, "Nome", "Elemento", objectName(), true);
             if (Stile.Equals("") || Stile.Equals("(non assegnato)"))
                 setVar("Stile", objectName());

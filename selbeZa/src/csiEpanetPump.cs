@@ -134,7 +134,7 @@ namespace selbeZa
                 // The selected object is cast to zenlelixCurveTab, and the pump stores that curve's
                 // Nome rather than a reference to the curve.
                 csiCurveTab obj = (csiCurveTab)csiActionCommand.SelectByListEditor(component,
-                      this, "Seleziona curva", 267, "", true);
+                      this, "Seleziona curva", (int)csiTypes.CurveTab, "", true);
                 // A null result means nothing was picked, and the earlier value is returned so the
                 // property does not change.
                 if (obj != null)

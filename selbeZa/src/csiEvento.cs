@@ -148,7 +148,7 @@ namespace selbeZa
                     string sCodice = sSplit[0];
                     // Looks up the contact whose Codice equals the first field; a row whose code
                     // matches nothing adds no event.
-                    csiDataRow drow = component.getCsiDataRow(100, "Anagrafica", "Codice", sCodice);
+                    csiDataRow drow = component.getCsiDataRow((int)csiTypes.CSI_ANAGRAFICA, "Anagrafica", "Codice", sCodice);
                     if (!object.Equals(drow, null))
                     {
                         // get sData

@@ -460,7 +460,7 @@ namespace selbeZa
             else if (Riferimento.StartsWith("FatturaVendita"))
                 return component.getObject(306, "Numero", Riferimento.Substring(15));
             else if (Riferimento.StartsWith("FatturaAcquisto"))
-                return component.getObject(305, "Numero", Riferimento.Substring(16));
+                return component.getObject(enumCsiType.FatturaAcquisto, "Numero", Riferimento.Substring(16));
             return null;
         }
         /// <summary>

@@ -114,11 +114,11 @@ namespace selbeZa
         {
             base.onLoad(bNew);
             checkSingleObj(5000);
-            checkSingleObj(3122);
+            checkSingleObj(ListCsi.csiLeggePioggia);
             checkSingleObj(3168);
             checkSingleObj(3173);
             checkSingleObj(1003);
-            checkSingleObj(6015);
+            checkSingleObj(selbeZa.core.eds.FGNReteFgn);
             checkSingleObj(1005);
             checkSingleObj(3134);
             setCurrentObject(5000, 1);
@@ -162,7 +162,7 @@ namespace selbeZa
                 if (a[1] > 0) a[9] /= a[1];
                 if (a[6] == 0) a[2] = 0;
             }
-            csiObject[] pozzetti = getObjects(116);
+            csiObject[] pozzetti = getObjects(csiPozzettoFogna.__OT_POZZETTO_FOGNA);
             if (pozzetti != null)
             {
                 foreach (csiObject p in pozzetti)
@@ -179,8 +179,8 @@ namespace selbeZa
             }
             a[7] = count(173, bEsploraDati);
             a[8] = count(174, bEsploraDati);
-            a[14] = count(523, bEsploraDati);
-            a[15] = count(530, bEsploraDati);
+            a[14] = count(csiPuntoTopografico.CSI_TYPE, bEsploraDati);
+            a[15] = count(eiEntityName.core_RcAreaColante, bEsploraDati);
             a[16] = count(538, bEsploraDati);
             a[17] = count(5026, bEsploraDati);
             return a;
@@ -247,7 +247,7 @@ namespace selbeZa
         private SWMM makeModelSWMM()
         {
             territorio = (csiTerritorio)getTerritorio();
-            csiSimulazioneReteFognatura simulOptions = (csiSimulazioneReteFognatura)getObject(6015, 1);
+            csiSimulazioneReteFognatura simulOptions = (csiSimulazioneReteFognatura)getObject(selbeZa.core.eds.FGNReteFgn, 1);
             csiSwmmOptions swmmOptions = (csiSwmmOptions)getObject(1005, 1);
             swmm = new SWMM();
             swmm.title = "EXPORT FROM EVNOVO FOGNATURE: " + getActiveFileName(0) + (simulOptions != null ? " - " + simulOptions.Titolo : "");
@@ -259,7 +259,7 @@ namespace selbeZa
         }
         private void makeModelRainSWMM()
         {
-            csiLeggePioggia lp = (csiLeggePioggia)getObject(3122, 1);
+            csiLeggePioggia lp = (csiLeggePioggia)getObject(ListCsi.csiLeggePioggia, 1);
             curRainGage = "";
             if (!Object.Equals(lp, null) && lp.Descrizione.Equals(LegPio._ListofTipoLeggePioggia[0]))
             {
@@ -359,7 +359,7 @@ namespace selbeZa
             if (swmmOptions != null) swmmOptions.fill(swmm.options);
             clearData(5012);
             clearData(115);
-            clearData(116);
+            clearData(csiPozzettoFogna.__OT_POZZETTO_FOGNA);
             foreach (SWMM.RainGage rg in swmm.raingages)
                 csiStazionePioggia.add(this, rg.name);
             foreach (SWMM.Conduit c in swmm.conduits)

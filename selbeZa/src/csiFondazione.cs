@@ -51,7 +51,7 @@ namespace selbeZa
             base.init();
 
             if (territorio == null)
-                territorio = (csiTerritorio)component.getObject(113, 1);
+                territorio = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
 
             if (Spessore == 0)
                 Spessore = 20;
@@ -307,7 +307,7 @@ namespace selbeZa
         {
             if (varname.Equals("Carlim"))
             {
-                csiCalcQlim c = (csiCalcQlim)component.getObject(3292, 1);
+                csiCalcQlim c = (csiCalcQlim)component.getObject(matCsi.csiCalcQlim, 1);
                 if (!object.Equals(c, null))
                 {
                     c.Formula = "Terzaghi";
@@ -362,7 +362,7 @@ namespace selbeZa
 
         public void verificaQlim()
         {
-            csiCalcQlim c = (csiCalcQlim)component.getObject(3292, 1);
+            csiCalcQlim c = (csiCalcQlim)component.getObject(matCsi.csiCalcQlim, 1);
             if (c != null)
             {
                 c.Formula = "Terzaghi";
@@ -507,7 +507,7 @@ namespace selbeZa
             }
             else if (key.Equals("Carico limite"))
             {
-                csiCalcQlim c = (csiCalcQlim)component.getObject(3292, 1);
+                csiCalcQlim c = (csiCalcQlim)component.getObject(matCsi.csiCalcQlim, 1);
                 if (!object.Equals(c, null))
                 {
                     c.Formula = "Terzaghi";

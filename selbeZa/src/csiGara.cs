@@ -147,7 +147,7 @@ namespace selbeZa
         {
             if (varname.Equals("Ente"))
             {
-                csiAnagrafica obj = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
+                csiAnagrafica obj = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", true);
                 if (!object.Equals(obj, null))
                 {
                     setVar("EnteIndirizzo", obj.Indirizzo);
@@ -160,7 +160,7 @@ namespace selbeZa
             }
             else if (varname.Equals("Aggiudicatario"))
             {
-                csiAnagrafica obj = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
+                csiAnagrafica obj = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", true);
                 if (!object.Equals(obj, null))
                 {
                     setVar("AggiudicatarioIndirizzo", obj.Indirizzo);
@@ -608,7 +608,7 @@ namespace selbeZa
                 {
                     items[i - 1].setVar("Stato", "Aggiudicatario");
                     this.setVar("Aggiudicatario", items[i - 1].getVar("Nominativo"));
-                    csiAnagrafica aggiudicatario = (csiAnagrafica)this.component.getObject(100, "Nominativo", this.Aggiudicatario);
+                    csiAnagrafica aggiudicatario = (csiAnagrafica)this.component.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", this.Aggiudicatario);
                     if (aggiudicatario != null)
                     {
                         this.setVar("AggiudicatarioIndirizzo", aggiudicatario.Indirizzo);

@@ -320,7 +320,7 @@ namespace selbeZa
         }
         public csiImpianto getImpianto()
         {
-            return (csiImpianto)component.getObject(806, 1);
+            return (csiImpianto)component.getObject(csiConstants.TIPO_impianto_idrico, 1);
         }
 
         [SdM(uSdM.litri_sec, uSdM.litri_sec), Editor(typeof(edsCalcObjectEditor), typeof(UITypeEditor))]

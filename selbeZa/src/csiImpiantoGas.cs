@@ -59,8 +59,8 @@ namespace selbeZa
          this.component.clearData(553);
          this.component.clearData(188);
          this.component.clearData(542);
-         this.component.clearData(554);
-         this.component.clearData(580);
+         this.component.clearData(edsCsiType.DiramazioneGas);
+         this.component.clearData(edsCsiType.UtenzaGas);
          this.component.clearData(284);
 
          for (int i = 1; i <= wizardData.NumPiani; i++)
@@ -327,10 +327,10 @@ namespace selbeZa
 
          piani = component.getObjects(400, false);
          condotte = component.getObjects(188, true);
-         diramazioni = component.getObjects(554, true);
+         diramazioni = component.getObjects(edsCsiType.DiramazioneGas, true);
          montanti = component.getObjects(553, false);
          generatori = component.getObjects(542, false);
-         utenze = component.getObjects(580, false);
+         utenze = component.getObjects(edsCsiType.UtenzaGas, false);
          Log.init(this.component.getTempPath() + this.component.getActiveFileName(2) + "_gas.dat", true);
 
          Log.start();

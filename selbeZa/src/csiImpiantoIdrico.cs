@@ -38,12 +38,12 @@ namespace selbeZa
 			if(w.mode == 0) setVar("Modalita", "Schema"); else setVar("Modalita", "Modello");
 			component.clearData(400);//Dati progetto
 			component.clearData(407);//Piani
-			component.clearData(463);//Montanti
+			component.clearData(e_ot_type.csiColonnaMontante);//Montanti
 			component.clearData(124);//Condotte
 			component.clearData(542);//Generatori
 			component.clearData(479);//Diramazioni
 			component.clearData(411);//Idrosanitari
-			component.clearData(143);//Pozzetti
+			component.clearData(csiEntities.csiPozzettoAcquedotto);//Pozzetti
 			//Crea i piani
 			for(int i=1; i<=w.NumPiani; i++) {
 				string sNome = "Piano" + (i-1).ToString();

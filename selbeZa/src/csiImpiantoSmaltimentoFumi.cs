@@ -211,7 +211,7 @@ namespace selbeZa
             csiCondottoImpiantoFumi condotto = null;
 
             //check ci vuole un caminetto o almeno un generatore
-            csiObject[] clist = component.getObjects(587);
+            csiObject[] clist = component.getObjects(csiObj._Caminetto);
             csiObject[] glist = component.getObjects(542);
 
 
@@ -265,7 +265,7 @@ namespace selbeZa
                     return component.messages;
                 }
 
-                condotto = (csiCondottoImpiantoFumi)component.getElementByLinkName(585, canale.Recapito);
+                condotto = (csiCondottoImpiantoFumi)component.getElementByLinkName(OggettoType.OT_CondottoImpiantoFumi, canale.Recapito);
                 if (object.Equals(condotto, null))
                 {
                     component.addWarning("Error: Non esiste un condotto collegato al canale da fumo impossibile calcolare l'impianto");
@@ -569,7 +569,7 @@ namespace selbeZa
                 }
                 csiObject[] plist = component.getObjects(400);
                 csiObject[] clist2 = component.getObjects(586);
-                csiObject[] cdlist = component.getObjects(585);
+                csiObject[] cdlist = component.getObjects(OggettoType.OT_CondottoImpiantoFumi);
                 if (clist2==null || cdlist==null)
                 {
                     component.addError("Non sono presenti canali e/o condotti -> impossibile calcolare l'impianto");
@@ -661,7 +661,7 @@ namespace selbeZa
                         component.addError("Impossibile trovare il canale collegato al generatore <" + generatorex.Nome + "> -> impossibile calcolare l'impianto");
                         return component.messages;
                     }
-                    condotto = (csiCondottoImpiantoFumi)component.getElementByLinkName(585, canalex.Recapito);
+                    condotto = (csiCondottoImpiantoFumi)component.getElementByLinkName(OggettoType.OT_CondottoImpiantoFumi, canalex.Recapito);
                     if (object.Equals(condotto, null))
                     {
                         component.addError("Impossibile trovare il condotto collegato al canale <" + canalex.Nome + "> -> impossibile calcolare l'impianto");

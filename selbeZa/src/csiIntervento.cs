@@ -87,7 +87,7 @@ namespace selbeZa
         Description("Committente"), Category(catGenerale)]
         public csiAnagrafica Committente
         {
-            get { return (csiAnagrafica) component.getObject(100, "Nominativo", getVarS("Committente")); }
+            get { return (csiAnagrafica) component.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", getVarS("Committente")); }
             set { setVar("Committente", value); }
         }
 
@@ -95,7 +95,7 @@ namespace selbeZa
         Description("Progettista"), Category(catGenerale)]
         public csiAnagrafica Progettista
         {
-            get { return (csiAnagrafica)component.getObject(100, "Nominativo", getVarS("Progettista")); }
+            get { return (csiAnagrafica)component.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", getVarS("Progettista")); }
             set { setVar("Progettista", value); }
 
         }
@@ -111,7 +111,7 @@ namespace selbeZa
                 varname.Equals("ResponsabileLavori") || varname.Equals("DirettoreLavori") || varname.Equals("Impresa"))
             {
                 csiAnagrafica ana = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"),
-                    this, "Seleziona da lista anagrafica", 100, "", true, component.getCmpArchivio("anagrafica"), false);
+                    this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", true, component.getCmpArchivio("anagrafica"), false);
                 if (!object.Equals(ana, null))
                     return ana.Nominativo;
                 else

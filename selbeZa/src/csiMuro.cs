@@ -134,8 +134,8 @@ namespace selbeZa
         public override void setPrintObjectOption(int mode, csiPrintDocument print)
         {
             print.addFilter(639, @"Posizione='" + getLinkName() + "'");
-            print.addFilter(3084, @"Muro='" + Nome + "'");
-            print.addFilter(566, @"Muro='" + Nome + "'");
+            print.addFilter(csiTipoObject.SETTOMURARIO, @"Muro='" + Nome + "'");
+            print.addFilter(csiTipoObject.SETTOAPERTURA, @"Muro='" + Nome + "'");
         }
         public override csiCheck getCheck(csiObject.checkMode mode)
         {
@@ -199,11 +199,11 @@ namespace selbeZa
 
         public int getNumSettiMurari()
         {
-            return component.getDataCount(3084, "Muro", Nome);
+            return component.getDataCount(csiTipoObject.SETTOMURARIO, "Muro", Nome);
         }
         public int getNumSettiApertura()
         {
-            return component.getDataCount(566, "Muro", Nome);
+            return component.getDataCount(csiTipoObject.SETTOAPERTURA, "Muro", Nome);
         }
         public void calc ( double cm, double fc, double rf, double mu )
         {
@@ -211,7 +211,7 @@ namespace selbeZa
 
             csiSetto.mu = mu;
 
-            csiObject [] objs = component.getObjects(3084, "Muro", Nome);
+            csiObject [] objs = component.getObjects(csiTipoObject.SETTOMURARIO, "Muro", Nome);
             if ( objs != null && objs.Length != 0)
             {
                 foreach (csiObject csiObj in objs)
@@ -225,7 +225,7 @@ namespace selbeZa
                 }
             }
 
-            objs = component.getObjects (566, "Muro", Nome);
+            objs = component.getObjects (csiTipoObject.SETTOAPERTURA, "Muro", Nome);
             if (objs != null && objs.Length != 0)
             {
                 foreach (csiObject csiObj in objs )
@@ -272,8 +272,8 @@ namespace selbeZa
             csiSettoApertura sa = null;
             List <point2D> pts = new List<point2D>();
 
-            csiObject[] settis = component.getObjects(3084, "Muro", Nome);
-            csiObject[] aperti = component.getObjects(566, "Muro", Nome);
+            csiObject[] settis = component.getObjects(csiTipoObject.SETTOMURARIO, "Muro", Nome);
+            csiObject[] aperti = component.getObjects(csiTipoObject.SETTOAPERTURA, "Muro", Nome);
             if (settis != null && settis.Length != 0)
             {
                 setto = (csiSettoMurario)settis[0];
@@ -451,8 +451,8 @@ namespace selbeZa
         {
             double L;
             csiSettoMurario setm = null;
-            component.clearData(566, "Muro", Nome);
-            component.clearData(3084, "Muro", Nome);
+            component.clearData(csiTipoObject.SETTOAPERTURA, "Muro", Nome);
+            component.clearData(csiTipoObject.SETTOMURARIO, "Muro", Nome);
 
             // Cacola aperture nel muro
             csiObject[] aperture = getAperture();
@@ -548,7 +548,7 @@ namespace selbeZa
 
             data.addSeries(serie);
 
-            csiObject[] settis = component.getObjects(3084, "Muro", Nome);
+            csiObject[] settis = component.getObjects(csiTipoObject.SETTOMURARIO, "Muro", Nome);
             if (settis != null && settis.Length != 0)
             {
                 foreach (csiObject ss in settis)
@@ -563,7 +563,7 @@ namespace selbeZa
                 }
             }
 
-            settis = component.getObjects(566, "Muro", Nome);
+            settis = component.getObjects(csiTipoObject.SETTOAPERTURA, "Muro", Nome);
             if (settis != null && settis.Length != 0)
             {
                 foreach (csiObject ss in settis)

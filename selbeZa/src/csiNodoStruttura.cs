@@ -42,7 +42,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            struttura = (csiStruttura2D)component.getObject(3236, 1);
+            struttura = (csiStruttura2D)component.getObject(TipoOggetto.csiStruttura2D, 1);
             Tipologia = "";
         }
 
@@ -117,7 +117,7 @@ namespace selbeZa
         {
             if (varname.StartsWith("TipoCarico"))
             {
-                csiCaricoNodoStruttura data = (csiCaricoNodoStruttura)csiActionCommand.SelectByListEditor(component, this, "Seleziona carico", 3242, "", true);
+                csiCaricoNodoStruttura data = (csiCaricoNodoStruttura)csiActionCommand.SelectByListEditor(component, this, "Seleziona carico", csiEnums.ot_type.CARICO_NODO_STRUTTURA, "", true);
                 if (!object.Equals(data, null))
                     return data.Nome;
                 else return "";
@@ -203,7 +203,7 @@ namespace selbeZa
                 double blockangle = 0.0;
                 double d = 0.5;
 
-                csiCaricoNodoStruttura carico = (csiCaricoNodoStruttura)component.getObject(3242, "Nome", TipoCarico); // cerca carico
+                csiCaricoNodoStruttura carico = (csiCaricoNodoStruttura)component.getObject(csiEnums.ot_type.CARICO_NODO_STRUTTURA, "Nome", TipoCarico); // cerca carico
                 if (!object.Equals(null, carico))
                 {
                     if (carico.Fx != 0)
@@ -238,7 +238,7 @@ namespace selbeZa
 
             // cancella tutto
             component.clearData(3234);
-            component.clearData(3242);
+            component.clearData(csiEnums.ot_type.CARICO_NODO_STRUTTURA);
 
             System.IO.FileInfo fi = new System.IO.FileInfo(filename);
             long bytes = fi.Length;
@@ -303,10 +303,10 @@ namespace selbeZa
 
                     if (fvx != 0.0 || fvy != 0.0)
                     {
-                        csiCaricoNodoStruttura carico = (csiCaricoNodoStruttura)component.getObject(3242, 0);
+                        csiCaricoNodoStruttura carico = (csiCaricoNodoStruttura)component.getObject(csiEnums.ot_type.CARICO_NODO_STRUTTURA, 0);
                         carico.createDataRow();
                         carico.setDefault();
-                        carico.Nome = component.getNextName(3242, "");
+                        carico.Nome = component.getNextName(csiEnums.ot_type.CARICO_NODO_STRUTTURA, "");
                         carico.Fx = fvx;
                         carico.Fy = fvy;
                         component.addNewObject(carico);

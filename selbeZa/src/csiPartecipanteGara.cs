@@ -101,7 +101,7 @@ namespace selbeZa
             {
                 case "Nominativo":
                     {
-                        csiAnagrafica csiAnag = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
+                        csiAnagrafica csiAnag = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", true);
                         if (!Object.Equals(csiAnag,null))
                         {
                             setVar("NominativoProvincia", csiAnag.Provincia);

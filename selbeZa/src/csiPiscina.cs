@@ -36,7 +36,7 @@ namespace selbeZa
         {
             base.init();
             // at this moment, first and it's ok for us
-            this.territorio = (csiTerritorio)component.getObject(113, 1);
+            this.territorio = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
         }
 
         public override string objectName()

@@ -70,7 +70,7 @@ namespace selbeZa
         {
             if (varname.Equals("Committente") || varname.Equals("Progettista"))
             {
-                csiAnagrafica anagrafica = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"), this, "Seleziona da lista anagrafica", 100, "", false, component.getCmpArchivio("anagrafica"), false);
+                csiAnagrafica anagrafica = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"), this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", false, component.getCmpArchivio("anagrafica"), false);
                 if (anagrafica != null)
                     return anagrafica.Nominativo;
                 else

@@ -86,7 +86,7 @@ namespace selbeZa
         {
             double Stot = 0.0;
             double Phi = 0.0;
-            csiObject[] subbacini = component.getObjects(530);
+            csiObject[] subbacini = component.getObjects(eiEntityName.core_RcAreaColante);
             if (subbacini != null)
             {
                 foreach (csiObject subbac in subbacini)
@@ -178,7 +178,7 @@ namespace selbeZa
         {
             double Stot = 0.0;
             double Phi = 0.0;
-            csiObject[] subbacini = component.getObjects(530);
+            csiObject[] subbacini = component.getObjects(eiEntityName.core_RcAreaColante);
             if (subbacini != null)
             {
                 foreach (csiObject subbac in subbacini)

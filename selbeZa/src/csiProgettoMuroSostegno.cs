@@ -56,7 +56,7 @@ namespace selbeZa
             {
                 case "Committente":
                 case "Progettista":
-                    csiAnagrafica a = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 100, "", true);
+                    csiAnagrafica a = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", (int)csiTypes.CSI_ANAGRAFICA, "", true);
                     if (!object.Equals(a, null))
                         return a.Nominativo;
                     return "";
@@ -248,7 +248,7 @@ namespace selbeZa
         public void VisualizzaArmature()
         {
             csiMuroSostegno myParamMuro = getMuroSostegno();
-            csiFerroCA tempObj = (csiFerroCA)component.getObject(119);
+            csiFerroCA tempObj = (csiFerroCA)component.getObject(csiObject.otFerroCA);
             if (!object.Equals(tempObj, null))
             {
                 tempObj.createDataRow(false);
@@ -469,7 +469,7 @@ namespace selbeZa
         {
             csiMuroSostegno mws = getMuroSostegno();
             csiFerroCA fc = null;
-            component.clearData(119);
+            component.clearData(csiObject.otFerroCA);
             // geometria
             double he = mws.HParam + Math.Max(mws.HiMonte, mws.HiValle);
             double l = mws.LMonte + mws.LValle + mws.LsParam;
@@ -506,7 +506,7 @@ namespace selbeZa
             double l = 0, a = 0, b = 0, c = 0, d = 0, e = 0, f = 0;
             csiMuroSostegno mws = getMuroSostegno();
             Muro muro = mws.getMuro();
-            csiObject[] armature = component.getObjects(119);
+            csiObject[] armature = component.getObjects(csiObject.otFerroCA);
             if (object.Equals(armature, null)) return;
             for (int i = 1; i <= armature.Length; i++)
             {
@@ -599,7 +599,7 @@ namespace selbeZa
             csiParameter.ParametersList l2k = null; // dati esportati
             csiCombinazioneMuroSostegno comb = null;// temporaneo
             component.addMessage("#MATERIALI");
-            csiOpzioniMateriali op = (csiOpzioniMateriali)component.getObject(3147, 1);
+            csiOpzioniMateriali op = (csiOpzioniMateriali)component.getObject(csiObjType.CSI_OPZIONIMATERIALI, 1);
             if (object.Equals(op, null))
             {
                 throw new ApplicationException("Materiali non disponibili");
@@ -613,7 +613,7 @@ namespace selbeZa
                 throw new ApplicationException("Acciaio non assegnato");
             }
             csiMuroSostegno muroSostegno = this.getMuroSostegno();
-            if (this.component.getDataCount(119) == 0)
+            if (this.component.getDataCount(csiObject.otFerroCA) == 0)
                 throw new ApplicationException("Armature non presenti");
             if (this.component.getDataCount(501) == 0)
                 throw new ApplicationException("Combinazioni non presenti");
@@ -742,7 +742,7 @@ namespace selbeZa
             component.addMessage("Definizione armature");
             // armatura
             muroaggio.Ferri.Clear();
-            csiObject[] armature = component.getObjects(119, "Link", muroSostegno.getLink());
+            csiObject[] armature = component.getObjects(csiObject.otFerroCA, "Link", muroSostegno.getLink());
             if (!object.Equals(armature, null) && armature.Length != 0)
             {
                 foreach (csiObject obj in armature)

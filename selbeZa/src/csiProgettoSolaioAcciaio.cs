@@ -27,7 +27,7 @@ namespace selbeZa
             base.init();
             component.updateAnagrafica("Nominativo", false);
 
-            _ListofSchema = component.fillStringList(_ListofSchema, 595, "Nome", true);
+            _ListofSchema = component.fillStringList(_ListofSchema, (int)csiTypes.ot_SezioneSolaioAcciaio, "Nome", true);
 
             if (tab2_5_I.Equals("0") || tab2_5_I.Equals("")) tab2_5_I = NTC08.getDataTab2_5_I(NTC18.getTableTab2_5_I(""));
             if (tab2_6_I.Equals("0") || tab2_6_I.Equals("")) tab2_6_I = NTC08.getDataTab2_6_I(NTC18.getTableTab2_6_I(""));
@@ -248,7 +248,7 @@ namespace selbeZa
             switch (index)
             {
                 case 1:
-                    _ListofSchema = component.fillStringList(_ListofSchema, 595, "Nome", false);
+                    _ListofSchema = component.fillStringList(_ListofSchema, (int)csiTypes.ot_SezioneSolaioAcciaio, "Nome", false);
                     if (_ListofSchema == null || _ListofSchema.Length == 0)
                     {
                         csiActionCommand.ShowMessage(component, this, "Non sono presenti schemi nel progetto");
@@ -277,7 +277,7 @@ namespace selbeZa
 
         public string printRelazioneCalcolo(string template, int mode)
         {
-            csiSezioneSolaioAcciaio sezione = (csiSezioneSolaioAcciaio)component.getObject(595, "Nome", csiSezioneSolaio.NomeSchema);
+            csiSezioneSolaioAcciaio sezione = (csiSezioneSolaioAcciaio)component.getObject((int)csiTypes.ot_SezioneSolaioAcciaio, "Nome", csiSezioneSolaio.NomeSchema);
             if (object.Equals(sezione, null))
             {
                 csiActionCommand.ShowMessage(component, this, "Impossibile trovare lo schema: " + csiSezioneSolaio.NomeSchema); ;
@@ -287,7 +287,7 @@ namespace selbeZa
 
             string filter = "";
             sezione.Combinazione = 1;
-            component.clearData(462);
+            component.clearData(csiConst.ot_SolaioSezTratto);
             try
             {
                 sezione.calculate();
@@ -307,7 +307,7 @@ namespace selbeZa
             else pd.formatExt = csiConfig.getValue("Document.EditFormat", "docx");
 
             string outputfilePath = component.getActiveFileName(3) + component.getActiveFileName(2) + ".Relazione." + pd.formatExt;
-            pd.AddBaseFilter(199, filter);
+            pd.AddBaseFilter(csiEnums.ot_type.CARICO_ELEMENTARE, filter);
             pd.open(template);
             pd.testConditionalBlocks(2);
             pd.expandBlocks();

@@ -147,7 +147,7 @@ namespace selbeZa
         {
             if (varname.Equals("Committente") || varname.Equals("Progettista"))
             {
-                csiAnagrafica t = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"), this, "Seleziona da lista anagrafica", 100, "", false, component.getCmpArchivio("anagrafica"), false);
+                csiAnagrafica t = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"), this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", false, component.getCmpArchivio("anagrafica"), false);
                 if (!Object.Equals(t, null)) return t.Nominativo;
                 else return "";
             }
@@ -580,7 +580,7 @@ namespace selbeZa
                 return "";
             }
             s.Combinazione = 1;
-            component.clearData(462);
+            component.clearData(csiConst.ot_SolaioSezTratto);
             try { s.calculate(); s.getRisultatiSLE(); s.getRisultatiSLU(); } catch (Exception ex) { csiActionCommand.ShowMessage(component, this, "Errore nel calcolo dello schema: " + ex.Message); return ""; }
 
             csiPrintDocument d = new csiPrintDocument(component, "SezioneSolaioLC", s.index);

@@ -80,9 +80,9 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            _ListofAnagrafica = this.component.fillStringList(_ListofAnagrafica, 100, "Nominativo",false);
+            _ListofAnagrafica = this.component.fillStringList(_ListofAnagrafica, (int)csiTypes.CSI_ANAGRAFICA, "Nominativo",false);
             _ListofUnita = this.component.fillStringList(_ListofUnita, (int)csiTypes.csiUnitaImmobiliare, "Nome",true);
-            this.territorio = (csiTerritorio)this.component.getObject(113, 1);
+            this.territorio = (csiTerritorio)this.component.getObject(csiTerritorio.CSI_TYPE, 1);
             this.edificio = (csiEdificio)this.component.getObject((int)csiTypes.csiEdificio, 1);
             if (this.component.getDataCount(3051) == 0)
             {
@@ -171,7 +171,7 @@ namespace selbeZa
         {
             if (varname.Equals("Committente") || varname.Equals("Valutatore"))
             {
-                csiAnagrafica o = (csiAnagrafica)csiActionCommand.SelectByListEditor(this.component, this, "Seleziona da lista anagrafica", 100, "", true);
+                csiAnagrafica o = (csiAnagrafica)csiActionCommand.SelectByListEditor(this.component, this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", true);
                 if (!object.Equals(o, null)) return o.Nominativo;
                 else return value;
             }

@@ -146,7 +146,7 @@ namespace selbeZa
 			string title = component.getCommandKey(getCommands(), action);
 			if (title.StartsWith("Circuiti"))
 			{
-				csiActionCommand.ShowListEditor(component, this, 604, "Circuiti", true);
+				csiActionCommand.ShowListEditor(component, this, csiSpecService.Types.CircuitoElettrico, "Circuiti", true);
 				return true;
 			}
 			else

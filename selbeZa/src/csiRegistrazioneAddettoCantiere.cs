@@ -113,7 +113,7 @@ namespace selbeZa
             }
             else if (varname.Equals("Lavorazione"))
             {
-                csiActivity a = (csiActivity)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 310, "", true);
+                csiActivity a = (csiActivity)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", coObjectType.cotLavorazione, "", true);
 
                 if (a != null)
                     return a.Codice;

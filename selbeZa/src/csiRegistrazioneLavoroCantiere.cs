@@ -100,7 +100,7 @@ namespace selbeZa
             if (varname.Equals("Fornitore"))
             {
 
-                csiFornitore s = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 398, "", true);
+                csiFornitore s = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", enumCsiType.Fornitore, "", true);
                 if (s != null)
                 {
                     return s.Codice;
@@ -113,7 +113,7 @@ namespace selbeZa
             else if (varname.Equals("Lavorazione"))
             {
 
-                csiLavorazione s = (csiLavorazione)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 310, "", true);
+                csiLavorazione s = (csiLavorazione)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", coObjectType.cotLavorazione, "", true);
 
 
                 if (s != null)

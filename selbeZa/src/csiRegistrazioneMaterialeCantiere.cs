@@ -112,7 +112,7 @@ namespace selbeZa
             else if (varname.Equals("Lavorazione"))
             {
 
-                csiActivity s = (csiActivity)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 310, "", true);
+                csiActivity s = (csiActivity)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", coObjectType.cotLavorazione, "", true);
 
                 if (s != null)
                     return s.Codice;
@@ -121,7 +121,7 @@ namespace selbeZa
             else if (varname.Equals("Fornitore"))
             {
 
-                csiFornitore s = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 398, "", true);
+                csiFornitore s = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", enumCsiType.Fornitore, "", true);
                 if (s != null)
                 {
                     return s.Codice;

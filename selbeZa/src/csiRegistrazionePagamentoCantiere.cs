@@ -110,7 +110,7 @@ namespace selbeZa
                 else if (Tipo.Equals("materiale") || Tipo.Equals("lavoro") || Tipo.Equals("attrezzatura"))
                 {
 
-                    csiFornitore s = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 398, "", true);
+                    csiFornitore s = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", enumCsiType.Fornitore, "", true);
                     if (s != null)
                         return s.Codice;
                     

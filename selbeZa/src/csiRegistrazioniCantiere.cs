@@ -73,7 +73,7 @@ namespace selbeZa
             }
             else if (varname.Equals("Lavorazione"))
             {
-                csiActivity o = (csiActivity)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 310, "", true);
+                csiActivity o = (csiActivity)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", coObjectType.cotLavorazione, "", true);
                 if (!object.Equals(o, null)) return o.Codice;
                 return "";
             }

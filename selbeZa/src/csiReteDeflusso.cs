@@ -150,7 +150,7 @@ namespace selbeZa
             if (!Object.Equals(wiz.canale, null))
                 component.setDefaultObject(wiz.canale);
 
-            csiLeggePioggia lpio = (csiLeggePioggia)component.getObject(3122, 1);
+            csiLeggePioggia lpio = (csiLeggePioggia)component.getObject(ListCsi.csiLeggePioggia, 1);
             if (!Object.Equals(lpio, null))
             {
                 lpio.Descrizione = LegPio._ListofTipoLeggePioggia[wiz.legpio];
@@ -548,10 +548,10 @@ namespace selbeZa
             string dirpath = component.getOutputPath() + this.component.getModelExt().Substring(1) + @"\";
 
             // verifica se esiste la legge di pioggia
-            csiObject def = component.getObject(3133, 1);
+            csiObject def = component.getObject(csiObjectType.CalcoloReteDeflusso, 1);
             if (Object.Equals(def, null)) return "";
 
-            csiLeggePioggia lpio = (csiLeggePioggia)component.getObject(3122, 1);
+            csiLeggePioggia lpio = (csiLeggePioggia)component.getObject(ListCsi.csiLeggePioggia, 1);
             if (Object.Equals(lpio, null)) return "";
             int iterLpio = ExtStrings.indexOf(lpio.Descrizione, LegPio._ListofTipoLeggePioggia);
 
@@ -710,7 +710,7 @@ namespace selbeZa
 
         public string printRelazioneLeggePioggia(string template, int mode)
         {
-            csiLeggePioggia lpio = (csiLeggePioggia)component.getObject(3122, 1);
+            csiLeggePioggia lpio = (csiLeggePioggia)component.getObject(ListCsi.csiLeggePioggia, 1);
             if (Object.Equals(lpio, null))
                 return "";
 

@@ -129,7 +129,7 @@ namespace selbeZa
                     this.component.addMessage("RStar: " + ExtConvert.ToString(rmi));
                     this.component.addMessage("R25: " + ExtConvert.ToString(r25));
 
-                    csiObject[] elementari = this.component.getObjects(198, "Elemento", s.Nome);
+                    csiObject[] elementari = this.component.getObjects(csiObjectType.ElementoTracciato, "Elemento", s.Nome);
                     if (elementari != null)
                     {
                         foreach (csiObject oe in elementari)

@@ -62,7 +62,7 @@ namespace selbeZa
             }
             else if (varname.Equals("Fornitore"))
             {
-                csiFornitore fornitore = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 398, "", true);
+                csiFornitore fornitore = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", enumCsiType.Fornitore, "", true);
                 if (!Object.Equals(fornitore, null)) return fornitore.Codice;
                 else return "";
             }
@@ -417,8 +417,8 @@ namespace selbeZa
             double[] dati;
             csiObject[] fornitori = null;
 
-            if (!Fornitore.Equals("") && !Fornitore.Equals("(non assegnato)")) fornitori = component.getObjects(398, "Codice", Fornitore);
-            else fornitori = component.getObjects(398);
+            if (!Fornitore.Equals("") && !Fornitore.Equals("(non assegnato)")) fornitori = component.getObjects(enumCsiType.Fornitore, "Codice", Fornitore);
+            else fornitori = component.getObjects(enumCsiType.Fornitore);
 
             if (fornitori != null)
             {

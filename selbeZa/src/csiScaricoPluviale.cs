@@ -196,7 +196,7 @@ namespace selbeZa
 
             ls.Add("(non assegnato)");
             //pozzetto fognario
-            vObj = component.getObjects(429);
+            vObj = component.getObjects(eTypeObject.esob_pluviale);
             if (!ReferenceEquals(vObj, null))
             {
                 foreach (csiObject o in vObj)

@@ -65,10 +65,10 @@ namespace selbeZa
 
         public csiSezioneSolaio getSezione()
         {
-            csiSezioneSolaio ss = (csiSezioneSolaio)component.getObject(595, "Nome", Sezione);
+            csiSezioneSolaio ss = (csiSezioneSolaio)component.getObject((int)csiTypes.ot_SezioneSolaioAcciaio, "Nome", Sezione);
             if (!object.Equals(ss, null)) return ss;
             else
-                return (csiSezioneSolaio)component.getCurrentObject2(595);
+                return (csiSezioneSolaio)component.getCurrentObject2((int)csiTypes.ot_SezioneSolaioAcciaio);
         }
         public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {

@@ -64,9 +64,9 @@ namespace selbeZa
         }
         public csiSezioneSolaio getSezione()
         {
-            csiSezioneSolaio sezione = (csiSezioneSolaio)component.getObject(579, "Nome", Sezione);
+            csiSezioneSolaio sezione = (csiSezioneSolaio)component.getObject((int)csiTypes.ot_SezioneSolaioLegno, "Nome", Sezione);
             if (!Object.Equals(sezione, null)) return sezione;
-            sezione = (csiSezioneSolaio)component.getCurrentObject2(579);
+            sezione = (csiSezioneSolaio)component.getCurrentObject2((int)csiTypes.ot_SezioneSolaioLegno);
             if (!Object.Equals(sezione, null)) return sezione;
             return null;
         }

@@ -1170,7 +1170,7 @@ namespace selbeZa
 			/// </summary>
 			public override void generaTratti()
 			{
-				component.clearData(462, "Sezione", Nome);
+				component.clearData(csiConst.ot_SolaioSezTratto, "Sezione", Nome);
 				string nomeAppoggio;
 				csiObject obj;
 				int i;

@@ -71,7 +71,7 @@ namespace selbeZa
         {
             if (territorio != null)
                 return;
-            territorio = (csiTerritorio)(component.getObject(113, 1));
+            territorio = (csiTerritorio)(component.getObject(csiTerritorio.CSI_TYPE, 1));
         }
         #region implementazione zenlelixObject
         public override string objectName()
@@ -400,7 +400,7 @@ namespace selbeZa
         {
 	        if (varname.Equals("SezioneTipo"))
 	        {
-		        csiSezioneStradale ss = (csiSezioneStradale)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 588, "", true);
+		        csiSezioneStradale ss = (csiSezioneStradale)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", csiDB.DB.ot_SezioneEMT, "", true);
 		        if (!Object.Equals(ss, null))
 			        return ss.Nome;
 		        else
@@ -853,7 +853,7 @@ namespace selbeZa
             csiEMTrasporto emt = (csiEMTrasporto)csiObjectLink.getCsiObject(component, Link);
             if (emt != null)
             {
-                csiSezioneStradale ss = (csiSezioneStradale)component.getObject(588, "Nome", emt.getSezioneTipo());
+                csiSezioneStradale ss = (csiSezioneStradale)component.getObject(csiDB.DB.ot_SezioneEMT, "Nome", emt.getSezioneTipo());
                 if (ss != null)
                 {
                     double quota = emt.getQuotaProgettoTracciato(Progressiva);
@@ -974,7 +974,7 @@ namespace selbeZa
             mode.cadView.addLayer(layerName, csiColor.foreground, 0, true);
             string oldLayer = mode.cadView.changeLayer(layerName);
 
-            territorio = (csiTerritorio)(component.getObject(113, 1));
+            territorio = (csiTerritorio)(component.getObject(csiTerritorio.CSI_TYPE, 1));
             elem = csiObjectLink.getCsiObject(component, Link);
             if (elem == null)
             {

@@ -68,9 +68,9 @@ namespace selbeZa
 
         public csiSezioneSolaioAcciaio getSezione()
         {
-            csiSezioneSolaioAcciaio sez = (csiSezioneSolaioAcciaio)component.getObject(595, "Nome", Sezione);
+            csiSezioneSolaioAcciaio sez = (csiSezioneSolaioAcciaio)component.getObject((int)csiTypes.ot_SezioneSolaioAcciaio, "Nome", Sezione);
             if (!object.Equals(sez, null)) return sez;
-            return (csiSezioneSolaioAcciaio)component.getCurrentObject2(595);
+            return (csiSezioneSolaioAcciaio)component.getCurrentObject2((int)csiTypes.ot_SezioneSolaioAcciaio);
         }
 
         public csiProgettoSolaioAcciaio getProgetto()

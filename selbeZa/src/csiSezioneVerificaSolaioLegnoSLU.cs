@@ -77,11 +77,11 @@ namespace selbeZa
 
         public csiSezioneSolaioLegno getSezione()
         {
-            csiSezioneSolaioLegno sezione = (csiSezioneSolaioLegno)component.getObject(579, "Nome", Sezione);
+            csiSezioneSolaioLegno sezione = (csiSezioneSolaioLegno)component.getObject((int)csiTypes.ot_SezioneSolaioLegno, "Nome", Sezione);
             if (!object.Equals(sezione, null))
                 return sezione;
             else
-                return (csiSezioneSolaioLegno)component.getCurrentObject2(579);
+                return (csiSezioneSolaioLegno)component.getCurrentObject2((int)csiTypes.ot_SezioneSolaioLegno);
         }
         public csiProgettoSolaioLegno getProgetto()
         {

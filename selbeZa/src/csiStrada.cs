@@ -81,7 +81,7 @@ namespace selbeZa
 		{
 			if (varname.Equals("SezioneTipo"))
 			{
-				csiSezioneStradale csdt = (csiSezioneStradale)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 588, "", true);
+				csiSezioneStradale csdt = (csiSezioneStradale)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", csiDB.DB.ot_SezioneEMT, "", true);
 				if (csdt != null)
 					return csdt.Nome;
 				else
@@ -217,7 +217,7 @@ namespace selbeZa
 		
 		public override point3D[] drawSezione(csiDrawMode mode, csiRifInfo rif, double Prog, double Qp_asse, point2D[] terreno)
 		{
-			csiSezioneStradale sz = (csiSezioneStradale)component.getObject(588, "Nome", SezioneTipo);
+			csiSezioneStradale sz = (csiSezioneStradale)component.getObject(csiDB.DB.ot_SezioneEMT, "Nome", SezioneTipo);
 			if (sz != null)
 			{
 				sz.Link = getLink();

@@ -202,8 +202,8 @@ namespace selbeZa
             component.clearData(560);
             component.clearData(561);
             component.clearData(562);
-            component.clearData(563);
-            component.clearData(574);
+            component.clearData(csiElements.edsESMalg_RF_Zona);
+            component.clearData((int)csiApp.Types.cINT);
             
             string s;
             string []parameters;
@@ -245,8 +245,8 @@ namespace selbeZa
 
             csiObject[] lobDs=component.getObjects(561);
             csiObject[] lobZe=component.getObjects(562);
-            csiObject[] lobZi=component.getObjects(563);
-            csiObject[] lobIni=component.getObjects(574);
+            csiObject[] lobZi=component.getObjects(csiElements.edsESMalg_RF_Zona);
+            csiObject[] lobIni=component.getObjects((int)csiApp.Types.cINT);
 
             csiRischiRF rischiRF=null;
             double[] RSTOT = new double[4];

@@ -41,7 +41,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            map = (csiTerritorio)component.getObject(113, 1);
+            map = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
             _ListofStili = component.fillStringList(_ListofStili, 258, "Nome", "Elemento", objectName(), true);
             if (Stile.Equals("")||Stile.Equals("(non assegnato)"))
                 setVar("Stile", objectName());
@@ -294,24 +294,24 @@ namespace selbeZa
         //Link
         public csiObject getNode1()
         {
-            csiObject node = component.getObject(1001, "Name", Inlet);
+            csiObject node = component.getObject(csiCodeOT.OT_SWMM_JUNCTION, "Name", Inlet);
             if (object.Equals(node, null))
-                node = component.getObject(1007, "Name", Inlet);
+                node = component.getObject(csiConstant.OT_SWMM_OUTFALL, "Name", Inlet);
             if (object.Equals(node, null))
                 node = component.getObject(1009, "Name", Inlet);
             if (object.Equals(node, null))
-                node = component.getObject(1008, "Name", Inlet);
+                node = component.getObject(csiCodeOT.OT_SWMM_DIVIDER, "Name", Inlet);
             return node;
         }
         public csiObject getNode2()
         {
-            csiObject node = component.getObject(1001, "Name", Outlet);
+            csiObject node = component.getObject(csiCodeOT.OT_SWMM_JUNCTION, "Name", Outlet);
             if (object.Equals(node, null))
-                node = component.getObject(1007, "Name", Outlet);
+                node = component.getObject(csiConstant.OT_SWMM_OUTFALL, "Name", Outlet);
             if (object.Equals(node, null))
                 node = component.getObject(1009, "Name", Outlet);
             if (object.Equals(node, null))
-                node = component.getObject(1008, "Name", Outlet);
+                node = component.getObject(csiCodeOT.OT_SWMM_DIVIDER, "Name", Outlet);
             return node;
         }
         //draw
@@ -374,12 +374,12 @@ namespace selbeZa
             if (!object.Equals(coords, null) && coords.Length >= 2)
             {
                 csiObject node = null;
-                node = csiSwmmNode.find(component, 1001, coords[0].toScale(0.01, scala), scala);
+                node = csiSwmmNode.find(component, csiCodeOT.OT_SWMM_JUNCTION, coords[0].toScale(0.01, scala), scala);
 
                 if (!object.Equals(node, null))
                     Inlet = node.getVarS("Name");
 
-                node = csiSwmmNode.find(component, 1001, coords[X.Length - 1].toScale(0.01, scala), scala);
+                node = csiSwmmNode.find(component, csiCodeOT.OT_SWMM_JUNCTION, coords[X.Length - 1].toScale(0.01, scala), scala);
                 if (!object.Equals(node, null))
                     Outlet = node.getVarS("Name");
             }

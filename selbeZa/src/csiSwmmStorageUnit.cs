@@ -116,7 +116,7 @@ namespace selbeZa
 		{
 			if (varname.EndsWith("Curve"))
 			{
-				csiCurveTab curva = (csiCurveTab)(csiActionCommand.SelectByListEditor(component, this, "Seleziona curva", 267, "", true));
+				csiCurveTab curva = (csiCurveTab)(csiActionCommand.SelectByListEditor(component, this, "Seleziona curva", (int)csiTypes.CurveTab, "", true));
 				if (curva != null)
 					return curva.Nome;
 				else

@@ -44,7 +44,7 @@ namespace selbeZa
 		public override void init() 
 		{
 			base.init();
-			map = (csiTerritorio)component.getObject(113, 1);
+			map = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
 			_ListofRainGage = component.fillStringList(_ListofRainGage, 1003, "Name", true);
 		}
 		#endregion

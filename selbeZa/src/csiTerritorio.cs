@@ -119,7 +119,7 @@ namespace selbeZa
         public void createPoints()
         {
             points = new List<point3D>();
-            csiObject[] objs = component.getObjects(523);
+            csiObject[] objs = component.getObjects(csiPuntoTopografico.CSI_TYPE);
             if (objs == null) return;
             foreach (csiObject o in objs)
                 points.Add(new point3D(o.getVarD("X"), o.getVarD("Y"), o.getVarD("Z")));

@@ -470,8 +470,8 @@ namespace selbeZa
                 if (Object.Equals(cs1, null) || Object.Equals(cs2, null))
                     return;
 
-                cs1.elemInterni = component.getObjects(116, "Link", cs1.getLink());
-                cs2.elemInterni = component.getObjects(116, "Link", cs2.getLink());
+                cs1.elemInterni = component.getObjects(csiPozzettoFogna.__OT_POZZETTO_FOGNA, "Link", cs1.getLink());
+                cs2.elemInterni = component.getObjects(csiPozzettoFogna.__OT_POZZETTO_FOGNA, "Link", cs2.getLink());
 
                 csiSezioneScavo sezioneScavo1 = null;
                 csiSezioneScavo sezioneScavo2 = null;
@@ -573,8 +573,8 @@ namespace selbeZa
                         return;
 
                     // Tipo sezione stradale
-                    csiSezioneStradale sez1 = (csiSezioneStradale)component.getObject(588, "Nome", st1.SezioneTipo);
-                    csiSezioneStradale sez2 = (csiSezioneStradale)component.getObject(588, "Nome", st2.SezioneTipo);
+                    csiSezioneStradale sez1 = (csiSezioneStradale)component.getObject(csiDB.DB.ot_SezioneEMT, "Nome", st1.SezioneTipo);
+                    csiSezioneStradale sez2 = (csiSezioneStradale)component.getObject(csiDB.DB.ot_SezioneEMT, "Nome", st2.SezioneTipo);
 
                     //Sezioni di progetto
                     double quotap1 = st.getQuotaProgettoTracciato(st1.Progressiva);

@@ -240,7 +240,7 @@ namespace selbeZa
 
                     if (!Fn.Equals("") && !Fn.Equals("0"))
                     {
-                        csiCaricoNodoStruttura carico = (csiCaricoNodoStruttura)component.getObject(3242, "Nome", Fn);
+                        csiCaricoNodoStruttura carico = (csiCaricoNodoStruttura)component.getObject(csiEnums.ot_type.CARICO_NODO_STRUTTURA, "Nome", Fn);
                         if (carico != null)
                             calc.AddCaricoNodo(n, carico.Fx, carico.Fy, 0, 1);
                     }

@@ -33,9 +33,9 @@ namespace selbeZa
 
             component.executeProcessLabel = "Creazione punti...";
 
-            pts = component.getObjects(523);
+            pts = component.getObjects(csiPuntoTopografico.CSI_TYPE);
             lines = component.getObjects(611);
-            polygons = component.getObjects(524);
+            polygons = component.getObjects(OTypes.POLIGONALE_TOPOGRAFICA);
             points.AddRange(csiTerritorio.points);
 
             if (points.Count < 3)

@@ -85,7 +85,7 @@ namespace selbeZa
             base.init();
             _ListofPiani = component.fillStringList(_ListofPiani, 400, "Nome", true);
             _ListofScale = component.fillStringList(_ListofScale, 544, "Nome", true);
-            _ListofAnagrafica = component.fillStringList(_ListofAnagrafica, 100, "Codice", true);
+            _ListofAnagrafica = component.fillStringList(_ListofAnagrafica, (int)csiTypes.CSI_ANAGRAFICA, "Codice", true);
             _ListofEdifici = component.fillStringList(_ListofEdifici, 408, "Nome", true);
             component.setDefault(this);
             if (getExt().Equals("stima"))
@@ -1564,7 +1564,7 @@ namespace selbeZa
                 varname.Equals("Conduttore"))
             {
                 csiAnagrafica o = (csiAnagrafica)csiActionCommand.SelectByListEditor(
-                      component,this,"Seleziona da lista anagrafica", 100, "", true);
+                      component,this,"Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", true);
                 if (o != null)
                     return o.Nominativo;
                 else

@@ -73,7 +73,7 @@ namespace selbeZa
             else if (cmd.Equals("Risultati"))
             {
                 if (recalc("@profilo"))
-                    csiActionCommand.ShowListEditor(component,this, 3167, cmd, true);
+                    csiActionCommand.ShowListEditor(component,this, iTypes.PrfCorData, cmd, true);
                 return true;
                 
             }
@@ -103,7 +103,7 @@ namespace selbeZa
                 e.Calculate();
 
                 if (e.results.Count > 0) {
-                    component.clearData(3167);
+                    component.clearData(iTypes.PrfCorData);
                     foreach (PrfCor.DatiProfilo profilo in e.results)
                     {
                         csiPrfCorData.add(component, profilo.h, profilo.E, profilo.DE, profilo.J, profilo.Jm, profilo.DS, profilo.S, profilo.Spinta);

@@ -575,7 +575,7 @@ namespace selbeZa
         public double getPesoCls()
         {
             double ps=22;
-            csiOpzioniMateriali opt = (csiOpzioniMateriali)component.getObject(3147, 1);
+            csiOpzioniMateriali opt = (csiOpzioniMateriali)component.getObject(csiObjType.CSI_OPZIONIMATERIALI, 1);
             if (opt != null)
             {
                 csiTipo cls = component.getTipo("Calcestruzzi", opt.Calcestruzzo);

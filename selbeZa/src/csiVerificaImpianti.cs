@@ -1042,7 +1042,7 @@ namespace selbeZa
         {
             if (varname.Equals("Nominativo"))
             {
-                csiAnagrafica pers = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", 100, "", true);
+                csiAnagrafica pers = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", true);
                 if (!object.Equals(pers, null)) return pers.Nominativo;
                 return "";
             }
@@ -1104,7 +1104,7 @@ namespace selbeZa
 
         private csiAnagrafica getNominativo()
         {
-            return (csiAnagrafica)component.getObject(100, "Nominativo", Nominativo);
+            return (csiAnagrafica)component.getObject((int)csiTypes.CSI_ANAGRAFICA, "Nominativo", Nominativo);
         }
 
         public class objStringConverter : StringConverter

@@ -165,7 +165,7 @@ namespace selbeZa
         public void update()
         {
             double area = 0, areaphi = 0;
-            csiObject[] objects = component.getObjects(530);
+            csiObject[] objects = component.getObjects(eiEntityName.core_RcAreaColante);
             if (objects != null)
             {
                 foreach (csiObject o in objects)

@@ -33,7 +33,7 @@ namespace selbeZa
     {
         base.init();
 
-        _ListofConfigurazione=component.fillStringList(_ListofConfigurazione,156,"Nome",true);
+        _ListofConfigurazione=component.fillStringList(_ListofConfigurazione,csiObjectsType.cso_configurazione,"Nome",true);
 
         onChangeElemento();
     }
@@ -44,7 +44,7 @@ namespace selbeZa
 
         copyFrom(component.getObject(this.csiType()));
 
-        csiObject obj = component.getCurrentObject2(156);
+        csiObject obj = component.getCurrentObject2(csiObjectsType.cso_configurazione);
         if (obj != null)
             Configurazione = obj.getVarS("Nome");
     }

@@ -95,7 +95,7 @@ namespace selbeZa
         {
             if (varname.Equals("Lavorazione"))
             {
-                csiLavorazione lav = (csiLavorazione) csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", 310, "", true);
+                csiLavorazione lav = (csiLavorazione) csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", coObjectType.cotLavorazione, "", true);
                 if (!object.Equals(lav, null))
                     return lav.Titolo;
                 else

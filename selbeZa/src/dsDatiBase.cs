@@ -44,7 +44,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            territorio = (csiTerritorio)component.getObject(113, 1);
+            territorio = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
             if (!Equals(getRecapiti, null))
                 _ListofRecapiti = getRecapiti(Nome);
         }
@@ -229,7 +229,7 @@ namespace selbeZa
                     continue;
                 }
 
-                csiAreaColante c = (csiAreaColante)component.getObject(530, 0);
+                csiAreaColante c = (csiAreaColante)component.getObject(eiEntityName.core_RcAreaColante, 0);
                 c.createDataRow();
                 c.setDefault();
                 c.Nome = l[0];
@@ -532,7 +532,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            territorio = (csiTerritorio)component.getObject(113, 1);
+            territorio = (csiTerritorio)component.getObject(csiTerritorio.CSI_TYPE, 1);
             recalc("Densità");
         }
 

@@ -163,9 +163,9 @@ namespace selbeZa
                 }
             }
 
-            for (int i = 1; i <= component.getDataCount(480); i++)
+            for (int i = 1; i <= component.getDataCount(enumAPIObject.csiCollettoreAcqua); i++)
             {
-                csiCollettoreAcqua obj = (csiCollettoreAcqua)component.getObject(480, i, false);
+                csiCollettoreAcqua obj = (csiCollettoreAcqua)component.getObject(enumAPIObject.csiCollettoreAcqua, i, false);
                 d = geometry.calcDist(x, y, obj.getX(), obj.getY());
                 if (d < dmin)
                 {
@@ -201,9 +201,9 @@ namespace selbeZa
                 }
             }
 
-            for (int i = 1; i <= component.getDataCount(463); i++)
+            for (int i = 1; i <= component.getDataCount(e_ot_type.csiColonnaMontante); i++)
             {
-                csiColonnaMontante obj = (csiColonnaMontante)component.getObject(463, i, false);
+                csiColonnaMontante obj = (csiColonnaMontante)component.getObject(e_ot_type.csiColonnaMontante, i, false);
                 d = geometry.calcDist(x, y, obj.getX(), obj.getY());
                 if (d < dmin)
                 {
@@ -229,13 +229,13 @@ namespace selbeZa
             List<string> coll = new List<string>();
             coll.Add("(non assegnato)");
 
-            list = component.getObjects(463);
+            list = component.getObjects(e_ot_type.csiColonnaMontante);
             if (list != null)
             {
                 foreach (csiObject obj in list)
                     coll.Add(((csiProduct)obj).getLinkName());
             }
-            list = component.getObjects(480);
+            list = component.getObjects(enumAPIObject.csiCollettoreAcqua);
             if (list != null)
             {
                 foreach (csiObject obj in list)
@@ -260,7 +260,7 @@ namespace selbeZa
                         coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
-            list = component.getObjects(143);
+            list = component.getObjects(csiEntities.csiPozzettoAcquedotto);
             if (list != null)
             {
                 foreach (csiObject obj in list)
@@ -291,7 +291,7 @@ namespace selbeZa
                         coll.Add(((csiProduct)obj).getLinkName());
                 }
             }
-            list = component.getObjects(480);
+            list = component.getObjects(enumAPIObject.csiCollettoreAcqua);
             if (!object.Equals(list, null))
             {
                 foreach (csiObject obj in list)
@@ -457,7 +457,7 @@ namespace selbeZa
 
         public override csiObject getImpianto()
         {
-            return (csiImpianto)component.getObject(806, 1);
+            return (csiImpianto)component.getObject(csiConstants.TIPO_impianto_idrico, 1);
         }
         public override csiVerifica getVerifica(int mode)
         {
