@@ -595,10 +595,10 @@ namespace selbeZa {
                 case 237:
                     obj = new csiSostanza(this, index);
                     break;
-                case 100:
+                case (int)csiTypes.CSI_ANAGRAFICA:
                     obj = new csiAnagrafica(this, index);
                     break;
-                case 120:
+                case (int)csiTypes.CSI_CATEGORIA_ANAGRAFICA:
                     obj = new csiCategoriaAnagrafica(this, index);
                     break;
                 case 108:
@@ -655,7 +655,7 @@ namespace selbeZa {
                 case 109:
                     obj = new csiReference(this, index);
                     break;
-                case 282:
+                case ObjectType.ObjDocReference:
                     obj = new csiDocReference(this, index);
                     break;
                 case 268:
@@ -664,7 +664,7 @@ namespace selbeZa {
                 case 909:
                     obj = new csiVista(this, index);
                     break;
-                case 154:
+                case uCsiType.vertice:
                     obj = new csiVertice(this, index);
                     break;
                 case 161:
@@ -682,10 +682,10 @@ namespace selbeZa {
                 case 110:
                     obj = new csiLocalita(this, index);
                     break;
-                case 113:
+                case csiTerritorio.CSI_TYPE:
                     obj = new csiTerritorio(this, index);
                     break;
-                case 523:
+                case csiPuntoTopografico.CSI_TYPE:
                     obj = new csiPuntoTopografico(this, index);
                     break;
                 case 611:
@@ -703,7 +703,7 @@ namespace selbeZa {
                 case 569:
                     obj = new csiGeoControlPoint(this, index);
                     break;
-                case 524:
+                case OTypes.POLIGONALE_TOPOGRAFICA:
                     obj = new csiPoligonaleTopografica(this, index);
                     break;
                 case 112:
@@ -736,28 +736,28 @@ namespace selbeZa {
                 case 168:
                     obj = new csiCriterioComputo(this, index);
                     break;
-                case 156:
+                case csiObjectsType.cso_configurazione:
                     obj = new csiConfigurazione(this, index);
                     break;
                 case 170:
                     obj = new csiVoceConfigurazione(this, index);
                     break;
-                case 253:
+                case csiObjectsType.cso_parametroConfigurazione:
                     obj = new csiParametroConfigurazione(this, index);
                     break;
-                case 182:
+                case csiDataStore.ObjTypes.csiTimePattern:
                     obj = new csiTimePattern(this, index);
                     break;
-                case 266:
+                case (int)csiTypes.Serie:
                     obj = new csiTimeSerie(this, index);
                     break;
-                case 267:
+                case (int)csiTypes.CurveTab:
                     obj = new csiCurveTab(this, index);
                     break;
                 case 5004:
                     obj = new csiProgettoVerificaStaticaTubo(this, index);
                     break;
-                case 3124:
+                case constants._CN_VERIFICA_STATICA_TUBO:
                     obj = new csiVerificaStaticaTubo(this, index, bInit);
                     break;
                 case 5012:
@@ -769,13 +769,13 @@ namespace selbeZa {
                 case 538:
                     obj = new csiAreaConsumo(this, index, bInit);
                     break;
-                case 530:
+                case eiEntityName.core_RcAreaColante:
                     obj = new csiAreaColante(this, index, bInit);
                     break;
                 case 605:
                     obj = new csiBacinoIdrografico(this, index, bInit);
                     break;
-                case 485:
+                case csiDB.DB.ot_SezioneScavo:
                     obj = new csiSezioneScavo(this, index, bInit);
                     break;
                 case 256:
@@ -820,13 +820,13 @@ namespace selbeZa {
                 case 115:
                     obj=new csiCollettoreScarico(this,index, bInit);
                     break;
-                case 116:
+                case csiPozzettoFogna.__OT_POZZETTO_FOGNA:
                     obj=new csiPozzettoFogna(this,index, bInit);
                     break;
                 case 124:
                     obj=new csiCondotta(this,index);
                     break;
-                case 143:
+                case csiEntities.csiPozzettoAcquedotto:
                     obj=new csiPozzettoAcquedotto(this,index);
                     break;
                 case 127:

@@ -58,21 +58,21 @@ namespace selbeZa
             csiObject obj = null;
             switch (ot_type)
             {
-                case 5037: obj = new csiImpiantoDepurazione(this, index); break;
+                case enum_OT.IMPIANTODEPURAZIONE: obj = new csiImpiantoDepurazione(this, index); break;
                 case 115: obj = new csiCollettoreScarico(this, index); break;
-                case 116: obj = new csiPozzettoFogna(this, index); break;
+                case csiPozzettoFogna.__OT_POZZETTO_FOGNA: obj = new csiPozzettoFogna(this, index); break;
                 case 575: obj = new csiVascaAccumulo(this, index); break;
                 case 174: obj = new csiScaricatore(this, index, bInit); break;
                 case 173: obj = new csiSollevamento(this, index); break;
-                case 270: obj = new csiDepGrigliatura(this, index, true); break;
-                case 271: obj = new csiDepDissabbiatura(this, index, true); break;
+                case csiCsiType.DEP_GRIGLIATURA: obj = new csiDepGrigliatura(this, index, true); break;
+                case eEntityType.CSI_DEP_DISSAB: obj = new csiDepDissabbiatura(this, index, true); break;
                 case 272: obj = new csiDepSollevamento(this, index, true); break;
                 case 274: obj = new csiDepSedimentazionePrimaria(this, index, true); break;
-                case 276: obj = new csiDepOssidazione(this, index, true); break;
+                case csiCsiType.DEP_OSSIDAZIONE: obj = new csiDepOssidazione(this, index, true); break;
                 case 275: obj = new csiDepSedimentazioneSecondaria(this, index, true); break;
                 case 273: obj = new csiDepClorazione(this, index, true); break;
                 case 281: obj = new csiDepContattoStabilizzazione(this, index, true); break;
-                case 277: obj = new csiDepPreispessimento(this, index, true); break;
+                case csiCsiType.DEP_PREISPESSIMENTO: obj = new csiDepPreispessimento(this, index, true); break;
                 case 278: obj = new csiDepDigestioneAerobica(this, index, true); break;
                 case 279: obj = new csiDepDigestioneAnaerobica(this, index, true); break;
                 case 280: obj = new csiDepStabilizzazioneChimica(this, index, true); break;

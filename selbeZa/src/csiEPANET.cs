@@ -61,7 +61,7 @@ namespace selbeZa
             selbeZa.csiObject obj = null;
             switch (ot_type)
             {
-                case 1103: //EPANETPRJ
+                case comp.csiEpanet: //EPANETPRJ
                     obj = new selbeZa.csiEpanetProject(this, index);
                     break;
                 case 1101: //EPANETJUN
@@ -82,7 +82,7 @@ namespace selbeZa
                 case 1108: //EPANETVAL
                     obj = new selbeZa.csiEpanetValve(this, index);
                     break;
-                case 1102: //EPANPOPT
+                case comp.csiEpanetOptions: //EPANPOPT
                     obj = new selbeZa.csiEpanetOptions(this, index);
                     break;
                 case 1111://EPANETPATT

@@ -61,16 +61,16 @@ namespace selbeZa
                 case 173: o = new csiSollevamento(this, index, bInit); break;
                 case 174: o = new csiScaricatore(this, index, bInit); break;
                 case 575: o = new csiVascaAccumulo(this, index, bInit); break;
-                case 3122: o = new csiLeggePioggia(this, index); break;
+                case ListCsi.csiLeggePioggia: o = new csiLeggePioggia(this, index); break;
                 case 3168: o = new csiAnalisiReteFognatura(this, index, bInit); break;
                 case 3173: o = new csiComputoReteFognatura(this, index, bInit); break;
-                case 6015: o = new csiSimulazioneReteFognatura(this, index); break;
+                case selbeZa.core.eds.FGNReteFgn: o = new csiSimulazioneReteFognatura(this, index); break;
                 case 1005: o = new csiSwmmOptions(this, index, bInit); break;
                 case 1003: o = new csiSwmmRainGage(this, index); break;
                 case 3120: o = new csiGeneraFognatura(this, index); break;
                 case 3175: o = new csiGeneraPozzetti(this, index); break;
                 case 3134: o = new csiCalcoloReteFognatura(this, index); break;
-                case 6018: o = new csiBIMManagerReteFognatura(this, index); break;
+                case csiObjType.tObjNot.BIMManagerReteFognatura: o = new csiBIMManagerReteFognatura(this, index); break;
                 default: o = base.getObject(ot_type, index, bInit); break;
             }
             if (!Object.Equals(o, null)) o.createDataRow();

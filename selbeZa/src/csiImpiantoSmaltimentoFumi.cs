@@ -56,8 +56,8 @@ namespace selbeZa
                 case 822: o = new csiImpiantoSmaltimentoFumi(component, index); break;
                 case 542: o = new csiGeneratoreCalore(component, index); break;
                     
-                case 587: o = new csiCaminetto(component, index); break;
-                case 585: o = new csiCondottoImpiantoFumi(component, index, bInit); break;
+                case csiObj._Caminetto: o = new csiCaminetto(component, index); break;
+                case OggettoType.OT_CondottoImpiantoFumi: o = new csiCondottoImpiantoFumi(component, index, bInit); break;
                 case 586: o = new csiCanaleImpiantoFumi(component, index, bInit); break;
 
                 case 245: o = new csiCondizioneImpiantoSmaltimentoFumi(component, index); break;

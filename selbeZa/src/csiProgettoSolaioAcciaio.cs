@@ -134,18 +134,18 @@ namespace selbeZa
             switch (ot_type)
             {
                 case 3251: obj = new csiResistenzaFuocoSolaioAcciaio(component, index, bInit); break;
-                case 595: obj = new csiSezioneSolaioAcciaio(component, index, bInit); break;
+                case (int)csiTypes.ot_SezioneSolaioAcciaio: obj = new csiSezioneSolaioAcciaio(component, index, bInit); break;
                 case 627: obj = new csiSezioneCalcoloSolaioAcciaio(component, index, bInit); break;
-                case 629: obj = new csiSezioneVerificaSolaioAcciaio(component, index, bInit); break;
+                case csiComponentModel.cmSezioneVerificaSolaioAcciaio: obj = new csiSezioneVerificaSolaioAcciaio(component, index, bInit); break;
                 case 630: obj = new csiSezioneVerificaSolaioAcciaioSLU(component, index, bInit); break;
-                case 631: obj = new csiSezioneVerificaSolaioAcciaioSLE(component, index, bInit); break;
+                case csiComponentModel.cmSezioneVerificaSolaioAcciaioSLE: obj = new csiSezioneVerificaSolaioAcciaioSLE(component, index, bInit); break;
                 case 593: obj = new csiSezioneVerificaSolaioAcciaioFUOCO(component, index, bInit); break;
-                case 462: obj = new csiTrattoSezioneSolaio(component, index); break;
+                case csiConst.ot_SolaioSezTratto: obj = new csiTrattoSezioneSolaio(component, index); break;
                 case 3273: obj = new csiCalcAzioniVento(component, index); break;
                 case 3275: obj = new csiCalcAzioniSisma(component, index); break;
                 case 3274: obj = new csiCalcAzioniNeve(component, index); break;
                 case 136: obj = new csiCarico(component, index); break;
-                case 199: obj = new csiCaricoElementare(component, index); break;
+                case csiEnums.ot_type.CARICO_ELEMENTARE: obj = new csiCaricoElementare(component, index); break;
                 default:
                     return null;
             }

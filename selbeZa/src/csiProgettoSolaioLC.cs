@@ -98,7 +98,7 @@ namespace selbeZa
                 case 532:
                     o = new csiSezioneVerificaSolaioLCSLE(component, index, bInit);
                     break;
-                case 533:
+                case csiConst.ot_SolaioLCSezFascia:
                     o = new csiFasciaSezioneSolaioLC(component, index);
                     break;
                 case 3106:
@@ -107,7 +107,7 @@ namespace selbeZa
                 case 3119:
                     o = new csiOpzioniStampaSolaio(component, index);
                     break;
-                case 3147:
+                case csiObjType.CSI_OPZIONIMATERIALI:
                     o = new csiOpzioniMateriali(component, index);
                     break;
                 case 136:
