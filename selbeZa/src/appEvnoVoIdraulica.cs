@@ -201,7 +201,7 @@ namespace selbeZa
         /// <returns></returns>
         public override bool existWizard(int ot_type, string ext)
         {
-            if (ot_type == 113)
+            if (ot_type == csiTerritorio.CSI_TYPE)
             {
                 if (ext.Equals(".fgn") == true)
                     return true;

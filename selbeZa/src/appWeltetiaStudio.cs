@@ -327,7 +327,7 @@ namespace selbeZa
 
         public override bool existWizard(int ot_type, string ext)
         {
-            if (ot_type == 113)
+            if (ot_type == csiTerritorio.CSI_TYPE)
             {
                 if (ext.Contains("fgn"))
                     return true;

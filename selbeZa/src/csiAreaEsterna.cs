@@ -326,7 +326,7 @@ namespace selbeZa
         {
             switch (objEvent.ot_type_event)
             {
-                case 116:
+                case csiPozzettoFogna.__OT_POZZETTO_FOGNA:
                     if (objEvent.type == event_type.changeProperty && objEvent.name.Equals("Nome"))
                         if (Recapito.Equals("PozzettoFogna." + objEvent.oldValue))
                             Recapito = "PozzettoFogna." + objEvent.newValue;

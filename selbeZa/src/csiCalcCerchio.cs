@@ -53,19 +53,19 @@ namespace selbeZa
                     csiObject[] P = component.getSelectionObjects("c$", csiPuntoTopografico.CSI_TYPE);
                     if(Equals(P,null)==false && P.Length>0)
                     {
-                        if( P[0].csiType() == 523 )
+                        if( P[0].csiType() == csiPuntoTopografico.CSI_TYPE )
                         {
                             setVar("NomeA", P[0].getVarS("Nome"));
                             setVar("EstA", P[0].getVarD("X"));
                             setVar("NordA", P[0].getVarD("Y"));
                         }
-                        if (P.Length>1 && P[1].csiType() == 523)
+                        if (P.Length>1 && P[1].csiType() == csiPuntoTopografico.CSI_TYPE)
                         {
                             setVar("NomeB", P[1].getVarS("Nome"));
                             setVar("EstB", P[1].getVarD("X"));
                             setVar("NordB", P[1].getVarD("Y"));
                         }
-                        if (P.Length > 2 && P[2].csiType() == 523)
+                        if (P.Length > 2 && P[2].csiType() == csiPuntoTopografico.CSI_TYPE)
                         {
                             setVar("NomeC", P[2].getVarS("Nome"));
                             setVar("EstC", P[2].getVarD("X"));

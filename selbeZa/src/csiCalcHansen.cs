@@ -33,25 +33,25 @@ namespace selbeZa
                     csiObject[] obj = component.getSelectionObjects("c$", csiPuntoTopografico.CSI_TYPE);
                     if (!object.Equals(obj, null))
                     {
-                        if (obj.Length > 0 && obj[0].csiType() == 523)
+                        if (obj.Length > 0 && obj[0].csiType() == csiPuntoTopografico.CSI_TYPE)
                         {
                             NomeA = obj[0].getVarS("Nome");
                             EstA = obj[0].getVarD("X");
                             NordA = obj[0].getVarD("Y");
                         }
-                        if (obj.Length > 1 && obj[1].csiType() == 523)
+                        if (obj.Length > 1 && obj[1].csiType() == csiPuntoTopografico.CSI_TYPE)
                         {
                             NomeB = obj[1].getVarS("Nome");
                             EstB = obj[1].getVarD("X");
                             NordB = obj[1].getVarD("Y");
                         }
-                        if (obj.Length > 2 && obj[2].csiType() == 523)
+                        if (obj.Length > 2 && obj[2].csiType() == csiPuntoTopografico.CSI_TYPE)
                         {
                             NomeP = obj[2].getVarS("Nome");
                             EstP = obj[2].getVarD("X");
                             NordP = obj[2].getVarD("Y");
                         }
-                        if (obj.Length > 3 && obj[3].csiType() == 523)
+                        if (obj.Length > 3 && obj[3].csiType() == csiPuntoTopografico.CSI_TYPE)
                         {
                             NomeQ = obj[3].getVarS("Nome");
                             EstQ = obj[3].getVarD("X");

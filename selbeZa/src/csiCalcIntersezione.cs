@@ -32,19 +32,19 @@ namespace selbeZa
                     csiObject[] obj = component.getSelectionObjects("c$", csiPuntoTopografico.CSI_TYPE);
                     if (!object.Equals(obj, null))
                     {
-                        if (obj.Length > 0 && !object.Equals(obj[0],null) && obj[0].csiType() == 523)
+                        if (obj.Length > 0 && !object.Equals(obj[0],null) && obj[0].csiType() == csiPuntoTopografico.CSI_TYPE)
                         {
                             NomeA = obj[0].getVarS("Nome");
                             EstA = obj[0].getVarD("X");
                             NordA = obj[0].getVarD("Y");
                         }
-                        if (obj.Length > 1 && !object.Equals(obj[1], null) && obj[1].csiType() == 523)
+                        if (obj.Length > 1 && !object.Equals(obj[1], null) && obj[1].csiType() == csiPuntoTopografico.CSI_TYPE)
                         {
                             NomeB = obj[1].getVarS("Nome");
                             EstB = obj[1].getVarD("X");
                             NordB = obj[1].getVarD("Y");
                         }
-                        if (obj.Length > 2 && !object.Equals(obj[2], null) && obj[2].csiType() == 523)
+                        if (obj.Length > 2 && !object.Equals(obj[2], null) && obj[2].csiType() == csiPuntoTopografico.CSI_TYPE)
                         {
                             NomeP = obj[2].getVarS("Nome");
                             EstP = obj[2].getVarD("X");

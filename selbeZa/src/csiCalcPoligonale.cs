@@ -44,7 +44,7 @@ namespace selbeZa
                         Vertici = "";
                         for (int ii = 1; ii <= objs.Length; ii++)
                         {
-                            if (objs[ii - 1].csiType() != 523) return; // non è un punto topografico
+                            if (objs[ii - 1].csiType() != csiPuntoTopografico.CSI_TYPE) return; // non è un punto topografico
                             String name = objs[ii - 1].getVarS("Nome");
                             csiPuntoTopografico pt = csiPuntoTopografico.find(component, name);
 

@@ -259,7 +259,7 @@ namespace selbeZa {
                         return Rif;
                     }
                 }
-                else if (objView.csiType() == 113 || objView.objectName().StartsWith("Imp")) {
+                else if (objView.csiType() == csiTerritorio.CSI_TYPE || objView.objectName().StartsWith("Imp")) {
                     if (parent.csiType() == 407) {
                         csiRifInfo Rif = parent.getChildRif();
                         point3D r = parent.getBasePoint();

@@ -461,7 +461,7 @@ namespace selbeZa
 
 		public virtual string getGISRaster(int ot_type)
 		{
-			if(ot_type == 113)
+			if(ot_type == csiTerritorio.CSI_TYPE)
 				return csiTerritorio.raster;
 			else return "";
 		}
@@ -469,7 +469,7 @@ namespace selbeZa
 
 		public virtual worldData getGISWorldData(int ot_type)
 		{
-			if(ot_type == 113)
+			if(ot_type == csiTerritorio.CSI_TYPE)
 				return csiTerritorio.rasterWorld;
 			else return null;
 		}
@@ -477,7 +477,7 @@ namespace selbeZa
 
 		public virtual string getGISDem(int ot_type)
 		{
-			if(ot_type == 113)
+			if(ot_type == csiTerritorio.CSI_TYPE)
 				return csiTerritorio.dem;
 			else return "";
 		}
@@ -485,7 +485,7 @@ namespace selbeZa
 
 		public virtual worldData getGISDemWorldData(int ot_type)
 		{
-			if(ot_type == 113)
+			if(ot_type == csiTerritorio.CSI_TYPE)
 				return csiTerritorio.demWorld;
 			else return null;
 		}
@@ -772,7 +772,7 @@ namespace selbeZa
 				if(isTipologiaUtilizzata(obj.getVarS("Nome"))) check.setFalse("Impossibile eliminare una tipologia utilizzata");
 				else check.setQuery("Sei sicuro di voler eliminare l'elemento " + obj.objectName() + " potrebbe essere associato ad altri elementi?");
 			}
-			else if (obj.csiType() == 113) check.setFalse("Impossibile eliminare il territorio!");
+			else if (obj.csiType() == csiTerritorio.CSI_TYPE) check.setFalse("Impossibile eliminare il territorio!");
             else check.setQuery("Sei sicuro di voler eliminare l'elemento " + obj.objectName()  + " potrebbe essere associato ad altri elementi?");
 			return check;
 		}

@@ -123,7 +123,7 @@ namespace selbeZa
                     ((csiDataTable)dataTable).bModified = true;
                 }
             }
-            if (ot_type == 523 || ot_type == 611)
+            if (ot_type == csiPuntoTopografico.CSI_TYPE || ot_type == 611)
             {
                 csiTerritorio territorio = getTerritorio();
                 if (territorio != null)
@@ -933,7 +933,7 @@ namespace selbeZa
                 csiObject[] arr_obj = getObjects(key, false);
                 if (arr_obj == null) continue;
                 csiObject obj = getObject(key, 0);
-                if (obj.csiType() != 523 && obj.csiType() != 127) continue;
+                if (obj.csiType() != csiPuntoTopografico.CSI_TYPE && obj.csiType() != 127) continue;
                 sw.WriteLine((firstList ? "" : ",") + "\"" + obj.objectListName() + "\": [");
                 firstList = false;
                 bool firstObj = true;

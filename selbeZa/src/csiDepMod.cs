@@ -159,13 +159,13 @@ namespace selbeZa
                 if (node.ot_type == 291) return impianto.Sfioratore;
                 if (node.ot_type == 274) return impianto.SedimentazionePrimaria;
                 if (node.ot_type == 275) return impianto.SedimentazioneSecondaria;
-                if (node.ot_type == 277) return impianto.Preispessimento;
+                if (node.ot_type == csiCsiType.DEP_PREISPESSIMENTO) return impianto.Preispessimento;
                 if (node.ot_type == 280) return impianto.StabilizzazioneChimica;
                 if (node.ot_type == 278) return impianto.DigestioneAerobica;
                 if (node.ot_type == 279) return impianto.DigestioneAnaerobica;
                 if (node.ot_type == 281) return impianto.ContattoStabilizzazione;
                 if (node.ot_type == 287) return impianto.Denitrificazione;
-                if (node.ot_type == 276) return impianto.Ossidazione;
+                if (node.ot_type == csiCsiType.DEP_OSSIDAZIONE) return impianto.Ossidazione;
             }
             return base.canAddNode(node);
         }

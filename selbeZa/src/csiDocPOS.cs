@@ -300,7 +300,7 @@ namespace selbeZa
                 {
                     csiTipo tipo = null;
 
-                    if (ot_type == 310)
+                    if (ot_type == coObjectType.cotLavorazione)
                         tipo = component.getTipo("Lavorazioni", csiobj.getVarS("Classificazione"));
                     else if (ot_type == 318)
                         tipo = component.getTipo("Attrezzature", csiobj.getVarS("Classificazione"));

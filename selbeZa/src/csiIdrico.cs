@@ -219,7 +219,7 @@ namespace selbeZa
                         }
                         else
                         {
-                            if (srn.csiType() == 463)
+                            if (srn.csiType() == e_ot_type.csiColonnaMontante)
                             {
                                 csiColonnaMontante cm = (csiColonnaMontante)component.getObject(srn.csiType(), "ID", srn.getObjID().ToString());
                                 if (!Object.Equals(cm, null))
@@ -240,7 +240,7 @@ namespace selbeZa
                                     return HQp - HD;
                                 }
                             }
-                            else if (srn.csiType() == 143)
+                            else if (srn.csiType() == csiEntities.csiPozzettoAcquedotto)
                             {
                                 csiPozzettoAcquedotto pa = (csiPozzettoAcquedotto)component.getObject(srn.csiType(), "ID", srn.getObjID().ToString());
                                 if (!Object.Equals(pa, null))

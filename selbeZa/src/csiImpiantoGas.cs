@@ -462,9 +462,9 @@ namespace selbeZa
                   component.addError("Non esiste: <" + diramazione.Recapito + "> nella diramazione: " + diramazione.Nome, diramazione.csiType(), diramazione.ID);
                   continue;
                }
-               if (obj2.csiType() == 555) //Giunto
+               if (obj2.csiType() == edsCsiType.RaccordoGas) //Giunto
                   nodo2 = net.addNodoInterno(obj2.getPoint(modoElaborazione), minLinkLength, obj2.getLinkName());
-               else if (obj2.csiType() == 542 || obj2.csiType() == 580)     //utenza
+               else if (obj2.csiType() == 542 || obj2.csiType() == edsCsiType.UtenzaGas)     //utenza
                   nodo2 = net.addNodoUtenza(obj2.getPoint(modoElaborazione), obj2.getVarD("Qn"), minLinkLength, obj2.getLinkName());
 
                if (nodo1 != null && nodo2 != null) net.addTratto(nodo1.num, nodo2.num, diramazione.lunghezza_calc + diramazione.Leq, diramazione.diametro, diramazione.getLinkName());

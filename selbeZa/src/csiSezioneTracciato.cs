@@ -175,7 +175,7 @@ namespace selbeZa
                 double q = csiElementoTracciatoAltimetrico.getQuotaProgetto(component, els.Nome, Progressiva);
                 rifInfo.y = SezY(q);
             }
-            else if (elem.csiType() == 198)
+            else if (elem.csiType() == csiObjectType.ElementoTracciato)
             {
                 rifInfo.y = SezY(0);
             }
@@ -371,7 +371,7 @@ namespace selbeZa
 			        csiObject l = csiObjectLink.getCsiObject(component, obj.Link);
 			        if (linkElemento.Equals(obj.Link))
 				        return (csiSezioneTracciato)obj;
-			        else if (l.csiType() == 198 && ((csiElementoTracciato)l).Elemento.Equals(objS.getName()))
+			        else if (l.csiType() == csiObjectType.ElementoTracciato && ((csiElementoTracciato)l).Elemento.Equals(objS.getName()))
 				        return (csiSezioneTracciato)obj;
 		        }
 	        }
@@ -390,7 +390,7 @@ namespace selbeZa
 			        csiObject l = csiObjectLink.getCsiObject(component, obj.Link);
 			        if (linkElemento.Equals(obj.Link))
 				        res.Add(obj);
-			        else if (l.csiType() == 198 && ((csiElementoTracciato)l).Elemento.Equals(objS.getLinkName()))
+			        else if (l.csiType() == csiObjectType.ElementoTracciato && ((csiElementoTracciato)l).Elemento.Equals(objS.getLinkName()))
 				        res.Add(obj);
 		        }
 	        }
@@ -530,7 +530,7 @@ namespace selbeZa
 			        csiObject et = s.getElemento();
 			        if (et != null)
 			        {
-				        if (et.csiType() == 198)
+				        if (et.csiType() == csiObjectType.ElementoTracciato)
 				        {
 					        csiElementoTracciato ets = (csiElementoTracciato)et;
 					        csiEMTrasporto emt = ets.getElemento();
@@ -553,7 +553,7 @@ namespace selbeZa
                 point3D p = csiRappresentazioneMultiLinea.getPointByProg(emt, Progressiva, true);
                 return p;
 	        }
-	        else if (obj.csiType() == 198)
+	        else if (obj.csiType() == csiObjectType.ElementoTracciato)
 	        {
 		        csiElementoTracciato et = (csiElementoTracciato)obj;
 		        point3D p = et.getPointByProg(Progressiva, true);
@@ -998,7 +998,7 @@ namespace selbeZa
                     drawSezione(mode);
             }
             // disegno sezioni elementi tracciato
-            else if (elem.csiType() == 198)
+            else if (elem.csiType() == csiObjectType.ElementoTracciato)
             {
                 csiElementoTracciato et = (csiElementoTracciato)elem;
                 // dovrebbe disegnare una sezione
@@ -1167,7 +1167,7 @@ namespace selbeZa
 		        ets.sezioneTracciato = this;
                 res = ets.drawSezione(mode, rifInfo, Progressiva, ets.getQuotaProgettoTracciato(Progressiva), pTerreno);
             }
-            else if (elem.csiType() == 198)
+            else if (elem.csiType() == csiObjectType.ElementoTracciato)
             {
                 int i = csiElementoTracciato.getElementoType(component);
                 csiEMTrasporto j = (csiEMTrasporto)component.getElementoByLinkName(new int[] { i }, ((csiElementoTracciato)elem).Elemento);
