@@ -92,7 +92,7 @@ namespace pririZo
             if (exp_LeggiPioggia)
             {
                 Excel.AddWorksheet(doc, "Legge di Pioggia");
-                csiLeggePioggia lp = (csiLeggePioggia)component.getObject(3122, 1);
+                csiLeggePioggia lp = (csiLeggePioggia)component.getObject(ListCsi.csiLeggePioggia, 1);
                 if (lp != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -132,7 +132,7 @@ namespace pririZo
             if (exp_Punti)
             {
                 Excel.AddWorksheet(doc, "Punti");
-                csiObject[] punti = component.getObjects(523, false);
+                csiObject[] punti = component.getObjects(csiPuntoTopografico.CSI_TYPE, false);
                 if (punti != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -154,7 +154,7 @@ namespace pririZo
             if (exp_Pozzetti)
             {
                 Excel.AddWorksheet(doc, "Pozzetti");
-                csiObject[] pozzetti = component.getObjects(116, false);
+                csiObject[] pozzetti = component.getObjects(csiPozzettoFogna.__OT_POZZETTO_FOGNA, false);
                 if (pozzetti != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -509,7 +509,7 @@ namespace pririZo
             if (exp_Punti)
             {
                 Excel.AddWorksheet(doc, "Punti");
-                csiObject[] punti = component.getObjects(523, false);
+                csiObject[] punti = component.getObjects(csiPuntoTopografico.CSI_TYPE, false);
                 if (punti != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -531,7 +531,7 @@ namespace pririZo
             if (exp_Pozzetti)
             {
                 Excel.AddWorksheet(doc, "Pozzetti");
-                csiObject[] pozzetti = component.getObjects(143, false);
+                csiObject[] pozzetti = component.getObjects(csiEntities.csiPozzettoAcquedotto, false);
                 if (pozzetti != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -931,7 +931,7 @@ namespace pririZo
         private static void readPunti(selbeZa.csiComponent component, WorksheetPart wp)
         {
             //Clear dei punti
-            component.clearData(523); //Punti topografici
+            component.clearData(csiPuntoTopografico.CSI_TYPE); //Punti topografici
 
             csiObject obj;
 
@@ -954,7 +954,7 @@ namespace pririZo
         private static void readPozzettiAcquedotto(selbeZa.csiComponent component, WorksheetPart wp)
         {
             //Clear dei pozzetti acquedotto
-            component.clearData(143); //Pozzetto acquedotto
+            component.clearData(csiEntities.csiPozzettoAcquedotto); //Pozzetto acquedotto
             csiPozzettoAcquedotto pozzetto;
             double X;
             double Y;
@@ -966,7 +966,7 @@ namespace pririZo
                 string puntoTopografico = Excel.getSheetS(wp, "B" + r.ToString(), "");
 
                 //Cerco il punto topografico
-                csiPuntoTopografico pt = (csiPuntoTopografico)component.getObject(523, "Nome", puntoTopografico);
+                csiPuntoTopografico pt = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", puntoTopografico);
                 if (pt != null)
                 {
                     X = pt.getX();
@@ -1000,7 +1000,7 @@ namespace pririZo
                 List<point3D> punti = new List<point3D>();
                 csiPuntoTopografico pt;
 
-                pt = (csiPuntoTopografico)component.getObject(523, "Nome", sta);
+                pt = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", sta);
                 if (pt != null) punti.Add(new point3D(pt.getX(), pt.getY()));
 
                 if (!vert.Equals(""))
@@ -1010,12 +1010,12 @@ namespace pririZo
                     {
                         foreach (string v in vertici)
                         {
-                            pt = (csiPuntoTopografico)component.getObject(523, "Nome", v);
+                            pt = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", v);
                             if (pt != null) punti.Add(new point3D(pt.getX(), pt.getY()));
                         }
                     }
                 }
-                pt = (csiPuntoTopografico)component.getObject(523, "Nome", end);
+                pt = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", end);
                 if (pt != null) punti.Add(new point3D(pt.getX(), pt.getY()));
 
                 if (punti.Count >= 2) obj = csiCondotta.add(component, nome, punti.ToArray());

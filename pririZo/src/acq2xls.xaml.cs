@@ -31,8 +31,8 @@ namespace pririZo
             Checkboxes.Add(new CheckboxData { Id = 0, Label = "Territorio" });
             Checkboxes.Add(new CheckboxData { Id = 1, Label = "Acquedotto" });
             Checkboxes.Add(new CheckboxData { Id = 3, Label = "Calcolo" });
-            Checkboxes.Add(new CheckboxData { Id = 4, Label = "Punti: " + component.getDataCount(523).ToString() });
-            Checkboxes.Add(new CheckboxData { Id = 5, Label = "Pozzetti: " + component.getDataCount(143).ToString() });
+            Checkboxes.Add(new CheckboxData { Id = 4, Label = "Punti: " + component.getDataCount(csiPuntoTopografico.CSI_TYPE).ToString() });
+            Checkboxes.Add(new CheckboxData { Id = 5, Label = "Pozzetti: " + component.getDataCount(csiEntities.csiPozzettoAcquedotto).ToString() });
             Checkboxes.Add(new CheckboxData { Id = 6, Label = "Condotte: " + component.getDataCount(124).ToString() });
             Checkboxes.Add(new CheckboxData { Id = 7, Label = "Verifica" });
         }

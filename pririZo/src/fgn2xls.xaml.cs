@@ -32,8 +32,8 @@ namespace pririZo
             Checkboxes.Add(new CheckboxData { Id = 1, Label = "Fognatura" });
             Checkboxes.Add(new CheckboxData { Id = 2, Label = "Legge di pioggia" });
             Checkboxes.Add(new CheckboxData { Id = 3, Label = "Calcolo" });
-            Checkboxes.Add(new CheckboxData { Id = 4, Label = "Punti: " + component.getDataCount(523).ToString() });
-            Checkboxes.Add(new CheckboxData { Id = 5, Label = "Pozzetti: " + component.getDataCount(116).ToString() });
+            Checkboxes.Add(new CheckboxData { Id = 4, Label = "Punti: " + component.getDataCount(csiPuntoTopografico.CSI_TYPE).ToString() });
+            Checkboxes.Add(new CheckboxData { Id = 5, Label = "Pozzetti: " + component.getDataCount(csiPozzettoFogna.__OT_POZZETTO_FOGNA).ToString() });
             Checkboxes.Add(new CheckboxData { Id = 6, Label = "Collettori: " + component.getDataCount(115).ToString()  });
             Checkboxes.Add(new CheckboxData { Id = 7, Label = "Tabella pioggia" });
             Checkboxes.Add(new CheckboxData { Id = 8, Label = "Verifica portate massime" });
