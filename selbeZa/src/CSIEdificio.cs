@@ -205,8 +205,8 @@ namespace selbeZa
                     scala.createDataRow();
                     scala.setDefault();
                     scala.Tipologia = component.getDefaultTipologia(scala.csiType()).Nome;
-                    scala.daPiano=component.getObject(400,1).getVarS("Nome");
-                    scala.aPiano=component.getObject(400,_data.bInterrato ? _data.nPiani + 1 : _data.nPiani).getVarS("Nome");
+                    scala.daPiano=component.getObject(__OT_PIANO,1).getVarS("Nome");
+                    scala.aPiano=component.getObject(__OT_PIANO,_data.bInterrato ? _data.nPiani + 1 : _data.nPiani).getVarS("Nome");
                     
                     component.addNewObject(scala);
 
@@ -219,8 +219,8 @@ namespace selbeZa
                     asc.setDefault();
                     asc.Nome = "A";
                     asc.Tipologia = component.getDefaultTipologia(asc.csiType()).Nome;
-                    asc.daPiano = component.getObject(400, 1).getVarS("Nome");
-                    asc.aPiano = component.getObject(400, _data.bInterrato ? _data.nPiani + 1 : _data.nPiani).getVarS("Nome");
+                    asc.daPiano = component.getObject(__OT_PIANO, 1).getVarS("Nome");
+                    asc.aPiano = component.getObject(__OT_PIANO, _data.bInterrato ? _data.nPiani + 1 : _data.nPiani).getVarS("Nome");
                     component.addNewObject(asc);
 
                 }
@@ -346,7 +346,7 @@ namespace selbeZa
                 if (!nuovoNome.Equals(""))
                     Nome = nuovoNome;
                 // Verifica se viene copiato da un edificio esistente e se ci sono piani e se l'utente vuole copiare anche i piani
-                csiObject[] piani = component.getObjects(400, "Edificio", edificio.Nome);
+                csiObject[] piani = component.getObjects(__OT_PIANO, "Edificio", edificio.Nome);
                 if (piani != null && piani.Length != 0)
                 {
                     if (!edificio.Nome.Equals("") && csiActionCommand.ShowQueryYesNo(component, this, "Copiare anche i piani(" + piani.Length + ") e le scale?"))
@@ -547,7 +547,7 @@ namespace selbeZa
             DataTable tab114 = component.getDataTable(114);
             DataTable tab523 = component.getDataTable(csiPuntoTopografico.CSI_TYPE);
             DataTable tab406 = component.getDataTable(406);
-            DataTable tab400 = component.getDataTable(400);
+            DataTable tab400 = component.getDataTable(__OT_PIANO);
             DataTable tab544 = component.getDataTable(544);
             DataTable tab545 = component.getDataTable(545);
             DataTable tab407 = component.getDataTable(407);
@@ -782,7 +782,7 @@ namespace selbeZa
         public double[] getQuotePiani()
         {
             List<double> quotepiani = new List<double>();
-            csiObject[] piani = component.getObjects(400);
+            csiObject[] piani = component.getObjects(__OT_PIANO);
             if (!object.Equals(piani, null))
             {
                 foreach (csiObject piano in piani)

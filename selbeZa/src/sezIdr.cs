@@ -427,7 +427,7 @@ namespace selbeZa
 
                 R = sg / sh;                                        // R
                 tmp_ks = Math.Pow(sh / den1, 2.0 / 3);              // Ks
-                if (code == 9)
+                if (code == (int)tiposez.gen)
                     S[0] = tmp_ks;
                 double Math_Pow = Math.Pow(R, 2.0 / 3);             // R^2/3
                 ret = sg * tmp_ks * Math_Pow * Math.Sqrt(IPend);          // Q
@@ -493,7 +493,7 @@ namespace selbeZa
 
             R = sg / sh;
             temp = Math.Pow(sh / den1, 2.0 / 3);
-            if (code == 9)
+            if (code == (int)tiposez.gen)
                 S[0] = temp;
 
             num = Q * Q / (temp * temp * sg * sg * Math.Pow(R, 4.0 / 3));         //cadente
