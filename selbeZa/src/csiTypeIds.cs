@@ -154,7 +154,7 @@ namespace selbeZa
         public const int cmCalcoloSolaioAcciaio = 6126;
         public const int cmSezioneSolaioAcciaio = 595;
         public const int cmSezioneVerificaSolaioAcciaio = 629;
-        public const int cmSezioneVerificaSolaioAcciaioFUOCO = 632;
+        public const int cmSezioneVerificaSolaioAcciaioFUOCO = 593;
         public const int cmSezioneVerificaSolaioAcciaioSLE = 631;
     }
 
@@ -385,7 +385,7 @@ namespace selbeZa
         public const int ElementoRete = 6155;
         public const int ElementoTracciato = 198;
         public const int ElementoTrasporto = 6156;
-        public const int HecRasJunction = 6157;
+        public const int HecRasJunction = 1201;
         public const int HecRasPlan = 1208;
         public const int HecRasStation = 1206;
         public const int HecRasSteadyFlow = 1209;
