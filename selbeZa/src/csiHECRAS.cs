@@ -63,7 +63,7 @@ namespace selbeZa
                 case 1206: //HECRASST
                     obj = new selbeZa.csiHecRasStation(this, index);
                     break;
-                case 1201: //HECRASJUN
+                case selbeZa.core.csiType.csiSewerJunction_river: //HECRASJUN
                     obj = new selbeZa.csiHecRasJunction(this, index);
                     break;
                 case 1202: //HECRASOPT

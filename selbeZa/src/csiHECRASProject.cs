@@ -191,7 +191,7 @@ namespace selbeZa
             component.clearData(1204);
             component.clearData(1205);
             component.clearData(1206);
-            component.clearData(1201);
+            component.clearData(selbeZa.core.csiType.csiSewerJunction_river);
             this.Title = hecras.project.title;
             foreach (HECRAS.Geom.River r in hecras.getCurGeom().rivers)
                 csiHECRASRiver.add(component, r.Name);

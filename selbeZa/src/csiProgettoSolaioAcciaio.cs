@@ -139,7 +139,7 @@ namespace selbeZa
                 case csiComponentModel.cmSezioneVerificaSolaioAcciaio: obj = new csiSezioneVerificaSolaioAcciaio(component, index, bInit); break;
                 case 630: obj = new csiSezioneVerificaSolaioAcciaioSLU(component, index, bInit); break;
                 case csiComponentModel.cmSezioneVerificaSolaioAcciaioSLE: obj = new csiSezioneVerificaSolaioAcciaioSLE(component, index, bInit); break;
-                case 593: obj = new csiSezioneVerificaSolaioAcciaioFUOCO(component, index, bInit); break;
+                case csiComponentModel.cmSezioneVerificaSolaioAcciaioFUOCO: obj = new csiSezioneVerificaSolaioAcciaioFUOCO(component, index, bInit); break;
                 case csiConst.ot_SolaioSezTratto: obj = new csiTrattoSezioneSolaio(component, index); break;
                 case 3273: obj = new csiCalcAzioniVento(component, index); break;
                 case 3275: obj = new csiCalcAzioniSisma(component, index); break;
