@@ -17,21 +17,21 @@ namespace AxVDrawLib5
 
         public virtual void FilterReadOnlyProperty(string componentTypeName, string propertyName, ref bool isreadonly)
         {
-            _DVdrawEvents_FilterReadOnlyPropertyEvent e = new _DVdrawEvents_FilterReadOnlyPropertyEvent(componentTypeName, propertyName, (bool)((bool)isreadonly));
+            _DVdrawEvents_FilterReadOnlyPropertyEvent e = new _DVdrawEvents_FilterReadOnlyPropertyEvent(componentTypeName, propertyName, isreadonly);
             parent.RaiseOnFilterReadOnlyProperty(parent, e);
             isreadonly = e.isreadonly;
         }
 
         public virtual void SelectedGridItemChanged(string oldComponentTypeName, string oldPropertyName, string newComponentTypeName, string newPropertyName, ref bool cancel)
         {
-            _DVdrawEvents_SelectedGridItemChangedEvent e = new _DVdrawEvents_SelectedGridItemChangedEvent(oldComponentTypeName, oldPropertyName, newComponentTypeName, newPropertyName, (bool)((bool)cancel));
+            _DVdrawEvents_SelectedGridItemChangedEvent e = new _DVdrawEvents_SelectedGridItemChangedEvent(oldComponentTypeName, oldPropertyName, newComponentTypeName, newPropertyName, cancel);
             parent.RaiseOnSelectedGridItemChanged(parent, e);
             cancel = e.cancel;
         }
 
         public virtual void SelectedObjectChange(object newObject, ref bool cancel)
         {
-            _DVdrawEvents_SelectedObjectChangeEvent e = new _DVdrawEvents_SelectedObjectChangeEvent(newObject, (bool)((bool)cancel));
+            _DVdrawEvents_SelectedObjectChangeEvent e = new _DVdrawEvents_SelectedObjectChangeEvent(newObject, cancel);
             parent.RaiseOnSelectedObjectChange(parent, e);
             cancel = e.cancel;
         }
@@ -39,7 +39,7 @@ namespace AxVDrawLib5
 
         public virtual void ActionMouseDown(string jobName, short button, short shift, double x, double y, ref short cancel)
         {
-            _DVdrawEvents_ActionMouseDownEvent e = new _DVdrawEvents_ActionMouseDownEvent(jobName, (short)button, (short)shift, (double)x, (double)y, (short)((short)cancel));
+            _DVdrawEvents_ActionMouseDownEvent e = new _DVdrawEvents_ActionMouseDownEvent(jobName, button, shift, (double)x, (double)y, cancel);
             parent.RaiseOnActionMouseDown(parent, e);
             cancel = e.cancel;
         }
@@ -47,7 +47,7 @@ namespace AxVDrawLib5
 
         public virtual void ActionKeyDown(string jobName, short keyCode, short shift, ref short cancel)
         {
-            _DVdrawEvents_ActionKeyDownEvent e = new _DVdrawEvents_ActionKeyDownEvent(jobName, (short)keyCode, (short)shift, (short)((short)cancel));
+            _DVdrawEvents_ActionKeyDownEvent e = new _DVdrawEvents_ActionKeyDownEvent(jobName, keyCode, shift, cancel);
             parent.RaiseOnActionKeyDown(parent, e);
             cancel = e.cancel;
         }
@@ -55,7 +55,7 @@ namespace AxVDrawLib5
 
         public virtual void ActionKeyPress(string jobName, short keyAscii, ref short cancel)
         {
-            _DVdrawEvents_ActionKeyPressEvent e = new _DVdrawEvents_ActionKeyPressEvent(jobName, (short)keyAscii, (short)((short)cancel));
+            _DVdrawEvents_ActionKeyPressEvent e = new _DVdrawEvents_ActionKeyPressEvent(jobName, keyAscii, cancel);
             parent.RaiseOnActionKeyPress(parent, e);
             cancel = e.cancel;
         }
@@ -63,14 +63,14 @@ namespace AxVDrawLib5
 
         public virtual void FigureMouseOver(VDrawI5.vdDocument sender, VDrawI5.vdFigureMouseEventArgs args)
         {
-            _DVdrawEvents_FigureMouseOverEvent e = new _DVdrawEvents_FigureMouseOverEvent((VDrawI5.vdDocument)sender, (VDrawI5.vdFigureMouseEventArgs)args);
+            _DVdrawEvents_FigureMouseOverEvent e = new _DVdrawEvents_FigureMouseOverEvent(sender, args);
             parent.RaiseOnFigureMouseOver(parent, e);
         }
 
 
         public virtual void MouseWheel(short flags, short delta, double xpos, double ypos, ref short cancel)
         {
-            _DVdrawEvents_MouseWheelEvent e = new _DVdrawEvents_MouseWheelEvent((short)flags, (short)delta, (double)xpos, (double)ypos, (short)((short)cancel));
+            _DVdrawEvents_MouseWheelEvent e = new _DVdrawEvents_MouseWheelEvent(flags, delta, (double)xpos, (double)ypos, cancel);
             parent.RaiseOnMouseWheelEvent(parent, e);
             cancel = e.cancel;
         }
@@ -78,21 +78,21 @@ namespace AxVDrawLib5
 
         public virtual void MoveGripPointsAtEx(VDrawI5.vdFigure vdEntityObject, ref object indexes, double dx, double dy, double dz, ref short cancel)
         {
-            _DVdrawEvents_MoveGripPointsAtExEvent e = new _DVdrawEvents_MoveGripPointsAtExEvent((VDrawI5.vdFigure)vdEntityObject, (object)indexes, (double)dx, (double)dy, (double)dz, (short)((short)cancel));
+            _DVdrawEvents_MoveGripPointsAtExEvent e = new _DVdrawEvents_MoveGripPointsAtExEvent(vdEntityObject, indexes, (double)dx, (double)dy, (double)dz, cancel);
             parent.RaiseOnMoveGripPointsAtEx(parent, e);
             indexes = e.indexes;
             cancel = e.cancel;
         }
         public virtual void NeedFileConvert(bool isOpen, VDrawI5.vdDocument documentObject, string fileName, ref bool success)
         {
-            _DVdrawEvents_NeedFileConvertEvent e = new _DVdrawEvents_NeedFileConvertEvent((bool)isOpen, (VDrawI5.vdDocument)documentObject, (string)fileName, (bool)((bool)success));
+            _DVdrawEvents_NeedFileConvertEvent e = new _DVdrawEvents_NeedFileConvertEvent(isOpen, documentObject, fileName, success);
             parent.RaiseOnNeedFileConvert(parent, e);
             success = e.success;
         }
 
         public virtual void NoFileFind(ref string fileName, ref short retvalue)
         {
-            _DVdrawEvents_NoFileFindEvent e = new _DVdrawEvents_NoFileFindEvent((string)fileName, (short)((short)retvalue));
+            _DVdrawEvents_NoFileFindEvent e = new _DVdrawEvents_NoFileFindEvent(fileName, retvalue);
             parent.RaiseOnNoFileFind(parent, e);
             fileName = e.fileName;
             retvalue = e.retvalue;
@@ -100,7 +100,7 @@ namespace AxVDrawLib5
 
         public virtual void OpenURL(ref string uRLname, ref short cancel)
         {
-            _DVdrawEvents_OpenURLEvent e = new _DVdrawEvents_OpenURLEvent((string)uRLname, (short)((short)cancel));
+            _DVdrawEvents_OpenURLEvent e = new _DVdrawEvents_OpenURLEvent(uRLname, cancel);
             parent.RaiseOnOpenURL(parent, e);
             uRLname = e.uRLname;
             cancel = e.cancel;
@@ -109,7 +109,7 @@ namespace AxVDrawLib5
 
         public virtual void ProgressBarPercent(short percent, ref short cancel)
         {
-            _DVdrawEvents_ProgressBarPercentEvent e = new _DVdrawEvents_ProgressBarPercentEvent((short)percent, (short)((short)cancel));
+            _DVdrawEvents_ProgressBarPercentEvent e = new _DVdrawEvents_ProgressBarPercentEvent(percent, cancel);
             parent.RaiseOnProgressBarPercent(parent, e);
             cancel = e.cancel;
         }
@@ -124,7 +124,7 @@ namespace AxVDrawLib5
 
         public virtual void ScrollView(ref double dx, ref double dy, ref short cancel)
         {
-            _DVdrawEvents_ScrollViewEvent e = new _DVdrawEvents_ScrollViewEvent((double)dx, (double)dy, (short)((short)cancel));
+            _DVdrawEvents_ScrollViewEvent e = new _DVdrawEvents_ScrollViewEvent((double)dx, (double)dy, cancel);
             parent.RaiseOnScrollView(parent, e);
             dx = e.dx;
             dy = e.dy;
@@ -134,7 +134,7 @@ namespace AxVDrawLib5
 
         public virtual void SizeWindow(short cx, short cy, ref short cancel)
         {
-            _DVdrawEvents_SizeWindowEvent e = new _DVdrawEvents_SizeWindowEvent((short)cx, (short)cy, (short)((short)cancel));
+            _DVdrawEvents_SizeWindowEvent e = new _DVdrawEvents_SizeWindowEvent(cx, cy, cancel);
             parent.RaiseOnSizeWindow(parent, e);
             cancel = e.cancel;
         }
@@ -142,7 +142,7 @@ namespace AxVDrawLib5
 
         public virtual void Timer(int timerid, ref short cancel)
         {
-            _DVdrawEvents_TimerEvent e = new _DVdrawEvents_TimerEvent((int)timerid, (short)((short)cancel));
+            _DVdrawEvents_TimerEvent e = new _DVdrawEvents_TimerEvent(timerid, cancel);
             parent.RaiseOnTimer(parent, e);
             cancel = e.cancel;
         }
@@ -150,7 +150,7 @@ namespace AxVDrawLib5
 
         public virtual void VDDragDropEx(VDrawI5.vdDataObject dataObject, double xpos, double ypos, double zPos, VDrawI5.VdDropEffect dropEffect, ref short cancel)
         {
-            _DVdrawEvents_VDDragDropExEvent e = new _DVdrawEvents_VDDragDropExEvent((VDrawI5.vdDataObject)dataObject, (double)xpos, (double)ypos, (double)zPos, (VDrawI5.VdDropEffect)dropEffect, (short)((short)cancel));
+            _DVdrawEvents_VDDragDropExEvent e = new _DVdrawEvents_VDDragDropExEvent(dataObject, (double)xpos, (double)ypos, (double)zPos, dropEffect, cancel);
             parent.RaiseOnVDDragDropEx(parent, e);
             cancel = e.cancel;
         }
@@ -158,7 +158,7 @@ namespace AxVDrawLib5
 
         public virtual void VDDragEnterEx(VDrawI5.vdDataObject dataObject, double xpos, double ypos, double zPos, ref VDrawI5.VdDropEffect dropEffect, ref short cancel)
         {
-            _DVdrawEvents_VDDragEnterExEvent e = new _DVdrawEvents_VDDragEnterExEvent((VDrawI5.vdDataObject)dataObject, (double)xpos, (double)ypos, (double)zPos, (VDrawI5.VdDropEffect)dropEffect, (short)((short)cancel));
+            _DVdrawEvents_VDDragEnterExEvent e = new _DVdrawEvents_VDDragEnterExEvent(dataObject, (double)xpos, (double)ypos, (double)zPos, dropEffect, cancel);
             parent.RaiseOnVDDragEnterEx(parent, e);
             dropEffect = e.dropEffect;
             cancel = e.cancel;
@@ -167,14 +167,14 @@ namespace AxVDrawLib5
 
         public virtual void VDDragLeaveEx(VDrawI5.vdDataObject dataObject)
         {
-            _DVdrawEvents_VDDragLeaveExEvent e = new _DVdrawEvents_VDDragLeaveExEvent((VDrawI5.vdDataObject)dataObject);
+            _DVdrawEvents_VDDragLeaveExEvent e = new _DVdrawEvents_VDDragLeaveExEvent(dataObject);
             parent.RaiseOnVDDragLeaveEx(parent, e);
         }
 
 
         public virtual void VDDragOverEx(VDrawI5.vdDataObject dataObject, double xpos, double ypos, double zPos, ref VDrawI5.VdDropEffect dropEffect, ref short cancel)
         {
-            _DVdrawEvents_VDDragOverExEvent e = new _DVdrawEvents_VDDragOverExEvent((VDrawI5.vdDataObject)dataObject, (double)xpos, (double)ypos, (double)zPos, (VDrawI5.VdDropEffect)dropEffect, (short)((short)cancel));
+            _DVdrawEvents_VDDragOverExEvent e = new _DVdrawEvents_VDDragOverExEvent(dataObject, (double)xpos, (double)ypos, (double)zPos, dropEffect, cancel);
             parent.RaiseOnVDDragOverEx(parent, e);
             dropEffect = e.dropEffect;
             cancel = e.cancel;
@@ -190,7 +190,7 @@ namespace AxVDrawLib5
 
         public virtual void KeyDown(ref short keyCode, short shift)
         {
-            _DVdrawEvents_KeyDownEvent e = new _DVdrawEvents_KeyDownEvent((short)keyCode, (short)shift);
+            _DVdrawEvents_KeyDownEvent e = new _DVdrawEvents_KeyDownEvent(keyCode, shift);
             parent.RaiseOnKeyDownEvent(parent, e);
             keyCode = e.keyCode;
         }
@@ -198,7 +198,7 @@ namespace AxVDrawLib5
 
         public virtual void KeyPress(ref short keyAscii)
         {
-            _DVdrawEvents_KeyPressEvent e = new _DVdrawEvents_KeyPressEvent((short)keyAscii);
+            _DVdrawEvents_KeyPressEvent e = new _DVdrawEvents_KeyPressEvent(keyAscii);
             parent.RaiseOnKeyPressEvent(parent, e);
             keyAscii = e.keyAscii;
         }
@@ -206,7 +206,7 @@ namespace AxVDrawLib5
 
         public virtual void KeyUp(ref short keyCode, short shift)
         {
-            _DVdrawEvents_KeyUpEvent e = new _DVdrawEvents_KeyUpEvent((short)keyCode, (short)shift);
+            _DVdrawEvents_KeyUpEvent e = new _DVdrawEvents_KeyUpEvent(keyCode, shift);
             parent.RaiseOnKeyUpEvent(parent, e);
             keyCode = e.keyCode;
         }
@@ -214,48 +214,48 @@ namespace AxVDrawLib5
 
         public virtual void MouseDown(short button, short shift, double x, double y)
         {
-            _DVdrawEvents_MouseDownEvent e = new _DVdrawEvents_MouseDownEvent((short)button, (short)shift, (double)x, (double)y);
+            _DVdrawEvents_MouseDownEvent e = new _DVdrawEvents_MouseDownEvent(button, shift, (double)x, (double)y);
             parent.RaiseOnMouseDownEvent(parent, e);
         }
 
 
         public virtual void MouseMove(short button, short shift, double x, double y)
         {
-            _DVdrawEvents_MouseMoveEvent e = new _DVdrawEvents_MouseMoveEvent((short)button, (short)shift, (double)x, (double)y);
+            _DVdrawEvents_MouseMoveEvent e = new _DVdrawEvents_MouseMoveEvent(button, shift, (double)x, (double)y);
             parent.RaiseOnMouseMoveEvent(parent, e);
         }
 
 
         public virtual void MouseUp(short button, short shift, double x, double y)
         {
-            _DVdrawEvents_MouseUpEvent e = new _DVdrawEvents_MouseUpEvent((short)button, (short)shift, (double)x, (double)y);
+            _DVdrawEvents_MouseUpEvent e = new _DVdrawEvents_MouseUpEvent(button, shift, (double)x, (double)y);
             parent.RaiseOnMouseUpEvent(parent, e);
         }
 
         public virtual void MouseDownEx(short button, short shift, double x, double y)
         {
-            _DVdrawEvents_MouseDownExEvent e = new _DVdrawEvents_MouseDownExEvent((short)button, (short)shift, (double)x, (double)y);
+            _DVdrawEvents_MouseDownExEvent e = new _DVdrawEvents_MouseDownExEvent(button, shift, (double)x, (double)y);
             parent.RaiseOnMouseDownEx(parent, e);
         }
 
 
         public virtual void MouseMoveEx(short button, short shift, double x, double y)
         {
-            _DVdrawEvents_MouseMoveExEvent e = new _DVdrawEvents_MouseMoveExEvent((short)button, (short)shift, (double)x, (double)y);
+            _DVdrawEvents_MouseMoveExEvent e = new _DVdrawEvents_MouseMoveExEvent(button, shift, (double)x, (double)y);
             parent.RaiseOnMouseMoveEx(parent, e);
         }
 
 
         public virtual void MouseUpEx(short button, short shift, double x, double y)
         {
-            _DVdrawEvents_MouseUpExEvent e = new _DVdrawEvents_MouseUpExEvent((short)button, (short)shift, (double)x, (double)y);
+            _DVdrawEvents_MouseUpExEvent e = new _DVdrawEvents_MouseUpExEvent(button, shift, (double)x, (double)y);
             parent.RaiseOnMouseUpEx(parent, e);
         }
 
 
         public virtual void JobMouseDown(string jobName, short button, short shift, double x, double y, ref short cancel)
         {
-            _DVdrawEvents_JobMouseDownEvent e = new _DVdrawEvents_JobMouseDownEvent((string)jobName, (short)button, (short)shift, (double)x, (double)y, (short)((short)cancel));
+            _DVdrawEvents_JobMouseDownEvent e = new _DVdrawEvents_JobMouseDownEvent(jobName, button, shift, (double)x, (double)y, cancel);
             parent.RaiseOnJobMouseDown(parent, e);
             cancel = e.cancel;
         }
@@ -263,7 +263,7 @@ namespace AxVDrawLib5
 
         public virtual void JobKeyDown(string jobName, short keyCode, short shift, ref short cancel)
         {
-            _DVdrawEvents_JobKeyDownEvent e = new _DVdrawEvents_JobKeyDownEvent((string)jobName, (short)keyCode, (short)shift, (short)((short)cancel));
+            _DVdrawEvents_JobKeyDownEvent e = new _DVdrawEvents_JobKeyDownEvent(jobName, keyCode, shift, cancel);
             parent.RaiseOnJobKeyDown(parent, e);
             cancel = e.cancel;
         }
@@ -271,7 +271,7 @@ namespace AxVDrawLib5
 
         public virtual void JobKeyPress(string jobName, short keyAscii, ref short cancel)
         {
-            _DVdrawEvents_JobKeyPressEvent e = new _DVdrawEvents_JobKeyPressEvent((string)jobName, (short)keyAscii, (short)((short)cancel));
+            _DVdrawEvents_JobKeyPressEvent e = new _DVdrawEvents_JobKeyPressEvent(jobName, keyAscii, cancel);
             parent.RaiseOnJobKeyPress(parent, e);
             cancel = e.cancel;
         }
@@ -279,7 +279,7 @@ namespace AxVDrawLib5
 
         public virtual void JobLoop(string jobName, ref short cancel)
         {
-            _DVdrawEvents_JobLoopEvent e = new _DVdrawEvents_JobLoopEvent((string)jobName, (short)((short)cancel));
+            _DVdrawEvents_JobLoopEvent e = new _DVdrawEvents_JobLoopEvent(jobName, cancel);
             parent.RaiseOnJobLoop(parent, e);
             cancel = e.cancel;
         }
@@ -287,7 +287,7 @@ namespace AxVDrawLib5
 
         public virtual void PropertyValueChanged(string propertyName, ref object oldValue)
         {
-            _DVdrawEvents_PropertyValueChangedEvent e = new _DVdrawEvents_PropertyValueChangedEvent((string)propertyName, (object)oldValue);
+            _DVdrawEvents_PropertyValueChangedEvent e = new _DVdrawEvents_PropertyValueChangedEvent(propertyName, oldValue);
             parent.RaiseOnPropertyValueChanged(parent, e);
             oldValue = e.oldValue;
         }
@@ -295,14 +295,14 @@ namespace AxVDrawLib5
 
         public virtual void CommandId(int cmdid)
         {
-            _DVdrawEvents_CommandIdEvent e = new _DVdrawEvents_CommandIdEvent((int)cmdid);
+            _DVdrawEvents_CommandIdEvent e = new _DVdrawEvents_CommandIdEvent(cmdid);
             parent.RaiseOnCommandId(parent, e);
         }
 
 
         public virtual void CommandLineExecute(string commandname, bool isDefaultImplemented, ref bool success)
         {
-            _DVdrawEvents_CommandLineExecuteEvent e = new _DVdrawEvents_CommandLineExecuteEvent((string)commandname, (bool)isDefaultImplemented, (bool)((bool)success));
+            _DVdrawEvents_CommandLineExecuteEvent e = new _DVdrawEvents_CommandLineExecuteEvent(commandname, isDefaultImplemented, success);
             parent.RaiseOnCommandLineExecute(parent, e);
             success = e.success;
         }
@@ -310,7 +310,7 @@ namespace AxVDrawLib5
 
         public virtual void FilterVisibilityProperty(string componentTypeName, string propertyName, ref bool isvisible)
         {
-            _DVdrawEvents_FilterVisibilityPropertyEvent e = new _DVdrawEvents_FilterVisibilityPropertyEvent((string)componentTypeName, (string)propertyName, (bool)((bool)isvisible));
+            _DVdrawEvents_FilterVisibilityPropertyEvent e = new _DVdrawEvents_FilterVisibilityPropertyEvent(componentTypeName, propertyName, isvisible);
             parent.RaiseOnFilterVisibilityProperty(parent, e);
             isvisible = e.isvisible;
         }
@@ -318,7 +318,7 @@ namespace AxVDrawLib5
 
         public virtual void AddEntity(VDrawI5.vdPrimary entity, ref short cancel)
         {
-            _DVdrawEvents_AddEntityEvent e = new _DVdrawEvents_AddEntityEvent((VDrawI5.vdPrimary)entity, (short)((short)cancel));
+            _DVdrawEvents_AddEntityEvent e = new _DVdrawEvents_AddEntityEvent(entity, cancel);
             parent.RaiseOnAddEntity(parent, e);
             cancel = e.cancel;
         }
@@ -326,14 +326,14 @@ namespace AxVDrawLib5
 
         public virtual void AfterAddEntity(VDrawI5.vdPrimary entity)
         {
-            _DVdrawEvents_AfterAddEntityEvent e = new _DVdrawEvents_AfterAddEntityEvent((VDrawI5.vdPrimary)entity);
+            _DVdrawEvents_AfterAddEntityEvent e = new _DVdrawEvents_AfterAddEntityEvent(entity);
             parent.RaiseOnAfterAddEntity(parent, e);
         }
 
 
         public virtual void AfterModify(VDrawI5.vdPrimary figure, string modificationType)
         {
-            _DVdrawEvents_AfterModifyEvent e = new _DVdrawEvents_AfterModifyEvent((VDrawI5.vdPrimary)figure, (string)modificationType);
+            _DVdrawEvents_AfterModifyEvent e = new _DVdrawEvents_AfterModifyEvent(figure, modificationType);
             parent.RaiseOnAfterModify(parent, e);
         }
 
@@ -347,7 +347,7 @@ namespace AxVDrawLib5
 
         public virtual void BeforeModify(VDrawI5.vdPrimary figure, string modificationType, ref object newValue, ref object exValue, ref short cancel)
         {
-            _DVdrawEvents_BeforeModifyEvent e = new _DVdrawEvents_BeforeModifyEvent((VDrawI5.vdPrimary)figure, (string)modificationType, (object)newValue, (object)exValue, (short)((short)cancel));
+            _DVdrawEvents_BeforeModifyEvent e = new _DVdrawEvents_BeforeModifyEvent(figure, modificationType, newValue, exValue, cancel);
             parent.RaiseOnBeforeModify(parent, e);
             newValue = e.newValue;
             exValue = e.exValue;
@@ -364,7 +364,7 @@ namespace AxVDrawLib5
 
         public virtual void ChangeCoord(short stype, double x, double y, double z, ref string newString)
         {
-            _DVdrawEvents_ChangeCoordEvent e = new _DVdrawEvents_ChangeCoordEvent((short)stype, (double)x, (double)y, (double)z, (string)newString);
+            _DVdrawEvents_ChangeCoordEvent e = new _DVdrawEvents_ChangeCoordEvent(stype, (double)x, (double)y, (double)z, newString);
             parent.RaiseOnChangeCoord(parent, e);
             newString = e.newString;
         }
@@ -372,7 +372,7 @@ namespace AxVDrawLib5
 
         public virtual void CommandActionDraw(VDrawI5.vdRender render, string actionType, VDrawI5.vdxyz referencePoint, VDrawI5.vdxyz currentPoint, ref short cancel)
         {
-            _DVdrawEvents_CommandActionDrawEvent e = new _DVdrawEvents_CommandActionDrawEvent((VDrawI5.vdRender)render, (string)actionType, (VDrawI5.vdxyz)referencePoint, (VDrawI5.vdxyz)currentPoint, (short)((short)cancel));
+            _DVdrawEvents_CommandActionDrawEvent e = new _DVdrawEvents_CommandActionDrawEvent(render, actionType, referencePoint, currentPoint, cancel);
             parent.RaiseOnCommandActionDraw(parent, e);
             cancel = e.cancel;
         }
@@ -394,7 +394,7 @@ namespace AxVDrawLib5
 
         public virtual void DefaultDimTxt(double length, ref string dimText)
         {
-            _DVdrawEvents_DefaultDimTxtEvent e = new _DVdrawEvents_DefaultDimTxtEvent((double)length, (string)dimText);
+            _DVdrawEvents_DefaultDimTxtEvent e = new _DVdrawEvents_DefaultDimTxtEvent((double)length, dimText);
             parent.RaiseOnDefaultDimTxt(parent, e);
             dimText = e.dimText;
         }
@@ -402,7 +402,7 @@ namespace AxVDrawLib5
 
         public virtual void Draw(VDrawI5.vdRender render, ref short cancel)
         {
-            _DVdrawEvents_DrawEvent e = new _DVdrawEvents_DrawEvent((VDrawI5.vdRender)render, (short)((short)cancel));
+            _DVdrawEvents_DrawEvent e = new _DVdrawEvents_DrawEvent(render, cancel);
             parent.RaiseOnDraw(parent, e);
             cancel = e.cancel;
         }
@@ -410,21 +410,21 @@ namespace AxVDrawLib5
 
         public virtual void DrawAfter(VDrawI5.vdRender render)
         {
-            _DVdrawEvents_DrawAfterEvent e = new _DVdrawEvents_DrawAfterEvent((VDrawI5.vdRender)render);
+            _DVdrawEvents_DrawAfterEvent e = new _DVdrawEvents_DrawAfterEvent(render);
             parent.RaiseOnDrawAfter(parent, e);
         }
 
 
         public virtual void DrawAfterEntity(VDrawI5.vdRender render, VDrawI5.vdFigure vdEntityObject)
         {
-            _DVdrawEvents_DrawAfterEntityEvent e = new _DVdrawEvents_DrawAfterEntityEvent((VDrawI5.vdRender)render, (VDrawI5.vdFigure)vdEntityObject);
+            _DVdrawEvents_DrawAfterEntityEvent e = new _DVdrawEvents_DrawAfterEntityEvent(render, vdEntityObject);
             parent.RaiseOnDrawAfterEntity(parent, e);
         }
 
 
         public virtual void DrawBackground(VDrawI5.vdRender render, ref short cancel)
         {
-            _DVdrawEvents_DrawBackgroundEvent e = new _DVdrawEvents_DrawBackgroundEvent((VDrawI5.vdRender)render, (short)((short)cancel));
+            _DVdrawEvents_DrawBackgroundEvent e = new _DVdrawEvents_DrawBackgroundEvent(render, cancel);
             parent.RaiseOnDrawBackground(parent, e);
             cancel = e.cancel;
         }
@@ -432,7 +432,7 @@ namespace AxVDrawLib5
 
         public virtual void DrawGripsEx(VDrawI5.vdFigure vdEntityObject, VDrawI5.vdRender render, ref short cancel)
         {
-            _DVdrawEvents_DrawGripsExEvent e = new _DVdrawEvents_DrawGripsExEvent((VDrawI5.vdFigure)vdEntityObject, (VDrawI5.vdRender)render, (short)((short)cancel));
+            _DVdrawEvents_DrawGripsExEvent e = new _DVdrawEvents_DrawGripsExEvent(vdEntityObject, render, cancel);
             parent.RaiseOnDrawGripsEx(parent, e);
             cancel = e.cancel;
         }
@@ -440,7 +440,7 @@ namespace AxVDrawLib5
 
         public virtual void DrawOsnap(VDrawI5.vdRender render, VDrawI5.VdConstOsnap osnapType, ref short cancel)
         {
-            _DVdrawEvents_DrawOsnapEvent e = new _DVdrawEvents_DrawOsnapEvent((VDrawI5.vdRender)render, (VDrawI5.VdConstOsnap)osnapType, (short)((short)cancel));
+            _DVdrawEvents_DrawOsnapEvent e = new _DVdrawEvents_DrawOsnapEvent(render, osnapType, cancel);
             parent.RaiseOnDrawOsnap(parent, e);
             cancel = e.cancel;
         }
@@ -448,7 +448,7 @@ namespace AxVDrawLib5
 
         public virtual void DrawOverAll(VDrawI5.vdRender render, ref short cancel)
         {
-            _DVdrawEvents_DrawOverAllEvent e = new _DVdrawEvents_DrawOverAllEvent((VDrawI5.vdRender)render, (short)((short)cancel));
+            _DVdrawEvents_DrawOverAllEvent e = new _DVdrawEvents_DrawOverAllEvent(render, cancel);
             parent.RaiseOnDrawOverAll(parent, e);
             cancel = e.cancel;
         }
@@ -456,7 +456,7 @@ namespace AxVDrawLib5
 
         public virtual void EntityDraw(VDrawI5.vdRender render, VDrawI5.vdFigure vdEntityObject, ref short cancel)
         {
-            _DVdrawEvents_EntityDrawEvent e = new _DVdrawEvents_EntityDrawEvent((VDrawI5.vdRender)render, (VDrawI5.vdFigure)vdEntityObject, (short)((short)cancel));
+            _DVdrawEvents_EntityDrawEvent e = new _DVdrawEvents_EntityDrawEvent(render, vdEntityObject, cancel);
             parent.RaiseOnEntityDraw(parent, e);
             cancel = e.cancel;
         }
@@ -464,7 +464,7 @@ namespace AxVDrawLib5
 
         public virtual void EraseEntity(VDrawI5.vdPrimary entity, ref short cancel)
         {
-            _DVdrawEvents_EraseEntityEvent e = new _DVdrawEvents_EraseEntityEvent((VDrawI5.vdPrimary)entity, (short)((short)cancel));
+            _DVdrawEvents_EraseEntityEvent e = new _DVdrawEvents_EraseEntityEvent(entity, cancel);
             parent.RaiseOnEraseEntity(parent, e);
             cancel = e.cancel;
         }
@@ -472,7 +472,7 @@ namespace AxVDrawLib5
 
         public virtual void FilterFigure(short jobId, VDrawI5.vdFigure figure, ref short cancel)
         {
-            _DVdrawEvents_FilterFigureEvent e = new _DVdrawEvents_FilterFigureEvent((short)jobId, (VDrawI5.vdFigure)figure, (short)((short)cancel));
+            _DVdrawEvents_FilterFigureEvent e = new _DVdrawEvents_FilterFigureEvent(jobId, figure, cancel);
             parent.RaiseOnFilterFigure(parent, e);
             cancel = e.cancel;
         }
@@ -490,7 +490,7 @@ namespace AxVDrawLib5
 
         public virtual void GetGripPoints(VDrawI5.vdFigure vdEntityObject, VDrawI5.vdxyzlist grips, ref short cancel)
         {
-            _DVdrawEvents_GetGripPointsEvent e = new _DVdrawEvents_GetGripPointsEvent((VDrawI5.vdFigure)vdEntityObject, (VDrawI5.vdxyzlist)grips, (short)((short)cancel));
+            _DVdrawEvents_GetGripPointsEvent e = new _DVdrawEvents_GetGripPointsEvent(vdEntityObject, grips, cancel);
             parent.RaiseOnGetGripPoints(parent, e);
             cancel = e.cancel;
         }
@@ -498,7 +498,7 @@ namespace AxVDrawLib5
 
         public virtual void GetOpenFileFilterFormat(ref string fileFilterFormats)
         {
-            _DVdrawEvents_GetOpenFileFilterFormatEvent e = new _DVdrawEvents_GetOpenFileFilterFormatEvent((string)fileFilterFormats);
+            _DVdrawEvents_GetOpenFileFilterFormatEvent e = new _DVdrawEvents_GetOpenFileFilterFormatEvent(fileFilterFormats);
             parent.RaiseOnGetOpenFileFilterFormat(parent, e);
             fileFilterFormats = e.fileFilterFormats;
         }
@@ -506,7 +506,7 @@ namespace AxVDrawLib5
 
         public virtual void GetPassword(ref string drawingName, ref string password, ref short cancel)
         {
-            _DVdrawEvents_GetPasswordEvent e = new _DVdrawEvents_GetPasswordEvent((string)drawingName, (string)password, (short)((short)cancel));
+            _DVdrawEvents_GetPasswordEvent e = new _DVdrawEvents_GetPasswordEvent(drawingName, password, cancel);
             parent.RaiseOnGetPassword(parent, e);
             drawingName = e.drawingName;
             password = e.password;
@@ -516,7 +516,7 @@ namespace AxVDrawLib5
 
         public virtual void GetSaveFileFilterFormat(ref string fileFilterFormats)
         {
-            _DVdrawEvents_GetSaveFileFilterFormatEvent e = new _DVdrawEvents_GetSaveFileFilterFormatEvent((string)fileFilterFormats);
+            _DVdrawEvents_GetSaveFileFilterFormatEvent e = new _DVdrawEvents_GetSaveFileFilterFormatEvent(fileFilterFormats);
             parent.RaiseOnGetSaveFileFilterFormat(parent, e);
             fileFilterFormats = e.fileFilterFormats;
         }
@@ -524,7 +524,7 @@ namespace AxVDrawLib5
 
         public virtual void IsValidOpenFormat(ref string fileExtension, ref bool bvalid)
         {
-            _DVdrawEvents_IsValidOpenFormatEvent e = new _DVdrawEvents_IsValidOpenFormatEvent((string)fileExtension, (bool)((bool)bvalid));
+            _DVdrawEvents_IsValidOpenFormatEvent e = new _DVdrawEvents_IsValidOpenFormatEvent(fileExtension, bvalid);
             parent.RaiseOnIsValidOpenFormat(parent, e);
             fileExtension = e.fileExtension;
             bvalid = e.bvalid;
@@ -533,21 +533,21 @@ namespace AxVDrawLib5
 
         public virtual void JobEnd(string jobName)
         {
-            _DVdrawEvents_JobEndEvent e = new _DVdrawEvents_JobEndEvent((string)jobName);
+            _DVdrawEvents_JobEndEvent e = new _DVdrawEvents_JobEndEvent(jobName);
             parent.RaiseOnJobEnd(parent, e);
         }
 
 
         public virtual void JobError(string jobName)
         {
-            _DVdrawEvents_JobErrorEvent e = new _DVdrawEvents_JobErrorEvent((string)jobName);
+            _DVdrawEvents_JobErrorEvent e = new _DVdrawEvents_JobErrorEvent(jobName);
             parent.RaiseOnJobError(parent, e);
         }
 
 
         public virtual void JobPrompt(ref string promptText)
         {
-            _DVdrawEvents_JobPromptEvent e = new _DVdrawEvents_JobPromptEvent((string)promptText);
+            _DVdrawEvents_JobPromptEvent e = new _DVdrawEvents_JobPromptEvent(promptText);
             parent.RaiseOnJobPrompt(parent, e);
             promptText = e.promptText;
         }
@@ -555,7 +555,7 @@ namespace AxVDrawLib5
 
         public virtual void JobStart(string jobName, ref short cancel)
         {
-            _DVdrawEvents_JobStartEvent e = new _DVdrawEvents_JobStartEvent((string)jobName, (short)((short)cancel));
+            _DVdrawEvents_JobStartEvent e = new _DVdrawEvents_JobStartEvent(jobName, cancel);
             parent.RaiseOnJobStart(parent, e);
             cancel = e.cancel;
         }

@@ -172,12 +172,12 @@ namespace Cmp2Xls
                         var udm = (string)r["UnMisura"];
                         var prezzo = Convert.ToDouble(r["Prezzo"], CultureInfo.InvariantCulture);
 
-                        doc.SetCellValue("A" + ((int)(iRow + 1)).ToString(), categoria);
-                        doc.SetCellValue("B" + ((int)(iRow + 1)).ToString(), tariffa);
-                        doc.SetCellValue("C" + ((int)(iRow + 1)).ToString(), articolo);
-                        doc.SetCellValue("D" + ((int)(iRow + 1)).ToString(), desc);
-                        doc.SetCellValue("E" + ((int)(iRow + 1)).ToString(), udm);
-                        doc.SetCellValueNumeric("F" + ((int)(iRow + 1)).ToString(),
+                        doc.SetCellValue("A" + (iRow + 1).ToString(), categoria);
+                        doc.SetCellValue("B" + (iRow + 1).ToString(), tariffa);
+                        doc.SetCellValue("C" + (iRow + 1).ToString(), articolo);
+                        doc.SetCellValue("D" + (iRow + 1).ToString(), desc);
+                        doc.SetCellValue("E" + (iRow + 1).ToString(), udm);
+                        doc.SetCellValueNumeric("F" + (iRow + 1).ToString(),
                             prezzo.ToString(CultureInfo.InvariantCulture));
                     }
                 }
@@ -215,11 +215,11 @@ namespace Cmp2Xls
                         var quantita = Convert.ToDouble(r["Quantita"], CultureInfo.InvariantCulture);
                         var categoria = (string)r["Categoria"];
                       
-                        doc.SetCellValue("A" + ((int)(iRow + 1)).ToString(), articolo);
-                        doc.SetCellValue("B" + ((int)(iRow + 1)).ToString(), desc);
-                        doc.SetCellValue("C" + ((int)(iRow + 1)).ToString(), udm);
-                        doc.SetCellValueNumeric("D" + ((int)(iRow + 1)).ToString(),  quantita.ToString(CultureInfo.InvariantCulture));
-                        doc.SetCellValue("E" + ((int)(iRow + 1)).ToString(), categoria);
+                        doc.SetCellValue("A" + (iRow + 1).ToString(), articolo);
+                        doc.SetCellValue("B" + (iRow + 1).ToString(), desc);
+                        doc.SetCellValue("C" + (iRow + 1).ToString(), udm);
+                        doc.SetCellValueNumeric("D" + (iRow + 1).ToString(),  quantita.ToString(CultureInfo.InvariantCulture));
+                        doc.SetCellValue("E" + (iRow + 1).ToString(), categoria);
                     }
                 }
 
@@ -259,12 +259,12 @@ namespace Cmp2Xls
                         var prezzo   = Convert.ToDouble(r["Prezzo"],   CultureInfo.InvariantCulture);
                         var importo  = Convert.ToDouble(r["Importo"],  CultureInfo.InvariantCulture);
 
-                        doc.SetCellValue("A" + ((int)(iRow + 1)).ToString(), articolo);
-                        doc.SetCellValue("B" + ((int)(iRow + 1)).ToString(), desc);
-                        doc.SetCellValue("C" + ((int)(iRow + 1)).ToString(), udm);
-                        doc.SetCellValueNumeric("D" + ((int)(iRow + 1)).ToString(), quantita.ToString(CultureInfo.InvariantCulture));
-                        doc.SetCellValueNumeric("E" + ((int)(iRow + 1)).ToString(), prezzo.ToString(CultureInfo.InvariantCulture));
-                        doc.SetCellValueNumeric("F" + ((int)(iRow + 1)).ToString(), importo.ToString(CultureInfo.InvariantCulture));
+                        doc.SetCellValue("A" + (iRow + 1).ToString(), articolo);
+                        doc.SetCellValue("B" + (iRow + 1).ToString(), desc);
+                        doc.SetCellValue("C" + (iRow + 1).ToString(), udm);
+                        doc.SetCellValueNumeric("D" + (iRow + 1).ToString(), quantita.ToString(CultureInfo.InvariantCulture));
+                        doc.SetCellValueNumeric("E" + (iRow + 1).ToString(), prezzo.ToString(CultureInfo.InvariantCulture));
+                        doc.SetCellValueNumeric("F" + (iRow + 1).ToString(), importo.ToString(CultureInfo.InvariantCulture));
                     }
                 }
                 for (int i = 1; i <= 6; i++)

@@ -70,7 +70,7 @@ namespace VDrawLib5
 			// comes back from interop as an exception, so the assignments below never run in that
 			// case.
 			m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pCP);
-			m_ConnectionPoint = (System.Runtime.InteropServices.ComTypes.IConnectionPoint) pCP;
+			m_ConnectionPoint = pCP;
 			// A fresh list replaces whatever was there. Nothing is lost, because Init runs only
 			// when the connection point is null, and the list is null together with it.
 			m_aEventSinkHelpers = new System.Collections.ArrayList();

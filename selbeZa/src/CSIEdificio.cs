@@ -123,7 +123,7 @@ namespace selbeZa
 
         public override void setWizardData(object data)
         {
-            territorio = (csiTerritorio)component.getTerritorio();
+            territorio = component.getTerritorio();
             _data = (csiWizardDataEdiMod)data;
             double quota = 0;
             // Elimina eventuali piani e vani presenti
@@ -478,7 +478,7 @@ namespace selbeZa
             if (varname.Equals("Costruttore"))
             {
                 csiAnagrafica ana = (csiAnagrafica)csiActionCommand.SelectByListEditor(this.component.getCmpBase("anagrafica"), this, "Seleziona da lista anagrafica", (int)csiTypes.CSI_ANAGRAFICA, "", true, this.component.getCmpArchivio("anagrafica"),false);
-                if (!object.Equals(ana,(object)null))
+                if (!object.Equals(ana,null))
                     return ana.Nominativo;
                 else
                     return "";

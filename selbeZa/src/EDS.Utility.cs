@@ -483,13 +483,13 @@ namespace selbeZa
         public double getD(string field)
         {
             string txt = Convert.ToString(dr[field]);
-            if (txt.Equals("")) return (double)0;
+            if (txt.Equals("")) return 0;
 
             double value = 0;
             if (Double.TryParse(txt, out value))
                 return value;
             else
-                return (double)0;
+                return 0;
         }
 
         public bool getB(string field)

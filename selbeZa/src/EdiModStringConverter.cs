@@ -30,7 +30,7 @@ namespace selbeZa
                     {
                         v = str.Split('.');
                         var dict = o.component.getDataColumnsValues(v[0], v[1]);
-                        return new TypeConverter.StandardValuesCollection((ICollection)dict);
+                        return new TypeConverter.StandardValuesCollection(dict);
                     }
                 }
             }

@@ -64,12 +64,12 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)fmArch.type.CalcCorrugato;
+            return fmArch.type.CalcCorrugato;
         }
 
         public override int getIcon(int mode)
         {
-            return (int)fmArch.icons.menu_telvatia;
+            return fmArch.icons.menu_telvatia;
         }
 
         public override bool recalc(string name)
@@ -199,12 +199,12 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)fmArch.type.CalcFotovoltaico;
+            return fmArch.type.CalcFotovoltaico;
         }
 
         public override int getIcon(int mode)
         {
-            return (int)fmArch.icons.inspector;
+            return fmArch.icons.inspector;
         }
 
         public override bool isCalcObj()
@@ -513,7 +513,7 @@ namespace selbeZa
                     // All inputs are read at call time: latitude and longitude from the stored
                     // string, tilt, kW peak, the azimuth derived from `Orientamento` and the loss
                     // percentage.
-                    res = (PVCalc)PVCalc.Service(PosizioneGeo.lat, PosizioneGeo.lon, Inclinazione, Potenza, getAzimuth(), Perdite);
+                    res = PVCalc.Service(PosizioneGeo.lat, PosizioneGeo.lon, Inclinazione, Potenza, getAzimuth(), Perdite);
                 }
                 catch
                 {
@@ -597,12 +597,12 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)fmArch.type.CalcDVLinea;
+            return fmArch.type.CalcDVLinea;
         }
 
         public override int getIcon(int mode)
         {
-            return (int)fmArch.icons.menu_dv;
+            return fmArch.icons.menu_dv;
         }
 
         public override bool recalc(string name)

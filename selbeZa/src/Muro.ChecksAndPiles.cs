@@ -107,58 +107,58 @@ namespace selbeZa
             {
                 if (combMuro.verifica == TipoVerifica.scorrimento)
                 {
-                    gammaA_Gm = (double)combMuro.condizioni.get("G1_fav", 1.0);
-                    gammaA_Ppt = (double)combMuro.condizioni.get("G1_fav", 1.0);
-                    gammaA_Ppq = (double)combMuro.condizioni.get("Q_fav", 1.0);
-                    SpintaW.gammaAH = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    SpintaQ.gammaAH = (double)combMuro.condizioni.get("Q_sfav", 1.0);
-                    SpintaQ.gammaAV = (double)combMuro.condizioni.get("Q_fav", 1.0);
-                    SpintaT.gammaAH = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    SpintaT.gammaAV = (double)combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Gm = combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Ppt = combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Ppq = combMuro.condizioni.get("Q_fav", 1.0);
+                    SpintaW.gammaAH = combMuro.condizioni.get("G1_sfav", 1.0);
+                    SpintaQ.gammaAH = combMuro.condizioni.get("Q_sfav", 1.0);
+                    SpintaQ.gammaAV = combMuro.condizioni.get("Q_fav", 1.0);
+                    SpintaT.gammaAH = combMuro.condizioni.get("G1_sfav", 1.0);
+                    SpintaT.gammaAV = combMuro.condizioni.get("G1_fav", 1.0);
                 }
                 else if (combMuro.verifica == TipoVerifica.portanza)
                 {
-                    gammaA_Gm = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    gammaA_Ppt = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    gammaA_Ppq = (double)combMuro.condizioni.get("Q_sfav", 1.0);
-                    SpintaW.gammaAH = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    SpintaQ.gammaAH = (double)combMuro.condizioni.get("Q_sfav", 1.0);
-                    SpintaQ.gammaAV = (double)combMuro.condizioni.get("Q_sfav", 1.0);
-                    SpintaT.gammaAH = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    SpintaT.gammaAV = (double)combMuro.condizioni.get("G1_sfav", 1.0);
+                    gammaA_Gm = combMuro.condizioni.get("G1_sfav", 1.0);
+                    gammaA_Ppt = combMuro.condizioni.get("G1_sfav", 1.0);
+                    gammaA_Ppq = combMuro.condizioni.get("Q_sfav", 1.0);
+                    SpintaW.gammaAH = combMuro.condizioni.get("G1_sfav", 1.0);
+                    SpintaQ.gammaAH = combMuro.condizioni.get("Q_sfav", 1.0);
+                    SpintaQ.gammaAV = combMuro.condizioni.get("Q_sfav", 1.0);
+                    SpintaT.gammaAH = combMuro.condizioni.get("G1_sfav", 1.0);
+                    SpintaT.gammaAV = combMuro.condizioni.get("G1_sfav", 1.0);
                 }
                 else if (combMuro.verifica == TipoVerifica.ribaltamento)
                 {
-                    gammaA_Gm = (double)combMuro.condizioni.get("G1_fav", 1.0);
-                    gammaA_Ppt = (double)combMuro.condizioni.get("G1_fav", 1.0);
-                    gammaA_Ppq = (double)combMuro.condizioni.get("Q_fav", 1.0);
-                    SpintaW.gammaAH = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    SpintaQ.gammaAH = (double)combMuro.condizioni.get("Q_sfav", 1.0);
-                    SpintaQ.gammaAV = (double)combMuro.condizioni.get("Q_fav", 1.0);
-                    SpintaT.gammaAH = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    SpintaT.gammaAV = (double)combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Gm = combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Ppt = combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Ppq = combMuro.condizioni.get("Q_fav", 1.0);
+                    SpintaW.gammaAH = combMuro.condizioni.get("G1_sfav", 1.0);
+                    SpintaQ.gammaAH = combMuro.condizioni.get("Q_sfav", 1.0);
+                    SpintaQ.gammaAV = combMuro.condizioni.get("Q_fav", 1.0);
+                    SpintaT.gammaAH = combMuro.condizioni.get("G1_sfav", 1.0);
+                    SpintaT.gammaAV = combMuro.condizioni.get("G1_fav", 1.0);
                 }
                 else if (combMuro.verifica == TipoVerifica.SLU_str)
                 {
-                    gammaA_Gm = (double)combMuro.condizioni.get("G1_fav", 1.0);
-                    gammaA_Ppt = (double)combMuro.condizioni.get("G1_fav", 1.0);
-                    gammaA_Ppq = (double)combMuro.condizioni.get("Q_fav", 1.0);
-                    SpintaW.gammaAH = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    SpintaQ.gammaAH = (double)combMuro.condizioni.get("Q_sfav", 1.0);
-                    SpintaQ.gammaAV = (double)combMuro.condizioni.get("Q_fav", 1.0);
-                    SpintaT.gammaAH = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    SpintaT.gammaAV = (double)combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Gm = combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Ppt = combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Ppq = combMuro.condizioni.get("Q_fav", 1.0);
+                    SpintaW.gammaAH = combMuro.condizioni.get("G1_sfav", 1.0);
+                    SpintaQ.gammaAH = combMuro.condizioni.get("Q_sfav", 1.0);
+                    SpintaQ.gammaAV = combMuro.condizioni.get("Q_fav", 1.0);
+                    SpintaT.gammaAH = combMuro.condizioni.get("G1_sfav", 1.0);
+                    SpintaT.gammaAV = combMuro.condizioni.get("G1_fav", 1.0);
                 }
                 else if (combMuro.verifica == TipoVerifica.stabilità_globale)
                 {
-                    gammaA_Gm = (double)combMuro.condizioni.get("G1_fav", 1.0);
-                    gammaA_Ppt = (double)combMuro.condizioni.get("G1_fav", 1.0);
-                    gammaA_Ppq = (double)combMuro.condizioni.get("Q_fav", 1.0);
-                    SpintaW.gammaAH = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    SpintaQ.gammaAH = (double)combMuro.condizioni.get("Q_sfav", 1.0);
-                    SpintaQ.gammaAV = (double)combMuro.condizioni.get("Q_fav", 1.0);
-                    SpintaT.gammaAH = (double)combMuro.condizioni.get("G1_sfav", 1.0);
-                    SpintaT.gammaAV = (double)combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Gm = combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Ppt = combMuro.condizioni.get("G1_fav", 1.0);
+                    gammaA_Ppq = combMuro.condizioni.get("Q_fav", 1.0);
+                    SpintaW.gammaAH = combMuro.condizioni.get("G1_sfav", 1.0);
+                    SpintaQ.gammaAH = combMuro.condizioni.get("Q_sfav", 1.0);
+                    SpintaQ.gammaAV = combMuro.condizioni.get("Q_fav", 1.0);
+                    SpintaT.gammaAH = combMuro.condizioni.get("G1_sfav", 1.0);
+                    SpintaT.gammaAV = combMuro.condizioni.get("G1_fav", 1.0);
                 }
             }
             if (combMuro.verifica == TipoVerifica.scorrimento)
@@ -194,45 +194,45 @@ namespace selbeZa
             {
                 if (combMuro.verifica == TipoVerifica.scorrimento || combMuro.verifica == TipoVerifica.portanza || combMuro.verifica == TipoVerifica.SLU_str)
                 {
-                    Kh = (double)combMuro.opzioniSismiche.get("Kh_SLV", 0.0);
-                    Kv = (double)combMuro.opzioniSismiche.get("Kv_SLV", 0.0);
+                    Kh = combMuro.opzioniSismiche.get("Kh_SLV", 0.0);
+                    Kv = combMuro.opzioniSismiche.get("Kv_SLV", 0.0);
                 }
                 else if (combMuro.verifica == TipoVerifica.stabilità_globale)
                 {
-                    Kh = (double)combMuro.opzioniSismiche.get("Kh_Stab", 0.0);
-                    Kv = (double)combMuro.opzioniSismiche.get("Kv_Stab", 0.0);
+                    Kh = combMuro.opzioniSismiche.get("Kh_Stab", 0.0);
+                    Kv = combMuro.opzioniSismiche.get("Kv_Stab", 0.0);
                 }
                 else if (combMuro.verifica == TipoVerifica.ribaltamento)
                 {
-                    Kh = (double)combMuro.opzioniSismiche.get("Kh_Rib", 0.0);
-                    Kv = (double)combMuro.opzioniSismiche.get("Kv_Rib", 0.0);
+                    Kh = combMuro.opzioniSismiche.get("Kh_Rib", 0.0);
+                    Kv = combMuro.opzioniSismiche.get("Kv_Rib", 0.0);
                 }
                 else
                 {
-                    Kh = (double)combMuro.opzioniSismiche.get("Kh_SLD", 0.0);
-                    Kv = (double)combMuro.opzioniSismiche.get("Kv_SLD", 0.0);
+                    Kh = combMuro.opzioniSismiche.get("Kh_SLD", 0.0);
+                    Kv = combMuro.opzioniSismiche.get("Kv_SLD", 0.0);
                 }
             }
             else if (combMuro.analisi == TipoAnalisi.sismica_negativa)
             {
                 if (combMuro.verifica == TipoVerifica.scorrimento || combMuro.verifica == TipoVerifica.portanza || combMuro.verifica == TipoVerifica.SLU_str)
                 {
-                    Kh = (double)combMuro.opzioniSismiche.get("Kh_SLV", 0.0);
+                    Kh = combMuro.opzioniSismiche.get("Kh_SLV", 0.0);
                     Kv = -(double)combMuro.opzioniSismiche.get("Kv_SLV", 0.0);
                 }
                 else if (combMuro.verifica == TipoVerifica.stabilità_globale)
                 {
-                    Kh = (double)combMuro.opzioniSismiche.get("Kh_Stab", 0.0);
+                    Kh = combMuro.opzioniSismiche.get("Kh_Stab", 0.0);
                     Kv = -(double)combMuro.opzioniSismiche.get("Kv_Stab", 0.0);
                 }
                 else if (combMuro.verifica == TipoVerifica.ribaltamento)
                 {
-                    Kh = (double)combMuro.opzioniSismiche.get("Kh_Rib", 0.0);
+                    Kh = combMuro.opzioniSismiche.get("Kh_Rib", 0.0);
                     Kv = -(double)combMuro.opzioniSismiche.get("Kv_Rib", 0.0);
                 }
                 else
                 {
-                    Kh = (double)combMuro.opzioniSismiche.get("Kh_SLD", 0.0);
+                    Kh = combMuro.opzioniSismiche.get("Kh_SLD", 0.0);
                     Kv = -(double)combMuro.opzioniSismiche.get("Kv_SLD", 0.0);
                 }
             }
@@ -349,12 +349,12 @@ namespace selbeZa
             int Nmax = System.Convert.ToInt16(FLun / iPaliY);
             for (int i = 1; i <= nFilePali; i++)
             {
-                r2 = deltaXPali + DiamPali / 2d + iPaliX * (double)(i - 1);
+                r2 = deltaXPali + DiamPali / 2d + iPaliX * (i - 1);
                 if (r2 + DiamPali / 2d >= Lfond) return;
                 for (int j = 1; j <= Nmax; j++)
                 {
-                    if (alignPali == 1 && i % 2 == 0) r1 = iPaliY + iPaliY * (double)(j - 1);
-                    else r1 = iPaliY / 2d + iPaliY * (double)(j - 1);
+                    if (alignPali == 1 && i % 2 == 0) r1 = iPaliY + iPaliY * (j - 1);
+                    else r1 = iPaliY / 2d + iPaliY * (j - 1);
                     if (r1 + DiamPali / 2d >= FLun)
                     {
                         break;
@@ -527,13 +527,13 @@ namespace selbeZa
                             for (int i = 1; i <= this.Pali.Count; i++)
                             {
                                 Palo p = this.Pali[i - 1];
-                                dy = (double)p.y - yb;
+                                dy = p.y - yb;
                                 miy += dy * dy;
                             }
                             for (int i = 1; i <= this.Pali.Count; i++)
                             {
                                 Palo palo = this.Pali[i - 1];
-                                dy = (double)palo.y - yb;
+                                dy = palo.y - yb;
                                 if (miy != 0d) palo.N = u2 + Psv * (x1 - yb) * dy / miy;
                                 else SetError(Err.Internal);
                             }
@@ -543,13 +543,13 @@ namespace selbeZa
                             for (int i = 1; i <= this.Pali.Count; i++)
                             {
                                 Palo palo = this.Pali[i - 1];
-                                dy = (double)palo.y - yb;
+                                dy = palo.y - yb;
                                 miy += dy * dy;
                             }
                             for (int i = 1; i <= this.Pali.Count; i++)
                             {
                                 Palo palo = this.Pali[i - 1];
-                                dy = (double)palo.y - yb;
+                                dy = palo.y - yb;
                                 if (miy != 0d) palo.N = momy * dy / miy;
                                 else SetError(Err.Internal);
                             }
@@ -567,13 +567,13 @@ namespace selbeZa
                             for (int i = 1; i <= this.Pali.Count; i++)
                             {
                                 Palo p = this.Pali[i - 1];
-                                dx = (double)p.x - xb;
+                                dx = p.x - xb;
                                 mix += dx * dx;
                             }
                             for (int i = 1; i <= this.Pali.Count; i++)
                             {
                                 Palo palo = this.Pali[i - 1];
-                                dx = (double)palo.x - xb;
+                                dx = palo.x - xb;
                                 if (mix != 0d) palo.N = u2 + Psv * (y1 - xb) * dx / mix;
                                 else SetError(Err.Internal);
                             }
@@ -583,13 +583,13 @@ namespace selbeZa
                             for (int i = 1; i <= this.Pali.Count; i++)
                             {
                                 Palo palo = this.Pali[i - 1];
-                                dx = (double)palo.x - xb;
+                                dx = palo.x - xb;
                                 mix += dx * dx;
                             }
                             for (int i = 1; i <= this.Pali.Count; i++)
                             {
                                 Palo palo = this.Pali[i - 1];
-                                dx = (double)palo.x - xb;
+                                dx = palo.x - xb;
                                 if (mix != 0d) palo.N = momx * dx / mix;
                                 else SetError(Err.Internal);
                             }
@@ -611,16 +611,16 @@ namespace selbeZa
                             for (int i = 1; i <= this.Pali.Count; i++)
                             {
                                 Palo palo = this.Pali[i - 1];
-                                dx = (double)palo.x - xb;
-                                dy = (double)palo.y - yb;
+                                dx = palo.x - xb;
+                                dy = palo.y - yb;
                                 lunghmin = System.Math.Sqrt(System.Math.Pow(dy, 2d) + System.Math.Pow(dx, 2d));
                                 r4 += lunghmin * lunghmin;
                             }
                             for (int i = 1; i <= this.Pali.Count; i++)
                             {
                                 Palo palo = this.Pali[i - 1];
-                                dx = (double)palo.x - xb;
-                                dy = (double)palo.y - yb;
+                                dx = palo.x - xb;
+                                dy = palo.y - yb;
                                 lunghmin = System.Math.Sqrt(System.Math.Pow(dy, 2d) + System.Math.Pow(dx, 2d));
                                 if (r4 != 0d) palo.N = u2 + Psv * (r9 - r8) * lunghmin / r4;
                                 else SetError(Err.Internal);
@@ -645,8 +645,8 @@ namespace selbeZa
                     for (int i = 1; i <= this.Pali.Count; i++)
                     {
                         Palo palo = this.Pali[i - 1];
-                        dx = (double)palo.x - xb;
-                        dy = (double)palo.y - yb;
+                        dx = palo.x - xb;
+                        dy = palo.y - yb;
                         palo.N = u2 + momy * (miX * dy - miXY * dx) / secc + momx * (miY * dx - miXY * dy) / secc;
                         if (palo.N > SoPq)
                         {

@@ -288,7 +288,7 @@ namespace selbeZa
                 if (!immobili[i-1].nome.Equals(Subject))
                 {
                     k.calc[i-1] = m.ToString() + " mesi * " + k.formula;
-                    k.pmi[i-1] = ((double)m) * k.calcFormula(imm);
+                    k.pmi[i-1] = m * k.calcFormula(imm);
                 }
             }
         }

@@ -278,7 +278,7 @@ namespace selbeZa
             if (this.coords.Length < 2)
                 return;
 
-            csiEMTrasporto.territorio = (csiTerritorio)component.getTerritorio();
+            csiEMTrasporto.territorio = component.getTerritorio();
             double dx = csiEMTrasporto.territorio.getX();
             double dy = csiEMTrasporto.territorio.getY();
 
@@ -354,7 +354,7 @@ namespace selbeZa
             csiAlveo alv = null;
             double zIni = 0;
 
-            csiEMTrasporto.territorio = (csiTerritorio)component.getTerritorio();
+            csiEMTrasporto.territorio = component.getTerritorio();
 
             if (csiEMTrasporto.territorio == null)
                 return false;

@@ -81,7 +81,7 @@ namespace selbeZa
         public override int csiParent() { return (int)csiTypes.CSI_CATEGORIA_ANAGRAFICA; } // 120
         public override string[] csiParentRelation() { return new string[] { "Categoria", "Descrizione" }; }
 
-        public override int getIcon(int mode) { return (int)csiIcons.ICO_ANAGRAFICA; } // 452
+        public override int getIcon(int mode) { return csiIcons.ICO_ANAGRAFICA; } // 452
         public override bool canLoadExternalData(int mode)
         {
             if (mode == (int)csiDataCheckMode.Import) return true;
@@ -188,7 +188,7 @@ namespace selbeZa
                     comm.title = "Storico";
                     comm.bDataEditView = true;
                     comm.bDataListView = true;
-                    comm.icon = (int)csiIcons.ICO_EVENTO;
+                    comm.icon = csiIcons.ICO_EVENTO;
                     component.handleCommand(comm);
                 }
                 return true;

@@ -64,7 +64,7 @@ namespace selbeZa
     {
       if (varname.Contains("Abitanti"))
       {
-        return ((csiTerritorio)component.getTerritorio()).getNumAbitanti(component.getTerritorio().loadCoords(0));
+        return component.getTerritorio().getNumAbitanti(component.getTerritorio().loadCoords(0));
       }
       return value;
     }

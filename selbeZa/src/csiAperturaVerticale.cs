@@ -285,7 +285,7 @@ namespace selbeZa
             if (!filename.EndsWith(".txt"))
                 return false;
 
-            csiTerritorio territorio = (csiTerritorio)component.getTerritorio();
+            csiTerritorio territorio = component.getTerritorio();
             string line;
             int i = 0;
             component.executeProcess = 0;

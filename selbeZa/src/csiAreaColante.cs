@@ -83,12 +83,12 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)eiEntityName.core_RcAreaColante;
+			return eiEntityName.core_RcAreaColante;
 		}
 
 		public override int csiParent()
 		{
-			return (int)eiEntityName.core_Territorio;
+			return eiEntityName.core_Territorio;
 		}
 
 		public override string[] csiParentRelation()
@@ -228,7 +228,7 @@ namespace selbeZa
 		private void checkTerritorio()
 		{
 			if (territorio == null)
-				territorio = (csiTerritorio)component.getTerritorio();
+				territorio = component.getTerritorio();
 		}
 		private void checkRecapiti()
 		{
@@ -266,7 +266,7 @@ namespace selbeZa
 		}
 		public static void getSimulData(csiComponent component)
 		{
-			csiObject[] before = component.getObjects((int)eiEntityName.core_RcAreaColante);
+			csiObject[] before = component.getObjects(eiEntityName.core_RcAreaColante);
 			if (before != null)
 			{
 				foreach (csiObject obj in before)
@@ -710,10 +710,10 @@ namespace selbeZa
 			point3D bar = csiRappresentazioneArea.getBaricentro(area);
 			for (int i = 1; i <= _ListofRecapiti.Length; i++)
 			{
-				csiObject recap = component.getElementByLinkName((int)eiEntityName.core_Tratto, _ListofRecapiti[i - 1]);
+				csiObject recap = component.getElementByLinkName(eiEntityName.core_Tratto, _ListofRecapiti[i - 1]);
 				if (!Equals(recap, null))
 				{
-					if (recap.csiType() == (int)eiEntityName.core_Tratto)
+					if (recap.csiType() == eiEntityName.core_Tratto)
 					{
 						csiEMTrasporto trat = (csiEMTrasporto)recap;
 						point3D p = csiRappresentazioneMultiLinea.getPointByProg(trat, trat.Lunghezza * 100 / 2, false);
@@ -820,7 +820,7 @@ namespace selbeZa
 				string[] vals = s.Split(';');
 				if (vals.Length >= 5)
 				{
-					csiAreaColante obj = (csiAreaColante)component.getObject((int)eiEntityName.core_RcAreaColante, 0);
+					csiAreaColante obj = (csiAreaColante)component.getObject(eiEntityName.core_RcAreaColante, 0);
 					obj.createDataRow();
 					obj.setDefault();
 

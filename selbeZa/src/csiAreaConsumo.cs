@@ -32,7 +32,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            territorio = (csiTerritorio)component.getTerritorio();
+            territorio = component.getTerritorio();
             // Recapiti
             _ListofRecapiti = getRecapitiAreeConsumo(Nome);
             _ListofProfiloConsumi = component.fillStringList(_ListofProfiloConsumi, 5074, "Nome", true);

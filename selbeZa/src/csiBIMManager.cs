@@ -28,7 +28,7 @@ namespace selbeZa
     public override void init() { base.init(); }
 
     public override string objectName() { return "BIMManager"; }
-    public override int csiType() { return (int)csiNewType.ptImpExpIfc; }
+    public override int csiType() { return csiNewType.ptImpExpIfc; }
 
     public override int getIcon(int mode)
     {
@@ -79,7 +79,7 @@ namespace selbeZa
        cmds.Add(cmd.title, cmd);
        cmd = new csiActionCommand(component, this);
        cmd.cmd = 6;
-       cmd.ot_type = (int)csiNewType.ptImpLandXML;
+       cmd.ot_type = csiNewType.ptImpLandXML;
        cmd.objID = 1;
        cmd.title = "Importa modello LandXML";
        cmd.icon = 5 * 256 +12;
@@ -87,7 +87,7 @@ namespace selbeZa
        cmds.Add(cmd.title, cmd);
        cmd = new csiActionCommand(component, this);
        cmd.cmd = 6;
-       cmd.ot_type = (int)csiNewType.ptExpLandXML;
+       cmd.ot_type = csiNewType.ptExpLandXML;
        cmd.objID = 1;
        cmd.title = "Esporta modello LandXML";
        cmd.icon = 5 * 256 + 12;
@@ -153,7 +153,7 @@ namespace selbeZa
     public override void init() { base.init(); }
 
     public override string objectName() { return "ExportLandXML"; }
-    public override int csiType() { return (int)csiNewType.ptExpLandXML; }
+    public override int csiType() { return csiNewType.ptExpLandXML; }
 
     public override int getIcon(int mode) { return 5 * 256 + 11; }
 
@@ -265,7 +265,7 @@ namespace selbeZa
     public override void init() { base.init(); }
 
     public override string objectName() { return "ImportLandXML"; }
-    public override int csiType() { return (int)csiNewType.ptImpLandXML; }
+    public override int csiType() { return csiNewType.ptImpLandXML; }
 
     public override int getIcon(int mode) { return 5 * 256 + 11; }
 

@@ -19,7 +19,7 @@ namespace selbeZa
         // ritorna il identificativo dell'Object
         public override string objectName() { return "BIMManagerReteFognatura"; }
         // aggiorna il tipo di Object
-        public override int csiType() { return (int)csiObjType.tObjNot.BIMManagerReteFognatura; }
+        public override int csiType() { return csiObjType.tObjNot.BIMManagerReteFognatura; }
         /// <summary>
         /// lista delle proprietà note da nascondere nell'editing
         /// </summary>

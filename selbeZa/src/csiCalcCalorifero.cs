@@ -74,7 +74,7 @@ namespace selbeZa
         {
             if (varname.Equals("Tipologia"))
             {
-                csiTipologia x = (csiTipologia)csiActionCommand.SelectByListEditor(component, (csiCalcObject)this, "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.caloriferi'", true, component, false);
+                csiTipologia x = (csiTipologia)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.caloriferi'", true, component, false);
                 if (x != null)
                 {
                     Tipologia = x.Nome;

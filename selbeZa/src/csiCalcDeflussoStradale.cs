@@ -54,7 +54,7 @@ namespace selbeZa
 		}
 		public override int csiType()
 		{
-			return ((int)csiDataType.CalcDeflussoStradale);
+			return csiDataType.CalcDeflussoStradale;
 		}
 		public override int getIcon(int mode)
 		{

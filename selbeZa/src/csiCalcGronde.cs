@@ -41,7 +41,7 @@ namespace selbeZa
         public override int csiType()
         {
             // Returns the vZenlelixType.csitCalcGronde enum member cast to int.
-            return (int)vCsiType.csitCalcGronde;
+            return vCsiType.csitCalcGronde;
         }
 
         public override int getIcon(int mode)

@@ -34,7 +34,7 @@ namespace selbeZa
         public const string catCalcolo = "F) Calcolo";
 
         // costruttore
-        public csiCalcPannelloRadiante(csiComponent component) : base(component, (int)0)
+        public csiCalcPannelloRadiante(csiComponent component) : base(component, 0)
         {
             // componente collegato
         }
@@ -76,7 +76,7 @@ namespace selbeZa
         public override int csiType() { return 3288; }
 
         // funzione che fornisce l'indice dell'icona da visualizzare in treeview
-        public override int getIcon(int mode) { return (int)1134; }
+        public override int getIcon(int mode) { return 1134; }
         /// <summary>ricalcola l'oggetto</summary>
         /// <param name="name">nome configurazione</param>
         /// <returns>true se non ci sono errori </returns>
@@ -169,7 +169,7 @@ namespace selbeZa
                 // Materiali.pannelli_radianti; a null result means the user chose nothing, and the
                 // caller then receives an empty string.
                 object tipologia = csiActionCommand.SelectByListEditor(component, this,
-                    "Seleziona da lista Tipologie", (int)208, "Categoria Like 'Materiali.pannelli_radianti'", true, component, false);
+                    "Seleziona da lista Tipologie", 208, "Categoria Like 'Materiali.pannelli_radianti'", true, component, false);
 
                 if (!object.Equals(tipologia, null))
                 {

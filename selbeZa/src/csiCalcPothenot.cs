@@ -56,24 +56,24 @@ namespace selbeZa {
 				// preinit da selection
 				int count = component.getCountSelection("c$"); 
 				if (count > 0) {
-					csiObject[] list = component.getSelectionObjects("c$", (int)e_xom.csiUserPnt);
+					csiObject[] list = component.getSelectionObjects("c$", e_xom.csiUserPnt);
 					if (list != null) {
-						if (list.Length > 0 && list[0].csiType() == (int)e_xom.csiUserPnt) {
+						if (list.Length > 0 && list[0].csiType() == e_xom.csiUserPnt) {
 							NomeA = list[0].getVarS("Nome");
 							EstA = list[0].getVarD("X");
 							NordA = list[0].getVarD("Y");
 						}
-						if (list.Length > 1 && list[1].csiType() == (int)e_xom.csiUserPnt) {
+						if (list.Length > 1 && list[1].csiType() == e_xom.csiUserPnt) {
 							NomeB = list[1].getVarS("Nome");
 							EstB = list[1].getVarD("X");
 							NordB = list[1].getVarD("Y");
 						}
-						if (list.Length > 2 && list[2].csiType() == (int)e_xom.csiUserPnt) {
+						if (list.Length > 2 && list[2].csiType() == e_xom.csiUserPnt) {
 							NomeC = list[2].getVarS("Nome");
 							EstC = list[2].getVarD("X");
 							NordC = list[2].getVarD("Y");
 						}
-						if (list.Length > 3 && list[3].csiType() == (int)e_xom.csiUserPnt) {
+						if (list.Length > 3 && list[3].csiType() == e_xom.csiUserPnt) {
 							NomeP = list[3].getVarS("Nome");
 							EstP = list[3].getVarD("X");
 							NordP = list[3].getVarD("Y");
@@ -88,7 +88,7 @@ namespace selbeZa {
 		}
 
 		public override int csiType() {
-			return (int)e_xom.csiCalcPothenot;
+			return e_xom.csiCalcPothenot;
 		}
 		#endregion
 
@@ -112,7 +112,7 @@ namespace selbeZa {
 		public override void Draw(IEdsCADView cadView) {
 			if (cadView != null) {
 				// Aggiorno punto A
-				csiPuntoTopografico ptA = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeA);
+				csiPuntoTopografico ptA = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeA);
 				if (ptA == null) {
 					ptA = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
 					ptA.Nome = NomeA;
@@ -122,7 +122,7 @@ namespace selbeZa {
 				}
 
 				// Aggiorno punto B
-				csiPuntoTopografico ptB = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeB);
+				csiPuntoTopografico ptB = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeB);
 				if (ptB == null) {
 					ptB = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
 					ptB.Nome = NomeB;
@@ -132,7 +132,7 @@ namespace selbeZa {
 				}
 
 				// Aggiorno punto C
-				csiPuntoTopografico ptC = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeC);
+				csiPuntoTopografico ptC = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeC);
 				if (ptC == null) {
 					ptC = csiPuntoTopografico.add(component, "", new point3D(EstC, NordC, 0));
 					ptC.Nome = NomeC;
@@ -142,7 +142,7 @@ namespace selbeZa {
 				}
 
 				// Aggiorno punto P
-				csiPuntoTopografico ptP = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeP);
+				csiPuntoTopografico ptP = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeP);
 				if (ptP == null) {
 					ptP = csiPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
 					ptP.Nome = NomeP;

@@ -80,7 +80,7 @@ namespace selbeZa
         /// </summary>
         public override int csiType()
         {
-            return (int)matCsi.csiCalcQlim;
+            return matCsi.csiCalcQlim;
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace selbeZa
         {
             if (varname.Equals("Combinazione"))
             {
-                csiCombinazioneCaricoGEO item = (csiCombinazioneCaricoGEO)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", (int)matCsi.csiCombinazioneGEO, "", true);
+                csiCombinazioneCaricoGEO item = (csiCombinazioneCaricoGEO)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", matCsi.csiCombinazioneGEO, "", true);
                 if (!System.Object.Equals(item, null))
                     return item.Descrizione;
                 return "";

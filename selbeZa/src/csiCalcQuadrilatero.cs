@@ -77,7 +77,7 @@ namespace selbeZa
                     csiActionCommand cmd = new csiActionCommand(component, this);
                     cmd.bSend2obj = true;
                     cmd.cmd = lstCmd.Count + 1;
-                    cmd.icon = (int)csiIcon.draw;
+                    cmd.icon = csiIcon.draw;
                     cmd.ot_type = csiType();
                     cmd.title = "Disegna";
                     cmd.bDataEditView = true;

@@ -76,7 +76,7 @@ namespace selbeZa
         /// <summary>
         /// Indice di icona per albero
         /// </summary>
-        public override int getIcon(int mode) { return (int)1046; }
+        public override int getIcon(int mode) { return 1046; }
 
         /// <summary>
         /// Ricalcolo

@@ -314,7 +314,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)csiObjectsCode.csiCalcTiranti_code;
+            return csiObjectsCode.csiCalcTiranti_code;
         }
 
         public override int getIcon(int mode)
@@ -326,7 +326,7 @@ namespace selbeZa
         {
             if (varname.Equals("Combinazione"))
             {
-                csiCombinazioneCaricoGEO obj = (csiCombinazioneCaricoGEO)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", (int)csiObjectsCode.csiCombinazioneCaricoGEO_code, "", true);
+                csiCombinazioneCaricoGEO obj = (csiCombinazioneCaricoGEO)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", csiObjectsCode.csiCombinazioneCaricoGEO_code, "", true);
                 if (!Object.Equals(obj, null)) return obj.Descrizione; else return "";
             }
             return value;
@@ -337,7 +337,7 @@ namespace selbeZa
             if (name.Equals("@create")) return true;
 
             // Carico la combinazione di carico/resistenza
-            csiCombinazioneCaricoGEO combinazione = (csiCombinazioneCaricoGEO)component.getObject((int)csiObjectsCode.csiCombinazioneCaricoGEO_code, "Descrizione", Combinazione);
+            csiCombinazioneCaricoGEO combinazione = (csiCombinazioneCaricoGEO)component.getObject(csiObjectsCode.csiCombinazioneCaricoGEO_code, "Descrizione", Combinazione);
             if (Object.Equals(combinazione, null)) return false;
 
             //////////////////////////////////////////

@@ -204,19 +204,19 @@ namespace selbeZa {
 				// preinit da selection
 				int count = component.getCountSelection("c$");
 				if (count > 0) {
-					csiObject[] list = component.getSelectionObjects("c$", (int)e_xom.csiUserPnt);
+					csiObject[] list = component.getSelectionObjects("c$", e_xom.csiUserPnt);
 					if (list != null) {
-						if (list.Length > 0 && list[0].csiType() == (int)e_xom.csiUserPnt) {
+						if (list.Length > 0 && list[0].csiType() == e_xom.csiUserPnt) {
 							setVar("NomeA", list[0].getVarS("Nome"));
 							setVar("EstA", list[0].getVarD("X"));
 							setVar("NordA", list[0].getVarD("Y"));
 						}
-						if (list.Length > 1 && list[1].csiType() == (int)e_xom.csiUserPnt) {
+						if (list.Length > 1 && list[1].csiType() == e_xom.csiUserPnt) {
 							setVar("NomeB", list[1].getVarS("Nome"));
 							setVar("EstB", list[1].getVarD("X"));
 							setVar("NordB", list[1].getVarD("Y"));
 						}
-						if (list.Length > 2 && list[2].csiType() == (int)e_xom.csiUserPnt) {
+						if (list.Length > 2 && list[2].csiType() == e_xom.csiUserPnt) {
 							setVar("NomeC", list[2].getVarS("Nome"));
 							setVar("EstC", list[2].getVarD("X"));
 							setVar("NordC", list[2].getVarD("Y"));
@@ -237,7 +237,7 @@ namespace selbeZa {
 		}
 
 		public override int csiType() {
-			return (int)e_xom.csiCalcTriangolo;
+			return e_xom.csiCalcTriangolo;
 		}
 		#endregion
 
@@ -273,17 +273,17 @@ namespace selbeZa {
 			string key = component.getCommandKey(getCommands(), action);
 			switch (key) {
 				case "Aggiorna":
-					csiPuntoTopografico ptA = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeA);
+					csiPuntoTopografico ptA = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeA);
 					if (ptA != null) {
 						EstA = ptA.X;
 						NordA = ptA.Y;
 					}
-					csiPuntoTopografico ptB = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeB);
+					csiPuntoTopografico ptB = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeB);
 					if (ptB != null) {
 						EstB = ptB.X;
 						NordB = ptB.Y;
 					}
-					csiPuntoTopografico ptC = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeC);
+					csiPuntoTopografico ptC = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeC);
 					if (ptC != null) {
 						EstC = ptC.X;
 						NordC = ptC.Y;
@@ -294,7 +294,7 @@ namespace selbeZa {
 					IEdsCADView cadView = component.getAssociateCADView(csiType());
 					if (cadView != null) {
 						// Aggiorno punto A
-						csiPuntoTopografico ptTriA = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeA);
+						csiPuntoTopografico ptTriA = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeA);
 						if (ptTriA == null) {
 							ptTriA = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
 							ptTriA.Nome = NomeA;
@@ -304,7 +304,7 @@ namespace selbeZa {
 						}
 
 						// Aggiorno punto B
-						csiPuntoTopografico ptTriB = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeB);
+						csiPuntoTopografico ptTriB = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeB);
 						if (ptTriB == null) {
 							ptTriB = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
 							ptTriB.Nome = NomeB;
@@ -314,7 +314,7 @@ namespace selbeZa {
 						}
 
 						// Aggiorno punto C
-						csiPuntoTopografico ptTriC = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeC);
+						csiPuntoTopografico ptTriC = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeC);
 						if (ptTriC == null) {
 							ptTriC = csiPuntoTopografico.add(component, "", new point3D(EstC, NordC, 0));
 							ptTriC.Nome = NomeC;

@@ -67,19 +67,19 @@ namespace selbeZa {
 				// preinit da selection
 				int count = component.getCountSelection("c$");
 				if (count > 0) {
-					csiObject[] list = component.getSelectionObjects("c$", (int)e_xom.csiUserPnt);
+					csiObject[] list = component.getSelectionObjects("c$", e_xom.csiUserPnt);
 					if (list != null) {
-						if (list.Length > 0 && list[0].csiType() == (int)e_xom.csiUserPnt) {
+						if (list.Length > 0 && list[0].csiType() == e_xom.csiUserPnt) {
 							NomeA = list[0].getVarS("Nome");
 							EstA = list[0].getVarD("X");
 							NordA = list[0].getVarD("Y");
 						}
-						if (list.Length > 1 && list[1].csiType() == (int)e_xom.csiUserPnt) {
+						if (list.Length > 1 && list[1].csiType() == e_xom.csiUserPnt) {
 							NomeB = list[1].getVarS("Nome");
 							EstB = list[1].getVarD("X");
 							NordB = list[1].getVarD("Y");
 						}
-						if (list.Length > 2 && list[2].csiType() == (int)e_xom.csiUserPnt) {
+						if (list.Length > 2 && list[2].csiType() == e_xom.csiUserPnt) {
 							NomeP = list[2].getVarS("Nome");
 							setVar("EstP", list[2].getVarD("X"));
 							setVar("NordP", list[2].getVarD("Y"));
@@ -99,7 +99,7 @@ namespace selbeZa {
 		}
 
 		public override int csiType() {
-			return (int)e_xom.csiCalcTrilaterazione;
+			return e_xom.csiCalcTrilaterazione;
 		}
 
 		#region Comandi varii
@@ -125,7 +125,7 @@ namespace selbeZa {
 		public override void Draw(IEdsCADView cadView) {
 			if (cadView != null) {
 				// Aggiorno punto A
-				csiPuntoTopografico ptA = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeA);
+				csiPuntoTopografico ptA = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeA);
 				if (ptA == null) {
 					ptA = csiPuntoTopografico.add(component, "", new point3D(EstA, NordA, 0));
 					ptA.Nome = NomeA;
@@ -135,7 +135,7 @@ namespace selbeZa {
 				}
 
 				// Aggiorno punto B
-				csiPuntoTopografico ptB = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeB);
+				csiPuntoTopografico ptB = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeB);
 				if (ptB == null) {
 					ptB = csiPuntoTopografico.add(component, "", new point3D(EstB, NordB, 0));
 					ptB.Nome = NomeB;
@@ -145,7 +145,7 @@ namespace selbeZa {
 				}
 
 				// Aggiorno punto P
-				csiPuntoTopografico ptP = (csiPuntoTopografico)component.getObject((int)e_xom.csiUserPnt, "Nome", NomeP);
+				csiPuntoTopografico ptP = (csiPuntoTopografico)component.getObject(e_xom.csiUserPnt, "Nome", NomeP);
 				if (ptP == null) {
 					ptP = csiPuntoTopografico.add(component, "", new point3D(EstP, NordP, 0));
 					ptP.Nome = NomeP;

@@ -331,7 +331,7 @@ namespace selbeZa
             }
             #region ETICHETTE
             shape.setTooltip(getTooltip(mode));
-            shape.setLink((int)this.csiType(), this.ID);
+            shape.setLink(this.csiType(), this.ID);
 
             if (mode.drawmode == csiDrawView.csiDrawViewType.vPianta)
                 if (this.isRotation("pianta"))
@@ -381,7 +381,7 @@ namespace selbeZa
             double ret = 0;
             _tipologia = getTipologia();
             if (!ReferenceEquals(_tipologia, null))
-                ret = Q50 * (double)Elementi;
+                ret = Q50 * Elementi;
 
             return ret;
         }
@@ -394,7 +394,7 @@ namespace selbeZa
             {
                 double T = Tmax - DT / 2;
                 double deltaT = T - Ta;
-                ret = Q50 * Math.Pow((double)(deltaT / 50), n) * (double)Elementi;
+                ret = Q50 * Math.Pow((double)(deltaT / 50), n) * Elementi;
             }
             return ret;
         }
@@ -428,7 +428,7 @@ namespace selbeZa
             {
                 _tipologia = getTipologia();
                 if (!ReferenceEquals(_tipologia, null))
-                    return setVarD("Lt", _tipologia.Forma2D.getLunghezza(uSdM_L.m) * (double)Elementi);
+                    return setVarD("Lt", _tipologia.Forma2D.getLunghezza(uSdM_L.m) * Elementi);
                 else
                     return getVarD("Lt");
             }

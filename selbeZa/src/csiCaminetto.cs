@@ -39,7 +39,7 @@ namespace selbeZa
         {
             return "Caminetti";
         }
-        public override int csiType(){return (int)csiObj._Caminetto;}
+        public override int csiType(){return csiObj._Caminetto;}
 
         // link per dumptext
         public override string getLinkName()
@@ -117,9 +117,9 @@ namespace selbeZa
             {
                 ac = new csiActionCommand(tp.component, this);
                 ac.cmd = csiAction._SHOW;
-                ac.ot_type = (int)csiObj._Tipologia;
+                ac.ot_type = csiObj._Tipologia;
                 ac.objID = tp.ID;
-                ac.icon = (int)csiIcon._ICO_MODELLO + (int)csiClon._ICO_CAMINETTO;
+                ac.icon = csiIcon._ICO_MODELLO + (int)csiClon._ICO_CAMINETTO;
                 ac.bDataEditView = true;
                 ac.bCADView = true;
                 ac.title = "Parametri tipologia";

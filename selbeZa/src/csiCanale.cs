@@ -343,7 +343,7 @@ public class csiCanale : csiEMTFluido
         if (Object.Equals(coords, null)) coords = loadCoords();
         if (coords.Length < 2) return;
 
-        csiEMTrasporto.territorio = (csiTerritorio)component.getTerritorio();
+        csiEMTrasporto.territorio = component.getTerritorio();
 
         // ricalcolo le quote di tutti gli altri vertici in base al cambiamento e alla pendenza
         // dalla seconda in poi
@@ -439,7 +439,7 @@ public class csiCanale : csiEMTFluido
     public override bool loadExternalData(string filename)
     {
         double Zini = 0.000;
-        csiEMTrasporto.territorio = (csiTerritorio)component.getTerritorio();
+        csiEMTrasporto.territorio = component.getTerritorio();
         if (Object.Equals(csiEMTrasporto.territorio, null)) return false;
 
         Zini = csiParser.resolveD(component, "ReteDeflusso.Zini");

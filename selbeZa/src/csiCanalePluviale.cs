@@ -44,7 +44,7 @@ namespace selbeZa
 		public override void init()
 		{
             base.init();
-            _ListofRecapiti = component.fillStringList(_ListofRecapiti, (int)eTypeObject.esob_pluviale, "Nome", true);
+            _ListofRecapiti = component.fillStringList(_ListofRecapiti, eTypeObject.esob_pluviale, "Nome", true);
             if(_ListofRecapiti!=null)
             for (int i = 2; i <= _ListofRecapiti.Length; i++)
                 _ListofRecapiti[i - 1] = "Pluviale." + _ListofRecapiti[i - 1];
@@ -82,7 +82,7 @@ namespace selbeZa
 		/// </summary>
 		/// <returns></returns>
 		public override int csiType() {
-            return (int)eTypeObject.esob_canale_pluviale;
+            return eTypeObject.esob_canale_pluviale;
 		}
 
         // info sulle coordinate del punto di inserimento del blocco
@@ -180,24 +180,24 @@ namespace selbeZa
             List<string> tmplist=new List<string>();
             tmplist.Add("(non assegnato)");
             //PLUVIALI
-            objs=component.getObjects((int)eTypeObject.esob_pluviale);
+            objs=component.getObjects(eTypeObject.esob_pluviale);
             if(!object.Equals(objs,null)) {
                 foreach(csiObject p in objs)
                     tmplist.Add(((csiProduct)p).getLinkName());
             }
             //CANALI
-            objs=component.getObjects((int)eTypeObject.esob_canale_pluviale);
+            objs=component.getObjects(eTypeObject.esob_canale_pluviale);
             if(!object.Equals(objs,null)) {
                 foreach(csiCanalePluviale p in objs)
                     if(!p.getLinkName().Equals(getLinkName()))
                         tmplist.Add(p.getLinkName()); //esclude me stesso
             }
-            objs=component.getObjects((int)eTypeObject.esob_scarico_pluviale);
+            objs=component.getObjects(eTypeObject.esob_scarico_pluviale);
             if(!object.Equals(objs,null)) {
                 foreach(csiObject p in objs)
                     tmplist.Add(((csiProduct)p).getLinkName());
             }
-            objs=component.getObjects((int)eTypeObject.esob_pozzetto_sifonato_ispezionabile);
+            objs=component.getObjects(eTypeObject.esob_pozzetto_sifonato_ispezionabile);
             if(!object.Equals(objs,null)) {
                 foreach(csiObject p in objs)
                     tmplist.Add(((csiProduct)p).getLinkName());
@@ -206,13 +206,13 @@ namespace selbeZa
         }
         public override List<csiObjectEvent> getListener() {
             List<csiObjectEvent> ret=new List<csiObjectEvent>();
-            ret.Add(new csiObjectEvent(event_type.changeProperty,csiType(),(int)eTypeObject.esob_pluviale,"Nome"));
+            ret.Add(new csiObjectEvent(event_type.changeProperty,csiType(),eTypeObject.esob_pluviale,"Nome"));
             return ret;
         }
         public override void onEvent(csiObjectEvent objEvent) {
-            if(objEvent.ot_type_event>=(int)eTypeObject.esob_pluviale) {
+            if(objEvent.ot_type_event>=eTypeObject.esob_pluviale) {
                 switch(objEvent.ot_type_event) {
-                    case (int)eTypeObject.esob_pluviale:
+                    case eTypeObject.esob_pluviale:
                         if(objEvent.type==event_type.changeProperty) {
                             if(objEvent.name.Equals("Nome"))
                                 if(Recapito.Equals("Pluviale."+objEvent.oldValue)) Recapito="Pluviale."+objEvent.newValue;
@@ -269,7 +269,7 @@ namespace selbeZa
             double ret=0;
             int objType;
             //massetti
-            objType=(int)eTypeObject.esob_area_pendenza;
+            objType=eTypeObject.esob_area_pendenza;
             for(int i=1;i<=component.getDataCount(objType);i++) {
                 csiMassettoPendenza massetto=(csiMassettoPendenza)component.getObject(objType,i);
                 if(massetto.Recapito.Equals(getLinkName()))
@@ -277,7 +277,7 @@ namespace selbeZa
             }
 
             //FALDE
-            objType=(int)eTypeObject.esob_falda_inclinata;
+            objType=eTypeObject.esob_falda_inclinata;
             for(int i=1;i<=component.getDataCount(objType);i++) {
                 csiFaldaTetto falda=(csiFaldaTetto)component.getObject(objType,i);
                 if(falda.Recapito.Equals(getLinkName()))
@@ -285,7 +285,7 @@ namespace selbeZa
             }
 
             //IMPLUVI
-            objType=(int)eTypeObject.esob_canale_pluviale;
+            objType=eTypeObject.esob_canale_pluviale;
             for(int i=1;i<=component.getDataCount(objType);i++) {
                 csiCanalePluviale impluvio=(csiCanalePluviale)component.getObject(objType,i);
                 if(impluvio.Nome.Equals(Nome)) continue; //escludo me stesso

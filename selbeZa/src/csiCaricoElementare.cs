@@ -5,7 +5,7 @@ namespace selbeZa
 {
     public class csiCaricoElementare : csiObject
     {
-        public const int ot_Type = (int)csiEnums.ot_type.CARICO_ELEMENTARE;
+        public const int ot_Type = csiEnums.ot_type.CARICO_ELEMENTARE;
         public static string LinkDefault = "G2";
         public csiCaricoElementare(csiComponent component) : base(component, 0)
         {
@@ -36,7 +36,7 @@ namespace selbeZa
 
         public override string objectName() { return "CaricoElementare"; }
         public override string objectListName() { return "CarichiElementari"; }
-        public override int csiType() { return (int)csiEnums.ot_type.CARICO_ELEMENTARE; }
+        public override int csiType() { return csiEnums.ot_type.CARICO_ELEMENTARE; }
         public override int getIcon(int mode)
         {
             return 147;
@@ -58,7 +58,7 @@ namespace selbeZa
         }
         public static double calc(csiComponent component, string Link) {
             double val = 0;
-            csiObject[] objs = component.getObjects((int)csiEnums.ot_type.CARICO_ELEMENTARE);
+            csiObject[] objs = component.getObjects(csiEnums.ot_type.CARICO_ELEMENTARE);
             if (objs != null) {
                 foreach (csiObject obj in objs) {
                     if (!obj.getVarB("Disabilitato") && (Link.Equals("") || Link.Equals(obj.Link))) val += obj.getVarD("Valore");

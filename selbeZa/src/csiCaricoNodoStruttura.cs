@@ -32,7 +32,7 @@ namespace selbeZa
         }
 
         public override string objectName() { return "CaricoNodoStruttura"; }
-        public override int csiType() { return (int)csiEnums.ot_type.CARICO_NODO_STRUTTURA; }
+        public override int csiType() { return csiEnums.ot_type.CARICO_NODO_STRUTTURA; }
         public override int getIcon(int mode)
         {
             return 147;
@@ -46,7 +46,7 @@ namespace selbeZa
         }
         public static csiCaricoNodoStruttura find(csiComponent component, double Fx, double Fy)
         {
-            csiObject[] objs = component.getObjects((int)csiEnums.ot_type.CARICO_NODO_STRUTTURA);
+            csiObject[] objs = component.getObjects(csiEnums.ot_type.CARICO_NODO_STRUTTURA);
             if (objs != null)
             {
                 foreach (csiObject obj in objs)

@@ -842,7 +842,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)enumAPIObject.csiCollettoreAcqua;
+            return enumAPIObject.csiCollettoreAcqua;
         }
 
         public override int getIcon(int mode)
@@ -868,7 +868,7 @@ namespace selbeZa
 
         public override int getTipoDiramazione()
         {
-            return (int)enumAPIObject.csiDiramazioneAcqua;
+            return enumAPIObject.csiDiramazioneAcqua;
         }
 
         public override void copyFrom(csiObject csiObj)
@@ -883,7 +883,7 @@ namespace selbeZa
         // Verifiche per personalizzare la colonna Columns per la wizard degli id
         public override csiActionCommand checkActionCommand(csiActionCommand ac)
         {
-            if (ac.cmd == (int)enumActionCommand.SelectWizard)
+            if (ac.cmd == enumActionCommand.SelectWizard)
             {
                 if (ac.mode == 0)
                     ac.columns = "Nome;Tipologia;Stile";
@@ -898,7 +898,7 @@ namespace selbeZa
             if (Name.Equals("UCf"))
             {
                 UCf = 0.0;
-                objects = component.getObjects((int)enumAPIObject.csiDiramazioneAcqua, "Origine", getLinkName(), "Tipo", "acqua fredda" , true);
+                objects = component.getObjects(enumAPIObject.csiDiramazioneAcqua, "Origine", getLinkName(), "Tipo", "acqua fredda" , true);
                 if (!Equals(objects, null))
                 {
                     foreach (var o in objects)
@@ -909,7 +909,7 @@ namespace selbeZa
             else if (Name.Equals("UCc"))
             {
                 UCc = 0.0;
-                objects = component.getObjects((int)enumAPIObject.csiDiramazioneAcqua, "Origine", getLinkName(), "Tipo", "acqua calda" , true);
+                objects = component.getObjects(enumAPIObject.csiDiramazioneAcqua, "Origine", getLinkName(), "Tipo", "acqua calda" , true);
                 if (!Equals(objects, null))
                 {
                     foreach (var o in objects)

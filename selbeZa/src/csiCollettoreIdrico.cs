@@ -49,7 +49,7 @@ namespace selbeZa
         /// </summary>
         public override int csiType()
         {
-            return (int)edsCsiType.CollettoreIdrico;
+            return edsCsiType.CollettoreIdrico;
         }
 
         public override int getIcon(int mode)
@@ -167,7 +167,7 @@ namespace selbeZa
 
         public int getTipoDiramazione()
         {
-            return (int)edsCsiType.DiramazioneIdrico;
+            return edsCsiType.DiramazioneIdrico;
         }
 
         public point3D getImpiantoPoint(int drawmode)
@@ -181,7 +181,7 @@ namespace selbeZa
             if (Name.Equals("UCf"))
             {
                 UCf = 0;
-                objs = component.getObjects((int)edsCsiType.DiramazioneIdrico, "Origine", getLinkName(), "Tipo", "acqua fredda", false);
+                objs = component.getObjects(edsCsiType.DiramazioneIdrico, "Origine", getLinkName(), "Tipo", "acqua fredda", false);
                 if (!Equals(objs, null))
                 {
                     foreach (csiObject o in objs) UCf += ((csiDiramazioneIdrico)o).getImpiantoProperty(Name, dir, end);
@@ -191,7 +191,7 @@ namespace selbeZa
             else if (Name.Equals("UCc"))
             {
                 UCc = 0;
-                objs = component.getObjects((int)edsCsiType.DiramazioneIdrico, "Origine", getLinkName(), "Tipo", "acqua calda", false);
+                objs = component.getObjects(edsCsiType.DiramazioneIdrico, "Origine", getLinkName(), "Tipo", "acqua calda", false);
                 if (!Equals(objs, null))
                 {
                     foreach (csiObject o in objs) UCc += ((csiDiramazioneIdrico)o).getImpiantoProperty(Name, dir, end);

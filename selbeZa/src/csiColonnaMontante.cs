@@ -75,7 +75,7 @@ namespace selbeZa {
             base.init();
             csiDistributionFlowElement._ListofTipo = new string[] { "acqua fredda", "acqua calda" };
             // Ricavo la lista degli oggetti di base
-            _ListofOrigini = component.fillStringList(_ListofOrigini, (int)e_ot_type.csiPozzettoAcquedotto,"Nome", true);
+            _ListofOrigini = component.fillStringList(_ListofOrigini, e_ot_type.csiPozzettoAcquedotto,"Nome", true);
             // Se non è null allora devo aggiungere il tipo dell'oggetto alla stringa di selezione
             if (!Equals(_ListofOrigini, null)) {
                 for (int i = 2; i <= _ListofOrigini.Length; i++)
@@ -100,7 +100,7 @@ namespace selbeZa {
         }
 
         public override int csiType() {
-            return (int)e_ot_type.csiColonnaMontante;
+            return e_ot_type.csiColonnaMontante;
         }
 
         public override int getIcon(int mode) {
@@ -205,12 +205,12 @@ namespace selbeZa {
         }
 
         public  csiPozzettoAcquedotto getOrigine() {
-            return (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[] { (int)e_ot_type.csiPozzettoAcquedotto }, Origine);
+            return (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[] { e_ot_type.csiPozzettoAcquedotto }, Origine);
         }
         // Gestisce l'aggiornamento delle tubazioni collegate alla montante
         public bool updateDiramazioni(csiDrawMode mode) {
             point3D pt0 = null, pt1 = null;
-            int dtp = (int)e_ot_type.csiDiramazioneIdrico;
+            int dtp = e_ot_type.csiDiramazioneIdrico;
             bool bres = false;
 
             for (int i = 1; i <= component.getDataCount(dtp); i++) {
@@ -243,14 +243,14 @@ namespace selbeZa {
         }
 
         static public csiColonnaMontante addToSchema(csiComponent component,string Nome) {
-            csiColonnaMontante col = (csiColonnaMontante)component.getObject((int)e_ot_type.csiColonnaMontante, 0);
+            csiColonnaMontante col = (csiColonnaMontante)component.getObject(e_ot_type.csiColonnaMontante, 0);
             col.createDataRow();
             col.setDefault();
             if (!Nome.Equals("")) col.Nome = Nome;
-            int ncols = component.getDataCount((int)e_ot_type.csiColonnaMontante);
+            int ncols = component.getDataCount(e_ot_type.csiColonnaMontante);
 
             // Recupera gli oggetti piano
-            csiObject[] pianis = component.getObjects((int)e_ot_type.csiPiano);
+            csiObject[] pianis = component.getObjects(e_ot_type.csiPiano);
             if (pianis == null || pianis.Length == 0)
                 return null;
             // Crea la sequenza di punti per rappresentare la colonna
@@ -289,12 +289,12 @@ namespace selbeZa {
         //----------------------------------------------------------------------------------
         public virtual ICsiElementoImpianto getImpiantoPrevious() {
 
-            return (ICsiElementoImpianto)component.getObject((int)e_ot_type.csiDiramazioneIdrico,"Recapito",getLinkName());
+            return (ICsiElementoImpianto)component.getObject(e_ot_type.csiDiramazioneIdrico,"Recapito",getLinkName());
             
         }
 
         public  csiImpianto getImpianto() {
-            return (csiImpianto)component.getObject((int)e_ot_type.csiImpiantoIdrico, 1);
+            return (csiImpianto)component.getObject(e_ot_type.csiImpiantoIdrico, 1);
         }
 
         public double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end) {
@@ -312,7 +312,7 @@ namespace selbeZa {
         // Aggiorna gli estremi delle diramazioni collegate quando cambia il punto base
         public override void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt) {
             if (updateEstremi(component, mode,
-                (int)e_ot_type.csiDiramazioneIdrico,this,fromPt, toPt)) 
+                e_ot_type.csiDiramazioneIdrico,this,fromPt, toPt)) 
                 UpdateDraw = true;
         }
         // Restituisce la geometria 2d dell'oggetto riferita al sistema di coordinate mode e al riferimento assoluto rif
@@ -371,11 +371,11 @@ namespace selbeZa {
         // Calcola la capacità idraulica dei diramatori idrici attestati su una colonna montante posti a quota minore della quota indicata
         public double calcQi(double quota_pc) {
             double rv = 0;
-            csiObject[] dirs = component.getObjects((int)e_ot_type.csiDiramazioneIdrico, "Origine", this.getLinkName());
+            csiObject[] dirs = component.getObjects(e_ot_type.csiDiramazioneIdrico, "Origine", this.getLinkName());
             if (Equals(dirs, null) || dirs.Length == 0) return rv;
             foreach (csiDiramazioneIdrico dir in dirs) {
                 csiPiano piano = null;
-                piano = (csiPiano)component.getObject((int)e_ot_type.csiPiano, "Nome", dir.getNomePiano());
+                piano = (csiPiano)component.getObject(e_ot_type.csiPiano, "Nome", dir.getNomePiano());
                 if (Equals(piano, null)) {
                     continue;
                 }

@@ -17,7 +17,7 @@ namespace selbeZa
         public override void init()
         {
             base.init();
-            _ListofOrigini = component.fillStringList(_ListofOrigini, (int)csiComponent.csiType.PozzettoAcquedotto, "Nome", true);
+            _ListofOrigini = component.fillStringList(_ListofOrigini, csiComponent.csiType.PozzettoAcquedotto, "Nome", true);
             if (!Object.Equals(_ListofOrigini, null))
             {
                 for (int i = 2; i <= _ListofOrigini.Length; i++)
@@ -40,7 +40,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)csiComponent.csiType.ColonnaMontanteAntincendio;
+            return csiComponent.csiType.ColonnaMontanteAntincendio;
         }
         public override int getIcon(int mode)
         {
@@ -112,17 +112,17 @@ namespace selbeZa
 
         public csiPozzettoAcquedotto getOrigine()
         {
-            return (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[] { (int)csiComponent.csiType.PozzettoAcquedotto }, Origine);
+            return (csiPozzettoAcquedotto)component.getElementoByLinkName(new int[] { csiComponent.csiType.PozzettoAcquedotto }, Origine);
         }
 
         public virtual ICsiElementoImpianto getImpiantoPrevious()
         {
-            return (ICsiElementoImpianto)component.getObject((int)csiComponent.csiType.DiramazioneAntincendio, "Recapito", getLinkName());
+            return (ICsiElementoImpianto)component.getObject(csiComponent.csiType.DiramazioneAntincendio, "Recapito", getLinkName());
         }
 
         public csiImpianto getImpianto()
         {
-            return (csiImpianto)component.getObject((int)csiComponent.csiType.ImpiantoAntincendio, 1);
+            return (csiImpianto)component.getObject(csiComponent.csiType.ImpiantoAntincendio, 1);
         }
         public double getImpiantoProperty(String Name)
         {
@@ -151,7 +151,7 @@ namespace selbeZa
 
         public override void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt)
         {
-            if (csiFlowSegment.updateEstremi(component, mode, (int)csiComponent.csiType.DiramazioneAntincendio, this, fromPt, toPt))
+            if (csiFlowSegment.updateEstremi(component, mode, csiComponent.csiType.DiramazioneAntincendio, this, fromPt, toPt))
                 UpdateDraw = true;
         }
 
@@ -159,7 +159,7 @@ namespace selbeZa
         {
             point3D ptIni = null;
             point3D ptEnd = null;
-            int sgtype = (int)csiComponent.csiType.DiramazioneAntincendio;
+            int sgtype = csiComponent.csiType.DiramazioneAntincendio;
             bool bChanged = false;
             for (int i = 1; i <= component.getDataCount(sgtype); i++)
             {
@@ -215,7 +215,7 @@ namespace selbeZa
         {
             double tot = 0;
 
-            csiObject[] objs = component.getObjects((int)csiComponent.csiType.DiramazioneAntincendio, "Origine", getLinkName());
+            csiObject[] objs = component.getObjects(csiComponent.csiType.DiramazioneAntincendio, "Origine", getLinkName());
             if (Object.Equals(objs, null) || objs.Length == 0) return tot;
             foreach (csiObject obj in objs)
             {

@@ -26,7 +26,7 @@ namespace selbeZa
 
         public override string objectName() { return "CombinazioneCarico"; }
         public override string objectListName() { return "CombinazioniCarico"; }
-        public override int csiType() { return (int)csiEnums.ot_type.COMBINAZIONE_CARICO; }
+        public override int csiType() { return csiEnums.ot_type.COMBINAZIONE_CARICO; }
         public override int getIcon(int mode)
         {
             return 1037;
@@ -42,7 +42,7 @@ namespace selbeZa
 
         public static void checkCombinazioniStructStandard(csiComponent component)
         {
-            component.clearData((int)csiEnums.ot_type.COMBINAZIONE_CARICO_STR);
+            component.clearData(csiEnums.ot_type.COMBINAZIONE_CARICO_STR);
             //----------------Aggiungere i Coefficienti parziali di sicurezza psi2
             csiCondizioneCarico.checkExists(component, "RESID", "Ambienti residenziali", 0.7, 0.5, 0.3,2.0);
             csiCondizioneCarico.checkExists(component, "UFF", "Uffici", 0.7, 0.5, 0.3,2.0);
@@ -60,7 +60,7 @@ namespace selbeZa
         }
         public static void checkCombinazioniGeoStandard(csiComponent component, bool bEraseAll)
         {
-            if (bEraseAll) component.clearData((int)csiEnums.ot_type.COMBINAZIONE_CARICO_GEO);
+            if (bEraseAll) component.clearData(csiEnums.ot_type.COMBINAZIONE_CARICO_GEO);
         }
         #region proprieta'
         [Description("Nome")]

@@ -178,7 +178,7 @@ namespace selbeZa
     public override void init() { }
 
     public override string objectName() { return "CompartimentoAntincendio"; }
-    public override int csiType() { return (int)csiNewType.ptCompAnti; }
+    public override int csiType() { return csiNewType.ptCompAnti; }
 
     public override bool isSingle() { return true; }
 

@@ -573,7 +573,7 @@ namespace selbeZa
                     {
                         items = param3.Split(';');
                         if (items.Length == 2)
-                            cmd.EditNewObject(param1, param2, (int)Convert.ToInt16(items[0]), (int)Convert.ToInt16(items[1]));
+                            cmd.EditNewObject(param1, param2, Convert.ToInt16(items[0]), Convert.ToInt16(items[1]));
                     }
                     this.setSyncronize(true);
                     break;
@@ -1199,7 +1199,7 @@ namespace selbeZa
         {
             foreach (csiObject subcomp in this.subComponents)
                 if ((subcomp != null) && subcomp.objectName().Equals(Name))
-                    return (csiObject)subcomp;
+                    return subcomp;
             return null;
         }
         public ISubComponent getSubComp(string Name)

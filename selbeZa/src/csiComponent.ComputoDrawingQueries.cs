@@ -875,7 +875,7 @@ namespace selbeZa
 
         public IObject getIObject(int ot_type, int index)
         {
-        	return (IObject)getObject(ot_type, index);
+        	return getObject(ot_type, index);
         }
 
         public virtual csiObject getObject(int ot_type, string propName, string propValue)

@@ -278,7 +278,7 @@ namespace selbeZa
         // Trasform dati territorio
         public void trasformTerritorio()
         {
-            csiTerritorio csiObj = (csiTerritorio)getTerritorio();
+            csiTerritorio csiObj = getTerritorio();
             string limiti = csiObj.getVarS("Limiti");
             if (limiti == null || limiti.Equals(""))
                 return;

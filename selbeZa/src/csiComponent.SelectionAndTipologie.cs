@@ -360,7 +360,7 @@ namespace selbeZa
         /// <param name="ot_type">type object</param>
         public csiTipologia getFirstTipologia(int ot_type, string tipo)
         {
-            csiObject tipologia = (csiObject)getObject(ot_type);
+            csiObject tipologia = getObject(ot_type);
             if (tipologia == null)
                 return null; 
             string Nome = (string)tipologia.getDefaultClass(tipo);

@@ -512,7 +512,7 @@ namespace selbeZa
                 {
                     IEdsCADView edsView = views[i - 1] as IEdsCADView;
                     if (edsView.getCsiObject().Equals(csiObj.getLink()))
-                        ((IEdsView)edsView).RefreshView();
+                        edsView.RefreshView();
                 }
         }
         public void RegenViews(int ot_type)
@@ -524,7 +524,7 @@ namespace selbeZa
                     IEdsCADView edsView = views[i - 1] as IEdsCADView;
                     csiObjectLink link = new csiObjectLink(edsView.getCsiObject());
                     if (link.ot_type == ot_type)
-                        ((IEdsView)edsView).RefreshView();
+                        edsView.RefreshView();
                 }
         }
         public void UpdateDataEditViews(csiObject obj)

@@ -43,7 +43,7 @@ namespace selbeZa
             array[1] = num;
             if (csiDataRows.Length != 0)
             {
-                array[2] = num / (double)csiDataRows.Length;
+                array[2] = num / csiDataRows.Length;
             }
             array[3] = num3;
             array[4] = num4;
@@ -66,7 +66,7 @@ namespace selbeZa
             array[1] = num;
             if (csiDataRows.Length != 0)
             {
-                array[2] = num / (double)csiDataRows.Length;
+                array[2] = num / csiDataRows.Length;
             }
             return array;
         }
@@ -87,7 +87,7 @@ namespace selbeZa
             array[1] = num;
             if (csiDataRowsFS.Length != 0)
             {
-                array[2] = num / (double)csiDataRowsFS.Length;
+                array[2] = num / csiDataRowsFS.Length;
             }
             return array;
         }

@@ -102,7 +102,7 @@ namespace selbeZa
                     // Progress is the estimated share of characters read, as a percentage: for
                     // example, 250 of 1000 gives 25. The label shows how many rows have been
                     // imported so far.
-                    component.executeProcess = (int)((double)total / (double)lenght * 100);
+                    component.executeProcess = (int)(total / (double)lenght * 100);
                     component.executeProcessLabel = (i + 1).ToString();
                     i += 1;
                 }

@@ -22,7 +22,7 @@ namespace selbeZa
         // csiObject
         public override string objectName() { return "Condizione"; }
         public override string objectListName() { return "Condizioni"; }
-        public override int csiType() { return (int)csiObjectType.csiMD_Condition; }
+        public override int csiType() { return csiObjectType.csiMD_Condition; }
         public override int getIcon(int mode) { return 264; }
         public override Dictionary<string, csiActionCommand> getCommands()
         {
@@ -30,7 +30,7 @@ namespace selbeZa
 
             csiActionCommand cmd_show_rec = new csiActionCommand(component, this);
             cmd_show_rec.cmd = 1;
-            cmd_show_rec.ot_type = (int)csiObjectType.csiMD_ConditionRec;
+            cmd_show_rec.ot_type = csiObjectType.csiMD_ConditionRec;
             cmd_show_rec.icon = 1135;
             cmd_show_rec.bDataEditView = true;
             cmd_show_rec.title = "Risultati";

@@ -21,7 +21,7 @@ namespace selbeZa
         // csiObject
         public override string objectName() { return "ConditionRec"; }
         public override string objectListName() { return "Registrazioni"; }
-        public override int csiType() { return (int)csiObjectType.csiMD_ConditionRec; }
+        public override int csiType() { return csiObjectType.csiMD_ConditionRec; }
         public override int getIcon(int mode) { return 264; }
 
         // Aggiunge una nuova registrazione

@@ -65,7 +65,7 @@ namespace selbeZa
 		#region csiType &&
 		public override int csiType()
 		{
-			return (int)csiObjectsType.cso_configurazione;
+			return csiObjectsType.cso_configurazione;
 		}
 		#endregion
 		#region getCheck &&
@@ -115,11 +115,11 @@ namespace selbeZa
 			{
 				if (sender.GetType().Name == "frmDataGridEditor")
 				{
-					csiActionCommand.ShowListEditor(component, this, (int)csiObjectsType.cso_voceConfigurazione, "Voci di configurazione", true);
+					csiActionCommand.ShowListEditor(component, this, csiObjectsType.cso_voceConfigurazione, "Voci di configurazione", true);
 				}
 				else
 				{
-					csiVoceConfigurazione model = (csiVoceConfigurazione)component.getObject((int)csiObjectsType.cso_voceConfigurazione);
+					csiVoceConfigurazione model = (csiVoceConfigurazione)component.getObject(csiObjectsType.cso_voceConfigurazione);
 					if (!Object.Equals(model, null))
 					{
 						model.createDataRow(false); model.init(); model.setDefault(); model.Configurazione = this.Nome;
@@ -128,7 +128,7 @@ namespace selbeZa
 					component.setCurrentObject(this.csiType(), index);
 
 					csiActionCommand cmd = new csiActionCommand(component, this);
-					cmd.cmd = 1; cmd.ot_type = (int)csiObjectsType.cso_voceConfigurazione; cmd.filter = "Configurazione='" + (this.Nome ?? "").Replace("'", "''") + "'";
+					cmd.cmd = 1; cmd.ot_type = csiObjectsType.cso_voceConfigurazione; cmd.filter = "Configurazione='" + (this.Nome ?? "").Replace("'", "''") + "'";
 					cmd.title = "Voci di configurazione"; cmd.bDataEditView = true; cmd.bDataListView = true; cmd.icon = (int)csiResourceIcon.gpi_collections_folder_green;
 					component.handleCommand(cmd);
 				}
@@ -136,7 +136,7 @@ namespace selbeZa
 			}
 			else if (thisAction.Contains("Parametri"))
 			{
-				csiParametroConfigurazione model = (csiParametroConfigurazione)component.getObject((int)csiObjectsType.cso_parametroConfigurazione);
+				csiParametroConfigurazione model = (csiParametroConfigurazione)component.getObject(csiObjectsType.cso_parametroConfigurazione);
 				if (!Object.Equals(model, null))
 				{
 					model.createDataRow(false); model.init(); model.setDefault();
@@ -144,7 +144,7 @@ namespace selbeZa
 				}
 
 				csiActionCommand cmd = new csiActionCommand(component, this);
-				cmd.cmd = 1; cmd.ot_type = (int)csiObjectsType.cso_parametroConfigurazione; cmd.title = "Parametri di visualizzazione";
+				cmd.cmd = 1; cmd.ot_type = csiObjectsType.cso_parametroConfigurazione; cmd.title = "Parametri di visualizzazione";
 				cmd.bDataEditView = true; cmd.bDataListView = true; cmd.icon = (int)csiResourceIcon.gpi_collections_folder_green;
 				component.handleCommand(cmd);
 				return true;
@@ -165,11 +165,11 @@ namespace selbeZa
 		/// <param name="configName">nome della configurazione da settare</param>
 		public static void setConfigurationModel(csiComponent component, string configName)
 		{
-			csiConfigurazione config = (csiConfigurazione)component.getObject((int)csiObjectsType.cso_configurazione, "Nome", configName);
+			csiConfigurazione config = (csiConfigurazione)component.getObject(csiObjectsType.cso_configurazione, "Nome", configName);
 
 			if (config != null)
 			{
-				csiObject[] vociConf = component.getObjects((int)csiObjectsType.cso_voceConfigurazione, "Configurazione", configName);
+				csiObject[] vociConf = component.getObjects(csiObjectsType.cso_voceConfigurazione, "Configurazione", configName);
 
 				if (vociConf != null)
 				{
@@ -300,11 +300,11 @@ namespace selbeZa
 		/// <param name="configName">nome della configurazione dal quale ripristinare il modello</param>
 		public static void restoreModel(csiComponent component, string configName)
 		{
-			csiConfigurazione config = (csiConfigurazione)component.getObject((int)csiObjectsType.cso_configurazione, "Nome", configName);
+			csiConfigurazione config = (csiConfigurazione)component.getObject(csiObjectsType.cso_configurazione, "Nome", configName);
 
 			if (config != null)
 			{
-				csiObject[] vociConf = component.getObjects((int)csiObjectsType.cso_voceConfigurazione, "Configurazione", configName);
+				csiObject[] vociConf = component.getObjects(csiObjectsType.cso_voceConfigurazione, "Configurazione", configName);
 				if (vociConf != null)
 				{
 					foreach (csiObject objConf in vociConf)
@@ -386,8 +386,8 @@ namespace selbeZa
 		/// <returns></returns>
 		public DataTable makeTable()
 		{
-			csiObject[] configs = component.getObjects((int)csiObjectsType.cso_configurazione);
-			csiObject[] params_ = component.getObjects((int)csiObjectsType.cso_parametroConfigurazione);
+			csiObject[] configs = component.getObjects(csiObjectsType.cso_configurazione);
+			csiObject[] params_ = component.getObjects(csiObjectsType.cso_parametroConfigurazione);
 			if (configs == null || params_ == null) return null;
 
 			DataColumn dtCol;
@@ -418,7 +418,7 @@ namespace selbeZa
 		#region retrieveResult &&
 		private void retrieveResult(DataTable t, string configName)
 		{
-			csiObject[] params_ = component.getObjects((int)csiObjectsType.cso_parametroConfigurazione);
+			csiObject[] params_ = component.getObjects(csiObjectsType.cso_parametroConfigurazione);
 			if (params_ != null)
 			{
 				for (int i = 1; i <= params_.Length; i++)
@@ -442,9 +442,9 @@ namespace selbeZa
 		#region startResult &&
 		private bool startResult()
 		{
-			component.clearData((int)csiObjectsType.cso_voceConfronto);
-			csiObject[] configs = component.getObjects((int)csiObjectsType.cso_configurazione);
-			csiObject[] params_ = component.getObjects((int)csiObjectsType.cso_parametroConfigurazione);
+			component.clearData(csiObjectsType.cso_voceConfronto);
+			csiObject[] configs = component.getObjects(csiObjectsType.cso_configurazione);
+			csiObject[] params_ = component.getObjects(csiObjectsType.cso_parametroConfigurazione);
 
 			if (configs != null && params_ != null)
 			{
@@ -465,7 +465,7 @@ namespace selbeZa
 		#region retrieveResult &&
 		private void retrieveResult(int config, string configName)
 		{
-			csiObject[] params_ = component.getObjects((int)csiObjectsType.cso_parametroConfigurazione);
+			csiObject[] params_ = component.getObjects(csiObjectsType.cso_parametroConfigurazione);
 
 			if (params_ != null)
 			{
@@ -481,7 +481,7 @@ namespace selbeZa
 							string val = "";
 							if(tp.Name== "Double") val = ExtConvert.ToString(obj.getVarD(param.Proprietà), obj.getDec(param.Proprietà));
 							else val = obj.getVarS(param.Proprietà);
-							csiVoceConfronto voce = (csiVoceConfronto)component.getObject((int)csiObjectsType.cso_voceConfronto, i);
+							csiVoceConfronto voce = (csiVoceConfronto)component.getObject(csiObjectsType.cso_voceConfronto, i);
 							if (voce != null) voce.setVarS("Valore" + config.ToString(), val);
 						}
 						catch { }
@@ -502,7 +502,7 @@ namespace selbeZa
 			if (!configName.Equals("(non assegnato)")) restoreModel(component, configName);
 			if (startResult())
 			{
-				csiObject[] configs = component.getObjects((int)csiObjectsType.cso_configurazione);
+				csiObject[] configs = component.getObjects(csiObjectsType.cso_configurazione);
 				if (configs != null)
 				{
 					messages.Add(new csiObjectMsgLink("Calcolo modello"));
@@ -519,7 +519,7 @@ namespace selbeZa
 					}
 					component.messages.AddRange(messages.ToArray());
 
-					csiActionCommand.ShowListEditor(component, this, (int)csiObjectsType.cso_voceConfronto, "Raffronto", false);
+					csiActionCommand.ShowListEditor(component, this, csiObjectsType.cso_voceConfronto, "Raffronto", false);
 				}
 			}
 		}
@@ -609,7 +609,7 @@ namespace selbeZa
 		#region csiType &&
 		public override int csiType()
 		{
-			return (int)csiObjectsType.cso_voceConfronto;
+			return csiObjectsType.cso_voceConfronto;
 		}
 		#endregion
 		#region getCheck &&
@@ -628,7 +628,7 @@ namespace selbeZa
 		public override string[] getHideProperties()
 		{
 			List<string> hprop = new List<string>(base.getHideProperties());
-			int n = component.getDataCount((int)csiObjectsType.cso_configurazione);
+			int n = component.getDataCount(csiObjectsType.cso_configurazione);
 			if (n < 5) hprop.Add("Valore5");
 			if (n < 4) hprop.Add("Valore4");
 			if (n < 3) hprop.Add("Valore3");
@@ -691,7 +691,7 @@ namespace selbeZa
 			cd = new csiChartData();
 			cd.Title = "Raffronto";
 
-			csiObject[] configs = component.getObjects((int)csiObjectsType.cso_configurazione);
+			csiObject[] configs = component.getObjects(csiObjectsType.cso_configurazione);
 			csiObject[] voci = component.getObjects(csiType());
 
 			foreach (csiObject voceR in voci)
@@ -824,7 +824,7 @@ namespace selbeZa
 		#region csiType &&
 		public override int csiType()
 		{
-			return (int)csiObjectsType.cso_parametroConfigurazione;
+			return csiObjectsType.cso_parametroConfigurazione;
 		}
 		#endregion
 		#region getCheck &&

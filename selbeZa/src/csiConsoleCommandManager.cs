@@ -443,7 +443,7 @@ namespace selbeZa
         {
             try
             {
-                csiObject snd = (csiObject)sender;
+                csiObject snd = sender;
                 component.getObject(ot_type).newGraphObject(new csiObject.csiNewObjectRequest(cadview,snd));
                 if (!Object.Equals(cadview.getLastObject(), null))
                 {
@@ -462,7 +462,7 @@ namespace selbeZa
         {
             try
             {
-                csiObject snd = (csiObject)sender;
+                csiObject snd = sender;
                 csiObjectAlias objAlias= component.getAlias(ot_type_alias);
                 if (Object.Equals(objAlias, null)) return;
                 csiObject obj=component.getObject(objAlias.ot_type_parent);

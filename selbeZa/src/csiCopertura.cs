@@ -48,7 +48,7 @@ namespace selbeZa
 
         override public int csiType()
         {
-            return (int)CSIOBJECT.COPERTURA;
+            return CSIOBJECT.COPERTURA;
         }
 
         override public int getIcon(int mode)
@@ -81,7 +81,7 @@ namespace selbeZa
                 csiProgettoCopertura._Piano = this.Nome;
                 cmd = new csiActionCommand(component, this);
                 cmd.cmd = 6;
-                cmd.ot_type = (int)CSIOBJECT.PROGETTO;
+                cmd.ot_type = CSIOBJECT.PROGETTO;
                 cmd.objID = 1;
                 cmd.title = "Progetta copertura";
                 cmd.icon = 1022;
@@ -115,7 +115,7 @@ namespace selbeZa
                         for (int j = 1; j <= component.getDataCount(lvAccess.ot_type); j++)
                         {
                             csiObject lvChildObj = component.getObject(lvAccess.ot_type, j);
-                            if (lvChildObj.csiType() == (int)CSIOBJECT.GPROTEZIONE)
+                            if (lvChildObj.csiType() == CSIOBJECT.GPROTEZIONE)
                                 continue;
                             mode.cadView.changeLayer(lvChildObj.objectListName());
                             // The child's show-children and show-container flags come from the

@@ -559,7 +559,7 @@ namespace selbeZa
         }
         #endregion
         #region drawing
-        public static int ot_type = (int)coObjectType.cotLavorazione;
+        public static int ot_type = coObjectType.cotLavorazione;
         public static csiObject[] wbs = null;
         public static int DurataSplit = 0;
         public static double hRigaLav = 0;
@@ -887,7 +887,7 @@ namespace selbeZa
             YoSplit = Yo;
             hRigaLav = HAreaDiag / 10;
             wbs = csiWp.getWpRange(component, ot_type, DataInizio, DataFine, false);
-            if (wbs != null && wbs.Length > 10) hRigaLav = HAreaDiag / ((double)wbs.Length);
+            if (wbs != null && wbs.Length > 10) hRigaLav = HAreaDiag / wbs.Length;
             
             DurataSplit = this.Durata;
             DataInizioSplit = this.DataInizio;
@@ -917,7 +917,7 @@ namespace selbeZa
                     if (d1 < fromDate) d1 = fromDate;
                     if (d2 > toDate) d2 = toDate;
                     TimeSpan ts = d2 - d1;
-                    if(wp.Durata>0) min = min + (((double)ts.Days)/(double)wp.Durata*wp.Costo);
+                    if(wp.Durata>0) min = min + (ts.Days/(double)wp.Durata*wp.Costo);
                     else min = min + wp.Costo;
                 }
             }
@@ -940,7 +940,7 @@ namespace selbeZa
                     if (d2 > toDate) d2 = toDate;
                     TimeSpan ts = d2 - d1;
                     if (wp.Durata == 0||wp.Durata < ts.Days) min = min + wp.Costo;
-                    else min = min + (((double)ts.Days) / (double)wp.Durata * wp.Costo);
+                    else min = min + (ts.Days / (double)wp.Durata * wp.Costo);
                     
                 }
             }

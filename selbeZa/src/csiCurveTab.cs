@@ -69,7 +69,7 @@ namespace selbeZa
 
         public override int getIcon(int mode)
         {
-            return (int)csiIcons.iCurveTab;
+            return csiIcons.iCurveTab;
         }
 
         private class objStringConverter : StringConverter

@@ -74,49 +74,49 @@ namespace selbeZa
             csiObject o = null;
             switch (ot_type)
             {
-                case (int)csiObjectType.ReteDeflusso:
+                case csiObjectType.ReteDeflusso:
                     o = new csiReteDeflusso(this, index);
                     break;
-                case (int)csiObjectType.Sollevamento:
+                case csiObjectType.Sollevamento:
                     o = new csiSollevamento(this, index, bInit);
                     break;
-                case (int)csiObjectType.Scaricatore:
+                case csiObjectType.Scaricatore:
                     o = new csiScaricatore(this, index, bInit);
                     break;
-                case (int)csiObjectType.LeggePioggia:
+                case csiObjectType.LeggePioggia:
                     o = new csiLeggePioggia(this, index);
                     break;
-                case (int)csiObjectType.CalcoloReteDeflusso:
+                case csiObjectType.CalcoloReteDeflusso:
                     o = new csiCalcoloReteDeflusso(this, index);
                     break;
-                case (int)csiObjectType.VerificaReteDeflusso:
+                case csiObjectType.VerificaReteDeflusso:
                     o = new csiAnalisiReteDeflusso(this, index);
                     break;
-                case (int)csiObjectType.ProgettoReteDeflusso:
+                case csiObjectType.ProgettoReteDeflusso:
                     o = new csiProgettoReteDeflusso(this, index);
                     break;
-                case (int)csiObjectType.ComputoReteDeflusso:
+                case csiObjectType.ComputoReteDeflusso:
                     o = new csiComputoReteDeflusso(this, index);
                     break;
-                case (int)csiObjectType.SwmmOptions:
+                case csiObjectType.SwmmOptions:
                     o = new csiSwmmOptions(this, index);
                     break;
-                case (int)csiObjectType.HecRasJunction:
+                case csiObjectType.HecRasJunction:
                     o = new csiHecRasJunction(this, index);
                     break;
-                case (int)csiObjectType.HecRasStation:
+                case csiObjectType.HecRasStation:
                     o = new csiHecRasStation(this, index);
                     break;
-                case (int)csiObjectType.MassimiAnnualiPioggia:
+                case csiObjectType.MassimiAnnualiPioggia:
                     o = new csiMassimiAnnualiPioggia(this, index);
                     break;
-                case (int)csiObjectType.StatisticaPioggia:
+                case csiObjectType.StatisticaPioggia:
                     o = new csiStatisticaPioggia(this, index);
                     break;
-                case (int)csiObjectType.ProbabilitaPioggia:
+                case csiObjectType.ProbabilitaPioggia:
                     o = new csiProbabilitaPioggia(this, index);
                     break;
-                case (int)csiObjectType.DatoEventoPioggia:
+                case csiObjectType.DatoEventoPioggia:
                     o = new csiDatoEventoPioggia(this, index);
                     break;
                 default:
@@ -161,33 +161,33 @@ namespace selbeZa
         public override void onLoad(bool bNew)
         {
             base.onLoad(bNew);
-            checkSingleObj((int)csiObjectType.ReteDeflusso);
-            checkSingleObj((int)csiObjectType.LeggePioggia);
-            checkSingleObj((int)csiObjectType.CalcoloReteDeflusso);
-            checkSingleObj((int)csiObjectType.VerificaReteDeflusso);
-            checkSingleObj((int)csiObjectType.ProgettoReteDeflusso);
-            checkSingleObj((int)csiObjectType.ComputoReteDeflusso);
-            checkSingleObj((int)csiObjectType.SimulazioneReteDeflusso);
-            checkSingleObj((int)csiObjectType.SwmmOptions);
-            checkSingleObj((int)csiObjectType.HecRasPlan);
-            checkSingleObj((int)csiObjectType.HecRasSteadyFlow);
-            setCurrentObject((int)csiObjectType.ReteDeflusso, 1);
+            checkSingleObj(csiObjectType.ReteDeflusso);
+            checkSingleObj(csiObjectType.LeggePioggia);
+            checkSingleObj(csiObjectType.CalcoloReteDeflusso);
+            checkSingleObj(csiObjectType.VerificaReteDeflusso);
+            checkSingleObj(csiObjectType.ProgettoReteDeflusso);
+            checkSingleObj(csiObjectType.ComputoReteDeflusso);
+            checkSingleObj(csiObjectType.SimulazioneReteDeflusso);
+            checkSingleObj(csiObjectType.SwmmOptions);
+            checkSingleObj(csiObjectType.HecRasPlan);
+            checkSingleObj(csiObjectType.HecRasSteadyFlow);
+            setCurrentObject(csiObjectType.ReteDeflusso, 1);
             setModified(false);
         }
 
         public override csiObject getMainObject()
         {
-            return getObject((int)csiObjectType.ReteDeflusso, 1);
+            return getObject(csiObjectType.ReteDeflusso, 1);
         }
 
         public csiReteDeflusso getRete()
         {
-            return (csiReteDeflusso)getObject((int)csiObjectType.ReteDeflusso, 1);
+            return (csiReteDeflusso)getObject(csiObjectType.ReteDeflusso, 1);
         }
 
         public csiCalcoloReteDeflusso getCalcoloRete()
         {
-            return (csiCalcoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
+            return (csiCalcoloReteDeflusso)getObject(csiObjectType.CalcoloReteDeflusso, 1);
         }
 
         public string getNomeRete()
@@ -202,7 +202,7 @@ namespace selbeZa
         public override double[] calcStatisticheRete(bool bEsploraDati)
         {
             double[] a = new double[8] { 0, 0, 0, 0, 0, 0, 0, 0 };
-            csiObject[] Ccanali = getObjects((int)csiObjectType.Canale);
+            csiObject[] Ccanali = getObjects(csiObjectType.Canale);
             if (Ccanali != null)
             {
                 foreach (csiCanale c in Ccanali)
@@ -216,20 +216,20 @@ namespace selbeZa
                 if (a[1] > 0) a[2] /= a[1];
                 a[3] = Ccanali.Length;
             }
-            csiObject[] CSollevamenti = getObjects((int)csiObjectType.Sollevamento);
+            csiObject[] CSollevamenti = getObjects(csiObjectType.Sollevamento);
             if (CSollevamenti != null) a[4] = CSollevamenti.Length;
-            csiObject[] CScaricatori = getObjects((int)csiObjectType.Scaricatore);
+            csiObject[] CScaricatori = getObjects(csiObjectType.Scaricatore);
             if (CScaricatori != null) a[5] = CScaricatori.Length;
             return a;
         }
         public List<csiObjectMsgLink> check()
         {
             clearMessages();
-            if (getDataCount((int)csiObjectType.Canale) == 0)
+            if (getDataCount(csiObjectType.Canale) == 0)
                 addCheckMessage("Non sono presenti canali");
-            for (int i = 1; i <= getDataCount((int)csiObjectType.Canale); i++)
+            for (int i = 1; i <= getDataCount(csiObjectType.Canale); i++)
             {
-                csiObject cobj = getObject((int)csiObjectType.Canale, i);
+                csiObject cobj = getObject(csiObjectType.Canale, i);
                 csiCheck cc = cobj.getCheck(csiObject.checkMode.input);
                 if (!object.Equals(cc, null))
                     if (!cc.bResult)
@@ -247,7 +247,7 @@ namespace selbeZa
             string[] a = recapito.Split('.');
             if (a.Length != 2) return false;
             int otype = 0;
-            if (a[0].Equals("Pozzetto")) otype = (int)csiObjectType.Pozzetto;
+            if (a[0].Equals("Pozzetto")) otype = csiObjectType.Pozzetto;
             if (otype != 0) return getDataCount(otype, "Nome", a[1]) > 0;
             return false;
         }
@@ -258,10 +258,10 @@ namespace selbeZa
 
         public override void importStandardFiles(string path)
         {
-            territorio = (csiTerritorio)getTerritorio();
+            territorio = getTerritorio();
             rete = getRete();
             csiCalcoloReteDeflusso calcolo = getCalcoloRete();
-            csiLeggePioggia legpio = (csiLeggePioggia)getObject((int)csiObjectType.LeggePioggia, 1);
+            csiLeggePioggia legpio = (csiLeggePioggia)getObject(csiObjectType.LeggePioggia, 1);
             clearMessages();
             string filename = path + "\\territorio.txt";
             if (File.Exists(filename)) if (territorio !=null && !territorio.loadExternalData(filename)) addWarning("Impossibile caricare i dati del territorio");
@@ -272,18 +272,18 @@ namespace selbeZa
             filename = path + "\\legge_pioggia.txt";
             if (File.Exists(filename)) if (legpio != null && !legpio.loadExternalData(filename)) addWarning("Impossibile caricare i dati della legge di pioggia");
             filename = path + "\\tipologie_sezioni.xml";
-            if (File.Exists(filename)) if (!getObject((int)csiObjectType.Tipologia).loadExternalData(filename)) addWarning("Impossibile caricare i dati delle tipologie");
-            clearData((int)csiObjectType.Punto);
-            clearData((int)csiObjectType.Canale);
-            clearData((int)csiObjectType.Profilo);
+            if (File.Exists(filename)) if (!getObject(csiObjectType.Tipologia).loadExternalData(filename)) addWarning("Impossibile caricare i dati delle tipologie");
+            clearData(csiObjectType.Punto);
+            clearData(csiObjectType.Canale);
+            clearData(csiObjectType.Profilo);
             filename = path + "\\punti.txt";
-            if (File.Exists(filename)) if (!getObject((int)csiObjectType.Punto).loadExternalData(filename)) addWarning("Impossibile caricare i dati dei punti topografici");
+            if (File.Exists(filename)) if (!getObject(csiObjectType.Punto).loadExternalData(filename)) addWarning("Impossibile caricare i dati dei punti topografici");
             filename = path + "\\canali.txt";
-            if (File.Exists(filename)) if (!getObject((int)csiObjectType.Canale).loadExternalData(filename)) addWarning("Impossibile caricare i dati dei canali");
+            if (File.Exists(filename)) if (!getObject(csiObjectType.Canale).loadExternalData(filename)) addWarning("Impossibile caricare i dati dei canali");
             filename = path + "\\profili.txt";
             if (File.Exists(filename))
             {
-                csiProfilo profilo = (csiProfilo)getObject((int)csiObjectType.Profilo, 0);
+                csiProfilo profilo = (csiProfilo)getObject(csiObjectType.Profilo, 0);
                 if (profilo != null)
                 {
                     profilo.Tipo = 3;
@@ -306,12 +306,12 @@ namespace selbeZa
         #region Export SWMM INP
         private SWMM makeModelSWMM()
         {
-            territorio = (csiTerritorio)getTerritorio();
-            calcOptions = (csiCalcoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
-            simulOptions = (csiSimulazioneReteDeflusso)getObject((int)csiObjectType.SimulazioneReteDeflusso, 1);
-            swmmOptions = (csiSwmmOptions)getObject((int)csiObjectType.SwmmOptions, 1);
-            areeColanti = getObjects((int)csiObjectType.AreaColante);
-            canali = getObjects((int)csiObjectType.Canale);
+            territorio = getTerritorio();
+            calcOptions = (csiCalcoloReteDeflusso)getObject(csiObjectType.CalcoloReteDeflusso, 1);
+            simulOptions = (csiSimulazioneReteDeflusso)getObject(csiObjectType.SimulazioneReteDeflusso, 1);
+            swmmOptions = (csiSwmmOptions)getObject(csiObjectType.SwmmOptions, 1);
+            areeColanti = getObjects(csiObjectType.AreaColante);
+            canali = getObjects(csiObjectType.Canale);
 
             // titolo
             swmm = new SWMM();
@@ -330,11 +330,11 @@ namespace selbeZa
         {
             csiReteDeflusso rete = null;
 
-            swmmOptions = ((csiSwmmOptions)this.getObject((int)csiObjectType.SwmmOptions, 1));
-            clearData((int)csiObjectType.StazionePioggia);
-            clearData((int)csiObjectType.AreaColante);
-            clearData((int)csiObjectType.Canale);      
-            clearData((int)csiObjectType.Nodo);
+            swmmOptions = ((csiSwmmOptions)this.getObject(csiObjectType.SwmmOptions, 1));
+            clearData(csiObjectType.StazionePioggia);
+            clearData(csiObjectType.AreaColante);
+            clearData(csiObjectType.Canale);      
+            clearData(csiObjectType.Nodo);
             swmmOptions.fill(swmm.options);
             foreach (SWMM.RainGage rg in swmm.raingages)
             {
@@ -393,8 +393,8 @@ namespace selbeZa
         }      
         private void makeModelRainSWMM()
         {
-            stazioni = getObjects((int)csiObjectType.StazionePioggia);
-            lp = (csiLeggePioggia)getObject((int)csiObjectType.LeggePioggia, 1);
+            stazioni = getObjects(csiObjectType.StazionePioggia);
+            lp = (csiLeggePioggia)getObject(csiObjectType.LeggePioggia, 1);
             if (!Object.Equals(lp, null))
             {
                 double Dt = 6;
@@ -406,12 +406,12 @@ namespace selbeZa
                     foreach (var item in Ieto.F)
                         swmm.addTimeSerieTIME("TS1", item.Key.ToString(), item.Value);
                     curRainGage = "LP_Monomia";
-                    swmm.addRainGageTimeSeries(curRainGage, "INTENSITY", dT.ToString("0.##"), (double)1, "TS1");
+                    swmm.addRainGageTimeSeries(curRainGage, "INTENSITY", dT.ToString("0.##"), 1, "TS1");
                 }
                 else if (lp.Descrizione.Equals(LegPio._ListofTipoLeggePioggia[1]))
                 {
                     curRainGage = "LP_2Tratti";
-                    swmm.addRainGageTimeSeries(curRainGage, "INTENSITY", dT.ToString(), (double)1, "TS1");
+                    swmm.addRainGageTimeSeries(curRainGage, "INTENSITY", dT.ToString(), 1, "TS1");
                 }
                 else
                 {
@@ -423,7 +423,7 @@ namespace selbeZa
             {
                 foreach (csiStazionePioggia stp in stazioni)
                 {
-                    swmm.addRainGageTimeSeries(stp.Nome, "INTENSITY", "0:15", (double)1, "");
+                    swmm.addRainGageTimeSeries(stp.Nome, "INTENSITY", "0:15", 1, "");
                 }
             }
         }
@@ -464,7 +464,7 @@ namespace selbeZa
 
                     if ((!Object.Equals(areac.Recapito, "")) && ((!Object.Equals(areac.Recapito, "(non assegnato)"))))
                     {
-                        csiCanale canale = (csiCanale)getElementByLinkName((int)csiObjectType.Canale, areac.Recapito);
+                        csiCanale canale = (csiCanale)getElementByLinkName(csiObjectType.Canale, areac.Recapito);
                         if (!Object.Equals(canale, null))
                         {
                             Name = areac.Nome;
@@ -609,13 +609,13 @@ namespace selbeZa
         #region Export Hec-Ras
         private HECRAS makeModelHECRAS()
         {
-            territorio = (csiTerritorio)getTerritorio();
-            calcOptions = (csiCalcoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
-            simulOptions = (csiSimulazioneReteDeflusso)getObject((int)csiObjectType.SimulazioneReteDeflusso, 1);
-            hecrasPlan = (csiHecRasPlan)getObject((int)csiObjectType.HecRasPlan, 1);
-            hecrasSteadyFlow = (csiHecRasSteadyFlow)getObject((int)csiObjectType.HecRasSteadyFlow, 1);
-            areeColanti = getObjects((int)csiObjectType.AreaColante);
-            canali = getObjects((int)csiObjectType.Canale);
+            territorio = getTerritorio();
+            calcOptions = (csiCalcoloReteDeflusso)getObject(csiObjectType.CalcoloReteDeflusso, 1);
+            simulOptions = (csiSimulazioneReteDeflusso)getObject(csiObjectType.SimulazioneReteDeflusso, 1);
+            hecrasPlan = (csiHecRasPlan)getObject(csiObjectType.HecRasPlan, 1);
+            hecrasSteadyFlow = (csiHecRasSteadyFlow)getObject(csiObjectType.HecRasSteadyFlow, 1);
+            areeColanti = getObjects(csiObjectType.AreaColante);
+            canali = getObjects(csiObjectType.Canale);
 
             // project                 
             hecras = new HECRAS();
@@ -629,10 +629,10 @@ namespace selbeZa
         }
         private void fill(HECRAS swmm)
         {
-            clearData((int)csiObjectType.StazionePioggia);
-            clearData((int)csiObjectType.AreaColante);
-            clearData((int)csiObjectType.Canale);
-            clearData((int)csiObjectType.Nodo);
+            clearData(csiObjectType.StazionePioggia);
+            clearData(csiObjectType.AreaColante);
+            clearData(csiObjectType.Canale);
+            clearData(csiObjectType.Nodo);
             foreach (HECRAS.Geom.Reach reach in hecras.geoms[0].reachs)
             {
             }
@@ -760,9 +760,9 @@ namespace selbeZa
         public DefNet saveNet(int mode)
         {
             DefNet defnet = new DefNet();
-            for (int i = 1; i <= getDataCount((int)csiObjectType.Canale); i++)
+            for (int i = 1; i <= getDataCount(csiObjectType.Canale); i++)
             {
-                csiCanale cnl = (csiCanale)getObject((int)csiObjectType.Canale, i);
+                csiCanale cnl = (csiCanale)getObject(csiObjectType.Canale, i);
                 string n_id = cnl.objectName() + "." + cnl.Nome;
                 point3D p = csiRappresentazioneMultiLinea.getFirstVertex(cnl);
                 if (Object.Equals(p, null)) continue;
@@ -795,13 +795,13 @@ namespace selbeZa
             string forma = "GS";
             string Coef = "Kgs";
             List<string> editedTp = new List<string>();
-            csiReteDeflusso rete = (csiReteDeflusso)getObject((int)csiObjectType.ReteDeflusso, 1);
+            csiReteDeflusso rete = (csiReteDeflusso)getObject(csiObjectType.ReteDeflusso, 1);
             if (Object.Equals(rete, null))
             {
                 addError("Impossibile trovare la rete!");
                 return messages;
             }
-            csiLeggePioggia legge = (csiLeggePioggia)getObject((int)csiObjectType.LeggePioggia, 1);
+            csiLeggePioggia legge = (csiLeggePioggia)getObject(csiObjectType.LeggePioggia, 1);
             if (Object.Equals(legge, null))
             {
                 addError("Impossibile trovare la legge di pioggia!");
@@ -809,9 +809,9 @@ namespace selbeZa
             }
             clearMessages();
             addMessage("#PARAMETRI DELLA RETE");
-            csiCalcoloReteDeflusso calcoloRete = (csiCalcoloReteDeflusso)getObject((int)csiObjectType.CalcoloReteDeflusso, 1);
+            csiCalcoloReteDeflusso calcoloRete = (csiCalcoloReteDeflusso)getObject(csiObjectType.CalcoloReteDeflusso, 1);
             if (Object.Equals(calcoloRete, null)) return null;
-            int nch = getDataCount((int)csiObjectType.Canale);
+            int nch = getDataCount(csiObjectType.Canale);
             if (nch == 0)
             {
                 addError("Non sono presenti canali!");
@@ -842,7 +842,7 @@ namespace selbeZa
             if (calcoloRete.Metodo.Equals("Razionale"))
                 addMessage("Formula per il calcolo delle portate: " + calcoloRete.FormulaQ);
             addMessage("Formula di resistenza: " + calcoloRete.Formula);
-            ClearViews(0, (int)csiObjectType.Canale);
+            ClearViews(0, csiObjectType.Canale);
             executeProcess = 0;
             executeProcessLabel = "Creazione modello di calcolo";
             DefNet net = null;
@@ -909,7 +909,7 @@ namespace selbeZa
             if (legge.Fantoli) addMessage("Fantoli attivo");
             for (int i = 1; i <= nch; i++)
             {
-                csiCanale cnl = (csiCanale)getObject((int)csiObjectType.Canale, i);
+                csiCanale cnl = (csiCanale)getObject(csiObjectType.Canale, i);
                 csiForma2D tfc = cnl.getTipologia().Forma2D;
                 string n_id = cnl.objectName() + "." + cnl.Nome;
                 point3D p = csiRappresentazioneMultiLinea.getFirstVertex(cnl);
@@ -929,7 +929,7 @@ namespace selbeZa
                     double k = T.getParameter(Coef);
                     if (k==0)
                     {
-                        addError("La tipologia " + T.Nome + " non ha un coefficiente di scabrezza valido", (int)csiObjectType.Tipologia, cnl.getTipologia().ID);
+                        addError("La tipologia " + T.Nome + " non ha un coefficiente di scabrezza valido", csiObjectType.Tipologia, cnl.getTipologia().ID);
                         continue;
                     }
                     if (tfc.Tipo.Equals("Scatolare"))
@@ -942,7 +942,7 @@ namespace selbeZa
                     else if (tfc.Tipo.StartsWith("Poligonale") && (T.Forma2D != null) && (T.Forma2D.Punti != null))
                         net.AddSezioneGenerica(T.Nome, T.Forma2D.Punti, forma, k);
                     else
-                        addError("La tipologia " + tfc.Tipo + " non è supportata", (int)csiObjectType.Tipologia, cnl.getTipologia().ID);
+                        addError("La tipologia " + tfc.Tipo + " non è supportata", csiObjectType.Tipologia, cnl.getTipologia().ID);
                     editedTp.Add(T.Nome);
                 }
                 double Ac;
@@ -958,7 +958,7 @@ namespace selbeZa
                     tr = cnl.tr;
                     if (rete.LungCalcAutom) cnl.lunghezza_calc = cnl.Lunghezza;
                     if (rete.PendCalcAutom) cnl.pendenza_calc = cnl.pendenza;
-                    if ((cnl.pendenza_calc <= 0) || (cnl.pendenza_calc > 10)) addError("La pendenza di calcolo non è corretta", (int)csiObjectType.Canale, cnl.ID);
+                    if ((cnl.pendenza_calc <= 0) || (cnl.pendenza_calc > 10)) addError("La pendenza di calcolo non è corretta", csiObjectType.Canale, cnl.ID);
                     if (Ac == 0) addWarning("Canale <" + cnl.Nome + "> con Ac=0", cnl.csiType(), cnl.ID);
                     trat = net.AddTratto(cnl.Nome, centrale1.Nome, centrale2.Nome, cnl.getTipologia().Nome, cnl.pendenza_calc / 100, cnl.lunghezza_calc, Ac, Phi, Wp, tr);
                     if (Object.Equals(trat, null))
@@ -982,7 +982,7 @@ namespace selbeZa
             addMessage("Numero di canali: " + nch.ToString());
             for (int i=1; i<=nch;i++)
             {
-                csiObject cobj = this.getObject((int)csiObjectType.Canale, i);
+                csiObject cobj = this.getObject(csiObjectType.Canale, i);
                 csiCheck cc = cobj.getCheck(csiObject.checkMode.verify);
                 if (!object.Equals(cc, null))
                     if (!cc.bResult)
@@ -1017,7 +1017,7 @@ namespace selbeZa
                 int ind = 0;
                 if (!net.err.objName.Equals(""))
                 {
-                    csiObject ob = getObject((int)csiObjectType.Canale, "Nome", net.err.objName);
+                    csiObject ob = getObject(csiObjectType.Canale, "Nome", net.err.objName);
                     if (!Object.Equals(ob, null))
                     {
                         otype = ob.csiType();
@@ -1038,9 +1038,9 @@ namespace selbeZa
             executeProcess = 60;
             executeProcessLabel = "Calcolo portate";
             addMessage("#VERIFICHE CANALI");
-            for (int i=1; i<=getDataCount((int)csiObjectType.Canale); i++)
+            for (int i=1; i<=getDataCount(csiObjectType.Canale); i++)
             {
-                csiCanale cnl = (csiCanale)getObject((int)csiObjectType.Canale, i);
+                csiCanale cnl = (csiCanale)getObject(csiObjectType.Canale, i);
                 cnl.Qo=net.getQtotTratto(i);             
                 cnl.setVarD("u",net.getUTratto(i));
                 cnl.setVarD("tc", net.getDurataCriticaTratto(i));
@@ -1053,9 +1053,9 @@ namespace selbeZa
             this.executeProcess = 80;
             executeProcessLabel = "Verifica idraulica elementi";
             // Compio tutte le verifiche dei prodotti coinvolti nell'idraulica
-            for (int i = 1; i <= getDataCount((int)csiObjectType.Canale); i++)
+            for (int i = 1; i <= getDataCount(csiObjectType.Canale); i++)
             {
-                csiProduct p = (csiProduct)getObject((int)csiObjectType.Canale, i);
+                csiProduct p = (csiProduct)getObject(csiObjectType.Canale, i);
 
                 csiVerifica v = p.getVerifica(0);
                 if (!Object.Equals(v, null))
@@ -1090,7 +1090,7 @@ namespace selbeZa
                                 v.status = v.status + " " + comm;
                         }
                     }
-                    ((csiProduct)(p)).setVarS("VerificaIdraulica", v.status);
+                    p.setVarS("VerificaIdraulica", v.status);
                     if (!v.bResult)                    
                         addWarning(p.objectName() + "." + p.Nome + ": " + v.status, p.csiType(), p.ID);                    
                     else
@@ -1115,7 +1115,7 @@ namespace selbeZa
         }
         public void initProgetto()
         {
-            progetto = (csiProgettoReteDeflusso)getObject((int)csiObjectType.ProgettoReteDeflusso, 1);
+            progetto = (csiProgettoReteDeflusso)getObject(csiObjectType.ProgettoReteDeflusso, 1);
         }
         public void definisciProfili()
         {

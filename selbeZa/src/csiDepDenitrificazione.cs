@@ -46,7 +46,7 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)csiCsiType.DEP_DENITRIFICAZIONE;
+			return csiCsiType.DEP_DENITRIFICAZIONE;
 		}
 
 		public override int getIcon(int mode)

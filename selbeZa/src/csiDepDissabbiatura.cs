@@ -59,7 +59,7 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)eEntityType.CSI_DEP_DISSAB;
+			return eEntityType.CSI_DEP_DISSAB;
 		}
 
 		public override int getIcon(int mode)
@@ -91,7 +91,7 @@ namespace selbeZa
 
             // Only the recalc action is handled here, with param3 carrying the key passed to
             // recalc; every other action goes to the base class.
-            if (action == (int)csiAction.CSI_ACTION_RECALC)
+            if (action == csiAction.CSI_ACTION_RECALC)
             {
                 recalc(param3);
                 refresh();

@@ -50,7 +50,7 @@ namespace selbeZa
 		}
 		public override int csiType()
 		{
-			return (int)csiCsiType.DEP_GRIGLIATURA;
+			return csiCsiType.DEP_GRIGLIATURA;
 		}
 		public override int getIcon(int mode)
 		{

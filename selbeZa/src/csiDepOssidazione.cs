@@ -62,7 +62,7 @@ namespace selbeZa
 		}
 		public override int csiType()
 		{
-			return (int)csiCsiType.DEP_OSSIDAZIONE;
+			return csiCsiType.DEP_OSSIDAZIONE;
 		}
 		public override int getIcon(int mode)
 		{

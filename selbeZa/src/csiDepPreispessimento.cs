@@ -39,7 +39,7 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)csiCsiType.DEP_PREISPESSIMENTO;
+			return csiCsiType.DEP_PREISPESSIMENTO;
 		}
 
 		public override int getIcon(int mode)

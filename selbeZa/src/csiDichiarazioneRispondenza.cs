@@ -81,7 +81,7 @@ namespace selbeZa
             if (!this.Codice.Equals(""))
             {
                 cmd = new csiActionCommand(this.component, this);
-                cmd.cmd = 6; cmd.ot_type = (int)csiObjects.csiOT_InstFermo;
+                cmd.cmd = 6; cmd.ot_type = csiObjects.csiOT_InstFermo;
                 cmd.objID = getIDVerifica(cmd.ot_type);
                 cmd.bCADView = true;
                 cmd.bDataEditView = true;
@@ -91,7 +91,7 @@ namespace selbeZa
                 commands.Add(cmd.title, cmd);
 
                 cmd = new csiActionCommand(this.component, this);
-                cmd.cmd = 6; cmd.ot_type = (int)csiObjects.csiOT_InstEB;
+                cmd.cmd = 6; cmd.ot_type = csiObjects.csiOT_InstEB;
                 cmd.objID = getIDVerifica(cmd.ot_type);
                 cmd.bCADView = true;
                 cmd.bDataEditView = true;
@@ -101,7 +101,7 @@ namespace selbeZa
                 commands.Add(cmd.title, cmd);
 
                 cmd = new csiActionCommand(this.component, this);
-                cmd.cmd = 6; cmd.ot_type = (int)csiObjects.csiOT_InstAntenna;
+                cmd.cmd = 6; cmd.ot_type = csiObjects.csiOT_InstAntenna;
                 cmd.objID = getIDVerifica(cmd.ot_type);
                 cmd.bCADView = true;
                 cmd.bDataEditView = true;
@@ -111,7 +111,7 @@ namespace selbeZa
                 commands.Add(cmd.title, cmd);
 
                 cmd = new csiActionCommand(this.component, this);
-                cmd.cmd = 6; cmd.ot_type = (int)csiObjects.csiOT_InstIdrico;
+                cmd.cmd = 6; cmd.ot_type = csiObjects.csiOT_InstIdrico;
                 cmd.objID = getIDVerifica(cmd.ot_type);
                 cmd.bCADView = true;
                 cmd.bDataEditView = true;
@@ -121,7 +121,7 @@ namespace selbeZa
                 commands.Add(cmd.title, cmd);
 
                 cmd = new csiActionCommand(this.component, this);
-                cmd.cmd = 6; cmd.ot_type = (int)csiObjects.csiOT_InstAntifurto;
+                cmd.cmd = 6; cmd.ot_type = csiObjects.csiOT_InstAntifurto;
                 cmd.objID = getIDVerifica(cmd.ot_type);
                 cmd.bCADView = true;
                 cmd.bDataEditView = true;
@@ -131,7 +131,7 @@ namespace selbeZa
                 commands.Add(cmd.title, cmd);
 
                 cmd = new csiActionCommand(this.component, this);
-                cmd.cmd = 6; cmd.ot_type = (int)csiObjects.csiOT_InstAntincendio;
+                cmd.cmd = 6; cmd.ot_type = csiObjects.csiOT_InstAntincendio;
                 cmd.objID = getIDVerifica(cmd.ot_type);
                 cmd.bCADView = true;
                 cmd.bDataEditView = true;
@@ -141,7 +141,7 @@ namespace selbeZa
                 commands.Add(cmd.title, cmd);
 
                 cmd = new csiActionCommand(this.component, this);
-                cmd.cmd = 6; cmd.ot_type = (int)csiObjects.csiOT_InstCaldaia;
+                cmd.cmd = 6; cmd.ot_type = csiObjects.csiOT_InstCaldaia;
                 cmd.objID = getIDVerifica(cmd.ot_type);
                 cmd.bCADView = true;
                 cmd.bDataEditView = true;
@@ -199,7 +199,7 @@ namespace selbeZa
                 doc.convertText();
                 doc.close();
 
-                int[] OT = { (int)csiObjects.csiOT_InstFermo, (int)csiObjects.csiOT_InstEB, (int)csiObjects.csiOT_InstIdrico, (int)csiObjects.csiOT_InstCaldaia, (int)csiObjects.csiOT_InstAntenna, (int)csiObjects.csiOT_InstAntifurto, (int)csiObjects.csiOT_InstAntincendio };
+                int[] OT = { csiObjects.csiOT_InstFermo, csiObjects.csiOT_InstEB, csiObjects.csiOT_InstIdrico, csiObjects.csiOT_InstCaldaia, csiObjects.csiOT_InstAntenna, csiObjects.csiOT_InstAntifurto, csiObjects.csiOT_InstAntincendio };
                 string ext = "docx";
                 for (int i = 1; i <= OT.Length; i++)
                 {
@@ -369,7 +369,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("RappresentanteImpresa", xObject.Titolare);
                 return xObject.Titolare;
@@ -382,7 +382,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("SettoreImpresa", xObject.Settore);
                 return xObject.Settore;
@@ -395,7 +395,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("CCIAAImpresa", xObject.CCIAA.ToString());
                 return xObject.CCIAA.ToString();
@@ -408,7 +408,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("AlboArtigianiImpresa", xObject.AlboArtigiani.ToString());
                 return xObject.AlboArtigiani.ToString();
@@ -433,7 +433,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("IndirizzoImpresa", xObject.Indirizzo);
                 return xObject.Indirizzo;
@@ -446,7 +446,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("ComuneImpresa", xObject.Comune);
                 return xObject.Comune;
@@ -459,7 +459,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("ProvImpresa", xObject.Provincia);
                 return xObject.Provincia;
@@ -472,7 +472,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("CAPImpresa", xObject.CAP);
                 return xObject.CAP;
@@ -485,7 +485,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("TelImpresa", xObject.Telefono);
                 return xObject.Telefono;
@@ -498,7 +498,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("FaxImpresa", xObject.Fax);
                 return xObject.Fax;
@@ -511,7 +511,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("EmailImpresa", xObject.Email);
                 return xObject.Email;
@@ -524,7 +524,7 @@ namespace selbeZa
             get
             {
                 if (this.Impresa.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Impresa);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("PIVAImpresa", xObject.PIVA);
                 return xObject.PIVA;
@@ -537,7 +537,7 @@ namespace selbeZa
             get
             {
                 if (this.Professionista.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Professionista);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Professionista);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("OrdineProfessionaleProfessionista", xObject.OrdineProfessionale.ToString());
                 return xObject.OrdineProfessionale.ToString();
@@ -550,7 +550,7 @@ namespace selbeZa
             get
             {
                 if (this.Professionista.Equals("")) return "";
-                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject((int)csiObjects.csiOT_Anagrafica, "Nominativo", this.Professionista);
+                csiAnagrafica xObject = (csiAnagrafica)this.component.getObject(csiObjects.csiOT_Anagrafica, "Nominativo", this.Professionista);
                 if (object.Equals(xObject, null)) return "";
                 this.setVar("SettoreProfessionista", xObject.Settore);
                 return xObject.Settore;

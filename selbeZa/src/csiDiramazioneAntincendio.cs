@@ -30,8 +30,8 @@ namespace selbeZa
 
         public override string objectName() {            return "DiramazioneAntincendio";        }
         public override string objectListName() {            return "Diramazioni antincendio";        }
-        public override int csiType() {            return (int)csiComponent.csiType.DiramazioneAntincendio;        }
-        public override int csiParent() { return (int)csiComponent.csiType.Piano; }
+        public override int csiType() {            return csiComponent.csiType.DiramazioneAntincendio;        }
+        public override int csiParent() { return csiComponent.csiType.Piano; }
 
         public override string getTooltip(csiDrawMode mode)
         {
@@ -51,7 +51,7 @@ namespace selbeZa
 
         public override bool isEnabledInView(csiObject view)
         {
-            if (view.csiType() == (int)csiComponent.csiType.Piano)
+            if (view.csiType() == csiComponent.csiType.Piano)
                 return ((csiPiano)view).quota_pc != 0.0;
             return true;
         }
@@ -59,18 +59,18 @@ namespace selbeZa
         public override List<int> getTipiOrigine()
         {
             List<int> lista = new List<int>();
-            lista.Add((int)csiComponent.csiType.ColonnaMontanteAntincendio);
-            lista.Add((int)csiComponent.csiType.Confluenza);
-            lista.Add((int)csiComponent.csiType.PozzettoAcquedotto);
-            lista.Add((int)csiComponent.csiType.IdranteAntincendioInterno);
+            lista.Add(csiComponent.csiType.ColonnaMontanteAntincendio);
+            lista.Add(csiComponent.csiType.Confluenza);
+            lista.Add(csiComponent.csiType.PozzettoAcquedotto);
+            lista.Add(csiComponent.csiType.IdranteAntincendioInterno);
             return lista;
         }
 
         public override List<int> getTipiRecapito()
         {
             List<int> lista = new List<int>();
-            lista.Add((int)csiComponent.csiType.Confluenza);
-            lista.Add((int)csiComponent.csiType.IdranteAntincendioInterno);
+            lista.Add(csiComponent.csiType.Confluenza);
+            lista.Add(csiComponent.csiType.IdranteAntincendioInterno);
             return lista;
         }
 
@@ -117,9 +117,9 @@ namespace selbeZa
             double actDist;
             double minDist = 1e9;
             String retLink = null;
-            for (int i = 1; i <= component.getDataCount((int)csiComponent.csiType.Confluenza); i++)
+            for (int i = 1; i <= component.getDataCount(csiComponent.csiType.Confluenza); i++)
             {
-                csiFlowFitting oPt = (csiFlowFitting)component.getObject((int)csiComponent.csiType.Confluenza, i, false);
+                csiFlowFitting oPt = (csiFlowFitting)component.getObject(csiComponent.csiType.Confluenza, i, false);
                 if (oPt.Piano.Equals(Piano))
                 {
                     actDist = geometry.calcDist(x, y, oPt.getX(drawmode), oPt.getY(drawmode));
@@ -131,10 +131,10 @@ namespace selbeZa
                 }
             }
 
-            for (int i = 1; i <= component.getDataCount((int)csiComponent.csiType.ColonnaMontanteAntincendio); i++)
+            for (int i = 1; i <= component.getDataCount(csiComponent.csiType.ColonnaMontanteAntincendio); i++)
             {
                 csiColonnaMontanteAntincendio oCol = (csiColonnaMontanteAntincendio)
-                    component.getObject((int)csiComponent.csiType.ColonnaMontanteAntincendio, i, false);
+                    component.getObject(csiComponent.csiType.ColonnaMontanteAntincendio, i, false);
                 actDist = geometry.calcDist(x, y, oCol.getX(drawmode), oCol.getY(drawmode));
                 if (actDist < minDist)
                 {
@@ -143,10 +143,10 @@ namespace selbeZa
                 }
             }
 
-            for (int i = 1; i <= component.getDataCount((int)csiComponent.csiType.IdranteAntincendioInterno); i++)
+            for (int i = 1; i <= component.getDataCount(csiComponent.csiType.IdranteAntincendioInterno); i++)
             {
                 csiIdranteAntincendioInterno oIdr = (csiIdranteAntincendioInterno)
-                    component.getObject((int)csiComponent.csiType.IdranteAntincendioInterno, i, false);
+                    component.getObject(csiComponent.csiType.IdranteAntincendioInterno, i, false);
                 if (oIdr.Piano.Equals(Piano))
                 {
                     actDist = geometry.calcDist(x, y, oIdr.X, oIdr.Y);
@@ -168,20 +168,20 @@ namespace selbeZa
             List<string> coll = new List<string>();
 
             coll.Add("(non assegnato)");
-            objs = component.getObjects((int)csiComponent.csiType.ColonnaMontanteAntincendio);
+            objs = component.getObjects(csiComponent.csiType.ColonnaMontanteAntincendio);
             if (!Object.Equals(objs, null))
             {
                 foreach (csiObject obj in objs)
                     coll.Add(((csiElement)obj).getLinkName());
             }
-            objs = component.getObjects((int)csiComponent.csiType.Confluenza);
+            objs = component.getObjects(csiComponent.csiType.Confluenza);
             if (!Object.Equals(objs, null))
             {
                 foreach (csiObject obj in objs)
                     coll.Add(((csiElement)obj).getLinkName());
             }
 
-            objs = component.getObjects((int)csiComponent.csiType.IdranteAntincendioInterno);
+            objs = component.getObjects(csiComponent.csiType.IdranteAntincendioInterno);
             if (!Object.Equals(objs, null))
             {
                 foreach (csiObject obj in objs)
@@ -191,7 +191,7 @@ namespace selbeZa
             csiPiano actPiano = (csiPiano)getObjPiano();
             if (actPiano !=null && actPiano.quota_pc == 0)
             {
-                objs = component.getObjects((int)csiComponent.csiType.PozzettoAcquedotto);
+                objs = component.getObjects(csiComponent.csiType.PozzettoAcquedotto);
                 if (!Object.Equals(objs, null))
                 {
                     foreach (csiObject obj in objs)
@@ -206,13 +206,13 @@ namespace selbeZa
             csiObject[] objs = null;
             List<string> coll = new List<string>();
             coll.Add("(non assegnato)");
-            objs = component.getObjects((int)csiComponent.csiType.Confluenza);
+            objs = component.getObjects(csiComponent.csiType.Confluenza);
             if (!Object.Equals(objs, null))
             {
                 foreach (csiObject obj in objs)
                     coll.Add(((csiElement)obj).getLinkName());
             }
-            objs = component.getObjects((int)csiComponent.csiType.IdranteAntincendioInterno);
+            objs = component.getObjects(csiComponent.csiType.IdranteAntincendioInterno);
             if (!Object.Equals(objs, null))
             {
                 foreach (csiObject obj in objs)
@@ -237,7 +237,7 @@ namespace selbeZa
 
         public override csiObject getImpianto()
         {
-            return component.getObject((int)csiComponent.csiType.ImpiantoAntincendio, 1);
+            return component.getObject(csiComponent.csiType.ImpiantoAntincendio, 1);
         }
  
 

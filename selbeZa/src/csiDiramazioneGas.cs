@@ -53,7 +53,7 @@ namespace selbeZa
         /// </summary>
         public override int csiType()
         {
-            return (int)edsCsiType.DiramazioneGas;
+            return edsCsiType.DiramazioneGas;
         }
 
         
@@ -86,18 +86,18 @@ namespace selbeZa
         public override List<int> getTipiOrigine()
         {
             List<int> tipi = new List<int>();
-            tipi.Add((int)edsCsiType.Caldaia);
-            tipi.Add((int)edsCsiType.ValvolaGas);
-            tipi.Add((int)edsCsiType.RaccordoGas);
+            tipi.Add(edsCsiType.Caldaia);
+            tipi.Add(edsCsiType.ValvolaGas);
+            tipi.Add(edsCsiType.RaccordoGas);
             return tipi;
         }
         public override List<int> getTipiRecapito()
         {
             List<int> tipi = new List<int>();
-            tipi.Add((int)edsCsiType.ApparecchioGas);
-            tipi.Add((int)edsCsiType.UtenzaGas);
-            tipi.Add((int)edsCsiType.RaccordoGas);
-            tipi.Add((int)edsCsiType.ValvolaGas);
+            tipi.Add(edsCsiType.ApparecchioGas);
+            tipi.Add(edsCsiType.UtenzaGas);
+            tipi.Add(edsCsiType.RaccordoGas);
+            tipi.Add(edsCsiType.ValvolaGas);
             return tipi;
         }
 
@@ -107,19 +107,19 @@ namespace selbeZa
             List<string> ll = new List<string>();
             ll.Add("(non assegnato)");
 
-            objs = component.getObjects((int)edsCsiType.Caldaia);
+            objs = component.getObjects(edsCsiType.Caldaia);
             if (!Equals(objs, null))
             {
                 foreach (csiObject o in objs)
                     ll.Add(((csiElement)o).getLinkName());
             }
-            objs = component.getObjects((int)edsCsiType.ValvolaGas);
+            objs = component.getObjects(edsCsiType.ValvolaGas);
             if (!Equals(objs, null))
             {
                 foreach (csiObject o in objs)
                     ll.Add(((csiElement)o).getLinkName());
             }
-            objs = component.getObjects((int)edsCsiType.RaccordoGas);
+            objs = component.getObjects(edsCsiType.RaccordoGas);
             if (!Equals(objs, null))
             {
                 foreach (csiObject o in objs)
@@ -135,25 +135,25 @@ namespace selbeZa
             List<string> ll = new List<string>();
             ll.Add("(non assegnato)");
 
-            objs = component.getObjects((int)edsCsiType.ApparecchioGas);
+            objs = component.getObjects(edsCsiType.ApparecchioGas);
             if (!Equals(objs, null))
             {
                 foreach (csiObject o in objs)
                     ll.Add(((csiElement)o).getLinkName());
             }
-            objs = component.getObjects((int)edsCsiType.UtenzaGas);
+            objs = component.getObjects(edsCsiType.UtenzaGas);
             if (!Equals(objs, null))
             {
                 foreach (csiObject o in objs)
                     ll.Add(((csiElement)o).getLinkName());
             }
-            objs = component.getObjects((int)edsCsiType.RaccordoGas);
+            objs = component.getObjects(edsCsiType.RaccordoGas);
             if (!Equals(objs, null))
             {
                 foreach (csiObject o in objs)
                     ll.Add(((csiElement)o).getLinkName());
             }
-            objs = component.getObjects((int)edsCsiType.ValvolaGas);
+            objs = component.getObjects(edsCsiType.ValvolaGas);
             if (!Equals(objs, null))
             {
                 foreach (csiObject o in objs)
@@ -220,7 +220,7 @@ namespace selbeZa
 
         public override csiObject getImpianto()
         {
-            return component.getObject((int)edsCsiType.ImpiantoGas, 1);
+            return component.getObject(edsCsiType.ImpiantoGas, 1);
         }
 
         public override csiVerifica getVerifica(int mode)

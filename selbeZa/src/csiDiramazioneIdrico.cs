@@ -78,7 +78,7 @@ namespace selbeZa {
         }
 
         public override int csiType() {
-            return (int)e_ot_type.csiDiramazioneIdrico;
+            return e_ot_type.csiDiramazioneIdrico;
         }
         public override string getTooltip(csiDrawMode mode) {
 
@@ -116,11 +116,11 @@ namespace selbeZa {
         public override System.Collections.Generic.List<int> getTipiOrigine() {
             System.Collections.Generic.List<int> tot = new System.Collections.Generic.List<int>();
 
-            tot.Add((int)e_ot_type.csiGeneratoreCalore);
-            tot.Add((int)e_ot_type.csiColonnaMontante);
-            tot.Add((int)e_ot_type.csiCollettoreIdrico);
-            tot.Add((int)e_ot_type.csiRaccordoIdrico);
-            tot.Add((int)e_ot_type.csiPozzettoAcquedotto);
+            tot.Add(e_ot_type.csiGeneratoreCalore);
+            tot.Add(e_ot_type.csiColonnaMontante);
+            tot.Add(e_ot_type.csiCollettoreIdrico);
+            tot.Add(e_ot_type.csiRaccordoIdrico);
+            tot.Add(e_ot_type.csiPozzettoAcquedotto);
 
             return tot;
         }
@@ -129,19 +129,19 @@ namespace selbeZa {
         public override System.Collections.Generic.List<int> getTipiRecapito() {
             System.Collections.Generic.List<int> tot = new System.Collections.Generic.List<int>();
 
-            tot.Add((int)e_ot_type.csiGeneratoreCalore);
-            tot.Add((int)e_ot_type.csiCollettoreIdrico);
-            tot.Add((int)e_ot_type.csiIdrosanitario);
-            tot.Add((int)e_ot_type.csiRaccordoIdrico);
+            tot.Add(e_ot_type.csiGeneratoreCalore);
+            tot.Add(e_ot_type.csiCollettoreIdrico);
+            tot.Add(e_ot_type.csiIdrosanitario);
+            tot.Add(e_ot_type.csiRaccordoIdrico);
 
             return tot;
         }
         // Restituisce la lista delle classi ammesse come elementi interni
         public override System.Collections.Generic.List<int> getTipoElementiInterni() {
             System.Collections.Generic.List<int> tot = new System.Collections.Generic.List<int>();
-            tot.Add((int)e_ot_type.csiRaccordoIdrico);
+            tot.Add(e_ot_type.csiRaccordoIdrico);
             // Valvola
-            tot.Add((int)e_ot_type.csiValvolaIdrico);
+            tot.Add(e_ot_type.csiValvolaIdrico);
 
             return tot;
         }
@@ -152,7 +152,7 @@ namespace selbeZa {
             csiPiano piano=(csiPiano)getObjPiano();
 
             // Elementi sanitari
-            csiObject[] sanis = component.getObjects((int)e_ot_type.csiIdrosanitario);
+            csiObject[] sanis = component.getObjects(e_ot_type.csiIdrosanitario);
             if (!Equals(sanis,null) && sanis.Length != 0) {
                 for (int i = 1; i <= sanis.Length; i++) {
                     csiIdrosanitario san = (csiIdrosanitario)sanis[i - 1];
@@ -168,8 +168,8 @@ namespace selbeZa {
             //
             // Collettori
             //
-            for (int i = 1; i <= component.getDataCount((int)e_ot_type.csiCollettoreIdrico); i++) {
-                csiCollettoreIdrico col  = (csiCollettoreIdrico)component.getObject((int)e_ot_type.csiCollettoreIdrico, i, false);
+            for (int i = 1; i <= component.getDataCount(e_ot_type.csiCollettoreIdrico); i++) {
+                csiCollettoreIdrico col  = (csiCollettoreIdrico)component.getObject(e_ot_type.csiCollettoreIdrico, i, false);
                 // Calcola la distanza dall'oggetto
                 dist = geometry.calcDist(x, y,col.getX(drawmode), col.getY(drawmode));
                 // Se è inferiore al minimo finora trovato lo aggiorna
@@ -181,8 +181,8 @@ namespace selbeZa {
 
             // Raccordi
             //
-            for (int i = 1; i <= component.getDataCount((int)e_ot_type.csiRaccordoIdrico); i++) {
-                csiRaccordoIdrico col = (csiRaccordoIdrico)component.getObject((int)e_ot_type.csiRaccordoIdrico, i, false);
+            for (int i = 1; i <= component.getDataCount(e_ot_type.csiRaccordoIdrico); i++) {
+                csiRaccordoIdrico col = (csiRaccordoIdrico)component.getObject(e_ot_type.csiRaccordoIdrico, i, false);
                 // Calcola la distanza dall'oggetto
                 dist = geometry.calcDist(x, y, col.getX(drawmode), col.getY(drawmode));
                 // Se è inferiore al minimo finora trovato lo aggiorna
@@ -194,8 +194,8 @@ namespace selbeZa {
             //
             // Generatore
             //
-            for (int i = 1; i <= component.getDataCount((int)e_ot_type.csiGeneratoreCalore); i++) {
-                csiGeneratoreCalore gen = (csiGeneratoreCalore)component.getObject((int)e_ot_type.csiGeneratoreCalore, i, false);
+            for (int i = 1; i <= component.getDataCount(e_ot_type.csiGeneratoreCalore); i++) {
+                csiGeneratoreCalore gen = (csiGeneratoreCalore)component.getObject(e_ot_type.csiGeneratoreCalore, i, false);
                 // Calcola la distanza dall'oggetto
                 dist = geometry.calcDist(x, y, gen.getXe(), gen.getYe());
                 // Se è inferiore al minimo finora trovato lo aggiorna
@@ -207,8 +207,8 @@ namespace selbeZa {
             //
             // Colonne
             //
-            for (int i = 1; i <= component.getDataCount((int)e_ot_type.csiColonnaMontante); i++) {
-                csiColonnaMontante col = (csiColonnaMontante)component.getObject((int)e_ot_type.csiColonnaMontante, i, false);
+            for (int i = 1; i <= component.getDataCount(e_ot_type.csiColonnaMontante); i++) {
+                csiColonnaMontante col = (csiColonnaMontante)component.getObject(e_ot_type.csiColonnaMontante, i, false);
                 // Calcola la distanza dall'oggetto
                 if (drawmode != (int)e_draw_mode.csiCad2DVertical) 
                     dist = geometry.calcDist(getX(drawmode) + x, getY(drawmode) + y, col.getX(drawmode), col.getY(drawmode));
@@ -244,7 +244,7 @@ namespace selbeZa {
             //
             // Colonne montanti
             //
-            objs = component.getObjects((int)e_ot_type.csiColonnaMontante);
+            objs = component.getObjects(e_ot_type.csiColonnaMontante);
             if (!Equals(objs, null)) {
                 foreach (csiColonnaMontante obj in objs)
                     lst.Add(obj.getLinkName());
@@ -252,7 +252,7 @@ namespace selbeZa {
             //
             // Collettori
             //
-            objs = component.getObjects((int)e_ot_type.csiCollettoreIdrico);
+            objs = component.getObjects(e_ot_type.csiCollettoreIdrico);
             if (!Equals(objs, null)) {
                 foreach (csiCollettoreIdrico obj in objs)
                     lst.Add(obj.getLinkName());
@@ -260,7 +260,7 @@ namespace selbeZa {
             //
             // Generatori di calore
             //
-            objs = component.getObjects((int)e_ot_type.csiGeneratoreCalore);
+            objs = component.getObjects(e_ot_type.csiGeneratoreCalore);
             if (!Equals(objs, null)) {
                 foreach (csiGeneratoreCalore obj in objs)
                     lst.Add(obj.getLinkName());
@@ -269,7 +269,7 @@ namespace selbeZa {
             //
             // Raccordi
             //
-            objs = component.getObjects((int)e_ot_type.csiRaccordoIdrico);
+            objs = component.getObjects(e_ot_type.csiRaccordoIdrico);
             if (!Equals(objs, null)) {
                 foreach (csiObject obj in objs)
                     if (((ICsiElementoImpianto)obj).getNomePiano().Equals(nomepiano))
@@ -278,7 +278,7 @@ namespace selbeZa {
             //
             // Pozzetti acquedotto
             //
-            objs = component.getObjects((int)e_ot_type.csiPozzettoAcquedotto);
+            objs = component.getObjects(e_ot_type.csiPozzettoAcquedotto);
             if (!Equals(objs, null)) {
                 foreach (csiObject obj in objs)
                         lst.Add(obj.getLinkName());
@@ -297,7 +297,7 @@ namespace selbeZa {
             //
             // Stacchi
             //
-            objs = component.getObjects((int)e_ot_type.csiIdrosanitario);
+            objs = component.getObjects(e_ot_type.csiIdrosanitario);
             if (!Equals(objs,null)) {
                 foreach (csiIdrosanitario obj in objs)
                     if (((ICsiElementoImpianto)obj).getNomePiano().Equals(nomepiano))
@@ -306,7 +306,7 @@ namespace selbeZa {
             //
             // Collettori
             //
-            objs = component.getObjects((int)e_ot_type.csiCollettoreIdrico);
+            objs = component.getObjects(e_ot_type.csiCollettoreIdrico);
             if (!Equals(objs,null)) {
                 foreach (csiCollettoreIdrico obj in objs) {
                     if (((ICsiElementoImpianto)obj).getNomePiano().Equals(nomepiano))
@@ -316,7 +316,7 @@ namespace selbeZa {
             //
             // Generatori di calore
             //
-            objs = component.getObjects((int)e_ot_type.csiGeneratoreCalore);
+            objs = component.getObjects(e_ot_type.csiGeneratoreCalore);
             if (!Equals(objs,null)) {
                 foreach (csiGeneratoreCalore obj in objs)
                     if (((ICsiElementoImpianto)obj).getNomePiano().Equals(nomepiano))
@@ -325,7 +325,7 @@ namespace selbeZa {
             //
             // Raccordi
             //
-            objs = component.getObjects((int)e_ot_type.csiRaccordoIdrico);
+            objs = component.getObjects(e_ot_type.csiRaccordoIdrico);
             if (!Equals(objs, null)) {
                 foreach (csiObject obj in objs)
                     if (((ICsiElementoImpianto)obj).getNomePiano().Equals(nomepiano))
@@ -459,7 +459,7 @@ namespace selbeZa {
             return rv;
         }
         public override csiObject getImpianto() {
-                return component.getObject((int)e_ot_type.csiImpiantoIdrico, 1);
+                return component.getObject(e_ot_type.csiImpiantoIdrico, 1);
             }
         public override csiVerifica getVerifica(int mode) {
             csiVerificaIdraulica rv = new csiVerificaIdraulica();

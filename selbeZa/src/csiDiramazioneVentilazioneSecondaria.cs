@@ -187,12 +187,12 @@ namespace selbeZa
         {
             get
             {
-                double res = getLunghezza((int)csiDrawView.csiDrawViewType.vPianta);
+                double res = getLunghezza(csiDrawView.csiDrawViewType.vPianta);
                 if (res != 0) return (res); else return (getVarD("Lunghezza"));
             }
             set
             {
-                double val = getLunghezza((int)csiDrawView.csiDrawViewType.vPianta);
+                double val = getLunghezza(csiDrawView.csiDrawViewType.vPianta);
                 if (val != 0) setVar("Lunghezza", val); else setVar("Lunghezza", value);
             }
         }

@@ -44,8 +44,8 @@ namespace selbeZa
         }
         public override string objectName() { return "docAPE"; }
         public override string objectListName() { return "docAPE"; }
-        public override int csiType() { return (int)csiTypeCode.typeDocAPE; }
-        public override int getIcon(int mode) { return (int)csiIcons.Enum.docAPE; }
+        public override int csiType() { return csiTypeCode.typeDocAPE; }
+        public override int getIcon(int mode) { return csiIcons.Enum.docAPE; }
         //******************** check dei dati
         public override csiCheck getCheck(csiObject.checkMode mode)
         {
@@ -375,7 +375,7 @@ namespace selbeZa
                 varname.Equals("Certificatore"))
             {
                 csiAnagrafica a;
-                a = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", (int)csiTypeCode.typeAnagrafica, "", true);
+                a = (csiAnagrafica)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista anagrafica", csiTypeCode.typeAnagrafica, "", true);
                 if (!Object.Equals(a, null))
                     return a.Nominativo;
                 return "";

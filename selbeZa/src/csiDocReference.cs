@@ -31,7 +31,7 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)(ObjectType.ObjDocReference);
+			return ObjectType.ObjDocReference;
 		}
 
 		private static string quote(string value)
@@ -57,12 +57,12 @@ namespace selbeZa
 		}
 		public static void deleteSfondo(csiComponent component,string link, string context)
 		{
-			csiDocReference item = (csiDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
+			csiDocReference item = (csiDocReference)component.getObjectF(ObjectType.ObjDocReference, "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
 			if (item != null) component.removeObject(item.csiType(), item.ID);
 		}
 		public static string getFilenameSfondo(csiComponent component, string link, string context)
 		{
-			csiDocReference item = (csiDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
+			csiDocReference item = (csiDocReference)component.getObjectF(ObjectType.ObjDocReference, "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
 			if (item == null)
 				return "";
 			else
@@ -70,7 +70,7 @@ namespace selbeZa
 		}
 		public static csiDocReference getSfondo(csiComponent component, string link, string context)
 		{
-			csiDocReference item = (csiDocReference)component.getObjectF((int)(ObjectType.ObjDocReference), "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
+			csiDocReference item = (csiDocReference)component.getObjectF(ObjectType.ObjDocReference, "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
 			return item;
 		}
 		[Browsable(false)]

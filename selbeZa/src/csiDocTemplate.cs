@@ -47,7 +47,7 @@ public class csiDocTemplate : csiObject {
     public override string objectListName() { return "DocTemplates"; }
     
 	//ritorna la tipologia dell'oggetto	
-    public override int csiType() { return (int)csiObjTypes.DocTemplate; }
+    public override int csiType() { return csiObjTypes.DocTemplate; }
 	
 	//ritorna l'indice dell'imagine da rappresentare nell'albero
     public override int getIcon(int mode) { return 251; }

@@ -94,7 +94,7 @@ namespace selbeZa
             csiDataRow info;
             
             // ottengo il view di base
-            csiObject objView = (csiObject)component.getDrawObject(mode.cadView);
+            csiObject objView = component.getDrawObject(mode.cadView);
 
             csiObject progetto = getProgetto();
             if (Object.Equals(progetto, null)) return;

@@ -59,7 +59,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)csiObjectType.EMTFLUIDO;
+            return csiObjectType.EMTFLUIDO;
         }
 
         /// <summary>

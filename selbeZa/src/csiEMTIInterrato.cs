@@ -114,8 +114,8 @@ namespace selbeZa
 			double rc = 100;
 			coords = loadCoords(0);
 			for (int i = 1; i <= coords.Length; i++)
-				if (((double)coords[i-1].z / 100) < rc)
-					rc = (double)coords[i-1].z / 100;
+				if ((coords[i-1].z / 100) < rc)
+					rc = coords[i-1].z / 100;
 			return rc;
 		}
 		//--------------------------------------------------------------------

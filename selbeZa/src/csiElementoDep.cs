@@ -53,7 +53,7 @@ namespace selbeZa
         {
             base.init();
             if (territorio == null)
-                territorio = (csiTerritorio)component.getTerritorio();
+                territorio = component.getTerritorio();
             impianto = getImpianto();
         }
         public override string getTooltip(csiDrawMode mode)

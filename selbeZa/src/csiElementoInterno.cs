@@ -393,7 +393,7 @@ namespace selbeZa
 			}			
 			else if (mode.drawmode == 2)
 			{
-                drawProfilo(mode, ((csiObject)pd).getChildRif((csiObject)this));
+                drawProfilo(mode, pd.getChildRif(this));
 			}			
 			mode.cadView.changeLayer(old_layer);
         }

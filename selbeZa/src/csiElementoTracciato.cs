@@ -51,11 +51,11 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)csiObjectType.ElementoTracciato;
+            return csiObjectType.ElementoTracciato;
         }
         public override int getIcon(int mode)
         {
-            return (int)csiIcons.ElementoTracciato;
+            return csiIcons.ElementoTracciato;
         }
         /// <summary>
         /// The piece never reports a validation problem; every mode gets the true check.
@@ -70,8 +70,8 @@ namespace selbeZa
         /// </summary>
         public static int getElementoType(csiComponent component)
         {
-            if (component.GetType().Name.Equals("csiRoadNet")) return (int)csiObjectType.ElementoTrasporto;
-            else if (component.GetType().Name.Equals("csiDefNet")) return (int)csiObjectType.ElementoRete;
+            if (component.GetType().Name.Equals("csiRoadNet")) return csiObjectType.ElementoTrasporto;
+            else if (component.GetType().Name.Equals("csiDefNet")) return csiObjectType.ElementoRete;
             else return 0;
         }
         /// <summary>
@@ -235,7 +235,7 @@ namespace selbeZa
         {
             // Positions linked to this piece are cleared before removal, so none is left pointing
             // at it.
-            component.clearData((int)csiObjectType.Posizione, "Link", this.getLink());
+            component.clearData(csiObjectType.Posizione, "Link", this.getLink());
             return 0;
         }
         /// <summary>
@@ -517,7 +517,7 @@ namespace selbeZa
 
                 // Linked positions are drawn while this piece's layer is still current, so they
                 // share it.
-                csiObject[] PosObjs = component.getObjects((int)csiObjectType.Posizione, "Link", this.getLink());
+                csiObject[] PosObjs = component.getObjects(csiObjectType.Posizione, "Link", this.getLink());
                 //Draw posizioni
                 if (!object.Equals(PosObjs, null))
                 {
@@ -536,7 +536,7 @@ namespace selbeZa
                 point3D p;
                 List<point3D> ptlist = new List<point3D>();
                 prog = this.ProgIni;
-                csiObject[] objs = component.getObjects((int)csiObjectType.Posizione, "Link", this.getLink());
+                csiObject[] objs = component.getObjects(csiObjectType.Posizione, "Link", this.getLink());
                 if (objs != null && objs.Length > 0)
                 {
                     // objs[0] is taken as the first linked position. When its chainage, rounded to
@@ -621,7 +621,7 @@ namespace selbeZa
             cmd.ot_type = this.csiType();
             cmd.objID = this.ID;
             cmd.title = "Proprietà";
-            cmd.icon = (int)csiIcons.EDIT;
+            cmd.icon = csiIcons.EDIT;
             cmd.bCADView = true;
             cmd.bDataListView = true;
             mc.Add(cmd.title, cmd);
@@ -639,7 +639,7 @@ namespace selbeZa
             cmd.bSend2obj = true;
             // The command number is the count at this moment plus one, so it depends on how many
             // base commands exist, e.g. 3 base commands plus the two above give 6.
-            cmd.cmd = (int)mc.Count + 1;
+            cmd.cmd = mc.Count + 1;
             cmd.bRefreshView = false;
             cmd.bDataEditView = true;
             cmd.icon = 1055;

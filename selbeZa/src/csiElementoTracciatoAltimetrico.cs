@@ -904,7 +904,7 @@ namespace selbeZa
         [Category(catProgetto)]
         public int Rettifilo
         {
-            get { return (int)getVarI("Rettifilo"); }
+            get { return getVarI("Rettifilo"); }
         }
 
         //---------------------------------

@@ -171,7 +171,7 @@ namespace selbeZa
         }
 
         public override bool setLocation(csiDrawMode mode, double X, double Y, double Z, ref csiNewObjectRequest req, int index) {
-            csiTerritorio map = (csiTerritorio)component.getTerritorio();
+            csiTerritorio map = component.getTerritorio();
             csiObject obj = component.getDrawObject(mode.cadView);
             csiRifInfo rif = null;
             if (mode.drawmode != 2) {

@@ -185,7 +185,7 @@ namespace selbeZa
 
             action = new csiActionCommand(component, this);
             action.cmd = 1;
-            action.ot_type = (int)csiDataStore.ObjTypes.csiEpanetWaterResults;
+            action.ot_type = csiDataStore.ObjTypes.csiEpanetWaterResults;
             action.title = "Registrazioni";
             action.icon = ico.csvimp;
             action.bDataEditView = true;
@@ -304,8 +304,8 @@ namespace selbeZa
                 pipe.InitialStatus = p.Status;
 
                 // Carico le coordinate
-                csiEpanetNode n1 = (csiEpanetNode)csiEpanetNode.find(component, p.Node1);
-                csiEpanetNode n2 = (csiEpanetNode)csiEpanetNode.find(component, p.Node2);
+                csiEpanetNode n1 = csiEpanetNode.find(component, p.Node1);
+                csiEpanetNode n2 = csiEpanetNode.find(component, p.Node2);
                 if (n1 != null && n2 != null)
                 {
                     List<point3D> coords = new List<point3D>();
@@ -396,7 +396,7 @@ namespace selbeZa
                     double y1 = epanet.ToSI_L(ExtConvert.ToDouble(b.parameters[1]));
                     double x2 = epanet.ToSI_L(ExtConvert.ToDouble(b.parameters[2]));
                     double y2 = epanet.ToSI_L(ExtConvert.ToDouble(b.parameters[3]));
-                    csiTerritorio territorio = (csiTerritorio)component.getTerritorio();
+                    csiTerritorio territorio = component.getTerritorio();
                 }
             }
         }
@@ -616,7 +616,7 @@ namespace selbeZa
             }
 
             // BackDrop
-            csiTerritorio territorio = (csiTerritorio)component.getTerritorio();
+            csiTerritorio territorio = component.getTerritorio();
 
 
             double[] bounds = territorio.getBounds();
@@ -729,9 +729,9 @@ namespace selbeZa
                 tw.Close();
             }
 
-            component.clearData((int)csiDataStore.ObjTypes.csiEpanetWaterResults);
+            component.clearData(csiDataStore.ObjTypes.csiEpanetWaterResults);
 
-            csiObject ressim = component.getObject((int)csiDataStore.ObjTypes.csiEpanetWaterResults);
+            csiObject ressim = component.getObject(csiDataStore.ObjTypes.csiEpanetWaterResults);
             if (ressim != null) ressim.loadExternalData(filename);
         }
 

@@ -71,7 +71,7 @@ namespace selbeZa
 		}
 		public override int getIcon(int mode)
 		{
-			return (int) csiConst.ilSZFA;
+			return csiConst.ilSZFA;
 		}
 		public override int csiParent()
 		{
@@ -97,25 +97,25 @@ namespace selbeZa
 
 			csiActionCommand ac = new csiActionCommand(component, this);				
 			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true; ac.bDataEditView = true; ac.bDataListView = true;
-			ac.icon = (int)csiConst.ibMODIESP; ac.ot_type = csiType(); ac.objID = ID;
+			ac.icon = csiConst.ibMODIESP; ac.ot_type = csiType(); ac.objID = ID;
 			ac.title =  "Aumenta travetto";
 			sl.Add(ac.title,ac);
 			
 			ac = new csiActionCommand(component, this);				
 			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true; ac.bDataEditView = true; ac.bDataListView = true;
-			ac.icon = (int)csiConst.ibMODINE; ac.ot_type = csiType(); ac.objID = ID;
+			ac.icon = csiConst.ibMODINE; ac.ot_type = csiType(); ac.objID = ID;
 			ac.title =  "Diminuisci travetto";
 			sl.Add(ac.title,ac);
 
 			ac = new csiActionCommand(component, this);				
 			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true;
-			ac.icon = (int)csiConst.ibMODIL; ac.ot_type = csiType(); ac.objID = ID;
+			ac.icon = csiConst.ibMODIL; ac.ot_type = csiType(); ac.objID = ID;
 			ac.title =  "Aumenta lunghezza";
 			sl.Add(ac.title,ac);
 
 			ac = new csiActionCommand(component, this);				
 			ac.bSend2obj = true; ac.cmd = sl.Count+1; ac.bRefreshView = false; ac.bCADView = true;
-			ac.icon = (int)csiConst.ibMODII; ac.ot_type = csiType(); ac.objID = ID;
+			ac.icon = csiConst.ibMODII; ac.ot_type = csiType(); ac.objID = ID;
 			ac.title =  "Diminuisci lunghezza";
 			sl.Add(ac.title,ac);
 
@@ -202,7 +202,7 @@ namespace selbeZa
 				{
 				
 					IEdsCADView cad = mode.cadView;
-					point3D c = this.getSezione().getGlobalCoords(mode, this as csiObject, new point3D(0, 0, 0) );//LX e H medie tutto lo spessore				
+					point3D c = this.getSezione().getGlobalCoords(mode, this, new point3D(0, 0, 0) );//LX e H medie tutto lo spessore				
 
 					if (Object.Equals(c, null)) { mode.cadView.changeLayer(oldlayer); return; }									//Se non e visibile!				
 				

@@ -46,7 +46,7 @@ namespace selbeZa
         }
 
         public override string objectName() { return "FatturaAcquisto"; }
-        public override int csiType() { return (int)enumCsiType.FatturaAcquisto; }
+        public override int csiType() { return enumCsiType.FatturaAcquisto; }
 
         public override int getIcon(int mode) { return 264; }
 
@@ -93,12 +93,12 @@ namespace selbeZa
         {
             if (varname.Equals("Fornitore"))
             {
-                csiFornitore fornitore = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista fornitori", (int)enumCsiType.Fornitore, "", true, null, false);
+                csiFornitore fornitore = (csiFornitore)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista fornitori", enumCsiType.Fornitore, "", true, null, false);
                 if (fornitore != null) return fornitore.Codice; else return "";
             }
             else if (varname.Equals("Conto"))
             {
-                csiConto conto = (csiConto)csiActionCommand.SelectByListEditor(component, this, "Seleziona un conto", (int)enumCsiType.Conto, "", true);
+                csiConto conto = (csiConto)csiActionCommand.SelectByListEditor(component, this, "Seleziona un conto", enumCsiType.Conto, "", true);
                 if (conto != null) return conto.Nome; else return "";
             }
             else
@@ -194,12 +194,12 @@ namespace selbeZa
         }
         csiFornitore getFornitore()
         {
-            return (csiFornitore)component.getObject((int)enumCsiType.Fornitore, "Codice", Fornitore);
+            return (csiFornitore)component.getObject(enumCsiType.Fornitore, "Codice", Fornitore);
         }
         csiAnagrafica getAnagraficaFornitore() {
             csiFornitore fornitore = getFornitore();
             if (fornitore != null)
-                return (csiAnagrafica)component.getObject((int)enumCsiType.Anagrafica, "Nominativo", fornitore.Nominativo);
+                return (csiAnagrafica)component.getObject(enumCsiType.Anagrafica, "Nominativo", fornitore.Nominativo);
             else
                 return null;
         }
@@ -219,7 +219,7 @@ namespace selbeZa
             {
                 string nome = (conto.Nome ?? "").Replace("'", "''");
                 string riferimento = ("FatturaAcquisto." + Numero).Replace("'", "''");
-                double[] res=component.getStatisticData((int)enumCsiType.VocePrimaNota, "ImportoDARE", "DARE='"+nome+"' AND Riferimento='"+riferimento+"'");
+                double[] res=component.getStatisticData(enumCsiType.VocePrimaNota, "ImportoDARE", "DARE='"+nome+"' AND Riferimento='"+riferimento+"'");
                 if(!Equals(res,null)) return res[1];else return 0;
             }
             else
@@ -277,7 +277,7 @@ namespace selbeZa
             if (strTotal.Equals("") || strTotal.Equals("0")) return;
 
             double val = Convert.ToDouble(strTotal, System.Globalization.CultureInfo.InvariantCulture);
-            csiConto conto2 = (csiConto)csiActionCommand.SelectByListEditor(component, this, "Seleziona un conto di pagamento", (int)enumCsiType.Conto, "Tipo='AVERE' OR Tipo='DARE/AVERE'", true);
+            csiConto conto2 = (csiConto)csiActionCommand.SelectByListEditor(component, this, "Seleziona un conto di pagamento", enumCsiType.Conto, "Tipo='AVERE' OR Tipo='DARE/AVERE'", true);
             if (conto2 != null)
             {
                 csiVocePrimaNota.add(component, data, "Pagamento fattura n°" + Numero, "", conto2.Nome, 0, val, getLinkName());

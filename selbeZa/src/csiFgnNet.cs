@@ -246,7 +246,7 @@ namespace selbeZa
         #region SWMM
         private SWMM makeModelSWMM()
         {
-            territorio = (csiTerritorio)getTerritorio();
+            territorio = getTerritorio();
             csiSimulazioneReteFognatura simulOptions = (csiSimulazioneReteFognatura)getObject(selbeZa.core.eds.FGNReteFgn, 1);
             csiSwmmOptions swmmOptions = (csiSwmmOptions)getObject(1005, 1);
             swmm = new SWMM();
@@ -270,12 +270,12 @@ namespace selbeZa
                 foreach (var item in Ieto.F)
                     swmm.addTimeSerieTIME("TS1", item.Key.ToString(), item.Value);
                 curRainGage = "LP_Monomia";
-                swmm.addRainGageTimeSeries(curRainGage, "INTENSITY", dT.ToString("0.##"), (double)1, "TS1");
+                swmm.addRainGageTimeSeries(curRainGage, "INTENSITY", dT.ToString("0.##"), 1, "TS1");
             }
             csiObject[] stazioni = getObjects(5012);
             if (!Object.Equals(stazioni, null))
                 foreach (csiStazionePioggia stp in stazioni)
-                    swmm.addRainGageTimeSeries(stp.Nome, "INTENSITY", "0:15", (double)1, "");
+                    swmm.addRainGageTimeSeries(stp.Nome, "INTENSITY", "0:15", 1, "");
         }
         // i nodi sono i pozzetti di origine e recapito, i collettori sono i conduits
         private string addNodeSWMM(string linkName, point3D p, double depth)
@@ -497,7 +497,7 @@ namespace selbeZa
         {
             csiObject[] collettori = getObjects(115);
             if (Object.Equals(collettori, null)) return false;
-            territorio = (csiTerritorio)getTerritorio();
+            territorio = getTerritorio();
             LandXML data = new LandXML();
             LandXML.PipeNetwork rete = data.addPipeNetwork(getMainObject().getName(), "sanitary", getInfo());
             foreach (csiEMTrasporto c in collettori)

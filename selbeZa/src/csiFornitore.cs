@@ -23,7 +23,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)enumCsiType.Fornitore;
+            return enumCsiType.Fornitore;
         }
 
         public override string getPropKeyName()

@@ -1171,7 +1171,7 @@ namespace selbeZa
                     }
                 }
                 for (int j = 1; j <= num_part; j++)
-                    punteggi[j - 1] = (double)somme[j - 1];
+                    punteggi[j - 1] = somme[j - 1];
                 // scrive la tabella delle somme e dei punteggi
                 if (doc.createNewTable(num_part + 1, 3, 0, 60) > 0)
                 {

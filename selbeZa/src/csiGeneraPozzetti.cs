@@ -128,7 +128,7 @@ namespace selbeZa
 			if (base.ExecuteAction(sender, action, param1, param2, param3)) return true;
 
 			string s = component.getCommandKey(getCommands(), action);
-			if (s.Equals("Genera")) { generaPozzettiElementi(); IEdsCADView cadview=component.getAssociateCADView(csiType()); if (!object.Equals(cadview, null)) ((IEdsView)cadview).RefreshView(); return true; }
+			if (s.Equals("Genera")) { generaPozzettiElementi(); IEdsCADView cadview=component.getAssociateCADView(csiType()); if (!object.Equals(cadview, null)) cadview.RefreshView(); return true; }
 			return false;
 		}
 		#endregion

@@ -77,7 +77,7 @@ namespace selbeZa
                 tol = csiCanale.add(component, tratto, coords);
             if (!tipologia.Equals(""))
             {
-                csiTipologia t = (csiTipologia)component.getTipologia(tipologia,true);
+                csiTipologia t = component.getTipologia(tipologia,true);
                 if (!Object.Equals(t, null)) tol.setVar("Tipologia", tipologia);
             }
             return tol;

@@ -50,7 +50,7 @@ namespace selbeZa
 			{
 				// The getter and setter must use the same key string, or they would reach
 				// different variables.
-				return (String)getVarS("Nome");
+				return getVarS("Nome");
 			}
 			set
 			{
@@ -64,7 +64,7 @@ namespace selbeZa
 		{
 			get 
 			{
-				return (String)getVarS("Descrizione");
+				return getVarS("Descrizione");
 			}
 			set
 			{
@@ -78,7 +78,7 @@ namespace selbeZa
 		{
 			get 
 			{
-				return (String)getVarS("Criteri");
+				return getVarS("Criteri");
 			}
 			set
 			{
@@ -96,7 +96,7 @@ namespace selbeZa
 			{
 				// Unlike the string properties, this reads through getVarB and casts the result to
 				// Boolean.
-				return (Boolean)getVarB("Automatico");
+				return getVarB("Automatico");
 			}
 			set
 			{

@@ -25,13 +25,13 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-            Name = component.getNextName(new int[] { (int)selbeZa.core.csiType.csiSewerJunction_river }, "Name", "");
+            Name = component.getNextName(new int[] { selbeZa.core.csiType.csiSewerJunction_river }, "Name", "");
         }
 
         public override void init()
         {
             base.init();
-            map = (csiTerritorio)component.getObject((int)selbeZa.core.csiType.csiTerritorio, 1);
+            map = (csiTerritorio)component.getObject(selbeZa.core.csiType.csiTerritorio, 1);
         }
 
         public override string objectName()
@@ -40,11 +40,11 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)selbeZa.core.csiType.csiSewerJunction_river;
+            return selbeZa.core.csiType.csiSewerJunction_river;
         }
         public override int csiParent()
         {
-            return (int)selbeZa.core.csiType.csiTerritorio;
+            return selbeZa.core.csiType.csiTerritorio;
         }
 
         public override string[] csiParentRelation()
@@ -88,7 +88,7 @@ namespace selbeZa
             sd.setTooltip(getTooltip(mode));
             if (csiType() == 1101)
                 sd.addCircle(X * 100, Y * 100, 10, PenStyle.solid, getTooltip(mode), csiColor.fucsia);
-            else if (csiType() == (int)selbeZa.core.csiType.csiSewerStorage)
+            else if (csiType() == selbeZa.core.csiType.csiSewerStorage)
             {
                 double len = 15;
                 double h = 10;

@@ -209,7 +209,7 @@ namespace selbeZa
                 {
                     LinkPos = csiRappresentazioneMultiLinea.getIndexVertex(objParent, getX(mode.drawmode), getY(mode.drawmode), 10).ToString(); 
                     if (LinkPos.Equals("0"))
-                        LinkPos = csiRappresentazioneMultiLinea.getNearestVertex((csiProduct)objParent, X, Y).ToString();
+                        LinkPos = csiRappresentazioneMultiLinea.getNearestVertex(objParent, X, Y).ToString();
                 }
             }
             else //cerco i collegamenti
@@ -346,7 +346,7 @@ namespace selbeZa
             {
                 ac = new csiActionCommand(component, this);
                 ac.cmd = (int)csiActionCommand.evCommand.cmProperty;
-                ac.ot_type = (int)tip.csiType();
+                ac.ot_type = tip.csiType();
                 ac.objID = tip.ID;
                 ac.title = "Parametri apparecchiatura";
                 ac.icon = 1057;

@@ -35,7 +35,7 @@ namespace selbeZa
 
         public override string objectName() { return "IdranteAntincendioInterno"; }
         public override string objectListName() { return "IdranteAntincendioInterno"; }
-        public override int csiType() { return (int)csiComponent.csiType.IdranteAntincendioInterno; }
+        public override int csiType() { return csiComponent.csiType.IdranteAntincendioInterno; }
 
         public override int getIcon(int mode)        {            return (int)ICONS.IN_IDRANTE_ANTINCENDIO;        }
 
@@ -82,9 +82,9 @@ namespace selbeZa
             csiObject objLink = null;
             if (!Object.Equals(objLink, null))
             {
-                if (objView.csiType() == (int)csiComponent.csiType.CartellaDisegno)
+                if (objView.csiType() == csiComponent.csiType.CartellaDisegno)
                 {
-                    if (objLink.csiType() == (int)csiComponent.csiType.CartellaDisegno)
+                    if (objLink.csiType() == csiComponent.csiType.CartellaDisegno)
                     {
                         csiRifInfo rifLink = new csiRifInfo(0, 0, 0, 1, 0);
                         point3D ptBase = objLink.getBasePoint();
@@ -93,9 +93,9 @@ namespace selbeZa
                         return rifLink;
                     }
                 }
-                else if ((objView.csiType() == (int)csiComponent.csiType.Piano) || (objView.csiType() == (int)csiComponent.csiType.Prospetto))
+                else if ((objView.csiType() == csiComponent.csiType.Piano) || (objView.csiType() == csiComponent.csiType.Prospetto))
                 {
-                    if (objLink.csiType() == (int)csiComponent.csiType.CartellaDisegno)
+                    if (objLink.csiType() == csiComponent.csiType.CartellaDisegno)
                     {
                         csiRifInfo rifLink = objLink.getChildRif();
                         point3D ptBase = objLink.getBasePoint();
@@ -103,7 +103,7 @@ namespace selbeZa
                         rifLink.y = rifLink.y + ptBase.y;
                         return rifLink;
                     }
-                    else if (objLink.csiType() == (int)csiComponent.csiType.Piano)
+                    else if (objLink.csiType() == csiComponent.csiType.Piano)
                     {
                         csiRifInfo rifLink = new csiRifInfo(0, 0, 0, 1, 0);
                         point3D ptBase = objLink.getBasePoint();
@@ -114,9 +114,9 @@ namespace selbeZa
                         return rifLink;
                     }
                 }
-                else if ((objView.csiType() == (int)csiComponent.csiType.Edificio) || objView.objectName().StartsWith("Imp"))
+                else if ((objView.csiType() == csiComponent.csiType.Edificio) || objView.objectName().StartsWith("Imp"))
                 {
-                    if (objLink.csiType() == (int)csiComponent.csiType.CartellaDisegno)
+                    if (objLink.csiType() == csiComponent.csiType.CartellaDisegno)
                     {
                         csiRifInfo rifLink = objLink.getChildRif();
                         point3D ptBase = objLink.getBasePoint();
@@ -125,7 +125,7 @@ namespace selbeZa
                         rifLink.z = rifLink.z + ptBase.z;
                         return rifLink;
                     }
-                    else if (objLink.csiType() == (int)csiComponent.csiType.Piano)
+                    else if (objLink.csiType() == csiComponent.csiType.Piano)
                     {
                         csiRifInfo rifLink = objView.getChildRif();
                         point3D ptBase = objLink.getBasePoint();
@@ -195,7 +195,7 @@ namespace selbeZa
 
         public override bool isEnabledInView(csiObject view)
         {
-            if (view.csiType() == (int)csiComponent.csiType.Piano)
+            if (view.csiType() == csiComponent.csiType.Piano)
                 return ((csiPiano)view).quota_pc != 0.0;
             return true;
         }
@@ -238,16 +238,16 @@ namespace selbeZa
 
         private int getNumDiramazioniEntranti()
         {
-            return component.getDataCount((int)csiComponent.csiType.DiramazioneAntincendio, "Recapito", getLinkName());
+            return component.getDataCount(csiComponent.csiType.DiramazioneAntincendio, "Recapito", getLinkName());
         }
         private int getNumDiramazioniUscenti()
         {
-            return component.getDataCount((int)csiComponent.csiType.DiramazioneAntincendio, "Origine", getLinkName());
+            return component.getDataCount(csiComponent.csiType.DiramazioneAntincendio, "Origine", getLinkName());
         }
 
         private double getQe()
         {
-            csiDataRow[] csiRows = component.getCsiDataRows((int)csiComponent.csiType.DiramazioneAntincendio, "Recapito", getLinkName()); ;
+            csiDataRow[] csiRows = component.getCsiDataRows(csiComponent.csiType.DiramazioneAntincendio, "Recapito", getLinkName()); ;
             if (Object.Equals(csiRows, null)) return 0;
 
             double tot = 0;
@@ -261,7 +261,7 @@ namespace selbeZa
 
         public override void OnChangeBasePoint(csiDrawMode mode, point3D fromPt, point3D toPt)
         {
-            if (csiFlowSegment.updateEstremi(component, mode, (int)csiComponent.csiType.DiramazioneAntincendio, this, fromPt, toPt))
+            if (csiFlowSegment.updateEstremi(component, mode, csiComponent.csiType.DiramazioneAntincendio, this, fromPt, toPt))
                 component.UpdateViews(this, new csiRefreshMode(true, true, true), false);
         }
 

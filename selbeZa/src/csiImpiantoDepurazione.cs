@@ -71,7 +71,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)enum_OT.IMPIANTODEPURAZIONE;
+            return enum_OT.IMPIANTODEPURAZIONE;
         }
         public override int getIcon(int mode)
         {
@@ -156,45 +156,45 @@ namespace selbeZa
 
         public void checkComparti()
         {
-            oGrigliatura = (csiDepGrigliatura)component.getObject((int)enum_OT.DEPGRIGLIATURA, 1);
+            oGrigliatura = (csiDepGrigliatura)component.getObject(enum_OT.DEPGRIGLIATURA, 1);
             if (oGrigliatura != null) oGrigliatura.Nome = "Gri";
-            oDissabiatura = (csiDepDissabbiatura)component.getObject((int)enum_OT.DEPDISSABBIATURA, 1);
+            oDissabiatura = (csiDepDissabbiatura)component.getObject(enum_OT.DEPDISSABBIATURA, 1);
             if (oDissabiatura != null) oDissabiatura.Nome = "Dissab";
-            oDisoleazione = (csiDepDisoleazione)component.getObject((int)enum_OT.DEPDISOLEAZIONE, 1);
+            oDisoleazione = (csiDepDisoleazione)component.getObject(enum_OT.DEPDISOLEAZIONE, 1);
             if (oDisoleazione != null) oDisoleazione.Nome = "Disol";
-            oSfioratore = (csiDepSfioratore)component.getObject((int)enum_OT.DEPSFIORATORE, 1);
+            oSfioratore = (csiDepSfioratore)component.getObject(enum_OT.DEPSFIORATORE, 1);
             if (oSfioratore != null) oSfioratore.Nome = "Sfio";
-            oSollevamento = (csiDepSollevamento)component.getObject((int)enum_OT.DEPSOLLEVAMENTO, 1);
+            oSollevamento = (csiDepSollevamento)component.getObject(enum_OT.DEPSOLLEVAMENTO, 1);
             if (oSollevamento != null) oSollevamento.Nome = "Sollev";
-            oSedimentazione1 = (csiDepSedimentazionePrimaria)component.getObject((int)enum_OT.DEPSEDIMENTAZIONEPRIMARIA, 1);
+            oSedimentazione1 = (csiDepSedimentazionePrimaria)component.getObject(enum_OT.DEPSEDIMENTAZIONEPRIMARIA, 1);
             if (oSedimentazione1 != null) oSedimentazione1.Nome = "Sed1";
-            oOssidazione = (csiDepOssidazione)component.getObject((int)enum_OT.DEPOSSIDAZIONE, 1);
+            oOssidazione = (csiDepOssidazione)component.getObject(enum_OT.DEPOSSIDAZIONE, 1);
             if (oOssidazione != null) oOssidazione.Nome = "Ossid";
-            oDenitrificazione = (csiDepDenitrificazione)component.getObject((int)enum_OT.DEPDENITRIFICAZIONE, 1);
+            oDenitrificazione = (csiDepDenitrificazione)component.getObject(enum_OT.DEPDENITRIFICAZIONE, 1);
             if (oDenitrificazione != null) oDenitrificazione.Nome = "Denit";
-            oStrippaggioAzoto = (csiDepStrippaggioAzoto)component.getObject((int)enum_OT.DEPSTRIPPAGGIOAZOTO, 1);
+            oStrippaggioAzoto = (csiDepStrippaggioAzoto)component.getObject(enum_OT.DEPSTRIPPAGGIOAZOTO, 1);
             if (oStrippaggioAzoto != null) oStrippaggioAzoto.Nome = "StrAz";
-            oFiltroPercolatore = (csiDepFiltroPercolatore)component.getObject((int)enum_OT.DEPFILTROPERCOLATORE, 1);
+            oFiltroPercolatore = (csiDepFiltroPercolatore)component.getObject(enum_OT.DEPFILTROPERCOLATORE, 1);
             if (oFiltroPercolatore != null) oFiltroPercolatore.Nome = "FilPerc";
-            oContattoStabilizzazione = (csiDepContattoStabilizzazione)component.getObject((int)enum_OT.DEPCONTATTOSTABILIZZAZIONE, 1);
+            oContattoStabilizzazione = (csiDepContattoStabilizzazione)component.getObject(enum_OT.DEPCONTATTOSTABILIZZAZIONE, 1);
             if (oContattoStabilizzazione != null) oContattoStabilizzazione.Nome = "ContStab";
-            oSedimentazione2 = (csiDepSedimentazioneSecondaria)component.getObject((int)enum_OT.DEPSEDIMENTAZIONESECONDARIA, 1);
+            oSedimentazione2 = (csiDepSedimentazioneSecondaria)component.getObject(enum_OT.DEPSEDIMENTAZIONESECONDARIA, 1);
             if (oSedimentazione2 != null) oSedimentazione2.Nome = "Sed2";
-            oClorazione = (csiDepClorazione)component.getObject((int)enum_OT.DEPCLORAZIONE, 1);
+            oClorazione = (csiDepClorazione)component.getObject(enum_OT.DEPCLORAZIONE, 1);
             if (oClorazione != null) oClorazione.Nome = "Cloro";
-            oDigestioneAnaerobica = (csiDepDigestioneAnaerobica)component.getObject((int)enum_OT.DEPDIGESTIONEANAEROBICA, 1);
+            oDigestioneAnaerobica = (csiDepDigestioneAnaerobica)component.getObject(enum_OT.DEPDIGESTIONEANAEROBICA, 1);
             if (oDigestioneAnaerobica != null) oDigestioneAnaerobica.Nome = "DigAna";
-            oDigestioneAerobica = (csiDepDigestioneAerobica)component.getObject((int)enum_OT.DEPDIGESTIONEAEROBICA, 1);
+            oDigestioneAerobica = (csiDepDigestioneAerobica)component.getObject(enum_OT.DEPDIGESTIONEAEROBICA, 1);
             if (oDigestioneAerobica != null) oDigestioneAerobica.Nome = "DigAer";
-            oPreispessimento = (csiDepPreispessimento)component.getObject((int)enum_OT.DEPPREISPESSIMENTO, 1);
+            oPreispessimento = (csiDepPreispessimento)component.getObject(enum_OT.DEPPREISPESSIMENTO, 1);
             if (oPreispessimento != null) oPreispessimento.Nome = "Preisp";
-            oDisidratazione = (csiDepDisidratazione)component.getObject((int)enum_OT.DEPDISIDRATAZIONE, 1);
+            oDisidratazione = (csiDepDisidratazione)component.getObject(enum_OT.DEPDISIDRATAZIONE, 1);
             if (oDisidratazione != null) oDisidratazione.Nome = "Disid";
-            oStabilizzazioneChimica = (csiDepStabilizzazioneChimica)component.getObject((int)enum_OT.DEPSTABILIZZAZIONECHIMICA, 1);
+            oStabilizzazioneChimica = (csiDepStabilizzazioneChimica)component.getObject(enum_OT.DEPSTABILIZZAZIONECHIMICA, 1);
             if (oStabilizzazioneChimica != null) oStabilizzazioneChimica.Nome = "StabChim";
             /// elementi fissi
-            oArrivo = (csiPozzettoFogna)component.getObject((int)enum_OT.POZZETTOFOGNA, "Nome", "Arrivo");
-            oUscita = (csiPozzettoFogna)component.getObject((int)enum_OT.POZZETTOFOGNA, "Nome", "Uscita");
+            oArrivo = (csiPozzettoFogna)component.getObject(enum_OT.POZZETTOFOGNA, "Nome", "Arrivo");
+            oUscita = (csiPozzettoFogna)component.getObject(enum_OT.POZZETTOFOGNA, "Nome", "Uscita");
         }
 
         /// <summary>
@@ -421,7 +421,7 @@ namespace selbeZa
         }
         public void drawLink(csiDrawMode mode, string Nome, csiProduct oComparto1, csiProduct oComparto2)
         {
-            csiCollettoreScarico collettore = (csiCollettoreScarico)component.getObject((int)enum_OT.COLLETTORESCARICO, "Nome", Nome);
+            csiCollettoreScarico collettore = (csiCollettoreScarico)component.getObject(enum_OT.COLLETTORESCARICO, "Nome", Nome);
             if (collettore == null && oComparto1 != null && oComparto2 != null) collettore = csiCollettoreScarico.add(component, Nome, new point3D[] { oComparto1.getPoint((int)enum_HeadLevel.INIZIO), oComparto2.getPoint((int)enum_HeadLevel.INIZIO) });
             if (collettore != null && oComparto1!=null && oComparto2!=null)
             {
@@ -453,7 +453,7 @@ namespace selbeZa
         }
         public void hideAllLink(csiDrawMode mode)
         {
-            csiObject[] objs = component.getObjects((int)enum_OT.COLLETTORESCARICO);
+            csiObject[] objs = component.getObjects(enum_OT.COLLETTORESCARICO);
             if (objs != null)
             {
                 foreach (csiObject obj in objs) obj.removeFromDraw(mode.cadView);
@@ -622,7 +622,7 @@ namespace selbeZa
             }
             cmd = new csiActionCommand(component, this);
             cmd.cmd = ActionCode.ACTION_VAR;
-            cmd.ot_type = (int)enum_OT.NORMATIVA;
+            cmd.ot_type = enum_OT.NORMATIVA;
             cmd.objID = 0;
             cmd.title = "Normativa";
             cmd.icon = 14;
@@ -674,7 +674,7 @@ namespace selbeZa
         {
             string ext = component.getModelExt();
             string template = component.getOutputPath() + ext.Substring(1) + "\\object.Template." + index.ToString() + ".docx";
-            csiObject obj = component.getObject((int)enum_OT.IMPIANTODEPURAZIONE, 1);
+            csiObject obj = component.getObject(enum_OT.IMPIANTODEPURAZIONE, 1);
             csiActionCommand action = new csiActionCommand(component, this);
             switch (index)
             {
@@ -782,7 +782,7 @@ namespace selbeZa
         {
             if (bPresent)
             {
-                csiProduct prod = (csiProduct)component.getObject((int)ot_type, 1);
+                csiProduct prod = (csiProduct)component.getObject(ot_type, 1);
                 if (prod != null)
                 {
                     string docSec = prod.printObject(mode);

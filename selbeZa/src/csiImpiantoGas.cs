@@ -245,7 +245,7 @@ namespace selbeZa
             {
                csiProduct obj = (csiProduct)component.getObject(checklist[i - 1], j, true);
                if (obj.Disabilitato) continue;
-               csiCheck cc = (csiCheck)obj.getCheck(csiObject.checkMode.verify);
+               csiCheck cc = obj.getCheck(csiObject.checkMode.verify);
                if (!Object.Equals(cc, null)) if (!cc.bResult) component.addWarning("Warning: " + obj.getTooltip(drawMode) + " " + cc.status, obj.csiType(), obj.ID);
 
                if (checklist[i - 1] == 554) // diramazione
@@ -338,7 +338,7 @@ namespace selbeZa
          ImpGasNet.Nodo nodo1 = null;
          ImpGasNet.Nodo nodo2 = null;
 
-         csiTerritorio T = (csiTerritorio)component.getTerritorio();
+         csiTerritorio T = component.getTerritorio();
          ImpGasNet.Hs_gas = this.Hs;
          ImpGasNet.Hi_gas = this.Hi;
          ImpGasNet.nic_gas = this.nic;

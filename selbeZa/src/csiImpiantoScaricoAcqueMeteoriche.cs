@@ -56,7 +56,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)csiObjectType.oImpiantoMeteorico;
+            return csiObjectType.oImpiantoMeteorico;
         }
         public override int getIcon(int mode)
         {
@@ -73,12 +73,12 @@ namespace selbeZa
             if (o.mode == 0) setVar("Modalita", "Schema"); else setVar("Modalita", "Modello");
             csiPiano piano = null;
 
-            component.clearData((int)csiObjectType.oPiano);
+            component.clearData(csiObjectType.oPiano);
 
-            component.clearData((int)csiObjectType.oPluvialeSchema);
-            component.clearData((int)csiObjectType.oMassetto);
-            component.clearData((int)csiObjectType.oFaldaTetto);
-            component.clearData((int)csiObjectType.oPozzettoFogna);
+            component.clearData(csiObjectType.oPluvialeSchema);
+            component.clearData(csiObjectType.oMassetto);
+            component.clearData(csiObjectType.oFaldaTetto);
+            component.clearData(csiObjectType.oPozzettoFogna);
             for (int i = 1; i <= o.NumPiani; i++)
             {
                 string nome = "Piano" + (i - 1).ToString(); if (i == 1) nome = "PianoTerra";
@@ -113,7 +113,7 @@ namespace selbeZa
 
             csiActionCommand c2 = new csiActionCommand(component, this);
             c2.cmd = 6;
-            c2.ot_type = (int)csiObjectType.oLeggePioggia;
+            c2.ot_type = csiObjectType.oLeggePioggia;
             c2.title = "Legge di pioggia";
             c2.icon = 1180;
             c2.bDataEditView = true;
@@ -171,7 +171,7 @@ namespace selbeZa
         }
         private void initRisultati()
         {
-            csiObject[] pozzi = component.getObjects((int)csiObjectType.oCollettoreScarico);
+            csiObject[] pozzi = component.getObjects(csiObjectType.oCollettoreScarico);
             if (!object.Equals(pozzi, null))
                 for (int i = 1; i <= pozzi.Length; i++)
                 {
@@ -188,12 +188,12 @@ namespace selbeZa
             if (parts.Length != 2) return false;
 
             int otype = 0;
-            if (parts[0].Equals("Pluviale")) otype = (int)csiObjectType.oPluvialeSchema;
-            else if (parts[0].Equals("Canale")) otype = (int)csiObjectType.oCanalePluviale;
-            else if (parts[0].Equals("PozzettoFogna")) otype = (int)csiObjectType.oPozzettoFogna;
-            else if (parts[0].Equals("Massetto")) otype = (int)csiObjectType.oMassetto;
-            else if (parts[0].Equals("Scarico")) otype = (int)csiObjectType.oScaricoPluviale;
-            else if (parts[0].Equals("VascaAccumulo")) otype = (int)csiObjectType.oVascaAccumulo;
+            if (parts[0].Equals("Pluviale")) otype = csiObjectType.oPluvialeSchema;
+            else if (parts[0].Equals("Canale")) otype = csiObjectType.oCanalePluviale;
+            else if (parts[0].Equals("PozzettoFogna")) otype = csiObjectType.oPozzettoFogna;
+            else if (parts[0].Equals("Massetto")) otype = csiObjectType.oMassetto;
+            else if (parts[0].Equals("Scarico")) otype = csiObjectType.oScaricoPluviale;
+            else if (parts[0].Equals("VascaAccumulo")) otype = csiObjectType.oVascaAccumulo;
             if (otype == 0) return false;
 
             return (component.getDataCount(otype, "Nome", parts[1]) > 0);
@@ -207,12 +207,12 @@ namespace selbeZa
             if (parts.Length != 2) return 0;
 
             int otype = 0;
-            if (parts[0].Equals("Pluviale")) otype = (int)csiObjectType.oPluvialeSchema;
-            else if (parts[0].Equals("Canale")) otype = (int)csiObjectType.oCanalePluviale;
-            else if (parts[0].Equals("PozzettoFogna")) otype = (int)csiObjectType.oPozzettoFogna;
-            else if (parts[0].Equals("Massetto")) otype = (int)csiObjectType.oMassetto;
-            else if (parts[0].Equals("Scarico")) otype = (int)csiObjectType.oScaricoPluviale;
-            else if (parts[0].Equals("VascaAccumulo")) otype = (int)csiObjectType.oVascaAccumulo;
+            if (parts[0].Equals("Pluviale")) otype = csiObjectType.oPluvialeSchema;
+            else if (parts[0].Equals("Canale")) otype = csiObjectType.oCanalePluviale;
+            else if (parts[0].Equals("PozzettoFogna")) otype = csiObjectType.oPozzettoFogna;
+            else if (parts[0].Equals("Massetto")) otype = csiObjectType.oMassetto;
+            else if (parts[0].Equals("Scarico")) otype = csiObjectType.oScaricoPluviale;
+            else if (parts[0].Equals("VascaAccumulo")) otype = csiObjectType.oVascaAccumulo;
             if (otype != 0) return otype;
             return 0;
        }
@@ -220,7 +220,7 @@ namespace selbeZa
         {
             if (varname.Equals("hp"))
             {
-                csiLeggePioggia leg = (csiLeggePioggia)component.getObject((int)csiObjectType.oLeggePioggia, 1);
+                csiLeggePioggia leg = (csiLeggePioggia)component.getObject(csiObjectType.oLeggePioggia, 1);
 
                 if ((leg != null) && (tp>0))
                 {
@@ -232,7 +232,7 @@ namespace selbeZa
         }
         public override List<csiObjectMsgLink> check(int mode)
         {
-            int[] types = { (int)csiObjectType.oMassetto, (int)csiObjectType.oFaldaTetto, (int)csiObjectType.oCanalePluviale, (int)csiObjectType.oPluvialeSchema, (int)csiObjectType.oAreaEsterna, (int)csiObjectType.oPozzettoFogna, (int)csiObjectType.oCollettoreScarico };
+            int[] types = { csiObjectType.oMassetto, csiObjectType.oFaldaTetto, csiObjectType.oCanalePluviale, csiObjectType.oPluvialeSchema, csiObjectType.oAreaEsterna, csiObjectType.oPozzettoFogna, csiObjectType.oCollettoreScarico };
             component.clearMessages();
             component.addMessage("## CHECK IMPIANTO");
 
@@ -267,8 +267,8 @@ namespace selbeZa
         {
             Calcolato = false;
 
-            int[] echeckOrder = { (int)csiObjectType.oMassetto, (int)csiObjectType.oFaldaTetto, (int)csiObjectType.oCanalePluviale, (int)csiObjectType.oScaricoPluviale, (int)csiObjectType.oPluvialeSchema, (int)csiObjectType.oAreaEsterna, (int)csiObjectType.oPozzettoFogna, (int)csiObjectType.oCollettoreScarico };
-            int[] echeckCheck = { (int)csiObjectType.oCanalePluviale, (int)csiObjectType.oPluvialeSchema, (int)csiObjectType.oCollettoreScarico };
+            int[] echeckOrder = { csiObjectType.oMassetto, csiObjectType.oFaldaTetto, csiObjectType.oCanalePluviale, csiObjectType.oScaricoPluviale, csiObjectType.oPluvialeSchema, csiObjectType.oAreaEsterna, csiObjectType.oPozzettoFogna, csiObjectType.oCollettoreScarico };
+            int[] echeckCheck = { csiObjectType.oCanalePluviale, csiObjectType.oPluvialeSchema, csiObjectType.oCollettoreScarico };
 
             ImpScar rete = new ImpScar();
             string sNomeMassetto, sNomePluviale;
@@ -303,9 +303,9 @@ namespace selbeZa
             SupTotServita = 0;
             QTotServita = 0;
 
-            for (int id = 1; id <= component.getDataCount((int)csiObjectType.oMassetto); id++)
+            for (int id = 1; id <= component.getDataCount(csiObjectType.oMassetto); id++)
             {
-                csiMassettoPendenza massetto = (csiMassettoPendenza)component.getObject((int)csiObjectType.oMassetto, id);
+                csiMassettoPendenza massetto = (csiMassettoPendenza)component.getObject(csiObjectType.oMassetto, id);
 
                 sNomeMassetto = massetto.getLinkName();
 
@@ -341,10 +341,10 @@ namespace selbeZa
             num = 0;
             SupTotServita = 0;
             QTotServita = 0;
-            int ntetti = component.getDataCount((int)csiObjectType.oFaldaTetto);
+            int ntetti = component.getDataCount(csiObjectType.oFaldaTetto);
             for (int ifa = 1; ifa <= ntetti; ifa++)
             {
-                csiFaldaTetto falda = (csiFaldaTetto)component.getObject((int)csiObjectType.oFaldaTetto, ifa);
+                csiFaldaTetto falda = (csiFaldaTetto)component.getObject(csiObjectType.oFaldaTetto, ifa);
                 double perc1, perc2, s1, s2, q1, q2, sr1=0, sr2=0;
 
                 sNomePluviale = falda.getLinkName();
@@ -391,9 +391,9 @@ namespace selbeZa
             if (num > 0) component.addMessage("Inseriti n." + num.ToString() + " falde con S=" + Sfa.ToString("#.##") + " e Q=" + Qfa.ToString("#.##"));
 
             num = 0;
-            for (int ic = 1; ic <= component.getDataCount((int)csiObjectType.oCanalePluviale); ic++)
+            for (int ic = 1; ic <= component.getDataCount(csiObjectType.oCanalePluviale); ic++)
             {
-                csiCanalePluviale canale = (csiCanalePluviale)component.getObject((int)csiObjectType.oCanalePluviale, ic);
+                csiCanalePluviale canale = (csiCanalePluviale)component.getObject(csiObjectType.oCanalePluviale, ic);
                 sNomePluviale = canale.getLinkName();
 
                 if (!checkRecapito(canale.Recapito))
@@ -414,9 +414,9 @@ namespace selbeZa
 
 
             num = 0;
-            for (int i = 1; i <= component.getDataCount((int)csiObjectType.oScaricoPluviale); i++)
+            for (int i = 1; i <= component.getDataCount(csiObjectType.oScaricoPluviale); i++)
             {
-                csiScaricoPluviale scarico = (csiScaricoPluviale)component.getObject((int)csiObjectType.oScaricoPluviale, i);
+                csiScaricoPluviale scarico = (csiScaricoPluviale)component.getObject(csiObjectType.oScaricoPluviale, i);
                 sNomePluviale = scarico.getLinkName();
                 if (!checkRecapito(scarico.Recapito))
                 {
@@ -425,7 +425,7 @@ namespace selbeZa
                 }
                 {
                     string r = scarico.Recapito;
-                    if (getTypeRecapito(scarico.Recapito) == (int)csiObjectType.oCanalePluviale) r = r + "_m";
+                    if (getTypeRecapito(scarico.Recapito) == csiObjectType.oCanalePluviale) r = r + "_m";
                     rete.AddTrattoQ(sNomePluviale, sNomePluviale + "_m", r, 0, 0);
                     num++;
                 }
@@ -434,9 +434,9 @@ namespace selbeZa
 
             num = 0;
             /* VERIFICA PLUVIALI */
-            for (int i = 1; i <= component.getDataCount((int)csiObjectType.oPluvialeSchema); i++)
+            for (int i = 1; i <= component.getDataCount(csiObjectType.oPluvialeSchema); i++)
             {
-                csiPluviale pluviale = (csiPluviale)component.getObject((int)csiObjectType.oPluvialeSchema, i);
+                csiPluviale pluviale = (csiPluviale)component.getObject(csiObjectType.oPluvialeSchema, i);
                 sNomePluviale = pluviale.getLinkName();
 
                 if (!checkRecapito(pluviale.Recapito))
@@ -445,7 +445,7 @@ namespace selbeZa
                 }
 
                 string r = pluviale.Recapito;
-                if (getTypeRecapito(pluviale.Recapito) == (int)csiObjectType.oCanalePluviale) r = r + "_m";
+                if (getTypeRecapito(pluviale.Recapito) == csiObjectType.oCanalePluviale) r = r + "_m";
                 double sa = pluviale.SupAccessoria;
                 rete.AddTrattoQ(sNomePluviale, sNomePluviale + "_m", r, calcQ(sa*C*Cr), sa);
                 num++;
@@ -453,10 +453,10 @@ namespace selbeZa
             if (num > 0) component.addMessage("Inserite n." + num.ToString() + " pluviali");
 
             num = 0;
-            int nettori = component.getDataCount((int)csiObjectType.oCollettoreScarico);
-            for (int i = 1; i <= component.getDataCount((int)csiObjectType.oCollettoreScarico); i++)
+            int nettori = component.getDataCount(csiObjectType.oCollettoreScarico);
+            for (int i = 1; i <= component.getDataCount(csiObjectType.oCollettoreScarico); i++)
             {
-                csiCollettoreScarico collettore = (csiCollettoreScarico)component.getObject((int)csiObjectType.oCollettoreScarico, i);
+                csiCollettoreScarico collettore = (csiCollettoreScarico)component.getObject(csiObjectType.oCollettoreScarico, i);
                 sNomePluviale = collettore.getLinkName();
                 if (Modalita == "Modello")
                     collettore.lunghezza_calc = collettore.getLunghezza(0);
@@ -477,9 +477,9 @@ namespace selbeZa
             num = 0;
             Smas = 0;
             Qmas = 0;
-            for (int i = 1; i <= component.getDataCount((int)csiObjectType.oAreaEsterna); i++)
+            for (int i = 1; i <= component.getDataCount(csiObjectType.oAreaEsterna); i++)
             {
-                csiAreaEsterna area = (csiAreaEsterna)component.getObject((int)csiObjectType.oAreaEsterna, i);
+                csiAreaEsterna area = (csiAreaEsterna)component.getObject(csiObjectType.oAreaEsterna, i);
                 sNomeMassetto = area.getLinkName();
 
                 if (!checkRecapito(area.Recapito))
@@ -555,18 +555,18 @@ namespace selbeZa
             component.executeProcessLabel = "Calcolo portate";
 
             /* IMPOSTAZIONE QO NEI PLUVIALI */
-            for (int i = 1; i <= component.getDataCount((int)csiObjectType.oPluvialeSchema); i++)
+            for (int i = 1; i <= component.getDataCount(csiObjectType.oPluvialeSchema); i++)
             {
-                csiPluviale obj = (csiPluviale)component.getObject((int)csiObjectType.oPluvialeSchema, i);
+                csiPluviale obj = (csiPluviale)component.getObject(csiObjectType.oPluvialeSchema, i);
                 sNomePluviale = obj.getLinkName();
                 obj.Qo = rete.getQTratto(sNomePluviale);
                 if (obj.Qo == 0) component.addError("ERR: Pluviale '" + sNomePluviale + "' con portata nulla");
                 else component.addMessage("Pluviale '" + sNomePluviale + "' ->portata " + obj.Qo.ToString("0.##"));
             }
             /* IMPOSTAZIONE QO NEI CANALI */
-            for (int i = 1; i <= component.getDataCount((int)csiObjectType.oCanalePluviale); i++)
+            for (int i = 1; i <= component.getDataCount(csiObjectType.oCanalePluviale); i++)
             {
-                csiCanalePluviale obj = (csiCanalePluviale)component.getObject((int)csiObjectType.oCanalePluviale, i);
+                csiCanalePluviale obj = (csiCanalePluviale)component.getObject(csiObjectType.oCanalePluviale, i);
                 sNomePluviale = obj.getLinkName();
                 obj.Qo = rete.getQTratto(sNomePluviale);
                 if (obj.Qo == 0) component.addError("ERR: Canale '" + sNomePluviale + "' sul piano '"+ obj.Piano + "' con portata nulla");
@@ -574,9 +574,9 @@ namespace selbeZa
             }
             /* IMPOSTAZIONE QO NEI COLLETTORI */
             double Qo;
-            for (int i = 1; i <= component.getDataCount((int)csiObjectType.oCollettoreScarico); i++)
+            for (int i = 1; i <= component.getDataCount(csiObjectType.oCollettoreScarico); i++)
             {
-                csiCollettoreScarico obj = (csiCollettoreScarico)component.getObject((int)csiObjectType.oCollettoreScarico, i);
+                csiCollettoreScarico obj = (csiCollettoreScarico)component.getObject(csiObjectType.oCollettoreScarico, i);
                 sNomePluviale = obj.getLinkName();
                 Qo = rete.getQTratto(sNomePluviale) / 1000;
                 obj.Qo = Qo;
@@ -584,39 +584,39 @@ namespace selbeZa
                 else component.addMessage("Collettore '" + sNomePluviale + "' ->portata " + (Qo*1000).ToString("0.####") + "l/s");
             }
             /* IMPOSTAZIONE QO NEI POZZETTI */
-            for (int i = 1; i <= component.getDataCount((int)csiObjectType.oPozzettoFogna); i++)
+            for (int i = 1; i <= component.getDataCount(csiObjectType.oPozzettoFogna); i++)
             {
                 double q = 0;
-                csiPozzettoFogna obj = (csiPozzettoFogna)component.getObject((int)csiObjectType.oPozzettoFogna, i);
-                for (int ip = 1; ip <= component.getDataCount((int)csiObjectType.oPluvialeSchema); ip++)
+                csiPozzettoFogna obj = (csiPozzettoFogna)component.getObject(csiObjectType.oPozzettoFogna, i);
+                for (int ip = 1; ip <= component.getDataCount(csiObjectType.oPluvialeSchema); ip++)
                 {
-                    csiPluviale pluv = (csiPluviale)component.getObject((int)csiObjectType.oPluvialeSchema, ip);
+                    csiPluviale pluv = (csiPluviale)component.getObject(csiObjectType.oPluvialeSchema, ip);
                     if (pluv.Recapito.Equals(obj.getLinkName()))
                         q += pluv.Qo;
                 }
-                for (int ip = 1; ip <= component.getDataCount((int)csiObjectType.oCollettoreScarico); ip++)
+                for (int ip = 1; ip <= component.getDataCount(csiObjectType.oCollettoreScarico); ip++)
                 {
-                    csiCollettoreScarico pluv = (csiCollettoreScarico)component.getObject((int)csiObjectType.oCollettoreScarico, ip);
+                    csiCollettoreScarico pluv = (csiCollettoreScarico)component.getObject(csiObjectType.oCollettoreScarico, ip);
                     if (pluv.Recapito.Equals(obj.getLinkName()))
                         q += pluv.Qo * 1000;
                 }
                 obj.Qe = q;
 
                 q = 0;
-                for (int ip = 1; ip <= component.getDataCount((int)csiObjectType.oAreaEsterna); ip++)
+                for (int ip = 1; ip <= component.getDataCount(csiObjectType.oAreaEsterna); ip++)
                 {
-                    csiAreaEsterna area = (csiAreaEsterna)component.getObject((int)csiObjectType.oAreaEsterna, ip);
+                    csiAreaEsterna area = (csiAreaEsterna)component.getObject(csiObjectType.oAreaEsterna, ip);
                     if (area.Recapito.Equals(obj.getLinkName()))
                         q += (area.getSuperficie() * (this.hp / 3600) * C * Cr * area.Phi);
                 }
                 obj.Qinc = q;
             }
             /* IMPOSTAZIONE QO E VOLUMI VASCHE */
-            for (int i = 1; i <= component.getDataCount((int)csiObjectType.oVascaAccumulo); i++)
+            for (int i = 1; i <= component.getDataCount(csiObjectType.oVascaAccumulo); i++)
             {
-                csiVascaAccumulo obj = (csiVascaAccumulo)component.getObject((int)csiObjectType.oVascaAccumulo, i);
+                csiVascaAccumulo obj = (csiVascaAccumulo)component.getObject(csiObjectType.oVascaAccumulo, i);
 
-                csiCollettoreScarico col = (csiCollettoreScarico)component.getObject((int)csiObjectType.oCollettoreScarico, "Recapito", obj.getLinkName());
+                csiCollettoreScarico col = (csiCollettoreScarico)component.getObject(csiObjectType.oCollettoreScarico, "Recapito", obj.getLinkName());
                 if (col != null)
                 {
                     double q = rete.getQTratto(col.getLinkName());
@@ -635,7 +635,7 @@ namespace selbeZa
                     component.addError("La vasca '" + obj.Nome + "' non ha un ingresso valido");
                 }
 
-                col = (csiCollettoreScarico)component.getObject((int)csiObjectType.oCollettoreScarico, "Origine", obj.getLinkName());
+                col = (csiCollettoreScarico)component.getObject(csiObjectType.oCollettoreScarico, "Origine", obj.getLinkName());
                 if (col != null)
                 {
                     if (Invarianza) {
@@ -761,7 +761,7 @@ namespace selbeZa
 
         public string printRelazioneCalcolo(string template, int mode)
         {
-            csiImpiantoScaricoAcqueMeteoriche impianto = (csiImpiantoScaricoAcqueMeteoriche)component.getObject((int)csiObjectType.oImpiantoMeteorico, 1);
+            csiImpiantoScaricoAcqueMeteoriche impianto = (csiImpiantoScaricoAcqueMeteoriche)component.getObject(csiObjectType.oImpiantoMeteorico, 1);
 
             if (!impianto.Calcolato)
                 if (!csiActionCommand.ShowQueryYesNo(component, this, "Impianto non calcolato. Proseguire?"))
@@ -991,9 +991,9 @@ namespace selbeZa
         public double SupMassetti
         {
             get { double s = 0; 
-                for (int id = 1; id <= component.getDataCount((int)csiObjectType.oMassetto); id++)
+                for (int id = 1; id <= component.getDataCount(csiObjectType.oMassetto); id++)
                 {
-                    csiMassettoPendenza massetto = (csiMassettoPendenza)component.getObject((int)csiObjectType.oMassetto, id);
+                    csiMassettoPendenza massetto = (csiMassettoPendenza)component.getObject(csiObjectType.oMassetto, id);
                     s += massetto.getSuperficie();
                 }
                 return setVarD("SupMassetti", s); ; }
@@ -1009,9 +1009,9 @@ namespace selbeZa
             {
                 double s;
                 s = 0;
-                for (int ifa = 1; ifa <= component.getDataCount((int)csiObjectType.oFaldaTetto); ifa++)
+                for (int ifa = 1; ifa <= component.getDataCount(csiObjectType.oFaldaTetto); ifa++)
                 {
-                    csiFaldaTetto falda = (csiFaldaTetto)component.getObject((int)csiObjectType.oFaldaTetto, ifa);
+                    csiFaldaTetto falda = (csiFaldaTetto)component.getObject(csiObjectType.oFaldaTetto, ifa);
 
                     s += falda.getSuperficie();
                 }
@@ -1031,9 +1031,9 @@ namespace selbeZa
             {
                 double s;
                 s = 0;
-                for (int ia = 1; ia <= component.getDataCount((int)csiObjectType.oAreaEsterna); ia++)
+                for (int ia = 1; ia <= component.getDataCount(csiObjectType.oAreaEsterna); ia++)
                 {
-                    csiAreaEsterna area = (csiAreaEsterna)component.getObject((int)csiObjectType.oAreaEsterna, ia);
+                    csiAreaEsterna area = (csiAreaEsterna)component.getObject(csiObjectType.oAreaEsterna, ia);
 
                     s += area.getSuperficie();
                 }
@@ -1051,9 +1051,9 @@ namespace selbeZa
         public double LungCanali
         {
             get { double s = 0;
-                for (int id = 1; id <= component.getDataCount((int)csiObjectType.oCanalePluviale); id++)
+                for (int id = 1; id <= component.getDataCount(csiObjectType.oCanalePluviale); id++)
                 {
-                    csiCanalePluviale obj = (csiCanalePluviale)component.getObject((int)csiObjectType.oCanalePluviale, id);
+                    csiCanalePluviale obj = (csiCanalePluviale)component.getObject(csiObjectType.oCanalePluviale, id);
                     s += obj.getLunghezza(0);
                 }
                 return setVarD("LungCanali", s); ; }
@@ -1069,9 +1069,9 @@ namespace selbeZa
             get
             {
                 double s = 0;
-                for (int id = 1; id <= component.getDataCount((int)csiObjectType.oCollettoreScarico); id++)
+                for (int id = 1; id <= component.getDataCount(csiObjectType.oCollettoreScarico); id++)
                 {
-                    csiCollettoreScarico obj = (csiCollettoreScarico)component.getObject((int)csiObjectType.oCollettoreScarico, id);
+                    csiCollettoreScarico obj = (csiCollettoreScarico)component.getObject(csiObjectType.oCollettoreScarico, id);
                     s += obj.Lunghezza;
                 }
                 return setVarD("LungCollettori", s); ;
@@ -1085,7 +1085,7 @@ namespace selbeZa
         {
             get
             {
-                int s = component.getDataCount((int)csiObjectType.oPluvialeSchema);
+                int s = component.getDataCount(csiObjectType.oPluvialeSchema);
                 return setVarI("Pluviali", s); ;
             }
         }
@@ -1097,7 +1097,7 @@ namespace selbeZa
         {
             get
             {
-                int s = component.getDataCount((int)csiObjectType.oScaricoPluviale);
+                int s = component.getDataCount(csiObjectType.oScaricoPluviale);
                 return setVarI("Scarichi", s); ;
             }
         }
@@ -1109,7 +1109,7 @@ namespace selbeZa
         {
             get
             {
-                int s = component.getDataCount((int)csiObjectType.oPozzettoFogna);
+                int s = component.getDataCount(csiObjectType.oPozzettoFogna);
                 return setVarI("Pozzetti", s); ;
             }
         }
@@ -1203,7 +1203,7 @@ namespace selbeZa
         {
             get
             {
-                int s = component.getDataCount((int)csiObjectType.oCanalePluviale);
+                int s = component.getDataCount(csiObjectType.oCanalePluviale);
                 if (s > 0) s = 1;
                 setVar("IsCanali", s);  
                 return s;

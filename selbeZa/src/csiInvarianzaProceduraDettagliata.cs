@@ -53,7 +53,7 @@ namespace selbeZa
             component.clearData(612);
             for (int j = 1; j <= tmax; j++)
             {
-                double t = (double)(j - 1) * delta_t;
+                double t = (j - 1) * delta_t;
                 double ip = b.ietogrammaChicago(t / 60.0);
                 double Qaff = b.idrogrammaQ(t / 60);
                 double Qus = Qaff;

@@ -58,7 +58,7 @@ namespace selbeZa
             double Vmax = 0.0;
             component.clearData(612);
 			for (int j = 1;j <= tmax; j++){
-				double t = (double)(j -1) * delta_t;
+				double t = (j -1) * delta_t;
                 double ip = b.ietogrammaChicago(t / 60.0);
                 double Qaff = b.idrogrammaQ(t/60);
 	            double Qus = Qaff;

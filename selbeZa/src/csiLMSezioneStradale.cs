@@ -25,7 +25,7 @@ namespace selbeZa
     // metodi obbligatori di overloading delle varie proprieta' dell'oggetto
     public override string objectName() { return "StratoSezioneStradale"; }
     public override string objectListName() { return "StratiSezioneStradale"; }
-    public override int csiType() { return (int)OTypes.STRATO_SEZIONESTRADALE; }
+    public override int csiType() { return OTypes.STRATO_SEZIONESTRADALE; }
     public override int getIcon(int mode) { return (int)OIcons.STRATO_SEZIONESTRADALE; }
     public override csiCheck getCheck(csiObject.checkMode mode) { return csiCheck.getTrue(); }
 
@@ -55,17 +55,17 @@ namespace selbeZa
     public override void init()
     {
       base.init();
-      _ListofAllineamenti = component.fillStringList(_ListofAllineamenti, (int)OTypes.ALLINEAMENTO, "Nome", false);
+      _ListofAllineamenti = component.fillStringList(_ListofAllineamenti, OTypes.ALLINEAMENTO, "Nome", false);
     }
 
     // metodi obbligatori di overloading delle varie proprieta' dell'oggetto
     public override string objectName() { return "Squadro"; }
-    public override int csiType() { return (int)OTypes.SQUADRO; }
+    public override int csiType() { return OTypes.SQUADRO; }
     public override int getIcon(int mode) { return (int)OIcons.SQUADRO; }
     public override csiCheck getCheck(csiObject.checkMode mode) { return csiCheck.getTrue(); }
 
     // relazione logica 1 a 1 con l'oggetto parent e implementazioone della condizione 
-    public override int csiParent() { return (int)OTypes.ALLINEAMENTO; }
+    public override int csiParent() { return OTypes.ALLINEAMENTO; }
     public override string[] csiParentRelation() { return new string[] { "Allineamento", "Nome" }; }
 
     // permette di personalizzare l'editor per la ricerca degli oggetti in base alla proprieta'
@@ -129,7 +129,7 @@ namespace selbeZa
 
       if (mode.drawmode == csiDrawModeType.MODEL_SPACE)
       {
-        csiLMAllineamento csiLM = (csiLMAllineamento)component.getObject((int)OTypes.ALLINEAMENTO, "Nome", Allineamento);
+        csiLMAllineamento csiLM = (csiLMAllineamento)component.getObject(OTypes.ALLINEAMENTO, "Nome", Allineamento);
         csiPuntoTopografico csiPT = (csiPuntoTopografico)component.getObject(csiPuntoTopografico.CSI_TYPE, "Nome", Punto);
         if(csiLM != null && csiPT != null)
         {
@@ -173,7 +173,7 @@ namespace selbeZa
 
     // metodi obbligatori di overloading delle varie proprieta' dell'oggetto
     public override string objectName() { return "AllineamentoTopografico"; }
-    public override int csiType() { return (int)OTypes.ALLINEAMENTO; }
+    public override int csiType() { return OTypes.ALLINEAMENTO; }
     public override int getIcon(int mode) { return (int)OIcons.ALLINEAMENTO; }
     public override csiCheck getCheck(csiObject.checkMode mode) { return csiCheck.getTrue(); }
 
@@ -254,23 +254,23 @@ namespace selbeZa
     public override void init()
     {
       base.init();
-      _ListofStazioni = component.fillStringList(_ListofStazioni, (int)OTypes.STAZIONE_CELERIMETRICA, "Punto", false);
+      _ListofStazioni = component.fillStringList(_ListofStazioni, OTypes.STAZIONE_CELERIMETRICA, "Punto", false);
     }
 
     // metodi obbligatori di overloading delle varie proprieta' dell'oggetto
     public override string objectName() { return "OsservazioneCelerimetrica"; }
-    public override int csiType() { return (int)OTypes.OSSERVAZIONE_CELERIMETRICA; }
+    public override int csiType() { return OTypes.OSSERVAZIONE_CELERIMETRICA; }
     public override int getIcon(int mode) { return (int)OIcons.OSSERVAZIONE_CELERIMETRICA; }
     public override csiCheck getCheck(csiObject.checkMode mode) { return csiCheck.getTrue(); }
 
         // relazione logica 1 a 1 con l'oggetto parent e implementazioone della condizione 
-        public override int csiParent() { return (int)OTypes.STAZIONE_CELERIMETRICA; }
+        public override int csiParent() { return OTypes.STAZIONE_CELERIMETRICA; }
         public override string[] csiParentRelation() { return new string[] { "Stazione", "Punto" }; }
 
         public override List<csiObjectRelationShip> getRelationShips()
         {
             List<csiObjectRelationShip> relations = new List<csiObjectRelationShip>();
-            relations.Add(new csiObjectRelationShip(csiType(), (int)OTypes.STAZIONE_CELERIMETRICA, "Stazione", "Punto"));
+            relations.Add(new csiObjectRelationShip(csiType(), OTypes.STAZIONE_CELERIMETRICA, "Stazione", "Punto"));
             return relations;
         }
 
@@ -403,8 +403,8 @@ namespace selbeZa
 
     // metodi obbligatori di overloading delle varie proprieta' dell'oggetto
     public override string objectName() { return "StazioneCelerimetrica"; }
-    public override int csiType() { return (int)OTypes.STAZIONE_CELERIMETRICA; }
-    public override int csiParent() { return (int)OTypes.PROGETTO; }
+    public override int csiType() { return OTypes.STAZIONE_CELERIMETRICA; }
+    public override int csiParent() { return OTypes.PROGETTO; }
     public override string[] csiParentRelation() { return new string[] { "$ID", "1" }; }
     public override int getIcon(int mode) { return (int)OIcons.STAZIONE_CELERIMETRICA; }
     public override csiCheck getCheck(csiObject.checkMode mode) { return csiCheck.getTrue(); }

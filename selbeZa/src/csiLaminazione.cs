@@ -661,7 +661,7 @@ namespace selbeZa
             w_command.cmd = vCommands.Count + 1;
             w_command.ot_type = csiType();
             w_command.title = "Assegna valori terreno";
-            w_command.icon = (int)CSIIcons.OT.ICON_LAMINAZIONE_ARER_VERDE_PERMEABILE;
+            w_command.icon = CSIIcons.OT.ICON_LAMINAZIONE_ARER_VERDE_PERMEABILE;
             w_command.bDataEditView = true;
             vCommands.Add(w_command.title, w_command);
 

@@ -31,7 +31,7 @@ namespace selbeZa
         }
 
         public override string objectName() { return "LaminazionePozzoFiltrante"; }
-        public override int csiType() { return (int)csiObjectType.csiMD_LaminazionePozzoFiltrante; }
+        public override int csiType() { return csiObjectType.csiMD_LaminazionePozzoFiltrante; }
         public override int getIcon(int mode) { return 1075; }
 
         public override string[] getHideProperties()
@@ -87,7 +87,7 @@ namespace selbeZa
         // deve cancellare i risultati e resettare tutti i parametri che non sono input
         public override void changeData()
         {
-            component.clearData((int)csiObjectType.csiMD_AfflussoDeflusso);
+            component.clearData(csiObjectType.csiMD_AfflussoDeflusso);
             setVar("Vmax_inv", 0);
             setVar("Verifica", "-");
         }

@@ -121,11 +121,11 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)CSIIcons.OT.OT_LAMINAZIONE_TRINCEA_DRENANTE;
+            return CSIIcons.OT.OT_LAMINAZIONE_TRINCEA_DRENANTE;
         }
         public override int getIcon(int mode)
         {
-            return (int)CSIIcons.OT.ICON_LAMINAZIONE_TRINCEA_DRENANTE;
+            return CSIIcons.OT.ICON_LAMINAZIONE_TRINCEA_DRENANTE;
         }
         public override string[] getHideProperties()
         {
@@ -141,7 +141,7 @@ namespace selbeZa
             w_command.cmd = commands.Count + 1;
             w_command.ot_type = csiType();
             w_command.title = "Assegna valori terreno";
-            w_command.icon = (int)CSIIcons.OT.ICON_LAMINAZIONE;
+            w_command.icon = CSIIcons.OT.ICON_LAMINAZIONE;
             w_command.bDataEditView = true;
             commands.Add(w_command.title, w_command);
             return commands;
@@ -198,7 +198,7 @@ namespace selbeZa
 
         public override void changeData()
         {
-            component.clearData((int)CSIIcons.OT.OT_DATA_AFFLUSSO_DEFLUSSO);
+            component.clearData(CSIIcons.OT.OT_DATA_AFFLUSSO_DEFLUSSO);
             setVar("Vmax_inv", 0);
             setVar("Verifica", "-");
         }

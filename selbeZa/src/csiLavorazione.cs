@@ -37,7 +37,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)coObjectType.cotLavorazione;
+            return coObjectType.cotLavorazione;
         }
 
         public override int getIcon(int mode)
@@ -47,7 +47,7 @@ namespace selbeZa
         #endregion
         public static csiWp add(csiComponent component, string codice, string titolo, string descrizione, DateTime DataIni, DateTime DataEnd, double costo)
         {
-            csiLavorazione lo = (csiLavorazione)component.getObject((int)coObjectType.cotLavorazione, 0);
+            csiLavorazione lo = (csiLavorazione)component.getObject(coObjectType.cotLavorazione, 0);
             lo.createDataRow();
             lo.setDefault();
             lo.Codice = codice;

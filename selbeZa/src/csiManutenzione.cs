@@ -45,11 +45,11 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)coObjectType.cotManutenzione;
+            return coObjectType.cotManutenzione;
         }
         public override int getActivityType()
         {
-            return (int)coObjectType.cotLavorazione;
+            return coObjectType.cotLavorazione;
         }
 
         public override string[] getHideProperties()
@@ -67,7 +67,7 @@ namespace selbeZa
         {
             if (varname.Equals("Comune"))
             {
-                csiComune c = (csiComune)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", (int)coObjectType.cotComune, "", true);
+                csiComune c = (csiComune)csiActionCommand.SelectByListEditor(component, this, "Seleziona da lista", coObjectType.cotComune, "", true);
                 if (!Object.Equals(c, null))
                     return c.Nome;
                 return "";
@@ -75,7 +75,7 @@ namespace selbeZa
             else
                 if (varname.Equals("Cliente") || varname.Equals("Responsabile"))
                 {
-                    csiAnagrafica c = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"), this, "Seleziona da lista", (int)coObjectType.cotAnagrafica, "", true, component.getCmpArchivio("anagrafica"), false);
+                    csiAnagrafica c = (csiAnagrafica)csiActionCommand.SelectByListEditor(component.getCmpBase("anagrafica"), this, "Seleziona da lista", coObjectType.cotAnagrafica, "", true, component.getCmpArchivio("anagrafica"), false);
                     if (!Object.Equals(c, null))
                         return c.Nominativo;
                     return "";
@@ -83,7 +83,7 @@ namespace selbeZa
                 else
                     if (varname.Equals("Tipologia"))
                     {
-                        csiTipologia c = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona da lista", (int)coObjectType.cotTipologia, "Categoria Like 'Lavorazioni%'", true, component.getCmpArchivio("tipologie"), false);
+                        csiTipologia c = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona da lista", coObjectType.cotTipologia, "Categoria Like 'Lavorazioni%'", true, component.getCmpArchivio("tipologie"), false);
                         if (!Object.Equals(c, null))
                             return c.Nome;
                         return "";
@@ -108,7 +108,7 @@ namespace selbeZa
         }
         public double calcPagamento()
         {
-            double[] d = component.getStatisticData2((int)coObjectType.cotMovimento, "Importo", "AVERE", getLinkName());
+            double[] d = component.getStatisticData2(coObjectType.cotMovimento, "Importo", "AVERE", getLinkName());
             if (!Object.Equals(d, null))
                 return d[1];
             else
@@ -116,13 +116,13 @@ namespace selbeZa
         }
         public int getNumAttività()
         {
-            int i = component.getDataCount((int)coObjectType.cotLavorazione, "Link", getLink());
+            int i = component.getDataCount(coObjectType.cotLavorazione, "Link", getLink());
             return i;
         }
         public int getNumAddetti()
         {
             int num = 0;
-            csiObject[] objs = component.getObjects((int)coObjectType.cotLavorazione, "Link", getLink());
+            csiObject[] objs = component.getObjects(coObjectType.cotLavorazione, "Link", getLink());
             if (!Object.Equals(objs, null))
             {
                 foreach (csiObject obj in objs)

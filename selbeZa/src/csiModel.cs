@@ -36,7 +36,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)csiObjectType.ePianta;
+            return csiObjectType.ePianta;
         }
         public override int getIcon(int mode)
         {
@@ -147,7 +147,7 @@ namespace selbeZa
         public csiModel addModello(csiComponent cmp)
         {
             string filename = cmp.getActiveFileName(0);
-            csiModel newModel = (csiModel)component.getObject((int)(csiObjectType.ePianta));
+            csiModel newModel = (csiModel)component.getObject(csiObjectType.ePianta);
             newModel.createDataRow();
             newModel.setDefault();
             newModel.setVar("Nome", cmp.getModelInfo("Nome"));

@@ -33,7 +33,7 @@ namespace selbeZa
             csiObject ret = null;
             switch (ot_type)
             {
-                case ((int)csiObject.OT_MODELLOGENERALE):
+                case csiObject.OT_MODELLOGENERALE:
                     {
                         ret = new csiModel(this, index, bInit);
                         break;
@@ -111,7 +111,7 @@ namespace selbeZa
                 }
             tcomponent.Save();
 
-                mod = (csiModel)getObject((int)csiObject.OT_MODELLOGENERALE, 0);
+                mod = (csiModel)getObject(csiObject.OT_MODELLOGENERALE, 0);
                 mod.createDataRow();
                 mod.setDefault();
                 mod.setVar("Nome", tcomponent.getModelInfo("Nome"));
@@ -131,13 +131,13 @@ namespace selbeZa
 
         public override void makeElements(csiComponent container, string tags, bool bClear)
         {
-            if (bClear) clearData((int)csiObject.OT_ELEMENT);
+            if (bClear) clearData(csiObject.OT_ELEMENT);
 
-            int count = getDataCount((int)csiObject.OT_MODELLOGENERALE);
+            int count = getDataCount(csiObject.OT_MODELLOGENERALE);
 
             for (int i = 1; i <= count; i++)
             {
-                csiModel mod = (csiModel)getObject((int)csiObject.OT_MODELLOGENERALE, i);
+                csiModel mod = (csiModel)getObject(csiObject.OT_MODELLOGENERALE, i);
                 if (!mod.Disabilitato)
                 {
                         csiComponent tcomponent = mod.getComponent();
@@ -149,13 +149,13 @@ namespace selbeZa
 
         public override void makeReferences(csiComponent container, string tags, bool bClear)
         {
-            if (bClear) clearData((int)csiObject.OT_ELEMENT);
+            if (bClear) clearData(csiObject.OT_ELEMENT);
 
-            int count = getDataCount((int)csiObject.OT_MODELLOGENERALE);
+            int count = getDataCount(csiObject.OT_MODELLOGENERALE);
 
             for (int i = 1; i <= count; i++)
             {
-                csiModel mod = (csiModel)getObject((int)csiObject.OT_MODELLOGENERALE, i);
+                csiModel mod = (csiModel)getObject(csiObject.OT_MODELLOGENERALE, i);
                 if (!mod.Disabilitato)
                 {
                         csiComponent tcomponent = mod.getComponent();
@@ -173,11 +173,11 @@ namespace selbeZa
                 return;
             }
 
-            int count = getDataCount((int)csiObject.OT_MODELLOGENERALE);
+            int count = getDataCount(csiObject.OT_MODELLOGENERALE);
 
             for (int i = 1; i <= count; i++)
             {
-                csiModel mod = (csiModel)getObject((int)csiObject.OT_MODELLOGENERALE, i);
+                csiModel mod = (csiModel)getObject(csiObject.OT_MODELLOGENERALE, i);
                 if (!mod.Disabilitato)
                 {
                         csiComponent tcomponent = mod.getComponent();

@@ -616,7 +616,7 @@ namespace selbeZa
             }
             List<csiProduct> prods = component.getLinkElements(639, getLink());
             foreach (csiProduct prod in prods)
-                cadview.removeLink((int)prod.csiType(), prod.ID);
+                cadview.removeLink(prod.csiType(), prod.ID);
         }
 
         public override csiActionCommand checkActionCommand(csiActionCommand ac)

@@ -37,7 +37,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)csiTipoObject.NTCSISMA;
+            return csiTipoObject.NTCSISMA;
         }
         public override int getIcon(int mode)
         {

@@ -485,11 +485,11 @@ namespace selbeZa
         public virtual string getViewName(csiDrawMode mode)
         {
             string nomeFile = component.getActiveFileName(3) + component.getActiveFileName(2) + "." + objectName() + "." + getName();
-            if (mode.drawmode == (int)csiDrawModeType.drawmode_design) nomeFile += ".dwg";
-            else if (mode.drawmode == (int)csiDrawModeType.drawmode_3d) nomeFile += "_3D.dwg";
-            else if (mode.drawmode == (int)csiDrawModeType.drawmode_prf) nomeFile += "_prf.dwg";
-            else if (mode.drawmode == (int)csiDrawModeType.drawmode_sez) nomeFile += "_sez.dwg";
-            else if (mode.drawmode == (int)csiDrawModeType.drawmode_schema) nomeFile += "_schema.dwg";
+            if (mode.drawmode == csiDrawModeType.drawmode_design) nomeFile += ".dwg";
+            else if (mode.drawmode == csiDrawModeType.drawmode_3d) nomeFile += "_3D.dwg";
+            else if (mode.drawmode == csiDrawModeType.drawmode_prf) nomeFile += "_prf.dwg";
+            else if (mode.drawmode == csiDrawModeType.drawmode_sez) nomeFile += "_sez.dwg";
+            else if (mode.drawmode == csiDrawModeType.drawmode_schema) nomeFile += "_schema.dwg";
             else nomeFile += "_" + mode.drawmode + ".dwg";
 
             return nomeFile;
@@ -845,7 +845,7 @@ namespace selbeZa
         /// <returns></returns>
         public virtual double getX(int drawmode)
         {
-            if (drawmode == (int)csiDrawModeType.drawmode_schema) return this.getVarD("XLog");
+            if (drawmode == csiDrawModeType.drawmode_schema) return this.getVarD("XLog");
             else return getVarD("X");
         }
 
@@ -855,7 +855,7 @@ namespace selbeZa
         /// <returns></returns>
         public virtual double getY(int drawmode)
         {
-            if (drawmode == (int)csiDrawModeType.drawmode_schema) return this.getVarD("YLog");
+            if (drawmode == csiDrawModeType.drawmode_schema) return this.getVarD("YLog");
             else return getVarD("Y");
         }
 
@@ -878,9 +878,9 @@ namespace selbeZa
         /// <returns></returns>
         public static string getGraphType(int drawmode)
         {
-            if (drawmode == (int)csiDrawModeType.drawmode_design) return "pianta";
-            else if (drawmode == (int)csiDrawModeType.drawmode_3d) return "3D";
-            else if (drawmode == (int)csiDrawModeType.drawmode_schema) return "schema";
+            if (drawmode == csiDrawModeType.drawmode_design) return "pianta";
+            else if (drawmode == csiDrawModeType.drawmode_3d) return "3D";
+            else if (drawmode == csiDrawModeType.drawmode_schema) return "schema";
             return "";
         }
 
@@ -1881,7 +1881,7 @@ namespace selbeZa
         /// <returns></returns>
         public int setVarI(string varname, int value)
         {
-            setVar(varname, (double)value, true);
+            setVar(varname, value, true);
             return value;
         }
         /// <summary>
@@ -2005,7 +2005,7 @@ namespace selbeZa
             foreach (IEdsView v in component.views)
                 if (v.getTypeView() == (int)csiWindowType.cw_cad)
                 {
-                    IEdsCADView cadview = (IEdsCADView)(v as IEdsCADView);
+                    IEdsCADView cadview = v as IEdsCADView;
                     csiDrawMode mode = cadview.getCsiDrawMode();
                     this.removeFromDraw(mode.cadView);
                     draw(mode);
@@ -2025,7 +2025,7 @@ namespace selbeZa
             foreach (IEdsView v in component.views)
                 if (v.getTypeView() == (int)csiWindowType.cw_cad)
                 {
-                    IEdsCADView cadview2 = (IEdsCADView)(v as IEdsCADView);
+                    IEdsCADView cadview2 = v as IEdsCADView;
                     csiDrawMode mode = cadview2.getCsiDrawMode();
                     if (mode.Equals(cadview.getCsiDrawMode()))
                     {
@@ -2050,7 +2050,7 @@ namespace selbeZa
             foreach (IEdsView v in component.views)
                 if (v.getTypeView() == (int)csiWindowType.cw_cad)
                 {
-                    IEdsCADView cadview2 = (IEdsCADView)(v as IEdsCADView);
+                    IEdsCADView cadview2 = v as IEdsCADView;
                     csiDrawMode mode = cadview2.getCsiDrawMode();
                     if (mode.Equals(cadview.getCsiDrawMode()))
                     {
@@ -2072,7 +2072,7 @@ namespace selbeZa
             foreach (IEdsView v in component.views)
                 if (v.getTypeView() == (int)csiWindowType.cw_cad)
                 {
-                    IEdsCADView cadview2 = (IEdsCADView)(v as IEdsCADView);
+                    IEdsCADView cadview2 = v as IEdsCADView;
                     csiDrawMode mode = cadview2.getCsiDrawMode();
                     this.removeFromDraw(mode.cadView);
                     mode.cadView.redraw();
@@ -4534,7 +4534,7 @@ namespace selbeZa
         public virtual bool isInsertChildren(int drawmode)
         {
 
-            return drawmode == (int)csiDrawModeType.drawmode_design;
+            return drawmode == csiDrawModeType.drawmode_design;
         }
 
         /// <summary>

@@ -79,7 +79,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)csiObjType.CSI_OPZIONIMATERIALI;
+            return csiObjType.CSI_OPZIONIMATERIALI;
         }
 
        public override bool isSingle()
@@ -89,7 +89,7 @@ namespace selbeZa
 
         public override int getIcon(int mode)
         {
-            return (int)csiIcons.OpzioniMateriali;
+            return csiIcons.OpzioniMateriali;
         }
 
         /// <summary>
@@ -115,7 +115,7 @@ namespace selbeZa
             if (varname.Equals("Calcestruzzo"))
             {
                 csiTipo t = (csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipiBase,
-                    this, "Selezionare il calcestruzzo", (int)csiObjType.CSI_TIPOBASE, "Categoria='Calcestruzzi'", true);
+                    this, "Selezionare il calcestruzzo", csiObjType.CSI_TIPOBASE, "Categoria='Calcestruzzi'", true);
 
                 if (t != null && !t.Nome.Equals(""))
                 {
@@ -130,7 +130,7 @@ namespace selbeZa
             else if (varname.Equals("Acciaio"))
             {
                 csiTipo t = (csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipiBase,
-                    this, "Selezionare il tipo di acciaio", (int)csiObjType.CSI_TIPOBASE, "Categoria='Acciai.ca'", true);
+                    this, "Selezionare il tipo di acciaio", csiObjType.CSI_TIPOBASE, "Categoria='Acciai.ca'", true);
 
                 if (t != null && !t.Nome.Equals(""))
                 {

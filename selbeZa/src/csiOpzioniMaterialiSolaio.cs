@@ -41,7 +41,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)TipoOggetto.csiOpzioniMaterialiSolaio;
+            return TipoOggetto.csiOpzioniMaterialiSolaio;
         }
         public override int getIcon(Int32 mode)
         {
@@ -85,7 +85,7 @@ namespace selbeZa
                 csiTipologia tipo;
                 string cls = getVarS("Calcestruzzo");
                 if (cls.Equals("") || cls.Equals("0") || cls.Equals("(non assegnato)"))
-                    tipo = (csiTipologia)component.getTipologia("C20_25", true);
+                    tipo = component.getTipologia("C20_25", true);
                 else
                     tipo = component.getTipologia(cls, true);
                 return tipo;
@@ -146,7 +146,7 @@ namespace selbeZa
                 csiTipologia tipo;
                 string cls = getVarS("Acciaio");
                 if (cls.Equals("") || cls.Equals("0") || cls.Equals("(non assegnato)"))
-                    tipo = (csiTipologia)component.getTipologia("B450A", true);
+                    tipo = component.getTipologia("B450A", true);
                 else
                     tipo = component.getTipologia(cls, true);
                 return tipo;

@@ -404,7 +404,7 @@ namespace selbeZa
                     }
                     else
                     {
-                        obRef = _component.getObjects((int)csiConst.ot_Tipologia, "Tipo", criterio.Elemento);
+                        obRef = _component.getObjects(csiConst.ot_Tipologia, "Tipo", criterio.Elemento);
                         if (Object.Equals(obRef, null))
                             continue;
                     }
@@ -583,7 +583,7 @@ namespace selbeZa
         /// </summary>
         public bool exportComputo(string filename, string filter)
         {
-            DataSet dataSet = component.getDataSet((int)csiType());
+            DataSet dataSet = component.getDataSet(csiType());
             DataTable listOfCategorieComputo = component.getDataTable(107);
             DataTable listOfCategorieElemento = component.getDataTable(csiConst.ot_VoceCategoriaComputo);
             DataTable listOfVoceElencoPrezzi = component.getDataTable(csiConst.ot_VoceElencoPrezzi);

@@ -78,7 +78,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int csiType()
         {
-            return (int)eTypeObject.esob_pluviale;
+            return eTypeObject.esob_pluviale;
         }
 
 		public override string getTooltip(csiDrawMode mode) {
@@ -127,9 +127,9 @@ namespace selbeZa
 
         public List<int> getTipiRecapito() {
             List<int> ret=new List<int>();
-            ret.Add((int)eTypeObject.esob_pozzetto_sifonato_ispezionabile);
-            ret.Add((int)eTypeObject.esob_area_pendenza);
-            ret.Add((int)eTypeObject.esob_positione_discesa_FC);
+            ret.Add(eTypeObject.esob_pozzetto_sifonato_ispezionabile);
+            ret.Add(eTypeObject.esob_area_pendenza);
+            ret.Add(eTypeObject.esob_positione_discesa_FC);
             return ret;
         }
 
@@ -186,15 +186,15 @@ namespace selbeZa
             double deltaTop=0.3;
             double deltaBase=1;
             //aggiungo nuova riga
-            csiPluviale newItem=(csiPluviale)component.getObject((int)eTypeObject.esob_pluviale, 0);
+            csiPluviale newItem=(csiPluviale)component.getObject(eTypeObject.esob_pluviale, 0);
             newItem.createDataRow();
             //inserimento di default
             newItem.setDefault();
             if (!Nome.Equals(""))
                 newItem.Nome = Nome;
             //cambio posizione
-            int index=component.getDataCount((int)eTypeObject.esob_pluviale);
-            csiObject[] pts = component.getObjects((int)eTypeObject.esob_punto_fognature);
+            int index=component.getDataCount(eTypeObject.esob_pluviale);
+            csiObject[] pts = component.getObjects(eTypeObject.esob_punto_fognature);
             if (pts==null || pts.Length==0) return null;
             
             double deltaX = 10;
@@ -219,13 +219,13 @@ namespace selbeZa
         public override List<csiObjectEvent> getListener() {
             List<csiObjectEvent> ret=base.getListener();
             //cambio recapito ....
-            ret.Add(new csiObjectEvent(event_type.changeProperty,csiType(),(int)eTypeObject.esob_pozzetto_sifonato_ispezionabile,"Nome"));
+            ret.Add(new csiObjectEvent(event_type.changeProperty,csiType(),eTypeObject.esob_pozzetto_sifonato_ispezionabile,"Nome"));
             return ret;
         }
         public override void onEvent(csiObjectEvent objEvent) {
-            if(objEvent.ot_type_event==(int)eTypeObject.esob_pozzetto_sifonato_ispezionabile) {
+            if(objEvent.ot_type_event==eTypeObject.esob_pozzetto_sifonato_ispezionabile) {
                 switch(objEvent.ot_type_event) {
-                    case (int)eTypeObject.esob_pozzetto_sifonato_ispezionabile:
+                    case eTypeObject.esob_pozzetto_sifonato_ispezionabile:
                         if(objEvent.type==event_type.changeProperty) {
                             if(objEvent.name.Equals("Nome"))
                                 if(Recapito.Equals("PozzettoFogna."+objEvent.oldValue)) Recapito="PozzettoFogna."+objEvent.newValue;
@@ -262,7 +262,7 @@ namespace selbeZa
             double ret=0;
             int objType;
             //massetti
-            objType=(int)eTypeObject.esob_area_pendenza;
+            objType=eTypeObject.esob_area_pendenza;
             for(int i=1;i<=component.getDataCount(objType);i++) {
                 csiMassettoPendenza massetto=(csiMassettoPendenza)component.getObject(objType,i);
                 if(massetto.Recapito.Equals(getLinkName()))
@@ -270,21 +270,21 @@ namespace selbeZa
             }
 
             //FALDE
-            objType=(int)eTypeObject.esob_falda_inclinata;
+            objType=eTypeObject.esob_falda_inclinata;
             for(int i=1;i<=component.getDataCount(objType);i++) {
                 csiFaldaTetto falda=(csiFaldaTetto)component.getObject(objType,i);
                 if(falda.Recapito.Equals(getLinkName()))
                     ret+=falda.getSuperficie();
             }
             //IMPLUVI
-            objType=(int)eTypeObject.esob_canale_pluviale;
+            objType=eTypeObject.esob_canale_pluviale;
             for(int i=1;i<=component.getDataCount(objType);i++) {
                 csiCanalePluviale impluvio=(csiCanalePluviale)component.getObject(objType,i);
                 if(impluvio.Recapito.Equals(getLinkName()))
                     ret+=impluvio.getSupServita();
             }
             //scarichi pluviali
-            objType=(int)eTypeObject.esob_scarico_pluviale;
+            objType=eTypeObject.esob_scarico_pluviale;
             for(int i=1;i<=component.getDataCount(objType);i++) {
                 csiScaricoPluviale pluviale=(csiScaricoPluviale)component.getObject(objType,i);
                 if(pluviale.Recapito.Equals(getLinkName()))
@@ -307,7 +307,7 @@ namespace selbeZa
             double h = 0;
             double b = 0;
             double s = 0;
-            csiCanalePluviale canale = (csiCanalePluviale)component.getObject((int)eTypeObject.esob_canale_pluviale, "Recapito", getLinkName(), false);
+            csiCanalePluviale canale = (csiCanalePluviale)component.getObject(eTypeObject.esob_canale_pluviale, "Recapito", getLinkName(), false);
             if (!object.Equals(canale, null))
             {
                 h = canale.W;
@@ -600,7 +600,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int csiType()
         {
-            return (int)eTypeObject.esob_raccordo_meteoriche;
+            return eTypeObject.esob_raccordo_meteoriche;
         }
         public override int getIcon(int mode)
         {
@@ -608,7 +608,7 @@ namespace selbeZa
         }
         public int getTipoDiramazione()
         {
-            return (int)eTypeObject.esob_canale_pluviale;
+            return eTypeObject.esob_canale_pluviale;
         }
 
 		#endregion

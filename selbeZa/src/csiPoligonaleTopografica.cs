@@ -31,8 +31,8 @@ namespace selbeZa
     // metodi obbligatori di overloading delle varie proprieta' dell'oggetto
     public override string objectName() { return "PoligonaleTopografica"; }
     public override string objectListName() { return "Poligonale"; }
-    public override int csiType() { return (int)OTypes.POLIGONALE_TOPOGRAFICA; }
-    public override int csiParent() { return (int)OTypes.TERRITORIO; }
+    public override int csiType() { return OTypes.POLIGONALE_TOPOGRAFICA; }
+    public override int csiParent() { return OTypes.TERRITORIO; }
     public override int getIcon(int mode) 
     { 
         return (int)OIcons.POLIGONALE_TOPOGRAFICA; 

@@ -51,7 +51,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)coObjectType.cotProcess;
+            return coObjectType.cotProcess;
         }
         public override string getName()
         {
@@ -82,7 +82,7 @@ namespace selbeZa
         {
             if (varname.Equals("Tipologia"))
             {
-                csiTipologia c = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona da lista", (int)coObjectType.cotTipologia, "Categoria Like '"+objectListName()+"%'", true, component.getCmpArchivio("tipologie"), false);
+                csiTipologia c = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this, "Seleziona da lista", coObjectType.cotTipologia, "Categoria Like '"+objectListName()+"%'", true, component.getCmpArchivio("tipologie"), false);
                 if (!Object.Equals(c, null))
                     return c.Nome;
                 return "";
@@ -92,7 +92,7 @@ namespace selbeZa
         }
         public virtual int getActivityType()
         {
-            return (int)coObjectType.cotActivity;
+            return coObjectType.cotActivity;
         }
 
         public class objStringConverter : StringConverter

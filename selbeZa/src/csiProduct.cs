@@ -270,7 +270,7 @@ namespace selbeZa
         #region posizione
         private static bool isLogic(int drawmode)
         {
-            return drawmode == (int)csiDrawModeType.drawmode_schema;
+            return drawmode == csiDrawModeType.drawmode_schema;
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace selbeZa
         {
             // The enumeration member is cast to int because the override must return an integer
             // code.
-            return ((int)csiGenericObjectType.csiTipoProfilato);
+            return csiGenericObjectType.csiTipoProfilato;
         }
     }
 }

@@ -333,7 +333,7 @@ namespace selbeZa
 
             if (sezione.Orditura.Equals("semplice")) template = ExtPath.AppendTo(template, "a"); else template = ExtPath.AppendTo(template, "b");
             string LT1 = "";
-            sezione.Combinazione = (short)1;
+            sezione.Combinazione = 1;
             component.clearData(csiTrattoSezioneSolaio.ot_Type);
             try
             {

@@ -34,7 +34,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)csiObj._RaccordoAntincendio;
+            return csiObj._RaccordoAntincendio;
         }
 
         public override int getIcon(int mode)
@@ -58,7 +58,7 @@ namespace selbeZa
         #region Utility
         public int getTipoDiramazione()
         {
-            return (int)csiComponent.csiType.DiramazioneAntincendio;
+            return csiComponent.csiType.DiramazioneAntincendio;
         }
 
         #endregion

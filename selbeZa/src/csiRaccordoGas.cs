@@ -46,7 +46,7 @@ namespace selbeZa
         /// </summary>
         public override int csiType()
         {
-            return (int)edsCsiType.RaccordoGas;
+            return edsCsiType.RaccordoGas;
         }
 
         public override int getIcon(int mode)
@@ -94,7 +94,7 @@ namespace selbeZa
 
         public int getTipoDiramazione()
         {
-            return (int)edsCsiType.DiramazioneGas;
+            return edsCsiType.DiramazioneGas;
         }
    }
 }

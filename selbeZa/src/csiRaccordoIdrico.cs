@@ -60,7 +60,7 @@ namespace selbeZa {
         }
 
         public override int csiType() {
-            return (int)e_ot_type.csiRaccordoIdrico;
+            return e_ot_type.csiRaccordoIdrico;
         }
 
         public override int getIcon(int mode) {
@@ -77,13 +77,13 @@ namespace selbeZa {
             return "Crea raccordo a T";
         }
         public int getTipoDiramazione() {
-            return (int)e_ot_type.csiDiramazioneIdrico;
+            return e_ot_type.csiDiramazioneIdrico;
         }
         public override double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end) {
             if (Name.Equals("UCf")) {
                 // Totale della UC per gli elementi fredde
                 UCf = 0;
-                csiObject[] dirs = component.getObjects((int)e_ot_type.csiDiramazioneIdrico,
+                csiObject[] dirs = component.getObjects(e_ot_type.csiDiramazioneIdrico,
                     "Origine", getLinkName(),"Tipo","acqua fredda",false);
                 if (!Equals(dirs,null)) {
                     foreach (csiDiramazioneIdrico dir1 in dirs)
@@ -92,7 +92,7 @@ namespace selbeZa {
                 return UCf;
             } else if (Name.Equals("UCc")) {
                 UCc = 0;
-                csiObject[] dirs = component.getObjects((int)e_ot_type.csiDiramazioneIdrico,
+                csiObject[] dirs = component.getObjects(e_ot_type.csiDiramazioneIdrico,
                     "Origine", getLinkName(), "Tipo", "acqua calda", false);
                 if (!Equals(dirs, null)) {
                     foreach (csiDiramazioneIdrico dir1 in dirs)

@@ -198,7 +198,7 @@ namespace selbeZa
                 //
                 IEdsCADView cadView = sender as IEdsCADView;
                 csiObject cnt = (csiObject)cadView.getObjectDraw();
-                if (cnt.csiType() == (int)csiType.profilo && cnt.getName()[0] == '_')//se l'oggetto e temporaneo non posso dividere
+                if (cnt.csiType() == csiType.profilo && cnt.getName()[0] == '_')//se l'oggetto e temporaneo non posso dividere
                 {
                     csiActionCommand.ShowMessage(elem.component, elem, "Il comando non può essere utilizzato in un profilo temporaneo");
                     return true;
@@ -212,7 +212,7 @@ namespace selbeZa
                         csiDrawMode mode = ((IEdsCADView)sender).getCsiDrawMode();
                         double prog = -1;
                         point2D pt = new point2D(Convert.ToDouble(coords[0]), Convert.ToDouble(coords[1]));
-                        if (cnt.csiType() == (int)csiType.profilo)
+                        if (cnt.csiType() == csiType.profilo)
                         {
                             csiProfilo prf = cnt as csiProfilo;
                             prog = prf.invPrfX(pt.x);
@@ -227,7 +227,7 @@ namespace selbeZa
                             if (prod != null)
                             {
                                 elem.updateDivide(prod);
-                                if (cnt.csiType() != (int)csiType.profilo)
+                                if (cnt.csiType() != csiType.profilo)
                                 {
                                     elem.redraw();
                                     prod.redraw();

@@ -68,7 +68,7 @@ namespace selbeZa
         /// <returns>-1 no icona</returns>
         public override int getIcon(int mode)
         {
-            return (int)IconName.UndergroundDrinkingWater;
+            return IconName.UndergroundDrinkingWater;
         }
         #endregion
 
@@ -264,7 +264,7 @@ namespace selbeZa
                 action.cmd_cad = 11;
                 action.ot_type = this.csiType();
                 action.objID = this.ID;
-                action.icon = (int)IconName.PointSelected;
+                action.icon = IconName.PointSelected;
                 action.action = actionList.Count + 1;
                 action.title = "Definisci Profilo";
                 action.bCADView = true;
@@ -279,7 +279,7 @@ namespace selbeZa
                 action.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
                 action.ot_type = 3133;
                 action.objID = 1;
-                action.icon = (int)IconName.Calculate;
+                action.icon = IconName.Calculate;
                 action.title = "Calcolo";
                 action.bDataEditView = true;
                 action.bCADView = true;
@@ -292,7 +292,7 @@ namespace selbeZa
                 action.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
                 action.ot_type = 3197;
                 action.objID = 1;
-                action.icon = (int)IconName.Analysis;
+                action.icon = IconName.Analysis;
                 action.title = "Analisi";
                 action.bDataEditView = true;
                 action.bCADView = true;
@@ -304,7 +304,7 @@ namespace selbeZa
                 action.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
                 action.ot_type = 3198;
                 action.objID = 1;
-                action.icon = (int)IconName.Project;
+                action.icon = IconName.Project;
                 action.title = "Progetto";
                 action.bDataEditView = true;
                 action.bCADView = true;
@@ -316,7 +316,7 @@ namespace selbeZa
                 action.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
                 action.ot_type = 3199;
                 action.objID = 1;
-                action.icon = (int)IconName.Book;
+                action.icon = IconName.Book;
                 action.title = "Computo";
                 action.bDataEditView = true;
                 action.bDataTreeView = false;
@@ -329,7 +329,7 @@ namespace selbeZa
                     action.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
                     action.ot_type = 3245;
                     action.objID = 1;
-                    action.icon = (int)IconName.UserCheck;
+                    action.icon = IconName.UserCheck;
                     action.title = "Simulazione";
                     action.bDataEditView = true;
                     actionList.Add(action.title, action);

@@ -77,7 +77,7 @@ namespace selbeZa
         /// <returns>-1 no icona</returns>
         public override int getIcon(int mode)
         {
-            return (int)IconName.RoadNetwork;
+            return IconName.RoadNetwork;
         }
         #endregion
 
@@ -195,7 +195,7 @@ namespace selbeZa
             action.bSend2obj = true;
             action.ot_type = this.csiType();
             action.objID = this.ID;
-            action.icon = (int)IconName.Analysis;
+            action.icon = IconName.Analysis;
             action.title = "Analizza tracciati";
             action.bCADView = true;
             action.bDataEditView = true;

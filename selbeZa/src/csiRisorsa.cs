@@ -37,7 +37,7 @@ namespace selbeZa
 
         public override string objectName() { return "Risorsa"; }
         public override string objectListName() { return "Risorsa"; }
-        public override int csiType() { return (int)typeObject.risorsa; }
+        public override int csiType() { return typeObject.risorsa; }
         public override int getIcon(int mode) { return 390; }
         public override csiCheck getCheck(checkMode mode)
         {

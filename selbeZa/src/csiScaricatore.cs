@@ -30,7 +30,7 @@ namespace selbeZa
         {
             base.init();
             // se triviamo il territorio non abbiamo nessun riferimento !
-            if (territorio == null) territorio = (csiTerritorio)component.getTerritorio();
+            if (territorio == null) territorio = component.getTerritorio();
             updateLink();
             checkList();
         }

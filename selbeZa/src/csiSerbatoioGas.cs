@@ -49,7 +49,7 @@ namespace selbeZa
         /// </summary>
         public override int csiType()
         {
-            return (int)edsCsiType.SerbatoioGas;
+            return edsCsiType.SerbatoioGas;
         }
         
         public override string getLinkName()

@@ -37,7 +37,7 @@ namespace selbeZa
 		}
 		public override int csiType()
 		{
-			return (int)csiTipoObject.SETTOAPERTURA;
+			return csiTipoObject.SETTOAPERTURA;
 		}
 		public override int getIcon(int mode)
 		{
@@ -132,10 +132,10 @@ namespace selbeZa
 		}
 		public static csiSettoApertura add(csiComponent component, csiMuro muro, double x, double L, double H, csiAperturaMuro ape)
 		{
-			csiSettoApertura n = (csiSettoApertura)component.getObject((int)csiTipoObject.SETTOAPERTURA, 0);
+			csiSettoApertura n = (csiSettoApertura)component.getObject(csiTipoObject.SETTOAPERTURA, 0);
 			n.createDataRow();
 			n.setDefault();
-			n.Nome = component.getNextName((int)csiTipoObject.SETTOAPERTURA, muro.Nome + "-");
+			n.Nome = component.getNextName(csiTipoObject.SETTOAPERTURA, muro.Nome + "-");
 			n.Muro = muro.Nome;
 			n.setVar("L", L);
 			n.setVar("H", H);

@@ -32,7 +32,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)csiTipoObject.SETTOMURARIO;
+            return csiTipoObject.SETTOMURARIO;
         }
         public override int getIcon(int mode)
         {
@@ -54,10 +54,10 @@ namespace selbeZa
 		}
         public static csiSettoMurario add(csiComponent component, csiMuro muro, double x, double L, double H, double Lp)
         {
-            csiSettoMurario n = (csiSettoMurario)component.getObject((int)csiTipoObject.SETTOMURARIO, 0);
+            csiSettoMurario n = (csiSettoMurario)component.getObject(csiTipoObject.SETTOMURARIO, 0);
             n.createDataRow();
             n.setDefault();
-            n.Nome = component.getNextName((int)csiTipoObject.SETTOMURARIO, muro.Nome + "-");
+            n.Nome = component.getNextName(csiTipoObject.SETTOMURARIO, muro.Nome + "-");
             n.Muro = muro.Nome;
             n.setVar("L", L);
             n.setVar("H", H);

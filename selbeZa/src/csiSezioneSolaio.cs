@@ -82,7 +82,7 @@ namespace selbeZa
 
         public override int getIcon(int mode)
         {
-            return (int)(csiIcons.ot_SezioneSolaio);
+            return csiIcons.ot_SezioneSolaio;
         }
 
         public override int csiParent()
@@ -138,22 +138,22 @@ namespace selbeZa
                 commands = new Dictionary<string, csiActionCommand>();
 
             csiActionCommand cmd = new csiActionCommand(component, this);
-            cmd.cmd = (int)enumActionCommands.CONST_CMD.VIEW_DATA;
-            cmd.ot_type = (int)this.csiType();
+            cmd.cmd = enumActionCommands.CONST_CMD.VIEW_DATA;
+            cmd.ot_type = this.csiType();
             cmd.objID = this.ID;
             cmd.title = csiStrings.Proprieta;
-            cmd.icon = (int)enumActionCommands.CONST_ICONS.PROPERTIES;
+            cmd.icon = enumActionCommands.CONST_ICONS.PROPERTIES;
             cmd.bCADView = true;
             cmd.bDataListView = true;
             commands.Add(cmd.title, cmd);
 
             cmd = new csiActionCommand(component, this);
-            cmd.cmd = (int)enumActionCommands.CONST_CMD.SET_DRAWMODE;
-            cmd.ot_type = (int)this.csiType();
+            cmd.cmd = enumActionCommands.CONST_CMD.SET_DRAWMODE;
+            cmd.ot_type = this.csiType();
             cmd.objID = this.ID;
-            cmd.drawmode = (int)enumActionCommands.CONST_DRAW.DRAW_ELEVATION;
+            cmd.drawmode = enumActionCommands.CONST_DRAW.DRAW_ELEVATION;
             cmd.title = csiStrings.Disegna_schema;
-            cmd.icon = (int)enumActionCommands.CONST_ICONS.DRAW;
+            cmd.icon = enumActionCommands.CONST_ICONS.DRAW;
             cmd.bCADView = true;
             cmd.bDataEditView = true;
             cmd.bDataListView = true;
@@ -163,17 +163,17 @@ namespace selbeZa
             cmd.bSend2obj = true;
             cmd.cmd = commands.Count + 1;
             cmd.bCADView = true;
-            cmd.icon = (int)csiIcons.cmdUpdate;
+            cmd.icon = csiIcons.cmdUpdate;
             cmd.bRefreshView = false;
-            cmd.ot_type = (int)this.csiType();
+            cmd.ot_type = this.csiType();
             cmd.objID = this.ID;
             cmd.title = csiStrings.Aggiorna;
             commands.Add(cmd.title, cmd);
 
             cmd = new csiActionCommand(component, this);
-            cmd.cmd = (int)enumActionCommands.CONST_CMD.SHOW_CHILDREN;
+            cmd.cmd = enumActionCommands.CONST_CMD.SHOW_CHILDREN;
             cmd.bRefreshView = false;
-            cmd.ot_type = (int)this.csiType();
+            cmd.ot_type = this.csiType();
             cmd.objID = this.ID;
             cmd.title = csiStrings.Visualizza_elementi;
             commands.Add(cmd.title, cmd);
@@ -182,8 +182,8 @@ namespace selbeZa
             cmd.bSend2obj = true;
             cmd.cmd = commands.Count + 1;
             cmd.bCADView = true;
-            cmd.icon = (int)csiIcons.cmdCheckOK;
-            cmd.ot_type = (int)this.csiType();
+            cmd.icon = csiIcons.cmdCheckOK;
+            cmd.ot_type = this.csiType();
             cmd.objID = this.ID;
             cmd.bRefreshView = false;
             cmd.bDataListView = true;
@@ -194,8 +194,8 @@ namespace selbeZa
             cmd = new csiActionCommand(component, this);
             cmd.bSend2obj = true;
             cmd.cmd = commands.Count + 1;
-            cmd.ot_type = (int)this.csiType();
-            cmd.icon = (int)csiIcons.ot_CampoSolaio;
+            cmd.ot_type = this.csiType();
+            cmd.icon = csiIcons.ot_CampoSolaio;
             cmd.title = csiStrings.Campate;
             cmd.bCADView = true;
             commands.Add(cmd.title, cmd);
@@ -578,13 +578,13 @@ namespace selbeZa
             checkProgetto();
             checkMateriali();
             checkOpzioniSL();
-            component.setCurrentObject((int)this.csiType(), this.index);
+            component.setCurrentObject(this.csiType(), this.index);
             if (mode.drawmode == enumActionCommands.CONST_DRAW.DRAW_PLAN)
             {
                 if (mode.viewmode <= enumActionCommands.CONST_VIEW.VIEWFLOOR)
                 {
                     csiRifInfo r0 = getRif(prj);
-                    mode.cadView.setLink((int)this.csiType(), this.ID);
+                    mode.cadView.setLink(this.csiType(), this.ID);
                     mode.cadView.setTooltip(getTooltip(mode));
                     mode.cadView.addLine(X, Y, X2, Y2);
                     mode.cadView.addText(X, Y, Nome, 10);

@@ -82,7 +82,7 @@ namespace selbeZa
         //************************************************
         public override List<string> getViewMode(int drawmode)
         {
-            if (drawmode != (int)csiDrawMode.cadM_Femmina)
+            if (drawmode != csiDrawMode.cadM_Femmina)
                 return null;
             List<string> lmode = new List<string>();
             lmode.Add("Schema");
@@ -152,7 +152,7 @@ namespace selbeZa
                     double w1 = muro1.getTipologia().Forma3D.getLarghezza(uSdM_L.cm);
                     //
                     csiCampoSolaioAcciaio campo = csiCampoSolaioAcciaio.add(component);
-                    csiRappresentazioneArea.createRectangle((csiProduct)campo, w1, 0, wdata.LuciCampate[0] * 100, dSezY);
+                    csiRappresentazioneArea.createRectangle(campo, w1, 0, wdata.LuciCampate[0] * 100, dSezY);
                     campo.Tipologia = wdata.tSolaio;
                     //
                     csiMuro muro2 = csiMuro.add(component, piano.Nome, 
@@ -490,20 +490,20 @@ namespace selbeZa
             if (!object.Equals(csiSezioneSolaio.solaio, null))
             {
                 setParametriDiCalcolo();
-                component.ClearViews((int)csiDrawMode.cadM_Maschio,
+                component.ClearViews(csiDrawMode.cadM_Maschio,
                                       (int)csiTypes.ot_SezioneSolaioSLU);
-                component.ClearViews((int)csiDrawMode.cadM_Maschio,
+                component.ClearViews(csiDrawMode.cadM_Maschio,
                                       (int)csiTypes.ot_Tratto);
-                component.ClearViews((int)csiDrawMode.cadM_Femmina,
+                component.ClearViews(csiDrawMode.cadM_Femmina,
                                       (int)csiTypes.ot_SezioneSolaioSLU);
-                component.ClearViews((int)csiDrawMode.cadM_Femmina,
+                component.ClearViews(csiDrawMode.cadM_Femmina,
                                       (int)csiTypes.ot_Tratto);
                 checkNormativa();
-                component.ClearViews((int)csiDrawMode.cadM_Maschio,
+                component.ClearViews(csiDrawMode.cadM_Maschio,
                                       (int)csiTypes.ot_Tratto);
-                component.ClearViews((int)csiDrawMode.cadM_Maschio,
+                component.ClearViews(csiDrawMode.cadM_Maschio,
                                       (int)csiTypes.ot_SezioneFondazioneSLU);
-                component.ClearViews((int)csiDrawMode.cadM_Maschio,
+                component.ClearViews(csiDrawMode.cadM_Maschio,
                                       (int)csiTypes.ot_SezioneSolaioSLU);
                 //verifico
                 try
@@ -512,11 +512,11 @@ namespace selbeZa
                 }
                 catch (Exception err)
                 {
-                    csiSezioneSolaio.solaio.SaveLog(component.getTempPath() + component.getActiveFileName((int)csiDrawMode.cadM_Femmina) + ".log");
+                    csiSezioneSolaio.solaio.SaveLog(component.getTempPath() + component.getActiveFileName(csiDrawMode.cadM_Femmina) + ".log");
                     component.addError("Errore: " + err.Message);
                     return false;
                 }
-                csiSezioneSolaio.solaio.SaveLog(component.getTempPath() + component.getActiveFileName((int)csiDrawMode.cadM_Femmina) + ".log");
+                csiSezioneSolaio.solaio.SaveLog(component.getTempPath() + component.getActiveFileName(csiDrawMode.cadM_Femmina) + ".log");
                 generaSezioniDiCalcolo();
                 MaxCombinazioni = csiSezioneSolaio.solaio.getMaxCombinazione();
                 MaxCondizioni = csiSezioneSolaio.solaio.getMaxCondizione();
@@ -830,7 +830,7 @@ namespace selbeZa
         //******************************************************************
         public void makeResults(csiPrintDocument print)
         {
-            csiObject opzioni = (csiObject)component.getObject((int)getPrintOptions(), 1);
+            csiObject opzioni = component.getObject((int)getPrintOptions(), 1);
             if (object.Equals(opzioni, null)) return;
             csiPrintDocument.Document doc = null;
             bool[] pcond = { true, true, true, true, true };

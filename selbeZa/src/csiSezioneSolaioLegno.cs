@@ -436,7 +436,7 @@ namespace selbeZa
 
 			public override List<string> getViewMode(int drawmode)
 			{
-				if (drawmode != (int)csiDrawMode.draw_2D) return null;
+				if (drawmode != csiDrawMode.draw_2D) return null;
 
 				List<string> list = new List<string>();
 				list.Add("Schema");
@@ -877,7 +877,7 @@ namespace selbeZa
 					checkNormativa();
 
 					component.ClearViews(0, (int)csiTypes.ot_SldLSLE);
-					component.ClearViews(0, (int)sezioneSldL.stSldL.ot_type);
+					component.ClearViews(0, sezioneSldL.stSldL.ot_type);
 					component.ClearViews(0, (int)csiTypes.ot_SldLSLU);
 
 					try {
@@ -940,7 +940,7 @@ namespace selbeZa
 
 					getRisultatiSLU();
 
-					csiObject[] verslus = component.getObjects((int)sezioneSldL.stSlSLU.ot_type);
+					csiObject[] verslus = component.getObjects(sezioneSldL.stSlSLU.ot_type);
 					if (Object.Equals(verslus, null) || !(verslus.Length == 3)) {
 						component.addError("Errore: Nessun risultato o risultati errati SLU");
 						return false;
@@ -998,7 +998,7 @@ namespace selbeZa
 
 					getRisultatiSLE();
 
-					csiObject[] sles = component.getObjects((int)sezioneSldL.stSlSLE.ot_type);
+					csiObject[] sles = component.getObjects(sezioneSldL.stSlSLE.ot_type);
 					if (Object.Equals(sles, null)) {
 						component.addError("Errore: Nessun risultato SLE");
 						return false;

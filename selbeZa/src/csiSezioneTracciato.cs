@@ -257,7 +257,7 @@ namespace selbeZa
 
 
 	        ac = new csiActionCommand(component, this);
-	        ac.cmd = (int)(res.Count) + 1;
+	        ac.cmd = res.Count + 1;
 	        ac.bDataEditView = true;
 	        ac.bSend2obj = true;
 	        ac.ot_type = csiType();
@@ -267,7 +267,7 @@ namespace selbeZa
 	        res.Add(ac.title, ac);
 
 	        ac = new csiActionCommand(component, this);
-	        ac.cmd = (int)(res.Count) + 1;
+	        ac.cmd = res.Count + 1;
 	        ac.bDataEditView = true;
 	        ac.bSend2obj = true;
 	        ac.ot_type = csiType();
@@ -296,7 +296,7 @@ namespace selbeZa
 		        }
 	        }
 	        ac = new csiActionCommand(component, this);
-	        ac.cmd = (int)(res.Count) + 1;
+	        ac.cmd = res.Count + 1;
 	        ac.bSend2obj = true;
 	        ac.ot_type = csiType();
 	        ac.objID = ID;
@@ -565,7 +565,7 @@ namespace selbeZa
         public point3D[] getModelloTerreno(int v, int N, double Lm)
         {
             if (territorio == null)
-                territorio = (csiTerritorio)component.getTerritorio();
+                territorio = component.getTerritorio();
             point3D[] res = new point3D[2 * N + 1];
             double passo = Lm / N;
             elem = getElemento();
@@ -600,7 +600,7 @@ namespace selbeZa
         public point3D[] getModelloTerreno(double prog, int N, double Lm)
         {
             if (territorio == null)
-                territorio = (csiTerritorio)component.getTerritorio();
+                territorio = component.getTerritorio();
             point3D[] res = null;
             double passo = Lm / N;
             elem = getElemento();

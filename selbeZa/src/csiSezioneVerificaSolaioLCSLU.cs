@@ -70,7 +70,7 @@ namespace selbeZa
 
         public void fill(SolaioLC solaio, int t, double x)
         {
-            verStructCA ver = (verStructCA)solaio.getVerificaSLU(t, x);
+            verStructCA ver = solaio.getVerificaSLU(t, x);
             if (!Object.Equals(ver, null))
             {
                 Tratto = t;

@@ -49,7 +49,7 @@ namespace selbeZa
         }
         public override int getIcon(int mode)
         {
-            return (int)csiIcons.iGREEN_COL;
+            return csiIcons.iGREEN_COL;
         }
 
         public override int csiParent()

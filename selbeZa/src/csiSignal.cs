@@ -144,7 +144,7 @@ namespace selbeZa
                     if (par.Length > 2) sig.Descrizione = par[2].Trim();
                     if (par.Length > 3) sig.Valore = par[3].Trim();
                     component.addNewObject(sig);
-                    component.executeProcess = (int)((double)rdlen / (double)filelen * 100.0);
+                    component.executeProcess = (int)(rdlen / (double)filelen * 100.0);
                     component.executeProcessLabel = (n + 1).ToString();
                     n++;
                 }

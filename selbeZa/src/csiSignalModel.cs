@@ -42,7 +42,7 @@ namespace selbeZa
 
         public override int getIcon(int mode)
         {
-            return (int)csiIcons.iSignalModel;
+            return csiIcons.iSignalModel;
         }
 
         public override csiCheck getCheck(checkMode mode)

@@ -34,7 +34,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)selbeZa.core.eds.FGNReteFgn;
+            return selbeZa.core.eds.FGNReteFgn;
         }
         public override string[] getHideProperties()
         {
@@ -53,7 +53,7 @@ namespace selbeZa
 
         public csiSwmmOptions getSWMMOptions()
         {
-            return (csiSwmmOptions)component.getObject((int)selbeZa.core.csiType.csiSWMMoptions, 1);
+            return (csiSwmmOptions)component.getObject(selbeZa.core.csiType.csiSWMMoptions, 1);
         }
 
         public override void onChangeDate()
@@ -100,28 +100,28 @@ namespace selbeZa
             newcmd = new csiActionCommand(component, this);
             newcmd.cmd = 6;
             newcmd.objID = 1;
-            newcmd.ot_type = (int)selbeZa.core.csiType.csiSWMMoptions;
+            newcmd.ot_type = selbeZa.core.csiType.csiSWMMoptions;
             newcmd.title = "Opzioni";
             newcmd.icon = 264;
             newcmd.bDataEditView = true;
             cmds.Add(newcmd.title, newcmd);
             newcmd = new csiActionCommand(component, this);
             newcmd.cmd = 1;
-            newcmd.ot_type = (int)selbeZa.core.csiType.csiSwmmTimePattern;
+            newcmd.ot_type = selbeZa.core.csiType.csiSwmmTimePattern;
             newcmd.title = "Time Patterns";
             newcmd.icon = 264;
             newcmd.bDataEditView = true;
             cmds.Add(newcmd.title, newcmd);
             newcmd = new csiActionCommand(component, this);
             newcmd.cmd = 1;
-            newcmd.ot_type = (int)selbeZa.core.csiType.csiSwmmTimeSeries;
+            newcmd.ot_type = selbeZa.core.csiType.csiSwmmTimeSeries;
             newcmd.title = "Time Series";
             newcmd.icon = 264;
             newcmd.bDataEditView = true;
             cmds.Add(newcmd.title, newcmd);
             newcmd = new csiActionCommand(component, this);
             newcmd.cmd = 1;
-            newcmd.ot_type = (int)selbeZa.core.csiType.csiSwmmCurves;
+            newcmd.ot_type = selbeZa.core.csiType.csiSwmmCurves;
             newcmd.title = "Curves";
             newcmd.icon = 264;
             newcmd.bDataEditView = true;
@@ -141,7 +141,7 @@ namespace selbeZa
             }
             newcmd = new csiActionCommand(component, this);
             newcmd.cmd = 6;
-            newcmd.ot_type = (int)selbeZa.core.csiType.csiSwmmRainGage;
+            newcmd.ot_type = selbeZa.core.csiType.csiSwmmRainGage;
             newcmd.objID = component.getObject(newcmd.ot_type, 1).ID;
             newcmd.title = "Legge di pioggia";
             newcmd.icon = 1180;

@@ -38,7 +38,7 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)selbeZa.core.csiType.SistemaIntegrato;
+			return selbeZa.core.csiType.SistemaIntegrato;
 		}
 
 		public override int getIcon(int mode)
@@ -122,7 +122,7 @@ namespace selbeZa
             int nRete = 0;
             int nFgnNet = 0;
             int nAcqNet = 0;
-            csiObject[] colRete = component.getObjects((int)selbeZa.core.csiType.Net);
+            csiObject[] colRete = component.getObjects(selbeZa.core.csiType.Net);
             if (colRete != null)
                 for (int i = 1; i <= colRete.Length; i++)
                 {

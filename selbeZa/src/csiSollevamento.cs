@@ -44,7 +44,7 @@ namespace selbeZa
         {
             base.init();
             csiComponent c = component;
-            if (territorio == null) territorio = (csiTerritorio)c.getTerritorio();
+            if (territorio == null) territorio = c.getTerritorio();
             updateLink();
         }
 

@@ -227,7 +227,7 @@ namespace selbeZa
 
 		public override csiCheck getCheck(checkMode mode)
 		{
-			if (mode == checkMode.insert && component.getDataCount((int)csiType(), "Nome", Nome) > 0)
+			if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
                 return csiCheck.getFalse("Nome già utilizzato");
             else if (Nome.Equals(""))
                 return csiCheck.getFalse("Nome non assegnato");

@@ -77,7 +77,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)csiObjectsCode.csiStimaParametriKStat_code;
+            return csiObjectsCode.csiStimaParametriKStat_code;
         }
 
         public override int getIcon(int mode)

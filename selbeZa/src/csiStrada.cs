@@ -163,7 +163,7 @@ namespace selbeZa
         /// </summary>
         public void removeTracciato(IEdsCADView cad)
         {
-            component.removeObjects((int)csiObjectType.ElementoTracciato, "Elemento", getLinkName());
+            component.removeObjects(csiObjectType.ElementoTracciato, "Elemento", getLinkName());
             component.removeObjects(247, "Elemento", getLinkName()); // csiElementoTracciatoAltimetrico
         }
 
@@ -173,7 +173,7 @@ namespace selbeZa
         public double getLunghezzaByTracciato()
         {
             double l = 0;
-            csiObject[] elems = component.getObjects((int)csiObjectType.ElementoTracciato, "Elemento", getLinkName());
+            csiObject[] elems = component.getObjects(csiObjectType.ElementoTracciato, "Elemento", getLinkName());
             if (elems != null)
                 foreach (csiObject o in elems)
                     l += ((csiElementoTracciato)o).Lunghezza;

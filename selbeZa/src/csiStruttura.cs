@@ -117,7 +117,7 @@ namespace selbeZa
                 if (!object.Equals(list, null))
                     for (int i = 1; i <= list.Count; i++)
                     {
-                        csiObjectAccess oa = (csiObjectAccess)list[i - 1];
+                        csiObjectAccess oa = list[i - 1];
                         if (!oa.bDrawShow && mode.drawmode == 0)
                             continue;
                         if (!oa.bDraw3DShow && mode.drawmode == 1)
@@ -125,7 +125,7 @@ namespace selbeZa
                         int num = component.getDataCount(oa.ot_type);
                         for (int j = 1; j <= num; j++)
                         {
-                            csiObject obj = (csiObject)component.getObject(oa.ot_type, j);
+                            csiObject obj = component.getObject(oa.ot_type, j);
                             mode.cadView.changeLayer(obj.objectListName());
                             csiDrawMode drawmode = new csiDrawMode(mode.cadView, mode.drawmode, oa.bShowChildreen, oa.bShowContainer, mode.viewmode, mode.viewmodeName);
                             if (!object.Equals(drawmode, null))

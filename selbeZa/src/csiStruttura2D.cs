@@ -45,22 +45,22 @@ namespace selbeZa
             csiObject csiObj;
             switch (ot_type)
             {
-                case (int)TipoOggetto.csiStruttura2D:
+                case TipoOggetto.csiStruttura2D:
                     csiObj = new csiStruttura2D(component, index);
                     break;
-                case (int)TipoOggetto.csiNodoStruttura:
+                case TipoOggetto.csiNodoStruttura:
                     csiObj = new csiNodoStruttura(component, index);
                     break;
-                case (int)TipoOggetto.csiAstaStruttura:
+                case TipoOggetto.csiAstaStruttura:
                     csiObj = new csiAstaStruttura(component, index, bInit);
                     break;
-                case (int)TipoOggetto.csiCaricoNodoStruttura:
+                case TipoOggetto.csiCaricoNodoStruttura:
                     csiObj = new csiCaricoNodoStruttura(component, index);
                     break;
-                case (int)TipoOggetto.csiCaricoAstaStruttura:
+                case TipoOggetto.csiCaricoAstaStruttura:
                     csiObj = new csiCaricoAstaStruttura(component, index);
                     break;
-                case (int)TipoOggetto.csiVerificaAstaStruttura:
+                case TipoOggetto.csiVerificaAstaStruttura:
                     csiObj = new csiVerificaAstaStruttura(component, index);
                     break;
                 default:
@@ -77,7 +77,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)TipoOggetto.csiStruttura2D;
+            return TipoOggetto.csiStruttura2D;
         }
 
         public override int getIcon(Int32 mode)

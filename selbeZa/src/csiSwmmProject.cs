@@ -46,7 +46,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)csiDataStore.ObjTypes.csiSwmmProject;
+            return csiDataStore.ObjTypes.csiSwmmProject;
         }
 
         public override int getIcon(int mode)
@@ -131,17 +131,17 @@ namespace selbeZa
         public void fill(SWMM swmm)
         {
             // Clear existing data
-            component.clearData((int)csiDataStore.ObjTypes.csiSwmmRainGage);
-            component.clearData((int)csiDataStore.ObjTypes.csiSwmmSubcatchment);
-            component.clearData((int)csiDataStore.ObjTypes.csiSwmmJunction);
-            component.clearData((int)csiDataStore.ObjTypes.csiSwmmOutfall);
-            component.clearData((int)csiDataStore.ObjTypes.csiSwmmStorageUnit);
-            component.clearData((int)csiDataStore.ObjTypes.csiSwmmConduit);
-            component.clearData((int)csiDataStore.ObjTypes.csiSwmmPump);
+            component.clearData(csiDataStore.ObjTypes.csiSwmmRainGage);
+            component.clearData(csiDataStore.ObjTypes.csiSwmmSubcatchment);
+            component.clearData(csiDataStore.ObjTypes.csiSwmmJunction);
+            component.clearData(csiDataStore.ObjTypes.csiSwmmOutfall);
+            component.clearData(csiDataStore.ObjTypes.csiSwmmStorageUnit);
+            component.clearData(csiDataStore.ObjTypes.csiSwmmConduit);
+            component.clearData(csiDataStore.ObjTypes.csiSwmmPump);
 
             Title = swmm.title;
 
-            csiSwmmOptions swmmOptions = (csiSwmmOptions)component.getObject((int)csiDataStore.ObjTypes.csiSwmmOptions, 1);
+            csiSwmmOptions swmmOptions = (csiSwmmOptions)component.getObject(csiDataStore.ObjTypes.csiSwmmOptions, 1);
             if (swmmOptions != null)
             {
                 swmmOptions.FlowUnits = swmm.options.FLOW_UNITS;
@@ -176,7 +176,7 @@ namespace selbeZa
                 csiSwmmPump.add(component, link.Name, link.Node1, link.Node2, link.vertices);
 
             // territory
-            csiTerritorio territorio = (csiTerritorio)component.getObject((int)csiDataStore.ObjTypes.csiTerritorio, 1);
+            csiTerritorio territorio = (csiTerritorio)component.getObject(csiDataStore.ObjTypes.csiTerritorio, 1);
             if (territorio != null)
             {
 
@@ -235,7 +235,7 @@ namespace selbeZa
 
         private void makeModelRainGageSWMM(SWMM swmm)
         {
-            csiObject[] objs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmRainGage);
+            csiObject[] objs = component.getObjects(csiDataStore.ObjTypes.csiSwmmRainGage);
             if (objs != null)
             {
                 foreach (csiObject obj in objs)
@@ -247,7 +247,7 @@ namespace selbeZa
         }
         private void makeOptionsSWMM(SWMM swmm)
         {
-            csiSwmmOptions options = (csiSwmmOptions)component.getObject((int)csiDataStore.ObjTypes.csiSwmmOptions, 1);
+            csiSwmmOptions options = (csiSwmmOptions)component.getObject(csiDataStore.ObjTypes.csiSwmmOptions, 1);
             if (options == null) return;
             swmm.options.FLOW_UNITS = options.FlowUnits;
             swmm.options.INFILTRATION = options.InfiltrationModel;
@@ -281,7 +281,7 @@ namespace selbeZa
         }
         private void makeCurvesSWMM(SWMM swmm)
         {
-            csiObject[] objs = component.getObjects((int)csiDataStore.ObjTypes.csiCurveTab);
+            csiObject[] objs = component.getObjects(csiDataStore.ObjTypes.csiCurveTab);
             if (objs != null)
             {
                 foreach (csiObject obj in objs)
@@ -302,7 +302,7 @@ namespace selbeZa
         }
         private void makeTimeSeriesSWMM(SWMM swmm)
         {
-            csiObject[] objs = component.getObjects((int)csiDataStore.ObjTypes.csiTimeSerie);
+            csiObject[] objs = component.getObjects(csiDataStore.ObjTypes.csiTimeSerie);
             if (objs != null)
             {
                 foreach (csiObject obj in objs)
@@ -322,7 +322,7 @@ namespace selbeZa
         }
         private void makePatternsSWMM(SWMM swmm)
         {
-            csiObject[] objs = component.getObjects((int)csiDataStore.ObjTypes.csiTimePattern);
+            csiObject[] objs = component.getObjects(csiDataStore.ObjTypes.csiTimePattern);
             if (objs != null)
             {
                 foreach (csiObject obj in objs)
@@ -342,7 +342,7 @@ namespace selbeZa
 
         private void makeModelSubcatchmentSWMM(SWMM swmm)
         {
-            csiObject[] subcs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmSubcatchment);
+            csiObject[] subcs = component.getObjects(csiDataStore.ObjTypes.csiSwmmSubcatchment);
             if (subcs != null)
             {
                 foreach (csiObject o in subcs)
@@ -365,7 +365,7 @@ namespace selbeZa
         private void makeModelLinksSWMM(SWMM swmm)
         {
             // Conduits
-            csiObject[] objs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmConduit);
+            csiObject[] objs = component.getObjects(csiDataStore.ObjTypes.csiSwmmConduit);
             if (objs != null)
             {
                 foreach (csiObject o in objs)
@@ -376,7 +376,7 @@ namespace selbeZa
                 }
             }
             // Pumps
-            objs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmPump);
+            objs = component.getObjects(csiDataStore.ObjTypes.csiSwmmPump);
             if (objs != null)
             {
                 foreach (csiObject o in objs)
@@ -386,17 +386,17 @@ namespace selbeZa
                 }
             }
             // Orifices
-            objs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmOrifice);
+            objs = component.getObjects(csiDataStore.ObjTypes.csiSwmmOrifice);
             // Weirs
-            objs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmWeir);
+            objs = component.getObjects(csiDataStore.ObjTypes.csiSwmmWeir);
             // Outlets
-            objs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmOutlet);
+            objs = component.getObjects(csiDataStore.ObjTypes.csiSwmmOutlet);
         }
 
         private void makeModelNodesSWMM(SWMM swmm)
         {
             // Junctions
-            csiObject[] objs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmJunction);
+            csiObject[] objs = component.getObjects(csiDataStore.ObjTypes.csiSwmmJunction);
             if (objs != null)
             {
                 foreach (csiObject o in objs)
@@ -408,7 +408,7 @@ namespace selbeZa
                 }
             }
             // Outfalls
-            objs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmOutfall);
+            objs = component.getObjects(csiDataStore.ObjTypes.csiSwmmOutfall);
             if (objs != null)
             {
                 foreach (csiObject o in objs)
@@ -419,7 +419,7 @@ namespace selbeZa
                 }
             }
             // Dividers
-            objs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmDivider);
+            objs = component.getObjects(csiDataStore.ObjTypes.csiSwmmDivider);
             if (objs != null)
             {
                 foreach (csiObject o in objs)
@@ -429,7 +429,7 @@ namespace selbeZa
                 }
             }
             // Storages
-            objs = component.getObjects((int)csiDataStore.ObjTypes.csiSwmmStorageUnit);
+            objs = component.getObjects(csiDataStore.ObjTypes.csiSwmmStorageUnit);
             if (objs != null)
             {
                 foreach (csiObject o in objs)
@@ -443,7 +443,7 @@ namespace selbeZa
         public void retrieveResultsEPANET(EPANET epanet)
         {
             csiSimulazione simul = (csiSimulazione)component.getObject(
-                (int)csiDataStore.ObjTypes.csiSimulazione,
+                csiDataStore.ObjTypes.csiSimulazione,
                 1);
             DateTime dataInizio = simul.DataInizio;
             dataInizio = dataInizio.AddHours(ExtDateTime.getHours(simul.OraInizio));
@@ -524,16 +524,16 @@ namespace selbeZa
 
             tw.Close();
             // Delele previous simulation data
-            component.clearData((int)csiDataStore.ObjTypes.csiEpanetWaterResults);
+            component.clearData(csiDataStore.ObjTypes.csiEpanetWaterResults);
             // Load simulation data
-            csiObject results = component.getObject((int)csiDataStore.ObjTypes.csiEpanetWaterResults);
+            csiObject results = component.getObject(csiDataStore.ObjTypes.csiEpanetWaterResults);
             if (results != null)
                 results.loadExternalData(filename);
         }
         public void retrieveResultsSWMM(SWMM swmm)
         {
             csiSimulazione simul = (csiSimulazione)component.getObject(
-                (int)csiDataStore.ObjTypes.csiSimulazione,
+                csiDataStore.ObjTypes.csiSimulazione,
                 1);
             DateTime dataInizio = simul.DataInizio;
             dataInizio = dataInizio.AddHours(ExtDateTime.getHours(simul.OraInizio));
@@ -616,9 +616,9 @@ namespace selbeZa
                 tw.Close();
             }
             // Delele previous simulation data
-            component.clearData((int)csiDataStore.ObjTypes.csiEpanetWaterResults);
+            component.clearData(csiDataStore.ObjTypes.csiEpanetWaterResults);
             // Load simulation data
-            component.getObject((int)csiDataStore.ObjTypes.csiEpanetWaterResults).loadExternalData(filename);
+            component.getObject(csiDataStore.ObjTypes.csiEpanetWaterResults).loadExternalData(filename);
         }
         public List<csiObjectMsgLink> run(int mode)
         {
@@ -709,7 +709,7 @@ namespace selbeZa
         [Category(catGeneral)]
         public int RainGages
         {
-            get { return setVarI("RainGages", component.getDataCount((int)csiDataStore.ObjTypes.csiSwmmRainGage)); }
+            get { return setVarI("RainGages", component.getDataCount(csiDataStore.ObjTypes.csiSwmmRainGage)); }
             set { setVar("RainGages", value); }
         }
 
@@ -719,7 +719,7 @@ namespace selbeZa
         [Category(catGeneral)]
         public int Subcatchments
         {
-            get { return setVarI("Subcatchments", component.getDataCount((int)csiDataStore.ObjTypes.csiSwmmSubcatchment)); }
+            get { return setVarI("Subcatchments", component.getDataCount(csiDataStore.ObjTypes.csiSwmmSubcatchment)); }
             set { setVar("Subcatchments", value); }
         }
 
@@ -729,7 +729,7 @@ namespace selbeZa
         [Category(catGeneral)]
         public int Junctions
         {
-            get { return setVarI("Junctions", component.getDataCount((int)csiDataStore.ObjTypes.csiSwmmJunction)); }
+            get { return setVarI("Junctions", component.getDataCount(csiDataStore.ObjTypes.csiSwmmJunction)); }
             set { setVar("Junctions", value); }
         }
         
@@ -739,7 +739,7 @@ namespace selbeZa
         [Category(catGeneral)]
         public int Conduits
         {
-            get { return setVarI("Conduits", component.getDataCount((int)csiDataStore.ObjTypes.csiSwmmConduit)); }
+            get { return setVarI("Conduits", component.getDataCount(csiDataStore.ObjTypes.csiSwmmConduit)); }
             set { setVar("Conduits", value); }
         }
         #endregion

@@ -148,7 +148,7 @@ namespace selbeZa
 		[TypeConverter(typeof(objStringConverter))]
 		public string RainFormat
 		{
-			get { return (string)getCheckString("RainFormat", SWMM._ListofRainFormat[0]); }
+			get { return getCheckString("RainFormat", SWMM._ListofRainFormat[0]); }
 			set { setVar("RainFormat", value); }
 		}
 		[DisplayName("Data source")]
@@ -157,7 +157,7 @@ namespace selbeZa
 		[TypeConverter(typeof(objStringConverter))]
 		public string DataSourceType
 		{
-			get { return (string)getCheckString("DataSourceType", _ListofDataSourceType[0]); }
+			get { return getCheckString("DataSourceType", _ListofDataSourceType[0]); }
 			set { setVar("DataSourceType", value); }
 		}
 		[Editor(typeof(edsFindObjectEditor), typeof(UITypeEditor))]

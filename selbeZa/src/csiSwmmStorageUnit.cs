@@ -190,7 +190,7 @@ namespace selbeZa
 		[Refresh(true, false, false)]
 		public string StorageCurve
 		{
-			get { return (string)getCheckString("StorageCurve", _ListofStorageCurve[0]); }
+			get { return getCheckString("StorageCurve", _ListofStorageCurve[0]); }
 			set { setVar("StorageCurve", value); }
 		}
 		[Editor(typeof(edsFindObjectEditor), typeof(System.Drawing.Design.UITypeEditor))]

@@ -144,7 +144,7 @@ namespace selbeZa
 		[TypeConverter(typeof(objStringConverter))]
 		public string RainGage
 		{
-			get { return (string)getCheckString("RainGage", _ListofRainGage[0]); }
+			get { return getCheckString("RainGage", _ListofRainGage[0]); }
 			set { setVar("RainGage", value); }
 		}
 		[DisplayName("Outlet")]

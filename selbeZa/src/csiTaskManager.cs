@@ -190,7 +190,7 @@ namespace selbeZa
         {
             for (int i = 1; i <= DomainsInfo.Count; i++)
             {
-                csiDomainInfo info = (csiDomainInfo)DomainsInfo[i - 1];
+                csiDomainInfo info = DomainsInfo[i - 1];
                 if (info.code == code)
                     return i;
             }
@@ -201,7 +201,7 @@ namespace selbeZa
         {
             for (int i = 1; i <= DomainsInfo.Count; i++)
             {
-                csiDomainInfo info = (csiDomainInfo)DomainsInfo[i - 1];
+                csiDomainInfo info = DomainsInfo[i - 1];
                 if (info.driver.Equals(drivername, StringComparison.CurrentCultureIgnoreCase))
                     return info.extension;
             }

@@ -99,7 +99,7 @@ namespace selbeZa
         {
             copyFrom(component.getObject(csiType()));
             if (Nome.Equals(""))
-                Nome = component.getNextName((int)csiType(), "T");
+                Nome = component.getNextName(csiType(), "T");
         }
 
         public static Dictionary<string, string> categorie;
@@ -198,7 +198,7 @@ namespace selbeZa
 
         public override csiCheck getCheck(checkMode mode)
 		{
-            if (mode == checkMode.insert && component.getDataCount((int)csiType(), "Nome", Nome) > 0)
+            if (mode == checkMode.insert && component.getDataCount(csiType(), "Nome", Nome) > 0)
                 return csiCheck.getFalse("Nome già utilizzato");
 			else if (Nome.Equals(""))
                 return csiCheck.getFalse("Nome non assegnato");
@@ -478,7 +478,7 @@ namespace selbeZa
 
             string scat = "";
             CultureInfo oldCulture = Thread.CurrentThread.CurrentCulture;
-            Thread.CurrentThread.CurrentCulture = (CultureInfo)component.csiCulture;
+            Thread.CurrentThread.CurrentCulture = component.csiCulture;
             System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
 			try
 			{

@@ -228,7 +228,7 @@ namespace selbeZa
 		}
 		public override int getIcon(int mode)
 		{
-			return (int)csiConst.ilSZTR;
+			return csiConst.ilSZTR;
 		}
 		public override int csiParent()
 		{
@@ -251,7 +251,7 @@ namespace selbeZa
 		{
 			if (ac.cmd == 1)		//info
 			{
-				csiSezioneSolaio sez = getSezione() as csiSezioneSolaio;
+				csiSezioneSolaio sez = getSezione();
 				if (!Object.Equals(sez, null))
 				{
 					if (sez.Combinazione == 1)
@@ -273,7 +273,7 @@ namespace selbeZa
 
 		public override bool ExecuteAction(object csiViewOptionObject)
 		{
-			csiSezioneSolaio sez = getSezione() as csiSezioneSolaio;
+			csiSezioneSolaio sez = getSezione();
 
 			if (!Object.Equals(sez, null))
 			{

@@ -476,7 +476,7 @@ namespace selbeZa
             if (!filename.EndsWith(".txt"))
                 return false;
 
-            csiTerritorio t = (csiTerritorio)component.getTerritorio();
+            csiTerritorio t = component.getTerritorio();
             int nLines = 0;
 
             component.executeProcess = 0;

@@ -54,7 +54,7 @@ namespace selbeZa
         /// </summary>
         public override int csiType()
         {
-            return (int)edsCsiType.UtenzaGas;
+            return edsCsiType.UtenzaGas;
         }
         
         public override string getLinkName()

@@ -35,7 +35,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)csiObj._ValvolaAntincendio;
+            return csiObj._ValvolaAntincendio;
         }
         public override void copyFrom(csiObject csiObj)
         {

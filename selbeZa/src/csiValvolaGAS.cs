@@ -46,7 +46,7 @@ namespace selbeZa
         /// </summary>
         public override int csiType()
         {
-            return (int)edsCsiType.ValvolaIdrico;
+            return edsCsiType.ValvolaIdrico;
         }
 
         public override csiActionCommand checkActionCommand(csiActionCommand ac)

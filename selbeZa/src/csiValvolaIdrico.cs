@@ -33,7 +33,7 @@ namespace selbeZa {
         }
 
         public override int csiType() {
-            return (int)e_ot_type.csiValvolaIdrico;
+            return e_ot_type.csiValvolaIdrico;
         }
         public override csiActionCommand checkActionCommand(csiActionCommand ac) {
             switch (ac.cmd) {

@@ -105,7 +105,7 @@ namespace selbeZa
 
                 else if (context.PropertyDescriptor.Name == "daPiano" || context.PropertyDescriptor.Name == "aPiano")
                     return new TypeConverter.StandardValuesCollection(
-                    (object[])csiEdificio._ListofPiani);
+                    csiEdificio._ListofPiani);
 
                 else
                     return null;

@@ -27,7 +27,7 @@ namespace selbeZa {
         public override void init() {
             base.init();
             if (territorio == null)
-                this.territorio = (csiTerritorio)component.getTerritorio();
+                this.territorio = component.getTerritorio();
         }
 
         public override string objectName() {

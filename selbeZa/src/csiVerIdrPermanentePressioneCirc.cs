@@ -212,7 +212,7 @@ namespace selbeZa
 			public override StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 			{
 				if (context.PropertyDescriptor.Name.Equals("Formula"))
-					return new StandardValuesCollection((System.Collections.ICollection)AcqNet._ListofFormulaEx);
+					return new StandardValuesCollection(AcqNet._ListofFormulaEx);
 				else
 					return null;
 			}

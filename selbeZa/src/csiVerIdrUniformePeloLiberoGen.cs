@@ -97,7 +97,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int getIcon(int mode)
         {
-            return (int)csiIcons.TerChimMin;
+            return csiIcons.TerChimMin;
         }
 
         /// <summary>

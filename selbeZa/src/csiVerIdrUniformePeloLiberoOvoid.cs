@@ -65,7 +65,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int getIcon(int mode)
         {
-            return (int)csiIcons.Condotto;
+            return csiIcons.Condotto;
         }
 
         /// <summary>

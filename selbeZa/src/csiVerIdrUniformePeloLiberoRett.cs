@@ -68,7 +68,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int getIcon(int mode)
         {
-            return (int)csiIcons.geoRett;
+            return csiIcons.geoRett;
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int getIcon(int mode)
         {
-            return (int)csiIcons.Scatolare;
+            return csiIcons.Scatolare;
         }
 
         /// <summary>
@@ -171,7 +171,7 @@ namespace selbeZa
                 // Only the TipoFondello property gets the list, and any other property using this
                 // converter receives null.
                 if (context.PropertyDescriptor.Name.Equals("TipoFondello"))
-                    return new TypeConverter.StandardValuesCollection((System.Collections.ICollection)csiVerIdrUniformePeloLiberoScat._ListofTipoFondello);
+                    return new TypeConverter.StandardValuesCollection(csiVerIdrUniformePeloLiberoScat._ListofTipoFondello);
                 return null;
             }
 

@@ -67,7 +67,7 @@ namespace selbeZa
         /// <returns></returns>
         public override int getIcon(int mode)
         {
-            return (int)csiIcons.geoTrap;
+            return csiIcons.geoTrap;
         }
 
         /// <summary>

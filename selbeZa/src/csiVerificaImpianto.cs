@@ -91,7 +91,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)csiObjects.csiOT_InstIdrico;
+            return csiObjects.csiOT_InstIdrico;
         }
 
         public override int getIcon(int mode)

@@ -857,7 +857,7 @@ namespace selbeZa
 			base.init();
 			// Soil names are loaded only when the component has a types archive. fillStringList
 			// receives the old array, and its result replaces it.
-			if( component.cmpTipologie != null ) _ListofTerreni = component.cmpTipologie.fillStringList( _ListofTerreni, (int)constants._CN_TIPI_BASE, "Nome", "Categoria", "Terreni", false );
+			if( component.cmpTipologie != null ) _ListofTerreni = component.cmpTipologie.fillStringList( _ListofTerreni, constants._CN_TIPI_BASE, "Nome", "Categoria", "Terreni", false );
 			// Builds the method list here so that MetodoCalcolo can be read, since its default is
 			// the first entry of that list.
 			onChangeComportamentoStatico();
@@ -889,7 +889,7 @@ namespace selbeZa
 			// Prepares the component's default object once. It creates the data row, runs init to
 			// build the lists, runs the instance setDefault, then writes steel with diameter 500,
 			// thickness 5 and modulus 210000 before registering it with setDefaultObject.
-			csiVerificaStaticaTubo vs = (csiVerificaStaticaTubo)component.getObject((int)constants._CN_VERIFICA_STATICA_TUBO);
+			csiVerificaStaticaTubo vs = (csiVerificaStaticaTubo)component.getObject(constants._CN_VERIFICA_STATICA_TUBO);
 			if( !Equals( vs, null ) )
 			{	
 				vs.createDataRow( false );
@@ -912,12 +912,12 @@ namespace selbeZa
 		public override string objectName() { return "VerificaStaticaTubo"; }
 
 		/// <summary>Restituisce il tipo dell'oggetto</summary>
-		public override int csiType() { return (int)constants._CN_VERIFICA_STATICA_TUBO; }
+		public override int csiType() { return constants._CN_VERIFICA_STATICA_TUBO; }
 
 		/// <summary>Restituisce l'icona dell'oggetto</summary>
 		public override int getIcon( int mode )
 		{
-			return (int)constants._CN_ICON_VERIFICASTATICA;
+			return constants._CN_ICON_VERIFICASTATICA;
 		}
 			
 		#region csiObject
@@ -1032,7 +1032,7 @@ namespace selbeZa
 		{
 			// Makes record 1 of the static-check options the current object before the template is
 			// chosen.
-			component.setCurrentObject( (int)constants._CN_OPZIONI_VERIFICA_STATICA,1 );
+			component.setCurrentObject( constants._CN_OPZIONI_VERIFICA_STATICA,1 );
 			// The incoming mode is replaced by the method number, 1 to 4 or -1, so each method is
 			// shown with its own template.
 			int i = getTipoCalcolo();
@@ -1090,14 +1090,14 @@ namespace selbeZa
             {
                 // Lists the types whose category starts with "Materiali.Tubazioni.". It returns
                 // the chosen name, or an empty text when nothing is picked.
-                csiTipologia tip = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this,"Seleziona da lista Tipologie",(int)constants._CN_TIPOLOGIA, "Categoria Like 'Materiali.Tubazioni.%'", true, component.getCmpArchivio("tipologie"), false);
+                csiTipologia tip = (csiTipologia)csiActionCommand.SelectByListEditor(component.getCmpBase("tipologie"), this,"Seleziona da lista Tipologie",constants._CN_TIPOLOGIA, "Categoria Like 'Materiali.Tubazioni.%'", true, component.getCmpArchivio("tipologie"), false);
                 if (!Equals(tip, null)) return tip.Nome; else return "";
             }
             else if (varname.StartsWith("Terreno") || varname.StartsWith("Classificazione"))
             {
                 // Soil fields pick from base types of category "Terreni" and return the chosen
                 // Nome, or empty text when nothing is picked.
-                csiTipo obj = (csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipiBase, this, "Seleziona", (int)constants._CN_TIPI_BASE, "Categoria='Terreni'", true);
+                csiTipo obj = (csiTipo)csiActionCommand.SelectByListEditor(component.cmpTipiBase, this, "Seleziona", constants._CN_TIPI_BASE, "Categoria='Terreni'", true);
                 if (obj != null) return obj.getVarS("Nome"); else return "";
             }
             else return value;
@@ -1122,7 +1122,7 @@ namespace selbeZa
 			ac.cmd = cmds.Count+1;
 			ac.bRefreshView = false;
 			ac.bDataEditView = true;
-			ac.icon = (int)constants._CN_ICON_RESET;
+			ac.icon = constants._CN_ICON_RESET;
 			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Reset";
@@ -1137,7 +1137,7 @@ namespace selbeZa
 				ac.ot_type = csiType();
 				ac.objID = ID;
 				ac.title = "Disegna";
-				ac.icon = (int)constants._CN_ICON_VERIFICASTATICA;
+				ac.icon = constants._CN_ICON_VERIFICASTATICA;
 				ac.bDataEditView = true;
 				ac.bDataListView = true;
 				ac.drawmode = csiDrawMode.dlgDraw;
@@ -1149,7 +1149,7 @@ namespace selbeZa
 			ac.cmd = cmds.Count+1;
 			ac.bRefreshView = false;
 			ac.bDataEditView = true;
-			ac.icon = (int)constants._CN_ICON_VARIABLE;
+			ac.icon = constants._CN_ICON_VARIABLE;
 			ac.ot_type = csiType();
 			ac.objID = ID;
 			ac.title = "Calcolo comportamento statico";
@@ -1163,7 +1163,7 @@ namespace selbeZa
 				ac.cmd = cmds.Count+1;
 				ac.bRefreshView = false;
 				ac.bDataEditView = true;
-				ac.icon = (int)constants._CN_ICON_SAVE;
+				ac.icon = constants._CN_ICON_SAVE;
 				ac.ot_type = csiType();
 				ac.objID = ID;
 				ac.title = "Salva verifica";
@@ -1175,7 +1175,7 @@ namespace selbeZa
 			ac.cmd = csiActionCommand.CSI_ACTION_EDIT_OBJECT;
 			ac.bDataEditView = true;
 			ac.icon = enumActionCommands.CONST_ICONS.PROPERTIES;
-			ac.ot_type = (int)constants._CN_OPZIONI_VERIFICA_STATICA;
+			ac.ot_type = constants._CN_OPZIONI_VERIFICA_STATICA;
 			ac.objID = 1;
 			ac.title = "Opzioni";
 			cmds.Add( ac.title, ac );
@@ -1342,14 +1342,14 @@ namespace selbeZa
 				}
 				// The highest groundwater level along the pipe, as returned by getHwMax, is used.
 				Hw = oCondotta.getHwMax();
-				if(oCondotta.csiType() == (int)constants._CN_EMTI_INTERRATO ) //gravità
+				if(oCondotta.csiType() == constants._CN_EMTI_INTERRATO ) //gravità
 				{
 					TipoCondotta = _ListofTipoCondotta[0];
 					Pe = 0;
 				}
 				// The delivery type takes pressure index 1. Pe is the smaller of HIni and HEnd for
 				// the whole pipe, or getPtubo at the linked vertex.
-				if(oCondotta.csiType() == (int)constants._CN_CONDOTTA_MANDATA )
+				if(oCondotta.csiType() == constants._CN_CONDOTTA_MANDATA )
 				{
 					TipoCondotta = _ListofTipoCondotta[1];
 					if(vertice == 0)  Pe = Math.Min(((csiCondotta)oCondotta).HIni, ((csiCondotta)oCondotta).HEnd);
@@ -1367,7 +1367,7 @@ namespace selbeZa
 				// one. A null stratum leaves the soil fields unchanged.
 				point3D p = new point3D( oCondotta.coords[0].x, oCondotta.coords[0].y, oCondotta.coords[0].z );
 				if( getVertice() != 0 ) p = oCondotta.coords[ getVertice() - 1 ]; 
-				StratoTerreno strato = 	((csiTerritorio)component.getTerritorio()).getStratoTerreno(p.x, p.y, p.z);
+				StratoTerreno strato = 	component.getTerritorio().getStratoTerreno(p.x, p.y, p.z);
 				if( Equals( strato ,null ) == false )
 				{
 					Classificazione = strato.nome;
@@ -1885,7 +1885,7 @@ namespace selbeZa
 					string pos = csiObjectLink.getPos(component,Link);
 					// Only the two pipe types are marked, and only when the link resolves to a
 					// position.
-					if( !pos.Equals("") && ( sf.csiType() == (int)constants._CN_EMTI_INTERRATO || sf.csiType() == (int)constants._CN_CONDOTTA_MANDATA ) )
+					if( !pos.Equals("") && ( sf.csiType() == constants._CN_EMTI_INTERRATO || sf.csiType() == constants._CN_CONDOTTA_MANDATA ) )
 					{
 						point3D[] pc = sf.loadCoords( mode.drawmode );
 						point3D sect_start = null;
@@ -1893,7 +1893,7 @@ namespace selbeZa
 						// used only when it lies within the coordinates, so "3" marks pc[2].
 						if( !pos.Contains("p") ) 
 						{
-							int i = (int)Convert.ToInt16( pos );
+							int i = Convert.ToInt16( pos );
 							if( i >= 1 && i <= pc.Length ) sect_start = new point3D( pc[i-1] );
 						}
 						mode.cadView.setTooltip(getTooltip(mode));

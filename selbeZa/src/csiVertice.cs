@@ -34,7 +34,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)uCsiType.vertice;
+            return uCsiType.vertice;
         }
 
         public override int getIcon(int mode)

@@ -311,7 +311,7 @@ namespace selbeZa
 		}
 
 		// Formula 3
-		public double percPersone() { int nt = this.getR1nt(); return nt != 0 ? (double)R1nz / (double)nt : 0; }
+		public double percPersone() { int nt = this.getR1nt(); return nt != 0 ? R1nz / (double)nt : 0; }
 
 		// Formula 4
 		public double percPresenza() { return (double)R1tz / 8760; }
@@ -328,7 +328,7 @@ namespace selbeZa
 		// Perdita economici per folgorazione - Q4
 		public double calcR4LA()
 		{
-			if (RAL && getR4ct() != 0) return getRt() * R4LT * ((double)R4ca / (double)getR4ct()); else return 0;
+			if (RAL && getR4ct() != 0) return getRt() * R4LT * (R4ca / (double)getR4ct()); else return 0;
 		}
 
 		// Perdite per scarica atmosferica;

@@ -54,7 +54,7 @@ namespace selbeZa
         }
         public override int csiType()
         {
-            return (int)csiElements.edsESMalg_RF_Zona;
+            return csiElements.edsESMalg_RF_Zona;
         }
         public override csiCheck getCheck(checkMode mode)
         {
@@ -81,22 +81,22 @@ namespace selbeZa
                 zone.PTA3 = Convert.ToBoolean(parameters[6]);
                 zone.R1nz = Convert.ToInt32(parameters[7]);
                 zone.R1tz = Convert.ToInt32(parameters[8]);
-                zone.R1Lf = _ListofRD2[(int)Convert.ToInt16(parameters[9])];
-                zone.R1Lo = _ListofRD3[(int)Convert.ToInt16(parameters[10])];
-                zone.rt = _ListofTipoPavimento[(int)Convert.ToInt16(parameters[11])];
-                zone.rp = _ListofRidMP[(int)Convert.ToInt16(parameters[12])];
-                zone.rf = _ListofRidRI[(int)Convert.ToInt16(parameters[13])];
-                zone.hz = _ListofRisPart[(int)Convert.ToInt16(parameters[14])];
+                zone.R1Lf = _ListofRD2[Convert.ToInt16(parameters[9])];
+                zone.R1Lo = _ListofRD3[Convert.ToInt16(parameters[10])];
+                zone.rt = _ListofTipoPavimento[Convert.ToInt16(parameters[11])];
+                zone.rp = _ListofRidMP[Convert.ToInt16(parameters[12])];
+                zone.rf = _ListofRidRI[Convert.ToInt16(parameters[13])];
+                zone.hz = _ListofRisPart[Convert.ToInt16(parameters[14])];
                 zone.R2nz = Convert.ToInt32(parameters[15]);
-                zone.R2Lf = _ListofRisDanni[(int)Convert.ToInt16(parameters[16])];
-                zone.R2Lo = _ListofRisDanni[(int)Convert.ToInt16(parameters[17])];
+                zone.R2Lf = _ListofRisDanni[Convert.ToInt16(parameters[16])];
+                zone.R2Lo = _ListofRisDanni[Convert.ToInt16(parameters[17])];
                 zone.R3cz = Convert.ToDouble(parameters[18]);
                 zone.R4Ca = Convert.ToDouble(parameters[19]);
                 zone.R4Cb = Convert.ToDouble(parameters[20]);
                 zone.R4Cc = Convert.ToDouble(parameters[21]);
                 zone.R4Cs = Convert.ToDouble(parameters[22]);
-                zone.R4Lf = _ListofRisDanni2[(int)Convert.ToInt16(parameters[23])];
-                zone.R4Lo = _ListofRisDanni3[(int)Convert.ToInt16(parameters[24])];
+                zone.R4Lf = _ListofRisDanni2[Convert.ToInt16(parameters[23])];
+                zone.R4Lo = _ListofRisDanni3[Convert.ToInt16(parameters[24])];
             }
             catch
             {
@@ -240,7 +240,7 @@ namespace selbeZa
         public double percPersone()
         {
             int nt = getR1nt();
-            return (nt == 0) ? 0.0 : (double)R1nz / (double)nt;
+            return (nt == 0) ? 0.0 : R1nz / (double)nt;
         }
         public double percPresenza()
         {
@@ -248,11 +248,11 @@ namespace selbeZa
         }
         public double utentiServiti()
         {
-            return (double)R2nz;
+            return R2nz;
         }
         public double utentiTotali()
         {
-            return (double)getR2nt();
+            return getR2nt();
         }
         public double valorePatrimonioCulturale()
         {
@@ -276,11 +276,11 @@ namespace selbeZa
         }
         public double valoreStruttura()
         {
-            return (double)getR3ct();
+            return getR3ct();
         }
         public double valoreStrutturaImpianti()
         {
-            return (double)getR4ct();
+            return getR4ct();
         }
         public double calcR1LAU()
         {

@@ -119,7 +119,7 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)csiTypeCompProc.TipoPrestazione;
+			return csiTypeCompProc.TipoPrestazione;
 		}
 
 		public override int getIcon(int mode)
@@ -325,7 +325,7 @@ namespace selbeZa
 
 		public override void init()
 		{
-			DataTable dt = component.getDataTable((int)csiTypeCompProc.TipoPrestazione);
+			DataTable dt = component.getDataTable(csiTypeCompProc.TipoPrestazione);
 			if (!Equals(dt, null))
 			{
 				_ListofTipoPrestazione = new string[dt.Rows.Count];
@@ -342,7 +342,7 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)csiTypeCompProc.Skill;
+			return csiTypeCompProc.Skill;
 		}
 
 		public override int getIcon(int mode)
@@ -429,7 +429,7 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)csiTypeCompProc.Curriculum;
+			return csiTypeCompProc.Curriculum;
 		}
 
 		public override int getIcon(int mode)
@@ -532,7 +532,7 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)csiTypeCompProc.Gantt;
+			return csiTypeCompProc.Gantt;
 		}
 
 		public override int getIcon(int mode)
@@ -547,7 +547,7 @@ namespace selbeZa
 
 		public override csiRifInfo getChildRif(csiObject elem)
 		{
-			csiRifInfo rif = new csiRifInfo(Xo + Lt, Yo - Ht, 0, (double)Lg / Durata, (double)(Hg / numActivities), 0);
+			csiRifInfo rif = new csiRifInfo(Xo + Lt, Yo - Ht, 0, (double)Lg / Durata, Hg / numActivities, 0);
 			DateTime d = ((csiWp)elem).DataInizio;
 			TimeSpan t = d - DataInizio;
 			rif.x += t.Days*rif.sc;
@@ -561,7 +561,7 @@ namespace selbeZa
 			csiActionCommand act = null;
 			act = new csiActionCommand(component, this);
 			act.cmd = 1;
-			act.ot_type = (int)csiTypeCompProc.Wbs;
+			act.ot_type = csiTypeCompProc.Wbs;
 			act.order = "Pos";
 			act.title = "Wbs";
 			act.bDataEditView = true;
@@ -571,7 +571,7 @@ namespace selbeZa
 			act = new csiActionCommand(component, this);
 			act.cmd = 5;
 			act.title = "Gantt";
-			act.ot_type = (int)csiTypeCompProc.Gantt;
+			act.ot_type = csiTypeCompProc.Gantt;
 			act.objID = 1;
 			act.bDataEditView = true;
 			act.icon = 250;
@@ -668,7 +668,7 @@ namespace selbeZa
 				view.addLine(Xo + Lt + (i - 1) * sc, y0, Xo + Lt + (i - 1) * sc, y1);
 			}
 			view.setTextJustify(HTextJustifyStyle.left, VTextJustifyStyle.baseline);
-			csiObject[] list = component.getObjectsFS((int)csiTypeCompProc.Wbs, "", "Pos");
+			csiObject[] list = component.getObjectsFS(csiTypeCompProc.Wbs, "", "Pos");
 			if (!Equals(list, null))
 			{
 				numActivities = list.GetLength(0);

@@ -173,7 +173,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("FlowUnits", (string)value);
+                setVar("FlowUnits", value);
             }
         }
         //--------------------
@@ -191,7 +191,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("LinkOffset", (string)value);
+                setVar("LinkOffset", value);
             }
         }
         //--------------------
@@ -209,7 +209,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("RoutingModel", (string)value);
+                setVar("RoutingModel", value);
             }
         }
         //--------------------
@@ -227,7 +227,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("InfiltrationModel", (string)value);
+                setVar("InfiltrationModel", value);
             }
         }
         //--------------------
@@ -244,7 +244,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("AllowPonding", (bool)value);
+                setVar("AllowPonding", value);
             }
         }
         //--------------------------
@@ -261,7 +261,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("ReportControlActions", (bool)value);
+                setVar("ReportControlActions", value);
             }
         }
         //--------------------------
@@ -278,7 +278,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("ReportInputSummary", (bool)value);
+                setVar("ReportInputSummary", value);
             }
         }
 
@@ -296,7 +296,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("SkipSteadyPeriods", (bool)value);
+                setVar("SkipSteadyPeriods", value);
             }
         }
 
@@ -332,7 +332,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("StartAnalysis", (DateTime)value);
+                setVar("StartAnalysis", value);
                 onChangeDates();
             }
         }
@@ -347,7 +347,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("StartAnalysisTime", (string)value);
+                setVar("StartAnalysisTime", value);
                 onChangeDates();
             }
         }
@@ -366,7 +366,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("EndAnalysis", (DateTime)value);
+                setVar("EndAnalysis", value);
                 onChangeDates();
             }
         }
@@ -381,7 +381,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("EndAnalysisTime", (string)value);
+                setVar("EndAnalysisTime", value);
                 onChangeDates();
             }
         }
@@ -400,7 +400,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("StartReporting", (DateTime)value);
+                setVar("StartReporting", value);
             }
         }
         [DisplayName("Start Reporting Time")]
@@ -414,7 +414,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("StartReportingTime", (string)value);
+                setVar("StartReportingTime", value);
             }
         }
         [DisplayName("Start Sweeping")]
@@ -428,7 +428,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("StartSweeping", (string)value);
+                setVar("StartSweeping", value);
             }
         }
         [DisplayName("End Sweeping")]
@@ -442,7 +442,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("EndSweeping", (string)value);
+                setVar("EndSweeping", value);
             }
         }
         //--------------------
@@ -459,7 +459,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("AntecedentDryDay", (int)value);
+                setVar("AntecedentDryDay", value);
             }
         }
         // --- C) Category Time Steps
@@ -478,7 +478,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("ReportingStepDays", (int)value);
+                setVar("ReportingStepDays", value);
             }
         }
         //--------------------
@@ -495,7 +495,7 @@ namespace selbeZa
             }
             set
             {
-                setVar("ReportingStepHours", (string)value);
+                setVar("ReportingStepHours", value);
             }
         }
 

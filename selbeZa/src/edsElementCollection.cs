@@ -44,12 +44,12 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)csiTypology.ValvolaImpianto;
+			return csiTypology.ValvolaImpianto;
 		}
 
 		public override int getIcon(int mode)
 		{
-			return (int)csiIcons.Valvola;
+			return csiIcons.Valvola;
 		}
 
 		public override string getTooltip(csiDrawMode drawmode)
@@ -91,7 +91,7 @@ namespace selbeZa
 				csiElement csiElem = (csiElement) getParent();
 				if (csiElem != null)
 				{
-					point3D[] pts = (point3D[])csiElem.loadCoords(0);
+					point3D[] pts = csiElem.loadCoords(0);
 					int index = Convert.ToInt16(LinkPos);
 
 					setRotZ(csiRappresentazioneMultiLinea.getRotZVertex(csiElem, index, 0));
@@ -143,13 +143,13 @@ namespace selbeZa
 
 			if (mode.drawmode == csiDrawMode.csidrawDrawMode.csiDrawModeInsert2D)
 			{
-				csiRifInfo rif = (csiRifInfo) getRif(objDraw);
+				csiRifInfo rif = getRif(objDraw);
 				csiShape2D csiShp = getShape2D(mode, rif);
 				if (!object.Equals(csiShp, null)) csiShp.draw(mode.cadView);
 			}
 			else if (mode.drawmode == csiDrawMode.csidrawDrawMode.csiDrawModeInsert3D)
 			{
-				csiRifInfo rif = (csiRifInfo) getRif(objDraw);
+				csiRifInfo rif = getRif(objDraw);
 				csiShape3D csiShp = getShape3D(mode, rif);
 				if (!object.Equals(csiShp, null)) csiShp.drawSolid(mode.cadView);
 			}
@@ -193,7 +193,7 @@ namespace selbeZa
 					TipoPos = csiElem.objectName();
 					NomePos = csiElem.Nome;
 
-					csiRifInfo rif = (csiRifInfo) csiElem.getRif(objDraw);
+					csiRifInfo rif = csiElem.getRif(objDraw);
 
 					setVar("X", getX() - rif.x);
 					setVar("Y", getY() - rif.y);
@@ -277,7 +277,7 @@ namespace selbeZa
 			cmd.bSend2obj = true;
 			cmd.cmd = commands.Count + 1;
 			cmd.bCADView = true;
-			cmd.icon = (int)csiIcons.Indice_prev;
+			cmd.icon = csiIcons.Indice_prev;
 			cmd.ot_type = csiType();
 			cmd.objID = ID;
 			cmd.title = "sposta al precedente vertice";
@@ -288,7 +288,7 @@ namespace selbeZa
 			cmd.bSend2obj = true;
 			cmd.cmd = commands.Count + 1;
 			cmd.bCADView = true;
-			cmd.icon = (int)csiIcons.Indice_next;
+			cmd.icon = csiIcons.Indice_next;
 			cmd.ot_type = csiType();
 			cmd.objID = ID;
 			cmd.title = "sposta al prossimo vertice";
@@ -352,7 +352,7 @@ namespace selbeZa
 			{
 				int tipo = 0;
 				csiProduct csiObj = null;
-				component.setCurrentObject((int)csiTypology.Vano, 0);
+				component.setCurrentObject(csiTypology.Vano, 0);
 				if (!Link.Equals("")) tipo = csiObjectLink.getType(Link);
 				else tipo = component.getCsiTypeByName(TipoPos);
 				if (tipo > 0)
@@ -549,12 +549,12 @@ namespace selbeZa
 
 		public override int csiType()
 		{
-			return (int)csiTypology.RaccordoImpianto;
+			return csiTypology.RaccordoImpianto;
 		}
 
 		public override int getIcon(int mode)
 		{
-			return (int)csiIcons.DiramazioneElica;
+			return csiIcons.DiramazioneElica;
 		}
 
 		public override string getLinkName()
@@ -581,9 +581,9 @@ namespace selbeZa
 			csiObject csiObjParent = csiObjectLink.getCsiObjectByName(component, "Piano." + NomePos);
 			if (!object.Equals(csiObjParent, null))
 			{
-				if ((objView.csiType() == (int)csiTypology.Piano) || (objView.csiType() == (int)csiTypology.ImpiantoPiano))
+				if ((objView.csiType() == csiTypology.Piano) || (objView.csiType() == csiTypology.ImpiantoPiano))
 				{
-					if (csiObjParent.csiType() == (int)csiTypology.Vano)
+					if (csiObjParent.csiType() == csiTypology.Vano)
 					{
 						csiRifInfo rifParent = csiObjParent.getChildRif();
 						point3D basePointParent = csiObjParent.getBasePoint();
@@ -593,7 +593,7 @@ namespace selbeZa
 
 						return rifParent;
 					}
-					else if (csiObjParent.csiType() == (int)csiTypology.Piano)
+					else if (csiObjParent.csiType() == csiTypology.Piano)
 					{
 						csiRifInfo rifParent = new csiRifInfo(0, 0, 0, 1, 0);
 						point3D basePointParent = csiObjParent.getBasePoint();
@@ -605,9 +605,9 @@ namespace selbeZa
 						return rifParent;
 					}
 				}
-				else if ((objView.csiType() == (int)csiTypology.AmbienteDisegno) || (objView.objectName().StartsWith("Imp")))
+				else if ((objView.csiType() == csiTypology.AmbienteDisegno) || (objView.objectName().StartsWith("Imp")))
 				{
-					if (csiObjParent.csiType() == (int)csiTypology.Vano)
+					if (csiObjParent.csiType() == csiTypology.Vano)
 					{
 						csiRifInfo rifParent = csiObjParent.getChildRif();
 						point3D basePointParent = csiObjParent.getBasePoint();
@@ -618,7 +618,7 @@ namespace selbeZa
 
 						return rifParent;
 					}
-					else if (csiObjParent.csiType() == (int)csiTypology.Piano)
+					else if (csiObjParent.csiType() == csiTypology.Piano)
 					{
 						csiRifInfo rifParent = objView.getChildRif();
 						point3D pt = csiObjParent.getBasePoint();
@@ -866,7 +866,7 @@ namespace selbeZa
 		{
 			if (varname.Equals("NomePos"))
 			{
-				int tipo = (int)csiTypology.Piano;
+				int tipo = csiTypology.Piano;
 				csiProduct csiObj = null;
 				if (tipo > 0)
 					csiObj = (csiProduct)csiActionCommand.SelectByListEditor(component, this, "Seleziona elemento", tipo, "", true);
@@ -956,7 +956,7 @@ namespace selbeZa
 			if ((mode.drawmode == csiDrawMode.csidrawDrawMode.csiDrawModeInsert2D) ||
 					(mode.drawmode == csiDrawMode.csidrawDrawMode.csiDrawModePreview))
 			{
-				csiRifInfo rif = (csiRifInfo)getRif(objDraw);
+				csiRifInfo rif = getRif(objDraw);
 				csiShape2D csiShp = getShape2D(mode, rif);
 				if (!object.Equals(csiShp, null)) csiShp.draw(mode.cadView);
 			}
@@ -975,7 +975,7 @@ namespace selbeZa
 			csiActionCommand cmd = new csiActionCommand(component, this);
 			cmd.cmd = commands.Count + 1;
 			cmd.bSend2obj = true;
-			cmd.icon = (int)csiIcons.RotateAntiOrario;
+			cmd.icon = csiIcons.RotateAntiOrario;
 			cmd.bCADView = true;
 			cmd.title = "Ruota antiorario";
 			cmd.bRefreshView = false;
@@ -984,7 +984,7 @@ namespace selbeZa
 			cmd = new csiActionCommand(component, this);
 			cmd.cmd = commands.Count + 1;
 			cmd.bSend2obj = true;
-			cmd.icon = (int)csiIcons.RotateOrario;
+			cmd.icon = csiIcons.RotateOrario;
 			cmd.bCADView = true;
 			cmd.title = "Ruota orario";
 			cmd.bRefreshView = false;
@@ -993,7 +993,7 @@ namespace selbeZa
 			cmd = new csiActionCommand(component, this);
 			cmd.cmd = commands.Count + 1;
 			cmd.bSend2obj = true;
-			cmd.icon = (int)csiIcons.RotateRibalta;
+			cmd.icon = csiIcons.RotateRibalta;
 			cmd.bCADView = true;
 			cmd.title = "Ribalta";
 			cmd.bRefreshView = false;
@@ -1008,7 +1008,7 @@ namespace selbeZa
 				cmdx.bSend2obj = true;
 				cmdx.cmd = commands.Count + 1;
 				cmdx.bCADView = true;
-				cmdx.icon = (int)csiIcons.Indice_prev;
+				cmdx.icon = csiIcons.Indice_prev;
 				cmdx.ot_type = csiType();
 				cmdx.objID = ID;
 				cmdx.title = "sposta al precedente vertice";
@@ -1019,7 +1019,7 @@ namespace selbeZa
 				cmdx.bSend2obj = true;
 				cmdx.cmd = commands.Count + 1;
 				cmdx.bCADView = true;
-				cmdx.icon = (int)csiIcons.Indice_next;
+				cmdx.icon = csiIcons.Indice_next;
 				cmdx.ot_type = csiType();
 				cmdx.objID = ID;
 				cmdx.title = "sposta al prossimo vertice";

@@ -75,7 +75,7 @@ namespace selbeZa
         {
             //creazione liste statiche
             base.init();
-            _ListofStazioni = component.fillStringList(_ListofStazioni, (int)ListCsi.csiStazionePluviometrica,"Nome", true);
+            _ListofStazioni = component.fillStringList(_ListofStazioni, ListCsi.csiStazionePluviometrica,"Nome", true);
 			if ((csiTaskManager.isEI())||(getExt().Equals("legpio")))
 				_ListofTipoLeggePioggia = LegPio._ListofTipoLeggePioggiaPlus;
 
@@ -104,7 +104,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)ListCsi.csiLeggePioggia;
+            return ListCsi.csiLeggePioggia;
         }
 
         public override bool isSingle()
@@ -186,7 +186,7 @@ namespace selbeZa
 				cmdCalcola.cmd = commands.Count + 1;
                 cmdCalcola.bDataEditView = true;
                 cmdCalcola.icon = 1055;
-                cmdCalcola.ot_type = (int)ListCsi.csiLeggePioggia;
+                cmdCalcola.ot_type = ListCsi.csiLeggePioggia;
                 cmdCalcola.objID = ID;
 				cmdCalcola.title = "Calcola";
 				commands.Add(cmdCalcola.title, cmdCalcola);
@@ -324,11 +324,11 @@ namespace selbeZa
 		public void calcola()
 		{
 			
-			csiObject csiStaz = component.getObject((int)ListCsi.csiStazionePluviometrica, "Nome",Stazione);
+			csiObject csiStaz = component.getObject(ListCsi.csiStazionePluviometrica, "Nome",Stazione);
 			if (object.Equals(csiStaz,null))
 				return;
 
-			csiObject[] osservazioni = component.getObjects((int)ListCsi.csiMassimiAnnualiPioggia, "Stazione",Stazione);
+			csiObject[] osservazioni = component.getObjects(ListCsi.csiMassimiAnnualiPioggia, "Stazione",Stazione);
 			if(object.Equals(osservazioni,null))
 				return;
 			
@@ -365,7 +365,7 @@ namespace selbeZa
 			setVar("Kt4",legpiostaz.Kt[3]);
 			setVar("Kt5",legpiostaz.Kt[4]);
 			
-			csiProbabilitaPioggia csiProb = (csiProbabilitaPioggia)component.getObject((int)ListCsi.csiProbabilitaPioggia,"T", T.ToString());
+			csiProbabilitaPioggia csiProb = (csiProbabilitaPioggia)component.getObject(ListCsi.csiProbabilitaPioggia,"T", T.ToString());
 			if (!object.Equals(csiProb,null))
 			{
 				setVar("a", Math.Round(csiProb.a,2));
@@ -889,7 +889,7 @@ namespace selbeZa
         public override void setDefault()
         {
             base.setDefault();
-			csiObject stazione = component.getCurrentObject2((int)ListCsi.csiStazionePluviometrica);
+			csiObject stazione = component.getCurrentObject2(ListCsi.csiStazionePluviometrica);
 			if (!object.Equals(stazione,null))
 				setVar("Stazione", stazione.getVarS("Nome"));
 			
@@ -899,7 +899,7 @@ namespace selbeZa
         {
             base.init();
             
-            csiMassimiAnnualiPioggia._ListofStazioni= component.fillStringList(csiMassimiAnnualiPioggia._ListofStazioni, (int)ListCsi.csiStazionePluviometrica,"Nome", false);
+            csiMassimiAnnualiPioggia._ListofStazioni= component.fillStringList(csiMassimiAnnualiPioggia._ListofStazioni, ListCsi.csiStazionePluviometrica,"Nome", false);
         }
 
         public override string objectName()
@@ -909,7 +909,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            return (int)ListCsi.csiMassimiAnnualiPioggia;
+            return ListCsi.csiMassimiAnnualiPioggia;
         }
 
         public override int getIcon(int mode)
@@ -919,7 +919,7 @@ namespace selbeZa
 
         public override int csiParent()
         {
-			return (int)ListCsi.csiStazionePluviometrica;
+			return ListCsi.csiStazionePluviometrica;
         }
 
         public override string[] csiParentRelation()
@@ -943,7 +943,7 @@ namespace selbeZa
 		}
 		public static csiMassimiAnnualiPioggia add(csiComponent component,string Stazione,int anno, double h1,double h3,double h6,double h12,double h24,double h15m,double h30m,double h45m,double h60m)
 		{
-			csiMassimiAnnualiPioggia mass = (csiMassimiAnnualiPioggia)component.getObject((int)ListCsi.csiMassimiAnnualiPioggia,0);
+			csiMassimiAnnualiPioggia mass = (csiMassimiAnnualiPioggia)component.getObject(ListCsi.csiMassimiAnnualiPioggia,0);
 			mass.createDataRow();
 			mass.setDefault();
 			mass.setVar("Stazione",Stazione);
@@ -988,7 +988,7 @@ namespace selbeZa
 					line=sr.ReadLine();
 					continue;
 				}
-				csiMassimiAnnualiPioggia mass=(csiMassimiAnnualiPioggia)component.getObject((int)ListCsi.csiMassimiAnnualiPioggia,0);
+				csiMassimiAnnualiPioggia mass=(csiMassimiAnnualiPioggia)component.getObject(ListCsi.csiMassimiAnnualiPioggia,0);
 				mass.createDataRow();
 				mass.setDefault();
 				mass.setVar("Stazione",Stazione);
@@ -1008,7 +1008,7 @@ namespace selbeZa
 					mass.h60m=Convert.ToDouble(parties[9]);
 				component.addNewObject(mass);
 				
-				int ip=(int)((double)numBytes/(double)totsize*100.0);
+				int ip=(int)(numBytes/(double)totsize*100.0);
 				if(ip>100)
 					ip=100;
 				component.executeProcess = ip;
@@ -1039,7 +1039,7 @@ namespace selbeZa
 		{
 			StreamWriter sw = new StreamWriter(filename);
 			sw.WriteLine("Massimi annuali: Anno;h1;h3;h6;h12;h24;h15m;h30m;h45m;h60m");
-			csiObject[] mass = component.getObjects((int)ListCsi.csiMassimiAnnualiPioggia);
+			csiObject[] mass = component.getObjects(ListCsi.csiMassimiAnnualiPioggia);
 			if(!object.Equals(mass,null))
 			{
 				for(int i=1;i<=mass.Length;i++)

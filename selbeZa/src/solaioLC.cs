@@ -1011,7 +1011,7 @@ namespace selbeZa
                     Tratto t1 = tratti[i - 1];
                     if (t1.isFe(j) && t1.getFeXini(j) <= x_loc && t1.getFeXfin(j) >= x_loc)
                     {
-                        AfAv += t1.fe_qta[j - 1] * Math.Pow((double)t1.fe_d[j - 1], 2) ;
+                        AfAv += t1.fe_qta[j - 1] * Math.Pow(t1.fe_d[j - 1], 2) ;
                         AfMin += t1.fe_qta[j - 1] * t1.fe_d[j - 1];
                     }
                 }

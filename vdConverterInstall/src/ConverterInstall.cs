@@ -823,7 +823,7 @@ namespace vdConverterInstall
                                     // so exactly one tab with this name remains.
                                     ToolBoxTab FramedControlBoxTab = aToolBoxTabs.Add(TabName);
 
-                                    ((DTE)ToolBoxWindow.DTE).ExecuteCommand("Tools.InstallCommunityControls", "");
+                                    ToolBoxWindow.DTE.ExecuteCommand("Tools.InstallCommunityControls", "");
                                     
                                     FramedControlBoxTab.Activate();
                                     FramedControlBoxTab.ToolBoxItems.Item(1).Select();

@@ -317,7 +317,7 @@ namespace OpenVDF
 
             static gPoints getBezierPoints(POINTS pt0, POINTS pt1, POINTS pt2, POINTS pt3)
             {
-                return getBezierPoints(new POINT((int)pt0.x, (int)pt0.y), new POINT((int)pt1.x, (int)pt1.y), new POINT((int)pt2.x, (int)pt2.y), new POINT((int)pt3.x, (int)pt3.y));
+                return getBezierPoints(new POINT(pt0.x, pt0.y), new POINT(pt1.x, pt1.y), new POINT(pt2.x, pt2.y), new POINT(pt3.x, pt3.y));
             }
 
             static gPoints getBezierPoints(POINT pt0, POINT pt1, POINT pt2, POINT pt3)
@@ -915,8 +915,8 @@ namespace OpenVDF
                                     {
                                         if (lplCurrent != null)
                                         {
-                                            ptStart.X = (int)((gPoint)lplCurrent.VertexList.Last()).x;
-                                            ptStart.Y = (int)((gPoint)lplCurrent.VertexList.Last()).y;
+                                            ptStart.X = (int)lplCurrent.VertexList.Last().x;
+                                            ptStart.Y = (int)lplCurrent.VertexList.Last().y;
                                             lplCurrent.Flag = VdConstPlineFlag.PlFlagCLOSE;
                                             plHatch.PolyCurves.AddItem(new vdCurves(new vdCurve[] { lplCurrent }));
                                             lplCurrent = null;
