@@ -56,7 +56,7 @@ namespace pririZo
             if (exp_Territorio)
             {
                 Excel.AddWorksheet(doc, "Territorio");
-                csiTerritorio t = (csiTerritorio)component.getTerritorio();
+                csiTerritorio t = component.getTerritorio();
                 if (t != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;
@@ -451,7 +451,7 @@ namespace pririZo
             if (exp_Territorio)
             {
                 Excel.AddWorksheet(doc, "Territorio");
-                csiTerritorio t = (csiTerritorio)component.getTerritorio();
+                csiTerritorio t = component.getTerritorio();
                 if (t != null)
                 {
                     Worksheet worksheet = doc.WorkbookPart.WorksheetParts.Last().Worksheet;

@@ -35,9 +35,9 @@ namespace Core.Tests
                 "[SUBCATCHMENTS]", "S1 R1 J1 2.5 40 100 0.5 0",
                 "[POLYGONS]", "S1 0 0", "S1 100 0", "S1 100 100", "S1 0 100" });
             Assert.True(c.ImportFromSwmmInp(inp));
-            Assert.Equal("R1", c.getObjects((int)csiObjectType.StazionePioggia).Single().getName());
-            Assert.Equal("S1", c.getObjects((int)csiObjectType.AreaColante).Single().getName());
-            ((csiSimulazioneReteDeflusso)c.getObject((int)csiObjectType.SimulazioneReteDeflusso, 1)).Titolo = "prova";
+            Assert.Equal("R1", c.getObjects(csiObjectType.StazionePioggia).Single().getName());
+            Assert.Equal("S1", c.getObjects(csiObjectType.AreaColante).Single().getName());
+            ((csiSimulazioneReteDeflusso)c.getObject(csiObjectType.SimulazioneReteDeflusso, 1)).Titolo = "prova";
             string back = Path.Combine(Start.Dir(c), "back.inp");
             Assert.True(c.SaveAsSWMMInp(back));
             string[] lines = File.ReadAllLines(back);

@@ -48,15 +48,15 @@ namespace Core.Tests
             try
             {
                 CultureInfo.CurrentCulture = new CultureInfo("it-IT");
-                Assert.True(c.getObject((int)eiEntityName.core_RcAreaColante).loadExternalData(f));
+                Assert.True(c.getObject(eiEntityName.core_RcAreaColante).loadExternalData(f));
             }
             finally
             {
                 CultureInfo.CurrentCulture = before;
             }
-            csiAreaColante a = (csiAreaColante)c.getObject((int)eiEntityName.core_RcAreaColante, "Nome", "S9");
+            csiAreaColante a = (csiAreaColante)c.getObject(eiEntityName.core_RcAreaColante, "Nome", "S9");
             point3D[] p = a.loadCoords(0);
-            csiTerritorio t = (csiTerritorio)c.getTerritorio();
+            csiTerritorio t = c.getTerritorio();
             double x0 = t == null ? 0 : t.getX(), y0 = t == null ? 0 : t.getY();
             Assert.Equal(1050 - x0, p[0].x, 6);
             Assert.Equal(2050 - x0, p[1].x, 6);
@@ -76,7 +76,7 @@ namespace Core.Tests
             pr.importINP(Path.Combine(Start.Root, "examples", "rete.inp"));
             csiObject d = Start.AddRegistered(c, new csiSwmmDivider(c));
             d.setVar("Name", "D9"); d.setVar("X", 5.0); d.setVar("Y", 7.0);
-            csiSwmmLink l = (csiSwmmLink)c.getObject((int)csiDataStore.ObjTypes.csiSwmmConduit, "Name", "C1");
+            csiSwmmLink l = (csiSwmmLink)c.getObject(csiDataStore.ObjTypes.csiSwmmConduit, "Name", "C1");
             l.setVar("Inlet", "D9");
             point3D[] pts = l.loadCoords(0);
             Assert.NotNull(pts);

@@ -46,7 +46,7 @@ namespace Core.Tests
             public override IMessage Invoke(IMessage msg)
             {
                 IMethodCallMessage call = (IMethodCallMessage)msg;
-                object ret = call.MethodName == "getTypeView" ? (object)(int)csiWindowType.cw_cad : call.MethodName == "getCsiDrawMode" ? Mode : null;
+                object ret = call.MethodName == "getTypeView" ? (int)csiWindowType.cw_cad : call.MethodName == "getCsiDrawMode" ? Mode : null;
                 return ret == null ? base.Invoke(msg) : new ReturnMessage(ret, null, 0, call.LogicalCallContext, call);
             }
         }
@@ -62,7 +62,7 @@ namespace Core.Tests
             csiStileEtichetta st = Start.AddRegistered(c, new csiStileEtichetta(c));
             st.Nome = "Nome"; st.Elemento = "PozzettoFogna"; st.Descrizione = "{Nome}: {Funzione}"; st.DistanzaX = 2; st.DistanzaY = 3;
             PlanView view = new PlanView(c.getObject(c.getCsiTypeByName("Fognatura"), 1).getLink());
-            c.addRefView((IEdsView)view.Mode.cadView);
+            c.addRefView(view.Mode.cadView);
             csiEtichetta.cadView = view.Mode.cadView;
             csiObject f2 = c.getObject(c.getCsiTypeByName("PozzettoFogna"), "ID", "2");
             csiEtichetta._DefaultLink = f2.getLink();

@@ -305,7 +305,7 @@ namespace Core.Tests
             Start.Program(new appEvnoVoIdraulica(), true);
             csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.depura"), true);
             c.handleCommand = Host;
-            csiImpiantoDepurazione imp = (csiImpiantoDepurazione)c.getObject((int)enum_OT.IMPIANTODEPURAZIONE, 1);
+            csiImpiantoDepurazione imp = (csiImpiantoDepurazione)c.getObject(enum_OT.IMPIANTODEPURAZIONE, 1);
             imp.recalc("Tipo");
             imp.oDissabiatura.Lung = 5; imp.oDissabiatura.Larg = 2; imp.oDissabiatura.Alt = 1.5;
             ((csiDepMod)c).calculate(0);

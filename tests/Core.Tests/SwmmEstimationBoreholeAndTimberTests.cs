@@ -25,7 +25,7 @@ namespace Core.Tests
             File.WriteAllText(inp, File.ReadAllText(Path.Combine(Start.Root, "examples", "rete.inp")) + "\n[VERTICES]\nC1 20 5\nC1 30 5\n");
             csiSwmmProject p = (csiSwmmProject)c.getObject(csiCodeOT.OT_SWMM_PROJECT, 1);
             p.importINP(inp);
-            csiSwmmLink l = (csiSwmmLink)c.getObject((int)csiDataStore.ObjTypes.csiSwmmConduit, "Name", "C1");
+            csiSwmmLink l = (csiSwmmLink)c.getObject(csiDataStore.ObjTypes.csiSwmmConduit, "Name", "C1");
             Assert.Equal("20;5;0;30;5;0", l.getVarS("Coordinate"));
             l.moveVertex(new csiDrawMode(), 2, 100, 0);
             Assert.Equal("21;5;0;30;5;0", l.getVarS("Coordinate"));

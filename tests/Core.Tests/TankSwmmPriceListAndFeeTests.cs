@@ -32,7 +32,7 @@ namespace Core.Tests
             c.subComponents.Add(csiTaskManager.app.appClass = new edsApp(c));
             c.registerObjects();
             c.Load(Start.Copy("modules/WeltetiaStudio/models/default.def"), true);
-            csiSwmmOptions o = (csiSwmmOptions)c.getObject((int)csiObjectType.SwmmOptions, 1);
+            csiSwmmOptions o = (csiSwmmOptions)c.getObject(csiObjectType.SwmmOptions, 1);
             o.RoutingModel = "DYNWAVE"; o.AllowPonding = true; o.MinimumConduitSlope = 0.001;
             string back = Path.Combine(Start.Dir(c), "opzioni.inp");
             Assert.True(((csiDefNet)c).SaveAsSWMMInp(back));

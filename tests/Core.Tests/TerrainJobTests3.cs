@@ -17,7 +17,7 @@ namespace Core.Tests
             Start.Program(new appWeltetiaStudio(), true);
             csiComponent c = Start.Open(Start.Copy("modules/WeltetiaStudio/models/default.road"));
             csiTaskManager.test = false;
-            csiTerritorio t = (csiTerritorio)c.getTerritorio();
+            csiTerritorio t = c.getTerritorio();
             t.quotaDefault = 100;
             t.createPoints();
             csiStrada s = Start.AddOnce(c, new csiStrada(c));
