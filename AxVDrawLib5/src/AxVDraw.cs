@@ -2489,8 +2489,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("PostCommandString", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.PostCommandString(@string);
-            return retVal;
+            return this.ocx.PostCommandString(@string);
         }
         
         public virtual bool DetachMaterial(short id)
@@ -2499,8 +2498,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("DetachMaterial", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.DetachMaterial(id);
-            return retVal;
+            return this.ocx.DetachMaterial(id);
         }
         
         public virtual bool AttachMaterial(string fileName, short id)
@@ -2509,8 +2507,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("AttachMaterial", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.AttachMaterial(fileName, id);
-            return retVal;
+            return this.ocx.AttachMaterial(fileName, id);
         }
         
         public virtual bool SetMaterialScale(short id, double scale)
@@ -2519,8 +2516,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("SetMaterialScale", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.SetMaterialScale(id, scale);
-            return retVal;
+            return this.ocx.SetMaterialScale(id, scale);
         }
         
         public virtual double GetMaterialScale(short id)
@@ -2529,8 +2525,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("GetMaterialScale", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            double retVal = ((double)(this.ocx.GetMaterialScale(id)));
-            return retVal;
+            return ((double)(this.ocx.GetMaterialScale(id)));
         }
         
         public virtual bool SetColorTrasparency(short index, double value)
@@ -2539,8 +2534,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("SetColorTrasparency", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.SetColorTrasparency(index, value);
-            return retVal;
+            return this.ocx.SetColorTrasparency(index, value);
         }
         
         public virtual double GetColorTrasparency(short index)
@@ -2549,8 +2543,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("GetColorTrasparency", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            double retVal = ((double)(this.ocx.GetColorTrasparency(index)));
-            return retVal;
+            return ((double)(this.ocx.GetColorTrasparency(index)));
         }
         
         public virtual void AboutBox()
@@ -2622,8 +2615,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("CreateInstance", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object retVal = this.ocx.CreateInstance(objectType);
-            return retVal;
+            return this.ocx.CreateInstance(objectType);
         }
         
         public virtual void ReFresh()
@@ -2668,8 +2660,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("GetUserValue", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            string retVal = this.ocx.GetUserValue(sectionName, defaultValue);
-            return retVal;
+            return this.ocx.GetUserValue(sectionName, defaultValue);
         }
         
         public virtual bool WriteUserValue(string sectionName, string value)
@@ -2678,8 +2669,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("WriteUserValue", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.WriteUserValue(sectionName, value);
-            return retVal;
+            return this.ocx.WriteUserValue(sectionName, value);
         }
         
         public virtual bool VdShellExecute(string operation, string applicationName, string parameters, int showCmd)
@@ -2688,8 +2678,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("VdShellExecute", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.VdShellExecute(operation, applicationName, parameters, showCmd);
-            return retVal;
+            return this.ocx.VdShellExecute(operation, applicationName, parameters, showCmd);
         }
         
         public virtual void PostCommandId(int cmdid)
@@ -2761,8 +2750,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("Prompt", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.Prompt(@string);
-            return retVal;
+            return this.ocx.Prompt(@string);
         }
         
         public virtual bool DrawEntity(object entity, short updateBoundRect)
@@ -2771,8 +2759,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("DrawEntity", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.DrawEntity(entity, updateBoundRect);
-            return retVal;
+            return this.ocx.DrawEntity(entity, updateBoundRect);
         }
         
         public virtual object PixelToVdView(object pixPoint)
@@ -2781,8 +2768,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("PixelToVdView", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object retVal = this.ocx.PixelToVdView(pixPoint);
-            return retVal;
+            return this.ocx.PixelToVdView(pixPoint);
         }
         
         public virtual object VdViewToPixel(object vdViewPoint)
@@ -2791,8 +2777,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("VdViewToPixel", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object retVal = this.ocx.VdViewToPixel(vdViewPoint);
-            return retVal;
+            return this.ocx.VdViewToPixel(vdViewPoint);
         }
         
         public virtual int VdColorIndexToRGB(short index)
@@ -2801,8 +2786,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("VdColorIndexToRGB", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            int retVal = this.ocx.VdColorIndexToRGB(index);
-            return retVal;
+            return this.ocx.VdColorIndexToRGB(index);
         }
         
         public virtual bool IsValidVDObject(object @object)
@@ -2811,8 +2795,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("IsValidVDObject", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.IsValidVDObject(@object);
-            return retVal;
+            return this.ocx.IsValidVDObject(@object);
         }
         
         public virtual bool RGBToVdColorIndex(short redValue, short greenValue, short blueValue, short index)
@@ -2821,8 +2804,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("RGBToVdColorIndex", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            bool retVal = this.ocx.RGBToVdColorIndex(redValue, greenValue, blueValue, index);
-            return retVal;
+            return this.ocx.RGBToVdColorIndex(redValue, greenValue, blueValue, index);
         }
         
         public virtual object CreateNewVdFigure(string figureName)
@@ -2831,8 +2813,7 @@ namespace AxVDrawLib5
             {
                 throw new AxHost.InvalidActiveXStateException("CreateNewVdFigure", AxHost.ActiveXInvokeKind.MethodInvoke);
             }
-            object retVal = this.ocx.CreateNewVdFigure(figureName);
-            return retVal;
+            return this.ocx.CreateNewVdFigure(figureName);
         }
         #endregion
         

@@ -489,8 +489,7 @@ namespace selbeZa
 
             }
 
-            double ret = Cd;
-            return ret;
+            return Cd;
         }
         /// <summary>
         /// Calcola carico statico convoglio

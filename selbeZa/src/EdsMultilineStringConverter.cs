@@ -9,16 +9,14 @@ namespace selbeZa
 		public override object ConvertFrom(ITypeDescriptorContext context,System.Globalization.CultureInfo culture, object value) 
 		{
             string s = (string)value;
-            string ret = s.Replace("\r\n ", "\r\n");
-            return ret;
+            return s.Replace("\r\n ", "\r\n");
 		}
 
 		public override object ConvertTo(ITypeDescriptorContext context,System.Globalization.CultureInfo culture, object value, Type destType) 
 		{
             if (value == null) return base.ConvertTo(context, culture, value, destType);
             string s = (string)value;
-            string ret = s.Replace("\r\n", "\r\n ");
-            return ret;
+            return s.Replace("\r\n", "\r\n ");
 		}
 	}
 }

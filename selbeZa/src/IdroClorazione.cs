@@ -53,8 +53,7 @@ namespace selbeZa
 
 		public override string getTooltip(csiDrawMode mode)
 		{
-			string ss="Clorazione";
-			return ss;
+			return "Clorazione";
 		}
 		public override bool recalc(string name)
 		{
@@ -357,8 +356,7 @@ namespace selbeZa
 
 		public override string getTooltip(csiDrawMode mode)
 		{
-			string ss="Contatto e stabilizzazione";
-			return ss;
+			return "Contatto e stabilizzazione";
 		}
 	}
 

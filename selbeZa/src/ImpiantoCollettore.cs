@@ -74,8 +74,7 @@ namespace selbeZa
 
         public static double calcV(double G, double diametro)
         {
-            double res = 1.112*G/(Math.PI*diametro*diametro);
-            return res;
+            return 1.112*G/(Math.PI*diametro*diametro);
         }
 
         /// <summary>

@@ -826,16 +826,14 @@ namespace selbeZa
             double r1 = -0.03 * Math.Pow(1 - x, 2);
             double r2 = -x * x * ( 1 + 1.62 * (y * a - 1) + 0.38 * Math.Pow(1 - y, 2));
             double r3 = (2 - 1 / y) * x * (1 - x);
-            double ret = r1 + r2 + r3;
-            return ret;
+            return r1 + r2 + r3;
         }
         public static double psi23(double x, double y, double a)
         {
             double r1 = -0.92 * Math.Pow(1 - x, 2);
             double r2 = -x * x * (1.2 * (y * a - 1) + 0.8 * Math.Pow(1 - y, 2) - (1 - 1 / y) * y * a);
             double r3 = (2 - 1 / y) * x * (1 - x);
-            double ret = r1 + r2 + r3;
-            return ret;
+            return r1 + r2 + r3;
         }
         public static double lamda(double temp)
         {

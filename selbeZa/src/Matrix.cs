@@ -356,8 +356,7 @@ namespace selbeZa
         public double det()
         {
             double[][] ma = getMatrix();
-            double ret = MatrixDeterminant(ma);
-            return ret;
+            return MatrixDeterminant(ma);
         }
 
         public void saveM(string filename)

@@ -15,8 +15,7 @@ namespace selbeZa
         }
         public static double calcB()
         {
-            double result = 6.7;
-            return result;
+            return 6.7;
         }
 
         /// <summary>

@@ -33,9 +33,7 @@ namespace selbeZa
         }
         public static List<point3D> LoadDataFormTxt(string filename)
         {
-            List<point3D> ret = new List<point3D>();
-
-            return ret;
+            return new List<point3D>();
         }
         public static point2D calcCerchio3p(point2D A, point2D B, point2D C, out double Raggio)
         {

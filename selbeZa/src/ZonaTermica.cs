@@ -248,8 +248,7 @@ namespace selbeZa
         {
             double Vi = Volume * 0.7;
             double Ve = 0.3 * Vi;
-            double res = 0.34 * Ve;
-            return res;
+            return 0.34 * Ve;
         }
 
         public double getQs()

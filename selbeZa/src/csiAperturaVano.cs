@@ -41,8 +41,7 @@ public class csiAperturaVano : csiBuildingElement
 	}
 	public override string getTooltip(csiDrawMode mode)
 	{
-		string ret=Nome;
-		return ret;
+		return Nome;
 	}
 	public override int getIcon(int mode)
 	{

@@ -94,8 +94,7 @@ namespace selbeZa
         {
             get
             {
-                string s = getCheckString("Esposizione", "");
-                return s;
+                return getCheckString("Esposizione", "");
             }
             set
             {
@@ -107,8 +106,7 @@ namespace selbeZa
         {
             get
             {
-                string s = getCheckString("Consistenza", "");
-                return s;
+                return getCheckString("Consistenza", "");
             }
             set
             {

@@ -105,10 +105,9 @@ public class csiCanale : csiEMTFluido
         double Qu = getVarD("Qo");
         double V = getVarD("V");
         double h = getVarD("h");
-        string sRes = "Qo=" + this.Qo.ToString("0.##") + "mc/s" +
+        return "Qo=" + this.Qo.ToString("0.##") + "mc/s" +
                            " V=" + this.V.ToString("0.##") + "m/s" +
                            " h=" + this.h.ToString("0.##") + "m";
-        return sRes;
     }
 
 	public override csiCheck getCheck(csiObject.checkMode mode)

@@ -279,8 +279,7 @@ namespace selbeZa {
             return base.getRif(objView);
         }
         public override csiObject getParent() {
-            csiObject obj = csiObjectLink.getCsiObjectByName(component, TipoPos + "." + NomePos);
-            return obj;
+            return csiObjectLink.getCsiObjectByName(component, TipoPos + "." + NomePos);
         }
         public override void copyFrom(csiObject csiObj) {
             base.copyFrom(csiObj);
@@ -311,8 +310,7 @@ namespace selbeZa {
         }
         #region interfaccia di calcolo
         public virtual double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end) {
-            double retVal = 0.0;
-            return retVal;
+            return 0.0;
         }
         public selbeZa.core.point3D getImpiantoPoint() {
             point3D csiPoint = getPoint();

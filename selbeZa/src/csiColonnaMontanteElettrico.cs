@@ -287,8 +287,7 @@ namespace selbeZa
         /// <returns>zenlelixShape2D.</returns>
         public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            csiShape2D shape2d = base.getShape2D(mode, rif);
-            return shape2d;
+            return base.getShape2D(mode, rif);
         }
         /// <summary>
         /// Restituisce l'oggetto visuale 3D restituendolo.
@@ -298,8 +297,7 @@ namespace selbeZa
         /// <returns>zenlelixShape3D.</returns>
         public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
-            csiShape3D shape3d = base.getShape3D(mode, rif);
-            return shape3d;
+            return base.getShape3D(mode, rif);
         }
 
         /// <summary>

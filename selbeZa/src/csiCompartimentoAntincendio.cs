@@ -208,9 +208,7 @@ namespace selbeZa
     }
     public override Dictionary<string, csiActionCommand> getCommands()
     {
-      Dictionary<string, csiActionCommand> cmds =
-        base.getCommands();
-      return cmds;
+      return base.getCommands();
     } // getCommands
 
     public override bool ExecuteAction(object sender, int action,

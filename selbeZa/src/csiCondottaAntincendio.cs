@@ -64,7 +64,7 @@ namespace selbeZa
         public override int getTipoRecapito() { if (Recapito.Equals("(non assegnato)")) return 0; else return 143; }
         public override List<int> getTipiOrigine() { List<int> a = new List<int>(); a.Add(143); a.Add(575); a.Add(571); return a; }
         public override List<int> getTipiRecapito() { List<int> a = new List<int>(); a.Add(143); a.Add(571); a.Add(575); return a; }
-        public override List<int> getTipoElementiInterni() { List<int> a = new List<int>(); return a; }
+        public override List<int> getTipoElementiInterni() { return new List<int>(); }
         public override List<int> getTipoElementiEsterni() { List<int> a = new List<int>(); a.Add(143); a.Add(571); a.Add(575); return a; }
         public override csiVerificaIdraulica getVerificaIdraulica(int mode)
         {

@@ -368,8 +368,7 @@ namespace selbeZa
 		}
 		public override String getTooltip(csiDrawMode mode)
 		{
-			String t = "Ossidazione";
-			return t;
+			return "Ossidazione";
 		}
 
 		public override bool recalc(String name)

@@ -84,8 +84,7 @@ namespace selbeZa
         {
             if (mode == csiObject.checkMode.verify)
             {
-                csiCheck check = base.getCheck(mode);
-                return check;
+                return base.getCheck(mode);
             }
             return base.getCheck(mode);
         }
@@ -137,8 +136,7 @@ namespace selbeZa
         /// <returns></returns>
         public override List<int> getTipoElementiInterni()
         {
-            List<int> ret = new List<int>();
-            return ret;
+            return new List<int>();
         }
         /// <summary>
         /// Restituisce l'elenco dei cavi conducibili presenti all'interno della diramazione.
@@ -312,8 +310,7 @@ namespace selbeZa
         /// <returns>zenlelixShape2D.</returns>
         public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
-            csiShape2D ret = base.getShape2D(mode, rif);
-            return ret;
+            return base.getShape2D(mode, rif);
         }
         /// <summary>
         /// Restituisce l'oggetto visuale 3D restituendolo.

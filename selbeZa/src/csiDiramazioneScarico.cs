@@ -123,9 +123,7 @@ namespace selbeZa
         }
         public override List<int> getTipoElementiInterni()
         {
-            List<int> c = new List<int>();
- 
-            return c;
+            return new List<int>();
         }
         public override void checkOrigini()
         {
@@ -293,8 +291,7 @@ namespace selbeZa
         }
         public double calcQmax()
         {
-            double a = libf_QNere.calcQmaxDiramazioneSV(diametro, getSistema(), getVentilazioneDiramazioni());
-            return a;
+            return libf_QNere.calcQmaxDiramazioneSV(diametro, getSistema(), getVentilazioneDiramazioni());
         }
 #endregion
     #region Propietà Calcolate

@@ -70,8 +70,7 @@ namespace selbeZa
 		}
 		public static csiDocReference getSfondo(csiComponent component, string link, string context)
 		{
-			csiDocReference item = (csiDocReference)component.getObjectF(ObjectType.ObjDocReference, "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
-			return item;
+			return (csiDocReference)component.getObjectF(ObjectType.ObjDocReference, "Link='" + quote(link) + "' AND Context='" + quote(context) + "' AND Tipo='sfondo'");
 		}
 		[Browsable(false)]
 		public string Context

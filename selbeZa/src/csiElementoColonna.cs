@@ -38,8 +38,7 @@ namespace selbeZa
     	}
 
 		public override point3D getAbsPoint() {
-			point3D p = getBasePoint();
-			return p;
+			return getBasePoint();
 		}
 		public override string getGeometryType() { return "lineare"; }
 		

@@ -52,8 +52,7 @@ namespace selbeZa
 
         public override string getTooltip(csiDrawMode mode)
         {
-            string str = "Pump." + Name;
-            return str;
+            return "Pump." + Name;
         }
         #endregion
 

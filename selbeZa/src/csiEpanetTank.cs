@@ -44,8 +44,7 @@ namespace selbeZa
 
         public override string getTooltip(csiDrawMode mode)
         {
-            string res = "Tank." + Name;
-            return res;
+            return "Tank." + Name;
         }
 
         static public csiEpanetTank add(csiComponent component, string Name, double X, double Y, string Description, string Tag)

@@ -51,8 +51,7 @@ namespace selbeZa
 
         public override string getTooltip(csiDrawMode mode)
         {
-            string res = "Valve." + Name;
-            return res;
+            return "Valve." + Name;
         }
 
         public override void copyFrom(csiObject csiObj)

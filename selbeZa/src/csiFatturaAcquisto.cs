@@ -178,8 +178,7 @@ namespace selbeZa
             }
             else
             {
-                bool res = (base.ExecuteAction(sender, action, param1, param2, param3));
-                return res;
+                return (base.ExecuteAction(sender, action, param1, param2, param3));
             }
         }
 

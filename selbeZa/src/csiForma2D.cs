@@ -626,8 +626,7 @@ namespace selbeZa
         /// <returns></returns>
         public override Dictionary<String, csiActionCommand> getCommands()
         {
-            Dictionary<String, csiActionCommand> ret = new Dictionary<String, csiActionCommand>();
-            return ret;
+            return new Dictionary<String, csiActionCommand>();
         }
 
         #region Proprietà Pubbliche

@@ -64,8 +64,7 @@ namespace selbeZa
         //=====================================================================
         public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, csiActionCommand> cAction = new Dictionary<string, csiActionCommand>();
-            return cAction;
+            return new Dictionary<string, csiActionCommand>();
         }
 
         public override string objectName()

@@ -59,8 +59,7 @@ namespace selbeZa
  
         public override string getTooltip(csiDrawMode mode)
         {
-            string s = Name + " of " + River;
-            return s;
+            return Name + " of " + River;
         }
 
         public void setLine(point3D pt1, point3D pt2)

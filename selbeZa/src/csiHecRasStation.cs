@@ -97,8 +97,7 @@ namespace selbeZa
 
         public override string getTooltip(csiDrawMode mode)
         {
-            string tmp = Name + " of " + Reach;
-            return tmp;
+            return Name + " of " + Reach;
         }
 
         public void setLine(point3D pt1, point3D pt2)
@@ -1081,8 +1080,7 @@ namespace selbeZa
                 double x = rifP.x + this.X;
                 double y = rifP.y + this.Y;
                 double z = rifP.z + this.Z;
-                string tmp = "(" + x.ToString("0.00") + "," + y.ToString("0.00") + "," + z.ToString("0.00") + ")";
-                return tmp;
+                return "(" + x.ToString("0.00") + "," + y.ToString("0.00") + "," + z.ToString("0.00") + ")";
             }
         }
 

@@ -50,9 +50,7 @@ namespace selbeZa
 
         public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, csiActionCommand> liAc = new Dictionary<string, csiActionCommand>();
-
-            return liAc;
+            return new Dictionary<string, csiActionCommand>();
         }
 
         public override object getObjectByName(string varname, string name)

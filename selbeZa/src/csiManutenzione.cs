@@ -116,8 +116,7 @@ namespace selbeZa
         }
         public int getNumAttività()
         {
-            int i = component.getDataCount(coObjectType.cotLavorazione, "Link", getLink());
-            return i;
+            return component.getDataCount(coObjectType.cotLavorazione, "Link", getLink());
         }
         public int getNumAddetti()
         {

@@ -73,8 +73,7 @@ namespace selbeZa
         {
             get
             {
-                String x = getCheckString("Suolo", NTC18.Sisma._ListofCatSuolo[0]);
-                return x;
+                return getCheckString("Suolo", NTC18.Sisma._ListofCatSuolo[0]);
             }
             set
             {
@@ -88,8 +87,7 @@ namespace selbeZa
         {
             get
             {
-                String x = getCheckString("Topografia", NTC18.Sisma._ListofTopografia[0]);
-                return x;
+                return getCheckString("Topografia", NTC18.Sisma._ListofTopografia[0]);
             }
             set
             {

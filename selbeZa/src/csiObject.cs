@@ -980,8 +980,7 @@ namespace selbeZa
         /// <returns></returns>
         public virtual Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, csiActionCommand> list = new Dictionary<string, csiActionCommand>();
-            return list;
+            return new Dictionary<string, csiActionCommand>();
         }
 
         /// <summary>

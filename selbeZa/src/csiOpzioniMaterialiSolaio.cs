@@ -96,13 +96,13 @@ namespace selbeZa
         [Description("Classe di esposizione"), Category("B) Calcestruzzo")]
         public string Esposizione
         {
-            get {string s = getCheckString("Esposizione", ""); return s; }
+            get {return getCheckString("Esposizione", ""); }
             set { setVar("Esposizione", value); }
         }
         [Description("Classe di consistenza"), Category("B) Calcestruzzo")]
         public string Consistenza
         {
-            get { string s = getCheckString("Consistenza", ""); return s; }
+            get { return getCheckString("Consistenza", ""); }
             set { setVar("Consistenza", value); }
         }
         [SdMAttribute(uSdM.mm, uSdM.inch)]

@@ -323,8 +323,7 @@ namespace selbeZa
                 string S = csiActionCommand.getInputNumber(component, this, "Superficie vano mq", "[1,100]", "20", 300);
                 if (!S.Equals(""))
                 {
-                    double val = System.Convert.ToDouble(S) * 2.7 * 30;
-                    return val;
+                    return System.Convert.ToDouble(S) * 2.7 * 30;
                 }
                 else return value;
             }

@@ -852,8 +852,7 @@ namespace selbeZa
 		{
 
 			csiParser parser = new csiParser(component);
-			String res = parser.parse_var(var);
-			return res;
+			return parser.parse_var(var);
 		}
 		static public double resolveD(csiComponent component, String var)
 		{

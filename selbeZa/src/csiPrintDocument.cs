@@ -235,8 +235,7 @@ namespace selbeZa
             string key = match.Value;
             key = key.Replace("{", "");
             key = key.Replace("}", "");
-            string value = convertStatement(key);
-            return value;
+            return convertStatement(key);
         }
 
         public void expandTables(bool bConverted)

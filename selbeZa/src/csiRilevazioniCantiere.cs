@@ -34,9 +34,7 @@ namespace selbeZa
         public override bool isSingle() { return true; }
         public override csiCheck getCheck(checkMode mode)
         {
-            csiCheck result = csiCheck.getTrue();
-
-            return result;
+            return csiCheck.getTrue();
         }
         #endregion
 

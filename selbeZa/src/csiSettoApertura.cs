@@ -45,8 +45,7 @@ namespace selbeZa
 		}
 		public override string getTooltip(csiDrawMode drawmode)
 		{
-			string t = objectName() + "." + Nome;
-			return t;
+			return objectName() + "." + Nome;
 		}
 		public csiAperturaMuro getApertura()
 		{
@@ -151,8 +150,7 @@ namespace selbeZa
 		{
 			get
 			{
-				double x = getVarD("L");
-				return x;
+				return getVarD("L");
 			}
 		}
 		[SdMAttributeAttribute(uSdM.m, uSdM.ft)]
@@ -163,8 +161,7 @@ namespace selbeZa
 		{
 			get
 			{
-				double x = getVarD("H");
-				return x;
+				return getVarD("H");
 			}
 		}
 		[SdMAttributeAttribute(uSdM.m, uSdM.ft)]

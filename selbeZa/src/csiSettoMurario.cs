@@ -40,8 +40,7 @@ namespace selbeZa
         }
         public override string getTooltip(csiDrawMode drawmode)
         {
-            string t = objectName() + "." + Nome;
-            return t;
+            return objectName() + "." + Nome;
         }
 		public override csiActionCommand checkActionCommand(csiActionCommand ac)
 		{
@@ -164,8 +163,7 @@ namespace selbeZa
         {
             get
             {
-                double x = getVarD("L");
-                return x;
+                return getVarD("L");
             }
         }
         [SdMAttributeAttribute(uSdM.m, uSdM.ft)]
@@ -176,8 +174,7 @@ namespace selbeZa
         {
             get
             {
-                double x = getVarD("H");
-                return x;                
+                return getVarD("H");
             }
         }
         [SdMAttributeAttribute(uSdM.m, uSdM.ft)]
@@ -202,8 +199,7 @@ namespace selbeZa
         {
             get
             {
-                double x = getVarD("Lp");
-                return x;
+                return getVarD("Lp");
             }
         }
         [SdMAttributeAttribute(uSdM.mq, uSdM.mq)]

@@ -447,8 +447,7 @@ namespace selbeZa
 	{
 		retta L = new retta(false);
 		L.rettaParall(r, x);
-		point3D p = L.interseca2(s);
-		return p;
+		return L.interseca2(s);
 	}
         public static DataTable createData()
         {
@@ -550,14 +549,12 @@ namespace selbeZa
 	        else if (obj.csiType() == 192 || obj.csiType() == 127 || obj.csiType() == 115)
 	        {
 		        csiEMTrasporto emt = (csiEMTrasporto)obj;
-                point3D p = csiRappresentazioneMultiLinea.getPointByProg(emt, Progressiva, true);
-                return p;
+                return csiRappresentazioneMultiLinea.getPointByProg(emt, Progressiva, true);
 	        }
 	        else if (obj.csiType() == csiObjectType.ElementoTracciato)
 	        {
 		        csiElementoTracciato et = (csiElementoTracciato)obj;
-		        point3D p = et.getPointByProg(Progressiva, true);
-		        return p;
+		        return et.getPointByProg(Progressiva, true);
 	        }
 	        else
 		        return null;

@@ -32,8 +32,7 @@ namespace selbeZa
         {
             // A new empty dictionary is built on every call, so a caller that changes it affects
             // no other caller.
-            Dictionary<string, csiActionCommand> dict = new Dictionary<string, csiActionCommand>();
-            return dict;
+            return new Dictionary<string, csiActionCommand>();
         }
 
         [System.ComponentModel.Description("Nome")]

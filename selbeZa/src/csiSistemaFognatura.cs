@@ -57,8 +57,7 @@ namespace selbeZa
         {
             // A fresh empty dictionary is built on every call, so a caller that adds entries
             // changes nothing for later calls.
-            Dictionary<string, csiActionCommand> acts = new Dictionary<string, csiActionCommand>();
-            return acts;
+            return new Dictionary<string, csiActionCommand>();
         }
 
         [System.ComponentModel.Description("Nome")]

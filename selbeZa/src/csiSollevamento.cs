@@ -513,7 +513,7 @@ namespace selbeZa
         {
             get
             {
-                double a = getVarD("LMandata"); return a;
+                return getVarD("LMandata");
             }
             set { setVar("LMandata", value); }
         }
@@ -528,7 +528,7 @@ namespace selbeZa
         {
             get
             {
-                double a = getVarD("DYMandata"); return a;
+                return getVarD("DYMandata");
             }
             set { setVar("DYMandata", value); }
         }

@@ -506,8 +506,7 @@ namespace selbeZa
         #region commands
         public override Dictionary<string, csiActionCommand> getCommands()
         {
-            Dictionary<string, csiActionCommand> ListofCommands = new Dictionary<string, csiActionCommand>();
-            return ListofCommands;
+            return new Dictionary<string, csiActionCommand>();
         }
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
         {

@@ -65,8 +65,7 @@ namespace selbeZa
 
         public override string getTooltip(csiDrawMode mode)
         {
-            string ret = "Divider." + Name;
-            return ret;
+            return "Divider." + Name;
         }
 
     }

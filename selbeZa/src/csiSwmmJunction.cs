@@ -59,8 +59,7 @@ namespace selbeZa
 
         public override string getTooltip(csiDrawMode mode)
         {
-            string ret = "Junction." + Name;
-            return ret;
+            return "Junction." + Name;
         }
 
         public static csiSwmmJunction add(csiComponent component, string Name, double X, double Y, string Description, 

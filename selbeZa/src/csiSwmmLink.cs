@@ -1190,8 +1190,7 @@ namespace selbeZa
                 double xx = rif.x + X;
                 double yy = rif.y + Y;
                 double zz = rif.z + Z;
-                string ss = "(" + xx.ToString("0.00") + "," + yy.ToString("0.00") + "," + zz.ToString("0.00") + ")";
-                return ss;
+                return "(" + xx.ToString("0.00") + "," + yy.ToString("0.00") + "," + zz.ToString("0.00") + ")";
             }
         }
         [SdMAttribute(uSdM.cm, uSdM.inch)]

@@ -79,8 +79,7 @@ namespace selbeZa
         public override string getTooltip(csiDrawMode mode)
         {
             // A Name of O1 gives Orifice.O1, and a null Name gives just Orifice.
-            string s = "Orifice." + Name;
-            return s;
+            return "Orifice." + Name;
         }
 
         public override void copyFrom(csiObject csiObj)

@@ -79,8 +79,7 @@ namespace selbeZa
         public override string getTooltip(csiDrawMode mode)
         {
             // A Name of OL1 yields Outlet.OL1, and a null Name yields Outlet.
-            string s = "Outlet." + Name;
-            return s;
+            return "Outlet." + Name;
         }
 
         public override void copyFrom(csiObject csiObj)

@@ -215,8 +215,7 @@ namespace selbeZa
 
 		public override string getTooltip(csiDrawMode mode)
 		{
-			string str = objectName() + "." + Name;
-			return str;
+			return objectName() + "." + Name;
 		}
 
 		public override csiRifInfo getRif()

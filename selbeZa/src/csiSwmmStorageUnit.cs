@@ -66,8 +66,7 @@ namespace selbeZa
 
 		public override string getTooltip(csiDrawMode mode)
 		{
-			string str = "Storage." + Name;
-			return str;
+			return "Storage." + Name;
 		}
 
 		//Gestione ExecuteAction

@@ -76,8 +76,7 @@ namespace selbeZa
         public override string getTooltip(csiDrawMode drawmode)
         {
             csiTipologia t = getTipologia();
-            string st = Nome + "\r\n"+ (object.Equals(t, null) ? "" : t.Forma2D.Tipo) + " " + Larghezza.ToString("0.##") + "x" + H.ToString("0.##");
-            return st;
+            return Nome + "\r\n"+ (object.Equals(t, null) ? "" : t.Forma2D.Tipo) + " " + Larghezza.ToString("0.##") + "x" + H.ToString("0.##");
         }
         public override csiRifInfo getRif()
         {

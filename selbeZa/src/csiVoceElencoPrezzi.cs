@@ -230,8 +230,7 @@ namespace selbeZa
             string Articolo = tipo.getVarS("Articolo");
             if (Articolo.Equals("0") || Articolo.Equals(""))
                 return null;
-            csiVoceElencoPrezzi vep = (csiVoceElencoPrezzi)tipo.component.getObject(101, "Articolo", Articolo);
-            return vep;
+            return (csiVoceElencoPrezzi)tipo.component.getObject(101, "Articolo", Articolo);
         }
         /**
          * <summary>restituisce la voce di elenco prezzi associata alla tipologia</summary>
@@ -246,15 +245,13 @@ namespace selbeZa
             string Articolo = t.getVarS("Articolo");
             if (Articolo.Equals("0") || Articolo.Equals(""))
                 return null;
-            csiVoceElencoPrezzi vep = (csiVoceElencoPrezzi)t.component.getObject(101, "Articolo", Articolo);
-            return vep;
+            return (csiVoceElencoPrezzi)t.component.getObject(101, "Articolo", Articolo);
         }
         public static csiVoceElencoPrezzi getVoceEP(csiComponent component, string art)
         {
             if (art.Equals("0") || art.Equals(""))
                 return null;
-            csiVoceElencoPrezzi vep = (csiVoceElencoPrezzi)component.getObject(101, "Articolo", art);
-            return vep;
+            return (csiVoceElencoPrezzi)component.getObject(101, "Articolo", art);
         }
         public static string getDescrizioneEP(csiComponent component, string voceEP)
         {

@@ -444,8 +444,7 @@ namespace selbeZa
 
 		public override Dictionary<string, csiActionCommand> getCommands()
 		{
-			Dictionary<string, csiActionCommand> res = new Dictionary<string, csiActionCommand>();
-			return res;
+			return new Dictionary<string, csiActionCommand>();
 		}
 
 		private class objStringConverter : StringConverter

@@ -98,8 +98,7 @@ namespace selbeZa
 
         public override csiCheck getCheck(checkMode mode)
         {
-            csiCheck check = csiCheck.getTrue();
-            return check;
+            return csiCheck.getTrue();
         }
 
         public static csiBacinoIdrografico add(csiComponent component, String Name, point3D[] coords)
@@ -573,8 +572,7 @@ namespace selbeZa
 
         public override csiCheck getCheck(checkMode mode)
         {
-            csiCheck c = csiCheck.getTrue();
-            return c;
+            return csiCheck.getTrue();
         }
 
         public override string getGeometryType(string viewtype)
@@ -586,8 +584,7 @@ namespace selbeZa
 
         public override string getTooltip(csiDrawMode drawmode)
         {
-            string str = Nome + " S="+Skmq.ToString("0.##")+" kmq \r\n"+Abitanti.ToString("0")+" ab ("+Densità.ToString("0")+" ab/kmq)";
-            return str;
+            return Nome + " S="+Skmq.ToString("0.##")+" kmq \r\n"+Abitanti.ToString("0")+" ab ("+Densità.ToString("0")+" ab/kmq)";
         }
 
 

@@ -528,8 +528,7 @@ namespace selbeZa
         public virtual double getSpinta(double Q, double h, double z)
         {
             double fl = getSigma(h);
-            double ret = fl * z + Q * Q / (9.81 * fl);
-            return ret;
+            return fl * z + Q * Q / (9.81 * fl);
         }
 
         public virtual double getQc(double h)
@@ -614,8 +613,7 @@ namespace selbeZa
                 h -= TOLLERANZA * lastight;
                 cont++;
             }
-            double ret = Qimp_k1 / getSigma(h + 2 * TOLLERANZA * lastight);
-            return ret;
+            return Qimp_k1 / getSigma(h + 2 * TOLLERANZA * lastight);
         }
 
         public virtual double getS(int i)
