@@ -545,7 +545,7 @@ namespace selbeZa
 										if(fattoreAggiunta==0)fattoreAggiunta = 0.005;
 										La = diram.getVarD("La");
 										K = diram.getVarD("Kv");
-										csiLoc = diram.getVarD("zenlelixLoc");
+										csiLoc = diram.getVarD("csiLoc");
 										//Potenza effettiva dato dal recapito (calorifero o pannello)
 										G = getGTerminale(recap,DT);
 										double _Gl = G/3600/1000;
@@ -600,7 +600,7 @@ namespace selbeZa
 											csiDiramazioneTermico d1 = (csiDiramazioneTermico)elem[i-1];
 											La = d1.getVarD("La");
 											K = d1.getVarD("Kv");
-											csiLoc = d1.getVarD("zenlelixLoc");
+											csiLoc = d1.getVarD("csiLoc");
 											double fattoreAggiunta = d1.getTipologia().getParameter("Kcw");
 											if(fattoreAggiunta==0)fattoreAggiunta = 0.005;
 											pt = csiRappresentazioneMultiLinea.getLastVertex(d1);
@@ -651,7 +651,7 @@ namespace selbeZa
 												csiColonnaMontanteTermico colonna1 = (csiColonnaMontanteTermico)elem[i-1];
 												La = colonna1.getVarD("La");
 												K = colonna1.getVarD("Kv");
-												csiLoc = colonna1.getVarD("zenlelixLoc");
+												csiLoc = colonna1.getVarD("csiLoc");
 												double fattoreAggiunta = colonna1.getTipologia().getParameter("Kcw");
 												if(fattoreAggiunta==0)fattoreAggiunta = 0.005;
 												pt = ((ICsiElementoImpianto)colonna1).getImpiantoPoint(mode);
@@ -687,7 +687,7 @@ namespace selbeZa
 											csiDiramazioneTermico d1 = (csiDiramazioneTermico)elem[i-1];
 											La = d1.getVarD("La");
 											K = d1.getVarD("Kv");
-											csiLoc = d1.getVarD("zenlelixLoc");
+											csiLoc = d1.getVarD("csiLoc");
 											double fattoreAggiunta = d1.getTipologia().getParameter("Kcw");
 											if(fattoreAggiunta==0)fattoreAggiunta = 0.005;
 											pt = csiRappresentazioneMultiLinea.getLastVertex(d1);
@@ -736,7 +736,7 @@ namespace selbeZa
 												csiColonnaMontanteTermico colonna1 = (csiColonnaMontanteTermico)elem[i-1];
 												La = colonna1.getVarD("La");
 												K = colonna1.getVarD("Kv");
-												csiLoc = colonna1.getVarD("zenlelixLoc");
+												csiLoc = colonna1.getVarD("csiLoc");
 												double fattoreAggiunta = colonna1.getTipologia().getParameter("Kcw");
 												if(fattoreAggiunta==0)fattoreAggiunta = 0.005;
 												pt = ((ICsiElementoImpianto)colonna1).getImpiantoPoint(mode);

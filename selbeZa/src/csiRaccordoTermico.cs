@@ -174,13 +174,13 @@ namespace selbeZa
         }
 
         [DisplayName("Coeff. perdita localizzata"),
-         Description("Coefficiente di perdita localizzata\r\nL'effettiva perdita verrà calcolata con la formula H=zenlelixLoc*V^2/2g"),
+         Description("Coefficiente di perdita localizzata\r\nL'effettiva perdita verrà calcolata con la formula H=csiLoc*V^2/2g"),
          TypeConverter(typeof(selneNorDoubleConverter)),
          Category("D) Calcolo")]
         public double csiLoc
         {
-            get { return getVarD("zenlelixLoc"); }
-            set { setVar("zenlelixLoc", value); }
+            get { return getVarD("csiLoc"); }
+            set { setVar("csiLoc", value); }
         }
 
 

@@ -18,6 +18,10 @@ namespace Core.Tests
             m.setVar("T", 20);
             m.setVar("V", 1);
             Assert.Equal(0.998159, m.calc_csiLoc(2), 5);
+            // a thermal valve keeps its coefficient in its column csiLoc (the scrambled key csiLoc had no column)
+            csiValvolaTermico r = Start.Add(c, new csiValvolaTermico(c));
+            r.csiLoc = 2;
+            Assert.Equal(2, r.getVarD("csiLoc"));
         }
 
         static csiCanale Channel(csiComponent c, string nome, double pendenza, params point3D[] coords)
