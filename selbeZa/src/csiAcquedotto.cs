@@ -420,7 +420,7 @@ namespace selbeZa
             string sCommand = component.getCommandKey(getCommands(), action);
             if (Log.bActive)
             {
-                Log.add("->zenlelixAcquedotto.ExecuteAction(" + sender.ToString() + "|" + action.ToString() + "|" + param1.ToString() + "|" + param2.ToString() + "|" + param3 + ")");
+                Log.add("->csiAcquedotto.ExecuteAction(" + sender.ToString() + "|" + action.ToString() + "|" + param1.ToString() + "|" + param2.ToString() + "|" + param3 + ")");
                 Log.add("key=" + sCommand); 
             }
             if (sCommand.Contains("Check"))

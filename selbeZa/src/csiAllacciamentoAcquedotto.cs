@@ -4,7 +4,7 @@ using System.Linq;
 namespace selbeZa
 {
   //***********************************************************************************************
-  // zenlelixAllacciamentoAcquedotto
+  // csiAllacciamentoAcquedotto
   //***********************************************************************************************
   public class csiAllacciamentoAcquedotto : csiProduct
   {

@@ -95,7 +95,7 @@ namespace selbeZa
         public override string objectListName() { return "Analisi Prezzi"; }
 
         /// <summary>
-        /// Tipo dell'oggetto ([dbObject] zenlelixDataTableName(m_nType, 0))
+        /// Tipo dell'oggetto ([dbObject] csiDataTableName(m_nType, 0))
         /// </summary>
         /// <returns>Tipo dell'oggetto</returns>
         public override int csiType() { return 132; }
@@ -112,7 +112,7 @@ namespace selbeZa
         /// <param name="csiObj">Oggetto</param>
         public override void copyFrom(csiObject csiObj)
         {
-            // The cast throws InvalidCastException if the argument is another zenlelixObject type,
+            // The cast throws InvalidCastException if the argument is another csiObject type,
             // and a null argument fails when Articolo is read.
             csiAnalisiPrezzo AnPr = (csiAnalisiPrezzo)csiObj;
 

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace selbeZa
 {
   //***********************************************************************************************
-  // zenlelixAnalisiReteAcquedotto
+  // csiAnalisiReteAcquedotto
   //***********************************************************************************************
   public class csiAnalisiReteAcquedotto : csiObject
   {

@@ -3,7 +3,7 @@
  * instance from the type-638 object. New objects from the create commands become doors: the
  * default "porta 80" command gives style Porta80, and "porta 70" gives Porta70. isInContainer
  * finds the type-407 object whose outline holds the opening's point. Moves are passed to
- * zenlelixRappresentazionePunto.
+ * csiRappresentazionePunto.
  */
 using System;
 using System.Collections.Generic;
@@ -89,7 +89,7 @@ public class csiAperturaVano : csiBuildingElement
 	public override void copyFrom(csiObject csiObj)
 	{
 		base.copyFrom(csiObj);
-		// The source must be a zenlelixAperturaVano, or the cast throws.
+		// The source must be a csiAperturaVano, or the cast throws.
 		csiAperturaVano ap=(csiAperturaVano)csiObj;
 	}
 	public override bool isRotation(string viewtype)

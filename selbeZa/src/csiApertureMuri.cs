@@ -167,7 +167,7 @@ public override int getIcon(int mode)
 public override void copyFrom(csiObject csiObj)
 {
 	base.copyFrom(csiObj);
-	// The source must be a zenlelixAperturaMuro, or the cast throws; Posizione has no setter, so it
+	// The source must be a csiAperturaMuro, or the cast throws; Posizione has no setter, so it
 	// is copied with setVar.
 	csiAperturaMuro ap=(csiAperturaMuro)csiObj;
 	setVar("Posizione",ap.Posizione);
@@ -220,7 +220,7 @@ public static csiAperturaMuro add(csiComponent component, csiObject sender,Strin
 		ret.createDataRow();
 		ret.setDefault();
 		ret.setVar("Link",sender.getLink());
-		// sender must be a zenlelixProduct, or the cast throws; Posizione takes the sender's link
+		// sender must be a csiProduct, or the cast throws; Posizione takes the sender's link
 		// name.
 		ret.setVar("Posizione",((csiProduct)sender).getLinkName());
 		// An empty Tipologia keeps whatever setDefault copied.
@@ -284,7 +284,7 @@ public override csiShape2D getShape2D(csiDrawMode mode,csiRifInfo rif)
 	// The segment starts at progressive X along the wall and runs for the opening's width, which
 	// is 0.8 when there is no shape, along the wall tangent. incl is in degrees, so with incl 90
 	// and width 0.8 the end point is start + (0, 0.8). The two points are stored in slot 0 before
-	// zenlelixRappresentazioneMultiLinea builds the shape.
+	// csiRappresentazioneMultiLinea builds the shape.
 	double x=getX(0);
 	csiMuro m=(csiMuro)csiObjectLink.getCsiObject(component,this.Link);
 	if(m==null) return null;

@@ -1,6 +1,6 @@
 /*
  * Defines four dictionary record types for technical interventions, technical anomalies,
- * maintenance check types and technical requirements, all built on zenlelixObject. Each property
+ * maintenance check types and technical requirements, all built on csiObject. Each property
  * reads and writes a named field through getVarS and setVar, so every value lives in the base
  * object's storage rather than in fields of these classes. The static add methods build a record
  * in a fixed order: create the data row, apply defaults, copy in the caller's values, then
@@ -21,7 +21,7 @@ namespace selbeZa
     {
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         public csiTipoInterventoTecnico(csiComponent component)
@@ -30,7 +30,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
@@ -40,7 +40,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
@@ -88,7 +88,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// The result comes only from zenlelixCheck.getTrue(), whatever mode is passed, so this
+        /// The result comes only from csiCheck.getTrue(), whatever mode is passed, so this
         /// record type adds no condition of its own to any check.
         /// </summary>
         public override csiCheck getCheck(csiObject.checkMode mode)
@@ -180,7 +180,7 @@ namespace selbeZa
     {
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         public csiAnomaliaTecnica(csiComponent component)
@@ -189,7 +189,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
@@ -199,7 +199,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
@@ -237,7 +237,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Ignores mode and always returns the result of zenlelixCheck.getTrue().
+        /// Ignores mode and always returns the result of csiCheck.getTrue().
         /// </summary>
         public override csiCheck getCheck(csiObject.checkMode mode)
         {
@@ -322,7 +322,7 @@ namespace selbeZa
     {
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         public csiTipoControlloManutenzione(csiComponent component)
@@ -331,7 +331,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
@@ -341,7 +341,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
@@ -478,7 +478,7 @@ namespace selbeZa
     {
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         public csiRequisitoTecnico(csiComponent component)
@@ -487,7 +487,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
@@ -497,7 +497,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Inizializza l'oggetto (vedi zenlelixObject)
+        /// Inizializza l'oggetto (vedi csiObject)
         /// </summary>
         /// <param name="component">Oggetto componente</param>
         /// <param name="index">Indice dell'oggetto</param>
@@ -548,7 +548,7 @@ namespace selbeZa
 
         public override csiCheck getCheck(csiObject.checkMode mode)
         {
-            // No mode adds a condition; the result is always zenlelixCheck.getTrue().
+            // No mode adds a condition; the result is always csiCheck.getTrue().
             return csiCheck.getTrue();
         }
 

@@ -3,9 +3,9 @@ namespace selbeZa
     using System;
     using System.ComponentModel;
 
-    #region zenlelixTipoAssociazione
+    #region csiTipoAssociazione
     //===========================================
-    // zenlelixTipoAssociazione
+    // csiTipoAssociazione
     //===========================================
     public class csiTipoAssociazione : csiObject
     {
@@ -58,11 +58,11 @@ namespace selbeZa
 
 
     } // endregion
-    #endregion zenlelixTipoAssociazione
+    #endregion csiTipoAssociazione
 
-    #region zenlelixAssociazione
+    #region csiAssociazione
     //===========================================
-    // zenlelixAssociazione
+    // csiAssociazione
     //===========================================
     public class csiAssociazione : csiObject
     {
@@ -107,5 +107,5 @@ namespace selbeZa
         { get { return getVarS("Link2"); } set { setVar("Link2", value); } }
 
     } // endregion
-    #endregion zenlelixAssociazione
+    #endregion csiAssociazione
 }

@@ -36,7 +36,7 @@ namespace selbeZa
 
         public override bool canDraw(csiDrawMode mode)
         {
-            // The flag is a static on zenlelixCondottaPressione, so it hides every anchor block at
+            // The flag is a static on csiCondottaPressione, so it hides every anchor block at
             // once; every other draw mode always draws them.
             if (mode.drawmode == 0 && !csiCondottaPressione.bVisualizzaBlocchiAncoraggio) return false;
             return true;

@@ -1,5 +1,5 @@
 /*
- * Building element on zenlelixElement, like zenlelixDistributionElement but without getNomePiano;
+ * Building element on csiElement, like csiDistributionElement but without getNomePiano;
  * the constructors and both reset methods just forward to the base.
  */
 namespace selbeZa

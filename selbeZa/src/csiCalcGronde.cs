@@ -40,7 +40,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            // Returns the vZenlelixType.csitCalcGronde enum member cast to int.
+            // Returns the vCsiType.csitCalcGronde constant.
             return vCsiType.csitCalcGronde;
         }
 

@@ -676,8 +676,8 @@ namespace selbeZa
 			get { return getVarD("Mu_c1"); }
 		}
 
-		/// <summary>Get: Ferri inferiori  [zenlelixFerriCA]</summary>
-		/// <summary>Get: Ferri inferiori [zenlelixFerriCA]</summary>
+		/// <summary>Get: Ferri inferiori  [csiFerriCA]</summary>
+		/// <summary>Get: Ferri inferiori [csiFerriCA]</summary>
 		[SdMAttribute(uSdM.cmq, uSdM.cmq)]
 		[TypeConverter(typeof(ExpandableObjectConverter))]
 		[Category(catCampata1)]
@@ -779,7 +779,7 @@ namespace selbeZa
 			get { return getVarD("Mu_a1"); }
 		}
 
-		/// <summary>Get: Ferri superiori [zenlelixFerriCA]</summary>
+		/// <summary>Get: Ferri superiori [csiFerriCA]</summary>
 		[SdMAttribute(uSdM.cmq, uSdM.cmq)]
 		[TypeConverter(typeof(ExpandableObjectConverter))]
 		[Category(catAppoggio1)]
@@ -830,7 +830,7 @@ namespace selbeZa
 			get { return getVarD("Mu_a2"); }
 		}
 
-		/// <summary>Get: Ferri superiori [zenlelixFerriCA]</summary>
+		/// <summary>Get: Ferri superiori [csiFerriCA]</summary>
 		[SdMAttribute(uSdM.cmq, uSdM.cmq)]
 		[TypeConverter(typeof(ExpandableObjectConverter))]
 		[Category(catAppoggio2)]
@@ -926,8 +926,8 @@ namespace selbeZa
 		{
 			get { return getVarD("Mu_c2"); }
 		}
-		/// <summary>Get: Ferri inferiori  [zenlelixFerriCA]</summary>
-		/// <summary>Get: Ferri inferiori [zenlelixFerriCA]</summary>
+		/// <summary>Get: Ferri inferiori  [csiFerriCA]</summary>
+		/// <summary>Get: Ferri inferiori [csiFerriCA]</summary>
 		[SdMAttribute(uSdM.cmq, uSdM.cmq)]
 		[TypeConverter(typeof(ExpandableObjectConverter))]
 		[Category(catCampata2)]
@@ -979,7 +979,7 @@ namespace selbeZa
 			get { return getVarD("Mu_a3"); }
 		}
 
-		/// <summary>Get: Ferri superiori [zenlelixFerriCA]</summary>
+		/// <summary>Get: Ferri superiori [csiFerriCA]</summary>
 		[SdMAttribute(uSdM.cmq, uSdM.cmq)]
 		[TypeConverter(typeof(ExpandableObjectConverter))]
 		[Category(catAppoggio3)]
@@ -1075,8 +1075,8 @@ namespace selbeZa
 		{
 			get { return getVarD("Mu_c3"); }
 		}
-		/// <summary>Get: Ferri inferiori  [zenlelixFerriCA]</summary>
-		/// <summary>Get: Ferri inferiori [zenlelixFerriCA]</summary>
+		/// <summary>Get: Ferri inferiori  [csiFerriCA]</summary>
+		/// <summary>Get: Ferri inferiori [csiFerriCA]</summary>
 		[SdMAttribute(uSdM.cmq, uSdM.cmq)]
 		[TypeConverter(typeof(ExpandableObjectConverter))]
 		[Category(catCampata3)]
@@ -1127,7 +1127,7 @@ namespace selbeZa
 			get { return getVarD("Mu_a4"); }
 		}
 
-		/// <summary>Get: Ferri superiori [zenlelixFerriCA]</summary>
+		/// <summary>Get: Ferri superiori [csiFerriCA]</summary>
 		[SdMAttribute(uSdM.cmq, uSdM.cmq)]
 		[TypeConverter(typeof(ExpandableObjectConverter))]
 		[Category(catAppoggio4)]

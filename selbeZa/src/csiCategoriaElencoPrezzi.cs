@@ -35,7 +35,7 @@ namespace selbeZa
             return 1037;
         }
         /// <summary>
-        /// The cast throws InvalidCastException if the source is another zenlelixObject subtype;
+        /// The cast throws InvalidCastException if the source is another csiObject subtype;
         /// only Descrizione is copied.
         /// </summary>
         public override void copyFrom(csiObject csiObj)
@@ -60,7 +60,7 @@ namespace selbeZa
         }
         public static csiCategoriaElencoPrezzi add(csiComponent component, string Descrizione)
         {
-            // 107 matches zenlelixType(), so the lookup searches only this category type by its key
+            // 107 matches csiType(), so the lookup searches only this category type by its key
             // field.
             csiCategoriaElencoPrezzi obj = (csiCategoriaElencoPrezzi)component.getObject(107, "Descrizione", Descrizione);
             if (Object.Equals(obj, null))

@@ -1,6 +1,6 @@
 /*
  * Defines an event category that holds only a description, which is required and must be unique
- * among stored categories when inserted. zenlelixEvento reads these descriptions, through the same
+ * among stored categories when inserted. csiEvento reads these descriptions, through the same
  * type code 308, to build its list of allowed Tipo values.
  */
 using System;
@@ -37,7 +37,7 @@ namespace selbeZa
 
         public override int csiType()
         {
-            // The same code zenlelixEvento.init passes to getDataTable to load the category rows.
+            // The same code csiEvento.init passes to getDataTable to load the category rows.
             return 308;
         }
 

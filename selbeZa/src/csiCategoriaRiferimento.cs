@@ -3,7 +3,7 @@
  * variable through getVarS and setVar. The static add creates a row, loads defaults from the
  * component's object of this type, sets the given description and hands the object to the
  * component. getCheck rejects an insert whose description already exists and any empty
- * description, and reports the outcome as a zenlelixCheck.
+ * description, and reports the outcome as a csiCheck.
  */
 using System;
 using System.ComponentModel;
@@ -18,7 +18,7 @@ namespace selbeZa
         public csiCategoriaRiferimento(csiComponent component) : base(component, 0)
         {
         }
-        //viene utilizzato quando creiamo a partire da un zenlelixComponente
+        //viene utilizzato quando creiamo a partire da un csiComponente
         public csiCategoriaRiferimento(csiComponent component, int index) : base(component, index)
         {
         }

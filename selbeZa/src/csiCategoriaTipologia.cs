@@ -2,7 +2,7 @@
  * Defines the typology category record, which holds a description, the kind of element the
  * typology applies to, and a free Rischi text, all stored through getVarS/setVar. Defaults come
  * from the object the component returns for this type. Elemento is then replaced by the first key
- * of zenlelixTipologia.elementi when that collection has any. In the property grid, Elemento is
+ * of csiTipologia.elementi when that collection has any. In the property grid, Elemento is
  * edited through a nested converter that offers only those same keys, and getCheck requires a
  * non-empty description that is also unique on insert.
  */
@@ -140,7 +140,7 @@ namespace selbeZa
             }
             public override System.ComponentModel.TypeConverter.StandardValuesCollection GetStandardValues(System.ComponentModel.ITypeDescriptorContext context)
             {
-                // Only Elemento gets a list, made of the keys of zenlelixTipologia.elementi; for
+                // Only Elemento gets a list, made of the keys of csiTipologia.elementi; for
                 // any other property null is returned.
                 if (context.PropertyDescriptor.Name.Equals("Elemento"))
                     return new System.ComponentModel.TypeConverter.StandardValuesCollection(csiTipologia.elementi.Keys);

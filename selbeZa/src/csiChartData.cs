@@ -4,9 +4,9 @@
 
 namespace selbeZa
 {
-    #region zenlelixPointDataChart
+    #region csiPointDataChart
     //===========================================
-    // zenlelixPointDataChart
+    // csiPointDataChart
     //===========================================
     public class csiPointDataChart
     {
@@ -19,12 +19,12 @@ namespace selbeZa
             this.y = y;
         }
     } // endregion
-    #endregion zenlelixPointDataChart
+    #endregion csiPointDataChart
 
     // ======================================================
-    #region zenlelixSeriesDataChart
+    #region csiSeriesDataChart
     //===========================================
-    // zenlelixSeriesDataChart
+    // csiSeriesDataChart
     //===========================================
     public class csiSeriesDataChart
     {
@@ -49,12 +49,12 @@ namespace selbeZa
             Points.Add(new csiPointDataChart(x, y));
         }
     } // endregion
-    #endregion zenlelixSeriesDataChart
+    #endregion csiSeriesDataChart
 
     // ======================================================
-    #region zenlelixChartData
+    #region csiChartData
     //===========================================
-    // zenlelixChartData
+    // csiChartData
     //===========================================
     [Serializable]
     public class csiChartData
@@ -79,6 +79,6 @@ namespace selbeZa
             Series.Add(serie);
         }
     } // endregion
-    #endregion zenlelixChartData
+    #endregion csiChartData
 
 }

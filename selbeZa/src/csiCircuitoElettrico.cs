@@ -6,7 +6,7 @@ using System.Drawing.Design;
 // Fornisce le classi per la gestione e la creazione di oggetti relativi al circuito nello schema unifilare dell'impianto elettrico
 namespace selbeZa
 {
-    // classe zenlelixCircuitoElettrico
+    // classe csiCircuitoElettrico
     /// <summary>
     /// Represents a circuit for power supply, for a specific zone of a plant.
     /// 
@@ -31,7 +31,7 @@ namespace selbeZa
         {
         }
         /// <summary>
-        /// COSTRUTTORE. Inizializza una nuova istanza della classe zenlelixCircuitoElettrico per il indice indicato.
+        /// COSTRUTTORE. Inizializza una nuova istanza della classe csiCircuitoElettrico per il indice indicato.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         /// <param name="index">Indice del DataRow.</param>
@@ -67,12 +67,12 @@ namespace selbeZa
             Nome = component.getNextName(csiType(), "Nome", "C");
         }
         /// <summary>
-        /// Restituisce (ottiene) il tipo oggetto zenlelixCircuitoElettrico.
+        /// Restituisce (ottiene) il tipo oggetto csiCircuitoElettrico.
         /// </summary>
-        /// <returns>zenlelixType()</returns>
+        /// <returns>csiType()</returns>
         public override string objectName() { return "CircuitoElettrico"; }
         /// <summary>
-        /// Restituisce (ottiene) il nome della lista di zenlelixCircuitoElettrico.
+        /// Restituisce (ottiene) il nome della lista di csiCircuitoElettrico.
         /// </summary>
         /// <returns></returns>
         public override string objectListName() { return "Circuito"; }

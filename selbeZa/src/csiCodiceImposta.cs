@@ -1,5 +1,5 @@
 /*
- * Defines a tax code record whose properties are stored in zenlelixObject's named fields: name,
+ * Defines a tax code record whose properties are stored in csiObject's named fields: name,
  * description, percentage and an optional legal reference. The getters and setters read and write
  * those fields through getVarS/getVarD and setVar. The overrides give the framework the type
  * number, the key property and the validation rules. The static add first looks up an existing
@@ -58,7 +58,7 @@ namespace selbeZa
         {
         }
         #endregion
-        #region zenlelixObject overrridable methods
+        #region csiObject overrridable methods
         public override string objectName()
         {
             return "CodiceImposta";

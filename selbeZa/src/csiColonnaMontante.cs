@@ -285,7 +285,7 @@ namespace selbeZa {
             return col;
         }
         //----------------------------------------------------------------------------------
-        // Interfaccia IZenlelixElementoImpianto
+        // Interfaccia ICsiElementoImpianto
         //----------------------------------------------------------------------------------
         public virtual ICsiElementoImpianto getImpiantoPrevious() {
 

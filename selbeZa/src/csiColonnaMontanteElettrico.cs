@@ -15,12 +15,12 @@ namespace selbeZa
     public class csiColonnaMontanteElettrico: csiFlowSegment
     {
         /// <summary>
-        /// COSTRUTTORE. Inizializza una nuova istanza della classe zenlelixColonnaMontanteElettrico.
+        /// COSTRUTTORE. Inizializza una nuova istanza della classe csiColonnaMontanteElettrico.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         public csiColonnaMontanteElettrico(csiComponent component) : base(component) { }
         /// <summary>
-        /// COSTRUTTORE 2. Inizializza una nuova istanza della classe zenlelixColonnaMontanteElettrico per il indice indicato.
+        /// COSTRUTTORE 2. Inizializza una nuova istanza della classe csiColonnaMontanteElettrico per il indice indicato.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         /// <param name="index">Indice del DataRow.</param>
@@ -51,17 +51,17 @@ namespace selbeZa
             Nome = component.getNextName(csiType(), "");
         }
         /// <summary>
-        /// Restituisce (ottiene) il tipo oggetto zenlelixColonnaMontanteElettrico.
+        /// Restituisce (ottiene) il tipo oggetto csiColonnaMontanteElettrico.
         /// </summary>
-        /// <returns>zenlelixType()</returns>
+        /// <returns>csiType()</returns>
         public override string objectName() { return "ColonnaMontanteElettrico"; }
         /// <summary>
-        /// Restituisce (ottiene) il nome della lista di zenlelixColonnaMontanteElettrico.
+        /// Restituisce (ottiene) il nome della lista di csiColonnaMontanteElettrico.
         /// </summary>
         /// <returns></returns>
         public override string objectListName() { return "ColonneMontantiElettrico"; }
         /// <summary>
-        /// Restituisce (ottiene) il codice univoco del tipo oggetto zenlelixColonnaMontanteElettrico.
+        /// Restituisce (ottiene) il codice univoco del tipo oggetto csiColonnaMontanteElettrico.
         /// </summary>
         /// <returns></returns>
         public override int csiType() { return csiSpecService.Types.ColonnaMontanteElettrico; }
@@ -244,7 +244,7 @@ namespace selbeZa
                     //riferimento del punto di inizio della diramazione
                     if (!object.Equals(diramazione.coords, null))
                     {
-                        //passa il riferimento all'oggetto zenlelixCPL
+                        //passa il riferimento all'oggetto csiCPL
                         csiRifInfo csiCPL_rif = diramazione.getRif(this);
                         //passa le coordinate del riferimento del montante
                         ptStart = new point3D(getX(mode.drawmode) - csiCPL_rif.x, getY(mode.drawmode) - csiCPL_rif.y);
@@ -284,7 +284,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode"></param>
         /// <param name="rif">riferimento</param>
-        /// <returns>zenlelixShape2D.</returns>
+        /// <returns>csiShape2D.</returns>
         public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
             return base.getShape2D(mode, rif);
@@ -294,7 +294,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode"></param>
         /// <param name="rif">riferimento</param>
-        /// <returns>zenlelixShape3D.</returns>
+        /// <returns>csiShape3D.</returns>
         public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
             return base.getShape3D(mode, rif);

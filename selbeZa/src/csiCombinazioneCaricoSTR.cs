@@ -7,7 +7,7 @@ namespace selbeZa
     {
 
         /// <summary>
-        /// incrementa il contatore di uno e restituisce un zenlelixCombinazioneCarico con index=numerodiobject,non inizializzato.
+        /// incrementa il contatore di uno e restituisce un csiCombinazioneCarico con index=numerodiobject,non inizializzato.
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         public csiCombinazioneCaricoSTR(csiComponent component) : base(component, 0)
@@ -15,7 +15,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// restituisce un zenlelixCombinazioneCarico con index=index, inizializzandolo.
+        /// restituisce un csiCombinazioneCarico con index=index, inizializzandolo.
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         /// <param name="index">codice dell'oggetto</param>
@@ -25,7 +25,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// restituisce un zenlelixCombinazioneCarico con index=index, ed eventualmente lo inizializza
+        /// restituisce un csiCombinazioneCarico con index=index, ed eventualmente lo inizializza
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         /// <param name="index">codice dell'oggetto</param>

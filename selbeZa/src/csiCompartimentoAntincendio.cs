@@ -6,7 +6,7 @@ using selbeZa;
 
 namespace selbeZa
 {
-  // zenlelixCompartimentoAntincendio
+  // csiCompartimentoAntincendio
   public class csiCompartimentoAntincendio : csiObject
   {
     private const string catGenerale="A) Generale";
@@ -228,6 +228,6 @@ namespace selbeZa
       return false;
     } //ExecuteAction
 
-  } // zenlelixCompartimentoAntincendio
+  } // csiCompartimentoAntincendio
 
 }

@@ -1231,5 +1231,5 @@ namespace selbeZa
             return TreeViews.GetKey(index - 1);
         }//end getTreeViewKey
 
-    }//end zenlelixComponent class
+    }//end csiComponent class
 }

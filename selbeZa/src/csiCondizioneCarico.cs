@@ -8,7 +8,7 @@ namespace selbeZa
         private const string catCarichi = "E) Carichi di esercizio NTC18.Tab3.1.II";
 
         /// <summary>
-        /// incrementa il contatore di uno e restituisce un zenlelixCondizioneCarico con index=numerodiobject,non inizializzato.
+        /// incrementa il contatore di uno e restituisce un csiCondizioneCarico con index=numerodiobject,non inizializzato.
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         public csiCondizioneCarico(csiComponent component) : base(component, 0)
@@ -16,7 +16,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// restituisce un zenlelixCondizioneCarico con index=index.
+        /// restituisce un csiCondizioneCarico con index=index.
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         /// <param name="index">codice dell'oggetto</param>
@@ -26,7 +26,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// restituisce un zenlelixCondizioneCarico con index=index, ed eventualmente lo inizializza
+        /// restituisce un csiCondizioneCarico con index=index, ed eventualmente lo inizializza
         /// </summary>
         /// <param name="component">componente grasshopper a cui appartiene l'oggetto</param>
         /// <param name="index">codice dell'oggetto</param>

@@ -6,9 +6,9 @@
 
 namespace selbeZa
 {
-    #region zenlelixConfig
+    #region csiConfig
     //===========================================
-    // zenlelixConfig
+    // csiConfig
     //===========================================
     public static class csiConfig
     {
@@ -122,5 +122,5 @@ namespace selbeZa
             config.Save();
         }
     } // endregion
-    #endregion zenlelixConfig
+    #endregion csiConfig
 }

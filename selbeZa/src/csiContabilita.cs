@@ -29,7 +29,7 @@ namespace selbeZa
         {
         }
         #endregion
-        #region zenlelixObject overrridable methods
+        #region csiObject overrridable methods
         public override string objectName()
         {
             return "Contabilita";

@@ -12,12 +12,12 @@ namespace selbeZa
     public class csiContatoreElettrico: csiFlowController
     {
         /// <summary>
-        /// COSTRUTTORE. Inizializza una nuova istanza della classe zenlelixContatoreElettrico.
+        /// COSTRUTTORE. Inizializza una nuova istanza della classe csiContatoreElettrico.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         public csiContatoreElettrico(csiComponent component) : base(component) { }
         /// <summary>
-        /// COSTRUTTORE 2. Inizializza una nuova istanza della classe zenlelixContatoreElettrico per il indice indicato.
+        /// COSTRUTTORE 2. Inizializza una nuova istanza della classe csiContatoreElettrico per il indice indicato.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         /// <param name="index">Indice del DataRow.</param>
@@ -44,17 +44,17 @@ namespace selbeZa
             csiEdificio.checkVani(component);
         }
         /// <summary>
-        /// Restituisce (ottiene) il tipo oggetto zenlelixContatoreElettrico.
+        /// Restituisce (ottiene) il tipo oggetto csiContatoreElettrico.
         /// </summary>
-        /// <returns>zenlelixType()</returns>
+        /// <returns>csiType()</returns>
         public override string objectName() { return "ContatoreElettrico"; }
         /// <summary>
-        /// Restituisce (ottiene) il nome della lista di zenlelixContatoreElettrico.
+        /// Restituisce (ottiene) il nome della lista di csiContatoreElettrico.
         /// </summary>
         /// <returns></returns>
         public override string objectListName() { return "Contatori elettrici"; }
         /// <summary>
-        /// Restituisce (ottiene) il codice univoco del tipo oggetto zenlelixContatoreElettrico.
+        /// Restituisce (ottiene) il codice univoco del tipo oggetto csiContatoreElettrico.
         /// </summary>
         /// <returns></returns>
         public override int csiType() { return csiSpecService.Types.ContatoreElettrico; }

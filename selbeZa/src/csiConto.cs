@@ -1,6 +1,6 @@
 /*
  * Represents a ledger account that holds debit and credit totals and derives its balance from them
- * according to Tipo. It implements IBill, which lets zenlelixContabilita.updateContabilità match
+ * according to Tipo. It implements IBill, which lets csiContabilita.updateContabilità match
  * entries against Nome and write the totals into the DARE and AVERE fields; those fields have no
  * setters here. Its commands create accounts from a chosen client, supplier or service record, and
  * the extra service kinds offered depend on getExt. An Aggiorna command recomputes every balance
@@ -116,7 +116,7 @@ namespace selbeZa
         {
         }
         #endregion
-        #region zenlelixObject overrridable methods
+        #region csiObject overrridable methods
         public override string objectName()
         {
             return "Conto";

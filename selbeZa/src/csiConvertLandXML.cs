@@ -9,9 +9,9 @@ namespace selbeZa
     using System.Xml.Schema;
     using System.Xml.Xsl;
 
-    #region zenlelixConvertLandXML
+    #region csiConvertLandXML
     //===========================================
-    // zenlelixConvertLandXML
+    // csiConvertLandXML
     //===========================================
     public class csiConvertLandXML : csiConvert
     {
@@ -27,5 +27,5 @@ namespace selbeZa
             return false;
         }
     } // endregion
-    #endregion zenlelixConvertLandXML
+    #endregion csiConvertLandXML
 }

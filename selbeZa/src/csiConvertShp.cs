@@ -6,9 +6,9 @@ namespace selbeZa
 
     using System.Diagnostics;
 
-    #region zenlelixConvertShp
+    #region csiConvertShp
     //===========================================
-    // zenlelixConvertShp
+    // csiConvertShp
     //===========================================
     public class csiConvertShp : csiConvert
     {
@@ -84,5 +84,5 @@ namespace selbeZa
             return false;
         }
     } // endregion
-    #endregion zenlelixConvertShp
+    #endregion csiConvertShp
   }

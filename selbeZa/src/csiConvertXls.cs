@@ -2,9 +2,9 @@
 
 namespace selbeZa
 {
-    #region zenlelixConvertXls
+    #region csiConvertXls
     //===========================================
-    // zenlelixConvertXls
+    // csiConvertXls
     //===========================================
     public class csiConvertXls : csiConvert
     {
@@ -19,5 +19,5 @@ namespace selbeZa
             return true;
         }
     } // endregion
-    #endregion zenlelixConvertXls
+    #endregion csiConvertXls
 }

@@ -14,12 +14,12 @@ namespace selbeZa
     public class csiDiramazioneElettrico : csiFlowSegment
     {
         /// <summary>
-        /// COSTRUTTORE. Inizializza una nuova istanza della classe zenlelixDiramazioneElettrico.
+        /// COSTRUTTORE. Inizializza una nuova istanza della classe csiDiramazioneElettrico.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         public csiDiramazioneElettrico(csiComponent component) : base(component) { }
         /// <summary>
-        /// COSTRUTTORE 2. Inizializza una nuova istanza della classe zenlelixDiramazioneElettrico per il indice indicato.
+        /// COSTRUTTORE 2. Inizializza una nuova istanza della classe csiDiramazioneElettrico per il indice indicato.
         /// </summary>
         /// <param name="component">Contenitore di servizio.</param>
         /// <param name="index">Indice del DataRow.</param>
@@ -43,17 +43,17 @@ namespace selbeZa
             base.setDefault();
         }
         /// <summary>
-        /// Restituisce (ottiene) il tipo oggetto zenlelixDiramazioneElettrico.
+        /// Restituisce (ottiene) il tipo oggetto csiDiramazioneElettrico.
         /// </summary>
-        /// <returns>zenlelixType()</returns>
+        /// <returns>csiType()</returns>
         public override string objectName() { return "DiramazioneElettrico"; }
         /// <summary>
-        /// Restituisce (ottiene) il nome della lista di zenlelixDiramazioneElettrico.
+        /// Restituisce (ottiene) il nome della lista di csiDiramazioneElettrico.
         /// </summary>
         /// <returns></returns>
         public override string objectListName() { return "Diramazioni impianto elettrico"; }
         /// <summary>
-        /// Restituisce (ottiene) il codice univoco del tipo oggetto zenlelixDiramazioneElettrico.
+        /// Restituisce (ottiene) il codice univoco del tipo oggetto csiDiramazioneElettrico.
         /// </summary>
         /// <returns></returns>
         public override int csiType() { return csiSpecService.Types.DiramazioneElettrico; }
@@ -307,7 +307,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode"></param>
         /// <param name="rif">riferimento</param>
-        /// <returns>zenlelixShape2D.</returns>
+        /// <returns>csiShape2D.</returns>
         public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
         {
             return base.getShape2D(mode, rif);
@@ -317,7 +317,7 @@ namespace selbeZa
         /// </summary>
         /// <param name="mode"></param>
         /// <param name="rif">riferimento</param>
-        /// <returns>zenlelixShape3D.</returns>
+        /// <returns>csiShape3D.</returns>
         public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
             csiShape3D ret = base.getShape3D(mode, rif);

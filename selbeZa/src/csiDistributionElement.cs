@@ -1,5 +1,5 @@
 /*
- * Distribution element on zenlelixElement whose construction and reset go entirely through the
+ * Distribution element on csiElement whose construction and reset go entirely through the
  * base; getNomePiano is the only member it adds.
  */
 namespace selbeZa

@@ -1,6 +1,6 @@
 /*
  * Distribution system that adds no state: constructors pass the component and index (0 when
- * omitted) to zenlelixSystem, and init and setDefault run only the inherited chain.
+ * omitted) to csiSystem, and init and setDefault run only the inherited chain.
  */
 namespace selbeZa
 {

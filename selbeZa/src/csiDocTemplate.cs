@@ -81,7 +81,7 @@ public class csiDocTemplate : csiObject {
 
     public string getPath() {
        string fileName = "";  
-       // %INSTALLDIR% is replaced first, then %OUTPUT%; e.g. "%INSTALLDIR%\a.doc" with pellelixPath
+       // %INSTALLDIR% is replaced first, then %OUTPUT%; e.g. "%INSTALLDIR%\a.doc" with edsPath
        // "C:\app" becomes "C:\app\a.doc", which is rooted and returned unchanged.
        string f = Link.Replace("%INSTALLDIR%",component.edsPath);
        f = f.Replace("%OUTPUT%", component.getOutputPath()); 

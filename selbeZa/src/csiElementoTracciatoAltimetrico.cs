@@ -14,7 +14,7 @@ using System.ComponentModel;
 namespace selbeZa
 {
     /// <summary>
-    /// L'oggetto zenlelixElementoTracciatoAltimetrico rappresenta un elemento dell'asse di tracciato.
+    /// L'oggetto csiElementoTracciatoAltimetrico rappresenta un elemento dell'asse di tracciato.
     /// </summary>
     public class csiElementoTracciatoAltimetrico : csiObject
     {
@@ -908,7 +908,7 @@ namespace selbeZa
         }
 
         //---------------------------------
-        // Altri metodi ereditati da zenlelixObject
+        // Altri metodi ereditati da csiObject
         //---------------------------------
 
         /// <summary>

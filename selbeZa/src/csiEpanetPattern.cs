@@ -2,7 +2,7 @@
  * Holds named multiplier profiles as semicolon-separated number strings and moves them between the
  * component's object store and the EPANET model. fill joins consecutive imported pattern rows that
  * share an ID into one object through add. save clears the model's pattern list and splits each
- * object's string back into rows of six values. The type code 1111 returned by zenlelixType is the
+ * object's string back into rows of six values. The type code 1111 returned by csiType is the
  * key save passes to getObjects, and the key the demand, head and quality objects use to list
  * patterns for selection, so these must stay in step.
  */

@@ -20,7 +20,7 @@ namespace selbeZa
         public csiEpanetPump(csiComponent component, int index, bool bInit) : base(component, index) { }
         #endregion
 
-        #region zenlelixObject members
+        #region csiObject members
         public override void setDefault()
         {
             base.setDefault();
@@ -130,7 +130,7 @@ namespace selbeZa
             // picker, not only the Curve property itself.
             if (varname.EndsWith("Curve"))
             {
-                // The selected object is cast to zenlelixCurveTab, and the pump stores that curve's
+                // The selected object is cast to csiCurveTab, and the pump stores that curve's
                 // Nome rather than a reference to the curve.
                 csiCurveTab obj = (csiCurveTab)csiActionCommand.SelectByListEditor(component,
                       this, "Seleziona curva", (int)csiTypes.CurveTab, "", true);

@@ -58,7 +58,7 @@ namespace selbeZa
         {
             base.copyFrom(csiObj);
 
-            csiEpanetValve otraObj = (csiEpanetValve)csiObj;
+            csiEpanetValve obj = (csiEpanetValve)csiObj;
         }
 
         public override string[] getHideProperties()

@@ -1,6 +1,6 @@
 /*
- * Facility as a spatial structure element, parallel to zenlelixFacilityPart; it defines no members,
- * and every call reaches zenlelixSpatialStructureElement unchanged.
+ * Facility as a spatial structure element, parallel to csiFacilityPart; it defines no members,
+ * and every call reaches csiSpatialStructureElement unchanged.
  */
 namespace selbeZa
 {

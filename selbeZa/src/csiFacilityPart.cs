@@ -1,6 +1,6 @@
 /*
  * Facility part as a spatial structure element; constructors default the index to 0, and init and
- * setDefault run the chain up through zenlelixSpatialElement and zenlelixProduct.
+ * setDefault run the chain up through csiSpatialElement and csiProduct.
  */
 namespace selbeZa
 {

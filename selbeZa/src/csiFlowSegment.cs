@@ -78,10 +78,10 @@ namespace selbeZa
         public override void copyFrom(csiObject csiObj)
         {
             base.copyFrom(csiObj);
-            csiFlowSegment csiDush = (csiFlowSegment)csiObj;
-            Origine = csiDush.Origine;
-            Recapito = csiDush.Recapito;
-            lunghezza_calc = csiDush.lunghezza_calc;
+            csiFlowSegment obj = (csiFlowSegment)csiObj;
+            Origine = obj.Origine;
+            Recapito = obj.Recapito;
+            lunghezza_calc = obj.lunghezza_calc;
         }
 
         /// <summary>

@@ -50,12 +50,12 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Restituisce il nome della classe zenlelixObject
+        /// Restituisce il nome della classe csiObject
         /// </summary>
         /// <returns>Nome della classe</returns>
         public override string objectName() { return "Forma2D"; }
         /// <summary>
-        /// Restituisce il nome della lista della classe zenlelixObject
+        /// Restituisce il nome della lista della classe csiObject
         /// </summary>
         /// <returns>Nome della lista</returns>
         public override string objectListName() { return "Forme2D"; }

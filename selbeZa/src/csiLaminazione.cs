@@ -41,14 +41,14 @@ namespace selbeZa
         {
         }
         /// <summary>
-        /// Costruttore, chiama il costruttore di zenlelixObject quindi init poi legge le variabili
+        /// Costruttore, chiama il costruttore di csiObject quindi init poi legge le variabili
         /// </summary>
         public csiLaminazione(csiComponent component, int index) : base(component, index)
         {
             init();
         }
         /// <summary>
-        /// Costruttore, chiama il costruttore di zenlelixObject quindi init (se richiesto) poi legge le variabili
+        /// Costruttore, chiama il costruttore di csiObject quindi init (se richiesto) poi legge le variabili
         /// </summary>
         public csiLaminazione(csiComponent component, int index, bool bInit) : base(component, index)
         {
@@ -612,14 +612,14 @@ namespace selbeZa
         {
         }
         /// <summary>
-        /// Costruttore, chiama il costruttore di zenlelixObject quindi init poi legge le variabili
+        /// Costruttore, chiama il costruttore di csiObject quindi init poi legge le variabili
         /// </summary>
         public csiLaminazioneAreaVerdePermeabile(csiComponent component, int index) : base(component, index)
         {
             init();
         }
         /// <summary>
-        /// Costruttore, chiama il costruttore di zenlelixObject quindi init (se richiesto) poi legge le variabili
+        /// Costruttore, chiama il costruttore di csiObject quindi init (se richiesto) poi legge le variabili
         /// </summary>
         public csiLaminazioneAreaVerdePermeabile(csiComponent component, int index, bool bInit) : base(component, index)
         {

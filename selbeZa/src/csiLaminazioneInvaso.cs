@@ -44,7 +44,7 @@ namespace selbeZa
       base.setDefault();
     }
 
-    /// <summary> Inizializza le variabili di un oggetto a partire da una struttura di oggetti di tipo zenlelixPropety
+    /// <summary> Inizializza le variabili di un oggetto a partire da una struttura di oggetti di tipo csiPropety
     /// </summary>
     public override void init()
     {
@@ -56,7 +56,7 @@ namespace selbeZa
     /// <returns>Nome del oggetto</returns>
     public override string objectName() { return "LaminazioneInvaso"; }
 
-    /// <summary> Ritorna il tipo del componente per le preferenze (selneNor.edsDefs.zenlelixLaminazioneInvaso)
+    /// <summary> Ritorna il tipo del componente per le preferenze (selneNor.edsDefs.csiLaminazioneInvaso)
     /// </summary>
     /// <returns>Tipo del componente</returns>
     public override int csiType() { return 620; }

@@ -45,7 +45,7 @@ namespace selbeZa
       base.setDefault();
     }
 
-    /// <summary> Inizializza le variabili di un oggetto a partire da una struttura di oggetti di tipo zenlelixPropety
+    /// <summary> Inizializza le variabili di un oggetto a partire da una struttura di oggetti di tipo csiPropety
     /// </summary>
     public override void init()
     {
@@ -58,7 +58,7 @@ namespace selbeZa
     /// <returns>Nome del oggetto</returns>
     public override string objectName() { return "LaminazioneTrinceaInfiltrante"; }
 
-    /// <summary> Ritorna il tipo del componente per le preferenze (selneNor.edsDefs.zenlelixLaminazioneTrinceaInfiltrante)
+    /// <summary> Ritorna il tipo del componente per le preferenze (selneNor.edsDefs.csiLaminazioneTrinceaInfiltrante)
     /// </summary>
     /// <returns>Tipo del componente</returns>
     public override int csiType() { return 622; }

@@ -1,5 +1,5 @@
 /*
- * Represents one incoming line of a lightning risk assessment as a zenlelixObject whose inputs and
+ * Represents one incoming line of a lightning risk assessment as a csiObject whose inputs and
  * results are kept as named variables through getVar and setVar. Choices picked from the static
  * text lists become numeric factors by their position. The calc methods combine those factors with
  * the line length, the adjacent-structure dimensions and the NG value read from another object of

@@ -624,7 +624,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// definisce se il zenlelixObject è oggetto calcolato
+        /// definisce se il csiObject è oggetto calcolato
         /// </summary>
         /// <returns></returns>
         public virtual bool isCalcObj()
@@ -947,7 +947,7 @@ namespace selbeZa
 
         }
         /// <summary>
-        /// restituisce una refrence di zenlelixApp ai fini del riferimento alle proprietà di plugin
+        /// restituisce una refrence di csiApp ai fini del riferimento alle proprietà di plugin
         /// </summary>
         /// <returns></returns>
         public csiApp getApp()
@@ -1121,7 +1121,7 @@ namespace selbeZa
             return null;
         }
         /// <summary>
-        /// evento lanciato prima dell'uscita da zenlelixSTD
+        /// evento lanciato prima dell'uscita da csiSTD
         /// </summary>
         public virtual void onExit()
         {
@@ -1169,7 +1169,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// viene lanciato quando viene rilevata la richiesta di delete oggetto - ritorna zenlelixResultCheck
+        /// viene lanciato quando viene rilevata la richiesta di delete oggetto - ritorna csiResultCheck
         /// </summary>
         public virtual int onRemoving()
         {
@@ -1407,7 +1407,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// restituisce le proprietà eposte nel zenlelixPrint alle quali applicare il filtro
+        /// restituisce le proprietà eposte nel csiPrint alle quali applicare il filtro
         /// </summary>
         /// <returns></returns>
         public virtual csiTypes getPrintOptions()
@@ -2286,7 +2286,7 @@ namespace selbeZa
 
 
         /// <summary>
-        /// restituisce la coordinata X Y Z locale per questa instanza di zenlelixObject
+        /// restituisce la coordinata X Y Z locale per questa instanza di csiObject
         /// </summary>
         /// <returns></returns>
         public virtual point3D getBasePoint()
@@ -2630,7 +2630,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// restituisce il campo di tipo zenlelixFlagsAttribute
+        /// restituisce il campo di tipo csiFlagsAttribute
         /// </summary>
         /// <param name="propertyName"></param>
         /// <returns></returns>
@@ -3508,7 +3508,7 @@ namespace selbeZa
         #region CONTROLLO_CANCELLAZIONE
 
         /// <summary>
-        /// restituisce zenlelixCheck riguardante la possibilità di rimozione
+        /// restituisce csiCheck riguardante la possibilità di rimozione
         /// </summary>
         /// <returns></returns>
 
@@ -3823,7 +3823,7 @@ namespace selbeZa
 		/// restituisce i dati del chart richiesto
 		/// </summary>
 		/// <param name="mode">modalità della chart</param>
-		/// <returns>dati in forma zenlelixChartData al chiamante</returns>
+		/// <returns>dati in forma csiChartData al chiamante</returns>
 		public virtual csiChartData getChartData(csiChartMode mode)
 		{
 			return null;
@@ -4097,7 +4097,7 @@ namespace selbeZa
 
 
         /// <summary>
-        /// restituisce una array di tipi zenlelixOOBj secondo query indicata (stabilisce container)
+        /// restituisce una array di tipi csiOOBj secondo query indicata (stabilisce container)
         /// </summary>
         /// <param name="parentObj"></param>
         /// <param name="className"></param>
@@ -4140,7 +4140,7 @@ namespace selbeZa
             }
         }
         /// <summary>
-        /// restituisce una array di tipi zenlelixOOBj secondo query indicata (stabilisce container)
+        /// restituisce una array di tipi csiOOBj secondo query indicata (stabilisce container)
         /// </summary>
         /// <param name="parentObj"></param>
         /// <returns></returns>
@@ -4473,7 +4473,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// mediante il zenlelixObjType consente di stabilire la modifica o meno del modello MCS sulla fase di insert element
+        /// mediante il csiObjType consente di stabilire la modifica o meno del modello MCS sulla fase di insert element
         /// </summary>
         /// <returns></returns>
         public virtual bool modifyModelOnInsert()
@@ -4483,7 +4483,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// mediante il zenlelixObjType consente di stabilire la modifica o meno del modello MCS sulla fase di remove element
+        /// mediante il csiObjType consente di stabilire la modifica o meno del modello MCS sulla fase di remove element
         /// </summary>
         /// <returns></returns>
         public virtual bool modifyModelOnRemove()

@@ -4,7 +4,7 @@
  * calls canLoadExternalData and getFilterImportData to offer the import, then calls
  * loadExternalData. That method reads every Parametro entry under an EdsDataSet root and collects
  * its child values. For each named entry it asks the component for a new object with the type code
- * that zenlelixType returns, then fills it and adds it to the component.
+ * that csiType returns, then fills it and adds it to the component.
  */
 using selbeZa;//da4 114
 using System;//da4 115

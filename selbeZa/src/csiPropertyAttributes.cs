@@ -31,7 +31,7 @@ namespace selbeZa {
 		}
 	};
 	/**
-	 * <summary>zenlelixVarAttribute</summary>
+	 * <summary>csiVarAttribute</summary>
 	 */
 	public class csiVarAttribute : Attribute
 	{
@@ -175,7 +175,7 @@ namespace selbeZa {
         }
     };
 	/**
-	 * <summary>zenlelixFlagsAttribute</summary>
+	 * <summary>csiFlagsAttribute</summary>
 	 */
     public class csiFlagsAttribute : Attribute {
         public bool bModify = true;

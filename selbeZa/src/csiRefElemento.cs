@@ -41,7 +41,7 @@ namespace selbeZa
         }
         public csiElement getRef()
         {
-            // The link is resolved and cast to zenlelixElement on every call. Nome and Tipologia
+            // The link is resolved and cast to csiElement on every call. Nome and Tipologia
             // dereference the result directly, so they need the link to point at an existing
             // element.
             return (csiElement)csiObjectLink.getCsiObject(component, getLink());

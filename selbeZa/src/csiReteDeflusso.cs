@@ -6,7 +6,7 @@ using System.ComponentModel;
 namespace selbeZa
 {
     /// <summary>
-    /// Summary description for zenlelixReteDeflusso.
+    /// Summary description for csiReteDeflusso.
     /// </summary>
     public class csiReteDeflusso : csiReteTrasporto
     {

@@ -5,7 +5,7 @@ using System.ComponentModel;
 namespace selbeZa
 {
     /// <summary>
-    /// Summary description for zenlelixReteStradale.
+    /// Summary description for csiReteStradale.
     /// </summary>
     public class csiReteStradale : csiReteTrasporto
     {

@@ -1,7 +1,7 @@
 using System;
 
 namespace selbeZa {
-	#region zenlelixSezioneCalcoloSolaioLC
+	#region csiSezioneCalcoloSolaioLC
 	public class csiSezioneCalcoloSolaioLC : csiObject {
 		public const string catGenerale = "A) Calcolo";
 		public const string catCalcolo = "C) Calcolo";

@@ -73,7 +73,7 @@ namespace selbeZa
                 return;
             territorio = (csiTerritorio)(component.getObject(csiTerritorio.CSI_TYPE, 1));
         }
-        #region implementazione zenlelixObject
+        #region implementazione csiObject
         public override string objectName()
         {
             return "SezioneTracciato";

@@ -2,7 +2,7 @@
  * Defines a catalogue substance that holds only a name, stored in the base object's named
  * variables under the key Nome. loadExternalData reads every Sostanza entry under an EdsDataSet
  * root and takes the text of its Nome child. For each named entry it asks the component for a new
- * object with the type code that zenlelixType returns, sets the name and adds the object to the
+ * object with the type code that csiType returns, sets the name and adds the object to the
  * component.
  */
 using selbeZa;//da4 115

@@ -1,5 +1,5 @@
 /*
- * Spatial element on zenlelixProduct that is the shared base of zenlelixSpatialStructureElement and,
+ * Spatial element on csiProduct that is the shared base of csiSpatialStructureElement and,
  * through it, of facilities and facility parts; it adds no state.
  */
 namespace selbeZa

@@ -1,6 +1,6 @@
 /*
- * Spatial structure element between zenlelixSpatialElement and zenlelixFacility or
- * zenlelixFacilityPart; constructors and resets pass straight through, so each init call walks the
+ * Spatial structure element between csiSpatialElement and csiFacility or
+ * csiFacilityPart; constructors and resets pass straight through, so each init call walks the
  * whole base chain.
  */
 namespace selbeZa

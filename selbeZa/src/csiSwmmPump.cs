@@ -1,6 +1,6 @@
 /*
  * Defines the pump link type for the drainage model. It inherits its data handling and editing
- * from zenlelixSwmmLink and overrides only its identity values, tooltip text, copying and command
+ * from csiSwmmLink and overrides only its identity values, tooltip text, copying and command
  * handling. The static add method builds a pump in a fixed order: create its data row, apply
  * defaults, set the name and end nodes, store the route points, then register it with the
  * component.
@@ -66,7 +66,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Copies the values of a zenlelixSwmmPump object into this object
+        /// Copies the values of a csiSwmmPump object into this object
         /// </summary>
         public override void copyFrom(csiObject csiObj)
         {

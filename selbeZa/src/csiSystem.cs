@@ -1,5 +1,5 @@
 /*
- * System grouping built on zenlelixGroup; its constructors, init and setDefault all forward to the
+ * System grouping built on csiGroup; its constructors, init and setDefault all forward to the
  * group base, so any reset logic lives there.
  */
 namespace selbeZa

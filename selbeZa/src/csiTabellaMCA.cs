@@ -1,5 +1,5 @@
 /*
- * Represents one row of a market-comparison table as a zenlelixObject. Each row holds a feature
+ * Represents one row of a market-comparison table as a csiObject. Each row holds a feature
  * name and a data text for the subject. For each of five comparables it also holds a data text, a
  * calculation text and a numeric adjustment. Every property reads and writes through getVarS,
  * getVarD and setVar, using a key string equal to its own name. The static add builds a row, fills

@@ -177,7 +177,7 @@ namespace selbeZa
             }
         }
         /// <summary>
-        /// called by zenlelixActionCommand::Action
+        /// called by csiActionCommand::Action
         /// </summary>
         /// <returns></returns> 
         public override List<csiObjectMsgLink> check(int mode)
@@ -197,7 +197,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// called by zenlelixActionCommand::DoAction
+        /// called by csiActionCommand::DoAction
         /// </summary>
         /// <returns></returns>
         public override List<csiObjectMsgLink> calculate(int mode)

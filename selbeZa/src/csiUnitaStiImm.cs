@@ -1,5 +1,5 @@
 /*
- * Holds one valued unit as a zenlelixObject: a name, a total coefficient, a unit price per square
+ * Holds one valued unit as a csiObject: a name, a total coefficient, a unit price per square
  * metre, a commercial area and a price. Each value is stored under a key equal to its property
  * name. importFrom copies these five values from another data row and can qualify the name with a
  * building name. Nothing is computed here: Prezzo is copied, not derived from Pu and SupComm.

@@ -2,7 +2,7 @@
  * Defines one row of a share table: a named unit that belongs to a parent table record of type
  * 3009 and is linked to it through the Tabella and Nome fields. Unlike the coefficient tables, it
  * has no getCheck override and does no range checks, so every numeric value is stored as given.
- * importFrom seeds a row from an existing zenlelixUnitaImmobiliare. The remaining properties hold
+ * importFrom seeds a row from an existing csiUnitaImmobiliare. The remaining properties hold
  * the share value and the surfaces, volume and height used for it.
  */
 using Microsoft.VisualBasic;

@@ -128,7 +128,7 @@ namespace selbeZa
         /// <summary>
         /// Funzione per il controllo dell'oggetto interrogato genericamente in EvnoVo rispetto alle variabili di default e fondamentali contenute all'interno del Dataframe, passando un "sì" o "no" come risultato nella variabile contenuta all'interno bResult!
         /// </summary>
-        /// <returns>Ritorno dei risultati delle chiamate nella variabile zenlelixCheck</returns>
+        /// <returns>Ritorno dei risultati delle chiamate nella variabile csiCheck</returns>
         public override csiCheck getCheck(csiObject.checkMode mode)
         {
             csiCheck output = base.getCheck(mode);

@@ -71,7 +71,7 @@ namespace selbeZa
 
         #endregion
 
-        // These are the variables which MUST be accessible in the object list (zenlelixObjList)
+        // These are the variables which MUST be accessible in the object list (csiObjList)
         #region Public Vars
 
         // Types of lists

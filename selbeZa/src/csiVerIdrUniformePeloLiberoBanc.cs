@@ -41,7 +41,7 @@ namespace selbeZa
             ScarpaB = 1.0;
         }
         #endregion
-        #region  zenlelixObject
+        #region  csiObject
 
         public override string objectName()
         {

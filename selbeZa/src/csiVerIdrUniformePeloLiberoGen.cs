@@ -120,7 +120,7 @@ namespace selbeZa
             return ac;
         }
 
-        #region IZenlelixPolyline Members
+        #region ICsiPolyline Members
 
         /// <summary>
         /// set position
@@ -307,7 +307,7 @@ namespace selbeZa
             // The cache is updated last so that loadCoords returns exactly what was just written.
             this.coords = coords;
         }
-        #endregion IZenlelixPolyline Members
+        #endregion ICsiPolyline Members
 
         /// <summary>
         /// create table

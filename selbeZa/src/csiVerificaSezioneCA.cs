@@ -4,7 +4,7 @@ namespace selbeZa
 {
     public class csiVerificaSezioneCA : csiVerifica
     {
-        public csiVerificaSezioneCA(string status, bool bResult) : base(status, bResult) { }//costruttori per zenlelixVerifica
+        public csiVerificaSezioneCA(string status, bool bResult) : base(status, bResult) { }//costruttori per csiVerifica
         public csiVerificaSezioneCA() : base("", false) { }
     }
 }

@@ -116,7 +116,7 @@ namespace selbeZa
         }
 
         /// <summary>
-        /// Every object returned for ot_type is cast to zenlelixVertice, so the caller must pass a
+        /// Every object returned for ot_type is cast to csiVertice, so the caller must pass a
         /// type that holds only vertices. Distance is measured in plan only and Z is ignored. The
         /// first vertex closer than prec wins, not the nearest one. Example: with pt at (0,0) and a
         /// vertex at (3,4), d is 5; prec 5 misses it and prec 5.1 returns it. The result is null

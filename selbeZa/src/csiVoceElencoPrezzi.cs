@@ -10,7 +10,7 @@ using System.Threading.Tasks;
 namespace selbeZa
 {
     /**
-	 * <summary>zenlelixVoceElencoPrezzi - classe per la gestione di una voce dell'elence prezzi</summary>
+	 * <summary>csiVoceElencoPrezzi - classe per la gestione di una voce dell'elence prezzi</summary>
      */
     public class csiVoceElencoPrezzi : csiObject
 	{
@@ -162,7 +162,7 @@ namespace selbeZa
         }
         /**
          * <summary>applica controllo per verificare se il dato è valido</summary>
-         * <returns>restituisce zenlelixCheck</returns>
+         * <returns>restituisce csiCheck</returns>
          */
         public override csiCheck getCheck(checkMode mode)
 		{

@@ -117,7 +117,7 @@ namespace selbeZa
 
         private csiVoceElencoPrezzi voceEP = null;
 
-        // *************************** zenlelixVoceSommario **************************
+        // *************************** csiVoceSommario **************************
         public csiVoceSommario(csiComponent component)
             : base(component, 0)
         {

@@ -3,9 +3,9 @@
 
 namespace selbeZa
 {
-    #region zenlelixWizardData
+    #region csiWizardData
     //===========================================
-    // zenlelixWizardData
+    // csiWizardData
     //===========================================
     public class csiWizardDataSezioneSolaio
     {
@@ -235,12 +235,12 @@ namespace selbeZa
             syscoord = 2;
         }
     }
-    #endregion zenlelixWizardData
+    #endregion csiWizardData
 
     //----------
-    #region zenlelixWizardDataNet
+    #region csiWizardDataNet
     //===========================================
-    // zenlelixWizardDataNet
+    // csiWizardDataNet
     //===========================================
 
     public class csiWizardDataNet : csiObject
@@ -279,12 +279,12 @@ namespace selbeZa
         public Boolean bCalc = true;
 
     } // endregion
-    #endregion zenlelixWizardDataNet
+    #endregion csiWizardDataNet
 
     // ==========
-    #region zenlelixWizardDataAcqNet
+    #region csiWizardDataAcqNet
     //===========================================
-    // zenlelixWizardDataAcqNet
+    // csiWizardDataAcqNet
     //===========================================
 
     public class csiWizardDataAcqNet : csiObject
@@ -324,12 +324,12 @@ namespace selbeZa
         public Boolean bCalc = true;
 
     } // endregion
-    #endregion zenlelixWizardDataAcqNet
+    #endregion csiWizardDataAcqNet
 
     // ==========
-    #region zenlelixWizardDataFgnNet
+    #region csiWizardDataFgnNet
     //===========================================
-    // zenlelixWizardDataFgnNet
+    // csiWizardDataFgnNet
     //===========================================
 
     public class csiWizardDataFgnNet : csiObject
@@ -389,11 +389,11 @@ namespace selbeZa
         public Boolean bCalc = true;
 
     } // endregion
-    #endregion zenlelixWizardDataFgnNet
+    #endregion csiWizardDataFgnNet
 
-    #region zenlelixWizardDataDefNet
+    #region csiWizardDataDefNet
     //===========================================
-    // zenlelixWizardDataDefNet
+    // csiWizardDataDefNet
     //===========================================
 
     public class csiWizardDataDefNet : csiObject
@@ -442,11 +442,11 @@ namespace selbeZa
         public Boolean bCalc = true;
 
     } // endregion
-    #endregion zenlelixWizardDataDefNet
+    #endregion csiWizardDataDefNet
 
-    #region zenlelixWizardTipologia
+    #region csiWizardTipologia
     //===========================================
-    // zenlelixWizardTipologia
+    // csiWizardTipologia
     //===========================================
     public class csiWizardTipologia
     {
@@ -563,5 +563,5 @@ namespace selbeZa
         public string[] parameters;
         public int icon;
     } // endregion
-    #endregion zenlelixWizardTipologia
+    #endregion csiWizardTipologia
 }

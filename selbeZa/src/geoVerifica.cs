@@ -1,8 +1,8 @@
 namespace selbeZa
 {
-    #region zenlelixVerifica
+    #region csiVerifica
     //===========================================
-    // zenlelixVerifica
+    // csiVerifica
     //===========================================
     public class csiVerifica
     {
@@ -25,11 +25,11 @@ namespace selbeZa
         public csiColor color;
         public bool bResult = false;
     } // endregion
-    #endregion zenlelixVerifica
+    #endregion csiVerifica
 
-    #region zenlelixVerificaIdraulica
+    #region csiVerificaIdraulica
     //===========================================
-    // zenlelixVerificaIdraulica
+    // csiVerificaIdraulica
     //===========================================
     public class csiVerificaIdraulica : csiVerifica
     {
@@ -58,11 +58,11 @@ namespace selbeZa
         public double Grmax;
         public double Grmin;
     } // endregion
-    #endregion zenlelixVerificaIdraulica
+    #endregion csiVerificaIdraulica
 
-    #region zenlelixVerificaStatica
+    #region csiVerificaStatica
     //===========================================
-    // zenlelixVerificaStatica
+    // csiVerificaStatica
     //===========================================
     public class csiVerificaStatica : csiVerifica
     {
@@ -89,5 +89,5 @@ namespace selbeZa
             eaVerificaStatica = 1003
         }
     } // endregion
-    #endregion zenlelixVerificaStatica
+    #endregion csiVerificaStatica
 }

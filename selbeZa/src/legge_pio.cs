@@ -437,7 +437,7 @@ namespace selbeZa
 				setVarRange("n",value);
 			}
 		}
-		//zenlelixLegPioDue
+		//csiLegPioDue
         [DisplayName("a")]//visto che il parametro a è già utilizzato per il banale display
 		[Description("Parametro a t>to")]
         [Category(catIITratto)]
@@ -518,7 +518,7 @@ namespace selbeZa
 				setVarRange("n1",value);
 			}
 		}
-		//zenlelixLegPioTre
+		//csiLegPioTre
         [DisplayName("a")]//visto che il parametro a è già utilizzato per il banale display
 		[Description("Parametro a")]
         [Category(cat3P)]
@@ -563,7 +563,7 @@ namespace selbeZa
 				setVar("m",value);
 			}
 		}
-		//zenlelixLegPioVapi
+		//csiLegPioVapi
 		[Description("Compartimento")]
         [Category(catVAPI)]
 		[TypeConverter(typeof(objStringConverter))]

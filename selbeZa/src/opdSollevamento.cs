@@ -1,5 +1,5 @@
 /*
- * Sizes a wastewater lifting station as one element of a zenlelixComponent, keeping every input and
+ * Sizes a wastewater lifting station as one element of a csiComponent, keeping every input and
  * result as named variables in the base class through setVar, getVarD and getVarI. The properties
  * only read or write those variables, so an edit in a property grid changes a stored value, and
  * recalc turns the stored values into results. Every recalc call first refreshes Qn and Qmax from

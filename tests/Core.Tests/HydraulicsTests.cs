@@ -28,7 +28,7 @@ namespace Core.Tests
         [Fact]
         public void RainLawFittedFromAnnualMaxima()
         {
-            // as zenlelixLeggePioggia.calcola: Stazione.addAnno(...), Calculate(K1..K5), read Kt
+            // as csiLeggePioggia.calcola: Stazione.addAnno(...), Calculate(K1..K5), read Kt
             // two years h(d)=20*d^0.4 and 40*d^0.4 (d=1,3,6,12,24 h): mean 30*d^0.4, s=10*d^0.4, cv=1/3 for every d
             // Kp = 1.795*cv/(1-0.45*cv) = 0.59833/0.85 = 0.70392
             // Kt(T) = (1 - Kp*log10(ln(T/(T-1))))/(1+0.251*Kp):  T=2 -> 0.9451,  T=100 -> (1+0.70392*1.99782)/1.17668 = 2.0450

@@ -70,7 +70,7 @@ namespace csiList.Tests
         [Fact]
         public void RowViewCommandOpensTheListOfItsMode()
         {
-            // csiList's list of examples/esempio.fgn, type 127; the row menu of C2, "Verifiche": zenlelixCanale.getCommands builds
+            // csiList's list of examples/esempio.fgn, type 127; the row menu of C2, "Verifiche": csiCanale.getCommands builds
             // it as cmd 1 (CSI_LIST_EDIT), mode 3, title "Verifiche"; the handler gets it, checkActionCommand gives mode 3 the
             // columns "Nome;Tipologia;lunghezza_calc;pendenza_calc;Qo;V;Qmax;tc;Gr;Verifica" and a second list window opens,
             // captioned title + " - " + objectListName() (frmDataGridEditor_Load). The sewer domain stays behind its licence gate:
