@@ -18,7 +18,7 @@ namespace Core.Tests
             m.setVar("T", 20);
             m.setVar("V", 1);
             Assert.Equal(0.998159, m.calc_csiLoc(2), 5);
-            // a thermal valve keeps its coefficient in its column csiLoc (the scrambled key csiLoc had no column)
+            // a thermal valve keeps its coefficient in its column csiLoc (setting it threw: the property wrote a key with no column)
             csiValvolaTermico r = Start.Add(c, new csiValvolaTermico(c));
             r.csiLoc = 2;
             Assert.Equal(2, r.getVarD("csiLoc"));
