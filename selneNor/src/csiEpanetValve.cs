@@ -1,8 +1,8 @@
 /*
  * Represents a valve link in an EPANET-based network model, building on csiEpanetLink. New valves
- * are meant to come from add, which creates the data row, applies defaults and registers the
- * object with the component. The constructors alone do none of this. Velocity reads a stored
- * result variable, and getChartData maps chart modes 1 to 5 onto the simulated series that
+ * are meant to come from add, which creates the data row, applies defaults, stores the name and
+ * the two nodes and registers the object with the component. The constructors alone do none of
+ * this. Velocity reads a stored result variable, and getChartData maps chart modes 1 to 5 onto the simulated series that
  * getChartList names, in the same order.
  */
 using System.ComponentModel;
@@ -71,11 +71,14 @@ namespace selneNor {
     * @return csiEpanetValve
     */
     public static csiEpanetValve add( csiComponent component, string Name, string StartNode, string EndNode) {
-      // The steps run in order: create the row, fill defaults, then hand the object to
-      // component.addNewObject, so it is registered with its row and defaults already in place.
+      // The steps run in order: create the row, fill defaults, store name and nodes, then hand
+      // the object to component.addNewObject, so it is registered with its row and data in place.
       csiEpanetValve theObj = new csiEpanetValve( component);
       theObj.createDataRow();
       theObj.setDefault();
+      theObj.Name = Name;
+      theObj.StartNode = StartNode;
+      theObj.EndNode = EndNode;
       component.addNewObject( theObj);
       return theObj;
     }
