@@ -240,7 +240,7 @@ namespace selneNor
 
                 for (int i = 1; i <= swmm.NnodeResults; i++)
                 {
-                    id = swmm.subcIDs[i - 1];
+                    id = swmm.nodeIDs[i - 1];
                     swmm.nodeNames.TryGetValue(id, out id);
                     if (string.IsNullOrEmpty(id)) continue;
 
