@@ -246,7 +246,7 @@ namespace selbeZa
             switch (formula_pl)
             {
                 case (TipoFormulaPL.GS):
-                    return (1 / getS(i));
+                    return getS(i);
                 case (TipoFormulaPL.CB):
                     if (sigma(h, i) == 0)
                     {
@@ -264,7 +264,7 @@ namespace selbeZa
                     ret = 100.0 / (1 + getS(i) / Math.Sqrt(sigma(h, i) / chi(h, i)));
                     return ret / std.Pow(sigma(h, i) / chi(h, i), 1.0 / 6);
                 case (TipoFormulaPL.MS):
-                    return (getS(i));
+                    return (1 / getS(i));
                 default:
                     SetError(Err.Formula);
                     break;

@@ -241,7 +241,7 @@ namespace selviRen
             switch (this.formula_pl)
             {
                 case TipoFormulaPL.GS:
-                    return 1 / getS(i);
+                    return getS(i);
                 case TipoFormulaPL.CB:
                     if (sigma(h, i) == 0) SetError(Err.Internal);
                     else
@@ -259,7 +259,7 @@ namespace selviRen
                     }
                     break;
                 case TipoFormulaPL.MS:
-                    return getS(i);
+                    return 1 / getS(i);
                 default:
                     SetError(Err.Formula);
                     break;
