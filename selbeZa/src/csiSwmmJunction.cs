@@ -122,7 +122,7 @@ namespace selbeZa
             get { return getVarD("SurchargeDepth"); }
             set { setVar("SurchargeDepth", value); }
         }
-        [SdMAttribute(uSdM.m, uSdM.ft)]
+        [SdMAttribute(uSdM.mq, uSdM.ftsq)]
         [DisplayName("Ponded Area")]
         [Description("Ponded Area")]
         [Category("A) General")]

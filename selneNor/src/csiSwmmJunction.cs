@@ -53,7 +53,7 @@ namespace selneNor {
             set { setVar("SurchargeDepth", value); }
         }
 
-        [SdM(uSdM.m, uSdM.ft)]  // Data Units - Add to all number properties with definition of the property Units
+        [SdM(uSdM.mq, uSdM.ftsq)]  // Data Units - Add to all number properties with definition of the property Units
         [DisplayName("Ponded Area")]
         [Description("Ponded Area")]
         [CategoryAttribute("A) General")]
