@@ -95,6 +95,13 @@ namespace selbeZa
             set { setVar("Phi", value); }
         }
 
+        [Category("D) Dati portata di pioggia"), Description("Numero di utenze")]
+        public double Utenze
+        {
+            get { return getVarD("Utenze"); }
+            set { setVar("Utenze", value); }
+        }
+
         [Category("D) Dati portata di pioggia"), Description("Volume piccoli invasi (mc/ha)")]
         public double Wp
         {

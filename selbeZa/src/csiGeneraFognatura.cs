@@ -167,6 +167,9 @@ namespace selbeZa
 			tr.saveCoords(0, coords);
 			tr.Nome = Nome;
 			tr.pendenza = pend;
+			tr.Utenze = Utenze;
+			tr.Ac = Ac;
+			tr.Phi = Phi;
 			component.addNewObject(tr);
 		}
 
