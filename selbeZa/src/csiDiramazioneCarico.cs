@@ -157,7 +157,7 @@ namespace selbeZa
                     if (d < dmin)
                     {
                         dmin = d;
-                        nearestObj = obj.getTooltip(new csiDrawMode());
+                        nearestObj = obj.getLinkName();
                     }
 
                 }
