@@ -153,7 +153,7 @@ namespace selbeZa
                 for (int i = 1; i <= list.Length; i++)
                 {
                     csiIdrosanitario obj = (csiIdrosanitario)list[i - 1];
-                    d = geometry.calcDist(x, y, obj.getXe(), obj.getYe());
+                    d = geometry.calcDist(x, y, obj.getX(drawmode), obj.getY(drawmode));
                     if (d < dmin)
                     {
                         dmin = d;
@@ -193,7 +193,7 @@ namespace selbeZa
             for (int i = 1; i <= component.getDataCount(542); i++)
             {
                 csiGeneratoreCalore obj = (csiGeneratoreCalore)component.getObject(542, i, false);
-                d = geometry.calcDist(x, y, obj.getXe(), obj.getYe());
+                d = geometry.calcDist(x, y, obj.getX(drawmode), obj.getY(drawmode));
                 if (d < dmin)
                 {
                     dmin = d;
@@ -211,7 +211,7 @@ namespace selbeZa
                     nearestObj = obj.getLinkName();
                 }
             }
-            if (dmin <= 250)
+            if (dmin <= prec)
                 return nearestObj;
 
             return null;
