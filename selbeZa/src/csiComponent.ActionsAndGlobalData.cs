@@ -508,7 +508,7 @@ namespace selbeZa
             Dictionary<String, String> appInfo = csiActionCommand.getAppInfo(this, this);
             String val = "";
 
-            appInfo.TryGetValue("layer_prefix", out val);
+            if (!appInfo.TryGetValue("layer_prefix", out val)) val = "";
             if (!val.Equals(""))
                 this.prefixLayer = val + "_";
             else
