@@ -44,7 +44,7 @@ namespace selbeZa
             wordprocessingDocument = WordprocessingDocument.Create(filepath, WordprocessingDocumentType.Document);
             mainPart = wordprocessingDocument.AddMainDocumentPart();
             mainPart.Document = new Document();
-            body = new Body();
+            body = mainPart.Document.AppendChild(new Body());
         }
         public void updateAllFields()
         {
