@@ -935,6 +935,6 @@ namespace selneNor
             }
         }
 
-        public static zenlelixWizardDataImpIdr _data = null;
+        public zenlelixWizardDataImpIdr _data = null;
     }
 }
