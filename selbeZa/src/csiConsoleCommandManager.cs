@@ -99,6 +99,7 @@ namespace selbeZa
                 System.Diagnostics.Process procExec = new System.Diagnostics.Process();
 
                 procExec.StartInfo.FileName = filename;
+                procExec.StartInfo.Arguments = "/csiCAD:" + ns.ToString() + ":" + val.ToString();
                 procExec.StartInfo.UseShellExecute = true;
                 procExec.StartInfo.WorkingDirectory = Path.GetDirectoryName(filename);
                 procExec.Start();
