@@ -197,7 +197,7 @@ namespace selbeZa {
             for (int i = 1; i <= component.getDataCount(e_ot_type.csiGeneratoreCalore); i++) {
                 csiGeneratoreCalore gen = (csiGeneratoreCalore)component.getObject(e_ot_type.csiGeneratoreCalore, i, false);
                 // Calcola la distanza dall'oggetto
-                dist = geometry.calcDist(x, y, gen.getXe(), gen.getYe());
+                dist = geometry.calcDist(x, y, gen.getX(drawmode), gen.getY(drawmode));
                 // Se è inferiore al minimo finora trovato lo aggiorna
                 if (dist < dmin) {
                     dmin = dist;

@@ -24,6 +24,11 @@ namespace Core.Tests
             csiDiramazioneCarico d = Start.Add(c, new csiDiramazioneCarico(c));
             Assert.Equal(l2.getLinkName(), d.getNearestElemento(0, 1, 20, 5, 1));
             Assert.Null(d.getNearestElemento(0, 1, 50, 5, 1));
+            // in a water plant, a water supply branch end at (30, 5) links to the heat generator G1 standing there, not to nothing
+            csiComponent w = Start.Library(Start.Host);
+            csiGeneratoreCalore g = Start.Add(w, new csiGeneratoreCalore(w));
+            g.Nome = "G1"; g.setVar("X", 30); g.setVar("Y", 5);
+            Assert.Equal(g.getLinkName(), Start.Add(w, new csiDiramazioneIdrico(w)).getNearestElemento(0, 1, 30, 5, 1));
         }
 
         [Fact]
