@@ -1,7 +1,7 @@
 /*
  * Computes the seismic actions on one building, keeping every input and result in the object's
  * variable store through getVar and setVar. recalc runs when ExecuteAction receives action 99. It
- * copies soil, topography, ag and Tc* into the shared static NTC18.Sisma, runs its calc and stores
+ * copies soil, topography, ag, Fo and Tc* into the shared static NTC18.Sisma, runs its calc and stores
  * the rounded Tb, Tc and Td. It then derives T1, q, Sd(T1) and Fh from the building's height and
  * weight. The properties show all of this in a property grid, and the read-only ones recompute and
  * write back their value on each read. objStringConverter limits the string properties to the
@@ -89,11 +89,12 @@ namespace selbeZa
 			// empty until a later recalc.
 			if(name.Equals("@create")) return false;
 			// NTC18.Sisma is static and shared, so its inputs must be set before calc reads them;
-			// only soil, topography, ag and Tc* are passed from this object.
+			// soil, topography, ag, Fo and Tc* are passed from this object.
 			NTC18.Sisma.suolo=Suolo;
 			NTC18.Sisma.topografia=Topografia;
 			NTC18.Sisma.ag=ag;
 			NTC18.Sisma.Tc_star=Tc_star;
+			NTC18.Sisma.Fo=Fo;
 			NTC18.Sisma.calc();
 			// The spectral periods are stored rounded to two decimals, and the read-only Tb, Tc
 			// and Td properties only show these stored values.

@@ -397,6 +397,8 @@ namespace selbeZa
                             csiDispositivoElettrico.add(component, alloggiamento, "PRE-Shuko", csiDispositivoElettrico._ListofCategoria[1]);
                         else if (title.Contains("RJ11"))
                             csiDispositivoElettrico.add(component, alloggiamento, "PRE-RJ11", csiDispositivoElettrico._ListofCategoria[3]);
+                        else if (title.Contains("bipolare"))
+                            csiDispositivoElettrico.add(component, alloggiamento, "BIP-10A", csiDispositivoElettrico._ListofCategoria[0]);
                         else if (title.Contains("interruttore"))
                             csiDispositivoElettrico.add(component, alloggiamento, "INT-10A", csiDispositivoElettrico._ListofCategoria[0]);
                         else if (title.Contains("deviatore"))

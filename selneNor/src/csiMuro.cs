@@ -129,7 +129,7 @@ namespace selneNor
             get
             {
                 double dValue = getVarD("H");
-                if (dValue == 0) setVar("H", getH());
+                if (dValue == 0) setVar("H", dValue = getH());
                 return dValue;
             }
             set { setVar("H", value); }
@@ -142,7 +142,7 @@ namespace selneNor
             get
             {
                 double dValue = getVarD("H2");
-                if (dValue == 0) setVar("H2", getH());
+                if (dValue == 0) setVar("H2", dValue = getH());
                 return dValue;
             }
             set { setVar("H2", value); }

@@ -894,7 +894,10 @@ namespace selneNor
 				if (context.PropertyDescriptor.Name.Equals("Tipo"))
 					return new TypeConverter.StandardValuesCollection(selviRen.Strade._ListofTipoStrada);
 				else if (context.PropertyDescriptor.Name.Equals("Ambito"))
-					return new TypeConverter.StandardValuesCollection(_ListofAmbito);
+				{
+					csiStrada s = context.Instance as csiStrada;
+					return new TypeConverter.StandardValuesCollection(s != null ? selviRen.Strade.getListofAmbito(s.Tipo) : _ListofAmbito);
+				}
 				else if (context.PropertyDescriptor.Name.Equals("Sensi"))
 					return new TypeConverter.StandardValuesCollection(selviRen.Strade._ListofTipoSensiStrada);
 
@@ -994,7 +997,7 @@ namespace selneNor
 				_ListofAmbito = selviRen.Strade._ListofAmbitoStradaD;
 			else if (Tipo.Equals(selviRen.Strade._ListofTipoStrada[4]))
 				_ListofAmbito = selviRen.Strade._ListofAmbitoStradaE;
-			Ambito = _ListofAmbito[0];
+			Ambito = selviRen.Strade.getListofAmbito(Tipo)[0];
 		}
 
 		void onChangeAmbito()
@@ -1136,7 +1139,7 @@ namespace selneNor
 		[TypeConverter(typeof(objStringConverter))]
 		public string Ambito
 		{
-			get { return getCheckString("Ambito", _ListofAmbito[0]); }
+			get { return getCheckString("Ambito", selviRen.Strade.getListofAmbito(Tipo)[0]); }
 			set { setVar("Ambito", value); onChangeAmbito(); }
 		}
 

@@ -524,6 +524,11 @@ namespace selneNor{
         if (o != null)
           add(component, o.getLinkName(), "PRE-RJ11",
            _ListofCategoria[3]);
+      } else if (key.Contains("bipolare")) {
+        csiObject o = component.getCurrentObject2(502);
+        if (o != null)
+          add(component, o.getLinkName(), "BIP-10A",
+          _ListofCategoria[0]);
       } else if (key.Contains("interruttore")) {
         csiObject o = component.getCurrentObject2(502);
         if(o != null)

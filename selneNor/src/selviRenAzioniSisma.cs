@@ -1,6 +1,6 @@
 /*
  * Holds a building's seismic inputs and results as named variables of the base object and shows
- * them in a property grid, grouped by category. Site and soil choices, ag and Tc* are copied into
+ * them in a property grid, grouped by category. Site and soil choices, ag, Fo and Tc* are copied into
  * Sisma, whose calc() yields the spectrum periods Tb, Tc and Td. recalc then derives the first
  * period, behaviour factor, spectral value and horizontal force from height and weight. Reference
  * life and return period are recomputed on every read from use class, nominal life and limit
@@ -119,6 +119,7 @@ namespace selneNor
 			Sisma.topografia = this.Topografia;
 			Sisma.ag = ag;
 			Sisma.Tc_star = this.Tc_star;
+			Sisma.Fo = this.Fo;
 			Sisma.calc();
 			// The periods are stored rounded to two decimals, so the Tb, Tc and Td getters return
 			// the rounded values.

@@ -37,6 +37,15 @@ namespace selviRen
 
         public static string[] _ListofElementiStrada = { "Rettifilo", "Curva circolare", "Clotoide" };
 
+        public static string[] getListofAmbito(string tipo)
+        {
+            if (tipo.Equals(_ListofTipoStrada[1])) return _ListofAmbitoStradaB;
+            if (tipo.Equals(_ListofTipoStrada[2])) return _ListofAmbitoStradaC;
+            if (tipo.Equals(_ListofTipoStrada[3])) return _ListofAmbitoStradaD;
+            if (tipo.Equals(_ListofTipoStrada[4])) return _ListofAmbitoStradaE;
+            return _ListofAmbitoStradaA;
+        }
+
         public static double getVmin(string tipo, string ambito)
         {
             double ret = 0.0;
