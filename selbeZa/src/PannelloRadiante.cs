@@ -45,8 +45,8 @@ namespace selbeZa
             double Fi;
             if (Interasse > 0.375)
             {
-                Interasse = 0.375;
                 fi = 0.375 / Interasse;
+                Interasse = 0.375;
             }
             ExtMath.Interpolazione valLookFi = new ExtMath.Interpolazione(
                     new double[] { 0.000, 0.050, 0.100, 0.150 },

@@ -212,7 +212,7 @@ namespace selbeZa
                 if (kcw == 0) kcw = 1;
                 double J = libf_QBianche.calcJ((double)diametro / 1000,kcw/1000, Qv / 1000);
 
-                double DH_calc = J * getLunghezza(0) / 100 + Leq;
+                double DH_calc = J * (getLunghezza(0) + Leq);
                 return DH_calc;
             }
             return value;

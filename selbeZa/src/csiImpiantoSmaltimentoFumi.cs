@@ -603,7 +603,7 @@ namespace selbeZa
                     if (n <= plist.Length)
                     {
                         csiPiano piano = (csiPiano)plist[n - 1];
-                        DH = piano.h / 100;
+                        DH = piano.h;
                         dislivello = DH;
                     }
 
@@ -629,7 +629,7 @@ namespace selbeZa
                     if (n <= plist.Length)
                     {
                         csiPiano piano = (csiPiano)plist[n - 1];
-                        DH = piano.h / 100;
+                        DH = piano.h;
                         dislivello = DH;
                     }
 
@@ -723,6 +723,12 @@ namespace selbeZa
 
                 Log.stop();
                 Log.save();
+
+                component.clearData(245); //inizializza la lista delle condizioni
+                csiCondizioneImpiantoSmaltimentoFumi.add(component, "A", "Potenza al focolare max/Temperatura esterna di progetto massima", generatore.Qfmax, generatore.Twmax, TeMax);
+                csiCondizioneImpiantoSmaltimentoFumi.add(component, "B", "Potenza al focolare min/Temperatura esterna di progetto massima", generatore.Qfmin, generatore.Twmin, TeMax);
+                csiCondizioneImpiantoSmaltimentoFumi.add(component, "C", "Potenza al focolare max/Temperatura esterna di progetto minima", generatore.Qfmax, generatore.Twmax, TeMin);
+                csiCondizioneImpiantoSmaltimentoFumi.add(component, "D", "Potenza al focolare min/Temperatura esterna di progetto minima", generatore.Qfmin, generatore.Twmin, TeMin);
 
                 component.clearData(244);
                 for (int p = 1; p <= component.getDataCount(245); p++)

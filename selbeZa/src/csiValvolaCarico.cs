@@ -198,7 +198,7 @@ namespace selbeZa
                 double Kcw = getTipologia().getParameter("Kcw");
                 if (Kcw == 0) Kcw = 1;
                 double jlin = selbeZa.libf_QBianche.calcJ(diametro / 1000, Kcw / 1000, Qv / 1000);
-                double perdita = jlin * getLunghezza() / 100 + Leq;
+                double perdita = jlin * (getLunghezza() / 100 + Leq);
                 return perdita;
             }
             return impProp;

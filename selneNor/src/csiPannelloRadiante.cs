@@ -186,10 +186,10 @@ namespace selneNor
         {
             if (varname.Equals("Qfab"))
             {
-                // la potenza termica di fabbisogno è quella del vano...
+                // la potenza termica di fabbisogno è quella del vano ripartita tra i suoi pannelli
                 csiVano vano = getVano();
                 if (vano != null)
-                    return vano.Qtermico;
+                    return vano.Qtermico / component.getObjects(csiType(), "Vano", Vano).Length;
                 else
                     return value;
                 
