@@ -197,7 +197,7 @@ namespace selbeZa
                     }
                     if ((baseStrato.fi - 3) < 22) throw new Exception("phi corretto <22° impossibile calcolare Nq con Berezantev");
                     Nq = interp.interpolaLIN(baseStrato.fi - 3);
-                    if (Nc == 0) Nc = (Nq - 1) * 1 / (Math.Tan((baseStrato.fi - 3) * Math.PI / 180));
+                    Nc = (Nq - 1) * 1 / (Math.Tan((baseStrato.fi - 3) * Math.PI / 180));
                 }
             }
             double z = 0;

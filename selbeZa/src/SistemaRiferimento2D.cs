@@ -57,6 +57,7 @@ namespace selbeZa
             double x, y;
             double theta = alfa * Math.PI / 180;
             x = theta;
+            if (bInvertY) p.y = -p.y;
             matA.set(1, 1, Math.Cos(theta));
             matA.set(1, 2, -Math.Sin(theta));
             matA.set(2, 1, Math.Sin(theta));
@@ -66,7 +67,6 @@ namespace selbeZa
             matX.gauss(matA, matB);
             p.x = matX.get(1, 1);
             p.y = matX.get(2, 1);
-            if (bInvertY) p.y = -p.y;
         }
     }
 }

@@ -204,6 +204,7 @@ namespace selbeZa
 			csiPiano piano = null;
 			
 			csiObject[] plist = component.getObjectsFS((int)csiBatchIDs.Piano, "", "quota_pc");
+			if (object.Equals(plist, null)) return false;
 			coords = new point3D[plist.Length + 1];
 			for (int i=1; i <= plist.Length; i++) {
 				piano = (csiPiano)plist[i-1];

@@ -315,7 +315,7 @@ namespace selbeZa
             if (!object.Equals(vano, null))
             {                
                 pto = getApplicationXY(pto);
-                pto = csiRappresentazioneMultiLinea.getPointByProg(vano, 0, false);
+                pto = csiRappresentazioneMultiLinea.getPointByProg(vano, pto.x, false);
                 setVar("Xe", pto.x);
                 setVar("Ye", pto.y);
             }
@@ -366,7 +366,7 @@ namespace selbeZa
             if (!object.Equals(vano, null))
             {
                 pto = getApplicationXY(pto);
-                pto = csiRappresentazioneMultiLinea.getPointByProg(vano, 0, false);
+                pto = csiRappresentazioneMultiLinea.getPointByProg(vano, pto.x, false);
                 setVar("Xe", pto.x);
                 setVar("Ye", pto.y);
 

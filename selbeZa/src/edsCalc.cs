@@ -25,7 +25,6 @@ namespace selbeZa
 
             // ModuloE rinfianco
             selbeZa.CondInt.terreno_ModuloE = tTerreno.getParameter("Et");
-            selbeZa.CondInt.terreno_ModuloE = 10;
             if (selbeZa.CondInt.terreno_ModuloE == 0)
             {
                 res.status = "Modulo_E del terreno non assegnato";
