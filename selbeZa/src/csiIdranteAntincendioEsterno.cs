@@ -280,6 +280,7 @@ namespace selbeZa
         public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
         {
             _tipologia = getTipologia();
+            if (_tipologia == null) return null;
             csiShape3D solid = _tipologia.getShape3D(mode,null);
             solid.setTooltip(getTooltip(mode));
             solid.setLink(csiType(), ID);

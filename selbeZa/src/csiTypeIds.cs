@@ -619,8 +619,8 @@ namespace selbeZa
         public const int RaccordoGas = 555;
         public const int SerbatoioGas = 6039;
         public const int UtenzaGas = 580;
-        public const int ValvolaGas = 6043;
-        public const int ValvolaIdrico = 6043;
+        public const int ValvolaGas = 197;
+        public const int ValvolaIdrico = 6070;
     }
 
     public static class eiEntityName

@@ -46,7 +46,7 @@ namespace selbeZa
         /// </summary>
         public override int csiType()
         {
-            return edsCsiType.ValvolaIdrico;
+            return edsCsiType.ValvolaGas;
         }
 
         public override csiActionCommand checkActionCommand(csiActionCommand ac)
