@@ -227,7 +227,7 @@ namespace selbeZa
         /// <summary>
         /// Area in km^2 with six decimals shown, so small catchments in the m^2 range stay visible.
         /// </summary>
-        [SdM(uSdM.km, uSdM.mi)]
+        [SdM(uSdM.kmq, uSdM.kmq)]
         [Description("Area del bacino")]
         [Category(catBacino)]
         [TypeConverter(typeof(selneNorDoubleConverter))]

@@ -247,6 +247,7 @@ namespace selbeZa
         {
             //trova la tipologia
             csiTipologia tpl=getTipologia();
+            if(object.Equals(tpl,null)) return 0;
             if (tpl.Forma2D.Tipo.Equals("Polilinea") || tpl.Forma2D.Tipo.Equals("Poligonale aperta"))
                 return libf_QMeteoriche.calcQmaxGrondaTrap(W, T, S, lunghezza_calc*1000, pendenza);
             else

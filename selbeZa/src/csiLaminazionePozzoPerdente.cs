@@ -163,7 +163,7 @@ namespace selbeZa
           if (Qinf > Qin) Qinf = Qin;
           SumVolIn += Qin*60;SumVolInf += Qinf*60;
           VolIn += Qin * 60; VolInf += Qinf * 60;
-          VolMax += VolIn - VolInf;
+          if (VolIn - VolInf > VolMax) VolMax = VolIn - VolInf;
           if (tS % passo == 0)
           { storeResult(tS, 0,Qin, Qinf, 0,SumVolIn, SumVolInf, 0,VolIn,VolInf,0);
             SumVolIn = 0; SumVolInf = 0;

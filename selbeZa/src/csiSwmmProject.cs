@@ -315,6 +315,7 @@ namespace selbeZa
                             TimeValue v = timeSerie.Serie[i - 1];
                             SWMM.TimeSerie serie = new SWMM.TimeSerie(timeSerie.Nome,
                                 v.data.ToShortDateString(), "", "0", v.value);
+                            swmm.timeseries.Add(serie);
                         }
                     }
                 }

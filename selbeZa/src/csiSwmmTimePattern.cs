@@ -137,12 +137,17 @@ namespace selbeZa
                     string[] fields = sw.Parameters.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                     if (fields != null && fields.Length > 0)
                     {
+                        // One pattern per object, its type told by the count of multipliers: 12 monthly,
+                        // 7 daily, else hourly
+                        SWMM.Pattern p = new SWMM.Pattern(sw.Name, fields.Length == 12 ? "MONTHLY" : fields.Length == 7 ? "DAILY" : "HOURLY");
+                        swmm.patterns.Add(p);
                         // Up to six fields fill the array from slot 0; slots with no field stay 0.
                         if (fields.Length <= 6)
                         {
                             double[] f = new double[6];
                             for (var r = 1; r <= fields.Length; r++)
                                 f[r - 1] = Convert.ToDouble(fields[r - 1]);
+                            p.Multiplier.AddRange(new ArraySegment<double>(f, 0, fields.Length));
                         }
                         else
                         {
@@ -155,7 +160,7 @@ namespace selbeZa
                                 double[] f = new double[6];
                                 for (var r = 1; r <= e; r++)
                                     f[r - 1] = Convert.ToDouble(fields[n * 6 + (r - 1)]);
-
+                                p.Multiplier.AddRange(new ArraySegment<double>(f, 0, e));
                             }
                         }
                     }

@@ -1068,6 +1068,7 @@ namespace selbeZa
         public double calcQmax()
         {
             csiTipologia t = getTipologia();
+            if (Equals(t, null)) return 0;
 
             if (t.Forma2D.Tipo.Equals("Polilinea"))
                 return selbeZa.libf_QMeteoriche.calcQmaxGrondaTrap(W, T, S, getLunghezza(), pendenza);

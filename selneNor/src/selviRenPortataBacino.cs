@@ -150,7 +150,7 @@ namespace selneNor
         public string Metodo { get { return getCheckString("Metodo", _ListofMetodo[0]); } set { setVar("Metodo", value); } }
 
         private const string catBacino = "B) Bacino";
-        [SdM(uSdM.km, uSdM.mi)]
+        [SdM(uSdM.kmq, uSdM.kmq)]
         [Description("Area del bacino")]
         [Category(catBacino)]
         public double Area { get { return getVarD(); } set { setVar("Area", value); } }
