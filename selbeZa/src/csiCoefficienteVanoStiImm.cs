@@ -65,9 +65,9 @@ namespace selbeZa
 		public override int csiType() { return 3052; }
 		public override csiCheck getCheck(checkMode mode)
 		{
-			// Duplicate descriptions are rejected only on insert, so an edited row may keep its
-			// own description. An empty description is rejected in every mode.
-			if (mode == checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione) > 0)
+			// A description already used with the same type is rejected only on insert, so an edited
+			// row may keep its own pair. An empty description is rejected in every mode.
+			if (mode == checkMode.insert && component.getDataCount(csiType(), "Descrizione", Descrizione, "Tipo", Tipo) > 0)
 				return csiCheck.getFalse("Descrizione già utilizzata");
 			else if (Descrizione.Equals(""))
 				return csiCheck.getFalse("Descrizione non assegnata");

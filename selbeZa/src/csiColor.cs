@@ -216,7 +216,6 @@ namespace selbeZa.core
                 Red = palette[ColorIndex, 0];
                 Green = palette[ColorIndex, 1];
                 Blue = palette[ColorIndex, 2];
-                _ColorIndex = getIndexColorByRGB(_Red, _Green, _Blue);
                 _Foreground = _ColorIndex == 6;
             }
             return this;
@@ -241,7 +240,6 @@ namespace selbeZa.core
                 Red = palette[ColorIndex, 0];
                 Green = palette[ColorIndex, 1];
                 Blue = palette[ColorIndex, 2];
-                _ColorIndex = getIndexColorByRGB(_Red, _Green, _Blue);
                 _Foreground = _ColorIndex == 6;
             }
         }

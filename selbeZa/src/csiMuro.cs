@@ -379,8 +379,8 @@ namespace selbeZa
         public bool dividi (point3D pt, double prec)
         {
             csiRifInfo rif = getRif();
-            point3D ptIni = null;
-            point3D ptFin = null;
+            point3D ptIni = new point3D(getX(0), getY(0));
+            point3D ptFin = new point3D(getX2(0), getY2(0));
 
             ptIni.x -= rif.x;
             ptIni.y -= rif.y;

@@ -186,7 +186,7 @@ namespace selbeZa
         public csiAddetto getAddetto()
         {
             if ((Addetto.Equals("")) || (Addetto.Equals("0"))) return null;
-            return (csiAddetto)component.getObject(363, "Nominativo", Addetto);
+            return (csiAddetto)component.getObject(363, "Codice", Addetto);
         }
 
         public csiAttrezzatura getAttrezzatura()
