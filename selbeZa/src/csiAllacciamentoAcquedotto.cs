@@ -72,6 +72,7 @@ namespace selbeZa
         csiShape2D item = new csiShape2D();
         item.setTooltip(getTooltip(mode));
         item.setLink(this.csiType(), this.ID);
+        coords = loadCoords(mode.drawmode);
         point3D[] coordsin = new point3D[this.coords.Length];
         for (int i = 1; i <= coordsin.Length; i++)
         {
@@ -82,6 +83,9 @@ namespace selbeZa
           pnt.x -= coordsin[0].x;
           pnt.y -= coordsin[0].y;
         }
+        item.setPolyline("VUOTO", csiColor.foreground, coordsin, true, 0, "");
+        if (rif != null) item.translate(rif.x + coords[0].x, rif.y + coords[0].y);
+        else item.translate(coords[0].x, coords[0].y);
 
         return item;
       }

@@ -947,6 +947,7 @@ namespace selbeZa
             sh.tooltip = "Tubazione " + Nome;
             sh.ot_type = csiType();
             sh.objID = ID;
+            sh.setPolyline(f.fill, csiColor.foreground, f.points.ToArray(), false, 0, "");
             return sh;
         }
 

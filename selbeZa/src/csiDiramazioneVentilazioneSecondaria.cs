@@ -92,6 +92,7 @@ namespace selbeZa
             shape.tooltip = "Tubazione " + this.Nome;
             shape.ot_type = this.csiType();
             shape.objID = this.ID;
+            shape.setPolyline(face3d.fill, csiColor.foreground, face3d.points.ToArray(), false, 0, "");
             return shape;
         }
 

@@ -260,7 +260,7 @@ namespace selbeZa
                     int index = Convert.ToInt16(sIndex);
                     if (index>1)
                     {
-                    	LinkPos = (index-1).ToString();
+                    	LinkPos = "v" + (index-1).ToString();
                         // mode viene null quando sposto un oggetto di tipo ele*
 						if (!Object.Equals(mode, null))
 						{
@@ -286,7 +286,7 @@ namespace selbeZa
                     int index = Convert.ToInt16(sIndex);
                     if (index<coords.Length)
                     {
-                    	LinkPos = (index+1).ToString();
+                    	LinkPos = "v" + (index+1).ToString();
                         // mode viene null quando sposto un oggetto di tipo ele*
 						if (!Object.Equals(mode, null))
 						{

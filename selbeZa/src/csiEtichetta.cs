@@ -283,7 +283,7 @@ namespace selbeZa
                             geom[3] += 180;
                     }
 
-                    csiShape2D.text2D testo = shape.addText(geom[1] + stile.DistanzaX * Math.Cos(geom[3]), geom[2] + stile.DistanzaX * Math.Sin(geom[3]), Descrizione, ScalaTesto, geom[3], "");
+                    csiShape2D.text2D testo = shape.addText(geom[1] + stile.DistanzaX * Math.Cos(geom[3] * Math.PI / 180), geom[2] + stile.DistanzaX * Math.Sin(geom[3] * Math.PI / 180), Descrizione, ScalaTesto, geom[3], "");
                 }
             }
             return shape;

@@ -182,7 +182,7 @@ namespace selbeZa
         public const int ot_SolaioLCSezFascia = 533;
         public const int ot_SolaioLongSez = 6131;
         public const int ot_SolaioOpzLC = 6067;
-        public const int ot_SolaioSez = 6132;
+        public const int ot_SolaioSez = 578;
         public const int ot_SolaioSezTratto = 462;
         public const int ot_TipTralicci = 6133;
         public const int ot_Tipologia = 208;
