@@ -175,12 +175,12 @@ namespace selbeZa
         public const int ot_CriterioComputo = 168;
         public const int ot_PannelloComputo = 6036;
         public const int ot_RigoComputo = 103;
-        public const int ot_SolaioAccSez = 6128;
+        public const int ot_SolaioAccSez = 595;
         public const int ot_SolaioAnCar = 6129;
         public const int ot_SolaioCampoLC = 6059;
         public const int ot_SolaioLCSez = 6130;
         public const int ot_SolaioLCSezFascia = 533;
-        public const int ot_SolaioLongSez = 6131;
+        public const int ot_SolaioLongSez = 579;
         public const int ot_SolaioOpzLC = 6067;
         public const int ot_SolaioSez = 578;
         public const int ot_SolaioSezTratto = 462;
