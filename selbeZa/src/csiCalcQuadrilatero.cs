@@ -139,11 +139,24 @@ namespace selbeZa
                         pC.Y = NordC;
                     }
 
-                    if (!object.Equals(pA, null) && !object.Equals(pB, null) && !object.Equals(pC, null))
+                    csiPuntoTopografico pD = (csiPuntoTopografico)component.getObject(TypeOfObject.PuntoTopografico, "Nome", NomeD);
+                    if (object.Equals(pD, null))
+                    {
+                        pD = csiPuntoTopografico.add(component, "", new point3D(EstD, NordD, 0d));
+                        pD.Nome = NomeD;
+                    }
+                    else
+                    {
+                        pD.X = EstD;
+                        pD.Y = NordD;
+                    }
+
+                    if (!object.Equals(pA, null) && !object.Equals(pB, null) && !object.Equals(pC, null) && !object.Equals(pD, null))
                     {
                         pA.redraw(csiView.getCsiDrawMode());
                         pB.redraw(csiView.getCsiDrawMode());
                         pC.redraw(csiView.getCsiDrawMode());
+                        pD.redraw(csiView.getCsiDrawMode());
                     }
                 }
 

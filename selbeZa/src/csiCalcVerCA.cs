@@ -33,7 +33,7 @@ namespace selbeZa {
         public const string catVerifiche = "G) Verifiche";
 		public csiCalcVerCA(csiComponent  component) : base(component,0) { }
 		public csiCalcVerCA(csiComponent  component,int index) : base(component,index) { }
- 		public csiCalcVerCA(csiComponent  component,int index,bool bInit) : base(component,index) { }
+ 		public csiCalcVerCA(csiComponent  component,int index,bool bInit) : base(component,index) { if (bInit) init(); }
 
         public override void init() {
             base.init();

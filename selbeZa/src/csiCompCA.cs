@@ -38,6 +38,7 @@ namespace selbeZa
         public csiCalcSezTCA(csiComponent component, int index, bool bInit)
             : base(component, index)
         {
+            if (bInit) init();
         }
 
         // *************************************************************

@@ -658,7 +658,7 @@ namespace selbeZa
                 csiElementoTracciatoAltimetrico oraccordo = csiElementoTracciatoAltimetrico.add(component, this.Elemento,
                     "Raccordo", 
                     this.ProgEnd, obj2.ProgIni, 
-                    this.QuotaIni + LRapRatio * Pendenza / 100,
+                    this.QuotaIni + (this.ProgEnd - this.ProgIni) * Pendenza / 100,
                     this.Pendenza, R);
             }
         }

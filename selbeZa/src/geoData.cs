@@ -77,7 +77,7 @@ namespace selbeZa
        if (codiceReg.Equals("G")) return "Liguria"; else
        if (codiceReg.Equals("H")) return "Emilia-Romagna"; else
        if (codiceReg.Equals("I")) return "Toscana"; else
-       if (codiceReg.Equals("H")) return "Marche"; else
+       if (codiceReg.Equals("K")) return "Marche"; else
        if (codiceReg.Equals("L")) return "Umbria"; else
        if (codiceReg.Equals("M")) return "Lazio"; else
        if (codiceReg.Equals("N")) return "Abruzzo"; else

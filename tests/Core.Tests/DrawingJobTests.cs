@@ -39,7 +39,7 @@ namespace Core.Tests
         }
 
         // a plan view (drawmode 0) the host registers on the component: it answers its kind (CAD) and its draw mode
-        class PlanView : ReportJobTests2.RecordingView
+        internal class PlanView : ReportJobTests2.RecordingView
         {
             public readonly csiDrawMode Mode;
             public PlanView(string link) : base(link) { Mode = new csiDrawMode { cadView = (IEdsCADView)GetTransparentProxy() }; }
