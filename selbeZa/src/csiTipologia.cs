@@ -293,6 +293,35 @@ namespace selbeZa
             loadGeometrie(getElemento());
             return _ListofForme3D;
         }
+
+        /// <summary>
+        /// sezione (m) con origine nel vertice, o nel centro se circolare (vuota se la tipologia non ha sezione);
+        /// l'elemento la collega, sposta e ruota
+        /// </summary>
+        public override csiShape2D getShape2D(csiDrawMode mode, csiRifInfo rif)
+        {
+            csiShape2D s = new csiShape2D(this);
+            csiForma2D f = Forma2D;
+            if (Object.Equals(f, null)) return s;
+            if (f.Tipo.StartsWith("Circolare") || f.Tipo.StartsWith("Coassiale"))
+                s.setCircle("", csiColor.foreground, f.getRaggio(uSdM_L.m));
+            else s.setRectangle("", csiColor.foreground, f.getLunghezza(uSdM_L.m), f.getLarghezza(uSdM_L.m), "");
+            return s;
+        }
+
+        /// <summary>
+        /// forma 3D (m) con origine nel vertice della base, o nel centro se cilindro (vuota se la tipologia non ha
+        /// forma 3D, e per la sfera); l'elemento la collega, sposta e ruota
+        /// </summary>
+        public override csiShape3D getShape3D(csiDrawMode mode, csiRifInfo rif)
+        {
+            csiShape3D s = new csiShape3D(this);
+            csiForma3D f = Forma3D;
+            if (Object.Equals(f, null)) return s;
+            if (f.Tipo.Equals("Cilindro")) s.makeCircleXY(f.getRaggio(uSdM_L.m), f.getAltezza(uSdM_L.m));
+            else if (f.Tipo.Equals("Cubo")) s.makeBoxXY(f.getLunghezza(uSdM_L.m), f.getLarghezza(uSdM_L.m), f.getAltezza(uSdM_L.m));
+            return s;
+        }
         #endregion
 
         #region parametri
