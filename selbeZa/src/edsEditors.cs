@@ -95,7 +95,7 @@ namespace selbeZa
             string[] items = Convert.ToString(value).Split(new char[] { ' ', ';', '\t' }, StringSplitOptions.RemoveEmptyEntries);
             string s = edsTextEditForm.edit(provider, edsTextEditForm.title(context), string.Join(Environment.NewLine, items));
             if (Object.Equals(s, null)) return value;
-            return string.Join(" ", s.Split(new char[] { '\r', '\n', ' ', ';', '\t' }, StringSplitOptions.RemoveEmptyEntries));
+            return string.Join(";", s.Split(new char[] { '\r', '\n', ' ', ';', '\t' }, StringSplitOptions.RemoveEmptyEntries));
         }
     }
 
