@@ -99,6 +99,7 @@ namespace Core.Tests
             Typology(c, "UNI70", "Circolare piena;0.1", "Cilindro;0.05;0.9");
             added.Tipologia = "UNI70"; added.X = 5; added.Y = 6;
             csiIdranteAntincendioEsterno h = (csiIdranteAntincendioEsterno)c.getObject(added.csiType(), 1);   // as the model gives it, with its terrain
+            c.getTerritorio().createPoints();   // this file's ground levels (none), not another test's
             IMethodCallMessage face = Draw(h, 1).Calls.Single(m => m.MethodName == "add3DPolyface");
             point3D[] pts = (point3D[])face.InArgs[0];
             Assert.Equal(42, pts.Length);
