@@ -126,12 +126,12 @@ namespace selbeZa
         /// Calcola la spinta in corrispondenza di una diramazione (T)
         /// </summary>
         /// <param name="De">Diametro esterno D</param>
-        /// <param name="p">Pressione in m. c.a</param>
+        /// <param name="p">Pressione in bar</param>
         /// <returns></returns>
         public static double calcSpintaDiramazione(double De, double p)
         {
             double D = De / 1000;
-            double S = p * Math.PI * Math.Pow(D, 2) / 4;
+            double S = p * 100 * Math.PI * Math.Pow(D, 2) / 4;
             return S;
         }
 
@@ -140,13 +140,13 @@ namespace selbeZa
         /// </summary>
         /// <param name="De">Diametro esterno D</param>
         /// <param name="De2">Diametro esterno D2 secondario </param>
-        /// <param name="p">Pressione in m. c.a</param>
+        /// <param name="p">Pressione in bar</param>
         /// <returns></returns>
         public static double calcSpintaCambioDiametro(double De, double De2, double p)
         {
             double D = De / 1000;
             double D2 = De2 / 1000;
-            double S = p * Math.PI * (Math.Pow(D, 2) - Math.Pow(D2, 2)) / 4;
+            double S = p * 100 * Math.PI * (Math.Pow(D, 2) - Math.Pow(D2, 2)) / 4;
             return S;
         }
 
@@ -154,7 +154,7 @@ namespace selbeZa
         /// Calcola la Spinta in corrispondenza di una curva piana
         /// </summary>
         /// <param name="De">Diametro esterno D</param>
-        /// <param name="p">Pressione in m. c.a</param>
+        /// <param name="p">Pressione in bar</param>
         /// <param name="angle">Angolo solido di curva in gradi sessggesimali </param>
         /// <returns></returns>
         public static double calcSpintaCurvaPlanimetrica(double De, double p, double angle)

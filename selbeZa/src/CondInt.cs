@@ -118,9 +118,9 @@ namespace selbeZa
             else if (materiale.Equals("gres")) return 50000;
             else if (materiale.Equals("cls") || materiale.Equals("calcestruzzo")) return 35000;
             else if (materiale.Equals("fibrocemento")) return 20000;
-            else if (materiale.StartsWith("PRFV")) return 25000;
-            else if (materiale.StartsWith("PVC")) return 3000;
-            else if (materiale.StartsWith("PeAD")) return 900;
+            else if (materiale.StartsWith("PRFV", StringComparison.OrdinalIgnoreCase)) return 25000;
+            else if (materiale.StartsWith("PVC", StringComparison.OrdinalIgnoreCase)) return 3000;
+            else if (materiale.StartsWith("PeAD", StringComparison.OrdinalIgnoreCase)) return 900;
             else return 1000;
         }
 
@@ -504,8 +504,9 @@ namespace selbeZa
         /// * 5=HT-30
         /// * 6=HT-38
         /// * 7=HT-45
-        /// * 8=indefinito a 2 assi
-        /// * 9=indefinito a 3 assi</remarks>
+        /// * 8=HT-60 (3 assi, ruota 100 kN)
+        /// * 9=indefinito a 2 assi
+        /// * 10=indefinito a 3 assi</remarks>
         public static double CalcolaPvc()
         {
             double Hr = posa_Hr;
@@ -549,10 +550,11 @@ namespace selbeZa
                     if (Hr < 1.8) y = 4267.9 * Math.Pow(Hr, -1.4665);
                     else if (Hr >= 1.8) y = 3354.3 * Math.Pow(Hr, -0.9307);
                     break;
-                case 8:
+                case 9:
                     z = (1.33 + 0.31 * d) * CalcolaCd(0) * B / 1.0 * Fd;
                     break;
-                case 9:
+                case 8:
+                case 10:
                     z = (1.51 + 0.42 * d) * CalcolaCd(0) * B / 1.0 * Fd;
                     break;
             }

@@ -394,14 +394,14 @@ namespace selbeZa
                     Ss = 1.7 - 0.6 * Fo * ag / const_g;
                     if (Ss < 1.0) Ss = 1.0;
                     if (Ss > (NTC18.gamma_c)) Ss = 1.5;
-                    if (Tc_star != 0) Cc = 1.25 * Math.Pow(Tc_star, -0.33);
+                    if (Tc_star != 0) Cc = 1.05 * Math.Pow(Tc_star, -0.33);
                 }
                 else if (suolo.Equals("D")) //suolo D
                 {
                     Ss = 2.4 - 1.5 * Fo * ag / const_g;
                     if (Ss < 0.9) Ss = 0.9;
                     if (Ss > 1.8) Ss = 1.8;
-                    if (Tc_star != 0) Cc = 1.05 * Math.Pow(Tc_star, -0.5);
+                    if (Tc_star != 0) Cc = 1.25 * Math.Pow(Tc_star, -0.5);
                 }
                 else if (suolo.Equals("E")) //suolo E
                 {
@@ -461,10 +461,10 @@ namespace selbeZa
             {
                 double r = 0;
                 double Fv = 1.35 * Fo * Math.Pow(ag / const_g, 0.5);
-                if (T < Tb_v) r = ag * S * eta * Fv * (T / Tb + 1 / (eta * Fo) * (1 - T / Tb));
-                else if (T < Tc_v) r = ag * S * eta * Fv;
-                else if (T < Td_v) r = ag * S * eta * Fv * Tc / T;
-                else if (T >= Td_v) r = ag * S * eta * Fv * Tc * Td / Math.Pow(T, 2);
+                if (T < Tb_v) r = ag * Ss_v * St * eta * Fv * (T / Tb_v + 1 / (eta * Fo) * (1 - T / Tb_v));
+                else if (T < Tc_v) r = ag * Ss_v * St * eta * Fv;
+                else if (T < Td_v) r = ag * Ss_v * St * eta * Fv * Tc_v / T;
+                else if (T >= Td_v) r = ag * Ss_v * St * eta * Fv * Tc_v * Td_v / Math.Pow(T, 2);
                 return r;
             }
         }

@@ -180,7 +180,8 @@ namespace selbeZa
 
                 ds.R1nt = Convert.ToInt32(parameters[9]);
                 ds.R1Lfe = Convert.ToInt32(parameters[10]);
-                ds.R1nt = Convert.ToInt32(parameters[12]);
+                ds.R1te = Convert.ToInt32(parameters[11]);
+                ds.R2nt = Convert.ToInt32(parameters[12]);
 
                 ds.R3ct = Convert.ToInt32(parameters[13]);
 
