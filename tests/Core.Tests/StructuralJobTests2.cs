@@ -40,15 +40,15 @@ namespace Core.Tests
         [Fact]
         public void SeismicSpectrumAndStaticForce()
         {
-            // ag = 0.25 g, soil C, Tc* = 0.3 s: Ss = 1.7-0.6*2.2*0.25 = 1.37, Cc = 1.25*0.3^-0.33 = 1.8598,
-            // Tc = 0.558 -> 0.56, Tb = 0.186 -> 0.19, Td = 4*0.25+1.6 = 2.6; H = 10 m: T1 = 0.075*10^0.75 = 0.4218 (Tb<T1<Tc),
+            // ag = 0.25 g, soil C, Tc* = 0.3 s: Ss = 1.7-0.6*2.2*0.25 = 1.37, Cc = 1.05*0.3^-0.33 = 1.5622,
+            // Tc = 0.4687 -> 0.47, Tb = 0.1562 -> 0.16, Td = 4*0.25+1.6 = 2.6; H = 10 m: T1 = 0.075*10^0.75 = 0.4218 (Tb<T1<Tc),
             // q = 3*1.05*0.8 = 2.52: Sd = 2.4525*1.37*2.2/2.52 = 2.9333 m/s2; W = 1000 kN: Fh = 2.9333*1000*0.75/9.81 = 224.26 kN
             csiCalcAzioniSisma s = Calc<csiCalcAzioniSisma>(Start.Default("strucalc"), 3275);
             s.ag = 0.25 * 9.81; s.Tc_star = 0.3; s.Suolo = "C";
             s.Altezza = 10; s.W = 1000;
             s.ExecuteAction(null, 99, 0, 0, "W");
-            Assert.Equal(0.56, s.Tc, 6);
-            Assert.Equal(0.19, s.Tb, 6);
+            Assert.Equal(0.47, s.Tc, 6);
+            Assert.Equal(0.16, s.Tb, 6);
             Assert.Equal(2.6, s.Td, 6);
             Assert.Equal(2.52, s.q, 6);
             Assert.Equal(224.26, s.Fh, 2);

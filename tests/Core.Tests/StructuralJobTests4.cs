@@ -290,14 +290,14 @@ namespace Core.Tests
             Assert.Equal(39.6, b.G, 6);
             Assert.Equal(189.54, b.Sp, 6);
             Assert.Equal(43.0137, b.Wtot, 4);
-            // moments: R = 10*pi*0.3^2/4 = 0.706858, Mr = R*(0.5 + 0.3 + 0.5)/2 = 0.459458; Mstab = Sp*H/3 + G1*b1 + G2*b2 =
+            // moments: R = 10 bar*100*pi*0.3^2/4 = 70.6858 kN, Mr = R*(0.5 + 0.3 + 0.5)/2 = 45.945793; Mstab = Sp*H/3 + G1*b1 + G2*b2 =
             // 189.54*2/3 + (0.8 m3 above the pipe *22)*(0.5/3*6/4) + (1 m3 below *22)*(1/3*6/4) = 126.36 + 4.4 + 11 = 141.76;
-            // Pc 10 -> 14, recalculated: R = 0.989602, Mr = 0.643241
-            Assert.Equal(0.459458, b.Mr, 6);
+            // Pc 10 -> 14, recalculated: R = 98.9602, Mr = 64.324110
+            Assert.Equal(45.945793, b.Mr, 6);
             Assert.Equal(141.76, b.Mstab, 6);
             b.Pc = 14;
             b.ExecuteAction(null, 99, 0, 0, "Pc");
-            Assert.Equal(0.643241, b.Mr, 6);
+            Assert.Equal(64.324110, b.Mr, 6);
         }
 
         [Fact]
