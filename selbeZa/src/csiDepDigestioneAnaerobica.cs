@@ -86,7 +86,7 @@ namespace selbeZa
                 setVar("Cfs", impianto.Cfs);
 
                 double volFango = Qfs * 100 / (Cfs * 1000);
-                double volMin = volFango * Te;
+                double volMin = volFango * tdet;
                 double volRichiesto = volMin * 1.4;
                 setVar("Vmin", volMin);
                 setVar("VminR", volRichiesto);
@@ -124,6 +124,12 @@ namespace selbeZa
             {
                 double volFango = Qfs * 100 / (Cfs * 1000);
                 setVar("Vfs", volFango);
+                SupPrim = Math.PI * Dprim * Dprim / 4;
+                setVar("Vmin", volFango * tdet);
+                setVar("HminPrim", VminR / SupPrim);
+                SupSec = Math.PI * Dsec * Dsec / 4;
+                setVar("VminSec", Vmin / 2);
+                setVar("HminSec", VminRSec / SupSec);
 
                 if (TipoAgitazione.Contains("pompa"))
                 {

@@ -334,7 +334,7 @@ namespace selbeZa
                     //condotto aria
                     _aria1 = new selbeZa.ImpiantoSmaltimentoFumi.Tratto(condotto.Nome, selbeZa.ImpiantoSmaltimentoFumi.tElemento.condotto_aria, comignolo, _aria2, condotto.Lc / 100, condotto.Lc / 100, condotto.getLinkName(),"");
                     _aria1.setFormaCircolare(condotto.diametro_interno, condotto.getTipologia().getParameter("iso-spess"));
-                    _aria2.Origine = _aria1;
+                    if (_aria2 != null) _aria2.Origine = _aria1;
                 }
 
                 Log.init(component.getTempPath() + component.getActiveFileName(2) + "_rete.dat", true);
@@ -345,7 +345,7 @@ namespace selbeZa
                 impianto = new selbeZa.ImpiantoSmaltimentoFumi();
                 impianto.ambiente.QUOTA = this.Altitudine;
 
-                if (bCaminoCondizionato) selbeZa.ImpiantoSmaltimentoFumi.Funzionamento = 1;
+                selbeZa.ImpiantoSmaltimentoFumi.Funzionamento = bCaminoCondizionato ? 1 : 0;
 
                 if (bCaldaiaCond)
                 {

@@ -86,6 +86,8 @@ namespace selneNor
     {
       Int32 sistema = 1;
       setVarS("Verifica", "-");
+      Int32.TryParse(Sistema, out sistema);
+      if (sistema == 0) sistema = 1;
 
       //portate
       double Qpz = 0;

@@ -238,7 +238,7 @@ namespace selneNor
         }
         public string getClasse()
         {
-            return selviRen.Dlg311.getClasse(this.Epi_limite);
+            return selviRen.Dlg311.getClasse(this.Epi_mq);
         }
 
         public override bool ExecuteAction(object sender, int action, int param1, int param2, string param3)
