@@ -95,6 +95,7 @@ namespace selbeZa
             s.tooltip = "Colonna di scarico " + Nome;
             s.ot_type = csiType();
             s.objID = ID;
+            s.setPolyline(f.fill, csiColor.foreground, f.points.ToArray(), true, 0, "");
             return s;
         }
         public override void draw(csiDrawMode mode)

@@ -771,7 +771,7 @@ namespace selbeZa
             for (int i = 1; i <= component.getDataCount(418); i++)
             {
                 csiColonnaScarico obj = (csiColonnaScarico)component.getObject(418, i, false);
-                d = geometry.calcDist(getX(bLogic)+x, getY(bLogic)+y, obj.getX(bLogic), obj.getY(bLogic));
+                d = geometry.calcDist(x, y, obj.getX(bLogic), obj.getY(bLogic));
                 if (d < dmin)
                 {
                     dmin = d;

@@ -220,7 +220,7 @@ namespace selbeZa
             {
                 csiColonnaScarico o = (csiColonnaScarico)component.getObject(__OT_COLONNA_SCARICO, i, false);
                 if (drawmode != csiDrawMode.MODE_SCHEMA)
-                    d = geometry.calcDist(getX(drawmode) + x, getY(drawmode) + y, o.getX(drawmode), o.getY(drawmode));
+                    d = geometry.calcDist(x, y, o.getX(drawmode), o.getY(drawmode));
                 else
                 {
                     d = 1000;
@@ -228,7 +228,7 @@ namespace selbeZa
                     if (o.coords.Length >= 2)
                     {
                         retta r = new retta(o.coords[0], o.coords[o.coords.Length - 1],false );
-                        d = Math.Abs(r.getDistPunto(getX(drawmode) + x, getY(drawmode) + y));
+                        d = Math.Abs(r.getDistPunto(x, y));
                     }
 
                 }

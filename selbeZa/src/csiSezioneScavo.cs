@@ -309,7 +309,7 @@ namespace selbeZa
             Double idyscavo = 0.0;
             Double liney = 0.0;
             Double largscavo2 = largscavo + (2.0 * dyscavo);
-            if (tipoLinkScavo.Forma2D.Tipo.Equals("(non assegnato)"))
+            if (object.Equals(tipoLinkScavo, null) || tipoLinkScavo.Forma2D.Tipo.Equals("(non assegnato)"))
             {
                 cad.addLine(-largscavo2, scavo_prof_act, largscavo + largscavo2, scavo_prof_act);//fine scavo inferiore
                 cad.addLine(0.0, 0.0, largscavo, 0.0);//fine scavo superiore

@@ -995,7 +995,7 @@ namespace selbeZa
 					}
 					cadView.polyline3DStart(color, pl.hatchBlock, pl.points.Length);
 					foreach (point2D pt in pl.points)
-						cadView.polyline3DAdd(pt.x, pt.y, 0);
+						cadView.polyline3DAdd(this.convX(pt.x, pt.y), this.convY(pt.x, pt.y), 0);
 					cadView.polyline3DEnd(pl.bClose);
 					if(!pl.layer.Equals(""))
 						cadView.changeLayer(cLayer);

@@ -841,7 +841,7 @@ namespace selneNor
 
                     cadView.polyline3DStart(oldPenColor, pl.hatchBlock, pl.points.Length);
                     foreach (point2D p1 in pl.points)
-                        cadView.polyline3DAdd(p1.x, p1.y, 0);
+                        cadView.polyline3DAdd(convX(p1.x, p1.y), convY(p1.x, p1.y), 0);
                     cadView.polyline3DEnd(pl.bClose);
 
                     if (!pl.layer.Equals(""))

@@ -330,7 +330,7 @@ namespace selneNor
                 double Bo1 = Bo + 2 * v;
 
 
-                if (tip.Forma2D.Tipo.Equals("(non assegnato)"))
+                if (object.Equals(tip, null) || tip.Forma2D.Tipo.Equals("(non assegnato)"))
                 {
                     cv.addLine(-Bo1, h, Bo + Bo1, h);
                     cv.addLine(0, 0, Bo, 0);
