@@ -349,6 +349,7 @@ namespace selbeZa
                 point3D[] pts = swmm.getLinkPolyline(c);
                 if (!Object.Equals(pts, null))
                 {
+                    csiCanale.add(this, c.Name, point3D.toScale(pts, 100));
                 }
             }
         }
@@ -633,8 +634,9 @@ namespace selbeZa
             clearData(csiObjectType.AreaColante);
             clearData(csiObjectType.Canale);
             clearData(csiObjectType.Nodo);
-            foreach (HECRAS.Geom.Reach reach in hecras.geoms[0].reachs)
+            foreach (HECRAS.Geom.Reach reach in swmm.geoms[0].reachs)
             {
+                csiCanale.add(this, reach.Name, point3D.toScale(point3D.getList3D(reach.points), 100));
             }
         }
         /// <summary>
@@ -649,6 +651,8 @@ namespace selbeZa
                 HECRAS hecras = new HECRAS();
                 try
                 {
+                    using (StreamReader sr = new StreamReader(filename)) hecras.importProjectFile(sr);
+                    using (StreamReader sr = new StreamReader(Path.ChangeExtension(filename, hecras.getCurGeom().file))) hecras.getCurGeom().import(sr);
                     fill(hecras);
                 }
                 catch (Exception e)

@@ -512,6 +512,7 @@ namespace selbeZa
             }
             catch (System.Exception)
             {
+                return false;
             }
             if (s != null)
                 System.IO.File.WriteAllLines(filename, s);

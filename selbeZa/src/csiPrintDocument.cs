@@ -116,7 +116,11 @@ namespace selbeZa
                     oxml.close();
                     csiOpenXml.convert(template, outfilename);
                 }
-                catch { }
+                catch (Exception er)
+                {
+                    csiActionCommand ac = new csiActionCommand(this.component, this);
+                    ac.ShowError("Impossibile salvare il documento: " + outfilename + " (" + er.Message + ")");
+                }
             }
         }
 

@@ -906,6 +906,7 @@ namespace selneNor
             foreach (selviRen.SWMM.Conduit conduit in swmm.conduits)
             {
                 point3D[] coords = swmm.getLinkPolyline(conduit);
+                if (!Equals(coords, null)) csiCanale.add(this, conduit.Name, point3D.toScale(coords, 100));
             }
         }
 
