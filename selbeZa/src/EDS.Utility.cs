@@ -388,6 +388,7 @@ namespace selbeZa
                     obj = component.getObject(ucmd.ot_type, "ID", ucmd.ID.ToString());
                     if (!Object.Equals(obj, null))
                     {
+                        ((ICsiPolyline)obj).removeVertex(ucmd.index);
                         obj.redraw(ucmd.drawmode);
                         redo_list.Push(ucmd);
                     }
@@ -430,6 +431,22 @@ namespace selbeZa
                         if (!Object.Equals(obj.GetType().GetInterface("ICsiPolyline"), null)) ((ICsiPolyline)obj).moveVertex(ucmd.drawmode, ucmd.index + 1, ucmd.dx, ucmd.dy);
                         else if (!Object.Equals(obj.GetType().GetInterface("ICsiLine"), null)) ((ICsiLine)obj).moveVertex(ucmd.drawmode, ucmd.index, ucmd.dx, ucmd.dy);
 
+                        obj.redraw(ucmd.drawmode);
+                    }
+                    break;
+                case typeUndoCommand.insert_vertex:
+                    obj = component.getObject(ucmd.ot_type, "ID", ucmd.ID.ToString());
+                    if (!Object.Equals(obj, null))
+                    {
+                        ((ICsiPolyline)obj).insertVertexRelative(ucmd.drawmode, ucmd.index, ucmd.dx, ucmd.dy);
+                        obj.redraw(ucmd.drawmode);
+                    }
+                    break;
+                case typeUndoCommand.remove_vertex:
+                    obj = component.getObject(ucmd.ot_type, "ID", ucmd.ID.ToString());
+                    if (!Object.Equals(obj, null))
+                    {
+                        ((ICsiPolyline)obj).removeVertex(ucmd.index);
                         obj.redraw(ucmd.drawmode);
                     }
                     break;

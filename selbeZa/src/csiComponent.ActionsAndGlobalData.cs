@@ -844,7 +844,7 @@ namespace selbeZa
 
             // Le operazioni di ADD, REMOVE, MODIFY ricevute dal programma vanno sincronizzate con la struttura locale
             // per indicare l'avvenuta operazione.
-            for (int i = 1; i <= table.Rows.Count; i++)
+            for (int i = table.Rows.Count; i >= 1; i--)
             {
                 row = table.Rows[i - 1];
                 switch (row.RowState)

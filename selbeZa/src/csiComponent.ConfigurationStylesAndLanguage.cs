@@ -1013,6 +1013,7 @@ namespace selbeZa
         {
             // carica il file di linguaggio
             string languageFile = getEtcPath() + "language." + language;
+            languageDict.Clear();
             if (!File.Exists(languageFile))
                 return;
             StreamReader sr = new StreamReader(languageFile);
@@ -1026,7 +1027,7 @@ namespace selbeZa
                     {
                         string key = fields[0];
                         string text = fields[1];
-                        languageDict.Add(key, text);
+                        languageDict[key] = text;
                     }
                 }
             }
@@ -1041,7 +1042,7 @@ namespace selbeZa
             {
                 string[] Values = text.Split(';');
                 if (Values != null && Values.Length == 2)
-                    return Values[0];
+                    return Values[1];
             }
             else
                 text = originalDescription;
@@ -1054,7 +1055,7 @@ namespace selbeZa
             {
                 string[] Values = text.Split(';');
                 if (Values != null && Values.Length == 2)
-                    return Values[1];
+                    return Values[0];
             }
             else
                 text = originalDescription;

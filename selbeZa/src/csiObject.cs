@@ -356,7 +356,7 @@ namespace selbeZa
                     }
                     else if (bTranslate && at.GetType().Name.Equals("DisplayNameAttribute"))
                     {
-                        string name = component.translateDescription(this.objectName() + "." + pd.Name, pd.DisplayName);
+                        string name = component.translateDisplayName(this.objectName() + "." + pd.Name, pd.DisplayName);
                         DisplayNameAttribute dn = (DisplayNameAttribute)at;
                     }
                     else if (bTranslate && at.GetType().Name.Equals("UDescriptionAttribute"))

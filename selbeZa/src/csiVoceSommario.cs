@@ -144,8 +144,8 @@ namespace selbeZa
             if (Num == 0) Num = System.Convert.ToInt16(component.getNextName(this.csiType(), "Num", ""));
             System.Data.DataTable dt = component.getDataTable(101);
             // inizializza lista articoli
-            _ListofArticoli = new string[dt.Rows.Count];
-            _ListofTariffe = new string[dt.Rows.Count];
+            _ListofArticoli = new string[object.Equals(dt, null) ? 0 : dt.Rows.Count];
+            _ListofTariffe = new string[object.Equals(dt, null) ? 0 : dt.Rows.Count];
             if (!object.Equals(dt, null))
             {
                 for (int i = 1; i <= dt.Rows.Count; i++)

@@ -217,7 +217,7 @@ namespace selneNor {
                     }
                     else if (bLanguage && attr.GetType().Name.Equals("DisplayNameAttribute"))
                     {
-                        string sd = component.translateDescription(objectName() + "." + prop.Name, prop.DisplayName);
+                        string sd = component.translateDisplayName(objectName() + "." + prop.Name, prop.DisplayName);
                         DisplayNameAttribute temp = ((DisplayNameAttribute)attr);
                     }
                     else if (bLanguage && attr.GetType().Name.Equals("UDescriptionAttribute"))
