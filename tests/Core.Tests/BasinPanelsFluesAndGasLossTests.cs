@@ -35,15 +35,12 @@ namespace Core.Tests
             Assert.Equal(J * 12, d.getImpiantoProperty("DH", 0, null), 9);
         }
 
-        [Fact]
-        public void CollectiveFlueWritesItsFourConditionsOnFloorsInMetres()
+        // a flue of the project type given (file name in the temp folder): boiler G1 (typology CaldaiaMurale), its channel K1
+        // (1 m) to the duct D1, both of typology inoxMono-100 (circular 0.1 m)
+        internal static csiImpiantoSmaltimentoFumi Flue(string file, int tipoProgetto, out csiCanaleImpiantoFumi k, out csiCondottoImpiantoFumi d)
         {
-            // a collective flue (a boiler, its channel, a shared duct) in a building of two floors 3 m high: the calculation
-            // lists the conditions A, B, C, D and stores the results of each, D too (none were created in this branch, so no
-            // result was stored, or an earlier single-flue run's were reused) and each floor's stretch of duct is 3 m long
-            // (3 cm before); the boiler's floor is the one named as the boiler reports it ("")
             csiComponent c = Start.Library(Start.Host);
-            c.FileName = Path.Combine(Path.GetTempPath(), "casa.fumi");
+            c.FileName = Path.Combine(Path.GetTempPath(), file);
             csiImpiantoSmaltimentoFumi.registerObjects(c);
             Start.Register(c, new csiPiano(c), new csiConditionRec(c));
             csiTipologia boiler = new csiTipologia(c);
@@ -60,16 +57,30 @@ namespace Core.Tests
             pipe.setVar("Parametri", "iso-spess=0;Kcw=1");
             c.addNewObject(pipe);
             csiImpiantoSmaltimentoFumi imp = Start.AddRegistered(c, new csiImpiantoSmaltimentoFumi(c));
-            imp.TipoProgetto = ImpiantoSmaltimentoFumi._ListofTipoProgetto[1];
+            imp.TipoProgetto = ImpiantoSmaltimentoFumi._ListofTipoProgetto[tipoProgetto];
             imp.TeMax = 15; imp.TeMin = -5;
-            csiPiano p1 = Start.AddRegistered(c, new csiPiano(c)), p2 = Start.AddRegistered(c, new csiPiano(c));
-            p1.Nome = ""; p1.h = p2.h = 3;
             csiGeneratoreCalore g = Start.AddRegistered(c, new csiGeneratoreCalore(c));
             g.Nome = "G1"; g.setVar("Tipologia", "CaldaiaMurale");
-            csiCondottoImpiantoFumi d = Start.AddRegistered(c, new csiCondottoImpiantoFumi(c));
+            d = Start.AddRegistered(c, new csiCondottoImpiantoFumi(c));
             d.Nome = "D1"; d.setVar("Tipologia", "inoxMono-100");
-            csiCanaleImpiantoFumi k = Start.AddRegistered(c, new csiCanaleImpiantoFumi(c));
+            k = Start.AddRegistered(c, new csiCanaleImpiantoFumi(c));
             k.Nome = "K1"; k.setVar("Tipologia", "inoxMono-100"); k.Origine = g.getLinkName(); k.Recapito = d.getLinkName(); k.Lc = 100;
+            return imp;
+        }
+
+        [Fact]
+        public void CollectiveFlueWritesItsFourConditionsOnFloorsInMetres()
+        {
+            // a collective flue (a boiler, its channel, a shared duct) in a building of two floors 3 m high: the calculation
+            // lists the conditions A, B, C, D and stores the results of each, D too (none were created in this branch, so no
+            // result was stored, or an earlier single-flue run's were reused) and each floor's stretch of duct is 3 m long
+            // (3 cm before); the boiler's floor is the one named as the boiler reports it ("")
+            csiCanaleImpiantoFumi k;
+            csiCondottoImpiantoFumi d;
+            csiImpiantoSmaltimentoFumi imp = Flue("casa.fumi", 1, out k, out d);
+            csiComponent c = imp.component;
+            csiPiano p1 = Start.AddRegistered(c, new csiPiano(c)), p2 = Start.AddRegistered(c, new csiPiano(c));
+            p1.Nome = ""; p1.h = p2.h = 3;
             imp.calculate(0);
             string[] texts = Start.Texts(c);
             Assert.Equal(new[] { "A", "B", "C", "D" }, c.getObjects(245).Select(o => o.getVarS("Nome")).ToArray());

@@ -11,7 +11,7 @@ namespace Core.Tests
     {
         // a component as OpenCsiComponent builds it, for a domain the default licence does not enable
         // (the test starts after the gate): component by module, edsApp, objects, Load of the shipped default model
-        static csiComponent Model(int code, string model)
+        internal static csiComponent Model(int code, string model)
         {
             Start.Program(new appWeltetiaStudio());
             csiComponent c = csiTaskManager.createDomainByFile(code, true, "");

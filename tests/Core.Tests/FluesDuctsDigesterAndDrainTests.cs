@@ -10,32 +10,11 @@ namespace Core.Tests
     // faults that a run shows in the built core: single flue with a concentric duct, flue draft mode, anaerobic digester
     public class FluesDuctsDigesterAndDrainTests
     {
-        // a single flue: boiler G1 (typology CaldaiaMurale), its channel K1 (1 m, 1 m rise) to the duct D1 (5 m), both
-        // of typology inoxMono-100 (circular 0.1 m)
+        // the single flue of BasinPanelsFluesAndGasLossTests.Flue with a duct of 5 m and a channel rising 1 m
         static csiImpiantoSmaltimentoFumi SingleFlue(out csiCanaleImpiantoFumi k, out csiCondottoImpiantoFumi d)
         {
-            csiComponent c = Start.Library(Start.Host);
-            c.FileName = Path.Combine(Path.GetTempPath(), "camino.fumi");
-            csiImpiantoSmaltimentoFumi.registerObjects(c);
-            Start.Register(c, new csiPiano(c), new csiConditionRec(c));
-            csiTipologia boiler = new csiTipologia(c);
-            boiler.createDataRow(); boiler.setDefault();
-            boiler.Nome = "CaldaiaMurale"; boiler.setVar("Parametri", "Qf=24#12;Tw=160#120;CO2=9;Pw=0");
-            c.addNewObject(boiler);
-            csiTipologia pipe = new csiTipologia(c);
-            pipe.createDataRow(); pipe.setDefault();
-            pipe.Nome = "inoxMono-100"; pipe.setVar("Forma2D", "Circolare piena;0.1"); pipe.setVar("Parametri", "iso-spess=0;Kcw=1");
-            c.addNewObject(pipe);
-            csiImpiantoSmaltimentoFumi imp = Start.AddRegistered(c, new csiImpiantoSmaltimentoFumi(c));
-            imp.TipoProgetto = ImpiantoSmaltimentoFumi._ListofTipoProgetto[0];
-            imp.TeMax = 15; imp.TeMin = -5;
-            csiGeneratoreCalore g = Start.AddRegistered(c, new csiGeneratoreCalore(c));
-            g.Nome = "G1"; g.setVar("Tipologia", "CaldaiaMurale");
-            d = Start.AddRegistered(c, new csiCondottoImpiantoFumi(c));
-            d.Nome = "D1"; d.setVar("Tipologia", "inoxMono-100"); d.Lc = 500;
-            k = Start.AddRegistered(c, new csiCanaleImpiantoFumi(c));
-            k.Nome = "K1"; k.setVar("Tipologia", "inoxMono-100"); k.Origine = g.getLinkName(); k.Recapito = d.getLinkName();
-            k.Lc = 100; k.DH = 100;
+            csiImpiantoSmaltimentoFumi imp = BasinPanelsFluesAndGasLossTests.Flue("camino.fumi", 0, out k, out d);
+            d.Lc = 500; k.DH = 100;
             return imp;
         }
 

@@ -12,12 +12,7 @@ namespace Core.Tests
         // and the channel typology R2x1 (open rectangular 2 x 1 m) that a new channel takes
         static csiDefNet DefNet()
         {
-            Start.Program(new appWeltetiaStudio());
-            csiComponent c = csiTaskManager.createDomainByFile(28, true, "");
-            c.handleCommand = Start.Record;
-            c.subComponents.Add(csiTaskManager.app.appClass = new edsApp(c));
-            c.registerObjects();
-            c.Load(Start.Copy("modules/WeltetiaStudio/models/default.def"), true);
+            csiComponent c = ConverterJobTests2.Model(28, "modules/WeltetiaStudio/models/default.def");
             csiTipologia tip = new csiTipologia(c);
             tip.createDataRow();
             tip.setDefault();
