@@ -7,6 +7,9 @@ using selbeZa;
 using Core.Tests;
 using Xunit;
 
+// the task manager keeps its domains in static fields
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace pririZo.Tests
 {
     /// <summary>
