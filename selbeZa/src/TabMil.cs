@@ -553,6 +553,8 @@ namespace selbeZa
                         else
                             area.millesimi = area.sup / getMillSup(ml) * 1000;
                     }
+                    else if (com.tipo == 1)//riscaldamento: l'area non ha volume né superficie radiante
+                        area.millesimi = 0;
                     else if (com.tipo == 3)//comb
                     {
                         if (com.tab1 > 0 && com.tab2 > 0)

@@ -85,9 +85,12 @@ namespace selbeZa
         }
         public override void copyFrom(csiObject csiObj)
         {
+            base.copyFrom(csiObj);
             csiCodiceImposta csiCOB = (csiCodiceImposta)csiObj;
             this.Nome = csiCOB.Nome;
             this.Descrizione = csiCOB.Descrizione;
+            this.Percentuale = csiCOB.Percentuale;
+            this.Riferimento = csiCOB.Riferimento;
         }
         /// <summary>
         /// The duplicate-name test runs only in insert mode, whereas a blank Nome or Descrizione

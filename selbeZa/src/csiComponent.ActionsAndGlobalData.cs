@@ -359,12 +359,16 @@ namespace selbeZa
             return cmp;
         }
         #endregion
+        CultureInfo unforcedCulture = null;
         public void forceCulture(bool bForce)
         {
             if (bForce)
+            {
+                unforcedCulture = System.Threading.Thread.CurrentThread.CurrentCulture;
                 System.Threading.Thread.CurrentThread.CurrentCulture = this.csiCulture;
+            }
             else
-                System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = unforcedCulture ?? CultureInfo.CurrentCulture;
         }
         public double convertToDouble(String valueS)
         {

@@ -1110,11 +1110,11 @@ namespace selbeZa
             {
                 DateTime tFrom = obj.DataInizio;
                 tFrom = tFrom.AddHours(ExtDateTime.getHours(obj.OraInizio));
-                tFrom = tFrom.AddMinutes(ExtDateTime.getHours(obj.OraInizio));
+                tFrom = tFrom.AddMinutes(ExtDateTime.getMinutes(obj.OraInizio));
 
                 DateTime tTo = obj.DataFine;
                 tTo = tTo.AddHours(ExtDateTime.getHours(obj.OraFine));
-                tTo = tTo.AddMinutes(ExtDateTime.getHours(obj.OraFine));
+                tTo = tTo.AddMinutes(ExtDateTime.getMinutes(obj.OraFine));
 
                 return getSimulRec(tFrom, tTo, link,var);
             }

@@ -149,7 +149,12 @@ namespace selbeZa
 					if (context.PropertyDescriptor.Name == "Gruppo")
 						return new TypeConverter.StandardValuesCollection(_ListofGruppi);
 					else if (context.PropertyDescriptor.Name == "Opera")
+					{
+						csiTipoPrestazione obj = context.Instance as csiTipoPrestazione;
+						if (obj != null)
+							obj.initOpere();
 						return new TypeConverter.StandardValuesCollection(_ListofOpere);
+					}
 					else if (context.PropertyDescriptor.Name == "PrestazioneBase")
 						return new TypeConverter.StandardValuesCollection(_ListofPrestazioneBase);
 				}
