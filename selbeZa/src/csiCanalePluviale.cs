@@ -265,10 +265,12 @@ namespace selbeZa
             return ret;
         }
 
-        public double getSupServita()
+        public double getSupServita(List<string> sommati = null)
         {
             double ret=0;
             int objType;
+            if (sommati == null) sommati = new List<string>();
+            sommati.Add(getLinkName()); //canali già sommati: due canali che recapitano l'uno nell'altro non si richiamano all'infinito
             //massetti
             objType=eTypeObject.esob_area_pendenza;
             for(int i=1;i<=component.getDataCount(objType);i++) {
@@ -289,9 +291,9 @@ namespace selbeZa
             objType=eTypeObject.esob_canale_pluviale;
             for(int i=1;i<=component.getDataCount(objType);i++) {
                 csiCanalePluviale impluvio=(csiCanalePluviale)component.getObject(objType,i);
-                if(impluvio.Nome.Equals(Nome)) continue; //escludo me stesso
+                if(impluvio.Nome.Equals(Nome) || sommati.Contains(impluvio.getLinkName())) continue; //escludo me stesso e i canali già sommati
                 if(impluvio.Recapito.Equals(getLinkName()))
-                    ret+=impluvio.getSupServita();
+                    ret+=impluvio.getSupServita(sommati);
             }
             return ret;
         }

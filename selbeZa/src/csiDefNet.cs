@@ -411,6 +411,10 @@ namespace selbeZa
                 }
                 else if (lp.Descrizione.Equals(LegPio._ListofTipoLeggePioggia[1]))
                 {
+                    LeggePioggia h = new LeggePioggia(lp.a, lp.n, lp.to, lp._a, lp._n);
+                    Ietogramma Ieto = new Ietogramma(Dt, dT, h, Ietogramma.IetoType.rett);
+                    foreach (var item in Ieto.F)
+                        swmm.addTimeSerieTIME("TS1", item.Key.ToString(), item.Value);
                     curRainGage = "LP_2Tratti";
                     swmm.addRainGageTimeSeries(curRainGage, "INTENSITY", dT.ToString(), 1, "TS1");
                 }

@@ -654,6 +654,7 @@ namespace selbeZa
                 this.ProgEnd -= LRapRatio / 2;
                 this.setVar("Lunghezza", this.ProgEnd - this.ProgIni);
                 obj2.ProgIni += LRapRatio / 2;
+                obj2.QuotaIni += LRapRatio / 2 * obj2.Pendenza / 100;
                 obj2.setVar("Lunghezza", obj2.ProgEnd - obj2.ProgIni);
                 csiElementoTracciatoAltimetrico oraccordo = csiElementoTracciatoAltimetrico.add(component, this.Elemento,
                     "Raccordo", 

@@ -149,13 +149,13 @@ namespace selbeZa
                 if (req.query.Equals("") || req.query.Contains("muro"))
                 {
                     req.ac.csiObj.setVar("Stile", "IdranteMuro");
-                    req.ac.csiObj.setVar("Tipologia", "AttaccoVVF-2p-1idr");
+                    req.ac.csiObj.setVar("Tipologia", "UNI45-25i");
                 }
                 else
                 if (req.query.Equals("") || req.query.Contains("VV.F"))
                 {
                     req.ac.csiObj.setVar("Stile", "IdranteAttaccoVVF");
-                    req.ac.csiObj.setVar("Tipologia", "UNI45-25i");
+                    req.ac.csiObj.setVar("Tipologia", "AttaccoVVF-2p-1idr");
                 }
                 //Disabilitato di default
                 if (Qmin == 0) Qmin = 120;

@@ -1089,10 +1089,12 @@ namespace selbeZa
             return Qu;
         }
 
-        public double getSupServita()
+        public double getSupServita(List<string> sommati = null)
         {
             double area = 0;
             int ot_type;
+            if (sommati == null) sommati = new List<string>();
+            sommati.Add(getLinkName()); // canali già sommati: due canali che recapitano l'uno nell'altro non si richiamano all'infinito
 
             ot_type = 431;
             csiMassettoPendenza masse;
@@ -1116,9 +1118,9 @@ namespace selbeZa
             for (int i = 1; i <= component.getDataCount(ot_type); i++)
             {
                 csiCanalePluviale canale = (csiCanalePluviale)component.getObject(ot_type, i);
-                if (canale.Nome.Equals(Nome)) continue;
+                if (canale.Nome.Equals(Nome) || sommati.Contains(canale.getLinkName())) continue;
                 if (canale.Recapito.Equals(getLinkName()))
-                    area += canale.getSupServita();
+                    area += canale.getSupServita(sommati);
             }
 
             return area;

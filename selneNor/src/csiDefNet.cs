@@ -985,6 +985,12 @@ namespace selneNor
                 }
                 else if (lp.Descrizione.Equals(selviRen.LegPio._ListofTipoLeggePioggia[1]))
                 {
+                    var lp2 = new selviRen.LeggePioggia(lp.a, lp.n, lp.to, lp._a, lp._n);
+                    var lpIet = new selviRen.Ietogramma(duratam, dt, lp2, selviRen.Ietogramma.IetoType.rett);
+                    foreach (var pair in lpIet.F)
+                    {
+                        swmm.addTimeSerieTIME("TS1", pair.Key.ToString(), pair.Value);
+                    }
                     curRainGage = "LP_2Tratti";
                     swmm.addRainGageTimeSeries(curRainGage, "INTENSITY", dt.ToString(), 1, "TS1");
                 }
