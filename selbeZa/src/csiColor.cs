@@ -212,11 +212,12 @@ namespace selbeZa.core
         {
             if (ColorIndex < 254)
             {
-                ColorIndex++;
+                ColorIndex = Math.Max(ColorIndex, -1) + 1;
                 Red = palette[ColorIndex, 0];
                 Green = palette[ColorIndex, 1];
                 Blue = palette[ColorIndex, 2];
                 _Foreground = _ColorIndex == 6;
+                _ByLayer = _ByBlock = false;
             }
             return this;
         }

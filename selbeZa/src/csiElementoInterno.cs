@@ -252,7 +252,7 @@ namespace selbeZa
                 csiProduct o = (csiProduct)csiObjectLink.getCsiObject(component, Link);
                 if (!Object.Equals(o, null))
                 {
-                    point3D[] coords = o.loadCoords(mode.drawmode);
+                    point3D[] coords = o.loadCoords(Object.Equals(mode, null) ? 0 : mode.drawmode);
                     
 					string sIndex = LinkPos;
                     if (sIndex[0] == 'v')
@@ -278,7 +278,7 @@ namespace selbeZa
                 csiProduct o = (csiProduct)csiObjectLink.getCsiObject(component, Link);
                 if (!Object.Equals(o, null))
                 {
-                    point3D[] coords = o.loadCoords(mode.drawmode);
+                    point3D[] coords = o.loadCoords(Object.Equals(mode, null) ? 0 : mode.drawmode);
                     
 					string sIndex = LinkPos;
                     if (sIndex[0] == 'v')

@@ -108,10 +108,11 @@ namespace selbeZa
         public override point3D getAbsPoint()
         {
             point3D pto = getBasePoint();
-            point3D ptoVano = getVano().getAbsPoint();
+            csiVano vano = getVano();
+            point3D ptoVano = object.Equals(vano, null) ? new point3D(0, 0, 0) : vano.getAbsPoint();
             pto.x += ptoVano.x;
             pto.y += ptoVano.y;
-            pto.z += ptoVano.z + getZ();
+            pto.z += ptoVano.z;
             return pto;
         }
         public override void copyFrom(csiObject csiObj)
@@ -171,6 +172,7 @@ namespace selbeZa
             {
                 csiPiano piano = (csiPiano)drawobject;
                 csiVano vano = getVano();
+                if (object.Equals(vano, null)) return false;
                 if (mode.drawmode == 2)
                 {
                     csiRifInfo rif = vano.getRif(piano);
@@ -551,9 +553,9 @@ namespace selbeZa
             string key = component.getCommandKey(getCommands(), action);
             if (key.Contains("Sposta avanti"))
             {
-                double perimetro = getVano().getPerimetro();
+                csiVano vano = getVano();
                 setVar("X", getX() + stepH);
-                if (getX() > perimetro) setVar("X", 0);
+                if (!object.Equals(vano, null) && getX() > vano.getPerimetro()) setVar("X", 0);
                 point3D baseo = new point3D(Xe, Ye);
                 if (sender.GetType().Name.Equals("edsCADView"))
                 {

@@ -1117,7 +1117,10 @@ namespace selbeZa
 					if (!ldr.layer.Equals(""))
 						cLayer = cadView.changeLayer(ldr.layer);
 					cadView.setColor(ldr.color);
-                    cadView.addLeader(point2D.toDArray(ldr.points),ldr.text, ldr.dimFreccia, ldr.dimText);
+					point2D[] pts = new point2D[ldr.points.Length];
+					for (int i = 1; i <= pts.Length; i++)
+						pts[i - 1] = new point2D(this.convX(ldr.points[i - 1].x, ldr.points[i - 1].y), this.convY(ldr.points[i - 1].x, ldr.points[i - 1].y));
+                    cadView.addLeader(point2D.toDArray(pts),ldr.text, ldr.dimFreccia, ldr.dimText);
 					if (!ldr.layer.Equals(""))
 						cadView.changeLayer(cLayer);
 				}

@@ -1008,7 +1008,10 @@ namespace selneNor
 
                     cadView.setColor(l.color);
 
-                    cadView.addLeader(point2D.toDArray(l.points), l.text, l.dimFreccia, l.dimText);
+                    point2D[] pts = new point2D[l.points.Length];
+                    for (int i = 0; i < pts.Length; i++)
+                        pts[i] = new point2D(convX(l.points[i].x, l.points[i].y), convY(l.points[i].x, l.points[i].y));
+                    cadView.addLeader(point2D.toDArray(pts), l.text, l.dimFreccia, l.dimText);
 
                     if (!l.layer.Equals(""))
                         cadView.changeLayer(oldLayer);
