@@ -10,11 +10,6 @@ namespace Core.Tests
     // internal element moved with no view, the leaders of a 2D shape, a room element whose room is not assigned
     public class ColourPillarLeadersAndRoomPointTests
     {
-        static csiDrawMode View(csiObject shown)
-        {
-            return new csiDrawMode { cadView = (IEdsCADView)new ReportJobTests2.RecordingView(shown.getLink()).GetTransparentProxy() };
-        }
-
         [Fact]
         public void NextColourAfterByLayerIsTheFirstOfThePalette()
         {
@@ -36,7 +31,7 @@ namespace Core.Tests
             csiPiano.add(c, "P1", null, 0, 3, 0);
             csiPilastro p = Start.AddObject(c, new csiPilastro(c));
             p.Piano = "P1";
-            csiDrawMode mode = View(p);
+            csiDrawMode mode = ColumnsPilesAndReferenceSystemTests.View(p);
             mode.drawmode = 1;
             p.draw(mode);
             Assert.Null(p.getShape3D(mode, null));
@@ -85,7 +80,7 @@ namespace Core.Tests
             Start.Register(c, new csiPiano(c), new csiVano(c));
             csiPiano p = csiPiano.add(c, "P1", null, 0, 3, 0);
             csiVano.add(c, "V1", "P1", new[] { new point3D(0, 0, 0), new point3D(4, 0, 0), new point3D(4, 5, 0), new point3D(0, 5, 0) }, "", "", "");
-            csiElementoPuntoVano el = Start.AddObject(c, new RoomPoint(c));
+            csiElementoPuntoVano el = Start.AddObject(c, new ColumnsPilesAndReferenceSystemTests.RoomPoint(c));
             el.Vano = "V1"; el.setVar("X", 6); el.setVar("Xe", 4); el.setVar("Ye", 2); el.setVar("Z", 1.2);
             point3D a = el.getAbsPoint();
             Assert.Equal(new[] { 4, 2, 1.2 }, new[] { a.x, a.y, a.z });
@@ -93,18 +88,9 @@ namespace Core.Tests
             a = el.getAbsPoint();
             Assert.Equal(new[] { 4, 2, 1.2 }, new[] { a.x, a.y, a.z });
             csiObject.csiNewObjectRequest req = null;
-            Assert.False(el.setLocation(View(p), 1, 1, 0, ref req, 0));
+            Assert.False(el.setLocation(ColumnsPilesAndReferenceSystemTests.View(p), 1, 1, 0, ref req, 0));
             Assert.True(el.ExecuteAction(new object(), el.getCommands()["Sposta avanti sul perimetro (senso orario)"].cmd, 0, 0, ""));
             Assert.Equal(16, el.getX());
-        }
-
-        // a point element of a room, as a plant's fixtures are, with its own table
-        class RoomPoint : csiElementoPuntoVano
-        {
-            public RoomPoint(csiComponent component) : base(component) { }
-            public RoomPoint(csiComponent component, int index) : base(component, index) { }
-            public override int csiType() { return 9050; }
-            public override string objectName() { return "PuntoVanoProva"; }
         }
     }
 }

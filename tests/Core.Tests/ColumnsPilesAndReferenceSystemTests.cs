@@ -8,7 +8,7 @@ namespace Core.Tests
     // faults that a run shows in the built core: columns, room elements, pipe check, piles, reference systems
     public class ColumnsPilesAndReferenceSystemTests
     {
-        static csiDrawMode View(csiObject shown)
+        internal static csiDrawMode View(csiObject shown)
         {
             return new csiDrawMode { cadView = (IEdsCADView)new ReportJobTests2.RecordingView(shown.getLink()).GetTransparentProxy() };
         }
@@ -72,7 +72,7 @@ namespace Core.Tests
         }
 
         // a point element of a room, as a plant's fixtures are, with its own table
-        class RoomPoint : csiElementoPuntoVano
+        internal class RoomPoint : csiElementoPuntoVano
         {
             public RoomPoint(csiComponent component) : base(component) { }
             public RoomPoint(csiComponent component, int index) : base(component, index) { }
