@@ -150,7 +150,7 @@ namespace selbeZa
                     double consumo = potAssorbita * tmedioP * 365;
                     setVar("Etot", consumo);
                 }
-                PerditeCalore = 0.5;
+                if (PerditeCalore == 0) PerditeCalore = 0.5;
                 return true;
             }
             else

@@ -864,6 +864,7 @@ namespace selbeZa
 							//qui devo verificare le temperature sul generatore
 							double MandataH = 80;
 							if(tratto.ot_type==csiFactory.TIPO_PANNELLORADIANTE)MandataH = 45;
+							oPrecMandata = component.getElementByLinkName(csiFactory.TIPO_COLLETTORETERMICO,term.GetNodo(tratto.num1).getLinkName(true));
 							if(oPrecMandata!=null)MandataH = oPrecMandata.getVarD("Tm");
 							double Tambiente = 20;
 							double G = tratto.Q*1000*3600;

@@ -918,6 +918,7 @@ namespace selneNor
                             double QN = p.getVarD("Qfab");
                             double TF = 80;
                             if (t.ot_type == 552) TF = 45;
+                            collettore = component.getElementByLinkName(481, _calculatorTherm.GetNodo(t.num1).getLinkName());
                             if (collettore != null)
                                 TF = collettore.getVarD("Tm");
 

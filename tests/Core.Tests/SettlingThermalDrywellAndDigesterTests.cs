@@ -1,0 +1,107 @@
+using System;
+using System.Linq;
+using selbeZa;
+using selbeZa.core;
+using Xunit;
+
+namespace Core.Tests
+{
+    // faults that a run shows in the built core: settling tanks' weir check, radiators fed by collectors at different
+    // temperatures, soakaway well result times, anaerobic digester heat losses
+    public class SettlingThermalDrywellAndDigesterTests
+    {
+        [Fact]
+        public void SettlingTankWeirCheckWeighsTheFlowPerMetreOfWeir()
+        {
+            // primary settling: 1 tank 60 x 1 x 3 m, Qn 100 mc/h, surface load 2: 100/60 = 1.67 passes (Verifica1);
+            // Qmax 500 mc/h over the two weirs across the 1 m width: 500/2 = 250 mc/m h, over the 200 of ImpDep's
+            // primary settling check (the fifth check repeated the surface load result: "Verificato")
+            csiComponent c = Start.Calculator(Start.Record);
+            csiDepSedimentazionePrimaria p = Start.AddObject(c, new csiDepSedimentazionePrimaria(c));
+            p.setVar("Qn", 100.0); p.setVar("Qmax", 500.0);
+            p.Cis = 2; p.nVasche = 1; p.Lung = 60; p.Larg = 1; p.Alt = 3;
+            Assert.True(p.recalc("Larg"));
+            Assert.Equal("Verificato", p.Verifica1);
+            Assert.Equal("Non verificato", p.Verifica5);
+
+            // secondary settling, the same tank: k 3 x Qn 100 = 300 mc/h over the two weirs: 150 mc/m h, under 200;
+            // its solids load (1.25 x 100 + 100) x 4 / 60 = 15 over 7.5 fails Verifica1, and the fifth check repeated it
+            csiDepSedimentazioneSecondaria s = Start.AddObject(c, new csiDepSedimentazioneSecondaria(c));
+            s.Qn = 100; s.k = 3; s.r = 1.25; s.Ca = 4;
+            s.nVasche = 1; s.Lung = 60; s.Larg = 1; s.Alt = 3;
+            Assert.True(s.recalc("Larg"));
+            Assert.Equal("Non verificato", s.Verifica1);
+            Assert.Equal("Verificato", s.Verifica5);
+        }
+
+        [Fact]
+        public void RadiatorsTakeTheSupplyTemperatureOfTheirOwnCollector()
+        {
+            // a generator's solved scheme as makeSchema lays it out: collector C1 (supply 80 °C) and collector C2 (50 °C),
+            // each with its supply and return node and one radiator between them (10 elements of Q50 120 W, n 1.3, load
+            // 1000 W) carrying 0.0001 mc/s = 360 kg/h: updateModel gives each radiator the power at its own collector's
+            // supply temperature, 120 x ((80 - DT/2 - 20)/50)^1.3 x 10 with DT = 1000/1.163/360 (both took the last
+            // collector's 50 °C)
+            csiComponent c = Start.Library(Start.Host);
+            csiTipologia rad = new csiTipologia(c);
+            rad.createDataRow();
+            rad.setDefault();
+            rad.Nome = "RAD";
+            rad.setVar("Categoria", "Materiali.caloriferi");
+            rad.setVar("Parametri", "Q50=120;n=1.3");
+            c.addNewObject(rad);
+            csiImpiantoTermico it = Start.Add(c, new csiImpiantoTermico(c));
+            csiCollettoreTermico c1 = Start.Add(c, new csiCollettoreTermico(c)), c2 = Start.AddRegistered(c, new csiCollettoreTermico(c));
+            c1.Nome = "C1"; c1.Tm = 80; c2.Nome = "C2"; c2.Tm = 50;
+            csiCalorifero r1 = Start.Add(c, new csiCalorifero(c)), r2 = Start.AddRegistered(c, new csiCalorifero(c));
+            TermNet scheme = new TermNet(true);
+            foreach (csiObject[] cr in new[] { new csiObject[] { c1, r1 }, new csiObject[] { c2, r2 } })
+            {
+                csiCalorifero r = (csiCalorifero)cr[1];
+                r.Tipologia = "RAD"; r.Qfab = 1000; r.Elementi = 10;
+                int m = scheme.addNodoQ(new point3D(0, 0, 0), cr[0].getLinkName() + "_m", csiFactory.TIPO_COLLETTORETERMICO);
+                int n = scheme.addNodoQ(new point3D(0, 0, -0.5), cr[0].getLinkName() + "_r", csiFactory.TIPO_COLLETTORETERMICO);
+                scheme.addTratto(m, n, 4, 0.02, 0, r.getLinkName(), csiFactory.TIPO_CALORIFERO).Q = 0.0001;
+            }
+            it.updateModel(new System.Collections.Generic.List<TermNet> { scheme });
+            double dt = 1000 / 1.163 / 360;
+            Assert.Equal(1200 * Math.Pow((80 - dt / 2 - 20) / 50, 1.3), r1.Qcalc, 6);
+            Assert.Equal(1200 * Math.Pow((50 - dt / 2 - 20) / 50, 1.3), r2.Qcalc, 6);
+        }
+
+        [Fact]
+        public void SoakawayWellResultsAreTimedInSeconds()
+        {
+            // the wells of SwmmPatternsDrywellAndChannelTests.SoakawayWellTakesTheLargestStoredVolume under constant inflow,
+            // results every 5 min of a 20 min run: the rows are at 300, 600, 900 and 1200 s, that is 5 ... 20 min (the minutes
+            // were written as seconds: 5 s, 0.083 min)
+            csiComponent c = Start.Default("hydrocalc");
+            c.registerObject(new csiAfflussoDeflusso(c));
+            csiLaminazionePozzoPerdente o = Start.Add(c, new csiLaminazionePozzoPerdente(c));
+            o.NumPozzi = 4; o.DiamPozzo = 2; o.zPozzo = 2; o.falda = 1; o.K = 100;
+            o.passo = 5; o.Ts = 20;
+            o.TipoQe = "Portata costante"; o.Qe = 0.01; o.Te = 10;
+            Assert.True(o.recalc("@calc"));
+            Assert.Equal(new[] { 300.0, 600, 900, 1200 }, c.getObjects(612).Select(r => r.getVarD("t")).ToArray());
+            Assert.Equal(new[] { 5.0, 10, 15, 20 }, c.getObjects(612).Select(r => r.getVarD("tm")).ToArray());
+        }
+
+        [Fact]
+        public void DigesterKeepsTheHeatLossTheUserSets()
+        {
+            // the digester of FluesDuctsDigesterAndDrainTests.DigesterEditedSizesGiveTheirSurfacesVolumesAndHeights set to
+            // its defaults (heat loss 0.5), then the user sets the heat loss to 2: the recalculation keeps 2 (it was set back
+            // to 0.5 on every recalculation)
+            csiComponent c = Start.Calculator(Start.Record);
+            csiDepDigestioneAnaerobica a = Start.AddObject(c, new csiDepDigestioneAnaerobica(c));
+            a.setVar("Qfs", 400.0); a.setVar("Cfs", 2.0);
+            a.Te = 35; a.tdet = 20;
+            a.Dprim = 10; a.VminR = 800; a.Dsec = 8; a.VminRSec = 300;
+            Assert.True(a.recalc("Dprim"));
+            Assert.Equal(0.5, a.PerditeCalore);
+            a.PerditeCalore = 2;
+            Assert.True(a.ExecuteAction(null, 99, 0, 0, "PerditeCalore"));
+            Assert.Equal(2, a.PerditeCalore);
+        }
+    }
+}
