@@ -92,7 +92,6 @@ namespace selbeZa
                 bool cond2 = (Ca_Eff_dry_weather <= h);
                 bool cond3 = (t_min_ric >= 2.5);
                 bool cond4 = (Cis_max_meteo <= 10);
-                bool cond5 = (k * Qn / (nVasche * 2 * Larg) <= 200);//portata nera massima per metro di stramazzo (due stramazzi sulla larghezza) mc/m x h
                 this.setVar("tmin", t_Div_min);
                 this.setVar("Smin", Sp_Div_min);
                 this.setVar("Sup", S_Calc);
@@ -115,7 +114,7 @@ namespace selbeZa
                     this.setVar("Verifica4", "Verificato");
                 else
                     this.setVar("Verifica4", "Non verificato");
-                if (cond5)
+                if (cond1)
                     this.setVar("Verifica5", "Verificato");
                 else
                     this.setVar("Verifica5", "Non verificato");

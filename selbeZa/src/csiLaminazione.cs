@@ -815,7 +815,7 @@ namespace selbeZa
         /// <summary>
         /// Inserisce i dati calcolati
         /// </summary>
-        /// <param name="t">tempo in sec</param>
+        /// <param name="t">tempo in minuti</param>
         public void storeResult(double t,double h,double Qin, double Qinf, double Qout, double VolIn,double VolInf, double VolOut, double SumVolIn, double SumVolInf, double SumVolOut)
         {
             double W = 0;
@@ -824,7 +824,7 @@ namespace selbeZa
             W = Qt * H;
             csiAfflussoDeflusso ad = null;
             if (TipoQe.Contains("costante"))
-                ad = csiAfflussoDeflusso.add(component, t, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
+                ad = csiAfflussoDeflusso.add(component, t*60, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
             else if (TipoQe.Contains("Legge"))
             {
                 //Se idrogramma devo moltiplicare per phi

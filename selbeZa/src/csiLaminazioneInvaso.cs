@@ -241,7 +241,7 @@ namespace selbeZa
     /// <summary>
     /// Scrittura della tabella di risultati associando a ogni caso un componente tabella
     /// </summary>
-    /// <param name="t">ora in secondi</param>
+    /// <param name="t">tempo in minuti</param>
     /// <param name="h">livello nel bacino [m]</param>
     /// <param name="Qin">portata in ingresso [mc/2]</param>
     /// <param name="Qout">portata in uscita [mc/2]</param>
@@ -254,7 +254,7 @@ namespace selbeZa
       double Area = getAreaInvaso();
       csiAfflussoDeflusso afDef = null;
       if (TipoQe.Contains("costante"))
-        afDef = csiAfflussoDeflusso.add(component, t, h, Qin, Qout, VolIn, VolOut, SumVolIn, SumVolOut);
+        afDef = csiAfflussoDeflusso.add(component, t*60, h, Qin, Qout, VolIn, VolOut, SumVolIn, SumVolOut);
       else  if (TipoQe.Contains("Legge"))
       {double _i = bacino.ietogrammaChicago(t/60);
         afDef = csiAfflussoDeflusso.add(component, t*60, _i, _i * Phi, h, Qin, Qout, VolIn, VolOut, SumVolIn, SumVolOut);

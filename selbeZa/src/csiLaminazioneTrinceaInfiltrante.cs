@@ -218,7 +218,7 @@ namespace selbeZa
     /// <summary>
     /// Scrittura della tabella di risultati associando a ogni caso un componente tabella
     /// </summary>
-    /// <param name="t">ora in secondi</param>
+    /// <param name="t">tempo in minuti</param>
     /// <param name="h">livello nel bacino [m]</param>
     /// <param name="Qin">portata in ingresso [mc/2]</param>
     /// <param name="Qout">portata in uscita [mc/2]</param>
@@ -231,7 +231,7 @@ namespace selbeZa
       double Area = BTrincea * LTrincea;
       csiAfflussoDeflusso afDef = null;
       if (TipoQe.Contains("costante"))
-        afDef = csiAfflussoDeflusso.add(component, t, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
+        afDef = csiAfflussoDeflusso.add(component, t * 60, h, Qin, Qinf, Qout, VolIn, VolInf, VolOut, SumVolIn, SumVolInf, SumVolOut);
       else if (TipoQe.Contains("Legge"))
       {
         double _i = bacino.ietogrammaChicago(t / 60);

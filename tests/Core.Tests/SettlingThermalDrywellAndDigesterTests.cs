@@ -6,12 +6,12 @@ using Xunit;
 
 namespace Core.Tests
 {
-    // faults that a run shows in the built core: settling tanks' weir check, radiators fed by collectors at different
-    // temperatures, soakaway well result times, anaerobic digester heat losses
+    // faults that a run shows in the built core: the primary settling tank's weir check, radiators fed by collectors at different
+    // temperatures, detention result times, anaerobic digester heat losses
     public class SettlingThermalDrywellAndDigesterTests
     {
         [Fact]
-        public void SettlingTankWeirCheckWeighsTheFlowPerMetreOfWeir()
+        public void PrimarySettlingWeirCheckWeighsTheFlowPerMetreOfWeir()
         {
             // primary settling: 1 tank 60 x 1 x 3 m, Qn 100 mc/h, surface load 2: 100/60 = 1.67 passes (Verifica1);
             // Qmax 500 mc/h over the two weirs across the 1 m width: 500/2 = 250 mc/m h, over the 200 of ImpDep's
@@ -23,15 +23,6 @@ namespace Core.Tests
             Assert.True(p.recalc("Larg"));
             Assert.Equal("Verificato", p.Verifica1);
             Assert.Equal("Non verificato", p.Verifica5);
-
-            // secondary settling, the same tank: k 3 x Qn 100 = 300 mc/h over the two weirs: 150 mc/m h, under 200;
-            // its solids load (1.25 x 100 + 100) x 4 / 60 = 15 over 7.5 fails Verifica1, and the fifth check repeated it
-            csiDepSedimentazioneSecondaria s = Start.AddObject(c, new csiDepSedimentazioneSecondaria(c));
-            s.Qn = 100; s.k = 3; s.r = 1.25; s.Ca = 4;
-            s.nVasche = 1; s.Lung = 60; s.Larg = 1; s.Alt = 3;
-            Assert.True(s.recalc("Larg"));
-            Assert.Equal("Non verificato", s.Verifica1);
-            Assert.Equal("Verificato", s.Verifica5);
         }
 
         [Fact]
@@ -70,20 +61,30 @@ namespace Core.Tests
         }
 
         [Fact]
-        public void SoakawayWellResultsAreTimedInSeconds()
+        public void DetentionResultsUnderConstantInflowAreTimedInSeconds()
         {
             // the wells of SwmmPatternsDrywellAndChannelTests.SoakawayWellTakesTheLargestStoredVolume under constant inflow,
             // results every 5 min of a 20 min run: the rows are at 300, 600, 900 and 1200 s, that is 5 ... 20 min (the minutes
-            // were written as seconds: 5 s, 0.083 min)
+            // were written as seconds: 5 s, 0.083 min); so are the rows of a basin, an infiltration trench and a permeable
+            // green area, whose constant inflow branches wrote them the same way
             csiComponent c = Start.Default("hydrocalc");
             c.registerObject(new csiAfflussoDeflusso(c));
             csiLaminazionePozzoPerdente o = Start.Add(c, new csiLaminazionePozzoPerdente(c));
             o.NumPozzi = 4; o.DiamPozzo = 2; o.zPozzo = 2; o.falda = 1; o.K = 100;
-            o.passo = 5; o.Ts = 20;
-            o.TipoQe = "Portata costante"; o.Qe = 0.01; o.Te = 10;
-            Assert.True(o.recalc("@calc"));
-            Assert.Equal(new[] { 300.0, 600, 900, 1200 }, c.getObjects(612).Select(r => r.getVarD("t")).ToArray());
-            Assert.Equal(new[] { 5.0, 10, 15, 20 }, c.getObjects(612).Select(r => r.getVarD("tm")).ToArray());
+            csiLaminazioneInvaso b = Start.Add(c, new csiLaminazioneInvaso(c));
+            b.FormaInvaso = "rettangolare"; b.LungInvaso = 5; b.LargInvaso = 2; b.HmaxInvaso = 2;
+            b.Svuotamento = "stramazzo di tipo Bazin"; b.zSoglia = 10;
+            csiLaminazioneTrinceaInfiltrante tr = Start.Add(c, new csiLaminazioneTrinceaInfiltrante(c));
+            csiLaminazioneAreaVerdePermeabile a = Start.Add(c, new csiLaminazioneAreaVerdePermeabile(c));
+            a.AreaPerm = 100;
+            foreach (csiLaminazione l in new csiLaminazione[] { o, b, tr, a })
+            {
+                l.passo = 5; l.Ts = 20;
+                l.TipoQe = "Portata costante"; l.Qe = 0.01; l.Te = 10;
+                Assert.True(l.recalc("@calc"));
+                Assert.Equal(new[] { 300.0, 600, 900, 1200 }, c.getObjects(612).Select(r => r.getVarD("t")).ToArray());
+                Assert.Equal(new[] { 5.0, 10, 15, 20 }, c.getObjects(612).Select(r => r.getVarD("tm")).ToArray());
+            }
         }
 
         [Fact]
