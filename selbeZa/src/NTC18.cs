@@ -461,7 +461,7 @@ namespace selbeZa
             {
                 double r = 0;
                 double Fv = 1.35 * Fo * Math.Pow(ag / const_g, 0.5);
-                if (T < Tb_v) r = ag * Ss_v * St * eta * Fv * (T / Tb_v + 1 / (eta * Fo) * (1 - T / Tb_v));
+                if (T < Tb_v) r = ag * Ss_v * St * eta * Fv * (T / Tb_v + 1 / (eta * Fv) * (1 - T / Tb_v));
                 else if (T < Tc_v) r = ag * Ss_v * St * eta * Fv;
                 else if (T < Td_v) r = ag * Ss_v * St * eta * Fv * Tc_v / T;
                 else if (T >= Td_v) r = ag * Ss_v * St * eta * Fv * Tc_v * Td_v / Math.Pow(T, 2);

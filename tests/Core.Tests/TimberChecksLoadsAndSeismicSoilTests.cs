@@ -118,8 +118,8 @@ namespace Core.Tests
         {
             // soil C, T1, ag = 0.25 g, Fo 2.2, Tc* 0.3, eta 1: Fv = 1.35 x 2.2 x 0.25^0.5 = 1.485; the vertical spectrum has
             // Ss = 1, TB 0.05, TC 0.15, TD 1 s: Sve(0.1) = ag Fv = 3.641963, Sve(0.5) = ag Fv 0.15/0.5 = 1.092589,
-            // Sve(2) = ag Fv 0.15 x 1 / 4 = 0.136574, Sve(0.025) = ag Fv (0.5 + 0.5 / 2.2) = 2.648700
-            // (before, it took the horizontal Ss 1.37, Tb, Tc and Td within the vertical branches)
+            // Sve(2) = ag Fv 0.15 x 1 / 4 = 0.136574, Sve(0.025) = ag Fv (0.5 + 0.5 / 1.485) = 3.047231
+            // (before, it took the horizontal Ss 1.37, Tb, Tc and Td within the vertical branches, and Fo for Fv below TB)
             string suolo = NTC18.Sisma.suolo, topografia = NTC18.Sisma.topografia;
             double ag = NTC18.Sisma.ag, fo = NTC18.Sisma.Fo, tc = NTC18.Sisma.Tc_star, eta = NTC18.Sisma.eta;
             try
@@ -131,7 +131,7 @@ namespace Core.Tests
                 Assert.Equal(agFv, NTC18.Sisma.Sve(0.1), 9);
                 Assert.Equal(agFv * 0.15 / 0.5, NTC18.Sisma.Sve(0.5), 9);
                 Assert.Equal(agFv * 0.15 / 4, NTC18.Sisma.Sve(2), 9);
-                Assert.Equal(agFv * (0.5 + 0.5 / 2.2), NTC18.Sisma.Sve(0.025), 9);
+                Assert.Equal(agFv * (0.5 + 0.5 / 1.485), NTC18.Sisma.Sve(0.025), 9);
             }
             finally
             {
