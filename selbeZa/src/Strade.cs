@@ -237,7 +237,7 @@ namespace selbeZa
 
         public static double getAminClotodide(double R, double Vp, double qmax, double ftmax)
         {
-            double p1 = 0.0021 * Vp * Vp;
+            double p1 = 0.021 * Vp * Vp;
             double p2 = (Vp * Vp) / (127.0 * (ftmax * Vp + qmax));
             double p3 = R / 3.0;
             double p4 = R;

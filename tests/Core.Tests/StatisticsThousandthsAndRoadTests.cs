@@ -64,13 +64,13 @@ namespace Core.Tests
         [Fact]
         public void RoadDesignValues()
         {
-            // clothoid: category C (Extraurbano C1, Vp 80 km/h), R = 300 m: lower bounds 0.0021*80^2 = 13.44, the dynamic one
-            // (qmax 7, fT 0.13) 2.90 and R/3 = 100, capped at R -> Amin = 100
+            // clothoid: category C (Extraurbano C1, Vp 80 km/h), R = 300 m: lower bounds 0.021*80^2 = 134.4 (it took 0.0021: 13.44),
+            // the dynamic one (qmax 7, fT 0.13) 2.90 and R/3 = 100, capped at R -> Amin = 134.4
             csiComponent c = Start.Calculator();
             csiCalcParametriStradali p = Start.AddObject(c, new csiCalcParametriStradali(c));
             p.Tipo = Strade._ListofTipoStrada[2];
             p.Raggio = 300;
-            Assert.Equal(100, p.Amin, 6);
+            Assert.Equal(134.4, p.Amin, 6);
             // stopping distance at 80 km/h on the flat: 22.222 m/s * 1 s + 22.222^2/(2*9.81*0.31) = 103.414 m
             Assert.Equal(103.414416, Strade.getDa(80, 0), 5);
             // grades +1% then +3% make a sag, -1% then -3% a crest

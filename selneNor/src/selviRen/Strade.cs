@@ -215,12 +215,12 @@ namespace selviRen
 
         public static double getAminClotodide(double R, double Vp, double qmax, double ftmax)
         {
-            double a1 = 0.0021 * Vp * Vp;
+            double a1 = 0.021 * Vp * Vp;
             double a2 = (Vp * Vp) / (127.0 * (ftmax * Vp + qmax));
             double a3 = R / 3.0;
             double a4 = R;
-            double min = a1;
-            if (a3 < min) min = a3;
+            double min = Math.Max(a1, a2);
+            if (a3 > min) min = a3;
             if (a4 < min) min = a4;
             return min;
         }
