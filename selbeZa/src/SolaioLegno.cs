@@ -85,8 +85,8 @@ namespace selbeZa
         public double qp = 0;               // Kg/m
         public double Mpm = 0;              // Momenti Flettenti max mezzeria
         public double Mpe = 0;              // Momenti Flettenti max estremità
-        public double sigmapm = 0;          // flessionale (Mpa = N/mmq)
-        public double sigmape = 0;          // flessionale (Mpa = N/mmq)
+        public double sigmapm = 0;          // flessionale (kN/cmq)
+        public double sigmape = 0;          // flessionale (kN/cmq)
         public double Tp = 0;               // Taglio
         public double taup = 0;             // Taglio
         public string verSLUp = "-";
@@ -94,14 +94,14 @@ namespace selbeZa
         public double Qs = 0;               // kg/mq
         public double qs = 0;               // Kg/m
         public double Ms = 0;               // Momenti Flettenti max mezzeria
-        public double sigmas = 0;           // flessionale (Mpa = N/mmq)
+        public double sigmas = 0;           // flessionale (kN/cmq)
         public double Ts = 0;               // Taglio
         public double taus = 0;             // Taglio
         public string verSLUs = "-";
         // TAVOLATO
         public double qt = 0;               // Kg/m
         public double Mt = 0;               // Momenti Flettenti max mezzeria
-        public double sigmat = 0;           // flessionale (Mpa = N/mmq)
+        public double sigmat = 0;           // flessionale (kN/cmq)
         public double Tt = 0;               // Taglio
         public double taut = 0;             // Taglio
         public string verSLUt = "-";
@@ -205,13 +205,13 @@ namespace selbeZa
             Mpe = 0;
             if (Ke != 0) Mpe = qp * luce * luce / Ke;
             sigmapm = Mpm * 100.00 / Wyp;
-            if (sigmapm > fmkp * gammaMp) verSLUp += " sigma mezzeria(" + sigmapm.ToString("0.##") + ")>fmk ";
+            if (sigmapm > fmkp * gammaMp / 10.00) verSLUp += " sigma mezzeria(" + sigmapm.ToString("0.##") + ")>fmk ";
             sigmape = Mpe * 100.00 / Wyp;
-            if (sigmape > fmkp * gammaMp) verSLUp += " sigma estremità(" + sigmape.ToString("0.##") + ")>fmk ";
+            if (sigmape > fmkp * gammaMp / 10.00) verSLUp += " sigma estremità(" + sigmape.ToString("0.##") + ")>fmk ";
             // Calcolo Taglio max e verifica
             Tp = qp * luce / 2.00;
             taup = Tp / Areap;
-            if (taup > fvkp * gammaMp) verSLUp += "tau>fvk";
+            if (taup > fvkp * gammaMp / 10.00) verSLUp += "tau>fvk";
 
             if (verSLUp.Equals("")) verSLUp = "Verifica soddisfatta";
         }
@@ -227,11 +227,11 @@ namespace selbeZa
             double luce = (Ip / 100.00);
             Ms = qs * luce * luce / 8.00;
             sigmas = Ms * 100.00 / Wys;
-            if (sigmas > fmks * gammaMs) verSLUs += "sigma>fmk ";
+            if (sigmas > fmks * gammaMs / 10.00) verSLUs += "sigma>fmk ";
             // Calcolo Taglio max e verifica
             Ts = qs * luce / 2.00;
             taus = Ts / Areas;
-            if (taus > fvks * gammaMs) verSLUs += "tau>fvk";
+            if (taus > fvks * gammaMs / 10.00) verSLUs += "tau>fvk";
 
             if (verSLUs.Equals("")) verSLUs = "Verifica soddisfatta";
         }
@@ -250,11 +250,11 @@ namespace selbeZa
             if (bTraviSecondarie) Mt = qt * luce * luce / 8.00;
             else Mt = qt * luce * luce / 8.00;
             sigmat = Mt * 100.00 / Wyt;
-            if (sigmat > fmkt * gammaMt) verSLUt += "sigma>fmk ";
+            if (sigmat > fmkt * gammaMt / 10.00) verSLUt += "sigma>fmk ";
             // Calcolo Taglio max e verifica
             Tt = qt * luce / 2.00;
             taut = Tt / Areat;
-            if (taut > fvkt * gammaMt) verSLUt += "tau>fvk";
+            if (taut > fvkt * gammaMt / 10.00) verSLUt += "tau>fvk";
 
             if (verSLUt.Equals("")) verSLUt = "Verifica soddisfatta";
         }

@@ -136,6 +136,13 @@ namespace selneNor
 			solaio.vincolo = ExtStrings.indexOf(Vincolo, selviRen.SolaioLegno._ListofTipoVincolo) - 1;
 			solaio.Ke = Ke;
 			solaio.Km = Km;
+			solaio.classe = Math.Max(0, ExtStrings.indexOf(ClasseServizio, selviRen.SolaioLegno._ListofClasseServizio) - 1);
+			zenlelixTipo mat = component.getTipo("Legnami", Materiale_TP);
+			if (mat != null) { solaio.fmkp = mat.getParameter("Fmk"); solaio.fvkp = mat.getParameter("Fvk"); solaio.Ep = mat.getParameter("E0mean"); solaio.Gp = mat.getParameter("rom") / 100.0; }
+			mat = component.getTipo("Legnami", Materiale_TS);
+			if (mat != null) { solaio.fmks = mat.getParameter("Fmk"); solaio.fvks = mat.getParameter("Fvk"); solaio.Es = mat.getParameter("E0mean"); solaio.Gs = mat.getParameter("rom") / 100.0; }
+			mat = component.getTipo("Legnami", Materiale_Tav);
+			if (mat != null) { solaio.fmkt = mat.getParameter("Fmk"); solaio.fvkt = mat.getParameter("Fvk"); solaio.Et = mat.getParameter("E0mean"); solaio.Gt = mat.getParameter("rom") / 100.0; }
 
 			solaio.Verifica();
 
