@@ -364,6 +364,7 @@ namespace selbeZa {
 			if (Object.Equals(getTipologia(),null)) return null;
 			//creo la forma 3d del ferro
 			csiTipologia t3d = (csiTipologia)getTipologia().clone();
+			t3d.setVar("Forma3D", getTipologia().getVarS("Forma3D")); // il clone non porta i dati della tipologia
 
 			double rot_z = Math.Atan2(coords[curPoint + 1].y - coords[curPoint].y, coords[curPoint + 1].x - coords[curPoint].x)
 				* 180.0 / Math.PI;
@@ -378,6 +379,7 @@ namespace selbeZa {
 			//finalizzo l'estrusione ed aggiungo le trasformazioni locali
 			retObj.rotateX(90 + rot_x);
 			retObj.rotateZ(90 + rot_z);
+			if (!Object.Equals(rif,null)) retObj.translate(rif.x + coords[curPoint].x, rif.y + coords[curPoint].y, rif.z + coords[curPoint].z);
 			return retObj;
 		}
 		public void drawText(csiDrawMode mode, double x, double y, string text, double angle) {
