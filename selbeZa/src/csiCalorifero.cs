@@ -6,7 +6,7 @@ using System.ComponentModel;
 using System.IO;
 namespace selbeZa
 {
-    public class csiCalorifero : csiFlowTerminal
+    public class csiCalorifero : csiFlowTerminal, ICsiElementoImpianto
     {
         public const string catTipologia = "K) Tipologia";
         public const string catProgetto = "P) Progetto";
@@ -136,7 +136,7 @@ namespace selbeZa
         {
             setVar("Qcalc", 0);
         }
-        public point3D getImpiantoPoint()
+        public point3D getImpiantoPoint(int drawmode)
         {
             return new point3D(getX(0), getY(0), getZ(0));
         }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace selbeZa
 {
-    public class csiCollettoreTermico : csiFlowController
+    public class csiCollettoreTermico : csiFlowController, ICsiElementoImpianto
     {
         public static bool bRegolazione = false;
 
@@ -191,6 +191,11 @@ namespace selbeZa
         public int getTipoDiramazione()
         {
             return 549;
+        }
+
+        public point3D getImpiantoPoint(int drawmode)
+        {
+            return getPoint(drawmode);
         }
 
         public override double getImpiantoProperty(string Name, int dir, ICsiElementoImpianto end)

@@ -11,7 +11,7 @@ namespace selbeZa
     /// <summary>
     /// Pannelli radianti
     /// </summary>
-    public class csiPannelloRadiante : csiFlowTerminal
+    public class csiPannelloRadiante : csiFlowTerminal, ICsiElementoImpianto
     {
         #region Proprietà
         /// <summary>
@@ -222,7 +222,7 @@ namespace selbeZa
         /// restituisce il punto del pannello (centro)
         /// </summary>
         /// <returns></returns>
-        public point3D getImpiantoPoint()
+        public point3D getImpiantoPoint(int drawmode)
         {
             return getPoint(0);
         }

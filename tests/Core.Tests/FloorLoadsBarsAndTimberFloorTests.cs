@@ -8,7 +8,7 @@ using Xunit;
 namespace Core.Tests
 {
     // faults that a run shows in the built core: loads of a steel floor, reinforcing bars drawn in 3D, the timber floor check
-    public class PipeFrenchCheckFloorsBarsAndSpectrumTests
+    public class FloorLoadsBarsAndTimberFloorTests
     {
         [Fact]
         public void SteelFloorLoadsCountTheConcreteOverTheTiles()

@@ -28,36 +28,39 @@ namespace Core.Tests
         [Fact]
         public void RadiatorsTakeTheSupplyTemperatureOfTheirOwnCollector()
         {
-            // a generator's solved scheme as makeSchema lays it out: collector C1 (supply 80 °C) and collector C2 (50 °C),
-            // each with its supply and return node and one radiator between them (10 elements of Q50 120 W, n 1.3, load
-            // 1000 W) carrying 0.0001 mc/s = 360 kg/h: updateModel gives each radiator the power at its own collector's
-            // supply temperature, 120 x ((80 - DT/2 - 20)/50)^1.3 x 10 with DT = 1000/1.163/360 (both took the last
-            // collector's 50 °C)
+            // generator 1 feeding collector C1 (supply 80 °C, return 70) and collector C2 (50 °C, 40), each with one branch
+            // (4 m of 20 x 2 mm pipe) to a radiator of 10 elements of Q50 120 W, n 1.3, load 1000 W: "Verifica" gives each
+            // radiator the power at its own collector's supply temperature, 1200 x ((Tm - DT/2 - 20)/50)^1.3 with
+            // DT = 1000/1.163/G at its flow G (both took the last collector's temperature; before that, the collector,
+            // being no plant element, stopped the scheme with an invalid cast)
             csiComponent c = Start.Library(Start.Host);
             csiTipologia rad = new csiTipologia(c);
-            rad.createDataRow();
-            rad.setDefault();
-            rad.Nome = "RAD";
-            rad.setVar("Categoria", "Materiali.caloriferi");
-            rad.setVar("Parametri", "Q50=120;n=1.3");
+            rad.createDataRow(); rad.setDefault();
+            rad.Nome = "RAD"; rad.setVar("Categoria", "Materiali.caloriferi"); rad.setVar("Parametri", "Q50=120;n=1.3");
             c.addNewObject(rad);
-            csiImpiantoTermico it = Start.Add(c, new csiImpiantoTermico(c));
-            csiCollettoreTermico c1 = Start.Add(c, new csiCollettoreTermico(c)), c2 = Start.AddRegistered(c, new csiCollettoreTermico(c));
-            c1.Nome = "C1"; c1.Tm = 80; c2.Nome = "C2"; c2.Tm = 50;
-            csiCalorifero r1 = Start.Add(c, new csiCalorifero(c)), r2 = Start.AddRegistered(c, new csiCalorifero(c));
-            TermNet scheme = new TermNet(true);
-            foreach (csiObject[] cr in new[] { new csiObject[] { c1, r1 }, new csiObject[] { c2, r2 } })
+            csiTipologia tub = new csiTipologia(c);
+            tub.createDataRow(); tub.setDefault();
+            tub.Nome = "TUB"; tub.setVar("Forma2D", "Circolare cava;0.02;2");
+            c.addNewObject(tub);
+            Start.Register(c, new csiImpiantoTermico(c), new csiGeneratoreCalore(c), new csiCollettoreTermico(c), new csiCalorifero(c), new csiDiramazioneTermico(c));
+            csiImpiantoTermico it = Start.AddRegistered(c, new csiImpiantoTermico(c));
+            Start.AddRegistered(c, new csiGeneratoreCalore(c));
+            foreach (double tm in new[] { 80.0, 50 })
             {
-                csiCalorifero r = (csiCalorifero)cr[1];
+                csiCollettoreTermico k = Start.AddRegistered(c, new csiCollettoreTermico(c));
+                k.Nome = "C" + tm; k.Tm = tm; k.Tr = tm - 10;
+                csiCalorifero r = Start.AddRegistered(c, new csiCalorifero(c));
                 r.Tipologia = "RAD"; r.Qfab = 1000; r.Elementi = 10;
-                int m = scheme.addNodoQ(new point3D(0, 0, 0), cr[0].getLinkName() + "_m", csiFactory.TIPO_COLLETTORETERMICO);
-                int n = scheme.addNodoQ(new point3D(0, 0, -0.5), cr[0].getLinkName() + "_r", csiFactory.TIPO_COLLETTORETERMICO);
-                scheme.addTratto(m, n, 4, 0.02, 0, r.getLinkName(), csiFactory.TIPO_CALORIFERO).Q = 0.0001;
+                csiDiramazioneTermico d = Start.AddRegistered(c, new csiDiramazioneTermico(c));
+                d.Tipologia = "TUB"; d.lunghezza_calc = 4; d.Tipo = "mandata/ritorno"; d.Origine = k.getLinkName(); d.Recapito = r.getLinkName();
             }
-            it.updateModel(new System.Collections.Generic.List<TermNet> { scheme });
-            double dt = 1000 / 1.163 / 360;
-            Assert.Equal(1200 * Math.Pow((80 - dt / 2 - 20) / 50, 1.3), r1.Qcalc, 6);
-            Assert.Equal(1200 * Math.Pow((50 - dt / 2 - 20) / 50, 1.3), r2.Qcalc, 6);
+            it.calculate(0);
+            csiObject[] radiators = c.getObjects(csiFactory.TIPO_CALORIFERO);
+            for (int i = 0; i < 2; i++)
+            {
+                double dt = 1000 / 1.163 / radiators[i].getVarD("Gcalc");
+                Assert.Equal(1200 * Math.Pow((new[] { 80.0, 50 }[i] - dt / 2 - 20) / 50, 1.3), radiators[i].getVarD("Qcalc"), 6);
+            }
         }
 
         [Fact]
