@@ -850,6 +850,7 @@ namespace selbeZa
         {
             if (Equals(getTipologia(), null)) return null;
             csiTipologia t = (csiTipologia)getTipologia().clone();
+            t.setVar("Forma3D", getTipologia().getVarS("Forma3D")); // il clone non porta i dati della tipologia
 
             csiShape3D s = t.getShape3D(mode, null);
             double alfaxy = 0;
