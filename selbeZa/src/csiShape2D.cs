@@ -1118,8 +1118,8 @@ namespace selbeZa
 						cLayer = cadView.changeLayer(ldr.layer);
 					cadView.setColor(ldr.color);
 					point2D[] pts = new point2D[ldr.points.Length];
-					for (int i = 1; i <= pts.Length; i++)
-						pts[i - 1] = new point2D(this.convX(ldr.points[i - 1].x, ldr.points[i - 1].y), this.convY(ldr.points[i - 1].x, ldr.points[i - 1].y));
+					for (int i = 0; i < pts.Length; i++)
+						pts[i] = new point2D(this.convX(ldr.points[i].x, ldr.points[i].y), this.convY(ldr.points[i].x, ldr.points[i].y));
                     cadView.addLeader(point2D.toDArray(pts),ldr.text, ldr.dimFreccia, ldr.dimText);
 					if (!ldr.layer.Equals(""))
 						cadView.changeLayer(cLayer);
