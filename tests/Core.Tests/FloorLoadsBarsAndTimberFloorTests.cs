@@ -43,10 +43,7 @@ namespace Core.Tests
             // the typology's solid turned along it and moved to its start, (10,20,0) then (110,20,0) (both stayed at the origin,
             // and the copy of the typology they were drawn from had no 3D shape, so nothing was drawn)
             csiComponent c = Start.Library(Start.Host);
-            csiTipologia t = new csiTipologia(c);
-            t.createDataRow(); t.setDefault();
-            t.Nome = "F16"; t.setVar("Forma3D", "Cilindro;0.8;1");
-            c.addNewObject(t);
+            StructuralJobTests6.Tipologia(c, "F16", "Forma3D", "Cilindro;0.8;1");
             csiFerroCA f = Start.AddObject(c, new csiFerroCA(c));
             f.Tipologia = "F16";
             f.saveCoords(1, new[] { new point3D(10, 20, 0), new point3D(110, 20, 0), new point3D(110, 70, 0) });

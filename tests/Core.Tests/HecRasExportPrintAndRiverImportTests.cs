@@ -13,13 +13,7 @@ namespace Core.Tests
         static csiDefNet DefNet()
         {
             csiComponent c = ConverterJobTests2.Model(28, "modules/WeltetiaStudio/models/default.def");
-            csiTipologia tip = new csiTipologia(c);
-            tip.createDataRow();
-            tip.setDefault();
-            tip.Nome = "R2x1";
-            tip.setVar("Categoria", "Manufatti.canali");
-            tip.setVar("Forma2D", "Rettangolare aperta;2;1");
-            c.addNewObject(tip);
+            StructuralJobTests6.Tipologia(c, "R2x1", "Forma2D", "Rettangolare aperta;2;1").setVar("Categoria", "Manufatti.canali");
             return (csiDefNet)c;
         }
 

@@ -34,14 +34,8 @@ namespace Core.Tests
             // DT = 1000/1.163/G at its flow G (both took the last collector's temperature; before that, the collector,
             // being no plant element, stopped the scheme with an invalid cast)
             csiComponent c = Start.Library(Start.Host);
-            csiTipologia rad = new csiTipologia(c);
-            rad.createDataRow(); rad.setDefault();
-            rad.Nome = "RAD"; rad.setVar("Categoria", "Materiali.caloriferi"); rad.setVar("Parametri", "Q50=120;n=1.3");
-            c.addNewObject(rad);
-            csiTipologia tub = new csiTipologia(c);
-            tub.createDataRow(); tub.setDefault();
-            tub.Nome = "TUB"; tub.setVar("Forma2D", "Circolare cava;0.02;2");
-            c.addNewObject(tub);
+            StructuralJobTests6.Tipologia(c, "RAD", "Parametri", "Q50=120;n=1.3").setVar("Categoria", "Materiali.caloriferi");
+            StructuralJobTests6.Tipologia(c, "TUB", "Forma2D", "Circolare cava;0.02;2");
             Start.Register(c, new csiImpiantoTermico(c), new csiGeneratoreCalore(c), new csiCollettoreTermico(c), new csiCalorifero(c), new csiDiramazioneTermico(c));
             csiImpiantoTermico it = Start.AddRegistered(c, new csiImpiantoTermico(c));
             Start.AddRegistered(c, new csiGeneratoreCalore(c));

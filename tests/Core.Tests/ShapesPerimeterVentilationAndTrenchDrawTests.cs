@@ -49,10 +49,7 @@ namespace Core.Tests
             // a primary ventilation column at (2, 3) with typology CV 0.4 x 0.3 m: its plan shape is the closed rectangle
             // (2, 3), (2.4, 3), (2.4, 3.3), (2, 3.3); before, the rectangle was built but the shape had no points
             csiComponent c = Start.Library(Start.Host);
-            csiTipologia t = new csiTipologia(c);
-            t.createDataRow(); t.setDefault();
-            t.Nome = "CV"; t.setVar("Forma2D", "Rettangolare piena;0.4;0.3");
-            c.addNewObject(t);
+            StructuralJobTests6.Tipologia(c, "CV", "Forma2D", "Rettangolare piena;0.4;0.3");
             csiColonnaVentilazionePrimaria v = Start.AddObject(c, new csiColonnaVentilazionePrimaria(c));
             v.setVar("Tipologia", "CV"); v.X = 2; v.Y = 3;
             csiShape2D s = v.getShape2D(new csiDrawMode { drawmode = 0 }, null);
@@ -68,12 +65,7 @@ namespace Core.Tests
             // "scavo.tipo": the section at vertex 1 is drawn as with one that has no shape, its bottom from (0, 0) to (80, 0);
             // before, the missing tipologia threw a null reference
             csiComponent c = Start.Rete();
-            csiTipologia tip = new csiTipologia(c);
-            tip.createDataRow();
-            tip.setDefault();
-            tip.Nome = "PVC DN400";
-            tip.setVar("Forma2D", "Circolare piena;0.4");
-            c.addNewObject(tip);
+            StructuralJobTests6.Tipologia(c, "PVC DN400", "Forma2D", "Circolare piena;0.4");
             csiTipo scavo = new csiTipo(c);
             scavo.createDataRow();
             scavo.setDefault();

@@ -38,7 +38,7 @@ namespace Core.Tests
             t.setVar("Parametri", parametri);
         }
 
-        static csiTipologia Tipologia(csiComponent c, string nome, string key, string value)
+        internal static csiTipologia Tipologia(csiComponent c, string nome, string key, string value)
         {
             csiTipologia t = new csiTipologia(c);
             t.createDataRow();
